@@ -1,0 +1,55 @@
+using ProtoBuf;
+using ProtoBuf.Meta;
+namespace MainService
+{
+		/// <summary>
+		/// A caller branches on the reason; POWER_LIMIT is separate from a lack of gold.
+		/// </summary>
+		[global::ProtoBuf.ProtoContract(Name=@"EMainResultType")]
+		public enum EMainResultType
+		{
+			[global::ProtoBuf.ProtoEnum(Name=@"SUCCESS", Value=1)]
+			SUCCESS = 1,
+			
+			[global::ProtoBuf.ProtoEnum(Name=@"LOW_VIP", Value=2)]
+			LOW_VIP = 2,
+			
+			[global::ProtoBuf.ProtoEnum(Name=@"NOT_ENOUGH_GOLD", Value=3)]
+			NOT_ENOUGH_GOLD = 3,
+			
+			[global::ProtoBuf.ProtoEnum(Name=@"POWER_LIMIT", Value=4)]
+			POWER_LIMIT = 4,
+		}
+	
+		/// <summary>
+		/// GET_MAIN is 0, the proto default, so an unset type decodes as a main info request.
+		/// </summary>
+		[global::ProtoBuf.ProtoContract(Name=@"EMainServiceType")]
+		public enum EMainServiceType
+		{
+			[global::ProtoBuf.ProtoEnum(Name=@"GET_MAIN", Value=0)]
+			GET_MAIN = 0,
+			
+			[global::ProtoBuf.ProtoEnum(Name=@"BUY_COIN", Value=1)]
+			BUY_COIN = 1,
+			
+			/// <summary>
+			/// The TO_ forms come before the buy with the same name; they are separate codes the
+			/// peer must handle on their own.
+			/// </summary>
+			[global::ProtoBuf.ProtoEnum(Name=@"TO_BUY_POWER", Value=2)]
+			TO_BUY_POWER = 2,
+			
+			[global::ProtoBuf.ProtoEnum(Name=@"BUY_POWER", Value=3)]
+			BUY_POWER = 3,
+			
+			[global::ProtoBuf.ProtoEnum(Name=@"CONTINUOUS_BUY_COIN", Value=4)]
+			CONTINUOUS_BUY_COIN = 4,
+			
+			[global::ProtoBuf.ProtoEnum(Name=@"TO_CONTINUOUS_BUY_COIN", Value=5)]
+			TO_CONTINUOUS_BUY_COIN = 5,
+			
+			[global::ProtoBuf.ProtoEnum(Name=@"GET_POWER_INFO", Value=6)]
+			GET_POWER_INFO = 6,
+		}
+}

@@ -1,0 +1,81 @@
+using System.Collections.Generic;
+using DataSyn;
+using Protocol;
+using UnityEngine;
+
+/// <summary>
+/// Server-synced daily activity. The config is resolved from cfgid on each access.
+/// </summary>
+public class ActivityDailyTypeItem : SynItem, IActivityItem {
+	private string id; // 日常活动id
+	private string cfgid; // csv表里的id
+	private List<ActivityDailyTypeSubItem> subItemList;
+
+	public List<ActivityDailyTypeSubItem> SubItemList {
+		get {
+			return subItemList;
+		}
+	}
+
+	public string Id {
+		get {
+			return id;
+		}
+	}
+
+	public ActivityDailyTypeCfg Cfg {
+		get { return ActivityDailyTypeCfgHelper.instance.GetCfg(cfgid); }
+	}
+
+	public string Title {
+		get {
+			return Cfg.Title;
+		}
+	}
+
+	public ActivityMainType MainType {
+		get {
+			return ActivityMainType.DAILY_TYPE;
+		}
+	}
+
+	public string CfgId {
+		get {
+			return cfgid;
+		}
+		set {
+			cfgid = value;
+		}
+	}
+
+	/// <summary>
+	/// Open while start &lt;= server time &lt; end, with the end excluded, and the level is high
+	/// enough.
+	/// </summary>
+	public bool Open() {
+		var cfg = Cfg;
+		var timeLegal =
+			Cfg.StartTime <= TimeUtil.GetServerTime() && TimeUtil.GetServerTime() < Cfg.EndTime;
+		var levelLegal = NSGameData.GameData.MainRole.Level >= Cfg.LevelLimit;
+		return timeLegal && levelLegal;
+	}
+
+	public List<string> GroupItems {
+
+		get {
+			return null;
+		}
+	}
+
+	public string Icon {
+		get {
+			return Cfg.ActivityIcon;
+		}
+	}
+
+	public string Icon2 {
+		get {
+			return Cfg.Icon2;
+		}
+	}
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// Holds no fields, so it carries no table data.
+/// </summary>
+public class ActivityDateTypeCfg {
+
+}

@@ -1,0 +1,79 @@
+using GameFramework;
+using System.Collections.Generic;
+using DataSyn;
+
+/// <summary>
+///兑换类型活动
+/// </summary>
+public class ActivityExchangeTypeItem : SynItem, IActivityItem
+{
+    string id; //唯一ID
+    string cfgId;
+    bool closed;
+    List<ActivityExchangeTypeSubItem> subItemList;//子项
+   
+    public string Id
+    {
+        get { return id; }
+        set { id = value; }
+    }
+
+    public string CfgId
+    {
+        get { return cfgId; }
+        set { cfgId = value; }
+    }
+
+    public bool Closed
+    {
+        get { return closed; }
+        set { closed = value; }
+    }
+
+    public List<ActivityExchangeTypeSubItem> SubItemList
+    {
+        get { return subItemList; }
+        set { subItemList = value; }
+    }
+
+    public ActivityExchangeTypeCfg Cfg
+    {
+        get { return ActivityExchangeTypeCfgHelper.instance.GetCfg(cfgId); }
+    }
+
+    public string Title
+    {
+        get { return Cfg.Title; }
+    }
+
+    public ActivityMainType MainType
+    {
+        get { return ActivityMainType.EXCHANGE_TYPE; }
+    }
+
+    /// <summary>
+    /// Open only inside the window [StartTime, EndTime) by server time and at or above the level
+    /// limit. Unlike FortuneCatItem, no server time override is checked here.
+    /// </summary>
+    public bool Open()
+    {
+        bool bOpenTime = Cfg.StartTime <= TimeUtil.GetServerTime() && TimeUtil.GetServerTime() < Cfg.EndTime;
+        bool bOpenVip = NSGameData.GameData.MainRole.Level >= Cfg.LevelLimit;
+        return bOpenTime && bOpenVip;
+    }
+
+    public List<string> GroupItems
+    {
+        get { return null; }
+    }
+
+    public string Icon
+    {
+        get { return Cfg.ActivityIcon; }
+    }
+
+    public string Icon2
+    {
+       get { return Cfg.Icon2; }
+    }
+}

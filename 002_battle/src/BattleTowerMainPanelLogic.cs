@@ -1,0 +1,10 @@
+using BattleTowerServer;
+using fogs.proto.msg;
+
+public interface BattleTowerMainPanelLogic
+{
+    /// <summary>
+    /// Receives the stream that drives the panel's countdown.
+    /// </summary>
+    void SetCountdownTiming(FRP.IEventStream<object> timing);
+}

@@ -1,0 +1,234 @@
+namespace CONFIG_LogServerInfo
+{
+	using System;
+	using System.Collections.Generic;
+	using LumenWorks.Framework.IO.Csv;
+
+
+	/// <summary>
+	/// One row of the log server table, keyed by its first column; only the third column is kept as
+	/// value.
+	/// </summary>
+	public class LogServer : Common.MachineBase {
+		const string __init_path__ = "Assets/Config/LogServerInfo/LogServer.csv";
+		public const string cfgfilename = __init_path__;
+		public readonly string value;
+
+		private static Dictionary<string,LogServer> cfgdict;
+		private LogServer( LumenWorks.Framework.IO.Csv.CsvReader csv )
+		{
+			// Column 2 is read by position, so reordering the CSV columns changes what lands here;
+			// the remarks column is skipped.
+			this.value = csv[2];
+
+			WhenConstructed();
+		}
+		public static string[] Headers
+		{
+			get{ return new string[] {"key","remarks","value"};}
+		}
+		/// <summary>
+		/// Field names match case-insensitively; an unknown name or a type that cannot be cast from
+		/// string gives default(T) and false.
+		/// </summary>
+		public bool GetByFieldName<T>(string fieldName,out T value)
+		{
+			object _value; 
+			bool sucessed = true;
+			if(string.Compare(fieldName,"value",true)==0){_value= this.value; }
+			else
+			{
+				_value = default(T);
+				sucessed = false;
+			}
+			try{
+				value =(T)_value; 
+			}catch( Exception)
+			{
+				value = default(T);
+				sucessed = false;
+			}
+			return sucessed;
+		}
+#region 系统生成函数
+		private static LogServer CreateFrom( LumenWorks.Framework.IO.Csv.CsvReader csv )
+		{
+			var one = new LogServer(csv);
+			return one;
+		}
+		/// <summary>
+		/// Each row runs inside its own try, so a bad row is logged with its one-based row number
+		/// and key, and loading continues.
+		/// </summary>
+		private static void CreateByLine( LumenWorks.Framework.IO.Csv.CsvReader csv , Action<string[],LumenWorks.Framework.IO.Csv.CsvReader ,int > oneLine )
+		{
+			int rowCount = 0;
+			csv.MissingFieldAction = MissingFieldAction.ReplaceByEmpty;
+			var headers = csv.GetFieldHeaders();
+			while(csv.ReadNextRecord())
+			{
+				rowCount++;
+				try
+				{
+					oneLine(headers,csv,rowCount);				
+					
+				}catch(System.Exception exp)
+				{
+					GameDebug.LogException(exp,"key name={1}, line = {0}",rowCount,csv[0]);
+				}	
+			}	
+		}
+		public static void CreateByMeta(string configName , Action<string[],LumenWorks.Framework.IO.Csv.CsvReader ,int > oneLine )
+		{
+			if(oneLine == null) return;
+			// The reader callback may run later or not at all, depending on the resource manager,
+			// so callers must not assume rows are filled on return.
+			ConfigHelper.AutoConfigMgr.UseResouce(configName,(reader) =>
+			{
+				try
+				{
+					using( var csv = new LumenWorks.Framework.IO.Csv.CsvReader(reader ,true) )//表头为true
+					{
+						csv.MissingFieldAction = MissingFieldAction.ReplaceByEmpty;
+						CreateByLine(csv,oneLine);
+					}
+				}catch(System.Exception exp)
+				{
+					GameDebug.LogException(exp);
+				}
+			});					
+		}
+		public static void CreateByMeta(Action<string[],LumenWorks.Framework.IO.Csv.CsvReader ,int > oneLine )
+		{
+			CreateByMeta(cfgfilename,oneLine);
+		}
+		static void CreateOneLine( LumenWorks.Framework.IO.Csv.CsvReader csv , Dictionary<string,LogServer> dict ,System.Predicate<string>  keyPred,System.Predicate<LogServer> linePred = null )
+		{
+			//key没通过返回
+			var key = csv[0];
+			// The key predicate runs before the row is built, so rejected keys cost no parsing.
+			if( keyPred != null && keyPred(key) == false ) return;
+			var cfg = CreateFrom(csv);
+			if( linePred != null && linePred(cfg) == false ) return;
+			// Add throws on a duplicate key; CreateByLine catches it and logs that row.
+			dict.Add(key,cfg);
+		}
+		static Dictionary<string,LogServer> CreateByFilter( LumenWorks.Framework.IO.Csv.CsvReader csv , Dictionary<string,LogServer> dict ,System.Predicate<string>  keyPred,System.Predicate<LogServer> linePred = null )
+		{
+			// With no predicate at all this returns null rather than the full table; use Create
+			// for that.
+			if( keyPred == null && linePred == null ) return null;
+
+			var result = new Dictionary<string,LogServer>();
+			CreateByMeta((__,lineCsv,___) =>
+			{
+				CreateOneLine(lineCsv,result,keyPred,linePred);
+			});
+			return result;
+		}
+		public static Dictionary<string,LogServer> Create()
+		{
+			// A duplicate key in the file is logged and skipped, so the first row with that key
+			// wins.
+			var result = new Dictionary<string,LogServer>(5);
+			CreateByMeta((__,csv,___) =>
+			{
+				var key = csv[0];
+				result.Add(key,CreateFrom(csv));
+			});
+			return result;
+		}
+		public static void Load()
+		{
+			// Loads only once; call UnLoad first to force a reread.
+			if( cfgdict == null )
+				cfgdict = Create();
+		}
+		public static Dictionary<string,LogServer> UnLoad()
+		{
+			var old = cfgdict;
+			cfgdict = null;
+			return old;
+		}
+		private static System.Action dfv;
+		/// <summary>
+		/// The load delegate is cached in a static and built only once; errors from the background
+		/// run are logged before act is called.
+		/// </summary>
+		public static void LoadAsyn(System.Action act)
+		{
+			if(dfv == null)
+			{
+				dfv = () => Load();
+			}
+			MultiTasks.UIThreadEventMgr.RunNonUITask(dfv,result =>
+			{
+				result.doIfSomething(arg => GameDebug.LogException(arg));					
+
+				if(act != null)
+					act();	
+			});
+		}
+#endregion //系统生成函数
+#region 自定义生命周期函数
+#endregion //自定义生命周期函数
+#region 获取数据接口
+		public static LogServer GetByKey(string key)
+		{
+			Load();
+			try
+			{
+				// A null key returns null instead of letting TryGetValue throw.
+				if( key == null ) return null;
+				LogServer ret ;
+				cfgdict.TryGetValue(key,out ret);
+				return ret;
+			}catch(System.Exception exp)
+			{
+				GameDebug.LogException(exp);
+				return null;
+			}
+		}
+		
+		public static IEnumerable<KeyValuePair<string,LogServer>> Get( Predicate<KeyValuePair<string,LogServer>> match )
+		{
+			Load();
+			try
+			{
+				return cfgdict.Filter(match);
+			}catch(System.Exception exp)
+			{
+				GameDebug.LogException(exp);
+				return null;
+			}
+		}
+		
+		public static IEnumerable<string> Keys()
+		{
+			Load();
+			try
+			{
+				return cfgdict.Keys;
+			}catch(System.Exception exp)
+			{
+				GameDebug.LogException(exp);
+				return null;
+			}
+		}
+		
+		public static IEnumerable<LogServer> Values()
+		{
+			Load();
+			try
+			{
+				return cfgdict.Values;
+			}catch(System.Exception exp)
+			{
+				GameDebug.LogException(exp);
+				return null;
+			}
+		}
+#endregion //获取数据接口
+	} //LogServer
+
+} // CONFIG_LogServerInfo

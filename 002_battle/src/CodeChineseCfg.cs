@@ -1,0 +1,9 @@
+public class CodeChineseCfg
+{
+    private string text;
+
+    public string Text
+    {
+        get { return text; }
+    }
+}

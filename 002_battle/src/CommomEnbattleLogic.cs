@@ -1,0 +1,7 @@
+/// <summary>
+/// Holds no members.
+/// </summary>
+public class CommomEnbattleLogic
+{
+
+}

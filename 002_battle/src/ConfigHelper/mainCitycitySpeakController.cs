@@ -1,0 +1,38 @@
+namespace ConfigHelper
+{
+	using System;
+	using LumenWorks.Framework.IO.Csv;
+	
+	internal class mainCitycitySpeakController : ConfigController {
+
+		public mainCitycitySpeakController() : base() { }
+
+		/// <summary>
+		/// Forwards to the static table so the editor can reload it by name.
+		/// </summary>
+		public override void Load()
+		{
+			CONFIG_mainCity.citySpeak.Load();
+		}
+
+		public override void UnLoad()
+		{
+			CONFIG_mainCity.citySpeak.UnLoad();
+		}
+
+		public override string name {
+			get {
+				return "Assets/Config/mainCity/citySpeak.csv";
+			}
+		}
+
+		/// <summary>
+		/// Lets the editor feed a different file path through the same row parser.
+		/// </summary>
+		public override void CreateByMeta (string configName, Action<string[], CsvReader, int> oneLine)
+		{
+			CONFIG_mainCity.citySpeak.CreateByMeta(configName, oneLine);
+		}
+	}
+
+}

@@ -1,0 +1,9 @@
+/// <summary>
+/// Holds no state and does nothing yet.
+/// </summary>
+public class DbAccess
+{
+    public DbAccess()
+    {
+    }
+}

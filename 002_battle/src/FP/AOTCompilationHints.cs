@@ -1,0 +1,13 @@
+namespace FP
+{
+
+
+/// <summary>
+/// Empty; it only holds the FP namespace.
+/// </summary>
+public class AOTCompilationHints
+{
+}
+    
+
+}

@@ -1,0 +1,7 @@
+public enum FashionChangedEvent
+{
+    /// <summary>
+    /// Raised when the worn fashion changes.
+    /// </summary>
+    FashionChanged
+}

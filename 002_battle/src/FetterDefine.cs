@@ -1,0 +1,19 @@
+public enum FetterMagicEquipCfgType
+{
+    None,
+    Magic,
+    FixEquip
+}
+
+public enum FetterTarget
+{
+    MainRole,
+    Hero
+}
+
+public enum FetterType
+{
+    HeroAndHero,
+    HeroAndMagic,
+    HeroAndFixEquip
+}

@@ -1,0 +1,14 @@
+using UnityEngine;
+using GameFramework;
+using ThirdParty.utils;
+
+/// <summary>
+/// Loads the hero transform table from the path held by ConfigMgr.
+/// </summary>
+public class FixEquipHeroTranformCfgHelper : ICfgHelper<FixEquipHeroTranformCfgHelper, FixEquipHeroTranformCfg>
+{
+    public override void ReLoad()
+    {
+        LoadByPath(ConfigMgr.instance.m_FixEquipHeroTranformCfg, null);
+    }
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// Holds no members.
+/// </summary>
+public class GCompPersonalRankInfo
+{
+}

@@ -1,0 +1,13 @@
+using UnityEngine;
+
+namespace GM_Client.UI.CircularMenu
+{
+    /// <summary>
+    /// Result of the talent operation.
+    /// </summary>
+    enum OperateV
+    {
+        LearnSkillSucceed,
+    }
+
+}

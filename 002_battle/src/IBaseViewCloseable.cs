@@ -1,0 +1,6 @@
+using FRP;
+
+interface IBaseViewCloseable : IBaseView, ICloseableView
+{
+
+}

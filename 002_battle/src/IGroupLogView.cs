@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public interface IGroupLogView : FRP.ICloseableView{
+    /// <summary>
+    /// Exposes the close button stream.
+    /// </summary>
+    FRP.IEventStream<UIButton> OncloseBtnClick { get;} 
+}

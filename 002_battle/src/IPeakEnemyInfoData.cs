@@ -1,0 +1,4 @@
+public interface IPeakEnemyInfoData
+{
+    PeakArenaService.ArenaData GetEnemy { get; }
+}

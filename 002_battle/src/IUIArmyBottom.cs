@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public interface IUIArmyBottom
+{
+
+    void Update(UIArmyInfoViewData viewData);
+
+}

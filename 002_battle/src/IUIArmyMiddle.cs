@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public interface IUIArmyMiddle
+{
+
+    void Update( UIArmyInfoViewData viewData);
+
+}

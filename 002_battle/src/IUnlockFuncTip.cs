@@ -1,0 +1,7 @@
+using UnityEngine;
+using FRP;
+
+public interface IUnlockFuncTip : ICloseableView
+{
+    IEventStream<object> OnHide { get;}
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// Keys for values stored locally.
+/// </summary>
+public enum LocalStoreKeys
+{
+    DecomposeMagic
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+//法宝锻造操作类型
+enum MagicWeaponForgeEvent
+{
+
+    Forge,          //法宝锻造
+}

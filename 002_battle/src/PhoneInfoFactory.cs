@@ -1,0 +1,39 @@
+using UnityEngine;
+
+/// <summary>
+/// Picks which PhoneInfoInterface implementation the log pipeline uses.
+/// </summary>
+public class PhoneInfoFactory
+{
+	public PhoneInfoFactory()
+	{
+	}
+	
+	/// <summary>
+	/// Eagerly initialised, so the null check in getInstance only matters if this field is later
+	/// cleared.
+	/// </summary>
+	private static PhoneInfoFactory instance = new PhoneInfoFactory();
+	
+	public static PhoneInfoFactory getInstance()
+	{
+		if (instance == null)
+		{
+			instance = new PhoneInfoFactory();	
+		}
+		return instance;
+	}
+	
+	/// <summary>
+	/// Always returns the Android implementation. Which implementation this returns decides whether
+	/// the JNI calls run.
+	/// </summary>
+	public PhoneInfoInterface GetPhoneInfoInstance()
+	{
+		PhoneInfoInterface instance;
+		
+		instance = PhoneInfoAndroid.Instance;
+		
+		return instance;
+	}
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// Plot animation manager. It has no members.
+/// </summary>
+public class PlotAnimationMgr
+{
+
+}

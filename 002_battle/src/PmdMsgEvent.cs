@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public enum PmdMsgEvent
+{
+    PmdMsgUpdate = 0
+
+}

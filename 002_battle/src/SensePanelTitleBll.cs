@@ -1,0 +1,7 @@
+/// <summary>
+/// 称号业务逻辑
+/// </summary>
+public class SensePanelTitleBll
+{
+
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class ShakeCamera : battle.PrefabEvent
+{
+    public ShakeCamera()
+    { }
+}

@@ -1,0 +1,14 @@
+using System;
+
+using GameUtil = DebuggerFacility.GameUtil;
+
+namespace StaticInitialization {
+	/// <summary>
+	/// Built only for its side effect of running act once through GameUtil.SafeRun.
+	/// </summary>
+	public sealed class StaticDelegateRunner {
+        public StaticDelegateRunner (Action act){
+            GameUtil.SafeRun(act);
+        }
+    }
+}

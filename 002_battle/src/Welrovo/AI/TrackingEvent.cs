@@ -1,0 +1,8 @@
+using UnityEngine;
+
+namespace Welrovo.AI{
+	public class TrackingEvent :BDEvent
+	{
+		public Transform targetTran;
+	}
+}

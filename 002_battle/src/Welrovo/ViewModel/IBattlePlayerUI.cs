@@ -1,0 +1,12 @@
+using UnityEngine;
+
+namespace Welrovo.ViewModel
+{
+    /// <summary>
+    /// 主角UI接口
+    /// </summary>
+    public interface IBattlePlayerUI:IBattleMapPointerView
+    {
+
+    }
+}

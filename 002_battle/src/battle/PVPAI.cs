@@ -1,0 +1,80 @@
+using UnityEngine;
+using CONFIG_battle;
+
+namespace battle
+{
+    public class PVPAI : BaseAI
+    {
+        private Character m_role;
+        private PVPAIAgent m_roleAIAgent;
+        private IDieControl m_dieControl;
+        private bool m_isSelf = false;
+
+        /// <summary>
+        /// Call this before Start runs, because OnInit passes m_isSelf into the agent.
+        /// </summary>
+        public void SetSelf(bool isSelf)
+        {
+            m_isSelf = isSelf;
+        }
+
+        protected override void OnInit()
+        {
+            m_role = GetComponent<Character>();
+
+            ConditionChecker conditionChecker = new ConditionChecker();
+
+            m_roleAIAgent = new PVPAIAgent(m_role, conditionChecker, m_isSelf);
+            
+            m_dieControl = new CharacterDieEvent(m_role);
+
+            BattleEventRegisterControl.Register(BattleEvent.WIN.ToString(), (string arg1, object arg2) =>
+            {
+                BehaviourCommandControl.ExecuteWinCommand(m_role);
+            });
+        }
+
+        public override void Reset()
+        {
+            base.Reset();
+            m_roleAIAgent.ReplaceSkillBox(m_role);
+        }
+
+        protected override void OnUpdate()
+        {
+            if (!CheckState())
+            {
+                return;
+            }
+
+            m_roleAIAgent.Tick(_deltaTime);
+        }
+
+        private bool CheckState()
+        {
+            bool checkState = true;
+            if (m_role.IsDie())
+            {
+                return false;
+            }
+
+            bool isPaused = CharacterStatusPool.Instance.GetStatus(m_role, CharacterStatus.Paused);
+            bool isStopAI = CharacterStatusPool.Instance.GetStatus(m_role, CharacterStatus.StopAI);
+            // While paused or AI-stopped, a stop command is issued every frame and the agent tick
+            // is skipped.
+            if ( isStopAI || isPaused )
+            {
+                BehaviourCommandControl.ExecuteStopCommand(m_role);
+                checkState = false;
+            }
+
+            return checkState;
+        }
+
+        protected override void OnDispose()
+        {
+            m_dieControl.Destroy();
+        }
+
+    }
+}

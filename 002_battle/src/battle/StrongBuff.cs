@@ -1,0 +1,17 @@
+namespace battle
+{
+    public class StrongBuff : AttribBuff
+    {
+        public StrongBuff() { }
+
+        public override void ExecuteAttribChange()
+        {
+            changeAbility(true, true);
+        }
+
+        public override void RecoverAttrib()
+        {
+            changeAbility(false, false);
+        }
+    }
+}
