@@ -1,0 +1,73 @@
+// Does the Unity engine's part for this project (the engine is not on this machine): builds the scene root
+// that a class name names, adds that class, and runs the frame loop.
+using System;
+using System.Threading;
+using UnityEngine;
+
+namespace Player
+{
+    public static class ScenePlayer
+    {
+        /// <summary>
+        /// Builds the first scene for the class: an object of that name with one child, as the scene holds it
+        /// (the child carries the UIPanel and Rigidbody that Main.CleanComponent removes), then adds the class.
+        /// </summary>
+        public static GameObject BuildScene(string className)
+        {
+            Type type = FindType(className);
+            if (type == null) throw new ArgumentException("No class " + className + " in the game.");
+            GameObject root = new GameObject(className);
+            GameObject child = new GameObject("UI Root");
+            child.transform.SetParent(root.transform, false);
+            foreach (string part in new[] { "UIPanel", "UnityEngine.Rigidbody" })
+            {
+                Type t = FindType(part);
+                if (t != null) child.AddComponent(t);
+            }
+            root.AddComponent(type);
+            return root;
+        }
+
+        public static Type FindType(string name)
+        {
+            foreach (System.Reflection.Assembly a in AppDomain.CurrentDomain.GetAssemblies())
+            {
+                Type t = a.GetType(name);
+                if (t != null) return t;
+            }
+            return Type.GetType(name + ", Game") ?? Type.GetType(name + ", UnityEngine");
+        }
+
+        /// <summary>Runs frames until Application.Quit or the frame count; real time sleeps a frame's time between frames.</summary>
+        public static int Run(int maxFrames, bool realTime)
+        {
+            int frames = 0;
+            while (!FrameLoop.QuitRequested && (maxFrames <= 0 || frames < maxFrames))
+            {
+                FrameLoop.Step();
+                frames++;
+                if (realTime) Thread.Sleep((int)(FrameLoop.FrameTime * 1000));
+            }
+            FrameLoop.Quit();
+            return frames;
+        }
+
+        public static int Main(string[] args)
+        {
+            string className = "Main";
+            int frames = 0;
+            bool realTime = true;
+            for (int i = 0; i < args.Length; i++)
+            {
+                if (args[i] == "--frames" && i + 1 < args.Length) frames = int.Parse(args[++i]);
+                else if (args[i] == "--fast") realTime = false;
+                else className = args[i];
+            }
+            Console.WriteLine("Player: starting " + className);
+            BuildScene(className);
+            int ran = Run(frames, realTime);
+            Console.WriteLine("Player: ran " + ran + " frames, " + Debug.ErrorCount + " errors logged");
+            return 0;
+        }
+    }
+}
