@@ -1,0 +1,57 @@
+// Stand-in for NGUI's UIRect (the NGUI plug-in is not on this machine): the base of widgets and panels,
+// with its cached transform, alpha and the anchor settings the game reads and sets.
+using UnityEngine;
+
+public abstract class UIRect : MonoBehaviour
+{
+    public enum AnchorUpdate
+    {
+        OnEnable,
+        OnUpdate,
+        OnStart,
+    }
+
+    [System.Serializable]
+    public class AnchorPoint
+    {
+        public Transform target;
+        public float relative = 0f;
+        public int absolute = 0;
+
+        public AnchorPoint() { }
+        public AnchorPoint(float relative) { this.relative = relative; }
+    }
+
+    public AnchorPoint leftAnchor = new AnchorPoint();
+    public AnchorPoint rightAnchor = new AnchorPoint(1f);
+    public AnchorPoint bottomAnchor = new AnchorPoint();
+    public AnchorPoint topAnchor = new AnchorPoint(1f);
+    public AnchorUpdate updateAnchors = AnchorUpdate.OnUpdate;
+
+    public GameObject cachedGameObject { get { return gameObject; } }
+    public Transform cachedTransform { get { return transform; } }
+
+    public abstract float alpha { get; set; }
+
+    /// <summary>The corners of the rectangle in world space: bottom-left, top-left, top-right, bottom-right.</summary>
+    public abstract Vector3[] worldCorners { get; }
+
+    public bool isAnchored
+    {
+        get
+        {
+            return leftAnchor.target != null || rightAnchor.target != null || bottomAnchor.target != null || topAnchor.target != null;
+        }
+    }
+
+    /// <summary>Re-reads the anchor targets; drawing is not rebuilt here, so there is nothing more to refresh.</summary>
+    public virtual void ResetAnchors() { }
+
+    public void ResetAndUpdateAnchors()
+    {
+        ResetAnchors();
+        UpdateAnchors();
+    }
+
+    public virtual void UpdateAnchors() { }
+}
