@@ -9,6 +9,8 @@ namespace UnityEngine
         public int priority { get; set; }
         public bool allowSceneActivation { get; set; } = true;
         public event System.Action<AsyncOperation> completed;
+        /// <summary>What the operation does when it completes (a scene load switches the scene).</summary>
+        internal System.Action Activate;
 
         internal void Finish()
         {

@@ -62,6 +62,8 @@ namespace UnityEngine
         {
             Component c = (Component)CloneObject();
             c.m_GameObject = null;
+            MonoBehaviour mb = c as MonoBehaviour;
+            if (mb != null) { mb.m_Awoken = false; mb.m_Started = false; }
             return c;
         }
     }

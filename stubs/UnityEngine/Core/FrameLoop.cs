@@ -16,6 +16,7 @@ namespace UnityEngine
         static readonly List<KeyValuePair<Object, float>> s_Destroys = new List<KeyValuePair<Object, float>>();
         static readonly List<InvokeEntry> s_Invokes = new List<InvokeEntry>();
         static readonly Dictionary<string, MethodInfo> s_Methods = new Dictionary<string, MethodInfo>();
+        static readonly List<AsyncOperation> s_Operations = new List<AsyncOperation>();
 
         class InvokeEntry { public MonoBehaviour Owner; public string Method; public float At; public float Repeat; }
 
@@ -30,6 +31,7 @@ namespace UnityEngine
         public static void Step(float deltaTime)
         {
             Time.Advance(deltaTime);
+            RunOperations();
             foreach (MonoBehaviour mb in s_Behaviours.ToArray())
                 if (Runs(mb) && !mb.m_Started) { mb.m_Started = true; CallMessage(mb, "Start"); }
             foreach (MonoBehaviour mb in s_Behaviours.ToArray())
@@ -45,7 +47,7 @@ namespace UnityEngine
         /// <summary>Forgets every object, behaviour and coroutine, for a fresh start in one process.</summary>
         public static void Reset()
         {
-            s_Behaviours.Clear(); s_Coroutines.Clear(); s_Destroys.Clear(); s_Invokes.Clear();
+            s_Behaviours.Clear(); s_Coroutines.Clear(); s_Destroys.Clear(); s_Invokes.Clear(); s_Operations.Clear();
             GameObject.ForgetAll();
             QuitRequested = false;
             Time.ResetClock();
@@ -57,14 +59,14 @@ namespace UnityEngine
             foreach (MonoBehaviour mb in s_Behaviours.ToArray()) if (mb) CallMessage(mb, "OnApplicationQuit");
         }
 
-        static bool Runs(MonoBehaviour mb) { return mb && mb.enabled && mb.gameObject.activeInHierarchy; }
+        static bool Runs(MonoBehaviour mb) { return mb && mb.enabled && mb.gameObject.activeInHierarchy && !mb.gameObject.InAsset; }
 
         internal static void OnComponentAdded(Component c)
         {
             MonoBehaviour mb = c as MonoBehaviour;
             if (mb == null) return;
             s_Behaviours.Add(mb);
-            if (mb.gameObject.activeInHierarchy) Activate(mb);
+            if (mb.gameObject.activeInHierarchy && !mb.gameObject.InAsset) Activate(mb);
         }
 
         /// <summary>Awake once, then OnEnable, as the object first becomes active.</summary>
@@ -205,6 +207,24 @@ namespace UnityEngine
                 if (!e.Owner) { s_Invokes.Remove(e); continue; }
                 if (e.Repeat > 0) e.At += e.Repeat; else s_Invokes.Remove(e);
                 if (Runs(e.Owner)) CallMessage(e.Owner, e.Method);
+            }
+        }
+
+        /// <summary>An operation that loads over frames: at 0.9 after a frame, done on the next frame that its activation is allowed.</summary>
+        internal static void FinishNextFrame(AsyncOperation op)
+        {
+            s_Operations.Add(op);
+        }
+
+        static void RunOperations()
+        {
+            foreach (AsyncOperation op in s_Operations.ToArray())
+            {
+                if (op.progress < 0.9f) { op.progress = 0.9f; if (op.Activate != null) continue; }
+                if (!op.allowSceneActivation) continue;
+                s_Operations.Remove(op);
+                if (op.Activate != null) op.Activate();
+                op.Finish();
             }
         }
 

@@ -15,6 +15,8 @@ namespace UnityEngine
         internal bool m_DontDestroy;
         /// <summary>A blank stand-in for art or a prefab that the project does not hold: a child looked up under it is made blank on demand.</summary>
         internal bool IsPlaceholder;
+        /// <summary>A loaded asset (a prefab from Resources or a bundle): out of the scene, its behaviours not run; Instantiate copies it into the scene.</summary>
+        internal bool IsAsset;
 
         public GameObject() : this("New Game Object") { }
         public GameObject(string name) : this(name, null) { }
@@ -29,6 +31,8 @@ namespace UnityEngine
 
         internal static List<GameObject> AllLive() { return new List<GameObject>(s_All); }
         internal static void ForgetAll() { s_All.Clear(); }
+        internal static void MarkAsset(GameObject go) { go.IsAsset = true; s_All.Remove(go); }
+        internal bool InAsset { get { return m_Transform.root.gameObject.IsAsset; } }
 
         public Transform transform { get { return m_Transform; } }
         public GameObject gameObject { get { return this; } }
@@ -68,6 +72,8 @@ namespace UnityEngine
         public Component AddComponent(Type componentType)
         {
             if (componentType == typeof(Transform)) return m_Transform;
+            foreach (RequireComponent r in componentType.GetCustomAttributes(typeof(RequireComponent), true))
+                if (r.m_Type0 != null && GetComponent(r.m_Type0) == null) AddComponent(r.m_Type0);
             Component c = (Component)Activator.CreateInstance(componentType, true);
             c.name = name;
             AttachComponent(c);
@@ -238,21 +244,60 @@ namespace UnityEngine
 
         internal GameObject CloneHierarchy(Transform parent)
         {
+            Dictionary<Object, Object> map = new Dictionary<Object, Object>();
+            GameObject copy = CloneHierarchy(parent, map);
+            foreach (Object o in map.Values) if (o is Component && !(o is Transform)) RemapFields(o, map);
+            foreach (Component c in copy.GetComponentsInChildren(typeof(Component), true)) if (!(c is Transform)) FrameLoop.OnComponentAdded(c);
+            return copy;
+        }
+
+        GameObject CloneHierarchy(Transform parent, Dictionary<Object, Object> map)
+        {
             GameObject copy = new GameObject(parent == null ? name + "(Clone)" : name);
             copy.layer = layer; copy.tag = tag; copy.IsPlaceholder = IsPlaceholder;
             copy.m_ActiveSelf = m_ActiveSelf;
             copy.m_Transform.CopyLocal(m_Transform);
             if (parent != null) copy.m_Transform.SetParent(parent, false);
+            map[this] = copy; map[m_Transform] = copy.m_Transform;
             foreach (Component c in ComponentList)
             {
                 if (c is Transform || c.m_Destroyed) continue;
                 Component cc = c.CloneComponent();
                 copy.AttachComponent(cc);
+                map[c] = cc;
             }
-            foreach (Transform child in m_Transform.ChildList.ToArray()) child.gameObject.CloneHierarchy(copy.m_Transform);
-            if (parent == null)
-                foreach (Component c in copy.GetComponentsInChildren(typeof(Component), true)) if (!(c is Transform)) FrameLoop.OnComponentAdded(c);
+            foreach (Transform child in m_Transform.ChildList.ToArray()) child.gameObject.CloneHierarchy(copy.m_Transform, map);
             return copy;
+        }
+
+        /// <summary>As the engine does for a copied hierarchy: references to objects inside it point at their copies, and lists and arrays are copied.</summary>
+        static void RemapFields(Object clone, Dictionary<Object, Object> map)
+        {
+            const BindingFlags flags = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
+            for (Type t = clone.GetType(); t != null && t.Assembly != typeof(GameObject).Assembly; t = t.BaseType)
+                foreach (FieldInfo f in t.GetFields(flags))
+                {
+                    if (f.IsInitOnly) continue;
+                    object v = f.GetValue(clone);
+                    if (v == null) continue;
+                    Object o = v as Object;
+                    Object mapped;
+                    if (o != null) { if (map.TryGetValue(o, out mapped)) f.SetValue(clone, mapped); continue; }
+                    Array arr = v as Array;
+                    if (arr != null && arr.Rank == 1)
+                    {
+                        Array a = (Array)arr.Clone();
+                        for (int i = 0; i < a.Length; i++) { Object e = a.GetValue(i) as Object; if (e != null && map.TryGetValue(e, out mapped)) a.SetValue(mapped, i); }
+                        f.SetValue(clone, a);
+                        continue;
+                    }
+                    if (v is System.Collections.IList && v.GetType().IsGenericType && v.GetType().GetGenericTypeDefinition() == typeof(List<>))
+                    {
+                        System.Collections.IList l = (System.Collections.IList)Activator.CreateInstance(v.GetType());
+                        foreach (object e in (System.Collections.IList)v) l.Add(e is Object && map.TryGetValue((Object)e, out mapped) ? mapped : e);
+                        f.SetValue(clone, l);
+                    }
+                }
         }
 
         /// <summary>A blank game object standing in for a prefab or art that the project does not hold.</summary>

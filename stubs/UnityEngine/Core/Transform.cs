@@ -152,6 +152,7 @@ namespace UnityEngine
                 {
                     GameObject blank = GameObject.CreatePlaceholder(part);
                     blank.transform.SetParent(t, false);
+                    if (t.gameObject.InAsset) GameObject.MarkAsset(blank);
                     found = blank.transform;
                 }
                 if (found == null) return null;

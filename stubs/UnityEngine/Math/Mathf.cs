@@ -36,5 +36,10 @@ namespace UnityEngine
         public static int FloorToInt(float f) { return (int)Math.Floor(f); }
         // Halves go to the even integer, as Unity's Math.Round does.
         public static int RoundToInt(float f) { return (int)Math.Round(f); }
+            public const float PI = 3.14159274f;
+        public const float Deg2Rad = PI / 180f;
+        public const float Rad2Deg = 180f / PI;
+        public static float Tan(float f) { return (float)Math.Tan(f); }
+        public static float Round(float f) { return (float)Math.Round(f); }
     }
 }

@@ -231,5 +231,41 @@ namespace UnityEngine
         {
             return string.Format(CultureInfo.InvariantCulture, "({0:F1}, {1:F1}, {2:F1}, {3:F1})", x, y, z, w);
         }
+            // Rotation by angle degrees about axis.
+        public static Quaternion AngleAxis(float angle, Vector3 axis)
+        {
+            Vector3 n = axis.normalized;
+            double half = angle * Math.PI / 360.0, s = Math.Sin(half);
+            return new Quaternion((float)(n.x * s), (float)(n.y * s), (float)(n.z * s), (float)Math.Cos(half));
+        }
+
+        // The shortest rotation that turns fromDirection into toDirection.
+        public static Quaternion FromToRotation(Vector3 fromDirection, Vector3 toDirection)
+        {
+            Vector3 a = fromDirection.normalized, b = toDirection.normalized;
+            float dot = Vector3.Dot(a, b);
+            if (dot < -0.999999f)
+            {
+                Vector3 axis = Vector3.Cross(Vector3.right, a);
+                if (axis.magnitude < 1e-6f) axis = Vector3.Cross(Vector3.up, a);
+                return AngleAxis(180f, axis);
+            }
+            Vector3 c = Vector3.Cross(a, b);
+            Quaternion q = new Quaternion(c.x, c.y, c.z, 1f + dot);
+            float len = (float)Math.Sqrt(q.x * q.x + q.y * q.y + q.z * q.z + q.w * q.w);
+            return new Quaternion(q.x / len, q.y / len, q.z / len, q.w / len);
+        }
+
+        // Rotation whose forward points along forward and whose up is as close as it can be to upwards.
+        public static Quaternion LookRotation(Vector3 forward, Vector3 upwards)
+        {
+            Vector3 f = forward.normalized;
+            if (f.magnitude < 1e-5f) return identity;
+            Vector3 r = Vector3.Cross(upwards, f);
+            if (r.magnitude < 1e-6f) return LookRotation(forward);
+            r = r.normalized;
+            Vector3 u = Vector3.Cross(f, r);
+            return FromMatrix(r.x, u.x, f.x, r.y, u.y, f.y, r.z, u.z, f.z);
+        }
     }
 }

@@ -1,0 +1,34 @@
+// Stand-in for UnityEngine.AudioSource (the Unity engine is not on this machine). No sound comes out: the
+// settings keep their values, and a source counts as playing from Play until Stop, or until its clip's
+// length has passed for a clip that does not loop.
+namespace UnityEngine
+{
+    public class AudioSource : Behaviour
+    {
+        bool m_Playing;
+        float m_Start;
+
+        public AudioClip clip { get; set; }
+        public float volume { get; set; } = 1f;
+        public float pitch { get; set; } = 1f;
+        public bool loop { get; set; }
+        public bool mute { get; set; }
+        public bool playOnAwake { get; set; } = true;
+
+        public bool isPlaying
+        {
+            get
+            {
+                if (!m_Playing) return false;
+                if (!loop && clip != null && clip.length > 0 && Time.unscaledTime - m_Start >= clip.length) m_Playing = false;
+                return m_Playing;
+            }
+        }
+
+        public void Play() { m_Playing = clip != null; m_Start = Time.unscaledTime; }
+        public void Stop() { m_Playing = false; }
+        public void Pause() { m_Playing = false; }
+        public void PlayOneShot(AudioClip clip) { }
+        public void PlayOneShot(AudioClip clip, float volumeScale) { }
+    }
+}

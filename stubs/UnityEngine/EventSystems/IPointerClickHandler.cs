@@ -1,0 +1,8 @@
+// Stand-in for UnityEngine.EventSystems.IPointerClickHandler (the Unity engine is not on this machine): receives OnPointerClick.
+namespace UnityEngine.EventSystems
+{
+    public interface IPointerClickHandler : IEventSystemHandler
+    {
+        void OnPointerClick(PointerEventData eventData);
+    }
+}

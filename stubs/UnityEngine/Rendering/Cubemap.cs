@@ -1,0 +1,9 @@
+// Stand-in for UnityEngine.Cubemap (the Unity engine is not on this machine): a six-sided texture, not drawn.
+namespace UnityEngine
+{
+    public class Cubemap : Texture
+    {
+        public Cubemap(int width, TextureFormat format, bool mipmap) { m_Width = m_Height = width; }
+        internal Cubemap() { }
+    }
+}

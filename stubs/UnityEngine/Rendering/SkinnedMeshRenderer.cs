@@ -1,0 +1,10 @@
+// Stand-in for UnityEngine.SkinnedMeshRenderer (the Unity engine is not on this machine): a renderer for a
+// skinned mesh, not drawn or skinned.
+namespace UnityEngine
+{
+    public class SkinnedMeshRenderer : Renderer
+    {
+        public Transform[] bones { get; set; } = new Transform[0];
+        public Transform rootBone { get; set; }
+    }
+}

@@ -1,0 +1,8 @@
+// Stand-in for UnityEngine.UI.Image (the Unity engine is not on this machine): a picture in the UI.
+namespace UnityEngine.UI
+{
+    public class Image : MaskableGraphic
+    {
+        public Sprite sprite { get; set; }
+    }
+}
