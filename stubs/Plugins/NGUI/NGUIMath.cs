@@ -42,15 +42,13 @@ public static class NGUIMath
             if (!w.enabled) continue;
             foreach (Vector3 v in w.worldCorners)
             {
-                vMin = Vector3.Min(vMin, v);
-                vMax = Vector3.Max(vMax, v);
+                vMin = NGUIMath.Min(vMin, v);
+                vMax = NGUIMath.Max(vMax, v);
             }
             isSet = true;
         }
         if (!isSet) return new Bounds(trans.position, Vector3.zero);
-        Bounds b = new Bounds(vMin, Vector3.zero);
-        b.Encapsulate(vMax);
-        return b;
+        return FromMinMax(vMin, vMax);
     }
 
     public static Bounds CalculateRelativeWidgetBounds(Transform trans) { return CalculateRelativeWidgetBounds(trans, trans, false); }
@@ -66,12 +64,7 @@ public static class NGUIMath
             Vector3 vMin = new Vector3(float.MaxValue, float.MaxValue, float.MaxValue);
             Vector3 vMax = new Vector3(float.MinValue, float.MinValue, float.MinValue);
             Collect(relativeTo, content, considerInactive, true, ref vMin, ref vMax, ref isSet, considerChildren);
-            if (isSet)
-            {
-                Bounds b = new Bounds(vMin, Vector3.zero);
-                b.Encapsulate(vMax);
-                return b;
-            }
+            if (isSet) return FromMinMax(vMin, vMax);
         }
         return new Bounds(Vector3.zero, Vector3.zero);
     }
@@ -104,10 +97,30 @@ public static class NGUIMath
             Collect(relativeTo, content.GetChild(i), considerInactive, false, ref vMin, ref vMax, ref isSet, true);
     }
 
+    internal static float Lerp(float from, float to, float factor)
+    {
+        if (factor < 0f) factor = 0f;
+        else if (factor > 1f) factor = 1f;
+        return from * (1f - factor) + to * factor;
+    }
+
+    internal static float Sign(float f) { return f >= 0f ? 1f : -1f; }
+
+    internal static Vector3 Min(Vector3 a, Vector3 b) { return new Vector3(Mathf.Min(a.x, b.x), Mathf.Min(a.y, b.y), Mathf.Min(a.z, b.z)); }
+    internal static Vector3 Max(Vector3 a, Vector3 b) { return new Vector3(Mathf.Max(a.x, b.x), Mathf.Max(a.y, b.y), Mathf.Max(a.z, b.z)); }
+
+    internal static Bounds FromMinMax(Vector3 min, Vector3 max) { return new Bounds((min + max) * 0.5f, max - min); }
+
+    /// <summary>Grows the bounds to hold the other bounds too.</summary>
+    internal static void Encapsulate(ref Bounds b, Bounds other)
+    {
+        b = FromMinMax(Min(b.min, other.min), Max(b.max, other.max));
+    }
+
     static void Include(Vector3 v, ref Vector3 vMin, ref Vector3 vMax)
     {
-        vMin = Vector3.Min(vMin, v);
-        vMax = Vector3.Max(vMax, v);
+        vMin = NGUIMath.Min(vMin, v);
+        vMax = NGUIMath.Max(vMax, v);
     }
 
     /// <summary>How far a rectangle must move to sit inside an area (or to cover it, when larger).</summary>

@@ -48,7 +48,7 @@ public class SpringPanel : MonoBehaviour
         int ms = Mathf.RoundToInt(deltaTime * 1000f);
         deltaTime = 0.001f * strength;
         float cumulative = 0f;
-        for (int i = 0; i < ms; ++i) cumulative = Mathf.Lerp(cumulative, 1f, deltaTime);
+        for (int i = 0; i < ms; ++i) cumulative = NGUIMath.Lerp(cumulative, 1f, deltaTime);
         return cumulative;
     }
 

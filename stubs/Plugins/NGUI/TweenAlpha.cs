@@ -33,7 +33,7 @@ public class TweenAlpha : UITweener
         }
     }
 
-    protected override void OnUpdate(float factor, bool isFinished) { value = Mathf.Lerp(from, to, factor); }
+    protected override void OnUpdate(float factor, bool isFinished) { value = NGUIMath.Lerp(from, to, factor); }
 
     public static TweenAlpha Begin(GameObject go, float duration, float alpha)
     {

@@ -10,6 +10,7 @@ public class TweenColor : UITweener
     protected override void OnUpdate(float factor, bool isFinished)
     {
         UIWidget w = GetComponent<UIWidget>();
-        if (w != null) w.color = Color.Lerp(from, to, factor);
+        if (w != null) w.color = new Color(NGUIMath.Lerp(from.r, to.r, factor), NGUIMath.Lerp(from.g, to.g, factor),
+            NGUIMath.Lerp(from.b, to.b, factor), NGUIMath.Lerp(from.a, to.a, factor));
     }
 }

@@ -18,7 +18,7 @@ public class TweenRotation : UITweener
     {
         value = quaternionLerp
             ? Quaternion.Slerp(Quaternion.Euler(from), Quaternion.Euler(to), factor)
-            : Quaternion.Euler(new Vector3(Mathf.Lerp(from.x, to.x, factor), Mathf.Lerp(from.y, to.y, factor), Mathf.Lerp(from.z, to.z, factor)));
+            : Quaternion.Euler(new Vector3(NGUIMath.Lerp(from.x, to.x, factor), NGUIMath.Lerp(from.y, to.y, factor), NGUIMath.Lerp(from.z, to.z, factor)));
     }
 
     public static TweenRotation Begin(GameObject go, float duration, Quaternion rot)

@@ -40,6 +40,6 @@ public abstract class UIBasicSprite : UIWidget
     public float fillAmount
     {
         get { return mFillAmount; }
-        set { mFillAmount = Mathf.Clamp01(value); }
+        set { mFillAmount = Mathf.Clamp(value, 0f, 1f); }
     }
 }

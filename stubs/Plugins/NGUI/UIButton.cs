@@ -19,7 +19,7 @@ public class UIButton : UIWidgetContainer
     public GameObject tweenTarget;
     public Color hover = new Color(225f / 255f, 200f / 255f, 150f / 255f, 1f);
     public Color pressed = new Color(183f / 255f, 163f / 255f, 123f / 255f, 1f);
-    public Color disabledColor = Color.grey;
+    public Color disabledColor = Color.gray;
     public string hoverSprite;
     public string pressedSprite;
     public string disabledSprite;

@@ -70,6 +70,13 @@ public class UIGrid : UIWidgetContainer
         return list;
     }
 
+    /// <summary>The child at the index of the layout order, or null.</summary>
+    public Transform GetChild(int index)
+    {
+        List<Transform> list = GetChildList();
+        return (index < list.Count) ? list[index] : null;
+    }
+
     static void Sort(List<Transform> list, System.Comparison<Transform> comparison)
     {
         // A stable sort, so that equal children keep their order.
@@ -147,13 +154,13 @@ public class UIGrid : UIWidgetContainer
             float fx, fy;
             if (arrangement == Arrangement.Horizontal)
             {
-                fx = Mathf.Lerp(0f, maxX * cellWidth, po.x);
-                fy = Mathf.Lerp(-maxY * cellHeight, 0f, po.y);
+                fx = NGUIMath.Lerp(0f, maxX * cellWidth, po.x);
+                fy = NGUIMath.Lerp(-maxY * cellHeight, 0f, po.y);
             }
             else
             {
-                fx = Mathf.Lerp(0f, maxY * cellWidth, po.x);
-                fy = Mathf.Lerp(-maxX * cellHeight, 0f, po.y);
+                fx = NGUIMath.Lerp(0f, maxY * cellWidth, po.x);
+                fy = NGUIMath.Lerp(-maxX * cellHeight, 0f, po.y);
             }
             foreach (Transform t in list)
             {

@@ -151,6 +151,7 @@ public class UILabel : UIWidget
     {
         if (mOverflow != Overflow.ResizeFreely && mOverflow != Overflow.ResizeHeight) return;
         Vector2 size = printedSize;
+        int w0 = mWidth, h0 = mHeight;
         if (mOverflow == Overflow.ResizeFreely)
         {
             mWidth = Mathf.Max(minWidth, Mathf.RoundToInt(size.x));
@@ -158,7 +159,7 @@ public class UILabel : UIWidget
         }
         mHeight = Mathf.Max(minHeight, Mathf.RoundToInt(size.y));
         if ((mHeight & 1) == 1) ++mHeight;
-        ResizeCollider();
+        if (w0 != mWidth || h0 != mHeight) OnDimensionsChange();
     }
 
     /// <summary>

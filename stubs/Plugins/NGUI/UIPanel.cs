@@ -20,7 +20,7 @@ public class UIPanel : UIRect
     public override float alpha
     {
         get { return mAlpha; }
-        set { mAlpha = Mathf.Clamp01(value); }
+        set { mAlpha = Mathf.Clamp(value, 0f, 1f); }
     }
 
     /// <summary>The panel's alpha times that of the panels above it.</summary>

@@ -22,7 +22,7 @@ public class UIProgressBar : UIWidgetContainer
         }
         set
         {
-            float val = Mathf.Clamp01(value);
+            float val = Mathf.Clamp(value, 0f, 1f);
             if (mValue == val) return;
             float before = this.value;
             mValue = val;

@@ -130,8 +130,8 @@ public class UIScrollView : MonoBehaviour
             top += p.clipSoftness.y;
         }
 
-        float ox = Mathf.Lerp(left, right, x);
-        float oy = Mathf.Lerp(top, bottom, y);
+        float ox = NGUIMath.Lerp(left, right, x);
+        float oy = NGUIMath.Lerp(top, bottom, y);
 
         if (!updateScrollbars)
         {
@@ -168,12 +168,12 @@ public class UIScrollView : MonoBehaviour
         if (horizontalScrollBar != null && b.size.x > clip.z)
         {
             float left = clip.x - clip.z * 0.5f - b.min.x;
-            horizontalScrollBar.value = Mathf.Clamp01(left / (b.size.x - clip.z));
+            horizontalScrollBar.value = Mathf.Clamp(left / (b.size.x - clip.z), 0f, 1f);
         }
         if (verticalScrollBar != null && b.size.y > clip.w)
         {
             float top = b.max.y - (clip.y + clip.w * 0.5f);
-            verticalScrollBar.value = Mathf.Clamp01(top / (b.size.y - clip.w));
+            verticalScrollBar.value = Mathf.Clamp(top / (b.size.y - clip.w), 0f, 1f);
         }
     }
 

@@ -126,11 +126,10 @@ public class UITable : UIWidgetContainer
             Transform t = children[i];
             Bounds b = NGUIMath.CalculateRelativeWidgetBounds(t, !hideInactive);
             Vector3 scale = t.localScale;
-            b.min = Vector3.Scale(b.min, scale);
-            b.max = Vector3.Scale(b.max, scale);
+            b = NGUIMath.FromMinMax(Vector3.Scale(b.min, scale), Vector3.Scale(b.max, scale));
             bounds[y, x] = b;
-            boundsRows[x].Encapsulate(b);
-            boundsCols[y].Encapsulate(b);
+            NGUIMath.Encapsulate(ref boundsRows[x], b);
+            NGUIMath.Encapsulate(ref boundsCols[y], b);
             if (++x >= columns && columns > 0)
             {
                 x = 0;
@@ -149,17 +148,17 @@ public class UITable : UIWidgetContainer
             Bounds br = boundsRows[x];
             Bounds bc = boundsCols[y];
             Vector3 pos = t.localPosition;
-            pos.x = xOffset + b.extents.x - b.center.x;
-            pos.x -= Mathf.Lerp(0f, b.max.x - b.min.x - br.max.x + br.min.x, po.x) - padding.x;
+            pos.x = xOffset + b.size.x * 0.5f - b.center.x;
+            pos.x -= NGUIMath.Lerp(0f, b.max.x - b.min.x - br.max.x + br.min.x, po.x) - padding.x;
             if (direction == Direction.Down)
             {
-                pos.y = -yOffset - b.extents.y - b.center.y;
-                pos.y += Mathf.Lerp(b.max.y - b.min.y - bc.max.y + bc.min.y, 0f, po.y) - padding.y;
+                pos.y = -yOffset - b.size.y * 0.5f - b.center.y;
+                pos.y += NGUIMath.Lerp(b.max.y - b.min.y - bc.max.y + bc.min.y, 0f, po.y) - padding.y;
             }
             else
             {
-                pos.y = yOffset + b.extents.y - b.center.y;
-                pos.y -= Mathf.Lerp(0f, b.max.y - b.min.y - bc.max.y + bc.min.y, po.y) - padding.y;
+                pos.y = yOffset + b.size.y * 0.5f - b.center.y;
+                pos.y -= NGUIMath.Lerp(0f, b.max.y - b.min.y - bc.max.y + bc.min.y, po.y) - padding.y;
             }
             xOffset += br.size.x + padding.x * 2f;
             t.localPosition = pos;
@@ -176,8 +175,8 @@ public class UITable : UIWidgetContainer
         {
             po = NGUIMath.GetPivotOffset(pivot);
             Bounds b = NGUIMath.CalculateRelativeWidgetBounds(transform);
-            float fx = Mathf.Lerp(0f, b.size.x, po.x);
-            float fy = Mathf.Lerp(-b.size.y, 0f, po.y);
+            float fx = NGUIMath.Lerp(0f, b.size.x, po.x);
+            float fy = NGUIMath.Lerp(-b.size.y, 0f, po.y);
             Transform myTrans = transform;
             for (int i = 0; i < myTrans.childCount; ++i)
             {

@@ -52,7 +52,7 @@ public abstract class UITweener : MonoBehaviour
             if (mDuration != duration)
             {
                 mDuration = duration;
-                mAmountPerDelta = Mathf.Abs(1f / duration) * Mathf.Sign(mAmountPerDelta);
+                mAmountPerDelta = Mathf.Abs(1f / duration) * NGUIMath.Sign(mAmountPerDelta);
             }
             return mAmountPerDelta;
         }
@@ -61,7 +61,7 @@ public abstract class UITweener : MonoBehaviour
     public float tweenFactor
     {
         get { return mFactor; }
-        set { mFactor = Mathf.Clamp01(value); }
+        set { mFactor = Mathf.Clamp(value, 0f, 1f); }
     }
 
     public Direction direction { get { return amountPerDelta < 0f ? Direction.Reverse : Direction.Forward; } }
@@ -88,26 +88,26 @@ public abstract class UITweener : MonoBehaviour
 
         if (style == Style.Loop)
         {
-            if (mFactor > 1f) mFactor -= Mathf.Floor(mFactor);
+            if (mFactor > 1f) mFactor -= (float)System.Math.Floor(mFactor);
         }
         else if (style == Style.PingPong)
         {
             if (mFactor > 1f)
             {
-                mFactor = 1f - (mFactor - Mathf.Floor(mFactor));
+                mFactor = 1f - (mFactor - (float)System.Math.Floor(mFactor));
                 mAmountPerDelta = -mAmountPerDelta;
             }
             else if (mFactor < 0f)
             {
                 mFactor = -mFactor;
-                mFactor -= Mathf.Floor(mFactor);
+                mFactor -= (float)System.Math.Floor(mFactor);
                 mAmountPerDelta = -mAmountPerDelta;
             }
         }
 
         if ((style == Style.Once) && (duration == 0f || mFactor > 1f || mFactor < 0f))
         {
-            mFactor = Mathf.Clamp01(mFactor);
+            mFactor = Mathf.Clamp(mFactor, 0f, 1f);
             Sample(mFactor, true);
             enabled = false;
 
@@ -152,15 +152,15 @@ public abstract class UITweener : MonoBehaviour
     /// <summary>Applies the eased value of the factor.</summary>
     public void Sample(float factor, bool isFinished)
     {
-        float val = Mathf.Clamp01(factor);
+        float val = Mathf.Clamp(factor, 0f, 1f);
         if (method == Method.EaseIn)
         {
-            val = 1f - Mathf.Sin(0.5f * Mathf.PI * (1f - val));
+            val = 1f - (float)System.Math.Sin(0.5f * Mathf.PI * (1f - val));
             if (steeperCurves) val *= val;
         }
         else if (method == Method.EaseOut)
         {
-            val = Mathf.Sin(0.5f * Mathf.PI * val);
+            val = (float)System.Math.Sin(0.5f * Mathf.PI * val);
             if (steeperCurves)
             {
                 val = 1f - val;
@@ -170,11 +170,11 @@ public abstract class UITweener : MonoBehaviour
         else if (method == Method.EaseInOut)
         {
             const float pi2 = Mathf.PI * 2f;
-            val = val - Mathf.Sin(val * pi2) / pi2;
+            val = val - (float)System.Math.Sin(val * pi2) / pi2;
             if (steeperCurves)
             {
                 val = val * 2f - 1f;
-                float sign = Mathf.Sign(val);
+                float sign = NGUIMath.Sign(val);
                 val = 1f - Mathf.Abs(val);
                 val = 1f - val * val;
                 val = sign * val * 0.5f + 0.5f;
@@ -206,6 +206,16 @@ public abstract class UITweener : MonoBehaviour
         if (!forward) mAmountPerDelta = -mAmountPerDelta;
         enabled = true;
         DoUpdate();
+    }
+
+    /// <summary>Plays the tween forward from its start (`from`), after its delay.</summary>
+    public void playTween()
+    {
+        mAmountPerDelta = Mathf.Abs(amountPerDelta);
+        mStarted = false;
+        mFactor = 0f;
+        Sample(mFactor, false);
+        enabled = true;
     }
 
     /// <summary>Puts the tween back at its start (its end when playing in reverse).</summary>

@@ -24,6 +24,11 @@ public class UIWidget : UIRect
         BasedOnHeight,
     }
 
+    public delegate void OnDimensionsChanged();
+
+    /// <summary>Called when the widget's width or height changes.</summary>
+    public OnDimensionsChanged onChange;
+
     [SerializeField] protected Color mColor = Color.white;
     [SerializeField] protected Pivot mPivot = Pivot.Center;
     [SerializeField] protected int mWidth = 100;
@@ -76,7 +81,7 @@ public class UIWidget : UIRect
             mWidth = w;
             if (keepAspectRatio == AspectRatioSource.BasedOnWidth) mHeight = Mathf.RoundToInt(mWidth / aspectRatio);
             else if (keepAspectRatio == AspectRatioSource.Free) aspectRatio = mWidth / (float)mHeight;
-            ResizeCollider();
+            OnDimensionsChange();
         }
     }
 
@@ -90,7 +95,7 @@ public class UIWidget : UIRect
             mHeight = h;
             if (keepAspectRatio == AspectRatioSource.BasedOnHeight) mWidth = Mathf.RoundToInt(mHeight * aspectRatio);
             else if (keepAspectRatio == AspectRatioSource.Free) aspectRatio = mWidth / (float)mHeight;
-            ResizeCollider();
+            OnDimensionsChange();
         }
     }
 
@@ -182,7 +187,14 @@ public class UIWidget : UIRect
         mWidth = Mathf.Max(w, minWidth);
         mHeight = Mathf.Max(h, minHeight);
         if (keepAspectRatio == AspectRatioSource.Free) aspectRatio = mWidth / (float)mHeight;
+        OnDimensionsChange();
+    }
+
+    /// <summary>Resizes the collider and tells onChange, after the width or height changed.</summary>
+    protected void OnDimensionsChange()
+    {
         ResizeCollider();
+        if (onChange != null) onChange();
     }
 
     /// <summary>Sizes the box collider on this object to the widget's rectangle.</summary>
