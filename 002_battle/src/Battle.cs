@@ -1,4 +1,3 @@
-using CSProtocol;
 
 /// <summary>
 /// One battle row: a copy id, an index, a time and up to six enemies with x and z positions.

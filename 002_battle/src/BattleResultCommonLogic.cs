@@ -1,8 +1,4 @@
-using CONFIG;
 using GameFramework;
-using GameLoader.Utility;
-using Loader;
-using Role;
 using System.Collections.Generic;
 using UnityEngine;
 

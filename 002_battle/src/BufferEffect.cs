@@ -1,4 +1,3 @@
-using CSProtocol;
 
 /// <summary>
 /// Visual effect row for a buff: pre, loop and end effects, each with its bind point.

@@ -2,7 +2,6 @@ using UnityEngine;
 using Object = UnityEngine.Object;
 using GameFramework;
 using System;
-using StepData;
 using UIEventSystem;
 
 /// <summary>

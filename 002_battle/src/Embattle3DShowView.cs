@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using battle;
 using CONFIG_role;
 using GameFramework;
-using GameFramework.Logic;
 using UnityEngine;
 
 /// <summary>

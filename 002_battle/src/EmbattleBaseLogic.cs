@@ -2,13 +2,10 @@ using System;
 using System.Collections.Generic;
 using BattleCommon;
 using battle;
-using CharacterAnimatorCommon;
-using common;
 using Main;
 using NSGameData;
 using UIEventSystem;
 using UnityEngine;
-using GameConfigure;
 using GameFramework;
 
 /// <summary>

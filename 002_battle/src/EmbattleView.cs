@@ -1,6 +1,5 @@
 using battle;
 using GameFramework;
-using NSPlayerProperty;
 using System;
 using System.Collections.Generic;
 using UnityEngine;

@@ -1,6 +1,5 @@
 using UnityEngine;
 using FRP;
-using CustomActions;
 
 /// <summary>
 /// Item cell in the power-up reward list: icon, quality frame, count and a tooltip.

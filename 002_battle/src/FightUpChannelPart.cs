@@ -2,7 +2,6 @@ using UnityEngine;
 using System;
 using FRP;
 using CONFIG_GotoWay;
-using CustomActions;
 
 /// <summary>
 /// Clickable entry in the list of ways to get items, showing the way's name and icon.

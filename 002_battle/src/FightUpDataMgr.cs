@@ -1,14 +1,11 @@
 using System.Collections.Generic;
-using CSProtocol;
 using FightGrowth;
 using FP;
 using FRP;
-using FRP.Vars;
 
 using NSGameData;
 
 
-using User;
 
 
 public partial class FightUpDataMgr

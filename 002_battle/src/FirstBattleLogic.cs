@@ -1,4 +1,3 @@
-using ConfigDeal;
 using System.Collections.Generic;
 using battle;
 

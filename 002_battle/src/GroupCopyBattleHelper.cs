@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using GameFramework;
 using GroupCopyBattle;
 using NSGameData;
-using UI.Battle;
-using Unit;
 
 /// <summary>
 /// Holds the monster state of one group raid fight so the result can be sent after the battle. It

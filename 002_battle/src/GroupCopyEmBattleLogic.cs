@@ -1,15 +1,9 @@
 using System.Collections.Generic;
 using System;
 using GameFramework;
-using ResData;
 using GroupCopyBattle;
-using BattleScriptInterface.Client;
-using UIServices;
-using EventSystem;
 using battle;
-using GroupCopy;
 using UIWidgets;
-using Galretix.Battle;
 using GroupCopyCmd;
 using NSGameData;
 public class GroupCopyEmBattleLogic : EmbattleBaseLogic

@@ -1,8 +1,6 @@
 using GameFramework;
 using ProtoBuf;
 using GroupCopyBattle;
-using GroupCopy;
-using BattleScriptInterface.Client;
 
 
 public class GroupCopyExBattleLogic

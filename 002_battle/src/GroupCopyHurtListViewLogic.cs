@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using GroupCopyCmd;
-using NetMsg;
 
 /// <summary>
 /// Requests the damage ranking for a map, sorts it and opens the ranking view.

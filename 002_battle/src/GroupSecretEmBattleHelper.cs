@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using GameFramework;
-using Holders;
 /// <summary>
 /// 秘境战斗模块
 /// </summary>

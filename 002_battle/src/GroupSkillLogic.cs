@@ -4,7 +4,6 @@ using UnityEngine;
 using groupproto;
 using GameFramework;
 using System.Linq;
-using hero_attr;
 
 /// <summary>
 /// A single instance is built in the static field, so the skill lists are made from config once and

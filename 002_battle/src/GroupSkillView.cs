@@ -3,8 +3,6 @@ using groupproto;
 using GameFramework;
 using System.Collections.Generic;
 using System;
-using hero_attr;
-using pelveto.protobuf;
 
 public class GroupSkillView : UIBaseView
 {

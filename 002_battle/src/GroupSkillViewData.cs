@@ -1,5 +1,4 @@
 using groupproto;
-using hero_attr;
 using System.Collections.Generic;
 using UnityEngine;
 

@@ -2,7 +2,6 @@
 /// 佣兵羁绊
 /// </summary>
 using UnityEngine;
-using SUSResources;
 using NSfetter;
 
 /// <summary>

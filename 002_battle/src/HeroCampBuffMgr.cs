@@ -1,21 +1,5 @@
 using System.Collections.Generic;
 using NSGameData;
-using NSChatData;
-using NSRegionData;
-using NSRoleData;
-using NSHeroData;
-using NSGuildData;
-using NSMainUIData;
-using NSMailData;
-using NSEquipData;
-using NSArmCrossData;
-using NSTowerData;
-using NSBattleData;
-using NSTrialData;
-using NSMallData;
-using NSWelfareData;
-using NSFetterData;
-using NSFriendData;
 using battle;
 
 public class HeroCampBuffMgr

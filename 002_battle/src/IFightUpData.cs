@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using FightGrowth;
 using FP;
-using logic;
 
 public interface IFightUpData
 {

@@ -3,8 +3,6 @@ using GameFramework;
 using System.Collections.Generic;
 using System;
 using System.Reflection;
-using GameData;
-using ProtoObject;
 
 /// <summary>
 /// 法宝副本队伍

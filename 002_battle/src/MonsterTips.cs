@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using CONFIG_monster;
 /// <summary>
 /// Tooltip content for a monster. The boss flag is passed to the factory to choose how base info is
 /// shown.

@@ -1,9 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
-using CSProtocol;
-using CONFIG_EquipInfoCfg;
 using ItemInfo = CONFIG_RewardItemCfg.ItemInfo;
-using CONFIG_ItemShowCfg;
 using GameFramework;
 
 /// <summary>

@@ -1,8 +1,6 @@
 using System;
 using groupCompetition;
-using protomsg;
 using GameFramework;
-using MsgDef;
 using UIEventSystem;
 
 //CP战斗请求

@@ -1,10 +1,7 @@
 using System;
 using UnityEngine;
-using FP._;
 using Main;
-using MsgDef;
 using NSGameData;
-using NSPlot;
 using UIEventSystem;
 
 /// <summary>

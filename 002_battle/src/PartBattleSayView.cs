@@ -1,6 +1,5 @@
 using GameFramework;
 using UnityEngine;
-using UseLoadMgr;
 /// <summary>
 /// 战斗对白模块视图
 /// </summary>

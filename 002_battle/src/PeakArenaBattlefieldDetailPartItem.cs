@@ -2,9 +2,7 @@ using UnityEngine;
 using System.Collections.Generic;
 using GameFramework;
 using CONFIG_role;
-using CONFIG_item;
 using NSGameData;
-using NSPeakArena;
 
 /// <summary>
 /// One round row with a top side (challenger) and a bottom side (defender), each showing a leader

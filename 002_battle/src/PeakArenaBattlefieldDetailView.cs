@@ -2,10 +2,7 @@ using UnityEngine;
 using System;
 using GameFramework;
 using CONFIG_role;
-using CONFIG_item;
 using NSGameData;
-using CoreSystem;
-using NSPeakArena;
 
 /// <summary>
 /// Popup listing one row per round of a duel. Rows are pooled by name under the grid and are reused

@@ -1,8 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
 using GameFramework;
-using CONFIG;
-using NSPeakArena;
 
 /// <summary>
 /// Holds one duel's record id, its result and its round list, and pushes them to the registered

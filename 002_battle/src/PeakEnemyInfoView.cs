@@ -1,7 +1,5 @@
 using FP;
 using FRP;
-using FRP.Compatibility;
-using FRP.EventInput;
 
 using NSGameData;
 

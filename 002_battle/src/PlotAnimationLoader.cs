@@ -1,7 +1,6 @@
 using UnityEngine;
 using GameFramework;
 using System;
-using Quest;
 
 /// <summary>
 /// Plays a timeline in real time and handles both normal end and skip, cleaning up created objects

@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Collections;
 using System;
 using System.Collections.Generic;
-using PlotAnimation;
 
 /// <summary>
 /// Lazily created singleton that holds the current timeline and the editor's runtime state; it is

@@ -1,4 +1,3 @@
-using game;
 using System;
 using UnityEngine;
 

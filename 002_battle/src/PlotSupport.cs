@@ -6,7 +6,6 @@ using battle;
 using BattleCommon;
 using CONFIG_plot;
 using CONFIG_role;
-using hero;
 using NSGameData;
 
 // 辅助英雄

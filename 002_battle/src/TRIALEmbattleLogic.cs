@@ -1,9 +1,5 @@
 using UnityEngine;
 using GameFramework;
-using table;
-using MobaHeros;
-using UI;
-using GamePlay;
 
 
 /// <summary>

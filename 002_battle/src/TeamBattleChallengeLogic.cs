@@ -4,9 +4,6 @@ using System;
 using battle;
 using NSGameData;
 using System.Linq;
-using Debugger;
-using game.main;
-using CodeBlocks;
 /// <summary>
 /// Screen logic for the three-player team boss challenge. A single shared instance comes from
 /// SingletonPool, so the view data survives between openings of the screen.

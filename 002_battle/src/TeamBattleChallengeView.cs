@@ -2,7 +2,6 @@ using GameFramework;
 using UnityEngine;
 using System.Collections.Generic;
 using System;
-using CodeBlocks;
 
 public class TeamBattleChallengeView : UIBaseView
 {

@@ -1,11 +1,7 @@
 using System.Collections.Generic;
 using UnityEngine;
-using Common.Utils;
 using GameFramework;
-using MsgDef;
-using TableConfig;
 using teamBattle;
-using Script.NetMessage;
 
 public class TeamBattleCreateLogic
 {

@@ -1,5 +1,4 @@
 using UnityEngine;
-using TableConfig;
 
 public class TeamBattleCreatePartItem:MonoBehaviour
 {

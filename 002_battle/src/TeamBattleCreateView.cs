@@ -1,9 +1,5 @@
-using com.lorralix.utility;
 using GameFramework;
-using MsgDef;
-using mainCity;
 using System;
-using TableConfig;
 using teamBattle;
 using UnityEngine;
 

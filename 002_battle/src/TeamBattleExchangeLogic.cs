@@ -1,8 +1,6 @@
 using UnityEngine;
 using teamBattle;
-using Cfg;
 using System.Collections.Generic;
-using CoderLine.CsvProtoMgr;
 using GameFramework;
 
 /// <summary>

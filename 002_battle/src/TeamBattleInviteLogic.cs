@@ -1,9 +1,7 @@
 using System;
 using UnityEngine;
 using teamBattle;
-using Cfg;
 using System.Collections.Generic;
-using CoderLine.CsvProtoMgr;
 using GameFramework;
 using FriendService;
 

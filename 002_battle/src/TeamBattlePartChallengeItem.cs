@@ -1,16 +1,10 @@
-using common;
 using GameFramework;
-using MsgDef;
-using mainCity;
 using System;
 using System.Collections;
 using System.Collections.Generic;
 using teamBattle;
-using TableConfig;
 using UnityEngine;
-using GameProtocol;
 using UIEventSystem;
-using Script.NetMessage;
 
 /// <summary>
 /// 群英挑战主界面的队员条目

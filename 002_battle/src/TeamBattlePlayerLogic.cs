@@ -1,5 +1,4 @@
 using GameFramework;
-using SDK.Lib;
 using UnityEngine;
 
 /// <summary>

@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
-using BluePrint;
 using GameFramework;
-using SDK.Lib;
 using UnityEngine;
 
 /// <summary>

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using GameFramework;
 using UnityEngine;
-using CONFIG;
 using CONFIG_role;
 using NSGameData;
 using ItemBag;

@@ -1,7 +1,6 @@
 using UnityEngine;
 using GameFramework;
 using FRP;
-using ProtoTable;
 using ProtoBuf;
 
 partial class UIEmbattle

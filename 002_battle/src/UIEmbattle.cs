@@ -4,7 +4,6 @@ using System.Linq;
 using UnityEngine;
 using GameFramework;
 using ProtoBuf;
-using ProtoTable;
 using FRP;
 using Embattle;
 

@@ -4,7 +4,6 @@ using UnityEngine;
 using GameFramework;
 using FightGrowth;
 using CONFIG_chineseString;
-using FightGrowthDataManager;
 using FRP;
 using FP;
 using CONFIG_RedPoint;

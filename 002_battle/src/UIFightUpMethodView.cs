@@ -1,12 +1,10 @@
 using GameFramework;
-using GameUtils;
 using System;
 using System.Collections;
 using System.Collections.Generic;
 using NGUI.RedPoint;
 using UnityEngine;
 using FP;
-using NSCheckPrivilegesSystem;
 using FRP;
 
 /// <summary>

@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
 using GameFramework;
-using Scripts.UI;
 using System;
 
 public class UIMagicFamBuffExchangeLogic

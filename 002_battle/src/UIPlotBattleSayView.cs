@@ -1,9 +1,7 @@
-using Config;
 using GameFramework;
 using MultiTasks;
 using NSGameData;
 using System.Collections.Generic;
-using UI;
 using UnityEngine;
 /// <summary>
 /// 战斗对白模块

@@ -1,9 +1,7 @@
 using System;
 using System.Collections.Generic;
-using SmartWindow;
 using BattleCommon;
 using UnityEngine;
-using Prep;
 /// <summary>
 /// Editor panel for a plot: a list of numbered steps (PlotCfg) that can be added, inserted, removed
 /// and saved, plus a form that shows the fields used by the selected step's action type.

@@ -1,5 +1,4 @@
 using UnityEngine;
-using GuideSystem;
 
 #region 经典悬浮球气泡编辑方式
 /// <summary>

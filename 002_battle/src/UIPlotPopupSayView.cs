@@ -4,7 +4,6 @@ using battle;
 using CONFIG_plot;
 using GameFramework;
 using UnityEngine;
-using CONFIG;
 
 /// <summary>
 /// Dialogue popup with one speaking side (name, typewriter text, voice) and up to two 3D bust

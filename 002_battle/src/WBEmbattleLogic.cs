@@ -1,21 +1,13 @@
-using Games.GlobeDefine;
 
 using GameFramework;
 using System.Collections.Generic;
 using System.Linq;
 
 using UnityEngine;
-using Games.LogicObj;
-using Common.ServerConfig;
 
-using Protocol;
-using AppDto;
-using Games.Events;
 using UIEventSystem;
 
-using GameLogic;
 using WorldBoss;
-using GameFramework.Common;
 using NSGameData;
 
 using battle;

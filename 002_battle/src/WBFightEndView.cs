@@ -3,7 +3,6 @@ using GameFramework;
 using System.Collections;
 using System;
 
-using Games.GlobeDefine;
 using MultiTasks;
 using WorldBoss;
 

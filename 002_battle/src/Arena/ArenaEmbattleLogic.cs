@@ -2,12 +2,6 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 using GameFramework;
-using ProtoTable;
-using Protocol;
-using Phantom;
-using DataConverter;
-using MobaMessage;
-using message;
 using System.Linq;
 namespace Arena
 {

@@ -7,7 +7,6 @@ using UnityEngine;
 using GameFramework;
 using PeakArenaService;
 using FP;
-using AppDto;
 using CONFIG_role;
 using CONFIG_chineseString;
 using UnityEngine.UI;

@@ -1,11 +1,7 @@
 using System;
 using GameFramework;
 using UnityEngine;
-using SystemTime;
-using AppDto;
-using CONFIG;
 using ICSharpCode.SharpZipLib.Zip;
-using Protocols;
 using Common;
 using CONFIG_role;
 

@@ -1,9 +1,6 @@
 using System;
 using System.Collections.Generic;
 using DataSyn;
-using CONFIG;
-using CONFIG.Protocol;
-using CONFIG.role;
 
 namespace NSGameData
 {

@@ -2,7 +2,6 @@ using UnityEngine;
 using BattleCommon;
 using Behave;
 using Behave.Runtime;
-using BLCharacterAnimatorLib;
 using battle;
 using CONFIG_battle;
 using UnityEngine.Assertions;

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using battle;
 using GameFramework;
-using UI;
 using UnityEngine;
 
 namespace battle

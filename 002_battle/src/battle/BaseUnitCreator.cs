@@ -1,7 +1,5 @@
-using CONFIG_limit;
 using CONFIG_role;
 using UnityEngine;
-using CONFIG_skill;
 
 namespace battle
 {

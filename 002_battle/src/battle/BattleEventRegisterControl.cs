@@ -1,6 +1,5 @@
 namespace battle
 {
-    using MultiTasksExt;
     using System;
     using UIEventSystem;
     using UnityEngine;

@@ -1,6 +1,5 @@
 using UnityEngine;
 using CONFIG_role;
-using CONFIG;
 
 namespace battle
 {

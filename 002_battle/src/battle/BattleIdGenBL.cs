@@ -1,5 +1,4 @@
 using UnityEngine;
-using quavinia.utils;
 
 namespace battle
 {

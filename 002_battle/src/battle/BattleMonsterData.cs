@@ -1,5 +1,4 @@
 using UnityEngine;
-using CONFIG;
 using CONFIG_role;
 using System.Collections.Generic;
 using GameFramework;

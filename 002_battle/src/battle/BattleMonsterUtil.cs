@@ -1,13 +1,7 @@
 using System;
 using System.Collections.Generic;
-using CONFIG;
-using CONFIG.Monster;
 using CONFIG_role;
 using CONFIG_battle;
-using CONFIG_skillTree;
-using CONFIG_skillLogic;
-using CONFIG_buffLogic;
-using CONFIG_buffTree;
 using GameFramework;
 
 namespace battle

@@ -1,5 +1,4 @@
 using UnityEngine;
-using CharacterAnimatorLib;
 using BattleCommon;
 
 namespace battle

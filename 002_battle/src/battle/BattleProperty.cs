@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using CONFIG;
 using UnityEngine;
 using System.Globalization;
 namespace battle

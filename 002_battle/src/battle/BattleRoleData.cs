@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 using CONFIG_role;
-using CONFIG;
 using GameFramework;
 
 namespace battle

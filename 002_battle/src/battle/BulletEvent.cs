@@ -1,5 +1,4 @@
 using battle;
-using components;
 using GameFramework;
 
 namespace battle

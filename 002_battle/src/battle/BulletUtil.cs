@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using battle;
-using UI;
 using UnityEngine;
 
 namespace battle

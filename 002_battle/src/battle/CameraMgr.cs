@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using CameraAction;
 using CONFIG_role;
 
 namespace battle

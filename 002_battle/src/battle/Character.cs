@@ -4,8 +4,6 @@ using System;
 using System.Collections.Generic;
 using UIEventSystem;
 using UnityEngine;
-using XEngineActor;
-using XEngineCore;
 
 namespace battle
 {

@@ -2,7 +2,6 @@ using UnityEngine;
 using BattleCommon;
 using Behave;
 using Behave.Runtime;
-using BLCharacterAnimatorLib;
 using UIEventSystem;
 using Tree = Behave.Runtime.Tree;
 

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using Common.cfg;
 using LitJson;
 
 namespace battle

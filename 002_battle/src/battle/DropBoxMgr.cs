@@ -4,7 +4,6 @@ using UnityEngine;
 using battle;
 using CONFIG_battle;
 using GameFramework;
-using CONFIG;
 namespace battle
 {
     /// <summary>

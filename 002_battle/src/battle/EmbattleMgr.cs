@@ -1,8 +1,6 @@
 using UnityEngine;
 using System.Linq;
-using SND;
 using System.Collections.Generic;
-using Model;
 
 namespace battle
 {

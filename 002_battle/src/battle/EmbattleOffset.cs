@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Collections.Generic;
 using System;
 using CONFIG_role;
-using SND;
 
 namespace battle
 {

@@ -1,4 +1,3 @@
-using CodingWork;
 using CONFIG_role;
 
 namespace battle

@@ -1,10 +1,7 @@
 using System.Collections.Generic;
 using System;
-using BehaviorTree;
 using UnityEngine;
-using BehaviorTree.Variables;
 using BattleCommon;
-using Debugger;
 
 namespace battle
 {

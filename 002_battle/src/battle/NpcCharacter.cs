@@ -1,4 +1,3 @@
-using XEngineActor;
 
 namespace battle
 {

@@ -1,6 +1,5 @@
 using UnityEngine;
 using GameFramework;
-using code;
 using System;
 
 

@@ -1,9 +1,6 @@
 using System.Collections.Generic;
 using Behave.Runtime;
 using UnityEngine;
-using GameData;
-using CodingWork;
-using game.main;
 using battle;
 
 namespace battle

@@ -1,4 +1,3 @@
-using battle.BattleTimeLineSegment;
 
 namespace battle
 {

@@ -1,5 +1,4 @@
 using System;
-using Debugger;
 using GameFramework;
 using MultiTasks;
 using UnityEngine;

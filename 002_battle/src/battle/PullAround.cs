@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using battle;
-using UI;
 using UnityEngine;
 
 namespace battle

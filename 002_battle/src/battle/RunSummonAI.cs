@@ -1,6 +1,5 @@
 using Behave.Runtime;
 using UnityEngine;
-using game.main;
 
 namespace battle
 {

@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
-using CONFIG;
 using battle;
-using CONFIG.language;
 using UnityEngine;
 
 namespace battle

@@ -1,6 +1,5 @@
 using System;
 using battle;
-using UI;
 using UnityEngine;
 
 namespace battle

@@ -1,7 +1,6 @@
 using UnityEngine;
 using NSGameData;
 using GameFramework;
-using MsgDef;
 using FriendService;
 using teamBattle;
 using System;

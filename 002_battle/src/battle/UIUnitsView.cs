@@ -1,6 +1,5 @@
 using UnityEngine;
 using GameFramework;
-using GameSystem;
 using battle;
 using UniRx;
 

@@ -2,9 +2,7 @@ using UnityEngine;
 using GameFramework;
 using System.Text;
 using CONFIG_role;
-using CONFIG_monster;
 using Behave.Runtime;
-using CONFIG_skillTree;
 
 namespace battle
 {

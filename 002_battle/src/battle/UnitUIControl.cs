@@ -2,9 +2,7 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 using CONFIG_battle;
-using CONFIG_effect;
 using CONFIG_role;
-using CloudCmd;
 
 namespace battle
 {

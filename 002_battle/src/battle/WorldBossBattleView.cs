@@ -1,8 +1,6 @@
 using UnityEngine;
-using CSProtocol;
 using System;
 using GameFramework;
-using GameSystem;
 using battle;
 using UniRx;
 

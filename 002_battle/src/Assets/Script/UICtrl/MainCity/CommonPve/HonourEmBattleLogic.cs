@@ -8,7 +8,6 @@ using PeakArena;
 using UnityEngine;
 using PeakArenaService;
 using HonourMsg;
-using PeakArenaMsg;
 using Embattle;
 
 namespace Assets.Script.UICtrl.MainCity.CommonPve
