@@ -1,0 +1,40 @@
+using Behave.Runtime;
+
+/// <summary>
+/// Agent blueprint of RoleAILib's PlayerTree: the actions the player hero's tree ticks.
+/// </summary>
+public abstract class BARoleAILib_PlayerBP : IAgent
+{
+    public abstract BehaveResult TickRunforBattleAction(Tree sender);
+
+    public abstract BehaveResult TickInBattleAction(Tree sender);
+
+    public abstract BehaveResult TickFindInviewTargetAction(Tree sender);
+
+    public abstract BehaveResult TickDoStartSkillAction(Tree sender);
+
+    public abstract BehaveResult TickDoBeginBattleSkillAction(Tree sender);
+
+    public abstract BehaveResult TickInAttackRangeAction(Tree sender);
+
+    public abstract BehaveResult TickAutoAttackAction(Tree sender);
+
+    public abstract BehaveResult TickRunForTargetAction(Tree sender);
+
+    /// <summary>
+    /// Every action of this blueprint has its own handler, so no action reaches the general tick.
+    /// </summary>
+    public virtual BehaveResult Tick(Tree sender, bool init)
+    {
+        return BehaveResult.Failure;
+    }
+
+    public virtual void Reset(Tree sender)
+    {
+    }
+
+    public virtual int SelectTopPriority(Tree sender, params int[] IDs)
+    {
+        return IDs[0];
+    }
+}
