@@ -4,6 +4,7 @@ using System;
 using battle;
 using NSGameData;
 using System.Linq;
+using Table;
 /// <summary>
 /// Screen logic for the three-player team boss challenge. A single shared instance comes from
 /// SingletonPool, so the view data survives between openings of the screen.

@@ -2,6 +2,7 @@ using UnityEngine;
 using teamBattle;
 using System.Collections.Generic;
 using GameFramework;
+using Table;
 
 /// <summary>
 /// Buy dialog for one store item. The quantity stays between 1 and 99, and the purchase is sent to

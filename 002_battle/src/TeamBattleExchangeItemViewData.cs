@@ -1,5 +1,6 @@
 using System;
 using UnityEngine;
+using Table;
 
 /// <summary>
 /// State of the buy dialog; TotalCost is derived from it instead of being stored.

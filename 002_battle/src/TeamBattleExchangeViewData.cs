@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
+using Table;
 
 /// <summary>
 /// Holds the data for the store list, and one monitor that pushes it to the registered update

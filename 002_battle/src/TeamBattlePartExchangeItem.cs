@@ -1,6 +1,7 @@
 using GameFramework;
 using teamBattle;
 using UnityEngine;
+using Table;
 
 /// <summary>
 /// One store cell: the goods reward icon, the price and currency icon, and a grade badge for soul
