@@ -103,6 +103,7 @@ namespace GameFramework
         None,
         Normal,
         WithBg,
+        AbsColloder,
     }
 
     /// <summary>
@@ -115,6 +116,7 @@ namespace GameFramework
         NeedBackgroundView,
         NoNeedBackgroundView,
         ExtenalStandalone,
+        NormalView,
     }
 
     public enum UIViewType
