@@ -1,13 +1,6 @@
 using FRP;
 using UnityEngine;
-using WelrovoMVVM;
-using WelrovoEngine.Events;
-using WelrovoEngine.RPC;
 using Common.Events;
-using Common.Base;
-using Common.ClientConfig;
-using Common.Structs.ProtoBuf;
-using Common.Utils;
 
 
 /// <summary>

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Assets.Scripts.GameFramework;
 using GameFramework;
 public abstract class BasePart
 {

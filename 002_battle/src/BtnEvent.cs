@@ -2,7 +2,6 @@ using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using System;
-using PlotAnimation;
 
 //时间条上的每个事件按钮
 public class BtnEvent : UIBaseUGUI {

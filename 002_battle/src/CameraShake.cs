@@ -1,5 +1,4 @@
 using CONFIG_battle;
-using CONFIG_battle.listener;
 using UnityEngine;
 using battle;
 

@@ -2,7 +2,6 @@ using battle;
 using System;
 using UIEventSystem;
 using UnityEngine;
-using XEngineActor;
 
 /// <summary>
 /// Companion pet that idles, runs, and plays a nap animation after idling longer than the

@@ -1,11 +1,6 @@
 using GameFramework;
-using MsgDef;
 using NSGameData;
 using UnityEngine;
-using GameStruct;
-using CSProtocol;
-using Protocol;
-using EventSystems;
 
 public partial class  CommonSoulLogic
 {

@@ -2,7 +2,6 @@ using System.Collections;
 using GameFramework;
 using UnityEngine;
 using System.Collections.Generic;
-using EventSystems;
 using System;
 
 public partial class CommonSoulView :GameFramework.UIBaseView

@@ -2,15 +2,9 @@ using System;
 using System.Text;
 using UnityEngine;
 using GameFramework;
-using CONFIG_general;
 using CONFIG_Sound;
 using CONFIG_role;
-using GameLoader.Utils;
-using GameLoader.CustomDataType;
-using GameUI.UIEffect;
 using MultiTasks;
-using Msg.ClientMessage;
-using SocialSvcDefine;
 using battle;
 
 /// <summary>

@@ -3,7 +3,6 @@ using UnityEngine;
 using LuaInterface;
 using GameFramework;
 
-using SuperCore;
 
 public class DemoScript : MonoBehaviour
 {

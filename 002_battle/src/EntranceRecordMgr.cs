@@ -1,7 +1,6 @@
 using System;
 
 using FP;
-using Entertainment;
 using UIEventSystem;
 using System.Collections.Generic;
  

@@ -2,10 +2,7 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 
-using CSProtocol;
-using logic_layer_config;
 using NSGameData;
-using ThreeKingdomsSociety.Framework;
 
 public class FeedbackLogic
 {

@@ -6,7 +6,6 @@ using System.Text;
 using System.Collections.Generic;
 using UnityEngine;
 using System.Net;
-using ln;
 
 public class FilesUtil
 {

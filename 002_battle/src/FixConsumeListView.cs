@@ -1,12 +1,7 @@
 using UnityEngine;
 using System.Collections.Generic;
 using GameFramework;
-using EntityEvent;
-using AppDto;
-using Land;
 using NSGameData;
-using NetServiceCore;
-using NetServiceHelper;
 
 /// <summary>
 /// Lists the spare items of one consume type that the player can still feed into the upgrade, minus

@@ -5,7 +5,6 @@ using UnityEngine;
 using GameFramework;
 using ICSharpCode.SharpZipLib.Zip;
 using System.IO;
-using AppDto;
 using UnityEngine.UI;
 
 public static class GameUtil
@@ -500,7 +499,7 @@ public static class GameUtil
     /// </summary>
     /// <param name="type"></param>
     /// <param name="go"></param>
-    public static void SetConsumeIcon(AppDto.eSpecialItemId type, GameObject go,ViewID viewID = ViewID.Invaild)
+    public static void SetConsumeIcon(eSpecialItemId type, GameObject go,ViewID viewID = ViewID.Invaild)
     {
         if (go == null)
         {
@@ -509,15 +508,15 @@ public static class GameUtil
         string pic = string.Empty;
         // Only these four item types have an icon; any other type returns without changing the
         // object.
-        if (type == AppDto.eSpecialItemId.Coin)
+        if (type == eSpecialItemId.Coin)
         {
             pic = "ect_gold";
         }
-        else if (type == AppDto.eSpecialItemId.Power)
+        else if (type == eSpecialItemId.Power)
         {
             pic = "ect_physical";
         }
-        else if (type == AppDto.eSpecialItemId.PlayerExp)
+        else if (type == eSpecialItemId.PlayerExp)
         {
             pic = "ect_exp";
         }
@@ -1308,12 +1307,12 @@ public static class GameUtil
         }
     }
 
-    public static void ShowBuyTipByType(AppDto.eSpecialItemId type, string content = null)
+    public static void ShowBuyTipByType(eSpecialItemId type, string content = null)
     {
         // Only Gold and Power show a prompt; any other type does nothing.
         switch (type)
         {
-            case AppDto.eSpecialItemId.Gold:
+            case eSpecialItemId.Gold:
                 {
                     UIMsgBox msgBox = UIMsgBox.Show(content, null, eMsgBoxType.MB_YESNO);
                     // The lambda is created once and kept in a static field, so every prompt
@@ -1326,7 +1325,7 @@ public static class GameUtil
 
                 }
                 break;
-            case AppDto.eSpecialItemId.Power:
+            case eSpecialItemId.Power:
                 {
 
                     UIMsgBox msgBox = UIMsgBox.Show(content, CommonConst.TIPS_PROMPT, eMsgBoxType.MB_YESNO);
@@ -1343,13 +1342,13 @@ public static class GameUtil
     /// Returns true when the player does NOT have enough and a prompt has been shown. It returns
     /// false when there is enough, and also for any type not handled below.
     /// </summary>
-    public static bool checkEnoughByType(AppDto.eSpecialItemId type, int num)
+    public static bool checkEnoughByType(eSpecialItemId type, int num)
     {
 
         tagPlayerData playerData = NSGameData.GameData.MainRole;
         switch (type)
         {
-            case AppDto.eSpecialItemId.Gold:
+            case eSpecialItemId.Gold:
                 {
                     if (num > playerData.Gold)
                     {
@@ -1365,7 +1364,7 @@ public static class GameUtil
                 }
                 break;
 
-            case AppDto.eSpecialItemId.Coin:
+            case eSpecialItemId.Coin:
                 {
                     if (num > playerData.Coin)
                     {
@@ -1379,7 +1378,7 @@ public static class GameUtil
                 }
                 break;
 
-            case AppDto.eSpecialItemId.Power:
+            case eSpecialItemId.Power:
                 {
                     // The comparison is the same as for Gold and Coin, written the other way
                     // round: the prompt shows when the cost num exceeds the current Power.

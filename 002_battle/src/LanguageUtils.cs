@@ -1,5 +1,4 @@
 using UnityEngine;
-using RoleInterface;
 
 public class LanguageUtils
 {

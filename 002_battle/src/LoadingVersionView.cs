@@ -2,7 +2,6 @@ using System.Collections;
 using System.Collections.Generic;
 using GameFramework;
 using UnityEngine;
-using GCGame.Table;
 using System;
 public class LoadingVersionView : UIBaseView
 {

@@ -1,6 +1,5 @@
 using UnityEngine;
 using GameFramework;
-using GCGame;
 
 /// <summary>
 /// Account login and registration screen. Empty credentials are rejected before any network call.

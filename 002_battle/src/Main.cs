@@ -5,7 +5,6 @@ using LuaInterface;
 using System;
 using Assets.Script.Common;
 using Assets.Scripts.SuperSDK;
-using Assets.Script.Modules.Arena;
 using GameFramework;
 using SuperSDK;
 using LitJson;

@@ -1,12 +1,8 @@
 using System;
-using Cutscene;
 using GuidanceImpl;
 using NSGameData;
-using NSLocalGuide;
-using Scenes;
 using UIEventSystem;
 using UnityEngine;
-using dataTable;
 using GameFramework;
 using FP;
 using MultiTasks;

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using Logic;
 
 /// <summary>
 /// Drives the main-city lineup display: slot 0 is the player's character, slots 1-4 are lineup

@@ -6,8 +6,6 @@ using GuidanceImpl;
 using NSGameData;
 using FRP;
 using InterLayer;
-using HotClasses;
-using CONFIG_Teaching;
 using UIEventSystem;
 using battle;
 

@@ -1,7 +1,5 @@
 using UnityEngine;
-using Engine.Utility;
 using GameFramework;
-using ScrollFloors;
 
 /// <summary>
 /// Routes main city button presses to feature screens; the message body is matched as a string, so

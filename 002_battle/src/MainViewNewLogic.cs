@@ -1,7 +1,5 @@
 using UnityEngine;
-using Engine.Utility;
 using GameFramework;
-using ScrollFloors;
 
 /// <summary>
 /// Lazily created singleton; the first access registers the command and the event handlers, and

@@ -2,10 +2,8 @@ using System.Collections.Generic;
 using UIEventSystem;
 using Main;
 using CopyService;
-using MsgDef;
 using NSGameData;
 using SuperScrollView;
-using NSGuide;
 using GameFramework;
 
 /// <summary>

@@ -2,10 +2,8 @@ using System;
 using UnityEngine;
 using Behave;
 
-using calrivio;
 using FashionService;
 using LuaInterface;
-using Role;
 
 public partial class ModelCreater
 {

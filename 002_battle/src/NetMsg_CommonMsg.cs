@@ -1,5 +1,4 @@
 using CommonMsg;
-using MsgDef;
 using UIEventSystem;
 
 /// <summary>

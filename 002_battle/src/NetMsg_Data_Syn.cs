@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using DataSyn;
-using MsgDef;
 
 /// <summary>
 /// Dispatches generic sync messages to one handler per sync type.

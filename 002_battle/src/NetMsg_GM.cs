@@ -1,9 +1,6 @@
 using UnityEngine;
-using CSProtocol;
 using System;
 using DataSyn;
-using DataTable;
-using GameDefine;
 public class NetMsg_GM
 {
     public static void Init()

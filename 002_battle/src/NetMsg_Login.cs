@@ -1,7 +1,3 @@
-using NetModel;
-using Game.Event;
-using Net.Event;
-using DataHolder;
 using UnityEngine;
 using UIEventSystem;
 using System.Net;
@@ -11,7 +7,6 @@ using System.Text;
 using GameFramework;
 using MultiTasks;
 using LitJson;
-using IGG;
 
 
 public class NetMsg_Login

@@ -1,7 +1,5 @@
 using System;
 using Behave.Runtime;
-using DataSync;
-using DataSynType;
 using GameFramework;
 using GameFramework.Message;
 using GameFramework.Notification;
@@ -9,15 +7,9 @@ using Main;
 using MainMsg;
 using Privilege;
 using ProtoBuf;
-using Role;
 using UnityEngine;
-using MainServices;
 using LitJson;
 using LumenWorks.Framework.IO.Csv;
-using MapCfg;
-using SearchPath;
-using MapCfg.ManualAdd;
-using RoleAttr;
 using UIEventSystem;
 using UnityEngine.UI;
 

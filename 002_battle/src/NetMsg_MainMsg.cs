@@ -1,19 +1,11 @@
 using Behave.Runtime;
-using DataSync;
-using DataSynType;
 using GameFramework;
 using GameFramework.Message;
 using GameFramework.Notification;
 using ProtoBuf;
-using Role;
 using UnityEngine;
-using MainServices;
 using LitJson;
 using LumenWorks.Framework.IO.Csv;
-using MapCfg;
-using SearchPath;
-using MapCfg.ManualAdd;
-using RoleAttr;
 using UIEventSystem;
 using UnityEngine.UI;
 

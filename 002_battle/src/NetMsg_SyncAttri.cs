@@ -1,6 +1,5 @@
 using System;
 using GameFramework;
-using Protocol;
 using SyncAttri = Protocol.SyncAttri;
 using MsgDef = Protocol.MsgDef.Command;
 

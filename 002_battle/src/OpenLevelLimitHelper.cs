@@ -1,10 +1,6 @@
 using UnityEngine;
-using GCGame.Table;
-using CodeCsvConfig;
-using CodeCsvConfigHelper;
 using CONFIG_openLevelLimit;
 using CONFIG_chineseString;
-using CODE_ChineseStringHelper;
 
 
 /// <summary>

@@ -1,4 +1,3 @@
-using FSLib;
 using GameFramework;
 using System.Collections.Generic;
 using UnityEngine;

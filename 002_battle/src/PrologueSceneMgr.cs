@@ -2,7 +2,6 @@ using UnityEngine;
 using System;
 using InterLayer;
 using System.Collections.Generic;
-using Config;
 
 
 /// <summary>

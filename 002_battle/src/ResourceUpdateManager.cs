@@ -7,7 +7,6 @@ using ICSharpCode.SharpZipLib.Zip;
 using LitJson;
 using MultiTasks;
 using Opencoding.CommandHandlerSystem;
-using RoleAILib;
 using System;
 using System.Collections.Generic;
 using System.IO;

@@ -1,6 +1,4 @@
 using GameFramework;
-using GameStage;
-using stra_config;
 using NSGameData;
 using System;
 using UnityEngine;

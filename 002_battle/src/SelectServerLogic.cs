@@ -1,6 +1,5 @@
 using UnityEngine;
 using GameFramework;
-using ThreeKingdomsSociety.Framework;
 
 public class SelectServerLogic
 {

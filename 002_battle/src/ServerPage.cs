@@ -1,5 +1,4 @@
 using GameFramework;
-using GameTools;
 using System;
 using System.Collections.Generic;
 using UnityEngine;

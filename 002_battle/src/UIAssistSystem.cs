@@ -1,5 +1,4 @@
 using UnityEngine;
-using king_proto;
 
 /// <summary>
 /// 支援副本出现以及上限的管理

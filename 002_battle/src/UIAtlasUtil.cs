@@ -1,5 +1,4 @@
 using UnityEngine;
-using NewAssetMgr;
 
 public class UIAtlasUtil  {
 

@@ -1,5 +1,4 @@
 using System;
-using FastBuf;
 using GameFramework;
 using UnityEngine;
 using System.Collections.Generic;

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using GameFramework;
 using UnityEngine;
-using GuideSystem;
 
 /// <summary>
 /// Popup that lays out one typewriter label per TextInfo under textPanel. The labels stay idle

@@ -1,10 +1,5 @@
 using UnityEngine;
 using FRP;
-using Common.Data;
-using Common.ServerConfig;
-using Common.Structs;
-using WelrovoEngine.RPC;
-using Welrovo.GameData;
 
 
 /// <summary>

@@ -3,7 +3,6 @@ using UnityEngine;
 using System.Collections.Generic;
 using InterLayer;
 using NSGameData;
-using CustomActions;
 using CONFIG_RedPoint;
 
 

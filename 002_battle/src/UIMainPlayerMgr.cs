@@ -3,7 +3,6 @@ using System;
 using FRP;
 using GameFramework;
 using NSGameData;
-using RoleAnimationUtility;
 using UIEventSystem;
 using UIMainView;
 using UnityEngine;

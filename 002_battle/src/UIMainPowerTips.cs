@@ -1,8 +1,6 @@
 using UnityEngine;
 using NSGameData;
-using TinyTeam.UI;
 using MultiTasks;
-using NSPower;
 using System;
 using System.Text;
 

@@ -3,10 +3,8 @@
 /// </summary>
 using UnityEngine;
 using MultiTasks;
-using Games.GlobeDefine;
 using UnityEngine.UI;
 using System;
-using Games.HoldOrderSecretary;
 using InterLayer;
 using CONFIG_RedPoint.RedPointMap;
 

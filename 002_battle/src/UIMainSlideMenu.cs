@@ -1,26 +1,14 @@
 using UnityEngine;
 using System;
 using System.Collections.Generic;
-using Games.GlobeDefine;
 using UnityEngine.UI;
 using GameFramework;
-using Instance.HangLogic.Ins;
 using LuaInterface;
-using Games.HoldOrderSecretary;
 using NSGameData;
-using Games.Task;
-using CodeExtends;
-using Town.Logic;
-using LS;
 using UnityEngine.EventSystems;
 using CONFIG_RedPoint.RedPointMap;
 using InterLayer;
-using CONFIG_XTable.SimpleTable;
-using GF.Helper.SDK;
-using GF.Helper.RNtalking;
-using GF.Helper.SDK.QQGame;
 using Vectrosity;
-using CodeBind.UtilCode;
 
 /// <summary>
 /// Lazily created singleton for the collapsible right-side menu. View references are only valid

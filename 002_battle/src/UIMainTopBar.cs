@@ -1,12 +1,9 @@
 using UnityEngine;
 using GameFramework;
 using System;
-using Games.GlobeDefine;
 using MultiTasks;
 using LuaInterface;
-using NSBattle.Role;
 using NSGameData;
-using Town.Logic;
 
 /// <summary>
 /// Singleton top bar showing coins, diamonds and stamina. Label updates pulse a scale tween

@@ -1,9 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
 using GameFramework;
-using UIClassDefine;
-using NSCommon;
-using UsingModuleConfig;
 
 /// <summary>
 /// Opens the unlock popup only if the player's current level has entries to show.

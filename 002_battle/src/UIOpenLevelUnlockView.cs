@@ -3,7 +3,6 @@ using UnityEngine;
 using GameFramework;
 using System.Collections.Generic;
 using System;
-using UsingModuleConfig;
 
 public class UIOpenLevelUnlockView : UIBaseView
 {

@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using GameFramework;
 using NSGameData;
 using InterLayer;
-using CONFIG;
-using Support;
 
 
 /// <summary>

@@ -1,5 +1,4 @@
 using GameFramework;
-using CharacterAnimator;
 using System;
 using UnityEngine;
 using LitJson;

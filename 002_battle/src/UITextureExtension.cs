@@ -1,4 +1,3 @@
-using NewAssetMgr;
 using UnityEngine;
 using GlobalDefine;
 

@@ -1,9 +1,6 @@
 using UnityEngine;
 using System;
 using System.Collections.Generic;
-using MagicDungeon.ViewData;
-using EMagicDungeon;
-using LevelConfig;
 
 /// <summary>
 /// Data holder for the dungeon main view: chapter list, today's points and currency.

@@ -2,7 +2,6 @@ using UnityEngine;
 using System;
 using System.Collections.Generic;
 using GameFramework;
-using CSProtocol;
 
 public class UIUpdateDialog: UIBaseView
 {

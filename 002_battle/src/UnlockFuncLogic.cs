@@ -1,7 +1,6 @@
 using FP;
 using FRP;
 using GameFramework;
-using GameUtils;
 using Main;
 using System;
 using System.Collections.Generic;

@@ -1,6 +1,5 @@
 using UnityEngine;
 using ICSharpCode.SharpZipLib.Zip;
-using logic_layer_config;
 using LitJson;
 
 /// <summary>

@@ -2,7 +2,6 @@ using MultiTasks;
 using System;
 using System.Collections.Generic;
 using NSGameData;
-using NSCommon;
 
 /// <summary>
 /// Single shared instance, so only one box dialog's state is tracked at a time; opening another box

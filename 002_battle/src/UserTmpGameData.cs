@@ -1,5 +1,4 @@
 using UnityEngine;
-using CONFIG;
 using GameFramework;
 using DataSyn;
 

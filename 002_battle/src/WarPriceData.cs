@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using UnityEngine;
-using NewResourceSolution;
 using UnityEngine.EventSystems;
 
 /// <summary>

@@ -6,8 +6,6 @@ using UIEventSystem;
 using System;
 using GlobalDefine;
 using EquipService;
-using GameData;
-using CONFIG;
 
 /// <summary>
 /// 游戏玩家数据

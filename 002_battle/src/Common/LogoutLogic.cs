@@ -1,5 +1,4 @@
 using UnityEngine;
-using Common.ResMng;
 using LuaInterface;
 using Common;
 

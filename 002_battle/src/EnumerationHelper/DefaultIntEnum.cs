@@ -1,6 +1,5 @@
 using System;
 
-using GameDebug = DebuggerFacility.GameDebug;
 
 namespace EnumerationHelper
 {

@@ -1,8 +1,6 @@
 using System;
 
 using UnityEngine;
-using GameUtil = DebuggerFacility.GameUtil;
-using GameDebug = DebuggerFacility.GameDebug;
 
 namespace EnumerationHelper
 {

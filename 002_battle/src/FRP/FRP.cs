@@ -26,7 +26,7 @@ namespace FRP
         bool isFiring();
     }
 
-    public interface IEventStream<T>
+    public interface IEventStream<T> : IEventStream
     {
         /// <summary>
         /// Each Subscribe variant returns an Action that removes the subscription.

@@ -1,8 +1,6 @@
 using System;
 using UnityEngine;
 using GameObject = UnityEngine.GameObject;
-using GameUtil = DebuggerFacility.GameUtil;
-using GameDebug = DebuggerFacility.GameDebug;
 
 namespace FRP
 {

@@ -1,10 +1,7 @@
 using System;
 using System.Collections.Generic;
-using GameData;
-using CfgData;
 using UIEventSystem;
 using Main;
-using CharacterAnimatorSystem.VisibleConditionModel;
 using Privilege;
 using FRP;
 

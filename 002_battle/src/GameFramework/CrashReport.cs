@@ -1,5 +1,4 @@
 using UnityEngine;
-using GameMsg;
 
 #region CrashReport  游戏异常报告
 namespace GameFramework

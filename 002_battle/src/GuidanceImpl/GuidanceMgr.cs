@@ -6,8 +6,6 @@ using CONFIG_AppReview;
 using CONFIG_Guidance;
 using GuideExp;
 using MultiTasks;
-using UI;
-using UI.UISpace;
 using Main;
 using UnityEngine;
 using UIEventSystem;

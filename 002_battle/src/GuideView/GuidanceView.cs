@@ -5,11 +5,8 @@ using CONFIG_Guidance;
 using CONFIG_chineseString;
 using GuidanceImpl;
 using FRP;
-using FRP.Switcher;
 using MultiTasks;
 using UIEventSystem;
-using RoleLivingAI;
-using ActionDecisionMaking;
 using GameFramework;
 
 namespace GuideView

@@ -1,6 +1,5 @@
 using System;
 
-using GameUtil = DebuggerFacility.GameUtil;
 
 namespace StaticInitialization {
 	/// <summary>

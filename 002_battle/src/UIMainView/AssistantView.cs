@@ -1,15 +1,7 @@
 using System;
 using GameFramework;
-using Protocol;
-using UIEventHandle;
-using NSFightSystem;
-using DataSource;
-using UIProtocol;
 using CONFIG_Assistant;
-using NS.Logic;
 using UIEventSystem;
-using CyroViaBillboard.UI.ClientRefactor.HUD;
-using CustomActions;
 using NSGameData;
 
 namespace UIMainView

@@ -5,13 +5,6 @@ using UnityEngine;
 using FRP;
 using GameFramework;
 using NSGameData;
-using CONFIG_SOC;
-using CONFIG_Activity;
-using CONFIG_Conditional;
-using hbmsg;
-using CHBMsg;
-using MSGCommon;
-using CONFIG_MSG;
 using ConfigHelper;
 using GuidanceImpl;
 

@@ -1,8 +1,5 @@
 using Welrovo.Util;
 using UnityEngine;
-using WelrovoEngine.Events;
-using Welrovo.GameData;
-using Welrovo.FSM;
 
 namespace Welrovo.Game
 {

@@ -1,9 +1,4 @@
-using Common.Base;
-using Common.ClientConfig;
-using Common.Structs;
 using UnityEngine;
-using Welrovo.FSM;
-using Welrovo.GameData;
 using Welrovo.Util;
 
 namespace Welrovo.Game
