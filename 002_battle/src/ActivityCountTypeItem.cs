@@ -1,4 +1,3 @@
-using ValleVia;
 using System.Collections.Generic;
 
 /// <summary>

@@ -1,7 +1,5 @@
 using System.Collections.Generic;
 using NSGameData;
-using NSActivityConfigHelper;
-using UIResourceRemapping;
 
 /// <summary>
 /// Server-synced state of one daily top-up activity for the player.

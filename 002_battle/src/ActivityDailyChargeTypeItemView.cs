@@ -1,8 +1,6 @@
 using GameFramework;
 using System.Collections.Generic;
-using UIResourceRemapping;
 using UnityEngine;
-using NSActivityModifyDataHolder;
 /// <summary>
 /// View for the daily top-up activity: a title block under the toggle node and a scrolling grid of
 /// milestone rows under the content node, built once and reused.

@@ -1,4 +1,3 @@
-using UIResourceRemapping;
 
 /// <summary>
 /// Player state for one milestone: its config id and whether its reward was claimed.

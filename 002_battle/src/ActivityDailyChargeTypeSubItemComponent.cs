@@ -1,5 +1,4 @@
 using GameFramework;
-using NSGotoSystem;
 using UnityEngine;
 using System.Collections.Generic;
 using System;

@@ -1,4 +1,3 @@
-using NSActivityData;
 using System;
 using System.Collections.Generic;
 using UnityEngine;

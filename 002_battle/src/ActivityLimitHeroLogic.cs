@@ -4,7 +4,6 @@ using UnityEngine;
 using NSGameData;
 using limitHeroType;
 using GameFramework;
-using MsgDef;
 using RedPointService;
 
 /// <summary>

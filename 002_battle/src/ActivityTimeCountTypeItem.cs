@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using DataSyn;
-using DALTime;
 using GameFramework;
 
 /// <summary>

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using CSProtocol;
 
 /// <summary>
 /// Shared holder for activity entries synced from server messages; reached through the singleton

@@ -1,9 +1,5 @@
 using UnityEngine;
-using JaldeLio;
-using Protocol;
 using GameFramework;
-using ProtoTable;
-using Phantom;
 
 /// <summary>
 /// Wraps one hero card object; a null object makes SetData do nothing.

@@ -1,8 +1,6 @@
 using UnityEngine;
-using LostPhantomModel;
 using TaskService;
 using GameFramework;
-using CommonLib;
 /// <summary>
 /// One row of the daily task list. Its children are found by path in Awake, so the prefab hierarchy
 /// must match those paths.

@@ -1,11 +1,8 @@
-using Module.Log;
 using System.Collections.Generic;
 using System.Text;
 using UnityEngine;
-using ASpecialTools;
 using System;
 using System.Collections;
-using CharacterAnimator2D;
 using GameFramework;
 
 /// <summary>

@@ -1,12 +1,6 @@
 using UnityEngine;
 using FRP;
-using Welrovo.GameData;
-using Common.Base;
-using Common.ServerConfig;
-using Common.Data;
 using Welrovo.Util;
-using Common.Structs.ProtoBuf;
-using Common.Utils;
 
 
 /// <summary>

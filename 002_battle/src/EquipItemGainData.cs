@@ -1,7 +1,5 @@
 using UnityEngine;
 using EvleTra;
-using BackpackServer;
-using logic;
 
 public interface IEquipItemGainData
 {

@@ -1,4 +1,3 @@
-using ClientService;
 using DataSyn;
 using System;
 using System.Collections.Generic;

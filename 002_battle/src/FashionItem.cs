@@ -2,7 +2,6 @@ using System;
 
 using FP;
 
-using table;
 using DataSyn;
 
 using CONFIG_fashion;

@@ -17,7 +17,7 @@ public class FetterLogic
     /// <summary>
     /// Replaces the active fetters with those met by this role list; the Lua path is tried first.
     /// </summary>
-    public static void SetEmbattleRoles(List<NSPlayerProperty.tagRoleData> roleList)
+    public static void SetEmbattleRoles(List<tagRoleData> roleList)
     {
         m_FetterLogic.RelateFetter(roleList);
     }
@@ -30,7 +30,7 @@ public class FetterLogic
         return m_FetterLogic.GetFetters(modelId.ToString());
     }
 
-    public void RelateFetter(List<NSPlayerProperty.tagRoleData> roleList)
+    public void RelateFetter(List<tagRoleData> roleList)
     {
         if(CSharpFunctionToLua.Check("FetterLogic", "RelateFetter"))
         {

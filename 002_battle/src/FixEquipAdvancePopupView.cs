@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
 using GameFramework;
-using NSEquip;
 
 /// <summary>
 /// Popup shown after an upgrade raises an item's quality by one. It shows the before and after item

@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
 using GameFramework;
-using NSEquip;
 
 /// <summary>
 /// Star-rank variant. It reuses the base popup's layout and rows, but the after side shows the

@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Collections.Generic;
 using System;
 using GameFramework;
-using NSEquip;
 
 /// <summary>
 /// Popup that shows a level change from Quality to Quality + 1, along with up to MAX_ITEM stat

@@ -1,4 +1,3 @@
-using GameData;
 using GameFramework;
 using System.Collections.Generic;
 using UnityEngine;

@@ -1,6 +1,4 @@
 using System.Collections.Generic;
-using LobbyNetwork;
-using CFG.Code;
 using System;
 using UnityEngine;
 

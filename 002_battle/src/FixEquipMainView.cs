@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using FP;
 using GameFramework;
-using RedPointData;
 using UnityEngine;
 
 public class FixEquipMainView : UIBaseView

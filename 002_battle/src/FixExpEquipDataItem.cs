@@ -1,4 +1,3 @@
-using ItemHelper;
 
 /// <summary>
 /// Server-synced fixed equipment owned by a role; lists of these are kept ordered by Slot.

@@ -1,6 +1,5 @@
 using GameFramework;
 using DataSyn;
-using ItemHelper;
 using System.Collections.Generic;
 using UnityEngine;
 

@@ -1,4 +1,3 @@
-using ConfigDeal;
 
 /// <summary>
 /// Experience needed at one level of a plan. The Id key has the form "planId_level".

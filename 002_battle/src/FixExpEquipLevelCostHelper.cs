@@ -1,5 +1,4 @@
 using UnityEngine;
-using ConfigDeal;
 using GameFramework;
 
 /// <summary>

@@ -1,4 +1,3 @@
-using ConfigDeal;
 
 public class FixExpEquipLevelData
 {

@@ -1,4 +1,3 @@
-using CSProtocol;
 
 /// <summary>
 /// Cost type and amount to reach one level of an equipment plan.

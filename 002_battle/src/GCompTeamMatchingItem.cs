@@ -2,14 +2,7 @@ using System;
 using UnityEngine;
 using GameFramework;
 using System.Collections.Generic;
-using common;
-using Utility;
-using ManagerDefine;
 using UIEventSystem;
-using ccU3DEngine;
-using ccMessageDefine;
-using GameData;
-using GComponent;
 using groupCompetition;
 
 /// <summary>

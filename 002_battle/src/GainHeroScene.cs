@@ -1,4 +1,3 @@
-using BackpackServer;
 using UnityEngine;
 using FP;
 using InterLayer;

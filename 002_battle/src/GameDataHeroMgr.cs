@@ -1,13 +1,7 @@
 using UnityEngine;
 using System.Collections.Generic;
 using System;
-using GameDefine;
 using System.Collections;
-using DataAccess;
-using GameDataEditor;
-using CONFIG;
-using GameDefine.Date;
-using CONFIG.role;
 
 [System.Serializable]
 public class HeroMgr

@@ -5,7 +5,6 @@ using UnityEngine;
 using UIWidgets;
 using GroupCopyBattle;
 using UnityEngine.UI;
-using ResData;
 
 public class GroupCopyFoundItemView : UIBaseView
 {

@@ -1,8 +1,6 @@
 using UnityEngine;
-using Legend_Template;
 using FP;
 using GameFramework;
-using Model;
 using Privilege;
 
 public class GroupDonateItemScript : MonoBehaviour, IDonateItemScript

@@ -2,7 +2,6 @@ using GameFramework;
 using UnityEngine;
 using System;
 using System.Collections.Generic;
-using CONFIG;
 public class HeroAttrView : UIBaseView
 {
     private const string partHeroAttrPrefab = "Assets/UIPrefab/MainCity/RoleInfo/Role/Base/Part_HeroAttr.prefab";

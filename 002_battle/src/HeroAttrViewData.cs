@@ -1,6 +1,5 @@
 using UnityEngine;
 using System;
-using CONFIG;
 /// <summary>
 /// Holds the hero being shown and works out base and bonus attributes from its data holder.
 /// </summary>

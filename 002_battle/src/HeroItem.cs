@@ -1,6 +1,4 @@
 using System.Collections.Generic;
-using CONFIG;
-using CONFIG.role;
 
 /// <summary>
 /// Immutable snapshot of one hero's synced data; the lists are held by reference, not copied.

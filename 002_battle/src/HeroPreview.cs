@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using fNShip;
-using CharacterAnimator;
 using CONFIG_role;
 using FP;
 using GameFramework;

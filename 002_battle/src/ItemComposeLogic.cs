@@ -1,12 +1,8 @@
 using System;
 using ItemBag;
 using ItemNameSpace;
-using MsgDef;
-using MsgTypeDef;
 using NSGameData;
-using SimpleJson;
 using UIEventSystem;
-using SgHero;
 using GameFramework;
 
 

@@ -1,11 +1,7 @@
 using ItemBag;
 using ItemNameSpace;
-using MsgDef;
-using MsgTypeDef;
 using NSGameData;
-using SimpleJson;
 using UIEventSystem;
-using SgHero;
 using GameFramework;
 
 public class ItemGainLogic

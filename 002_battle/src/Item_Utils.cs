@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using ItemBag;
 using ItemNameSpace;
-using MsgTypeDef;
 using NSGameData;
 
 public class ItemUtils

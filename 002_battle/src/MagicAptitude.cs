@@ -1,4 +1,3 @@
-using CSProtocol;
 
 /// <summary>
 /// Magic aptitude row whose growUp value is kept as a raw string.

@@ -1,4 +1,3 @@
-using Games.GlobeDefine;
 
 /// <summary>
 /// Table row with the model display transform for each weapon modelId; the fields are filled when

@@ -1,13 +1,7 @@
 using System;
 using UnityEngine;
 using System.Collections.Generic;
-using EMagicDungeon;
-using Util;
-using MagicDungeon;
-using LevelConfig;
 using GameFramework;
-using TABLE;
-using CodeChinese;
 
 //积分奖励Item
 public class MagicFamIntegralRewardItem : MonoBehaviour {

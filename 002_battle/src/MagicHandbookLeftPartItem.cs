@@ -2,13 +2,7 @@ using System;
 using LitJson;
 using UnityEngine;
 using GameFramework;
-using GameFramework.Event;
-using Module.Log;
-using ProtocolBuffer;
-using BehaviorTree.Assist;
-using CopyDungeon;
 using Opencoding.CommandHandlerSystem;
-using RoleAI;
 
 /// <summary>
 /// One type tab in the handbook's left list; clicking it selects its type and refreshes the view.

@@ -2,13 +2,7 @@ using System.Collections.Generic;
 using LitJson;
 using UnityEngine;
 using GameFramework;
-using GameFramework.Event;
-using Module.Log;
-using ProtocolBuffer;
-using BehaviorTree.Assist;
-using CopyDungeon;
 using Opencoding.CommandHandlerSystem;
-using RoleAI;
 using NSGameData;
 
 /// <summary>

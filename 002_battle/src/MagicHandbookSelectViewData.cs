@@ -1,4 +1,3 @@
-using PELBENEX;
 using UnityEngine;
 using System;
 /// <summary>

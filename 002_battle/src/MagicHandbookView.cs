@@ -1,9 +1,7 @@
 using GameFramework;
-using PELBENEX;
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using XNetwork;
 
 /// <summary>
 /// Handbook screen: a left column of magic categories and a right grid listing every configured

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System;
-using PELBENEX;
 
 /// <summary>
 /// Holds the selected category for the handbook and tells the registered view to redraw.

@@ -1,5 +1,4 @@
 using GameFramework;
-using Network;
 using NSGameData;
 using System;
 using System.Text;

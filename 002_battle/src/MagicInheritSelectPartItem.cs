@@ -1,6 +1,4 @@
-using PELBENEX;
 using UnityEngine;
-using XNetwork;
 
 /// <summary>
 /// One entry in the inheritance picker: shows an owned magic and, on click, makes it the target.

@@ -1,9 +1,7 @@
 using GameFramework;
-using PELBENEX;
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using XNetwork;
 
 /// <summary>
 /// Picker listing the magics that can receive an inheritance from the source magic.

@@ -1,6 +1,5 @@
 using System;
 using GameFramework;
-using GameFramework.UI;
 using UnityEngine;
 
 /// <summary>

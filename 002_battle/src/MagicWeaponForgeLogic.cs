@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
 using GameFramework;
-using CONFIG;
 using System;
 
 /// <summary>

@@ -1,7 +1,6 @@
 using NSGameData;
 using System;
 using UnityEngine;
-using CONFIG_Teaching;
 using GuidanceImpl;
 
 /// <summary>

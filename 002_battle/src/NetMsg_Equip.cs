@@ -1,12 +1,9 @@
 using System;
 using System.Collections.Generic;
-using QuavaVan;
 using UnityEngine;
-using QuavaVan.Config;
 using ProtoBuf;
 using Object = UnityEngine.Object;
 using LitJson;
-using Framework.Logic;
 using GameFramework;
 
 

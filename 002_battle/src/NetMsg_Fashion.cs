@@ -1,9 +1,6 @@
 using System;
 using FRP;
-using Framework.Logic;
 using LitJson;
-using QuavaVan.Config;
-using QuavaVan;
 
 
 

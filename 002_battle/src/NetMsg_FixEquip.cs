@@ -1,6 +1,4 @@
 using UnityEngine;
-using CSProtocol;
-using GameDefine;
 using DataSyn;
 using System;
 using NSGameData;

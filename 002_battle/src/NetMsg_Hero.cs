@@ -1,19 +1,12 @@
 using System;
-using Decompiled;
 using DG.Tweening;
-using Login;
 using NSGameData;
-using proto.common;
 using Summon;
-using Zaldara;
 using UnityEngine;
 using UIEventSystem;
 using DataSyn;
-using UnityGameFramework.Runtime;
 using HeroService;
 using UserData;
-using Role;
-using GameSystem;
 
 public class NetMsg_Hero
 {

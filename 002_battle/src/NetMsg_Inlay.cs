@@ -1,11 +1,7 @@
 using System;
-using Decompiled;
 using DG.Tweening;
-using Login;
 using NSGameData;
-using proto.common;
 using Summon;
-using Zaldara;
 using UnityEngine;
 using UIEventSystem;
 using DataSyn;

@@ -1,23 +1,12 @@
 using System;
 using System.Collections.Generic;
-using system;
-using Decompiled;
 using DG.Tweening;
-using Login;
 using ItemBag;
 using NSGameData;
-using proto.common;
-using Recharge;
 using Summon;
-using Zaldara;
 using UnityEngine;
 using UIEventSystem;
 using DataSyn;
-using CommonNativeClient;
-using proto.common.Mail;
-using GameSystem;
-using ShowRewardView;
-using rankclient;
 using GameFramework;
 
 public class NetMsg_ItemBag

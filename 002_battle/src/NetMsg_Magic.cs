@@ -1,7 +1,4 @@
-using DataHolder;
 using MagicService;
-using Net.Event;
-using NetModel;
 using UIEventSystem;
 using UnityEngine;
 

@@ -1,8 +1,3 @@
-using DataHolder;
-using Net.Event;
-using Net.System;
-using NetModel;
-using NetServiceInterface;
 
 using UnityEngine;
 

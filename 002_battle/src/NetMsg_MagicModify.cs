@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
-using DataHolder;
 using MagicService;
-using Net.Event;
 using UnityEngine;
 
 public class NetMsg_MagicModify{

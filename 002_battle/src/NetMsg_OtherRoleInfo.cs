@@ -1,14 +1,9 @@
-using UI;
-using DataSync;
 using ProtoBuf;
 using GameFramework;
 using GameFramework.Message;
-using GameFramework.Notification;
 using UIEventSystem;
 using OtherRoleAttr;
 using LitJson;
-using UI.RoleAttr;
-using ServerConfig;
 
 public class NetMsg_OtherRoleInfo
 {

@@ -1,7 +1,6 @@
 using System;
 using GameFramework;
 using NSGameData;
-using NucleusGame.Enums;
 using RoleService;
 using UnityEngine;
 

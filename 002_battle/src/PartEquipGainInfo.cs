@@ -1,10 +1,7 @@
 using System;
 using ItemBag;
 using ItemNameSpace;
-using MsgDef;
-using MsgTypeDef;
 using NSGameData;
-using SimpleJson;
 using UIEventSystem;
 using UnityEngine;
 

@@ -1,5 +1,3 @@
-using Carriage.ClientService;
-using CharacterLibrary;
 using CONFIG_fashion;
 using DataSyn;
 using GameFramework;

@@ -1,4 +1,3 @@
-using ClientService;
 using CONFIG_fashion;
 using System;
 using UnityEngine;

@@ -1,5 +1,3 @@
-using MsgDef;
-using MsgTypeDef;
 using NSGameData;
 using UIEventSystem;
 using UnityEngine;

@@ -1,6 +1,5 @@
 using System;
 using CONFIG_role;
-using CsvConfigs;
 using ItemBag;
 using UnityEngine;
 

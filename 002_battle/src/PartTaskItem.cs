@@ -1,9 +1,6 @@
 using FP;
-using Protocol;
 using GameFramework;
 using Table;
-using NewResourceSolution;
-using ProtoObject;
 using UnityEngine;
 
 /// <summary>

@@ -1,5 +1,4 @@
 using GameFramework;
-using NewResourceSolution;
 using UnityEngine;
 
 /// <summary>

@@ -1,4 +1,3 @@
-using Games.LogicObj;
 using UnityEngine;
 
 public class PeakArenaTeamItem : MonoBehaviour
@@ -117,7 +116,7 @@ public class PeakArenaTeamItem : MonoBehaviour
     /// Heroes whose uuid finds no data are skipped, so the result can be shorter than the list;
     /// null input yields an empty list.
     /// </summary>
-    System.Collections.Generic.IEnumerable<Games.LogicObj.IHeroData> GetHeros(System.Collections.Generic.List<string> uuidList)
+    System.Collections.Generic.IEnumerable<IHeroData> GetHeros(System.Collections.Generic.List<string> uuidList)
     {
         int cnt = uuidList == null ? 0 : uuidList.Count;
         var gameData = NSGameData.GameData.Instance;

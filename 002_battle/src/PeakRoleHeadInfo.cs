@@ -1,5 +1,4 @@
 using UnityEngine;
-using NSPeakArena;
 
 /// <summary>
 /// Fixed values given to the shared role head widget: name, head icon path, quality frame id and

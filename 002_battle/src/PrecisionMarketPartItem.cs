@@ -1,10 +1,8 @@
 using UnityEngine;
 using System.Collections.Generic;
-using CodeResult;
 using System;
 using TargetSell;
 using GameFramework;
-using GameResource;
 
 /// <summary>
 /// One bundle row: shows rewards, title, price, points deduction, end time and the buy or claim

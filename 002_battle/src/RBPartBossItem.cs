@@ -1,10 +1,8 @@
 using UnityEngine;
 using System.Collections.Generic;
-using GameUI;
 using GameFramework;
 using System;
 using battle;
-using ClientBase;
 
 public class RBPartBossItem : MonoBehaviour
 {

@@ -1,6 +1,5 @@
 using System.Collections;
 using GameFramework;
-using NetMsg;
 
 public class RoleAdvanceLogic
 {

@@ -1,7 +1,6 @@
 using System.Collections;
 using GameFramework;
 using System.Collections.Generic;
-using NetMsg;
 
 public class RoleAdvanceSucceedLogic
 {

@@ -2,7 +2,6 @@ using GameFramework;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using NewResource;
 
 public class RoleAdvanceSucceedView : UIBaseView {
 

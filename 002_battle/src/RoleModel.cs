@@ -1,9 +1,6 @@
 using System;
 using UnityEngine;
 using GameFramework;
-using GameData;
-using Games.Item;
-using NSFashionProxy;
 
 /// <summary>
 /// Drives a 3D character preview: camera and background from config, model, wings and an optional

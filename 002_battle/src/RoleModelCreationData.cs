@@ -1,4 +1,3 @@
-using Games.RoleData;
 using UnityEngine;
 
 /// <summary>

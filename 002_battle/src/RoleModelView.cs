@@ -1,16 +1,8 @@
 using UnityEngine;
 using FRP;
-using FRP.Storm;
-using CommonUI.Tip;
 using NSGameData;
-using CommonUI.Popup;
 using System;
-using GameData;
 using GameFramework;
-using CommonUI;
-using Client;
-using NS.ActorController;
-using CommonUI.AssetLoad;
 
 public class RoleModelView : MonoBehaviour
 {

@@ -1,20 +1,14 @@
 #region using
 
-using Engine.Utility;
 using System;
 using System.Collections.Generic;
 using UnityEngine;
 
 using MultiTasks;
-using EConfig;
 using Behave.Runtime;
-using XTable;
-using RCData;
-using GCGame;
 using Privilege;
 using GameFramework;
 using UIEventSystem;
-using EAddressableAssetType = GCGame.EAddressableAssetType;
 
 #endregion
 

@@ -1,9 +1,6 @@
 using ItemBag;
 using ItemNameSpace;
-using MsgDef;
-using MsgTypeDef;
 using NSGameData;
-using SimpleJson;
 using UIEventSystem;
 using GameFramework;
 

@@ -1,5 +1,4 @@
 using DataSyn;
-using UI.Widget;
 using UnityEngine;
 using GameFramework;
 

@@ -3,7 +3,6 @@ using System;
 using GameFramework;
 using UIEventSystem;
 using System.Collections.Generic;
-using Loong.Game;
 
 /// <summary>
 /// Goods list for the upgrade screen, grouping containerCount (6) goods per row; tapping adds or

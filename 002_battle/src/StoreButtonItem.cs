@@ -3,7 +3,6 @@ using System;
 using GameFramework;
 using NSGameData;
 using UIEventSystem;
-using NetGame;
 
 /// <summary>
 /// Tab button for one store in the store view; the type set on it tells which store a click opens.

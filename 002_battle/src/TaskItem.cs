@@ -1,5 +1,3 @@
-using NSTaskProtoData;
-using Logic;
 
 public class TaskItem
 {

@@ -1,8 +1,5 @@
-using CSProtocol;
 using NSGameData;
 using UnityEngine;
-using Util;
-using Wage;
 
 /// <summary>
 /// Wraps a hero item object and fills its head, quality, level and stars.

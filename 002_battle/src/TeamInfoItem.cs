@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using Magic;
 using PeakArenaService;
 using UnityEngine;
-using Util;
 
 /// <summary>
 /// Fills one team panel with the leader head, the magic slot and a table of hero heads, masking

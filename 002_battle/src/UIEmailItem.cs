@@ -1,4 +1,3 @@
-using CSProtocol;
 using NetMsg_Email;
 using UnityEngine;
 

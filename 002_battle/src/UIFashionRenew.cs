@@ -1,4 +1,3 @@
-using CONFIG;
 using CONFIG_chineseString;
 using CONFIG_fashion;
 using FRP;

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Minero.Platform.Service;
 using GameFramework;
 
 /// <summary>

@@ -1,7 +1,5 @@
-using Config;
 using GameFramework;
 using UnityEngine;
-using NewbieProtocol;
 
 /// <summary>
 /// Back-card content for the advanced draw: a six-draw and a ten-draw button, each with its own

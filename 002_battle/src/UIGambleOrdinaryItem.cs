@@ -1,6 +1,5 @@
 using UnityEngine;
 using GameFramework;
-using EventSystems.FreshEvents;
 
 /// <summary>
 /// 猎魂普通项

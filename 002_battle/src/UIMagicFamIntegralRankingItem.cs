@@ -1,6 +1,5 @@
 using UnityEngine;
 using GameFramework;
-using Data;
 using magicSecret;
 
 public class UIMagicFamIntegralRankingItem : MonoBehaviour

@@ -1,6 +1,5 @@
 using System;
 using GameFramework;
-using Data;
 using magicSecret;
 
 public class UIMagicFamIntegralRankingRoleInfoLogic

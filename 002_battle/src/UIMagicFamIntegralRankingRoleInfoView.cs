@@ -2,13 +2,8 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 using GameFramework;
-using Data;
 using magicSecret;
 using NSGameData;
-using NSGameLogic;
-using NSGameFunc;
-using NSAmongUs;
-using NSCharacterAction;
 
 public class UIMagicFamIntegralRankingRoleInfoView : UIBaseView
 {

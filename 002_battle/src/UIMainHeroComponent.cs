@@ -1,8 +1,6 @@
 using UnityEngine;
 using System;
 using GameFramework;
-using CSProtocol;
-using GameSystem;
 
 /// <summary>
 /// Drives the main hero's head button (health, rage, quality, stars, ultimate skill) and the magic

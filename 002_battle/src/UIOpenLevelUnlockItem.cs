@@ -1,8 +1,5 @@
 using UnityEngine;
 using GameFramework;
-using UIClassDefine;
-using NSCommon;
-using UsingModuleConfig;
 
 /// <summary>
 /// Wraps one pooled unlock entry; OnFinish must be assigned before SetData, because SetData

@@ -1,6 +1,4 @@
 using UnityEngine;
-using NewResourceSolution;
-using CONFIG;
 
 /// <summary>
 /// 英雄等级提升界面英雄头像框

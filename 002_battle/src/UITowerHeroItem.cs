@@ -1,6 +1,3 @@
-using GameData;
-using MVCFramework;
-using Engine;
 using UnityEngine;
 using GameFramework;
 

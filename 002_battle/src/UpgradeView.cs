@@ -2,8 +2,6 @@ using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
 using GameFramework;
-using CONFIG;
-using GameUI;
 using NSGameData;
 using CONFIG_FuncUnlock;
 

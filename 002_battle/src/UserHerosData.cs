@@ -1,8 +1,6 @@
 using System.Collections.Generic;
 using System;
 using DataSyn;
-using SUSResources;
-using Elevator;
 using UnityEngine;
 
 public class UserHerosData

@@ -1,8 +1,6 @@
 using System;
 using UnityEngine;
-using SPacket;
 using System.Collections.Generic;
-using SOCKET;
 using GameFramework;
 
 public class WakenPieceExchangeView : UIBaseView

@@ -1,7 +1,6 @@
 using System;
 using GameFramework;
 using NSGameData;
-using NSPlayerAI;
 using UnityEngine;
 
 /// <summary>

@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Collections;
 using System;
 using System.Collections.Generic;
-using NewAssetMgr;
 /// <summary>
 /// 游戏角色属性
 /// </summary>

@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using MessageID;
 using Magic;
 
 namespace Magic

@@ -1,7 +1,4 @@
 using UnityEngine;
-using GameConfig;
-using GameLogic;
-using Script.Utils;
 
 namespace NSfetter
 {

@@ -1,9 +1,6 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using GameConfig;
-using GameLogic;
-using Script.Utils;
 
 namespace NSfetter
 {

@@ -6,7 +6,6 @@ using DataSyn;
 using FP;
 using FRP;
 using Main;
-using MsgDef;
 using MultiTasks;
 using NSGameData;
 using UnityEngine;

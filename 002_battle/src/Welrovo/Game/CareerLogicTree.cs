@@ -1,7 +1,4 @@
-using Welrovo.GameData;
 using UnityEngine;
-using Common.Data;
-using Common.Base;
 
 
 namespace Welrovo.Game
