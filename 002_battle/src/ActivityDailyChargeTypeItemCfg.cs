@@ -1,6 +1,4 @@
 using GameFramework;
-using UIResourceRemapping;
-using NSActivityModifyDataHolder;
 
 
 /// <summary>

@@ -1,7 +1,5 @@
-using UIResourceRemapping;
 using System;
 using System.Collections.Generic;
-using NSActivityModifyDataHolder;
 /// <summary>
 /// Config table for daily top-up activities, with lookup of the sub-items for the current day.
 /// </summary>

@@ -1,6 +1,4 @@
-using UIResourceRemapping;
 using System.Collections.Generic;
-using NSActivityModifyDataHolder;
 /// <summary>
 /// Milestone sub-item table, plus reward lookup via the gift table.
 /// </summary>

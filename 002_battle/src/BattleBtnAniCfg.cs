@@ -1,5 +1,3 @@
-using CONFIG_Recharge;
-using CONFIG_Shop;
 
 /// <summary>
 /// One row of the battle-button tip settings, with level band, weight, delay and cycle time.

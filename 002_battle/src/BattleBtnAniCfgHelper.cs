@@ -1,4 +1,3 @@
-using CONFIG_Recharge;
 
 /// <summary>
 /// Reloads the tip rows from the path held in ConfigMgr.instance.m_BattleBtnAniCfg.

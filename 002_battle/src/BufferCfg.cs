@@ -1,4 +1,3 @@
-using CSProtocol;
 
 /// <summary>
 /// Buff config row; BuffEffectId points at a BufferEffect row, and BuffValue and AbilityChange are

@@ -1,5 +1,4 @@
 using UnityEngine;
-using ValleVia;
 
 /// <summary>
 /// 充值返利活动配置

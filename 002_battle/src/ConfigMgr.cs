@@ -2,9 +2,6 @@ using UnityEngine;
 using System;
 using LitJson;
 using System.Collections.Generic;
-using Module.Log;
-using Config;
-using ConfigComponent;
 
 /// <summary>
 /// Singleton that holds every config table path and reports async config-loading progress to the

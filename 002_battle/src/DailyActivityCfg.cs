@@ -1,5 +1,4 @@
 using UnityEngine;
-using BinaryConfigHelper;
 using dataEncode;
 
 public class DailyActivityCfg

@@ -1,5 +1,4 @@
 using GameFramework;
-using ThirdParty.utils;
 
 /// <summary>
 /// One fixed-equipment config row. The plan ids point into the level, cost, quality and star

@@ -1,6 +1,5 @@
 using UnityEngine;
 using GameFramework;
-using ThirdParty.utils;
 
 /// <summary>
 /// Loads the fixed-equipment table from the path held by ConfigMgr.

@@ -1,5 +1,4 @@
 using GameFramework;
-using ThirdParty.utils;
 
 /// <summary>
 /// Per-model transform, scale, position and rotation used when a hero is shown with fixed

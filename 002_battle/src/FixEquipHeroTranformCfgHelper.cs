@@ -1,6 +1,5 @@
 using UnityEngine;
 using GameFramework;
-using ThirdParty.utils;
 
 /// <summary>
 /// Loads the hero transform table from the path held by ConfigMgr.

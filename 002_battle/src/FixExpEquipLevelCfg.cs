@@ -1,4 +1,3 @@
-using CSProtocol;
 
 /// <summary>
 /// Attribute row for one level of an equipment plan.

@@ -1,4 +1,3 @@
-using CSProtocol;
 
 /// <summary>
 /// Quality step of an equipment plan: the level it needs, its cost, the items it needs and the

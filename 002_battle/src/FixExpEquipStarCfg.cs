@@ -1,4 +1,3 @@
-using CSProtocol;
 
 /// <summary>
 /// Star row of an equipment plan, with separate costs for going up and going down a star.

@@ -1,4 +1,3 @@
-using CSProtocol;
 
 /// <summary>
 /// Level attributes of an equipment plan, plus eight extra string columns FK1 to FK8.

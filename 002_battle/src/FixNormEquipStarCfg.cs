@@ -1,4 +1,3 @@
-using CSProtocol;
 
 /// <summary>
 /// Star row of an equipment plan with up and down costs, attributes and columns wf1 to wf9.

@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
 using System;
-using CSVDataCfg;
 using ConfigHelper;
 using LumenWorks.Framework.IO.Csv;
 

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System;
 using System.Xml.Serialization;
-using Data.ConfigXMLHelper;
 
 /// <summary>
 /// 团赛比赛总配置

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using Data.ConfigXMLHelper;
 
 /// <summary>
 /// 团赛团队奖励配置项（对应配置文档GroupCompetitionTeamReward）

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Data.ConfigXMLHelper;
 
 /// <summary>
 /// 每场团队赛结果、个人赛获取积分配置项（对应配置项：GroupCompetitionGroupScore）

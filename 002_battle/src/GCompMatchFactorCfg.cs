@@ -1,4 +1,3 @@
-using Data.ConfigXMLHelper;
 
 /// <summary>
 /// 匹配系数配置项（对应配置文档MatchFactor）

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using Data.ConfigXMLHelper;
 
 /// <summary>
 /// 个人赛个人奖励/团赛积分奖励配置项（对应配置文档GroupCompetitionScoreReward）

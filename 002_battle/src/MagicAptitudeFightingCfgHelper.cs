@@ -1,7 +1,5 @@
 using UnityEngine;
-using CopyDungeon.CopyState;
 using LitJson;
-using RoleAI;
 
 /// <summary>
 /// Table row mapping an aptitude to a power-rating coefficient; Aptitude1 exposes the aptitude

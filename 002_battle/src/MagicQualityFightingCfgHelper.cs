@@ -1,7 +1,5 @@
 using UnityEngine;
-using CopyDungeon.CopyState;
 using LitJson;
-using RoleAI;
 
 /// <summary>
 /// Table row giving the active and passive skill power rating for each weapon quality.

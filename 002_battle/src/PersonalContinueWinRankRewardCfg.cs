@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using Data.ConfigXMLHelper;
 
 /// <summary>
 /// 团赛连胜宝箱奖励配置（对应配置文档GroupCompetitionContinueWinRankReward）

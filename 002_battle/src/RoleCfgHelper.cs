@@ -3,10 +3,6 @@ using System.Collections.Generic;
 
 using ConfigHelper;
 using CONFIG_role;
-using CONFIG_race;
-using CONFIG_item;
-using CONFIG_equip;
-using CONFIG_increment;
 
 //角色常用信息获取
 public class RoleCfgHelper : ICfgHelper<RoleCfgHelper, RoleCfg>

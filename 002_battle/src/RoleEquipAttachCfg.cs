@@ -1,7 +1,5 @@
 using Common;
-using FireAndDragons;
 using LumenWorks.Framework.IO.Csv;
-using Common.BeanOperation;
 
 /// <summary>
 /// One row of the equipment attachment table. preId and nextId link the rows into a chain of

@@ -1,6 +1,5 @@
 using ConfigHelper;
 using LumenWorks.Framework.IO.Csv;
-using Network;
 
 
 public class RoleEquipAttachCfgHelper : ICfgHelper<RoleEquipAttachCfgHelper, RoleEquipAttachCfg>

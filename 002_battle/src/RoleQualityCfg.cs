@@ -1,7 +1,5 @@
 using Common;
-using FireAndDragons;
 using LumenWorks.Framework.IO.Csv;
-using Common.BeanOperation;
 
 
 /// <summary>

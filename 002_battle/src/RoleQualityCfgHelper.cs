@@ -3,7 +3,6 @@ using System.Collections.Generic;
 
 using ConfigHelper;
 using LumenWorks.Framework.IO.Csv;
-using Network;
 
 
 public class RoleQualityCfgHelper : ICfgHelper<RoleQualityCfgHelper, RoleQualityCfg>

@@ -1,5 +1,4 @@
 using Common;
-using Combat.Component.Motion;
 
 
 /// <summary>

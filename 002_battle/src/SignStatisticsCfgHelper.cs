@@ -1,5 +1,4 @@
 using ConfigHelper;
-using Network;
 using CONFIG_sign;
 
 //累积签到统计配置helper

@@ -1,4 +1,3 @@
-using GameConfig;
 
 /// <summary>
 /// Row of the spirit attachment table. Fields are read-only and filled by the config loader.

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using GameConfig;
 
 /// <summary>
 /// Level-cost table, indexed by plan and level. It also tracks the highest level in any plan.

@@ -1,4 +1,3 @@
-using GameConfig;
 
 /// <summary>
 /// Loads the role table that maps a role to six spirit item ids.

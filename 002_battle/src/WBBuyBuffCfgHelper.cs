@@ -1,7 +1,4 @@
-using CONFIG;
 
-using configProto.CfgCsvLoader;
-using configProto.WBBuyBuffCfgProtoLoader;
 
 
 #region cfgClass

@@ -1,9 +1,6 @@
 using System;
 using System.Collections.Generic;
-using CONFIG;
 
-using configProto.CfgCsvLoader;
-using configProto.WBRankAwardCfgProtoLoader;
 using GameFramework;
 
 

@@ -1,7 +1,4 @@
-using CONFIG;
 
-using configProto.CfgCsvLoader;
-using configProto.WBTaskCfgProtoLoader;
 
 
 #region cfgClass

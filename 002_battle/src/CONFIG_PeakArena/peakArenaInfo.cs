@@ -2,7 +2,6 @@ using System;
 using Common;
 using System.Collections.Generic;
 using System.IO;
-using Extensions;
 using FP;
 using LumenWorks.Framework.IO.Csv;
 using MultiTasks;

@@ -1,5 +1,3 @@
-using CONFIG;
-using CsvHelper;
 using System;
 using System.Collections.Generic;
 using System.Collections;

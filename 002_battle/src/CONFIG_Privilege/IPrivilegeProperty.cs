@@ -2,7 +2,6 @@ using System;
 using Privilege;
 using GameFramework;
 using DataSyn;
-using CONFIG;
 using NSGameData;
 using CONFIG_Privilege;
 

@@ -7,7 +7,6 @@ namespace CONFIG_VersionInfo
     using LumenWorks.Framework.IO.Csv;
     using Common;
     using MultiTasks;
-    using NetBuff;
     using ConfigHelper;
 
     /// <summary>

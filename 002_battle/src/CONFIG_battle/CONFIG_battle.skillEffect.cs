@@ -3,10 +3,7 @@ using System.Collections.Generic;
 using System.Collections;
 using UnityEngine;
 using LumenWorks.Framework.IO.Csv;
-using ConfigTable.Internal;
-using CalcBase;
 using ConfigHelper;
-using ConfigTable.Attribute;
 using Common;
 using System.IO;
 

@@ -4,7 +4,6 @@ using System.IO;
 using Common;
 using UnityEngine;
 using FP;
-using TableDefine;
 using LumenWorks.Framework.IO.Csv;
 
 namespace CONFIG_battle

@@ -4,7 +4,6 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using LumenWorks.Framework.IO.Csv;
-using MultiTasksExt;
 
 namespace CONFIG_battle //做成这种结构 可以转到值的定义 CONFIG_base.encounterEventCfg.
 {

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using Common;
-using Config;
 using System.IO;
 using ConfigHelper;
 using LumenWorks.Framework.IO.Csv;

@@ -450,8 +450,6 @@ namespace ConfigHelper
     using LumenWorks.Framework.IO.Csv;
     using Common;
     using CONFIG_fashion;
-    using GM.Config;
-    using GM.Language;
 
     internal class fashionFashionResCfgController : ConfigController
     {

@@ -1,9 +1,7 @@
 using System;
 using System.Collections.Generic;
 using Common;
-using Microsoft.Scripting.Utils;
 using FP;
-using Config;
 using ConfigHelper;
 using LumenWorks.Framework.IO.Csv;
 

@@ -8,8 +8,6 @@ namespace CONFIG_plot {
   using LumenWorks.Framework.IO.Csv;
   using FP;
 	using Common;
-	using resourceVariable;
-	using Module.Log;
   
   /// <summary>
   /// Row of the battle-assist scene table; every constructed row also registers itself in the

@@ -1,8 +1,6 @@
 using Common;
 using ConfigHelper;
-using FP._;
 using LumenWorks.Framework.IO.Csv;
-using Multimedia.Exceptions;
 using MultiTasks;
 using System;
 using System.Collections.Generic;

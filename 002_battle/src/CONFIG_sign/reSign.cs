@@ -2,7 +2,6 @@ using Common;
 using System;
 using System.Collections.Generic;
 using LumenWorks.Framework.IO.Csv;
-using FireAndDragons;
 
 namespace CONFIG_sign
 {

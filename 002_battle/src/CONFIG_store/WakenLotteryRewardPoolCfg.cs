@@ -3,8 +3,6 @@ using System.IO;
 using System.Collections.Generic;
 using LumenWorks.Framework.IO.Csv;
 using ConfigHelper;
-using CONFIG_EXTENSION;
-using DataCollection.Common;
 using Common;
 
 namespace CONFIG_store

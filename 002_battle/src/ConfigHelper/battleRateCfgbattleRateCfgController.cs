@@ -1,6 +1,5 @@
 using System;
 using LumenWorks.Framework.IO.Csv;
-using TableDefine;
 using UnityEngine;
 
 namespace ConfigHelper

@@ -2,7 +2,6 @@ namespace Table
 {
 	using LuaInterface;
 	using System;
-	using Protocol;
 	public class TeamBattleCostCfgHelper : ICfgHelper<TeamBattleCostCfgHelper, TeamBattleCostCfg>
 	{
 		public override void ReLoad()

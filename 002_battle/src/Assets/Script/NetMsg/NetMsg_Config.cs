@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using Common;
-using MsgDef;
 
 namespace Assets.Script.NetMsg
 {
