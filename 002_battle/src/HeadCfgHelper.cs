@@ -40,7 +40,7 @@ public class HeadCfgHelper
     /// <summary>
     /// sex defaults to male, and the first entry matching both career and sex wins.
     /// </summary>
-    public static CONFIG_setting.headCfg GetHeadCfgByCarrer(int carrer, int sex = (int)eSex.MALE)
+    public static CONFIG_setting.headCfg GetHeadCfgByCarrer(int carrer, int sex = (int)eSex.men)
     {
         var headCfg = CONFIG_setting.headCfg.Values().Find(item => item.career == carrer && item.sex== sex);
         if (headCfg == null)

@@ -4,7 +4,6 @@ using System.IO;
 
 namespace CONFIG_FightingGrowth
 {
-    using FP = FunctionalProg;
     #pragma warning disable
 	/// <summary>
 	/// Combat power title tiers, one row per key. Rows are cached in a static dictionary that is

@@ -5,7 +5,6 @@ using System.IO;
 
 namespace CONFIG_fashion
 {
-    using FP = FunctionalProg;
     #pragma warning disable
 	/// <summary>
 	/// Table of pet follow settings, one row per key. Rows are cached in a static dictionary that
