@@ -8,7 +8,7 @@ using UnityEngine;
 /// Popup describing one equipment item; it starts in a narrow layout and widens whenever a side
 /// component (gain path or compose panel) is attached through AddComponent.
 /// </summary>
-public class EquipInfoView : UIBaseView
+public partial class EquipInfoView : UIBaseView
 {
     private PartEquipItem equipIcon;
     private UILabel levelTxt;

@@ -1,4 +1,3 @@
-using FixEquipDefine;
 
 public class FixExpEquipCostData
 {

@@ -1,7 +1,6 @@
 using System;
 using System.Runtime.CompilerServices;
 using UnityEngine;
-using UnityEngine.Internal;
 
 /// <summary>
 /// One new-player task as synced from the server; status is a bit set.

@@ -2,7 +2,6 @@ using System;
 using LitJson;
 using UnityEngine;
 using GameFramework;
-using Opencoding.CommandHandlerSystem;
 
 /// <summary>
 /// One type tab in the handbook's left list; clicking it selects its type and refreshes the view.

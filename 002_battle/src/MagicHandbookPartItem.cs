@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using LitJson;
 using UnityEngine;
 using GameFramework;
-using Opencoding.CommandHandlerSystem;
 using NSGameData;
 
 /// <summary>

@@ -1,12 +1,9 @@
 using System;
-using DG.Tweening;
 using NSGameData;
-using Summon;
 using UnityEngine;
 using UIEventSystem;
 using DataSyn;
 using HeroService;
-using UserData;
 
 public class NetMsg_Hero
 {

@@ -1,7 +1,5 @@
 using System;
-using DG.Tweening;
 using NSGameData;
-using Summon;
 using UnityEngine;
 using UIEventSystem;
 using DataSyn;

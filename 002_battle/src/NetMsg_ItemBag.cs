@@ -1,9 +1,7 @@
 using System;
 using System.Collections.Generic;
-using DG.Tweening;
 using ItemBag;
 using NSGameData;
-using Summon;
 using UnityEngine;
 using UIEventSystem;
 using DataSyn;

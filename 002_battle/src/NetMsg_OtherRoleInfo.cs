@@ -1,6 +1,5 @@
 using ProtoBuf;
 using GameFramework;
-using GameFramework.Message;
 using UIEventSystem;
 using OtherRoleAttr;
 using LitJson;

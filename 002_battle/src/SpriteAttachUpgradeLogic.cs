@@ -3,7 +3,6 @@ using System;
 using System.Collections.Generic;
 using GameFramework;
 using UIEventSystem;
-using Main;
 using NSGameData;
 using SpriteAttach;
 using CSProtocol;

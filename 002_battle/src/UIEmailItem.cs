@@ -1,4 +1,3 @@
-using NetMsg_Email;
 using UnityEngine;
 
 /// <summary>

@@ -1,3 +1,4 @@
+using FRP;
 using UnityEngine;
 using System.Collections.Generic;
 using CONFIG_chineseString;

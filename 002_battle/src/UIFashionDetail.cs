@@ -1,3 +1,4 @@
+using FRP;
 using UnityEngine;
 
 public sealed class UIFashionDetail : BaseView<UIFashionDetail, IUIFashionDetail, IFashionData>

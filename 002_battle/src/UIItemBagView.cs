@@ -3,7 +3,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using System;
 using System.Collections.Generic;
-using CONFIG_RedPoint.RedPointMap;
+using static CONFIG_RedPoint.RedPointMap;
 using CSProtocol;
 using InterLayer;
 

@@ -5,7 +5,7 @@ using CONFIG_chineseString;
 using DataSyn;
 using FP;
 using FRP;
-using Main;
+using static Main;
 using MultiTasks;
 using NSGameData;
 using UnityEngine;
