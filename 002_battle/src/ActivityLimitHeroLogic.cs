@@ -45,8 +45,8 @@ public class ActivityLimitHeroLogic
         });
         // The single and ten-pull buttons share RequestBuyHero and differ only in GambleType,
         // which also selects which cost is checked.
-        mView.SetBtnBuyOneEvt(() => { RequestBuyHero(limitHeroType.GambleType.OnceLimitHero); });
-        mView.SetBtnBuyTenEvt(() => { RequestBuyHero(limitHeroType.GambleType.TenLimitHero); });
+        mView.SetBtnBuyOneEvt(() => { RequestBuyHero(limitHeroType.GambleType.SINGLE); });
+        mView.SetBtnBuyTenEvt(() => { RequestBuyHero(limitHeroType.GambleType.TEN); });
         mView.SetBtnRefreshEvt(RequestScoreRankInfo);
         mView.SetBtnCloseEvt();
         mView.SetBtnLeftEvt(SwithHero);
@@ -74,7 +74,7 @@ public class ActivityLimitHeroLogic
     {
         // A single draw uses GetBuyOneCost from the synced item, and a ten-pull uses Tencost from
         // its config.
-        int needMoney = gt == GambleType.OnceLimitHero
+        int needMoney = gt == GambleType.SINGLE
             ? viewData.SynItem.GetBuyOneCost
             : viewData.SynItem.Cfg.Tencost;
         if (NSGameData.GameData.MainRole.Gold < needMoney)
@@ -86,7 +86,7 @@ public class ActivityLimitHeroLogic
         }
 
         ActivityCommonReqMsg msg = new ActivityCommonReqMsg();
-        msg.reqType = limitHeroType.RequestType.Gamble;
+        msg.reqType = limitHeroType.RequestType.GAMBLE;
         msg.gambleType = gt;
         // On success the reward is shown, the data is fired and the rank is requested again, since
         // a draw changes the player's score. A success flag with no reward list goes to the else
@@ -183,7 +183,7 @@ public class ActivityLimitHeroLogic
     private void RequestScoreRankInfo()
     {
         var msg = new ActivityCommonReqMsg();
-        msg.reqType = limitHeroType.RequestType.RankInfo;
+        msg.reqType = limitHeroType.RequestType.VIEW_RANK;
         Action<int, int, limitHeroType.ActivityCommonRspMsg> msgCallback = (arg1, arg2, rsp) =>
         {
             if (rsp.isSuccess && rsp.record != null)
