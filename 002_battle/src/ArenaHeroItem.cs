@@ -25,7 +25,7 @@ public class ArenaHeroItem
         UISprite job = m_HeroItem.FindThenScript<UISprite>("Job");
         UILabel level = m_HeroItem.FindThenScript<UILabel>("Level");
 
-        var role = heroData != null ? ICfgHelper<RoleCfgHelper, ProtoTable.CONFIG_role.RoleCfg>.instance.GetCfg(heroData.templeteId) : null;
+        var role = heroData != null ? ICfgHelper<RoleCfgHelper, CONFIG_role.RoleCfg>.instance.GetCfg(heroData.templeteId) : null;
 
         // A missing hero or an unknown template shows an empty card: no head icon, default quality
         // frame, no stars.

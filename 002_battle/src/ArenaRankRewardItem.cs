@@ -148,12 +148,12 @@ public class ArenaRankRewardItem : MonoBehaviour
         RewardStatus rewardStatus = GetRewardStatus();
         if (rewardStatus == RewardStatus.Gained)
         {
-            ProtoTable.CodeChineseCfg cfg = ProtoTable.ICfgHelper<ProtoTable.CodeChineseHelper, ProtoTable.CodeChineseCfg>.instance.GetCfg("330");
+            CodeChineseCfg cfg = ICfgHelper<CodeChineseHelper, CodeChineseCfg>.instance.GetCfg("330");
             UIMsgTips.Show(cfg.Text);
         }
         else if (rewardStatus == RewardStatus.CanNotGain)
         {
-            ProtoTable.CodeChineseCfg cfg = ProtoTable.ICfgHelper<ProtoTable.CodeChineseHelper, ProtoTable.CodeChineseCfg>.instance.GetCfg("331");
+            CodeChineseCfg cfg = ICfgHelper<CodeChineseHelper, CodeChineseCfg>.instance.GetCfg("331");
             UIMsgTips.Show(cfg.Text);
         }
         else

@@ -17,7 +17,7 @@ public class NetMsg_FixEquip
     /// <summary>
     /// Only reqType is filled; callers set any other fields before Send.
     /// </summary>
-    public static CommonReqMsg getCommonReqMsg(RequestType reqType)
+    public static CommonReqMsg getCommonReqMsg(fixEquip.RequestType reqType)
     {
         CommonReqMsg reqMsg = new CommonReqMsg();
         reqMsg.reqType = reqType;
