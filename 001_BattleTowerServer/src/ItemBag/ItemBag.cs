@@ -66,6 +66,7 @@ namespace ItemBag
 			
 			[global::ProtoBuf.ProtoEnum(Name=@"Magic_Level", Value=2)]
 			Magic_Level = 2,
+			MagicLevel = Magic_Level,
 			
 			[global::ProtoBuf.ProtoEnum(Name=@"Magic_State", Value=3)]
 			Magic_State = 3,
