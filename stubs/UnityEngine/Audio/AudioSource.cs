@@ -7,6 +7,8 @@ namespace UnityEngine
     {
         bool m_Playing;
         float m_Start;
+        bool m_Paused;
+        float m_PausedAt;
 
         public AudioClip clip { get; set; }
         public float volume { get; set; } = 1f;
@@ -25,9 +27,11 @@ namespace UnityEngine
             }
         }
 
-        public void Play() { m_Playing = clip != null; m_Start = Time.unscaledTime; }
-        public void Stop() { m_Playing = false; }
-        public void Pause() { m_Playing = false; }
+        public void Play() { m_Playing = clip != null; m_Paused = false; m_Start = Time.unscaledTime; }
+        public void Stop() { m_Playing = false; m_Paused = false; }
+        public void Pause() { if (isPlaying) { m_Playing = false; m_PausedAt = Time.unscaledTime; m_Paused = true; } }
+        /// <summary>Plays on from where Pause stopped.</summary>
+        public void UnPause() { if (m_Paused) { m_Paused = false; m_Playing = true; m_Start += Time.unscaledTime - m_PausedAt; } }
         public void PlayOneShot(AudioClip clip) { }
         public void PlayOneShot(AudioClip clip, float volumeScale) { }
     }

@@ -10,7 +10,7 @@ namespace UnityEngine
     {
         static readonly List<GameObject> s_All = new List<GameObject>();
         internal readonly List<Component> ComponentList = new List<Component>();
-        readonly Transform m_Transform;
+        Transform m_Transform;
         bool m_ActiveSelf = true;
         internal bool m_DontDestroy;
         /// <summary>A blank stand-in for art or a prefab that the project does not hold: a child looked up under it is made blank on demand.</summary>
@@ -53,6 +53,13 @@ namespace UnityEngine
 
         public bool CompareTag(string t) { return tag == t; }
 
+        /// <summary>The engine's older call: sets this object and every object under it active or inactive.</summary>
+        [Obsolete] public void SetActiveRecursively(bool state)
+        {
+            foreach (Transform child in m_Transform.ChildList.ToArray()) child.gameObject.SetActiveRecursively(state);
+            SetActive(state);
+        }
+
         public void SetActive(bool value)
         {
             if (m_ActiveSelf == value) return;
@@ -72,6 +79,7 @@ namespace UnityEngine
         public Component AddComponent(Type componentType)
         {
             if (componentType == typeof(Transform)) return m_Transform;
+            if (componentType == typeof(RectTransform)) return ToRectTransform();
             foreach (RequireComponent r in componentType.GetCustomAttributes(typeof(RequireComponent), true))
                 if (r.m_Type0 != null && GetComponent(r.m_Type0) == null) AddComponent(r.m_Type0);
             Component c = (Component)Activator.CreateInstance(componentType, true);
@@ -298,6 +306,21 @@ namespace UnityEngine
                         f.SetValue(clone, l);
                     }
                 }
+        }
+
+        /// <summary>As in the engine, a UI object's transform is a RectTransform: it takes the plain transform's place, children and parent.</summary>
+        RectTransform ToRectTransform()
+        {
+            RectTransform rt = m_Transform as RectTransform;
+            if (rt != null) return rt;
+            Transform old = m_Transform;
+            rt = new RectTransform();
+            rt.m_GameObject = this;
+            rt.TakePlaceOf(old);
+            ComponentList[ComponentList.IndexOf(old)] = rt;
+            m_Transform = rt;
+            old.m_Destroyed = true;
+            return rt;
         }
 
         /// <summary>A blank game object standing in for a prefab or art that the project does not hold.</summary>

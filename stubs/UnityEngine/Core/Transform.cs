@@ -164,6 +164,17 @@ namespace UnityEngine
 
         public IEnumerator GetEnumerator() { return ChildList.ToArray().GetEnumerator(); }
 
+        /// <summary>Takes another transform's place in the hierarchy, with its local values and children.</summary>
+        internal void TakePlaceOf(Transform other)
+        {
+            CopyLocal(other);
+            foreach (Transform c in other.ChildList) { c.m_Parent = this; ChildList.Add(c); }
+            other.ChildList.Clear();
+            m_Parent = other.m_Parent;
+            if (m_Parent != null) m_Parent.ChildList[m_Parent.ChildList.IndexOf(other)] = this;
+            other.m_Parent = null;
+        }
+
         internal void CopyLocal(Transform other)
         {
             m_LocalPosition = other.m_LocalPosition; m_LocalRotation = other.m_LocalRotation; m_LocalScale = other.m_LocalScale;

@@ -8,6 +8,12 @@ namespace UnityEngine
         float m_Start;
 
         public bool playOnAwake { get; set; } = true;
+        public float startSpeed { get; set; } = 5f;
+        public float startSize { get; set; } = 1f;
+        public float startLifetime { get; set; } = 5f;
+        public float startRotation { get; set; }
+        public float gravityModifier { get; set; }
+        public bool enableEmission { get; set; } = true;
         public float duration { get; set; } = 5f;
         public float startDelay { get; set; }
         public bool loop { get; set; } = true;
@@ -26,6 +32,20 @@ namespace UnityEngine
         {
             m_Playing = false;
             if (withChildren) foreach (ParticleSystem p in GetComponentsInChildren<ParticleSystem>(true)) if (p != this) p.Stop(false);
+        }
+        /// <summary>Whether it still plays: no particle outlives the playing in the stand-in.</summary>
+        public bool IsAlive() { return IsAlive(true); }
+        public bool IsAlive(bool withChildren)
+        {
+            if (isPlaying) return true;
+            if (withChildren) foreach (ParticleSystem p in GetComponentsInChildren<ParticleSystem>(true)) if (p != this && p.isPlaying) return true;
+            return false;
+        }
+        public void Pause() { Pause(true); }
+        public void Pause(bool withChildren)
+        {
+            m_Playing = false;
+            if (withChildren) foreach (ParticleSystem p in GetComponentsInChildren<ParticleSystem>(true)) if (p != this) p.Pause(false);
         }
         public void Clear() { }
         public void Clear(bool withChildren) { }

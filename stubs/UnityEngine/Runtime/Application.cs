@@ -71,6 +71,10 @@ namespace UnityEngine
         }
         public static string temporaryCachePath { get { string p = Path.Combine(persistentDataPath, "cache"); Directory.CreateDirectory(p); return p; } }
 
+        /// <summary>The engine's older scene calls: the active scene's name, and loading a scene by name.</summary>
+        public static string loadedLevelName { get { return UnityEngine.SceneManagement.SceneManager.GetActiveScene().name; } }
+        public static void LoadLevel(string name) { UnityEngine.SceneManagement.SceneManager.LoadScene(name); }
+
         public static void Quit() { FrameLoop.QuitRequested = true; }
         public static void OpenURL(string url) { Debug.Log("OpenURL " + url); }
         public static void ExternalCall(string functionName, params object[] args) { }
