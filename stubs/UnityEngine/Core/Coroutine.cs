@@ -18,6 +18,8 @@ namespace UnityEngine
         internal bool AtEndOfFrame;
         internal AsyncOperation WaitingOnOperation;
         internal bool IsChild;
+        /// <summary>The frame it last yielded in: apart from WaitForEndOfFrame, a wait ends at the earliest in the next frame.</summary>
+        internal int YieldFrame;
 
         internal Coroutine() { }
     }

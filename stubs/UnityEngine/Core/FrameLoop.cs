@@ -149,6 +149,7 @@ namespace UnityEngine
         static void Advance(Coroutine co)
         {
             co.WaitingOn = null; co.AtEndOfFrame = false; co.WaitingOnOperation = null; co.ResumeAt = 0; co.RealTime = false;
+            co.YieldFrame = Time.frameCount;
             bool more;
             try { more = co.Routine.MoveNext(); }
             catch (Exception e) { Debug.LogException(e); more = false; }
@@ -176,6 +177,7 @@ namespace UnityEngine
                 if (co.Done) continue;
                 if (co.Stopped || !co.Owner || !co.Owner.gameObject.activeInHierarchy) { co.Done = true; continue; }
                 if (co.AtEndOfFrame != endOfFrame) continue;
+                if (!endOfFrame && co.YieldFrame == Time.frameCount) continue;
                 if (co.WaitingOn != null && !co.WaitingOn.Done) continue;
                 if (co.WaitingOnOperation != null && !co.WaitingOnOperation.isDone) continue;
                 if (co.ResumeAt > 0 && (co.RealTime ? Time.unscaledTime : Time.time) < co.ResumeAt) continue;
