@@ -1,9 +1,8 @@
 using UnityEngine;
 using teamBattle;
-using Cfg;
 using System.Collections.Generic;
-using CoderLine.CsvProtoMgr;
 using GameFramework;
+using Table;
 
 /// <summary>
 /// Buy dialog for one store item. The quantity stays between 1 and 99, and the purchase is sent to
