@@ -13,9 +13,9 @@ public class HUDText : MonoBehaviour
         public UILabel label;
     }
 
-    public int fontSize = 20;
-    public float riseSpeed = 40f;
-    public float fadeTime = 1f;
+    [SerializeField] int fontSize = 20;
+    [SerializeField] float riseSpeed = 40f;
+    [SerializeField] float fadeTime = 1f;
 
     readonly List<Entry> mList = new List<Entry>();
     Entry mSpecial;

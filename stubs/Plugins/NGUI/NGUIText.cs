@@ -16,13 +16,13 @@ public static class NGUIText
 
     public static UIFont bitmapFont;
     public static int fontSize = 16;
-    public static float fontScale = 1f;
+    internal static float fontScale = 1f;
     public static Alignment alignment = Alignment.Left;
     public static float spacingX = 0f;
     public static float spacingY = 0f;
-    public static int maxLines = 0;
-    public static int rectWidth = 1000000;
-    public static int rectHeight = 1000000;
+    internal static int maxLines = 0;
+    internal static int rectWidth = 1000000;
+    internal static int rectHeight = 1000000;
     public static bool encoding = true;
 
     public static int finalSize = 0;

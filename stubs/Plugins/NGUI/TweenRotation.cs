@@ -6,7 +6,7 @@ public class TweenRotation : UITweener
 {
     public Vector3 from;
     public Vector3 to;
-    public bool quaternionLerp = false;
+    [SerializeField] bool quaternionLerp = false;
 
     public Quaternion value
     {

@@ -20,7 +20,7 @@ public class UIAnchor : MonoBehaviour
     public GameObject container = null;
     public Side side = Side.Center;
     public bool runOnlyOnce = true;
-    public Vector2 relativeOffset = Vector2.zero;
+    [SerializeField] Vector2 relativeOffset = Vector2.zero;
     public Vector2 pixelOffset = Vector2.zero;
 
     void Start() { Update(); }

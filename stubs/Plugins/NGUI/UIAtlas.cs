@@ -16,13 +16,7 @@ public class UIAtlas : MonoBehaviour
 
     public Texture texture { get { return material != null ? material.mainTexture : null; } }
 
-    public List<UISpriteData> spriteList
-    {
-        get { return mSprites; }
-        set { mSprites = value; }
-    }
-
-    public UISpriteData GetSprite(string name)
+    internal UISpriteData GetSprite(string name)
     {
         if (string.IsNullOrEmpty(name)) return null;
         foreach (UISpriteData s in mSprites) if (s != null && s.name == name) return s;

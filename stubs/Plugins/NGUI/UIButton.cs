@@ -16,11 +16,11 @@ public class UIButton : UIWidgetContainer
 
     public static UIButton current;
 
-    public GameObject tweenTarget;
+    GameObject tweenTarget;
     public Color hover = new Color(225f / 255f, 200f / 255f, 150f / 255f, 1f);
     public Color pressed = new Color(183f / 255f, 163f / 255f, 123f / 255f, 1f);
     public Color disabledColor = Color.gray;
-    public string hoverSprite;
+    string hoverSprite;
     public string pressedSprite;
     public string disabledSprite;
     public List<EventDelegate> onClick = new List<EventDelegate>();
@@ -31,12 +31,6 @@ public class UIButton : UIWidgetContainer
     UIWidget mWidget;
     UISprite mSprite;
     State mState = State.Normal;
-
-    public State state
-    {
-        get { return mState; }
-        set { SetState(value, false); }
-    }
 
     public Color defaultColor
     {
@@ -145,7 +139,7 @@ public class UIButton : UIWidgetContainer
         ApplyColor();
     }
 
-    public virtual void SetState(State state, bool immediate)
+    void SetState(State state, bool immediate)
     {
         if (!mInitDone) OnInit();
         mState = state;

@@ -11,26 +11,20 @@ public class UICamera : MonoBehaviour
     public class MouseOrTouch
     {
         public Vector2 pos;
-        public Vector2 lastPos;
         public Vector2 delta;
-        public Vector2 totalDelta;
         public GameObject current;
         public GameObject pressed;
-        public GameObject dragged;
-        public Camera pressedCam;
-        public float clickTime = 0f;
     }
 
     public static List<UICamera> list = new List<UICamera>();
 
     public static MouseOrTouch currentTouch = null;
-    public static int currentTouchID = -100;
+    internal static int currentTouchID = -100;
     public static Camera currentCamera = null;
     public static UICamera current = null;
     public static RaycastHit lastHit;
-    public static GameObject hoveredObject;
 
-    public Camera cachedCamera { get { return GetComponent<Camera>(); } }
+    internal Camera cachedCamera { get { return GetComponent<Camera>(); } }
 
     /// <summary>The camera of the first active UICamera.</summary>
     public static Camera mainCamera
@@ -79,11 +73,8 @@ public class UICamera : MonoBehaviour
 
         MouseOrTouch touch = new MouseOrTouch();
         touch.pos = screen;
-        touch.lastPos = screen;
         touch.current = go;
         touch.pressed = go;
-        touch.pressedCam = cam;
-        touch.clickTime = Time.unscaledTime;
 
         RaycastHit hit = new RaycastHit();
         hit.point = world;
@@ -92,13 +83,11 @@ public class UICamera : MonoBehaviour
         int prevID = currentTouchID;
         Camera prevCam = currentCamera;
         UICamera prevCurrent = current;
-        GameObject prevHovered = hoveredObject;
         currentTouch = touch;
         currentTouchID = -1;
         currentCamera = cam;
         current = uc;
         lastHit = hit;
-        hoveredObject = go;
         try
         {
             Notify(go, "OnPress", true);
@@ -111,7 +100,6 @@ public class UICamera : MonoBehaviour
             currentTouchID = prevID;
             currentCamera = prevCam;
             current = prevCurrent;
-            hoveredObject = prevHovered;
         }
         return true;
     }

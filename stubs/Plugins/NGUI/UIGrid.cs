@@ -86,9 +86,9 @@ public class UIGrid : UIWidgetContainer
         for (int i = 0; i < list.Count; ++i) list[i] = keyed[i].Value;
     }
 
-    public static int SortByName(Transform a, Transform b) { return string.CompareOrdinal(a.name, b.name); }
-    public static int SortHorizontal(Transform a, Transform b) { return a.localPosition.x.CompareTo(b.localPosition.x); }
-    public static int SortVertical(Transform a, Transform b) { return b.localPosition.y.CompareTo(a.localPosition.y); }
+    internal static int SortByName(Transform a, Transform b) { return string.CompareOrdinal(a.name, b.name); }
+    internal static int SortHorizontal(Transform a, Transform b) { return a.localPosition.x.CompareTo(b.localPosition.x); }
+    internal static int SortVertical(Transform a, Transform b) { return b.localPosition.y.CompareTo(a.localPosition.y); }
 
     protected virtual void Init() { mInitDone = true; }
 

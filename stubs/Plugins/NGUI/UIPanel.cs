@@ -6,7 +6,7 @@ using UnityEngine;
 public class UIPanel : UIRect
 {
     public int sortingOrder = 0;
-    public int startingRenderQueue = 3000;
+    int startingRenderQueue = 3000;
 
     [SerializeField] float mAlpha = 1f;
     [SerializeField] UIDrawCall.Clipping mClipping = UIDrawCall.Clipping.None;
@@ -68,7 +68,7 @@ public class UIPanel : UIRect
     }
 
     /// <summary>The clip rectangle moved by the clip offset.</summary>
-    public Vector4 finalClipRegion
+    internal Vector4 finalClipRegion
     {
         get
         {

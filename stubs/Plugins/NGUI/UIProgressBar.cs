@@ -8,25 +8,18 @@ public class UIProgressBar : UIWidgetContainer
     public static UIProgressBar current;
 
     public List<EventDelegate> onChange = new List<EventDelegate>();
-    public int numberOfSteps = 0;
 
     [SerializeField] protected UIWidget mFG;
     [SerializeField] protected float mValue = 1f;
 
     public float value
     {
-        get
-        {
-            if (numberOfSteps > 1) return Mathf.Round(mValue * (numberOfSteps - 1)) / (numberOfSteps - 1);
-            return mValue;
-        }
+        get { return mValue; }
         set
         {
             float val = Mathf.Clamp(value, 0f, 1f);
             if (mValue == val) return;
-            float before = this.value;
             mValue = val;
-            if (before != this.value)
             {
                 ForceUpdate();
                 if (current == null && EventDelegate.IsValid(onChange))

@@ -22,13 +22,9 @@ public abstract class UIRect : MonoBehaviour
         public AnchorPoint(float relative) { this.relative = relative; }
     }
 
-    public AnchorPoint leftAnchor = new AnchorPoint();
-    public AnchorPoint rightAnchor = new AnchorPoint(1f);
     public AnchorPoint bottomAnchor = new AnchorPoint();
-    public AnchorPoint topAnchor = new AnchorPoint(1f);
     public AnchorUpdate updateAnchors = AnchorUpdate.OnUpdate;
 
-    public GameObject cachedGameObject { get { return gameObject; } }
     public Transform cachedTransform { get { return transform; } }
 
     public abstract float alpha { get; set; }
@@ -36,22 +32,11 @@ public abstract class UIRect : MonoBehaviour
     /// <summary>The corners of the rectangle in world space: bottom-left, top-left, top-right, bottom-right.</summary>
     public abstract Vector3[] worldCorners { get; }
 
-    public bool isAnchored
-    {
-        get
-        {
-            return leftAnchor.target != null || rightAnchor.target != null || bottomAnchor.target != null || topAnchor.target != null;
-        }
-    }
-
     /// <summary>Re-reads the anchor targets; drawing is not rebuilt here, so there is nothing more to refresh.</summary>
     public virtual void ResetAnchors() { }
 
     public void ResetAndUpdateAnchors()
     {
         ResetAnchors();
-        UpdateAnchors();
     }
-
-    public virtual void UpdateAnchors() { }
 }

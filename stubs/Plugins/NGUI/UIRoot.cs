@@ -11,13 +11,13 @@ public class UIRoot : MonoBehaviour
         ConstrainedOnMobiles,
     }
 
-    public Scaling scalingStyle = Scaling.Constrained;
-    public int manualHeight = 720;
-    public int minimumHeight = 320;
-    public int maximumHeight = 1536;
+    [SerializeField] Scaling scalingStyle = Scaling.Constrained;
+    [SerializeField] int manualHeight = 720;
+    [SerializeField] int minimumHeight = 320;
+    [SerializeField] int maximumHeight = 1536;
 
     /// <summary>The height the UI is laid out for.</summary>
-    public int activeHeight
+    int activeHeight
     {
         get
         {
@@ -33,7 +33,7 @@ public class UIRoot : MonoBehaviour
     }
 
     /// <summary>Virtual units per screen pixel.</summary>
-    public float pixelSizeAdjustment
+    internal float pixelSizeAdjustment
     {
         get
         {

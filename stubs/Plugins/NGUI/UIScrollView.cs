@@ -23,13 +23,13 @@ public class UIScrollView : MonoBehaviour
     public delegate void OnDragNotification();
 
     public Movement movement = Movement.Horizontal;
-    public DragEffect dragEffect = DragEffect.MomentumAndSpring;
+    [SerializeField] DragEffect dragEffect = DragEffect.MomentumAndSpring;
     public bool disableDragIfFits = false;
-    public bool restrictWithinPanel = true;
-    public Vector2 customMovement = new Vector2(1f, 0f);
+    [SerializeField] bool restrictWithinPanel = true;
+    [SerializeField] Vector2 customMovement = new Vector2(1f, 0f);
     public UIWidget.Pivot contentPivot = UIWidget.Pivot.TopLeft;
-    public UIProgressBar horizontalScrollBar;
-    public UIProgressBar verticalScrollBar;
+    [SerializeField] UIProgressBar horizontalScrollBar;
+    [SerializeField] UIProgressBar verticalScrollBar;
     public OnDragNotification onDragStarted;
     public OnDragNotification onDragFinished;
 

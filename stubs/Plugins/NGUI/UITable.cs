@@ -27,7 +27,7 @@ public class UITable : UIWidgetContainer
     public Direction direction = Direction.Down;
     public Sorting sorting = Sorting.None;
     public UIWidget.Pivot pivot = UIWidget.Pivot.TopLeft;
-    public UIWidget.Pivot cellAlignment = UIWidget.Pivot.TopLeft;
+    [SerializeField] UIWidget.Pivot cellAlignment = UIWidget.Pivot.TopLeft;
     public bool hideInactive = true;
     public bool keepWithinPanel = false;
     public Vector2 padding = Vector2.zero;

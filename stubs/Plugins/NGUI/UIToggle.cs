@@ -8,13 +8,13 @@ public class UIToggle : UIWidgetContainer
 {
     public delegate bool Validate(bool choice);
 
-    public static List<UIToggle> list = new List<UIToggle>();
+    static List<UIToggle> list = new List<UIToggle>();
     public static UIToggle current;
 
     public int group = 0;
-    public UIWidget activeSprite;
+    [SerializeField] UIWidget activeSprite;
     public bool startsActive = false;
-    public bool optionCanBeNone = false;
+    [SerializeField] bool optionCanBeNone = false;
     public List<EventDelegate> onChange = new List<EventDelegate>();
     public Validate validator;
 

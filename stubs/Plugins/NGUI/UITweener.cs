@@ -32,8 +32,8 @@ public abstract class UITweener : MonoBehaviour
     public bool ignoreTimeScale = true;
     public float delay = 0f;
     public float duration = 1f;
-    public bool steeperCurves = false;
-    public int tweenGroup = 0;
+    [SerializeField] bool steeperCurves = false;
+    [SerializeField] int tweenGroup = 0;
     public List<EventDelegate> onFinished = new List<EventDelegate>();
 
     bool mStarted = false;
@@ -44,7 +44,7 @@ public abstract class UITweener : MonoBehaviour
     List<EventDelegate> mTemp = null;
 
     /// <summary>How much the factor moves per second (negative when playing in reverse).</summary>
-    public float amountPerDelta
+    float amountPerDelta
     {
         get
         {

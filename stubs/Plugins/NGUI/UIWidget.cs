@@ -37,7 +37,7 @@ public class UIWidget : UIRect
 
     public bool autoResizeBoxCollider = false;
     public AspectRatioSource keepAspectRatio = AspectRatioSource.Free;
-    public float aspectRatio = 1f;
+    float aspectRatio = 1f;
 
     UIPanel mPanel;
 
@@ -54,7 +54,7 @@ public class UIWidget : UIRect
     }
 
     /// <summary>The alpha the widget shows with: its own times that of its parent panels.</summary>
-    public float finalAlpha
+    internal float finalAlpha
     {
         get
         {
@@ -69,7 +69,7 @@ public class UIWidget : UIRect
         set { mPivot = value; }
     }
 
-    public Vector2 pivotOffset { get { return NGUIMath.GetPivotOffset(mPivot); } }
+    internal Vector2 pivotOffset { get { return NGUIMath.GetPivotOffset(mPivot); } }
 
     public virtual int width
     {
@@ -99,8 +99,8 @@ public class UIWidget : UIRect
         }
     }
 
-    public virtual int minWidth { get { return 2; } }
-    public virtual int minHeight { get { return 2; } }
+    protected int minWidth { get { return 2; } }
+    protected int minHeight { get { return 2; } }
 
     public Vector2 localSize
     {
@@ -111,15 +111,6 @@ public class UIWidget : UIRect
     {
         get { return mDepth; }
         set { mDepth = value; }
-    }
-
-    public int raycastDepth
-    {
-        get
-        {
-            UIPanel p = panel;
-            return p == null ? mDepth : p.depth * 1000 + mDepth;
-        }
     }
 
     public UIPanel panel
@@ -150,7 +141,7 @@ public class UIWidget : UIRect
     }
 
     /// <summary>The corners in local space: bottom-left, top-left, top-right, bottom-right.</summary>
-    public virtual Vector3[] localCorners
+    internal Vector3[] localCorners
     {
         get
         {
@@ -182,14 +173,6 @@ public class UIWidget : UIRect
         transform.localPosition = pos;
     }
 
-    public void SetDimensions(int w, int h)
-    {
-        mWidth = Mathf.Max(w, minWidth);
-        mHeight = Mathf.Max(h, minHeight);
-        if (keepAspectRatio == AspectRatioSource.Free) aspectRatio = mWidth / (float)mHeight;
-        OnDimensionsChange();
-    }
-
     /// <summary>Resizes the collider and tells onChange, after the width or height changed.</summary>
     protected void OnDimensionsChange()
     {
@@ -198,7 +181,7 @@ public class UIWidget : UIRect
     }
 
     /// <summary>Sizes the box collider on this object to the widget's rectangle.</summary>
-    public void ResizeCollider()
+    void ResizeCollider()
     {
         if (!autoResizeBoxCollider) return;
         BoxCollider box = GetComponent<BoxCollider>();
