@@ -20,7 +20,7 @@ def write(removed):
     open(PROJ, "w", encoding="utf-8").write(s[:a] + body + "\n    " + s[b:])
 
 def build():
-    r = subprocess.run(["dotnet", "build", PROJ, "-nologo", "-v:q", "-clp:NoSummary;ErrorsOnly", "-p:WarningLevel=0"],
+    r = subprocess.run(["dotnet", "build", PROJ, "-nologo", "-v:q", "-clp:NoSummary;ErrorsOnly"],
                        capture_output=True, text=True)
     errs = {}
     root = os.getcwd() + "/"
