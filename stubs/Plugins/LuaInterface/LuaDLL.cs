@@ -91,7 +91,7 @@ namespace LuaInterface
         public static int luaL_throw(IntPtr L, string message)
         {
             KeraLua.Lua lua = LuaState.L2(L);
-            lua.GetField(KeraLua.LuaRegistry.Index, "tolua_err");
+            lua.GetField(LuaIndexes.LUA_REGISTRYINDEX, "tolua_err");
             lua.PushString(message);
             return 2;
         }

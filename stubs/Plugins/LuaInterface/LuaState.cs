@@ -148,7 +148,7 @@ return tolua
             // The marker that LuaDLL.toluaL_exception returns, reachable from any thread.
             PushTolua();
             m_lua.GetField(-1, "ERR");
-            m_lua.SetField(KeraLua.LuaRegistry.Index, "tolua_err");
+            m_lua.SetField(LuaIndexes.LUA_REGISTRYINDEX, "tolua_err");
             m_lua.Pop(1);
 
             // Metatable of objects whose type has no registered class.
