@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using UnityEngine;
-using Behave.Runtime;
 using activityDailyRecharge;
 using CONFIG_RewardInfoCfg;
 

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 using GameFramework;
-using DG.Tweening;
 
 /// <summary>
 /// Lists guess rows in a grid, reusing row objects between refreshes instead of creating new ones.

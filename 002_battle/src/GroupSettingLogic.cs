@@ -1,10 +1,7 @@
 using System;
-using Behave;
 using EnumNameValue;
 using groupproto;
-using Opencoding.CommandHandlerSystem;
 using UnityEngine;
-using Behave.Runtime;
 using GameFramework;
 using FunctionEnable;
 using FP;

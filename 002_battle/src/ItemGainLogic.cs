@@ -3,7 +3,6 @@ using ItemNameSpace;
 using MsgDef;
 using MsgTypeDef;
 using NSGameData;
-using SimpleJson;
 using UIEventSystem;
 using SgHero;
 using GameFramework;

@@ -7,7 +7,6 @@ using Module.Log;
 using ProtocolBuffer;
 using BehaviorTree.Assist;
 using CopyDungeon;
-using Opencoding.CommandHandlerSystem;
 using RoleAI;
 using NSGameData;
 

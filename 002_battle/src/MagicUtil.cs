@@ -5,7 +5,6 @@ using ItemBag;
 using LuaInterface;
 using MultiTasks;
 using NSGameData;
-using SuperScrollView;
 using UnityEngine;
 
 /// <summary>

@@ -4,10 +4,8 @@ using UnityEngine;
 using LuaInterface;
 using System;
 using Assets.Script.Common;
-using Assets.Scripts.SuperSDK;
 using Assets.Script.Modules.Arena;
 using GameFramework;
-using SuperSDK;
 using LitJson;
 
 /// <summary>

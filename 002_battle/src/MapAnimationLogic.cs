@@ -4,7 +4,6 @@ using Main;
 using CopyService;
 using MsgDef;
 using NSGameData;
-using SuperScrollView;
 using NSGuide;
 using GameFramework;
 

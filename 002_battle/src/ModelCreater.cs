@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using Behave;
 
 using calrivio;
 using FashionService;

@@ -1,6 +1,5 @@
 using System;
 using Decompiled;
-using DG.Tweening;
 using Login;
 using NSGameData;
 using proto.common;

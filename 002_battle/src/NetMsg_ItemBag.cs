@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using system;
 using Decompiled;
-using DG.Tweening;
 using Login;
 using ItemBag;
 using NSGameData;

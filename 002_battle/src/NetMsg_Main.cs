@@ -1,5 +1,4 @@
 using System;
-using Behave.Runtime;
 using DataSync;
 using DataSynType;
 using GameFramework;

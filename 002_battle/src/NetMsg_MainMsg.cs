@@ -1,4 +1,3 @@
-using Behave.Runtime;
 using DataSync;
 using DataSynType;
 using GameFramework;

@@ -1,5 +1,4 @@
 using System;
-using Behave.Runtime;
 using Const;
 using DataSync;
 using DataSynType;

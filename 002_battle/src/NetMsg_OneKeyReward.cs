@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Behave.Runtime;
 using Const;
 using DataSync;
 using DataSynType;

@@ -1,5 +1,4 @@
 using System;
-using PureMVC.Patterns.Facade;
 using U3D_Render.Mvc.View;
 
 /// <summary>

@@ -1,6 +1,4 @@
 using System;
-using PureMVC.Patterns;
-using PureMVC.Interfaces;
 
 
 public class NetMsg_Pve

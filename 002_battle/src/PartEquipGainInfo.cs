@@ -4,7 +4,6 @@ using ItemNameSpace;
 using MsgDef;
 using MsgTypeDef;
 using NSGameData;
-using SimpleJson;
 using UIEventSystem;
 using UnityEngine;
 

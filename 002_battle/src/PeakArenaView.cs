@@ -1,6 +1,5 @@
 using System;
 
-using CodeStage.AntiCheat.ObscuredTypes;
 
 using FP;
 using FRP;

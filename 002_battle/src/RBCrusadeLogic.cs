@@ -1,7 +1,6 @@
 using NSGameData;
 using System.Collections.Generic;
 using GameUtility;
-using Opencoding.Console;
 
 /// <summary>
 /// Drives the boss detail window. Rewards come from config on open. Battle reports are fetched on

@@ -1,4 +1,3 @@
-using SLua;
 using System;
 using ICSharpCode.SharpZipLib.Zip;
 using UnityEngine;

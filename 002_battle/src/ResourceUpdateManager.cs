@@ -1,12 +1,10 @@
 using Assets.Script.Common;
-using BehaviorDesigner.Runtime;
 using cn.sharesdk.unity3d;
 using FP;
 using GameFramework;
 using ICSharpCode.SharpZipLib.Zip;
 using LitJson;
 using MultiTasks;
-using Opencoding.CommandHandlerSystem;
 using RoleAILib;
 using System;
 using System.Collections.Generic;

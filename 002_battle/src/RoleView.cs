@@ -7,7 +7,6 @@ using UnityEngine;
 
 using MultiTasks;
 using EConfig;
-using Behave.Runtime;
 using XTable;
 using RCData;
 using GCGame;

@@ -1,5 +1,4 @@
 using GameFramework;
-using Opencoding.Console;
 using saloonService;
 using System;
 using System.Collections.Generic;

@@ -1,6 +1,5 @@
 using System;
 using ICSharpCode.SharpZipLib.Zip;
-using Opencoding.CommandHandlerSystem;
 using UnityEngine;
 using Assets.Script.Common;
 

@@ -1,5 +1,4 @@
 using System;
-using BehaviorDesigner.Runtime;
 using FastBuf;
 using FastBufDef;
 using GameFramework;

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using GameFramework;
 using GameData;
-using DG.Tweening;
 
 public class UIMagicFamDekaronLogic
 {

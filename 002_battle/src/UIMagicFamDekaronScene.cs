@@ -1,7 +1,6 @@
 using UnityEngine;
 using SGameCharacter;
 using SG;
-using Behave.Runtime;
 using System.Collections.Generic;
 
 public class UIMagicFamDekaronScene

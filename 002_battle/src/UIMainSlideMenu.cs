@@ -19,7 +19,6 @@ using CONFIG_XTable.SimpleTable;
 using GF.Helper.SDK;
 using GF.Helper.RNtalking;
 using GF.Helper.SDK.QQGame;
-using Vectrosity;
 using CodeBind.UtilCode;
 
 /// <summary>

@@ -3,8 +3,6 @@ using System;
 using System.Collections.Generic;
 using Lang;
 using GameFramework;
-using Holoville.HOTween.Plugins;
-using Holoville.HOTween;
 
 public class UINotice : UIBaseView 
 {

@@ -1,7 +1,6 @@
 using GameFramework;
 using UnityEngine;
 using UIEventSystem;
-using Holoville.HOTween;
 
 
 /// <summary>

@@ -20,7 +20,6 @@ using NSGameData;
 
 using battle;
 using LuaInterface;
-using Behave.Runtime;
 
 /// <summary>
 /// One shared instance serves the world boss formation screen. Its one-second timer runs only while

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using Common;
-using Microsoft.Scripting.Utils;
 using FP;
 using Config;
 using ConfigHelper;

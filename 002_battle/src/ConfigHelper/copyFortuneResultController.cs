@@ -1,6 +1,5 @@
 using System;
 
-using Opencoding.CommandHandlerSystem;
 using LumenWorks.Framework.IO.Csv;
 using FP;
 namespace ConfigHelper{

@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
 using ProtoTable;
-using PureMVC.Patterns;
-using PureMVC.Interfaces;
 using GameClient;
 using MotionFramework.Console;
 

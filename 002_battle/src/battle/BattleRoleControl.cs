@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using CONFIG_role;
 using GameFramework;
-using BehaveUnityRuntime;
 
  namespace battle
 {

@@ -1,4 +1,3 @@
-using Behave.Runtime;
 using GameFramework;
 using System;
 using System.Collections.Generic;

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using GameFramework;
 using CONFIG_battle;
-using DG.Tweening;
 using System;
 
 namespace battle

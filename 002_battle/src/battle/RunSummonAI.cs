@@ -1,4 +1,3 @@
-using Behave.Runtime;
 using UnityEngine;
 using game.main;
 

@@ -2,7 +2,6 @@ using UnityEngine;
 using GameFramework;
 using GameSystem;
 using battle;
-using UniRx;
 
 namespace battle
 {

@@ -3,7 +3,6 @@ using GameFramework;
 using System.Text;
 using CONFIG_role;
 using CONFIG_monster;
-using Behave.Runtime;
 using CONFIG_skillTree;
 
 namespace battle

@@ -4,7 +4,6 @@ using System;
 using GameFramework;
 using GameSystem;
 using battle;
-using UniRx;
 
 namespace battle
 {
