@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using LitJson;
 using UnityEngine;
 using Mosframe;
-using CSVFile;
 
 //属性配置
 public class AttributeCfg

@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
 using LitJson;
-using CSVFile;
 
 /// <summary>
 /// 购买关卡配置

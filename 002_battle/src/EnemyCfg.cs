@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using CSVFile;
 
 /// <summary>
 /// Enemy line-up of up to five entries for a stage, identified by copyID.

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using CSVFile;
 
 /// <summary>
 /// Drop display row. The raw item1..item5 and firstDrop strings sit beside their split forms in the

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using CSVFile;
 
 /// <summary>
 /// One chapter on the map, covering the stage range from startLevelId to endLevelId.

@@ -1,5 +1,4 @@
 using CONFIG;
-using CsvHelper;
 using System;
 using System.Collections.Generic;
 using System.Collections;
