@@ -127,7 +127,7 @@ public class iTween : MonoBehaviour
         if (!m_started)
             Begin();
         m_elapsed += Time.deltaTime;
-        float percent = m_time <= 0f ? 1f : Mathf.Clamp01(m_elapsed / m_time);
+        float percent = m_time <= 0f ? 1f : Math.Min(1f, Math.Max(0f, m_elapsed / m_time));
         Apply(m_reverse ? 1f - percent : percent);
         if (percent < 1f)
             return;
