@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using LitJson;
 using UnityEngine;
-using Mosframe;
 
 //属性配置
 public class AttributeCfg

@@ -4,7 +4,6 @@ using UnityEngine;
 using LuaInterface;
 using System;
 using Assets.Script.Common;
-using Assets.Script.Modules.Arena;
 using GameFramework;
 using LitJson;
 

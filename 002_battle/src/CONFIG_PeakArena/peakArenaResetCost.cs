@@ -1,4 +1,3 @@
-using CONFIG;
 using System;
 using System.Collections.Generic;
 using System.Collections;

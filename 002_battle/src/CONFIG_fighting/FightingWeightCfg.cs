@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using Common;
 using FP;
-using Config;
 using ConfigHelper;
 using LumenWorks.Framework.IO.Csv;
 
