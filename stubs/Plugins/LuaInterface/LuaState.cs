@@ -427,13 +427,15 @@ return tolua
 
         public void BeginStaticLibs(string name)
         {
+            // A class table without instances, so its RegVar properties work as statics.
             EnsureModule();
             PushTolua();
-            m_lua.GetField(-1, "module");
+            m_lua.GetField(-1, "class");
             m_lua.Remove(-2);
             m_lua.PushCopy(-2);
             m_lua.PushString(name);
-            m_lua.Call(2, 1);
+            m_lua.PushNil();
+            m_lua.Call(3, 1);
         }
 
         public void EndStaticLibs()
