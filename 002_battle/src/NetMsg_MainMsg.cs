@@ -1,4 +1,3 @@
-using Behave.Runtime;
 using GameFramework;
 using GameFramework.Message;
 using GameFramework.Notification;

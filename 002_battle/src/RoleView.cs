@@ -5,7 +5,6 @@ using System.Collections.Generic;
 using UnityEngine;
 
 using MultiTasks;
-using Behave.Runtime;
 using Privilege;
 using GameFramework;
 using UIEventSystem;

@@ -1,7 +1,6 @@
 using UnityEngine;
 using GameFramework;
 using battle;
-using UniRx;
 
 namespace battle
 {

@@ -2,7 +2,6 @@ using UnityEngine;
 using GameFramework;
 using System.Text;
 using CONFIG_role;
-using Behave.Runtime;
 
 namespace battle
 {
