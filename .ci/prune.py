@@ -7,7 +7,7 @@ import re, subprocess, sys, os
 os.chdir(os.path.dirname(os.path.abspath(__file__)) + "/..")
 PROJ = "Game.csproj"
 BEGIN, END = "<!-- not yet in the build: BEGIN -->", "<!-- not yet in the build: END -->"
-ERR = re.compile(r"^(?:\s*\d+>)?(.+?)\((\d+),\d+\): error (CS\d+): (.*?)(?: \[.*\])?$")
+ERR = re.compile(r"^(?:\s*\d+>)?(.+?)\((\d+),\d+\): error ([A-Z]+\d+): (.*?)(?: \[.*\])?$")
 
 def read():
     s = open(PROJ, encoding="utf-8").read()
