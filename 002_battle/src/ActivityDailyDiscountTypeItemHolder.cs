@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using DataSyn;
-using Protocol;
 using UnityEngine;
 
 public class ActivityDailyDiscountTypeItemHolder {

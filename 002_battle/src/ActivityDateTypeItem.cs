@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using DataSyn;
-using Protocol;
 
 /// <summary>
 /// Synced date-type activity; it carries day and count state but has no config lookup.

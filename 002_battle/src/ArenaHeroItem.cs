@@ -1,6 +1,5 @@
 using UnityEngine;
 using JaldeLio;
-using Protocol;
 using GameFramework;
 using ProtoTable;
 using Phantom;

@@ -3,7 +3,6 @@ using BattleServer;
 using GameFramework;
 using battle;
 using System.Collections.Generic;
-using Protocol;
 using ArmyInfoTools;
 using MsgDef;
 

@@ -1,6 +1,5 @@
 using UnityEngine;
 using GameFramework;
-using Protocol;
 using ProtGame;
 using Config;
 using LitJson;

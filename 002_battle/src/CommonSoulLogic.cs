@@ -4,7 +4,6 @@ using NSGameData;
 using UnityEngine;
 using GameStruct;
 using CSProtocol;
-using Protocol;
 using EventSystems;
 
 public partial class  CommonSoulLogic

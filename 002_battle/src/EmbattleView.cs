@@ -252,7 +252,7 @@ public class EmbattleView : UIBaseView
         embattleHeroSelectView.UpdateAllRolePanel(playerInfo, heroInfoList);
     }
 
-    public void UpdateRivalPanel(NSPlayerProperty.tagPlayerData playerData, ItemBag.tagItemData magicData, List<NSPlayerProperty.tagRoleData> heroList)
+    public void UpdateRivalPanel(NSPlayerProperty.tagPlayerData playerData, tagItemData magicData, List<NSPlayerProperty.tagRoleData> heroList)
     {
         embattleRivalView.UpdateRivalPanel(playerData, magicData, heroList);
     }
@@ -277,7 +277,7 @@ public class EmbattleView : UIBaseView
         embattleHeroSelectView.ChangeToBackHeroState();
     }
 
-    public void SetMagicAttribute(ItemBag.tagItemData magicData)
+    public void SetMagicAttribute(tagItemData magicData)
     {
         embattleMagicSelectView.SetMagicAttribute(magicData);
     }

@@ -1,4 +1,3 @@
-using Protocol;
 
 /// <summary>
 /// The field is never assigned here, so UserTitleID stays null.

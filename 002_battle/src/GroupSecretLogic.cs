@@ -61,7 +61,7 @@ public class GroupSecretLogic {
         Action<int, string> onError = delegate (int arg1, string arg2) {
             UIMsgTips.Show("接收秘境信息失败");
         };
-        RequestSender.SendMessage(MsgDef.MSG_GROUP_SECRET_COMMON, msg, recvSucc, onError);
+        RequestSender.SendMessage(MsgDef.Command.GROUP_SECRET_COMMON, msg, recvSucc, onError);
     }
 
     /// <summary>
@@ -154,7 +154,7 @@ public class GroupSecretLogic {
                 anAction();
             }
         };
-        RequestSender.SendMessage(MsgDef.MSG_GROUP_SECRET_COMMON, msg, recvSucc);
+        RequestSender.SendMessage(MsgDef.Command.GROUP_SECRET_COMMON, msg, recvSucc);
     }
 
     /// <summary>
@@ -190,7 +190,7 @@ public class GroupSecretLogic {
             }
 
         };
-        RequestSender.SendMessage(MsgDef.MSG_GROUP_SECRET_COMMON, msg, recvSucc);
+        RequestSender.SendMessage(MsgDef.Command.GROUP_SECRET_COMMON, msg, recvSucc);
     }
 
     /// <summary>
@@ -234,7 +234,7 @@ public class GroupSecretLogic {
                 GetMainViewInfoFromServer(FireData);
             }
         };
-        RequestSender.SendMessage(MsgDef.MSG_GROUP_SECRET_MATCH_COMMON, msg, recvSucc);
+        RequestSender.SendMessage(MsgDef.Command.GROUP_SECRET_MATCH_COMMON_REQ, msg, recvSucc);
     }
 
     public void RequestBuySecretKey(){
@@ -259,7 +259,7 @@ public class GroupSecretLogic {
                 GroupSecretEnermyLogic.Instance().FireData();
             }
         };
-        RequestSender.SendMessage(MsgDef.MSG_GROUP_SECRET_COMMON, msg, recvSucc);
+        RequestSender.SendMessage(MsgDef.Command.GROUP_SECRET_COMMON, msg, recvSucc);
     }
 
     /// <summary>
@@ -311,7 +311,7 @@ public class GroupSecretLogic {
                 recvSuccAction();
             }
         };
-        RequestSender.SendMessage(MsgDef.MSG_GROUP_SECRET_MATCH_COMMON, msg, recvSucc);
+        RequestSender.SendMessage(MsgDef.Command.GROUP_SECRET_MATCH_COMMON_REQ, msg, recvSucc);
     }
 
     public void RequestGainedBeatEnemyReward(Action recvSuccAction){
@@ -332,7 +332,7 @@ public class GroupSecretLogic {
                 if(recvSuccAction != null) recvSuccAction();
             }
         };
-        RequestSender.SendMessage(MsgDef.MSG_GROUP_SECRET_MATCH_COMMON, msg, recvSucc);
+        RequestSender.SendMessage(MsgDef.Command.GROUP_SECRET_MATCH_COMMON_REQ, msg, recvSucc);
     }
 
     /// <summary>

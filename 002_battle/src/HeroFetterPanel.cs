@@ -645,7 +645,7 @@ public class HeroFetterPanelData
     /// <param name="fetterList"></param>
     void AddFixEquipFetter(List<IBaseFetter> fetterList)
     {
-        List<int> cfgIds = FetterMagicEquipConditionCfgHelper.instance.GetTemplateKey(curHero.ModelID, CSProtocol.FetterMagicEquipCfgType.FixEquip);
+        List<int> cfgIds = FetterMagicEquipConditionCfgHelper.instance.GetTemplateKey(curHero.ModelID, FetterMagicEquipCfgType.FixEquip);
         for (int i = 0; i < cfgIds.Count; i++)
         {
             string key = FetterMagicEquipConditionCfgHelper.instance.GenDictKey(curHero.ModelID, cfgIds[i]);
@@ -674,7 +674,7 @@ public class HeroFetterPanelData
     /// <param name="fetterList"></param>
     void AddMagicFetter(List<IBaseFetter> fetterList)
     {
-        List<int> cfgIds = FetterMagicEquipConditionCfgHelper.instance.GetTemplateKey(curHero.ModelID, CSProtocol.FetterMagicEquipCfgType.Magic);
+        List<int> cfgIds = FetterMagicEquipConditionCfgHelper.instance.GetTemplateKey(curHero.ModelID, FetterMagicEquipCfgType.Magic);
         for (int i = 0; i < cfgIds.Count; i++)
         {
             string key = FetterMagicEquipConditionCfgHelper.instance.GenDictKey(curHero.ModelID, cfgIds[i]);

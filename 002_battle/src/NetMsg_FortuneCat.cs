@@ -1,6 +1,5 @@
 using UnityEngine;
 using CSProtocol;
-using Protocol;
 using DataSyn;
 using FortuneCat;
 using DataTable;

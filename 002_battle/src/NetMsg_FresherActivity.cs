@@ -2,7 +2,6 @@ using UnityEngine;
 using CSProtocol;
 using System;
 using System.Collections.Generic;
-using Protocol;
 using DataSyn;
 using DataTable;
 using GameDefine;

@@ -109,7 +109,7 @@ public class NetMsg_Login
 
         AccountLogin.AccountLoginRequest request = new AccountLogin.AccountLoginRequest();
         request.loginType = AccountLogin.eAccountLoginType.GET_ZONE_LIST;
-        AccountLogin.AccountInfo AccountInfo = new AccountLogin.AccountInfo();
+        SDKVerify.AccountInfo AccountInfo = new SDKVerify.AccountInfo();
         AccountInfo.accountId = accountId;
         AccountInfo.password = password;
         request.account = AccountInfo;
@@ -147,7 +147,7 @@ public class NetMsg_Login
 
         AccountLogin.AccountLoginRequest request = new AccountLogin.AccountLoginRequest();
         request.loginType = AccountLogin.eAccountLoginType.REFRESH_LAST_ZONE;
-        AccountLogin.AccountInfo AccountInfo = new AccountLogin.AccountInfo();
+        SDKVerify.AccountInfo AccountInfo = new SDKVerify.AccountInfo();
         AccountInfo.accountId = accountId;
         AccountInfo.password = password;
         request.account = AccountInfo;
@@ -427,7 +427,7 @@ public class NetMsg_Login
     {
         AccountLogin.AccountLoginRequest request = new AccountLogin.AccountLoginRequest();
         request.loginType = AccountLogin.eAccountLoginType.LOGIN_BY_USER;
-        AccountLogin.AccountInfo AccountInfo = new AccountLogin.AccountInfo();
+        SDKVerify.AccountInfo AccountInfo = new SDKVerify.AccountInfo();
         AccountInfo.accountId = accountId;
         AccountInfo.password = password;
         AccountInfo.openAccountId = openAccountId;

@@ -1,4 +1,3 @@
-using Protocol;
 using GameFramework;
 using NSGameData;
 using MS.Framework;

@@ -1,11 +1,8 @@
-using Protocol;
 using GameFramework;
 using MS.Framework;
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using SignService = Protocol.SignService;
-using MsgDef = Protocol.MsgDef.Command;
 using UIEventSystem;
 using NSGameData;
 
@@ -19,7 +16,7 @@ public class NetMsg_Sign
     public static void Init()
     {
         // Registers for unsolicited PLAYER_SIGN pushes, decoded by the byte-array overload below.
-        MessageMonitor.AddMessageEvent((int)MsgDef.PLAYER_SIGN, OnMsgSignData);
+        MessageMonitor.AddMessageEvent((int)MsgDef.Command.PLAYER_SIGN, OnMsgSignData);
     }
 
     /// <summary>
@@ -42,7 +39,7 @@ public class NetMsg_Sign
 
         Action<int, string> failedResponse = null;
 
-        RequestSender.SendMessage<SignService.MsgSignRequest, SignService.MsgSignResponse>(MsgDef.PLAYER_SIGN, RequestMsg, sucessResponse, failedResponse);
+        RequestSender.SendMessage<SignService.MsgSignRequest, SignService.MsgSignResponse>(MsgDef.Command.PLAYER_SIGN, RequestMsg, sucessResponse, failedResponse);
     }
 
     static void OnMsgSignData(int nMsgId, System.Byte[] MsgData)

@@ -1,8 +1,6 @@
 using System;
 using GameFramework;
 using UnityEngine;
-using Protocol;
-using SkillService = Protocol.SkillService;
 
 /// <summary>
 /// Skill upgrade, skill point purchase and skill query requests. All three share

@@ -1,8 +1,5 @@
 using GameFramework;
 using UnityEngine;
-using Protocol;
-using HeroService = Protocol.HeroService;
-using MsgDef = Protocol.MsgDef.Command;
 
 public class NetMsg_SpriteAttach
 {

@@ -1,12 +1,10 @@
-using Protocol;
 using GameFramework;
 using NSGameData;
 using MS.Framework;
 using System;
 using UnityEngine;
 using UIEventSystem;
-using StoreService = Protocol.Store;
-using MsgDef = Protocol.MsgDef.Command;
+using StoreService = Store;
 
 
 /// <summary>
@@ -24,7 +22,7 @@ public class NetMsg_Store : MonoBehaviour
     {
         // Pushed PLAYER_STORE messages go to OnMsgData. Request replies use their own callbacks
         // and CheckSuccess.
-        MessageMonitor.AddMessageEvent((int)MsgDef.PLAYER_STORE, OnMsgData);
+        MessageMonitor.AddMessageEvent((int)MsgDef.Command.PLAYER_STORE, OnMsgData);
         NetMsg_Data_Syn.AddDataSyn(DataSyn.eSynType.STORE_DATASYN, GameData.Instance.StoreDataSynAction);
         // Touches the instance only to create the store manager early; the local is not used.
         StoreMgr storeMgr = StoreMgr.instance;
@@ -144,7 +142,7 @@ public class NetMsg_Store : MonoBehaviour
             }
         };
 
-        RequestSender.SendMessage<StoreService.StoreRequest, StoreService.StoreResponse>(MsgDef.PLAYER_STORE, request, sucessResponse, failedResponse);
+        RequestSender.SendMessage<StoreService.StoreRequest, StoreService.StoreResponse>(MsgDef.Command.PLAYER_STORE, request, sucessResponse, failedResponse);
     }
 
     /// <summary>
@@ -177,7 +175,7 @@ public class NetMsg_Store : MonoBehaviour
             }
         };
 
-        RequestSender.SendMessage<StoreService.StoreRequest, StoreService.StoreResponse>(MsgDef.PLAYER_STORE, request, sucessResponse, failedResponse);
+        RequestSender.SendMessage<StoreService.StoreRequest, StoreService.StoreResponse>(MsgDef.Command.PLAYER_STORE, request, sucessResponse, failedResponse);
     }
 
     /// <summary>
@@ -207,7 +205,7 @@ public class NetMsg_Store : MonoBehaviour
             }
         };
 
-        RequestSender.SendMessage<StoreService.StoreRequest, StoreService.StoreResponse>(MsgDef.PLAYER_STORE, request, sucessResponse, failedResponse);
+        RequestSender.SendMessage<StoreService.StoreRequest, StoreService.StoreResponse>(MsgDef.Command.PLAYER_STORE, request, sucessResponse, failedResponse);
     }
 
     /// <summary>
@@ -231,7 +229,7 @@ public class NetMsg_Store : MonoBehaviour
             }
         };
 
-        RequestSender.SendMessage<StoreService.StoreRequest, StoreService.StoreResponse>(MsgDef.PLAYER_STORE, request, sucessResponse, failedResponse);
+        RequestSender.SendMessage<StoreService.StoreRequest, StoreService.StoreResponse>(MsgDef.Command.PLAYER_STORE, request, sucessResponse, failedResponse);
     }
 
     /// <summary>
@@ -259,7 +257,7 @@ public class NetMsg_Store : MonoBehaviour
             }
         };
 
-        RequestSender.SendMessage<StoreService.StoreRequest, StoreService.StoreResponse>(MsgDef.PLAYER_STORE, request, sucessResponse, failedResponse);
+        RequestSender.SendMessage<StoreService.StoreRequest, StoreService.StoreResponse>(MsgDef.Command.PLAYER_STORE, request, sucessResponse, failedResponse);
     }
 
     /// <summary>
@@ -283,6 +281,6 @@ public class NetMsg_Store : MonoBehaviour
             }
         };
 
-        RequestSender.SendMessage<StoreService.StoreRequest, StoreService.StoreResponse>(MsgDef.PLAYER_STORE, request, sucessResponse, failedResponse);
+        RequestSender.SendMessage<StoreService.StoreRequest, StoreService.StoreResponse>(MsgDef.Command.PLAYER_STORE, request, sucessResponse, failedResponse);
     }
 }

@@ -1,8 +1,5 @@
 using System;
 using GameFramework;
-using Protocol;
-using SyncAttri = Protocol.SyncAttri;
-using MsgDef = Protocol.MsgDef.Command;
 
 /// <summary>
 /// Attribute sync for the main player and for heroes. Both commands share one handler.
@@ -11,8 +8,8 @@ public class NetMsg_SyncAttri {
 
 	public static void Init()
 	{
-		MessageMonitor.AddMessageEvent((int)MsgDef.PLAYER_SYNC, OnMsgSyncAttriPlayerData);
-		MessageMonitor.AddMessageEvent((int)MsgDef.HERO_SYNC, OnMsgSyncAttriPlayerData);
+		MessageMonitor.AddMessageEvent((int)MsgDef.Command.PLAYER_SYNC, OnMsgSyncAttriPlayerData);
+		MessageMonitor.AddMessageEvent((int)MsgDef.Command.HERO_SYNC, OnMsgSyncAttriPlayerData);
 	}
 
 	static void OnMsgSyncAttriPlayerData(int nMsgId, System.Byte[] MsgData)
@@ -26,12 +23,12 @@ public class NetMsg_SyncAttri {
 
         tagPlayerData myrole = null;
         tagRoleData otherPlayer = null;
-        if (nMsgId == (int)MsgDef.PLAYER_SYNC)
+        if (nMsgId == (int)MsgDef.Command.PLAYER_SYNC)
         {
             myrole = NSGameData.GameData.MainRole;
             syncRole = myrole;
         }
-        else if (nMsgId == (int)MsgDef.HERO_SYNC)
+        else if (nMsgId == (int)MsgDef.Command.HERO_SYNC)
         {
             // HERO_SYNC looks up the hero by roleId. When no hero is found, the method returns
             // before the update notice.

@@ -1,4 +1,3 @@
-using Protocol;
 using System;
 using UnityEngine;
 using System.Collections.Generic;

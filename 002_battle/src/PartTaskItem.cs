@@ -1,5 +1,4 @@
 using FP;
-using Protocol;
 using GameFramework;
 using Table;
 using NewResourceSolution;

@@ -4,7 +4,6 @@ using FastBuf;
 using FastBufDef;
 using GameFramework;
 using MonoCSFramework.Graphics;
-using Protocol;
 using UnityEngine;
 
 public class SendCardFriendLogic

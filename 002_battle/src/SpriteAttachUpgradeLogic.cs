@@ -9,7 +9,6 @@ using SpriteAttach;
 using CSProtocol;
 using Object = System.Object;
 using String = System.String;
-using ProtoMessage = CSProtocol.CSNULLStruct;
 
 /// <summary>
 /// Drives the attachment upgrade screen: tracks the chosen experience items in a shared view data

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using Protocol;
 /// <summary>
 /// A magic id with the hero ids for one army.
 /// </summary>

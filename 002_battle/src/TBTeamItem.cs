@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using Protocol;
 /// <summary>
 /// Data on one team member's fixed army, their hero positions and fashion.
 /// </summary>

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using FP;
 using Newbie;
-using Protocol;
 using GameFramework;
 using Table;
 using ProtoTable;

@@ -66,7 +66,7 @@ class UIItemBagView : UIBaseView, ListViewInterface
     private GameObject allBtnRedPoint;
     private GameObject consumeBtnRedPoint;
 
-    private System.Action<CSProtocol.tagItemData> itemClickAction = null;
+    private System.Action<tagItemData> itemClickAction = null;
     private System.Action destroyAction = null;
     private System.Action<GameFramework.View> initAction = null;
     private System.Action onHideViewAction = null;
@@ -221,7 +221,7 @@ class UIItemBagView : UIBaseView, ListViewInterface
         curSelectId = itemId;
     }
 
-    public void SetItemClickAction(System.Action<CSProtocol.tagItemData> action)
+    public void SetItemClickAction(System.Action<tagItemData> action)
     {
         this.itemClickAction = action;
     }

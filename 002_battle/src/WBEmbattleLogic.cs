@@ -8,7 +8,6 @@ using UnityEngine;
 using Games.LogicObj;
 using Common.ServerConfig;
 
-using Protocol;
 using AppDto;
 using Games.Events;
 using UIEventSystem;

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Xml.Serialization;
 using ProtoBuf;
 using System.ComponentModel;
+using AccountInfo = SDKVerify.AccountInfo;
 namespace AccountLogin
 {
     /// <summary>

@@ -28,6 +28,98 @@ namespace BattleCommon
 		SUMMON_ANIMAL = 7,
 		[global::ProtoBuf.ProtoEnum(Name=@"HIRE_ASSIST", Value=8)]
 		HIRE_ASSIST = 8,
+		[global::ProtoBuf.ProtoEnum(Name=@"AI_MONSTER", Value=9)]
+		AI_MONSTER = 9,
+		[global::ProtoBuf.ProtoEnum(Name=@"AI_MY", Value=10)]
+		AI_MY = 10,
+		[global::ProtoBuf.ProtoEnum(Name=@"ALLIANCE", Value=11)]
+		ALLIANCE = 11,
+		[global::ProtoBuf.ProtoEnum(Name=@"ASSIST", Value=12)]
+		ASSIST = 12,
+		[global::ProtoBuf.ProtoEnum(Name=@"BOSS", Value=13)]
+		BOSS = 13,
+		[global::ProtoBuf.ProtoEnum(Name=@"Cat", Value=14)]
+		Cat = 14,
+		[global::ProtoBuf.ProtoEnum(Name=@"CommonSummon", Value=15)]
+		CommonSummon = 15,
+		[global::ProtoBuf.ProtoEnum(Name=@"Dummy", Value=16)]
+		Dummy = 16,
+		[global::ProtoBuf.ProtoEnum(Name=@"ELITE", Value=17)]
+		ELITE = 17,
+		[global::ProtoBuf.ProtoEnum(Name=@"ENEMY", Value=18)]
+		ENEMY = 18,
+		[global::ProtoBuf.ProtoEnum(Name=@"E_TYPE_CAMERA", Value=19)]
+		E_TYPE_CAMERA = 19,
+		[global::ProtoBuf.ProtoEnum(Name=@"E_TYPE_COMMANDER", Value=20)]
+		E_TYPE_COMMANDER = 20,
+		[global::ProtoBuf.ProtoEnum(Name=@"E_TYPE_HERO", Value=21)]
+		E_TYPE_HERO = 21,
+		[global::ProtoBuf.ProtoEnum(Name=@"E_TYPE_NPC", Value=22)]
+		E_TYPE_NPC = 22,
+		[global::ProtoBuf.ProtoEnum(Name=@"Hero", Value=23)]
+		Hero = 23,
+		[global::ProtoBuf.ProtoEnum(Name=@"LEAD_ROLE", Value=24)]
+		LEAD_ROLE = 24,
+		[global::ProtoBuf.ProtoEnum(Name=@"MainHero", Value=25)]
+		MainHero = 25,
+		[global::ProtoBuf.ProtoEnum(Name=@"Monster", Value=26)]
+		Monster = 26,
+		[global::ProtoBuf.ProtoEnum(Name=@"MonsterBoss", Value=27)]
+		MonsterBoss = 27,
+		[global::ProtoBuf.ProtoEnum(Name=@"MonsterBox", Value=28)]
+		MonsterBox = 28,
+		[global::ProtoBuf.ProtoEnum(Name=@"NPC", Value=29)]
+		NPC = 29,
+		[global::ProtoBuf.ProtoEnum(Name=@"PET", Value=30)]
+		PET = 30,
+		[global::ProtoBuf.ProtoEnum(Name=@"PLAYER", Value=31)]
+		PLAYER = 31,
+		[global::ProtoBuf.ProtoEnum(Name=@"PLAYERTYPE_MONSTERALIAS", Value=32)]
+		PLAYERTYPE_MONSTERALIAS = 32,
+		[global::ProtoBuf.ProtoEnum(Name=@"PLAYER_BATTLE_NEW_GUIDE", Value=33)]
+		PLAYER_BATTLE_NEW_GUIDE = 33,
+		[global::ProtoBuf.ProtoEnum(Name=@"PLAYER_MAIN", Value=34)]
+		PLAYER_MAIN = 34,
+		[global::ProtoBuf.ProtoEnum(Name=@"Path", Value=35)]
+		Path = 35,
+		[global::ProtoBuf.ProtoEnum(Name=@"Player", Value=36)]
+		Player = 36,
+		[global::ProtoBuf.ProtoEnum(Name=@"RUN_SUMMON", Value=37)]
+		RUN_SUMMON = 37,
+		[global::ProtoBuf.ProtoEnum(Name=@"RandomHero", Value=38)]
+		RandomHero = 38,
+		[global::ProtoBuf.ProtoEnum(Name=@"Robot", Value=39)]
+		Robot = 39,
+		[global::ProtoBuf.ProtoEnum(Name=@"SUMMON_MODEL_CERTAIN", Value=40)]
+		SUMMON_MODEL_CERTAIN = 40,
+		[global::ProtoBuf.ProtoEnum(Name=@"SUMMON_MODEL_CERTAIN_FIXEDDIREC", Value=41)]
+		SUMMON_MODEL_CERTAIN_FIXEDDIREC = 41,
+		[global::ProtoBuf.ProtoEnum(Name=@"SUMMON_MODEL_RANDOM", Value=42)]
+		SUMMON_MODEL_RANDOM = 42,
+		[global::ProtoBuf.ProtoEnum(Name=@"ePlayerPartner", Value=43)]
+		ePlayerPartner = 43,
+		[global::ProtoBuf.ProtoEnum(Name=@"ePlayerType_Assist", Value=44)]
+		ePlayerType_Assist = 44,
+		[global::ProtoBuf.ProtoEnum(Name=@"ePlayerType_Boss", Value=45)]
+		ePlayerType_Boss = 45,
+		[global::ProtoBuf.ProtoEnum(Name=@"ePlayerType_Elite", Value=46)]
+		ePlayerType_Elite = 46,
+		[global::ProtoBuf.ProtoEnum(Name=@"ePlayerType_Hero", Value=47)]
+		ePlayerType_Hero = 47,
+		[global::ProtoBuf.ProtoEnum(Name=@"ePlayerType_Me", Value=48)]
+		ePlayerType_Me = 48,
+		[global::ProtoBuf.ProtoEnum(Name=@"ePlayerType_Monster", Value=49)]
+		ePlayerType_Monster = 49,
+		[global::ProtoBuf.ProtoEnum(Name=@"ePlayerType_Npc", Value=50)]
+		ePlayerType_Npc = 50,
+		[global::ProtoBuf.ProtoEnum(Name=@"ePlayerType_Player", Value=51)]
+		ePlayerType_Player = 51,
+		[global::ProtoBuf.ProtoEnum(Name=@"ePlayerType_Runner", Value=52)]
+		ePlayerType_Runner = 52,
+		[global::ProtoBuf.ProtoEnum(Name=@"ePlayerType_Summon", Value=53)]
+		ePlayerType_Summon = 53,
+		[global::ProtoBuf.ProtoEnum(Name=@"eType_Boss", Value=54)]
+		eType_Boss = 54,
 	}
 
 	
@@ -110,6 +202,32 @@ namespace BattleCommon
 		Extension19 = 35,
 		[ProtoEnum(Name = @"Extension20", Value = 36)]
 		Extension20 = 36,
+		[global::ProtoBuf.ProtoEnum(Name=@"BPT_CHALLENGECOPY", Value=37)]
+		BPT_CHALLENGECOPY = 37,
+		[global::ProtoBuf.ProtoEnum(Name=@"BPT_GROUPSTAGE", Value=38)]
+		BPT_GROUPSTAGE = 38,
+		[global::ProtoBuf.ProtoEnum(Name=@"PLAY_BATTLE_MAIN", Value=39)]
+		PLAY_BATTLE_MAIN = 39,
+		[global::ProtoBuf.ProtoEnum(Name=@"POSITION_WORLD_BOSS", Value=40)]
+		POSITION_WORLD_BOSS = 40,
+		[global::ProtoBuf.ProtoEnum(Name=@"POS_TYPE_BATTLE_TOWER", Value=41)]
+		POS_TYPE_BATTLE_TOWER = 41,
+		[global::ProtoBuf.ProtoEnum(Name=@"POS_TYPE_GROUPCOPY", Value=42)]
+		POS_TYPE_GROUPCOPY = 42,
+		[global::ProtoBuf.ProtoEnum(Name=@"PosType_Default", Value=43)]
+		PosType_Default = 43,
+		[global::ProtoBuf.ProtoEnum(Name=@"copy", Value=44)]
+		copy = 44,
+		[global::ProtoBuf.ProtoEnum(Name=@"eBattle_MagicSecret", Value=45)]
+		eBattle_MagicSecret = 45,
+		[global::ProtoBuf.ProtoEnum(Name=@"ePositionType_Tower", Value=46)]
+		ePositionType_Tower = 46,
+		[global::ProtoBuf.ProtoEnum(Name=@"fortune", Value=47)]
+		fortune = 47,
+		[global::ProtoBuf.ProtoEnum(Name=@"trial", Value=48)]
+		trial = 48,
+		[global::ProtoBuf.ProtoEnum(Name=@"viewpoint", Value=49)]
+		viewpoint = 49,
     }
 
 	/// <summary>
@@ -140,7 +258,97 @@ namespace BattleCommon
 		[global::ProtoBuf.ProtoEnum(Name=@"Enemy", Value=1)]
 		Enemy = 1,
 		[global::ProtoBuf.ProtoEnum(Name=@"Other", Value=2)]
-		Other = 2
+		Other = 2,
+		[global::ProtoBuf.ProtoEnum(Name=@"AI", Value=3)]
+		AI = 3,
+		[global::ProtoBuf.ProtoEnum(Name=@"Attack", Value=4)]
+		Attack = 4,
+		[global::ProtoBuf.ProtoEnum(Name=@"BEATTACKED", Value=5)]
+		BEATTACKED = 5,
+		[global::ProtoBuf.ProtoEnum(Name=@"BPC_RED", Value=6)]
+		BPC_RED = 6,
+		[global::ProtoBuf.ProtoEnum(Name=@"COMPUTER_GROUP", Value=7)]
+		COMPUTER_GROUP = 7,
+		[global::ProtoBuf.ProtoEnum(Name=@"ENEMY", Value=8)]
+		ENEMY = 8,
+		[global::ProtoBuf.ProtoEnum(Name=@"ENEMY_TEAM", Value=9)]
+		ENEMY_TEAM = 9,
+		[global::ProtoBuf.ProtoEnum(Name=@"E_Left", Value=10)]
+		E_Left = 10,
+		[global::ProtoBuf.ProtoEnum(Name=@"FIRST", Value=11)]
+		FIRST = 11,
+		[global::ProtoBuf.ProtoEnum(Name=@"INVERT", Value=12)]
+		INVERT = 12,
+		[global::ProtoBuf.ProtoEnum(Name=@"LEFT", Value=13)]
+		LEFT = 13,
+		[global::ProtoBuf.ProtoEnum(Name=@"LEFTCAMP", Value=14)]
+		LEFTCAMP = 14,
+		[global::ProtoBuf.ProtoEnum(Name=@"MONSTER", Value=15)]
+		MONSTER = 15,
+		[global::ProtoBuf.ProtoEnum(Name=@"MY", Value=16)]
+		MY = 16,
+		[global::ProtoBuf.ProtoEnum(Name=@"Monster", Value=17)]
+		Monster = 17,
+		[global::ProtoBuf.ProtoEnum(Name=@"NONE", Value=18)]
+		NONE = 18,
+		[global::ProtoBuf.ProtoEnum(Name=@"NPC", Value=19)]
+		NPC = 19,
+		[global::ProtoBuf.ProtoEnum(Name=@"OTHERS", Value=20)]
+		OTHERS = 20,
+		[global::ProtoBuf.ProtoEnum(Name=@"OUR", Value=21)]
+		OUR = 21,
+		[global::ProtoBuf.ProtoEnum(Name=@"OUT_TEAM", Value=22)]
+		OUT_TEAM = 22,
+		[global::ProtoBuf.ProtoEnum(Name=@"OWNED", Value=23)]
+		OWNED = 23,
+		[global::ProtoBuf.ProtoEnum(Name=@"Our", Value=24)]
+		Our = 24,
+		[global::ProtoBuf.ProtoEnum(Name=@"OurSide", Value=25)]
+		OurSide = 25,
+		[global::ProtoBuf.ProtoEnum(Name=@"PLAYER", Value=26)]
+		PLAYER = 26,
+		[global::ProtoBuf.ProtoEnum(Name=@"PLAYERCAMP_LEFT", Value=27)]
+		PLAYERCAMP_LEFT = 27,
+		[global::ProtoBuf.ProtoEnum(Name=@"PLAYER_01", Value=28)]
+		PLAYER_01 = 28,
+		[global::ProtoBuf.ProtoEnum(Name=@"PLAYER_02", Value=29)]
+		PLAYER_02 = 29,
+		[global::ProtoBuf.ProtoEnum(Name=@"PLAYER_CAMP_0", Value=30)]
+		PLAYER_CAMP_0 = 30,
+		[global::ProtoBuf.ProtoEnum(Name=@"PLAYER_CAMP_1", Value=31)]
+		PLAYER_CAMP_1 = 31,
+		[global::ProtoBuf.ProtoEnum(Name=@"PLAYER_GROUP", Value=32)]
+		PLAYER_GROUP = 32,
+		[global::ProtoBuf.ProtoEnum(Name=@"PLAYER_MONSTER", Value=33)]
+		PLAYER_MONSTER = 33,
+		[global::ProtoBuf.ProtoEnum(Name=@"PLAYER_ROLE", Value=34)]
+		PLAYER_ROLE = 34,
+		[global::ProtoBuf.ProtoEnum(Name=@"Player", Value=35)]
+		Player = 35,
+		[global::ProtoBuf.ProtoEnum(Name=@"RIGHT", Value=36)]
+		RIGHT = 36,
+		[global::ProtoBuf.ProtoEnum(Name=@"SECOND", Value=37)]
+		SECOND = 37,
+		[global::ProtoBuf.ProtoEnum(Name=@"SELF", Value=38)]
+		SELF = 38,
+		[global::ProtoBuf.ProtoEnum(Name=@"eCampLeft", Value=39)]
+		eCampLeft = 39,
+		[global::ProtoBuf.ProtoEnum(Name=@"eEnemy", Value=40)]
+		eEnemy = 40,
+		[global::ProtoBuf.ProtoEnum(Name=@"ePCamp_Player", Value=41)]
+		ePCamp_Player = 41,
+		[global::ProtoBuf.ProtoEnum(Name=@"ePlayerCamp_A", Value=42)]
+		ePlayerCamp_A = 42,
+		[global::ProtoBuf.ProtoEnum(Name=@"ePlayerCamp_B", Value=43)]
+		ePlayerCamp_B = 43,
+		[global::ProtoBuf.ProtoEnum(Name=@"ePlayerCamp_Friend", Value=44)]
+		ePlayerCamp_Friend = 44,
+		[global::ProtoBuf.ProtoEnum(Name=@"ePlayerCamp_Player", Value=45)]
+		ePlayerCamp_Player = 45,
+		[global::ProtoBuf.ProtoEnum(Name=@"ePlayerCamp_Player1", Value=46)]
+		ePlayerCamp_Player1 = 46,
+		[global::ProtoBuf.ProtoEnum(Name=@"eSelf", Value=47)]
+		eSelf = 47,
 	}
 
 	/// <summary>
@@ -151,7 +359,9 @@ namespace BattleCommon
 	public enum RequestType
 		{
 			[global::ProtoBuf.ProtoEnum(Name=@"Updata", Value = 1)]
-			Updata = 1
+			Updata = 1,
+			[global::ProtoBuf.ProtoEnum(Name=@"SavePositionType", Value=2)]
+			SavePositionType = 2,
 		}
 
 }

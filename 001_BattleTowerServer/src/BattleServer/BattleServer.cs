@@ -10,7 +10,9 @@ namespace BattleServer
 	{
 		
 		[global::ProtoBuf.ProtoEnum(Name=@"GetBattleInfo", Value=1)]
-		GetBattleInfo = 1
+		GetBattleInfo = 1,
+		[global::ProtoBuf.ProtoEnum(Name=@"TYPE_NORMAL", Value=2)]
+		TYPE_NORMAL = 2,
 	}
 
 	[global::ProtoBuf.ProtoContract(Name=@"EBattleServerResultType")]
@@ -20,6 +22,8 @@ namespace BattleServer
 		[global::ProtoBuf.ProtoEnum(Name=@"Success", Value=1)]
 		Success = 1,
 		[global::ProtoBuf.ProtoEnum(Name=@"Fail", Value=2)]
-		Fail = 2
+		Fail = 2,
+		[global::ProtoBuf.ProtoEnum(Name=@"RESULT_SUCC", Value=3)]
+		RESULT_SUCC = 3,
 	}
 }

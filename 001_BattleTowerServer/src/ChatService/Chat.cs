@@ -30,7 +30,57 @@ namespace ChatService
     [global::ProtoBuf.ProtoEnum(Name=@"CHANNEL_TEAM", Value=9)]
     CHANNEL_TEAM = 9,
     [global::ProtoBuf.ProtoEnum(Name=@"CHANNEL_INTER_CHAT", Value=10)]
-    CHANNEL_INTER_CHAT = 10
+    CHANNEL_INTER_CHAT = 10,
+    [global::ProtoBuf.ProtoEnum(Name=@"ChatType_Person", Value=11)]
+    ChatType_Person = 11,
+    [global::ProtoBuf.ProtoEnum(Name=@"ChatType_World", Value=12)]
+    ChatType_World = 12,
+    [global::ProtoBuf.ProtoEnum(Name=@"Cross", Value=13)]
+    Cross = 13,
+    [global::ProtoBuf.ProtoEnum(Name=@"F", Value=14)]
+    F = 14,
+    [global::ProtoBuf.ProtoEnum(Name=@"Faction", Value=15)]
+    Faction = 15,
+    [global::ProtoBuf.ProtoEnum(Name=@"Group", Value=16)]
+    Group = 16,
+    [global::ProtoBuf.ProtoEnum(Name=@"Inter", Value=17)]
+    Inter = 17,
+    [global::ProtoBuf.ProtoEnum(Name=@"Interact", Value=18)]
+    Interact = 18,
+    [global::ProtoBuf.ProtoEnum(Name=@"Interaction", Value=19)]
+    Interaction = 19,
+    [global::ProtoBuf.ProtoEnum(Name=@"InteractionChat", Value=20)]
+    InteractionChat = 20,
+    [global::ProtoBuf.ProtoEnum(Name=@"Personal", Value=21)]
+    Personal = 21,
+    [global::ProtoBuf.ProtoEnum(Name=@"PersonalChat", Value=22)]
+    PersonalChat = 22,
+    [global::ProtoBuf.ProtoEnum(Name=@"Private", Value=23)]
+    Private = 23,
+    [global::ProtoBuf.ProtoEnum(Name=@"Public", Value=24)]
+    Public = 24,
+    [global::ProtoBuf.ProtoEnum(Name=@"Suona", Value=25)]
+    Suona = 25,
+    [global::ProtoBuf.ProtoEnum(Name=@"System", Value=26)]
+    System = 26,
+    [global::ProtoBuf.ProtoEnum(Name=@"SystemMsg", Value=27)]
+    SystemMsg = 27,
+    [global::ProtoBuf.ProtoEnum(Name=@"Team", Value=28)]
+    Team = 28,
+    [global::ProtoBuf.ProtoEnum(Name=@"TeamChat", Value=29)]
+    TeamChat = 29,
+    [global::ProtoBuf.ProtoEnum(Name=@"TeamRecruit", Value=30)]
+    TeamRecruit = 30,
+    [global::ProtoBuf.ProtoEnum(Name=@"Top", Value=31)]
+    Top = 31,
+    [global::ProtoBuf.ProtoEnum(Name=@"TopUp", Value=32)]
+    TopUp = 32,
+    [global::ProtoBuf.ProtoEnum(Name=@"World", Value=33)]
+    World = 33,
+    [global::ProtoBuf.ProtoEnum(Name=@"WorldChat", Value=34)]
+    WorldChat = 34,
+    [global::ProtoBuf.ProtoEnum(Name=@"ePrivateChannel", Value=35)]
+    ePrivateChannel = 35,
   }
   
   /// <summary>
@@ -57,7 +107,23 @@ namespace ChatService
     [global::ProtoBuf.ProtoEnum(Name=@"Team", Value=7)]
     Team = 7,
     [global::ProtoBuf.ProtoEnum(Name=@"RandomBoss", Value=8)]
-    RandomBoss = 8
+    RandomBoss = 8,
+    [global::ProtoBuf.ProtoEnum(Name=@"EMO", Value=9)]
+    EMO = 9,
+    [global::ProtoBuf.ProtoEnum(Name=@"TeamBattleReport", Value=10)]
+    TeamBattleReport = 10,
+    [global::ProtoBuf.ProtoEnum(Name=@"eAttachItem_GroupSecret", Value=11)]
+    eAttachItem_GroupSecret = 11,
+    [global::ProtoBuf.ProtoEnum(Name=@"eAttachItem_HERO", Value=12)]
+    eAttachItem_HERO = 12,
+    [global::ProtoBuf.ProtoEnum(Name=@"eAttachItem_ITEM", Value=13)]
+    eAttachItem_ITEM = 13,
+    [global::ProtoBuf.ProtoEnum(Name=@"eAttachItem_MAGIC", Value=14)]
+    eAttachItem_MAGIC = 14,
+    [global::ProtoBuf.ProtoEnum(Name=@"eAttachItem_RandomBoss", Value=15)]
+    eAttachItem_RandomBoss = 15,
+    [global::ProtoBuf.ProtoEnum(Name=@"eAttachItem_TeamBattle", Value=16)]
+    eAttachItem_TeamBattle = 16,
   }
   
   [global::ProtoBuf.ProtoContract(Name=@"eChatResultType")]
@@ -68,7 +134,9 @@ namespace ChatService
     SUCCESS = 1,
     
     [global::ProtoBuf.ProtoEnum(Name=@"FAIL", Value=2)]
-    FAIL = 2
+    FAIL = 2,
+    [global::ProtoBuf.ProtoEnum(Name=@"Succeed", Value=3)]
+    Succeed = 3,
   }
   
   /// <summary>
@@ -85,6 +153,14 @@ namespace ChatService
     HeroPreview = 2,
     
     [global::ProtoBuf.ProtoEnum(Name=@"AddFriend", Value=3)]
-    AddFriend = 3
+    AddFriend = 3,
+    [global::ProtoBuf.ProtoEnum(Name=@"Hyperlink", Value=4)]
+    Hyperlink = 4,
+    [global::ProtoBuf.ProtoEnum(Name=@"LOOKKPLAYER", Value=5)]
+    LOOKKPLAYER = 5,
+    [global::ProtoBuf.ProtoEnum(Name=@"TEAM", Value=6)]
+    TEAM = 6,
+    [global::ProtoBuf.ProtoEnum(Name=@"UNION", Value=7)]
+    UNION = 7,
   }
 }

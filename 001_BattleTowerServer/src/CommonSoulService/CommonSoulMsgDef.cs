@@ -1,4 +1,6 @@
 namespace CommonSoulService {
+  // RequestType and ResultType are declared once, in CommonSoul.pb.cs; this repeat stays out of the build.
+#if COMMON_SOUL_OWN_ENUMS
   /// <summary>
   /// No member has value 0, so a default-initialised RequestType holds a value outside the enum.
   /// </summary>
@@ -8,7 +10,9 @@ namespace CommonSoulService {
     [global::ProtoBuf.ProtoEnum(Name=@"REQ_REFRESHSOUL")]
     REQ_REFRESHSOUL = 1,
     [global::ProtoBuf.ProtoEnum(Name=@"REQ_EXCHANGESOUL")]
-    REQ_EXCHANGESOUL = 2
+    REQ_EXCHANGESOUL = 2,
+    [global::ProtoBuf.ProtoEnum(Name=@"EXCHANGE", Value=3)]
+    EXCHANGE = 3,
   }
 
   /// <summary>
@@ -24,8 +28,11 @@ namespace CommonSoulService {
     [global::ProtoBuf.ProtoEnum(Name=@"RES_EXCHANGESOUL_SUCCESS")]
     RES_EXCHANGESOUL_SUCCESS = 3,
     [global::ProtoBuf.ProtoEnum(Name=@"RES_EXCHANGESOUL_FAIL")]
-    RES_EXCHANGESOUL_FAIL = 4
+    RES_EXCHANGESOUL_FAIL = 4,
+    [global::ProtoBuf.ProtoEnum(Name=@"SUCCESS", Value=5)]
+    SUCCESS = 5,
   }
+#endif
 
   // Client to Server
     [global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"CommonSoulRequest")]

@@ -1,4 +1,6 @@
 namespace CopyService {
+  // ERequestType and EResultType are declared once, in Copy.pb.cs; this repeat stays out of the build.
+#if COPY_MODULE_OWN_ENUMS
   /// <summary>
   /// No member has value 0, so a default ERequestType is outside the enum.
   /// </summary>
@@ -45,6 +47,7 @@ namespace CopyService {
     [global::ProtoBuf.ProtoEnum(Name=@"F_SWEEP_BAG_NOT_ENOUGH")]
     F_SWEEP_BAG_NOT_ENOUGH = 9
   }
+#endif
 
     // Client to Server
     [global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"MsgCopyRequest")]

@@ -12,7 +12,11 @@ namespace DailyGif
     InfoMsg = 0,
     
     [global::ProtoBuf.ProtoEnum(Name=@"GetGif", Value=1)]
-    GetGif = 1
+    GetGif = 1,
+    [global::ProtoBuf.ProtoEnum(Name=@"eGT_INQUIRY", Value=2)]
+    eGT_INQUIRY = 2,
+    [global::ProtoBuf.ProtoEnum(Name=@"eGT_QUIRY", Value=3)]
+    eGT_QUIRY = 3,
   }
   
 }

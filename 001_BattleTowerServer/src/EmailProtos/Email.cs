@@ -11,7 +11,19 @@ namespace EmailProtos
 		Email_Check = 2,
 			
 		[global::ProtoBuf.ProtoEnum(Name=@"Email_GetAttachment", Value=3)]
-		Email_GetAttachment = 3
+		Email_GetAttachment = 3,
+		[global::ProtoBuf.ProtoEnum(Name=@"EREQUST_GET_EMAILLIST", Value=4)]
+		EREQUST_GET_EMAILLIST = 4,
+		[global::ProtoBuf.ProtoEnum(Name=@"EREQUST_READ_EMAIL", Value=5)]
+		EREQUST_READ_EMAIL = 5,
+		[global::ProtoBuf.ProtoEnum(Name=@"EREQ_ATTACH", Value=6)]
+		EREQ_ATTACH = 6,
+		[global::ProtoBuf.ProtoEnum(Name=@"EREQ_DELETE", Value=7)]
+		EREQ_DELETE = 7,
+		[global::ProtoBuf.ProtoEnum(Name=@"EREQ_QUERYLIST", Value=8)]
+		EREQ_QUERYLIST = 8,
+		[global::ProtoBuf.ProtoEnum(Name=@"REFRESH_ALLEMAIL", Value=9)]
+		REFRESH_ALLEMAIL = 9,
 	}
 	
 	/// <summary>
@@ -26,7 +38,9 @@ namespace EmailProtos
 		SUCCESS = 1,
 			
 		[global::ProtoBuf.ProtoEnum(Name=@"FAIL", Value=2)]
-		FAIL = 2
+		FAIL = 2,
+		[global::ProtoBuf.ProtoEnum(Name=@"FAILURE", Value=3)]
+		FAILURE = 3,
 	}
 	
 }

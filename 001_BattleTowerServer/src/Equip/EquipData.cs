@@ -3,6 +3,8 @@ using System;
 using System.ComponentModel;
 using System.Collections.Generic;
 using System.Xml.Serialization;
+using EquipData = EquipService.EquipData;
+using EquipAttriData = EquipService.EquipAttrData;
 
 namespace Equip
 {

@@ -20,7 +20,17 @@ namespace FashionService {
 		on = 4,
 			
 		[global::ProtoBuf.ProtoEnum(Name=@"off", Value=5)]
-		off = 5
+		off = 5,
+		[global::ProtoBuf.ProtoEnum(Name=@"BUY", Value=6)]
+		BUY = 6,
+		[global::ProtoBuf.ProtoEnum(Name=@"GET", Value=7)]
+		GET = 7,
+		[global::ProtoBuf.ProtoEnum(Name=@"OFF", Value=8)]
+		OFF = 8,
+		[global::ProtoBuf.ProtoEnum(Name=@"ON", Value=9)]
+		ON = 9,
+		[global::ProtoBuf.ProtoEnum(Name=@"RENEW", Value=10)]
+		RENEW = 10,
 	}
 	
 	/// <summary>
@@ -37,7 +47,17 @@ namespace FashionService {
 		Pet = 1,
 			
 		[global::ProtoBuf.ProtoEnum(Name=@"Suit", Value=2)]
-		Suit = 2
+		Suit = 2,
+		[global::ProtoBuf.ProtoEnum(Name=@"Hair", Value=3)]
+		Hair = 3,
+		[global::ProtoBuf.ProtoEnum(Name=@"Ornament", Value=4)]
+		Ornament = 4,
+		[global::ProtoBuf.ProtoEnum(Name=@"Other", Value=5)]
+		Other = 5,
+		[global::ProtoBuf.ProtoEnum(Name=@"Part", Value=6)]
+		Part = 6,
+		[global::ProtoBuf.ProtoEnum(Name=@"WEAPON", Value=7)]
+		WEAPON = 7,
 	}
 	
 }

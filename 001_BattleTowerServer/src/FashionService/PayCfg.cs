@@ -1,5 +1,4 @@
 using System;
-using com.net;
 using ProtoBuf;
 using UnityEngine;
 

@@ -1,5 +1,4 @@
 using System;
-using com.game.vo;
 using ProtoBuf;
 
 namespace FightGrowth

@@ -66,7 +66,115 @@ namespace FriendService {
 		/// keeps the wire value 18 intact.
 		/// </summary>
 		[global::ProtoBuf.ProtoEnum(Name=@"REQUEST_ADD_MUTI_FRIEND", Value=18)]
-		REQUEST_ADD_MUTI_FRIEND = 18
+		REQUEST_ADD_MUTI_FRIEND = 18,
+		[global::ProtoBuf.ProtoEnum(Name=@"ADD_FRIEND", Value=19)]
+		ADD_FRIEND = 19,
+		[global::ProtoBuf.ProtoEnum(Name=@"AddBlack", Value=20)]
+		AddBlack = 20,
+		[global::ProtoBuf.ProtoEnum(Name=@"AddFriend", Value=21)]
+		AddFriend = 21,
+		[global::ProtoBuf.ProtoEnum(Name=@"DeleteBlack", Value=22)]
+		DeleteBlack = 22,
+		[global::ProtoBuf.ProtoEnum(Name=@"DeleteFriend", Value=23)]
+		DeleteFriend = 23,
+		[global::ProtoBuf.ProtoEnum(Name=@"EFRT_ACCEPTALLFRIEND", Value=24)]
+		EFRT_ACCEPTALLFRIEND = 24,
+		[global::ProtoBuf.ProtoEnum(Name=@"EFRT_ACCEPTFRIEND", Value=25)]
+		EFRT_ACCEPTFRIEND = 25,
+		[global::ProtoBuf.ProtoEnum(Name=@"EFRT_BLACKLIST", Value=26)]
+		EFRT_BLACKLIST = 26,
+		[global::ProtoBuf.ProtoEnum(Name=@"EFRT_BLESSFLOWER", Value=27)]
+		EFRT_BLESSFLOWER = 27,
+		[global::ProtoBuf.ProtoEnum(Name=@"EFRT_DELETEALLREQ", Value=28)]
+		EFRT_DELETEALLREQ = 28,
+		[global::ProtoBuf.ProtoEnum(Name=@"EFRT_DELETEFRIEND", Value=29)]
+		EFRT_DELETEFRIEND = 29,
+		[global::ProtoBuf.ProtoEnum(Name=@"EFRT_DELETEREQFRIEND", Value=30)]
+		EFRT_DELETEREQFRIEND = 30,
+		[global::ProtoBuf.ProtoEnum(Name=@"EFRT_FLOWERRANK", Value=31)]
+		EFRT_FLOWERRANK = 31,
+		[global::ProtoBuf.ProtoEnum(Name=@"EFRT_FRIENDLIST", Value=32)]
+		EFRT_FRIENDLIST = 32,
+		[global::ProtoBuf.ProtoEnum(Name=@"EFRT_MOVETOBLACKLIST", Value=33)]
+		EFRT_MOVETOBLACKLIST = 33,
+		[global::ProtoBuf.ProtoEnum(Name=@"EFRT_NEW_PAGE", Value=34)]
+		EFRT_NEW_PAGE = 34,
+		[global::ProtoBuf.ProtoEnum(Name=@"EFRT_REFUSETFRIEND", Value=35)]
+		EFRT_REFUSETFRIEND = 35,
+		[global::ProtoBuf.ProtoEnum(Name=@"EFRT_REMOVEBLACKLIST", Value=36)]
+		EFRT_REMOVEBLACKLIST = 36,
+		[global::ProtoBuf.ProtoEnum(Name=@"EFRT_REQUESTFRIEND", Value=37)]
+		EFRT_REQUESTFRIEND = 37,
+		[global::ProtoBuf.ProtoEnum(Name=@"EFRT_REQUESTLIST", Value=38)]
+		EFRT_REQUESTLIST = 38,
+		[global::ProtoBuf.ProtoEnum(Name=@"EFRT_SEARCHLIST", Value=39)]
+		EFRT_SEARCHLIST = 39,
+		[global::ProtoBuf.ProtoEnum(Name=@"EFRT_SENDFLOWER", Value=40)]
+		EFRT_SENDFLOWER = 40,
+		[global::ProtoBuf.ProtoEnum(Name=@"EFRT_UPDATEFRIEND", Value=41)]
+		EFRT_UPDATEFRIEND = 41,
+		[global::ProtoBuf.ProtoEnum(Name=@"ERT_GetFriendList", Value=42)]
+		ERT_GetFriendList = 42,
+		[global::ProtoBuf.ProtoEnum(Name=@"ERT_SendInvite", Value=43)]
+		ERT_SendInvite = 43,
+		[global::ProtoBuf.ProtoEnum(Name=@"ET_AddFriendVerify", Value=44)]
+		ET_AddFriendVerify = 44,
+		[global::ProtoBuf.ProtoEnum(Name=@"ET_GetFirendList", Value=45)]
+		ET_GetFirendList = 45,
+		[global::ProtoBuf.ProtoEnum(Name=@"FriendList", Value=46)]
+		FriendList = 46,
+		[global::ProtoBuf.ProtoEnum(Name=@"FriendOffline", Value=47)]
+		FriendOffline = 47,
+		[global::ProtoBuf.ProtoEnum(Name=@"FriendOnline", Value=48)]
+		FriendOnline = 48,
+		[global::ProtoBuf.ProtoEnum(Name=@"GetFriendList", Value=49)]
+		GetFriendList = 49,
+		[global::ProtoBuf.ProtoEnum(Name=@"LIST", Value=50)]
+		LIST = 50,
+		[global::ProtoBuf.ProtoEnum(Name=@"PassAllFriend", Value=51)]
+		PassAllFriend = 51,
+		[global::ProtoBuf.ProtoEnum(Name=@"PassFriend", Value=52)]
+		PassFriend = 52,
+		[global::ProtoBuf.ProtoEnum(Name=@"RefuseAllFriend", Value=53)]
+		RefuseAllFriend = 53,
+		[global::ProtoBuf.ProtoEnum(Name=@"RefuseFriend", Value=54)]
+		RefuseFriend = 54,
+		[global::ProtoBuf.ProtoEnum(Name=@"SyncFriend", Value=55)]
+		SyncFriend = 55,
+		[global::ProtoBuf.ProtoEnum(Name=@"UpdateFriendInfo", Value=56)]
+		UpdateFriendInfo = 56,
+		[global::ProtoBuf.ProtoEnum(Name=@"addBlackList", Value=57)]
+		addBlackList = 57,
+		[global::ProtoBuf.ProtoEnum(Name=@"consentAll", Value=58)]
+		consentAll = 58,
+		[global::ProtoBuf.ProtoEnum(Name=@"consentFriend", Value=59)]
+		consentFriend = 59,
+		[global::ProtoBuf.ProtoEnum(Name=@"give", Value=60)]
+		give = 60,
+		[global::ProtoBuf.ProtoEnum(Name=@"giveAll", Value=61)]
+		giveAll = 61,
+		[global::ProtoBuf.ProtoEnum(Name=@"list", Value=62)]
+		list = 62,
+		[global::ProtoBuf.ProtoEnum(Name=@"none", Value=63)]
+		none = 63,
+		[global::ProtoBuf.ProtoEnum(Name=@"openList", Value=64)]
+		openList = 64,
+		[global::ProtoBuf.ProtoEnum(Name=@"receive", Value=65)]
+		receive = 65,
+		[global::ProtoBuf.ProtoEnum(Name=@"receiveAll", Value=66)]
+		receiveAll = 66,
+		[global::ProtoBuf.ProtoEnum(Name=@"refusedAll", Value=67)]
+		refusedAll = 67,
+		[global::ProtoBuf.ProtoEnum(Name=@"refusedFriend", Value=68)]
+		refusedFriend = 68,
+		[global::ProtoBuf.ProtoEnum(Name=@"removeBlackList", Value=69)]
+		removeBlackList = 69,
+		[global::ProtoBuf.ProtoEnum(Name=@"requestAdd", Value=70)]
+		requestAdd = 70,
+		[global::ProtoBuf.ProtoEnum(Name=@"requestAddAll", Value=71)]
+		requestAddAll = 71,
+		[global::ProtoBuf.ProtoEnum(Name=@"search", Value=72)]
+		search = 72,
 	}
 	
 	/// <summary>
@@ -87,7 +195,13 @@ namespace FriendService {
 		FAIL_2 = 2,
 			
 		[global::ProtoBuf.ProtoEnum(Name=@"SUCCESS_MSG", Value=3)]
-		SUCCESS_MSG = 3
+		SUCCESS_MSG = 3,
+		[global::ProtoBuf.ProtoEnum(Name=@"EFRT_ERROR", Value=4)]
+		EFRT_ERROR = 4,
+		[global::ProtoBuf.ProtoEnum(Name=@"EFRT_NORAML", Value=5)]
+		EFRT_NORAML = 5,
+		[global::ProtoBuf.ProtoEnum(Name=@"EFRT_SUCEED", Value=6)]
+		EFRT_SUCEED = 6,
 	}
 	
 }

@@ -12,7 +12,9 @@ namespace GMService {
 		SUCCESS = 1,
 			
 		[global::ProtoBuf.ProtoEnum(Name=@"FAIL", Value=2)]
-		FAIL = 2
+		FAIL = 2,
+		[global::ProtoBuf.ProtoEnum(Name=@"EGMRT_SUCCESS", Value=3)]
+		EGMRT_SUCCESS = 3,
 	}
 	
 }

@@ -24,6 +24,8 @@ namespace GameLogin
 			/// </summary>
 			[global::ProtoBuf.ProtoEnum(Name=@"repeat", Value=4)]
 			repeat = 4,
+			[global::ProtoBuf.ProtoEnum(Name=@"GAME_SERVER", Value=5)]
+			GAME_SERVER = 5,
 		}
 	
 		/// <summary>
@@ -47,5 +49,15 @@ namespace GameLogin
 			
 			[global::ProtoBuf.ProtoEnum(Name=@"ServerMainTain", Value=5)]
 			ServerMainTain = 5,
+			[global::ProtoBuf.ProtoEnum(Name=@"LOGIN_RESULT_EMPTY_USER", Value=6)]
+			LOGIN_RESULT_EMPTY_USER = 6,
+			[global::ProtoBuf.ProtoEnum(Name=@"LOGIN_RESULT_ENTER_SUCCESS", Value=7)]
+			LOGIN_RESULT_ENTER_SUCCESS = 7,
+			[global::ProtoBuf.ProtoEnum(Name=@"LOGIN_RESULT_FAILED", Value=8)]
+			LOGIN_RESULT_FAILED = 8,
+			[global::ProtoBuf.ProtoEnum(Name=@"LOGIN_RESULT_SUCCESS", Value=9)]
+			LOGIN_RESULT_SUCCESS = 9,
+			[global::ProtoBuf.ProtoEnum(Name=@"RELOGIN_SYNC_RECEIVE", Value=10)]
+			RELOGIN_SYNC_RECEIVE = 10,
 		}
 }

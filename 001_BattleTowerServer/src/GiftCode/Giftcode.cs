@@ -14,6 +14,8 @@ namespace GiftCode
 			
 			[global::ProtoBuf.ProtoEnum(Name=@"HAS_RESULT", Value=2)]
 			HAS_RESULT = 2,
+			[global::ProtoBuf.ProtoEnum(Name=@"REQUEST_TYPE_REQUEST", Value=3)]
+			REQUEST_TYPE_REQUEST = 3,
 		}
 	
 		/// <summary>
@@ -31,5 +33,7 @@ namespace GiftCode
 			
 			[global::ProtoBuf.ProtoEnum(Name=@"WAIT", Value=3)]
 			WAIT = 3,
+			[global::ProtoBuf.ProtoEnum(Name=@"RESULT_PARAM_CHECK_FAILURE", Value=4)]
+			RESULT_PARAM_CHECK_FAILURE = 4,
 		}
 }

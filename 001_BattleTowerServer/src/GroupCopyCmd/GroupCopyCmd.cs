@@ -23,6 +23,14 @@ namespace GroupCopyCmd
 			
 			[global::ProtoBuf.ProtoEnum(Name=@"FINISH", Value=3)]
 			FINISH = 3,
+			[global::ProtoBuf.ProtoEnum(Name=@"GroupCopyMapStatusAllFinish", Value=4)]
+			GroupCopyMapStatusAllFinish = 4,
+			[global::ProtoBuf.ProtoEnum(Name=@"GroupCopyMapStatusLock", Value=5)]
+			GroupCopyMapStatusLock = 5,
+			[global::ProtoBuf.ProtoEnum(Name=@"GroupCopyMapStatusOpen", Value=6)]
+			GroupCopyMapStatusOpen = 6,
+			[global::ProtoBuf.ProtoEnum(Name=@"GroupCopyMapStatusStart", Value=7)]
+			GroupCopyMapStatusStart = 7,
 		}
 	
 		/// <summary>
@@ -54,5 +62,19 @@ namespace GroupCopyCmd
 			
 			[global::ProtoBuf.ProtoEnum(Name=@"GET_DIST_REWARD_LOG", Value=8)]
 			GET_DIST_REWARD_LOG = 8,
+			[global::ProtoBuf.ProtoEnum(Name=@"Award", Value=9)]
+			Award = 9,
+			[global::ProtoBuf.ProtoEnum(Name=@"DistRewLog", Value=10)]
+			DistRewLog = 10,
+			[global::ProtoBuf.ProtoEnum(Name=@"Donate", Value=11)]
+			Donate = 11,
+			[global::ProtoBuf.ProtoEnum(Name=@"GROUP_COPY_REQ_DAMAGE_RANKS", Value=12)]
+			GROUP_COPY_REQ_DAMAGE_RANKS = 12,
+			[global::ProtoBuf.ProtoEnum(Name=@"HurtRank", Value=13)]
+			HurtRank = 13,
+			[global::ProtoBuf.ProtoEnum(Name=@"ReqTypeApplyItem", Value=14)]
+			ReqTypeApplyItem = 14,
+			[global::ProtoBuf.ProtoEnum(Name=@"ReqTypeCancelApplyItem", Value=15)]
+			ReqTypeCancelApplyItem = 15,
 		}
 }

@@ -54,6 +54,34 @@ namespace HeroService
 			
 			[global::ProtoBuf.ProtoEnum(Name=@"EXP_ITEM_NOT_EXIST", Value=14)]
 			EXP_ITEM_NOT_EXIST = 14,
+			[global::ProtoBuf.ProtoEnum(Name=@"GainEnd", Value=15)]
+			GainEnd = 15,
+			[global::ProtoBuf.ProtoEnum(Name=@"RESULT_HERO_EXP_MAX", Value=16)]
+			RESULT_HERO_EXP_MAX = 16,
+			[global::ProtoBuf.ProtoEnum(Name=@"RESULT_SUCCESS", Value=17)]
+			RESULT_SUCCESS = 17,
+			[global::ProtoBuf.ProtoEnum(Name=@"eGoldNotEnough", Value=18)]
+			eGoldNotEnough = 18,
+			[global::ProtoBuf.ProtoEnum(Name=@"eLvEnough", Value=19)]
+			eLvEnough = 19,
+			[global::ProtoBuf.ProtoEnum(Name=@"eMaxLevel", Value=20)]
+			eMaxLevel = 20,
+			[global::ProtoBuf.ProtoEnum(Name=@"eMaxLevelLimit", Value=21)]
+			eMaxLevelLimit = 21,
+			[global::ProtoBuf.ProtoEnum(Name=@"eNotInBag", Value=22)]
+			eNotInBag = 22,
+			[global::ProtoBuf.ProtoEnum(Name=@"eOtherMax", Value=23)]
+			eOtherMax = 23,
+			[global::ProtoBuf.ProtoEnum(Name=@"eOtherNeedMoney", Value=24)]
+			eOtherNeedMoney = 24,
+			[global::ProtoBuf.ProtoEnum(Name=@"eStarMaxlimit", Value=25)]
+			eStarMaxlimit = 25,
+			[global::ProtoBuf.ProtoEnum(Name=@"eStoneNotEnough", Value=26)]
+			eStoneNotEnough = 26,
+			[global::ProtoBuf.ProtoEnum(Name=@"eSucceed", Value=27)]
+			eSucceed = 27,
+			[global::ProtoBuf.ProtoEnum(Name=@"eVipLvLimit", Value=28)]
+			eVipLvLimit = 28,
 		}
 	
 		/// <summary>
@@ -95,5 +123,15 @@ namespace HeroService
 			/// </summary>
 			[global::ProtoBuf.ProtoEnum(Name=@"USE_EXP_MAX", Value=10)]
 			USE_EXP_MAX = 10,
+			[global::ProtoBuf.ProtoEnum(Name=@"GET_EXP", Value=11)]
+			GET_EXP = 11,
+			[global::ProtoBuf.ProtoEnum(Name=@"eEquipStreng", Value=12)]
+			eEquipStreng = 12,
+			[global::ProtoBuf.ProtoEnum(Name=@"eHeroUpgradeStar", Value=13)]
+			eHeroUpgradeStar = 13,
+			[global::ProtoBuf.ProtoEnum(Name=@"eHeroUseExp", Value=14)]
+			eHeroUseExp = 14,
+			[global::ProtoBuf.ProtoEnum(Name=@"eSummonHero", Value=15)]
+			eSummonHero = 15,
 		}
 }

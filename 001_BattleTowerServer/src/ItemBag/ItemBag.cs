@@ -87,6 +87,56 @@ namespace ItemBag
 			
 			[global::ProtoBuf.ProtoEnum(Name=@"Magic_AdvanceLevel", Value=9)]
 			Magic_AdvanceLevel = 9,
+			[global::ProtoBuf.ProtoEnum(Name=@"ColumnIndex", Value=10)]
+			ColumnIndex = 10,
+			[global::ProtoBuf.ProtoEnum(Name=@"Custom0_magic_exp", Value=11)]
+			Custom0_magic_exp = 11,
+			[global::ProtoBuf.ProtoEnum(Name=@"Custom1_magic_level", Value=12)]
+			Custom1_magic_level = 12,
+			[global::ProtoBuf.ProtoEnum(Name=@"Data1", Value=13)]
+			Data1 = 13,
+			[global::ProtoBuf.ProtoEnum(Name=@"EIAT_LEVEL", Value=14)]
+			EIAT_LEVEL = 14,
+			[global::ProtoBuf.ProtoEnum(Name=@"EIAT_PARAM_1", Value=15)]
+			EIAT_PARAM_1 = 15,
+			[global::ProtoBuf.ProtoEnum(Name=@"EIAT_TEMP", Value=16)]
+			EIAT_TEMP = 16,
+			[global::ProtoBuf.ProtoEnum(Name=@"EItemAttr_Magic_InBattle", Value=17)]
+			EItemAttr_Magic_InBattle = 17,
+			[global::ProtoBuf.ProtoEnum(Name=@"E_EXTEND_ATTR1", Value=18)]
+			E_EXTEND_ATTR1 = 18,
+			[global::ProtoBuf.ProtoEnum(Name=@"Equip_Type_Lv", Value=19)]
+			Equip_Type_Lv = 19,
+			[global::ProtoBuf.ProtoEnum(Name=@"Excellent", Value=20)]
+			Excellent = 20,
+			[global::ProtoBuf.ProtoEnum(Name=@"Exp", Value=21)]
+			Exp = 21,
+			[global::ProtoBuf.ProtoEnum(Name=@"ITEM_ATTR_MAGIC_LEVEL", Value=22)]
+			ITEM_ATTR_MAGIC_LEVEL = 22,
+			[global::ProtoBuf.ProtoEnum(Name=@"Item_Exp", Value=23)]
+			Item_Exp = 23,
+			[global::ProtoBuf.ProtoEnum(Name=@"Item_Level", Value=24)]
+			Item_Level = 24,
+			[global::ProtoBuf.ProtoEnum(Name=@"LEVEL", Value=25)]
+			LEVEL = 25,
+			[global::ProtoBuf.ProtoEnum(Name=@"Level", Value=26)]
+			Level = 26,
+			[global::ProtoBuf.ProtoEnum(Name=@"MAGIC_NUM", Value=27)]
+			MAGIC_NUM = 27,
+			[global::ProtoBuf.ProtoEnum(Name=@"Magic", Value=28)]
+			Magic = 28,
+			[global::ProtoBuf.ProtoEnum(Name=@"MagicExp", Value=29)]
+			MagicExp = 29,
+			[global::ProtoBuf.ProtoEnum(Name=@"MagicLevel", Value=30)]
+			MagicLevel = 30,
+			[global::ProtoBuf.ProtoEnum(Name=@"Type", Value=31)]
+			Type = 31,
+			[global::ProtoBuf.ProtoEnum(Name=@"VISIBLE", Value=32)]
+			VISIBLE = 32,
+			[global::ProtoBuf.ProtoEnum(Name=@"eItemAttr_Magic_Level", Value=33)]
+			eItemAttr_Magic_Level = 33,
+			[global::ProtoBuf.ProtoEnum(Name=@"value2", Value=34)]
+			value2 = 34,
 		}
 	
 		/// <summary>
@@ -122,6 +172,20 @@ namespace ItemBag
 			
 			[global::ProtoBuf.ProtoEnum(Name=@"ItemBag_MagicForgeMat_Buy", Value=8)]
 			ItemBag_MagicForgeMat_Buy = 8,
+			[global::ProtoBuf.ProtoEnum(Name=@"COMPOSE", Value=9)]
+			COMPOSE = 9,
+			[global::ProtoBuf.ProtoEnum(Name=@"EIBET_COMPOSE", Value=10)]
+			EIBET_COMPOSE = 10,
+			[global::ProtoBuf.ProtoEnum(Name=@"eBuy", Value=11)]
+			eBuy = 11,
+			[global::ProtoBuf.ProtoEnum(Name=@"eBuyShopItem", Value=12)]
+			eBuyShopItem = 12,
+			[global::ProtoBuf.ProtoEnum(Name=@"eDecompose", Value=13)]
+			eDecompose = 13,
+			[global::ProtoBuf.ProtoEnum(Name=@"eSellItem", Value=14)]
+			eSellItem = 14,
+			[global::ProtoBuf.ProtoEnum(Name=@"e_eUseItem", Value=15)]
+			e_eUseItem = 15,
 		}
 	
 		/// <summary>
@@ -170,5 +234,125 @@ namespace ItemBag
 			
 			[global::ProtoBuf.ProtoEnum(Name=@"SpecialItem", Value=11)]
 			SpecialItem = 11,
+			[global::ProtoBuf.ProtoEnum(Name=@"CONSUMABLE", Value=12)]
+			CONSUMABLE = 12,
+			[global::ProtoBuf.ProtoEnum(Name=@"CONSUME", Value=13)]
+			CONSUME = 13,
+			[global::ProtoBuf.ProtoEnum(Name=@"Card", Value=14)]
+			Card = 14,
+			[global::ProtoBuf.ProtoEnum(Name=@"Currency", Value=15)]
+			Currency = 15,
+			[global::ProtoBuf.ProtoEnum(Name=@"EIT_Book", Value=16)]
+			EIT_Book = 16,
+			[global::ProtoBuf.ProtoEnum(Name=@"EIT_CONSUME", Value=17)]
+			EIT_CONSUME = 17,
+			[global::ProtoBuf.ProtoEnum(Name=@"EIT_EQUIP", Value=18)]
+			EIT_EQUIP = 18,
+			[global::ProtoBuf.ProtoEnum(Name=@"EIT_ESSENTIAL", Value=19)]
+			EIT_ESSENTIAL = 19,
+			[global::ProtoBuf.ProtoEnum(Name=@"EIT_Equip", Value=20)]
+			EIT_Equip = 20,
+			[global::ProtoBuf.ProtoEnum(Name=@"EIT_FuseMaterial", Value=21)]
+			EIT_FuseMaterial = 21,
+			[global::ProtoBuf.ProtoEnum(Name=@"EIT_HEROPIECE", Value=22)]
+			EIT_HEROPIECE = 22,
+			[global::ProtoBuf.ProtoEnum(Name=@"EIT_INVALID", Value=23)]
+			EIT_INVALID = 23,
+			[global::ProtoBuf.ProtoEnum(Name=@"EIT_MAGIC", Value=24)]
+			EIT_MAGIC = 24,
+			[global::ProtoBuf.ProtoEnum(Name=@"EIT_MAGICPIECE", Value=25)]
+			EIT_MAGICPIECE = 25,
+			[global::ProtoBuf.ProtoEnum(Name=@"EIT_STONE", Value=26)]
+			EIT_STONE = 26,
+			[global::ProtoBuf.ProtoEnum(Name=@"EItemType_INLAYMENT", Value=27)]
+			EItemType_INLAYMENT = 27,
+			[global::ProtoBuf.ProtoEnum(Name=@"EMagic", Value=28)]
+			EMagic = 28,
+			[global::ProtoBuf.ProtoEnum(Name=@"EQUIP", Value=29)]
+			EQUIP = 29,
+			[global::ProtoBuf.ProtoEnum(Name=@"E_MAGIC", Value=30)]
+			E_MAGIC = 30,
+			[global::ProtoBuf.ProtoEnum(Name=@"Equip", Value=31)]
+			Equip = 31,
+			[global::ProtoBuf.ProtoEnum(Name=@"Error", Value=32)]
+			Error = 32,
+			[global::ProtoBuf.ProtoEnum(Name=@"Fragment", Value=33)]
+			Fragment = 33,
+			[global::ProtoBuf.ProtoEnum(Name=@"Hero", Value=34)]
+			Hero = 34,
+			[global::ProtoBuf.ProtoEnum(Name=@"HolyStone", Value=35)]
+			HolyStone = 35,
+			[global::ProtoBuf.ProtoEnum(Name=@"INVAILD", Value=36)]
+			INVAILD = 36,
+			[global::ProtoBuf.ProtoEnum(Name=@"ITEMTYPE_MAGIC", Value=37)]
+			ITEMTYPE_MAGIC = 37,
+			[global::ProtoBuf.ProtoEnum(Name=@"ITEM_FABAO", Value=38)]
+			ITEM_FABAO = 38,
+			[global::ProtoBuf.ProtoEnum(Name=@"ITEM_HERODEBRIS", Value=39)]
+			ITEM_HERODEBRIS = 39,
+			[global::ProtoBuf.ProtoEnum(Name=@"ITEM_TYPE_CONSUMABLE", Value=40)]
+			ITEM_TYPE_CONSUMABLE = 40,
+			[global::ProtoBuf.ProtoEnum(Name=@"ITEM_TYPE_DESCRIPTION", Value=41)]
+			ITEM_TYPE_DESCRIPTION = 41,
+			[global::ProtoBuf.ProtoEnum(Name=@"ITEM_TYPE_ELITEDUP", Value=42)]
+			ITEM_TYPE_ELITEDUP = 42,
+			[global::ProtoBuf.ProtoEnum(Name=@"ITEM_TYPE_EQUIP", Value=43)]
+			ITEM_TYPE_EQUIP = 43,
+			[global::ProtoBuf.ProtoEnum(Name=@"ITEM_TYPE_MAGIC", Value=44)]
+			ITEM_TYPE_MAGIC = 44,
+			[global::ProtoBuf.ProtoEnum(Name=@"ITEM_TYPE_PIECE", Value=45)]
+			ITEM_TYPE_PIECE = 45,
+			[global::ProtoBuf.ProtoEnum(Name=@"ITEM_TYPE_SKILLUNLOCK", Value=46)]
+			ITEM_TYPE_SKILLUNLOCK = 46,
+			[global::ProtoBuf.ProtoEnum(Name=@"ITEM_TYPE_SOUL_STONE", Value=47)]
+			ITEM_TYPE_SOUL_STONE = 47,
+			[global::ProtoBuf.ProtoEnum(Name=@"ITEM_TYPE_SPECIAL", Value=48)]
+			ITEM_TYPE_SPECIAL = 48,
+			[global::ProtoBuf.ProtoEnum(Name=@"ITEM_TYPE_STONE", Value=49)]
+			ITEM_TYPE_STONE = 49,
+			[global::ProtoBuf.ProtoEnum(Name=@"Invalid", Value=50)]
+			Invalid = 50,
+			[global::ProtoBuf.ProtoEnum(Name=@"MAGIC", Value=51)]
+			MAGIC = 51,
+			[global::ProtoBuf.ProtoEnum(Name=@"Material", Value=52)]
+			Material = 52,
+			[global::ProtoBuf.ProtoEnum(Name=@"Role", Value=53)]
+			Role = 53,
+			[global::ProtoBuf.ProtoEnum(Name=@"SOUL", Value=54)]
+			SOUL = 54,
+			[global::ProtoBuf.ProtoEnum(Name=@"SOUL_GRIND", Value=55)]
+			SOUL_GRIND = 55,
+			[global::ProtoBuf.ProtoEnum(Name=@"SOUL_STONE", Value=56)]
+			SOUL_STONE = 56,
+			[global::ProtoBuf.ProtoEnum(Name=@"SPRITE_PIECE", Value=57)]
+			SPRITE_PIECE = 57,
+			[global::ProtoBuf.ProtoEnum(Name=@"Stone", Value=58)]
+			Stone = 58,
+			[global::ProtoBuf.ProtoEnum(Name=@"TreasureBox", Value=59)]
+			TreasureBox = 59,
+			[global::ProtoBuf.ProtoEnum(Name=@"VIRTUAL", Value=60)]
+			VIRTUAL = 60,
+			[global::ProtoBuf.ProtoEnum(Name=@"eCommon", Value=61)]
+			eCommon = 61,
+			[global::ProtoBuf.ProtoEnum(Name=@"eGem", Value=62)]
+			eGem = 62,
+			[global::ProtoBuf.ProtoEnum(Name=@"eItemTypeHeroSoul", Value=63)]
+			eItemTypeHeroSoul = 63,
+			[global::ProtoBuf.ProtoEnum(Name=@"eItemTypeMagic", Value=64)]
+			eItemTypeMagic = 64,
+			[global::ProtoBuf.ProtoEnum(Name=@"eItemTypeSummonScroll", Value=65)]
+			eItemTypeSummonScroll = 65,
+			[global::ProtoBuf.ProtoEnum(Name=@"eItem_GEM", Value=66)]
+			eItem_GEM = 66,
+			[global::ProtoBuf.ProtoEnum(Name=@"eItem_STUFF", Value=67)]
+			eItem_STUFF = 67,
+			[global::ProtoBuf.ProtoEnum(Name=@"eMagic", Value=68)]
+			eMagic = 68,
+			[global::ProtoBuf.ProtoEnum(Name=@"eMagicStone", Value=69)]
+			eMagicStone = 69,
+			[global::ProtoBuf.ProtoEnum(Name=@"ePiece", Value=70)]
+			ePiece = 70,
+			[global::ProtoBuf.ProtoEnum(Name=@"price", Value=71)]
+			price = 71,
 		}
 }

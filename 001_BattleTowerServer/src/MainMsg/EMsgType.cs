@@ -17,5 +17,11 @@ namespace MainMsg
 			
 			[global::ProtoBuf.ProtoEnum(Name=@"GroupCompetitionMsg", Value=3)]
 			GroupCompetitionMsg = 3,
+			[global::ProtoBuf.ProtoEnum(Name=@"EMT_PLAYERMAIN_INFO", Value=4)]
+			EMT_PLAYERMAIN_INFO = 4,
+			[global::ProtoBuf.ProtoEnum(Name=@"EMT_PLAYERMAIN_WJPINFO", Value=5)]
+			EMT_PLAYERMAIN_WJPINFO = 5,
+			[global::ProtoBuf.ProtoEnum(Name=@"EMT_SYSTEM_STAMP", Value=6)]
+			EMT_SYSTEM_STAMP = 6,
 		}
 }

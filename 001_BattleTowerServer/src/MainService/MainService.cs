@@ -19,6 +19,14 @@ namespace MainService
 			
 			[global::ProtoBuf.ProtoEnum(Name=@"POWER_LIMIT", Value=4)]
 			POWER_LIMIT = 4,
+			[global::ProtoBuf.ProtoEnum(Name=@"EMRT_ACCEPT", Value=5)]
+			EMRT_ACCEPT = 5,
+			[global::ProtoBuf.ProtoEnum(Name=@"EMRT_BUY_PLAYERPOWER_SUCCESS", Value=6)]
+			EMRT_BUY_PLAYERPOWER_SUCCESS = 6,
+			[global::ProtoBuf.ProtoEnum(Name=@"EMRT_FAIL_MAX_EMOTION", Value=7)]
+			EMRT_FAIL_MAX_EMOTION = 7,
+			[global::ProtoBuf.ProtoEnum(Name=@"EMRT_FAIL_VIROGORPOWER", Value=8)]
+			EMRT_FAIL_VIROGORPOWER = 8,
 		}
 	
 		/// <summary>
@@ -51,5 +59,23 @@ namespace MainService
 			
 			[global::ProtoBuf.ProtoEnum(Name=@"GET_POWER_INFO", Value=6)]
 			GET_POWER_INFO = 6,
+			[global::ProtoBuf.ProtoEnum(Name=@"EMST_BUY_ONE_COIN", Value=7)]
+			EMST_BUY_ONE_COIN = 7,
+			[global::ProtoBuf.ProtoEnum(Name=@"EMST_BUY_PLAYERPOWER", Value=8)]
+			EMST_BUY_PLAYERPOWER = 8,
+			[global::ProtoBuf.ProtoEnum(Name=@"EMST_BUY_PLAYERPOWER_SUCESS_USEPOWER", Value=9)]
+			EMST_BUY_PLAYERPOWER_SUCESS_USEPOWER = 9,
+			[global::ProtoBuf.ProtoEnum(Name=@"EMST_CONTINUOUS_BUY_COIN", Value=10)]
+			EMST_CONTINUOUS_BUY_COIN = 10,
+			[global::ProtoBuf.ProtoEnum(Name=@"EMST_CONTINUOUS_COIN_CLOSE_VIEW", Value=11)]
+			EMST_CONTINUOUS_COIN_CLOSE_VIEW = 11,
+			[global::ProtoBuf.ProtoEnum(Name=@"EMainServiceType_PowerDetail", Value=12)]
+			EMainServiceType_PowerDetail = 12,
+			[global::ProtoBuf.ProtoEnum(Name=@"Main_Service_Buy_Power", Value=13)]
+			Main_Service_Buy_Power = 13,
+			[global::ProtoBuf.ProtoEnum(Name=@"Main_Service_Replenish_Power", Value=14)]
+			Main_Service_Replenish_Power = 14,
+			[global::ProtoBuf.ProtoEnum(Name=@"SERVICE_BUY_POWER", Value=15)]
+			SERVICE_BUY_POWER = 15,
 		}
 }

@@ -13,6 +13,8 @@ namespace MsgErrInfo {
     ServerMsg = 0,
     [global::ProtoBuf.ProtoEnum(Name = @"ClientMsg", Value = 1)]
     ClientMsg = 1,
+    [global::ProtoBuf.ProtoEnum(Name=@"EMET_SAFE_LOCK", Value=2)]
+    EMET_SAFE_LOCK = 2,
   }
 
   #endregion

@@ -13,6 +13,10 @@ namespace OtherRoleAttr {
     BaseMsg = 0,
     [global::ProtoBuf.ProtoEnum(Name = @"OtherMsg", Value = 1)]
     OtherMsg = 1,
+    [global::ProtoBuf.ProtoEnum(Name=@"EMT_REQUEST_INFO", Value=2)]
+    EMT_REQUEST_INFO = 2,
+    [global::ProtoBuf.ProtoEnum(Name=@"UStarInfo", Value=3)]
+    UStarInfo = 3,
   }
 
   #endregion

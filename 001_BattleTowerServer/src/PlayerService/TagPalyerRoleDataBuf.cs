@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using ProtoBuf;
+using TagSkillRecord = HeroService.TagSkillRecord;
 namespace PlayerService
 {
 	/// <summary>

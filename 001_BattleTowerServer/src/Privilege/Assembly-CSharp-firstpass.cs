@@ -19,7 +19,15 @@ namespace Privilege
 		[global::ProtoBuf.ProtoEnum(Name="isAllowVipHeadIcon", Value=5)]
 		isAllowVipHeadIcon = 5,
 		[global::ProtoBuf.ProtoEnum(Name="isAllowTowerSweep", Value=6)]
-		isAllowTowerSweep = 6
+		isAllowTowerSweep = 6,
+		[global::ProtoBuf.ProtoEnum(Name=@"FirstRecruitShow", Value=7)]
+		FirstRecruitShow = 7,
+		[global::ProtoBuf.ProtoEnum(Name=@"SweepAngelFormation", Value=8)]
+		SweepAngelFormation = 8,
+		[global::ProtoBuf.ProtoEnum(Name=@"btn_fashion", Value=9)]
+		btn_fashion = 9,
+		[global::ProtoBuf.ProtoEnum(Name=@"speedMaxRate", Value=10)]
+		speedMaxRate = 10,
 	}
 }
 namespace Privilege
@@ -30,7 +38,9 @@ namespace Privilege
 		[global::ProtoBuf.ProtoEnum(Name="donateCount", Value=1)]
 		donateCount = 1,
 		[global::ProtoBuf.ProtoEnum(Name="mysteryChallengeCount", Value=2)]
-		mysteryChallengeCount = 2
+		mysteryChallengeCount = 2,
+		[global::ProtoBuf.ProtoEnum(Name=@"DonateTimes", Value=3)]
+		DonateTimes = 3,
 	}
 }
 namespace Privilege
@@ -49,7 +59,21 @@ namespace Privilege
 		[global::ProtoBuf.ProtoEnum(Name="skillTimeDec", Value=3)]
 		skillTimeDec = 3,
 		[global::ProtoBuf.ProtoEnum(Name="isAllowAttach", Value=4)]
-		isAllowAttach = 4
+		isAllowAttach = 4,
+		[global::ProtoBuf.ProtoEnum(Name=@"AttachAll", Value=5)]
+		AttachAll = 5,
+		[global::ProtoBuf.ProtoEnum(Name=@"RecoveryCD", Value=6)]
+		RecoveryCD = 6,
+		[global::ProtoBuf.ProtoEnum(Name=@"RemainTimes", Value=7)]
+		RemainTimes = 7,
+		[global::ProtoBuf.ProtoEnum(Name=@"SKILL_POINT_MAX", Value=8)]
+		SKILL_POINT_MAX = 8,
+		[global::ProtoBuf.ProtoEnum(Name=@"SKILL_POINT_NUM", Value=9)]
+		SKILL_POINT_NUM = 9,
+		[global::ProtoBuf.ProtoEnum(Name=@"SKILL_POINT_SECOND", Value=10)]
+		SKILL_POINT_SECOND = 10,
+		[global::ProtoBuf.ProtoEnum(Name=@"eOneKey", Value=11)]
+		eOneKey = 11,
 	}
 }
 namespace Privilege
@@ -64,7 +88,13 @@ namespace Privilege
 		[global::ProtoBuf.ProtoEnum(Name="getSweepTicketNum", Value=3)]
 		getSweepTicketNum = 3,
 		[global::ProtoBuf.ProtoEnum(Name="isAllowReport", Value=4)]
-		isAllowReport = 4
+		isAllowReport = 4,
+		[global::ProtoBuf.ProtoEnum(Name=@"BuyHardProRemainTimes", Value=5)]
+		BuyHardProRemainTimes = 5,
+		[global::ProtoBuf.ProtoEnum(Name=@"LPN_CHAT_REPORT", Value=6)]
+		LPN_CHAT_REPORT = 6,
+		[global::ProtoBuf.ProtoEnum(Name=@"PrivilegeBuyPurseNumber", Value=7)]
+		PrivilegeBuyPurseNumber = 7,
 	}
 }
 namespace Privilege
@@ -75,7 +105,11 @@ namespace Privilege
 		[global::ProtoBuf.ProtoEnum(Name="peakMaxCount", Value=1)]
 		peakMaxCount = 1,
 		[global::ProtoBuf.ProtoEnum(Name="isAllowResetPeak", Value=2)]
-		isAllowResetPeak = 2
+		isAllowResetPeak = 2,
+		[global::ProtoBuf.ProtoEnum(Name=@"BuyArenaCount", Value=3)]
+		BuyArenaCount = 3,
+		[global::ProtoBuf.ProtoEnum(Name=@"ResetArenaCountDown", Value=4)]
+		ResetArenaCountDown = 4,
 	}
 }
 namespace Privilege
@@ -108,7 +142,17 @@ namespace Privilege
 		[global::ProtoBuf.ProtoEnum(Name="teamBattleTimes", Value=12)]
 		teamBattleTimes = 12,
 		[global::ProtoBuf.ProtoEnum(Name="worldBossAutoPlay", Value=13)]
-		worldBossAutoPlay = 13
+		worldBossAutoPlay = 13,
+		[global::ProtoBuf.ProtoEnum(Name=@"RESET_DAY_TRIAL", Value=14)]
+		RESET_DAY_TRIAL = 14,
+		[global::ProtoBuf.ProtoEnum(Name=@"RESET_SCROLL_TRIAL", Value=15)]
+		RESET_SCROLL_TRIAL = 15,
+		[global::ProtoBuf.ProtoEnum(Name=@"ResetAngleCopyCnt", Value=16)]
+		ResetAngleCopyCnt = 16,
+		[global::ProtoBuf.ProtoEnum(Name=@"TeamBossResetTimes", Value=17)]
+		TeamBossResetTimes = 17,
+		[global::ProtoBuf.ProtoEnum(Name=@"VipPastDayCanChallengeAgainCnt", Value=18)]
+		VipPastDayCanChallengeAgainCnt = 18,
 	}
 }
 namespace Privilege
@@ -125,9 +169,23 @@ namespace Privilege
 		[global::ProtoBuf.ProtoEnum(Name="mysteryStoreFreeRefreshCnt", Value=4)]
 		mysteryStoreFreeRefreshCnt = 4,
 		[global::ProtoBuf.ProtoEnum(Name="bmstoreFreeRefreshCnt", Value=5)]
-		bmstoreFreeRefreshCnt = 5
+		bmstoreFreeRefreshCnt = 5,
+		[global::ProtoBuf.ProtoEnum(Name=@"BLACK_MARK_STORE_REFRESH_LIMIT", Value=6)]
+		BLACK_MARK_STORE_REFRESH_LIMIT = 6,
+		[global::ProtoBuf.ProtoEnum(Name=@"GENERAL_STORE_REFRESH_LIMIT", Value=7)]
+		GENERAL_STORE_REFRESH_LIMIT = 7,
+		[global::ProtoBuf.ProtoEnum(Name=@"SECRET_STORE_REFRESH_LIMIT", Value=8)]
+		SECRET_STORE_REFRESH_LIMIT = 8,
+		[global::ProtoBuf.ProtoEnum(Name=@"generalStoreFreeRefreshNum", Value=9)]
+		generalStoreFreeRefreshNum = 9,
+		[global::ProtoBuf.ProtoEnum(Name=@"pvpStoreFreeRefreshNum", Value=10)]
+		pvpStoreFreeRefreshNum = 10,
+		[global::ProtoBuf.ProtoEnum(Name=@"secretStoreFreeRefreshNum", Value=11)]
+		secretStoreFreeRefreshNum = 11,
 	}
 }
+// The protobuf-net package (2.4.4) declares these ProtoBuf types; this repeat stays out of the build.
+#if PROTOBUF_NET_SOURCE
 namespace ProtoBuf
 {
 	/// <summary>
@@ -347,6 +405,7 @@ namespace ProtoBuf.Serializers
 		global::ProtoBuf.Serializers.IProtoSerializer Serializer { get; }
 	}
 }
+#endif
 namespace QuestionService
 {
 	[global::ProtoBuf.ProtoContract(Name="eFeedbackType")]
@@ -355,7 +414,11 @@ namespace QuestionService
 		[global::ProtoBuf.ProtoEnum(Name="FEEDBACK", Value=1)]
 		FEEDBACK = 1,
 		[global::ProtoBuf.ProtoEnum(Name="REPORT", Value=2)]
-		REPORT = 2
+		REPORT = 2,
+		[global::ProtoBuf.ProtoEnum(Name=@"FEEDBACK_TYPE_CREATE", Value=3)]
+		FEEDBACK_TYPE_CREATE = 3,
+		[global::ProtoBuf.ProtoEnum(Name=@"FEEDBACK_TYPE_REPORT", Value=4)]
+		FEEDBACK_TYPE_REPORT = 4,
 	}
 }
 namespace QuestionService
@@ -370,7 +433,11 @@ namespace QuestionService
 		[global::ProtoBuf.ProtoEnum(Name="SUCCESS", Value=0)]
 		SUCCESS = 0,
 		[global::ProtoBuf.ProtoEnum(Name="FAIL", Value=1)]
-		FAIL = 1
+		FAIL = 1,
+		[global::ProtoBuf.ProtoEnum(Name=@"SUBMIT_RESULT_FAIL", Value=2)]
+		SUBMIT_RESULT_FAIL = 2,
+		[global::ProtoBuf.ProtoEnum(Name=@"SUBMIT_RESULT_SUCCESS", Value=3)]
+		SUBMIT_RESULT_SUCCESS = 3,
 	}
 }
 namespace RandomBoss
@@ -393,7 +460,23 @@ namespace RandomBoss
 		[global::ProtoBuf.ProtoEnum(Name="GET_BATTLE_INFO", Value=7)]
 		GET_BATTLE_INFO = 7,
 		[global::ProtoBuf.ProtoEnum(Name="UPDATE_BATTLE_COUNT", Value=8)]
-		UPDATE_BATTLE_COUNT = 8
+		UPDATE_BATTLE_COUNT = 8,
+		[global::ProtoBuf.ProtoEnum(Name=@"ACCEPT_BATTLE_MSG_TYPE", Value=9)]
+		ACCEPT_BATTLE_MSG_TYPE = 9,
+		[global::ProtoBuf.ProtoEnum(Name=@"CROSS_DAY_MSG_TYPE", Value=10)]
+		CROSS_DAY_MSG_TYPE = 10,
+		[global::ProtoBuf.ProtoEnum(Name=@"CROSS_VIEW_MSG_TYPE", Value=11)]
+		CROSS_VIEW_MSG_TYPE = 11,
+		[global::ProtoBuf.ProtoEnum(Name=@"EMBATTLE_MSG_TYPE", Value=12)]
+		EMBATTLE_MSG_TYPE = 12,
+		[global::ProtoBuf.ProtoEnum(Name=@"ENDBATTLE_MSG_TYPE", Value=13)]
+		ENDBATTLE_MSG_TYPE = 13,
+		[global::ProtoBuf.ProtoEnum(Name=@"ENTRY_SERVICE_MSG_TYPE", Value=14)]
+		ENTRY_SERVICE_MSG_TYPE = 14,
+		[global::ProtoBuf.ProtoEnum(Name=@"INVITE_BATTLE_MSG_TYPE", Value=15)]
+		INVITE_BATTLE_MSG_TYPE = 15,
+		[global::ProtoBuf.ProtoEnum(Name=@"PUSH_BATTLE_COUNT_MSG_TYPE", Value=16)]
+		PUSH_BATTLE_COUNT_MSG_TYPE = 16,
 	}
 }
 namespace RandomNameService
@@ -402,7 +485,41 @@ namespace RandomNameService
 	public enum RequestType
 	{
 		[global::ProtoBuf.ProtoEnum(Name="RANDOM_NAME", Value=1)]
-		RANDOM_NAME = 1
+		RANDOM_NAME = 1,
+		[global::ProtoBuf.ProtoEnum(Name=@"GET_RANDOM_NAME", Value=2)]
+		GET_RANDOM_NAME = 2,
+		[global::ProtoBuf.ProtoEnum(Name=@"BROWSE", Value=3)]
+		BROWSE = 3,
+		[global::ProtoBuf.ProtoEnum(Name=@"ClearRedPointInfo", Value=4)]
+		ClearRedPointInfo = 4,
+		[global::ProtoBuf.ProtoEnum(Name=@"REQ_SET_NEED_TIP", Value=5)]
+		REQ_SET_NEED_TIP = 5,
+		[global::ProtoBuf.ProtoEnum(Name=@"SetSetuped", Value=6)]
+		SetSetuped = 6,
+		[global::ProtoBuf.ProtoEnum(Name=@"REQ__BARGAIN__BUY", Value=7)]
+		REQ__BARGAIN__BUY = 7,
+		[global::ProtoBuf.ProtoEnum(Name=@"REQ__BARGAIN__BUY_CHECK", Value=8)]
+		REQ__BARGAIN__BUY_CHECK = 8,
+		[global::ProtoBuf.ProtoEnum(Name=@"Fight_Update", Value=9)]
+		Fight_Update = 9,
+		[global::ProtoBuf.ProtoEnum(Name=@"GM_WB_BuyBuffReq", Value=10)]
+		GM_WB_BuyBuffReq = 10,
+		[global::ProtoBuf.ProtoEnum(Name=@"GM_WB_FightBeginReq", Value=11)]
+		GM_WB_FightBeginReq = 11,
+		[global::ProtoBuf.ProtoEnum(Name=@"GM_WB_FightReportReq", Value=12)]
+		GM_WB_FightReportReq = 12,
+		[global::ProtoBuf.ProtoEnum(Name=@"SetWorldBossAutoFight", Value=13)]
+		SetWorldBossAutoFight = 13,
+		[global::ProtoBuf.ProtoEnum(Name=@"TYPE_RELIVE", Value=14)]
+		TYPE_RELIVE = 14,
+		[global::ProtoBuf.ProtoEnum(Name=@"REQ_GAIN", Value=15)]
+		REQ_GAIN = 15,
+		[global::ProtoBuf.ProtoEnum(Name=@"URank", Value=16)]
+		URank = 16,
+		[global::ProtoBuf.ProtoEnum(Name=@"eCheckout", Value=17)]
+		eCheckout = 17,
+		[global::ProtoBuf.ProtoEnum(Name=@"Get", Value=18)]
+		Get = 18,
 	}
 }
 namespace RandomNameService
@@ -417,7 +534,9 @@ namespace RandomNameService
 		[global::ProtoBuf.ProtoEnum(Name="SUCCESS", Value=1)]
 		SUCCESS = 1,
 		[global::ProtoBuf.ProtoEnum(Name="FAIL", Value=2)]
-		FAIL = 2
+		FAIL = 2,
+		[global::ProtoBuf.ProtoEnum(Name=@"RESULT_SUCCEED", Value=3)]
+		RESULT_SUCCEED = 3,
 	}
 }
 namespace RankService
@@ -434,7 +553,19 @@ namespace RankService
 		[global::ProtoBuf.ProtoEnum(Name="RANK_LIST_PART2", Value=4)]
 		RANK_LIST_PART2 = 4,
 		[global::ProtoBuf.ProtoEnum(Name="RANK_MY_INFO", Value=5)]
-		RANK_MY_INFO = 5
+		RANK_MY_INFO = 5,
+		[global::ProtoBuf.ProtoEnum(Name=@"ContinueList", Value=6)]
+		ContinueList = 6,
+		[global::ProtoBuf.ProtoEnum(Name=@"OPEN_HERO_INFO_VIEW", Value=7)]
+		OPEN_HERO_INFO_VIEW = 7,
+		[global::ProtoBuf.ProtoEnum(Name=@"RankUpdate", Value=8)]
+		RankUpdate = 8,
+		[global::ProtoBuf.ProtoEnum(Name=@"RankingList", Value=9)]
+		RankingList = 9,
+		[global::ProtoBuf.ProtoEnum(Name=@"SummaryList", Value=10)]
+		SummaryList = 10,
+		[global::ProtoBuf.ProtoEnum(Name=@"eRequestSelfRankInfo", Value=11)]
+		eRequestSelfRankInfo = 11,
 	}
 }
 namespace RankService
@@ -449,7 +580,13 @@ namespace RankService
 		[global::ProtoBuf.ProtoEnum(Name="SUCCESS", Value=0)]
 		SUCCESS = 0,
 		[global::ProtoBuf.ProtoEnum(Name="NOT_LEVEL", Value=1)]
-		NOT_LEVEL = 1
+		NOT_LEVEL = 1,
+		[global::ProtoBuf.ProtoEnum(Name=@"LimitLevel", Value=2)]
+		LimitLevel = 2,
+		[global::ProtoBuf.ProtoEnum(Name=@"Success", Value=3)]
+		Success = 3,
+		[global::ProtoBuf.ProtoEnum(Name=@"eResultSucc", Value=4)]
+		eResultSucc = 4,
 	}
 }
 namespace ReConnection
@@ -460,7 +597,11 @@ namespace ReConnection
 		[global::ProtoBuf.ProtoEnum(Name="RETURN_GAME_LOGIN", Value=1)]
 		RETURN_GAME_LOGIN = 1,
 		[global::ProtoBuf.ProtoEnum(Name="RECONNECT_SUCCESS", Value=2)]
-		RECONNECT_SUCCESS = 2
+		RECONNECT_SUCCESS = 2,
+		[global::ProtoBuf.ProtoEnum(Name=@"CANNOT_CONNECT", Value=3)]
+		CANNOT_CONNECT = 3,
+		[global::ProtoBuf.ProtoEnum(Name=@"CONNECTION_OK", Value=4)]
+		CONNECTION_OK = 4,
 	}
 }
 namespace RedPointService
@@ -504,7 +645,9 @@ namespace RoleService
 		[global::ProtoBuf.ProtoEnum(Name="FAIL", Value=1)]
 		FAIL = 1,
 		[global::ProtoBuf.ProtoEnum(Name="REPEATENICK", Value=2)]
-		REPEATENICK = 2
+		REPEATENICK = 2,
+		[global::ProtoBuf.ProtoEnum(Name=@"Success", Value=3)]
+		Success = 3,
 	}
 }
 namespace SDKVerify
@@ -528,7 +671,13 @@ namespace SignService
 		[global::ProtoBuf.ProtoEnum(Name="SIGNDATA_BACK", Value=2)]
 		SIGNDATA_BACK = 2,
 		[global::ProtoBuf.ProtoEnum(Name="SIGN_REWARD", Value=3)]
-		SIGN_REWARD = 3
+		SIGN_REWARD = 3,
+		[global::ProtoBuf.ProtoEnum(Name=@"MSG_DELIVER_SIGN_SUM_AWARD", Value=4)]
+		MSG_DELIVER_SIGN_SUM_AWARD = 4,
+		[global::ProtoBuf.ProtoEnum(Name=@"MSG_SIGN", Value=5)]
+		MSG_SIGN = 5,
+		[global::ProtoBuf.ProtoEnum(Name=@"MSG_UPDATE", Value=6)]
+		MSG_UPDATE = 6,
 	}
 }
 namespace SignService
@@ -557,7 +706,21 @@ namespace SignService
 		[global::ProtoBuf.ProtoEnum(Name="FAIL", Value=6)]
 		FAIL = 6,
 		[global::ProtoBuf.ProtoEnum(Name="SIGN_REWARD_SUCCESS", Value=7)]
-		SIGN_REWARD_SUCCESS = 7
+		SIGN_REWARD_SUCCESS = 7,
+		[global::ProtoBuf.ProtoEnum(Name=@"ERT_SIGN_DIAMOND_NOT_ENOUGH", Value=8)]
+		ERT_SIGN_DIAMOND_NOT_ENOUGH = 8,
+		[global::ProtoBuf.ProtoEnum(Name=@"ERT_SIGN_DIAMOND_SIGN", Value=9)]
+		ERT_SIGN_DIAMOND_SIGN = 9,
+		[global::ProtoBuf.ProtoEnum(Name=@"ERT_SIGN_FAIL", Value=10)]
+		ERT_SIGN_FAIL = 10,
+		[global::ProtoBuf.ProtoEnum(Name=@"ERT_SIGN_FINISH", Value=11)]
+		ERT_SIGN_FINISH = 11,
+		[global::ProtoBuf.ProtoEnum(Name=@"ERT_SIGN_INFO_RECORD", Value=12)]
+		ERT_SIGN_INFO_RECORD = 12,
+		[global::ProtoBuf.ProtoEnum(Name=@"ERT_SIGN_REWARD_FAIL", Value=13)]
+		ERT_SIGN_REWARD_FAIL = 13,
+		[global::ProtoBuf.ProtoEnum(Name=@"ERT_SIGN_REWARD_REQUEST", Value=14)]
+		ERT_SIGN_REWARD_REQUEST = 14,
 	}
 }
 namespace SkillService
@@ -570,7 +733,13 @@ namespace SkillService
 		[global::ProtoBuf.ProtoEnum(Name="Buy_Skill_Point", Value=2)]
 		Buy_Skill_Point = 2,
 		[global::ProtoBuf.ProtoEnum(Name="QUERY_SKILL_INFO", Value=3)]
-		QUERY_SKILL_INFO = 3
+		QUERY_SKILL_INFO = 3,
+		[global::ProtoBuf.ProtoEnum(Name=@"ADD", Value=4)]
+		ADD = 4,
+		[global::ProtoBuf.ProtoEnum(Name=@"BUY_POINT", Value=5)]
+		BUY_POINT = 5,
+		[global::ProtoBuf.ProtoEnum(Name=@"QUERY", Value=6)]
+		QUERY = 6,
 	}
 }
 namespace SpriteAttach
@@ -581,7 +750,11 @@ namespace SpriteAttach
 		[global::ProtoBuf.ProtoEnum(Name="SpriteAttach", Value=1)]
 		SpriteAttach = 1,
 		[global::ProtoBuf.ProtoEnum(Name="UnlockSpriteAttach", Value=2)]
-		UnlockSpriteAttach = 2
+		UnlockSpriteAttach = 2,
+		[global::ProtoBuf.ProtoEnum(Name=@"Unlock", Value=3)]
+		Unlock = 3,
+		[global::ProtoBuf.ProtoEnum(Name=@"Upgrade", Value=4)]
+		Upgrade = 4,
 	}
 }
 namespace SpriteAttach
@@ -597,7 +770,11 @@ namespace SpriteAttach
 		[global::ProtoBuf.ProtoEnum(Name="Success", Value=1)]
 		Success = 1,
 		[global::ProtoBuf.ProtoEnum(Name="UnlockRepeat", Value=2)]
-		UnlockRepeat = 2
+		UnlockRepeat = 2,
+		[global::ProtoBuf.ProtoEnum(Name=@"FailedSendBack", Value=3)]
+		FailedSendBack = 3,
+		[global::ProtoBuf.ProtoEnum(Name=@"FailedTip", Value=4)]
+		FailedTip = 4,
 	}
 }
 namespace Store
@@ -608,7 +785,11 @@ namespace Store
 		[global::ProtoBuf.ProtoEnum(Name="Open", Value=1)]
 		Open = 1,
 		[global::ProtoBuf.ProtoEnum(Name="Close", Value=2)]
-		Close = 2
+		Close = 2,
+		[global::ProtoBuf.ProtoEnum(Name=@"EPT_Close", Value=3)]
+		EPT_Close = 3,
+		[global::ProtoBuf.ProtoEnum(Name=@"EPT_Open", Value=4)]
+		EPT_Open = 4,
 	}
 }
 namespace Store
@@ -633,7 +814,25 @@ namespace Store
 		[global::ProtoBuf.ProtoEnum(Name="RefreshExchangeItem", Value=8)]
 		RefreshExchangeItem = 8,
 		[global::ProtoBuf.ProtoEnum(Name="ViewStore", Value=9)]
-		ViewStore = 9
+		ViewStore = 9,
+		[global::ProtoBuf.ProtoEnum(Name=@"CG_GET_STORE", Value=10)]
+		CG_GET_STORE = 10,
+		[global::ProtoBuf.ProtoEnum(Name=@"EST_BUY_COMMODITY", Value=11)]
+		EST_BUY_COMMODITY = 11,
+		[global::ProtoBuf.ProtoEnum(Name=@"EST_EXCHANGE_COMMODITY", Value=12)]
+		EST_EXCHANGE_COMMODITY = 12,
+		[global::ProtoBuf.ProtoEnum(Name=@"EST_PROBABILITY_TRIGGERSHOP", Value=13)]
+		EST_PROBABILITY_TRIGGERSHOP = 13,
+		[global::ProtoBuf.ProtoEnum(Name=@"EST_REFRESH_EXCHANGE", Value=14)]
+		EST_REFRESH_EXCHANGE = 14,
+		[global::ProtoBuf.ProtoEnum(Name=@"EST_REFRESH_STORE", Value=15)]
+		EST_REFRESH_STORE = 15,
+		[global::ProtoBuf.ProtoEnum(Name=@"EST_VIEW_STORE", Value=16)]
+		EST_VIEW_STORE = 16,
+		[global::ProtoBuf.ProtoEnum(Name=@"EST_VIEW_STORE_NOTIFY", Value=17)]
+		EST_VIEW_STORE_NOTIFY = 17,
+		[global::ProtoBuf.ProtoEnum(Name=@"EST_WAKEN_REWARD", Value=18)]
+		EST_WAKEN_REWARD = 18,
 	}
 }
 namespace Store
@@ -648,7 +847,11 @@ namespace Store
 		[global::ProtoBuf.ProtoEnum(Name="HasTip", Value=2)]
 		HasTip = 2,
 		[global::ProtoBuf.ProtoEnum(Name="NoTip", Value=3)]
-		NoTip = 3
+		NoTip = 3,
+		[global::ProtoBuf.ProtoEnum(Name=@"EST_NORMAL", Value=4)]
+		EST_NORMAL = 4,
+		[global::ProtoBuf.ProtoEnum(Name=@"eERT_ERROR", Value=5)]
+		eERT_ERROR = 5,
 	}
 }
 namespace Store
@@ -662,7 +865,11 @@ namespace Store
 		/// This is a draw type code. Its value 2 is not a count of ten draws.
 		/// </summary>
 		[global::ProtoBuf.ProtoEnum(Name="tenDraw", Value=2)]
-		tenDraw = 2
+		tenDraw = 2,
+		[global::ProtoBuf.ProtoEnum(Name=@"WANKEN_REWARD_DRAW_ONE", Value=3)]
+		WANKEN_REWARD_DRAW_ONE = 3,
+		[global::ProtoBuf.ProtoEnum(Name=@"WANKEN_REWARD_DRAW_TEN", Value=4)]
+		WANKEN_REWARD_DRAW_TEN = 4,
 	}
 }
 namespace SynCfg
@@ -703,7 +910,11 @@ namespace TaoistMagic
 		[global::ProtoBuf.ProtoEnum(Name="updateTaoist", Value=3)]
 		updateTaoist = 3,
 		[global::ProtoBuf.ProtoEnum(Name="getRandom", Value=4)]
-		getRandom = 4
+		getRandom = 4,
+		[global::ProtoBuf.ProtoEnum(Name=@"TaoistType_GetList", Value=5)]
+		TaoistType_GetList = 5,
+		[global::ProtoBuf.ProtoEnum(Name=@"TaoistType_UpdateTaoist", Value=6)]
+		TaoistType_UpdateTaoist = 6,
 	}
 }
 namespace TargetSell
@@ -746,7 +957,21 @@ namespace Task
 		[global::ProtoBuf.ProtoEnum(Name="DAILY", Value=3)]
 		DAILY = 3,
 		[global::ProtoBuf.ProtoEnum(Name="BATTLE_SCORE", Value=4)]
-		BATTLE_SCORE = 4
+		BATTLE_SCORE = 4,
+		[global::ProtoBuf.ProtoEnum(Name=@"Achievement", Value=5)]
+		Achievement = 5,
+		[global::ProtoBuf.ProtoEnum(Name=@"Arena", Value=6)]
+		Arena = 6,
+		[global::ProtoBuf.ProtoEnum(Name=@"FAST_GET_EMAIL", Value=7)]
+		FAST_GET_EMAIL = 7,
+		[global::ProtoBuf.ProtoEnum(Name=@"GENERALBUTTON", Value=8)]
+		GENERALBUTTON = 8,
+		[global::ProtoBuf.ProtoEnum(Name=@"Type_Daily", Value=9)]
+		Type_Daily = 9,
+		[global::ProtoBuf.ProtoEnum(Name=@"daily", Value=10)]
+		daily = 10,
+		[global::ProtoBuf.ProtoEnum(Name=@"task", Value=11)]
+		task = 11,
 	}
 }
 namespace Task
@@ -757,7 +982,9 @@ namespace Task
 		[global::ProtoBuf.ProtoEnum(Name="GetReward", Value=1)]
 		GetReward = 1,
 		[global::ProtoBuf.ProtoEnum(Name="SyncTask", Value=2)]
-		SyncTask = 2
+		SyncTask = 2,
+		[global::ProtoBuf.ProtoEnum(Name=@"Task_GetReward", Value=3)]
+		Task_GetReward = 3,
 	}
 }
 namespace Task
@@ -768,7 +995,11 @@ namespace Task
 		[global::ProtoBuf.ProtoEnum(Name="SUCCESS", Value=0)]
 		SUCCESS = 0,
 		[global::ProtoBuf.ProtoEnum(Name="FAIL", Value=1)]
-		FAIL = 1
+		FAIL = 1,
+		[global::ProtoBuf.ProtoEnum(Name=@"Task_General", Value=2)]
+		Task_General = 2,
+		[global::ProtoBuf.ProtoEnum(Name=@"eTPT_SUCCEED", Value=3)]
+		eTPT_SUCCEED = 3,
 	}
 }
 namespace TaskService
@@ -787,7 +1018,11 @@ namespace TaskService
 		[global::ProtoBuf.ProtoEnum(Name="Task_List", Value=0)]
 		Task_List = 0,
 		[global::ProtoBuf.ProtoEnum(Name="Task_Finish", Value=1)]
-		Task_Finish = 1
+		Task_Finish = 1,
+		[global::ProtoBuf.ProtoEnum(Name=@"eTQT_FETCH_TASK_LIST", Value=2)]
+		eTQT_FETCH_TASK_LIST = 2,
+		[global::ProtoBuf.ProtoEnum(Name=@"eTQT_FINISH", Value=3)]
+		eTQT_FINISH = 3,
 	}
 }
 namespace TaskService
@@ -812,7 +1047,11 @@ namespace TowerService
 		[global::ProtoBuf.ProtoEnum(Name="TOWER_DEAD", Value=0)]
 		TOWER_DEAD = 0,
 		[global::ProtoBuf.ProtoEnum(Name="TOWER_LIVING", Value=1)]
-		TOWER_LIVING = 1
+		TOWER_LIVING = 1,
+		[global::ProtoBuf.ProtoEnum(Name=@"CANRELIVE", Value=2)]
+		CANRELIVE = 2,
+		[global::ProtoBuf.ProtoEnum(Name=@"CANUSE", Value=3)]
+		CANUSE = 3,
 	}
 }
 namespace TowerService
@@ -823,7 +1062,11 @@ namespace TowerService
 		[global::ProtoBuf.ProtoEnum(Name="TOWER_SUCCESS", Value=1)]
 		TOWER_SUCCESS = 1,
 		[global::ProtoBuf.ProtoEnum(Name="TOWER_FAIL", Value=2)]
-		TOWER_FAIL = 2
+		TOWER_FAIL = 2,
+		[global::ProtoBuf.ProtoEnum(Name=@"NO_TIMES", Value=3)]
+		NO_TIMES = 3,
+		[global::ProtoBuf.ProtoEnum(Name=@"SUCCESS", Value=4)]
+		SUCCESS = 4,
 	}
 }
 namespace TowerService
@@ -847,7 +1090,21 @@ namespace TowerService
 		[global::ProtoBuf.ProtoEnum(Name="TOWER_REQUIRE_ENEMY", Value=5)]
 		TOWER_REQUIRE_ENEMY = 5,
 		[global::ProtoBuf.ProtoEnum(Name="TOWER_SWEEP", Value=6)]
-		TOWER_SWEEP = 6
+		TOWER_SWEEP = 6,
+		[global::ProtoBuf.ProtoEnum(Name=@"BASE_INFO", Value=7)]
+		BASE_INFO = 7,
+		[global::ProtoBuf.ProtoEnum(Name=@"FIGHT_OVER", Value=8)]
+		FIGHT_OVER = 8,
+		[global::ProtoBuf.ProtoEnum(Name=@"GET_AWARD", Value=9)]
+		GET_AWARD = 9,
+		[global::ProtoBuf.ProtoEnum(Name=@"RESEAT_TOWER", Value=10)]
+		RESEAT_TOWER = 10,
+		[global::ProtoBuf.ProtoEnum(Name=@"TAG_ENEMY", Value=11)]
+		TAG_ENEMY = 11,
+		[global::ProtoBuf.ProtoEnum(Name=@"TOTOER_PANNEL", Value=12)]
+		TOTOER_PANNEL = 12,
+		[global::ProtoBuf.ProtoEnum(Name=@"TOWER_SWEEP_REQ", Value=13)]
+		TOWER_SWEEP_REQ = 13,
 	}
 }
 namespace UnendingWar
@@ -905,7 +1162,19 @@ namespace WorshipService
 		[global::ProtoBuf.ProtoEnum(Name="WORSHIP_STATE", Value=3)]
 		WORSHIP_STATE = 3,
 		[global::ProtoBuf.ProtoEnum(Name="PUSH_WORSHIP_LIST", Value=4)]
-		PUSH_WORSHIP_LIST = 4
+		PUSH_WORSHIP_LIST = 4,
+		[global::ProtoBuf.ProtoEnum(Name=@"ALL", Value=5)]
+		ALL = 5,
+		[global::ProtoBuf.ProtoEnum(Name=@"DoWorship", Value=6)]
+		DoWorship = 6,
+		[global::ProtoBuf.ProtoEnum(Name=@"DoWorshipWithOutList", Value=7)]
+		DoWorshipWithOutList = 7,
+		[global::ProtoBuf.ProtoEnum(Name=@"OPEN_STATUE", Value=8)]
+		OPEN_STATUE = 8,
+		[global::ProtoBuf.ProtoEnum(Name=@"WorshipedList", Value=9)]
+		WorshipedList = 9,
+		[global::ProtoBuf.ProtoEnum(Name=@"WorshipsList", Value=10)]
+		WorshipsList = 10,
 	}
 }
 namespace WorshipService
@@ -916,7 +1185,11 @@ namespace WorshipService
 		[global::ProtoBuf.ProtoEnum(Name="SUCCESS", Value=0)]
 		SUCCESS = 0,
 		[global::ProtoBuf.ProtoEnum(Name="FAIL", Value=1)]
-		FAIL = 1
+		FAIL = 1,
+		[global::ProtoBuf.ProtoEnum(Name=@"RESULT_OK", Value=2)]
+		RESULT_OK = 2,
+		[global::ProtoBuf.ProtoEnum(Name=@"RESULT_WORSHIP_SELF", Value=3)]
+		RESULT_WORSHIP_SELF = 3,
 	}
 }
 namespace activity

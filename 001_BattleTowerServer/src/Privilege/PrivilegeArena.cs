@@ -18,6 +18,10 @@ namespace Privilege {
     arenaRewardAdd = 3,
     [global::ProtoBuf.ProtoEnum(Name = @"arenaChallengeDec", Value = 4)]
     arenaChallengeDec = 4,
+    [global::ProtoBuf.ProtoEnum(Name=@"BuyBattleTimesLimit", Value=5)]
+    BuyBattleTimesLimit = 5,
+    [global::ProtoBuf.ProtoEnum(Name=@"CleanCD", Value=6)]
+    CleanCD = 6,
   }
 
   /// <summary>
@@ -33,6 +37,10 @@ namespace Privilege {
     eliteRewardAdd = 3,
     [global::ProtoBuf.ProtoEnum(Name = @"eliteResetCnt", Value = 4)]
     eliteResetCnt = 4,
+    [global::ProtoBuf.ProtoEnum(Name=@"CopyBuyTimeLimit", Value=5)]
+    CopyBuyTimeLimit = 5,
+    [global::ProtoBuf.ProtoEnum(Name=@"MultiSweep", Value=6)]
+    MultiSweep = 6,
   }
 
   #endregion

@@ -11,7 +11,7 @@ namespace SyncSkill
     private string _roleId;
     private int? _remianCount;
     private long? _remainTime;
-    private readonly global::System.Collections.Generic.List<global::TagSkillRecord> _syncDatas = new global::System.Collections.Generic.List<global::TagSkillRecord>();
+    private readonly global::System.Collections.Generic.List<global::SyncSkill.TagSkillRecord> _syncDatas = new global::System.Collections.Generic.List<global::SyncSkill.TagSkillRecord>();
     private global::ProtoBuf.IExtension extensionObject;
     public MsgSyncSkillResponse() {}
 
@@ -73,7 +73,7 @@ namespace SyncSkill
     /// empty list writes nothing.
     /// </summary>
     [global::ProtoBuf.ProtoMember(4, Name=@"syncDatas", DataFormat = global::ProtoBuf.DataFormat.Default)]
-    public global::System.Collections.Generic.List<global::TagSkillRecord> syncDatas
+    public global::System.Collections.Generic.List<global::SyncSkill.TagSkillRecord> syncDatas
     {
       get { return _syncDatas; }
     }

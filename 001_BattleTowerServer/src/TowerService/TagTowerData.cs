@@ -215,7 +215,7 @@ namespace TowerService {
     /// Gives protobuf-net access to the unknown-field store. It is created lazily only when
     /// createIfMissing is true.
     /// </summary>
-    private pb::IExtension pb::IExtensible.GetExtensionObject(bool createIfMissing)
+    pb::IExtension pb::IExtensible.GetExtensionObject(bool createIfMissing)
       { return pb::Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
   }
 
@@ -242,7 +242,7 @@ namespace TowerService {
       get { return _count; }
       set { _count = value; }
     }
-    private pb::IExtension pb::IExtensible.GetExtensionObject(bool createIfMissing)
+    pb::IExtension pb::IExtensible.GetExtensionObject(bool createIfMissing)
       { return pb::Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
 
   }
@@ -262,7 +262,7 @@ namespace TowerService {
       get { return _rewardInfoList; }
     }
   
-    private pb::IExtension pb::IExtensible.GetExtensionObject(bool createIfMissing)
+    pb::IExtension pb::IExtensible.GetExtensionObject(bool createIfMissing)
       { return pb::Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
 
   }
@@ -365,7 +365,7 @@ namespace TowerService {
     }
     private bool ShouldSerializemagicPercent() { return magicPercentSpecified; }
     private void ResetmagicPercent() { magicPercentSpecified = false; }
-    private pb::IExtension pb::IExtensible.GetExtensionObject(bool createIfMissing)
+    pb::IExtension pb::IExtensible.GetExtensionObject(bool createIfMissing)
       { return pb::Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
   }
 
@@ -504,7 +504,7 @@ namespace TowerService {
       get { return _sweepRspMsg; }
       set { _sweepRspMsg = value; }
     }
-    private pb::IExtension pb::IExtensible.GetExtensionObject(bool createIfMissing)
+    pb::IExtension pb::IExtensible.GetExtensionObject(bool createIfMissing)
       { return pb::Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
   }
 

@@ -132,7 +132,7 @@ namespace UnendingWar {
     /// <summary>
     /// Unknown fields received in this message are kept and re-emitted. They are not dropped.
     /// </summary>
-    private pb::IExtension pb::IExtensible.GetExtensionObject(bool createIfMissing)
+    pb::IExtension pb::IExtensible.GetExtensionObject(bool createIfMissing)
       { return pb::Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
 
   }

@@ -1,5 +1,4 @@
 using System;
-using Pathfinding.Serialization.JsonFx;
 using ProtoBuf;
 
 namespace WorldBoss

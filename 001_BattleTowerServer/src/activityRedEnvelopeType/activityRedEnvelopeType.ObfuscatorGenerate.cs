@@ -12,7 +12,9 @@ namespace activityRedEnvelopeType
     {
             
       [global::ProtoBuf.ProtoEnum(Name=@"TAKE_GIFT", Value=1)]
-      TAKE_GIFT = 1
+      TAKE_GIFT = 1,
+      [global::ProtoBuf.ProtoEnum(Name=@"COMM_REQ", Value=2)]
+      COMM_REQ = 2,
     }
     
 }

@@ -15,7 +15,11 @@ namespace activityVitalityType
       TAKE_GIFT = 1,
             
       [global::ProtoBuf.ProtoEnum(Name=@"OPEN_BOX", Value=2)]
-      OPEN_BOX = 2
+      OPEN_BOX = 2,
+      [global::ProtoBuf.ProtoEnum(Name=@"REQ_GAIN", Value=3)]
+      REQ_GAIN = 3,
+      [global::ProtoBuf.ProtoEnum(Name=@"REQ_OPENBOX", Value=4)]
+      REQ_OPENBOX = 4,
     }
     
 }

@@ -33,7 +33,15 @@ namespace chargeProto
       SendFriendMonthCard = 6,
             
       [global::ProtoBuf.ProtoEnum(Name=@"GetChargeCfg", Value=7)]
-      GetChargeCfg = 7
+      GetChargeCfg = 7,
+      [global::ProtoBuf.ProtoEnum(Name=@"COLLECT_VIP_LEVEL_GIFTS", Value=8)]
+      COLLECT_VIP_LEVEL_GIFTS = 8,
+      [global::ProtoBuf.ProtoEnum(Name=@"GET_ALL_CONFIG", Value=9)]
+      GET_ALL_CONFIG = 9,
+      [global::ProtoBuf.ProtoEnum(Name=@"GET_MOUNTTH_CARD_FRIEND_BOOST", Value=10)]
+      GET_MOUNTTH_CARD_FRIEND_BOOST = 10,
+      [global::ProtoBuf.ProtoEnum(Name=@"GainFirstRewardReq", Value=11)]
+      GainFirstRewardReq = 11,
     }
     
 }

@@ -1,7 +1,5 @@
 using System;
 using System.Collections.Generic;
-using com.game.vo;
-using Equip.service;
 using ProtoBuf;
 
 namespace fixEquip

@@ -14,7 +14,11 @@ namespace fortuneCatType
       GET_GOLD = 1,
             
       [global::ProtoBuf.ProtoEnum(Name=@"VIEW_OTHER_PLAYER", Value=2)]
-      VIEW_OTHER_PLAYER = 2
+      VIEW_OTHER_PLAYER = 2,
+      [global::ProtoBuf.ProtoEnum(Name=@"ActivityGetRecord", Value=3)]
+      ActivityGetRecord = 3,
+      [global::ProtoBuf.ProtoEnum(Name=@"ActivityRollMoney", Value=4)]
+      ActivityRollMoney = 4,
     }
     
 }

@@ -17,7 +17,21 @@ namespace groupSecret
       LEFT = 2,
             
       [global::ProtoBuf.ProtoEnum(Name=@"RIGHT", Value=3)]
-      RIGHT = 3
+      RIGHT = 3,
+      [global::ProtoBuf.ProtoEnum(Name=@"INVALID", Value=4)]
+      INVALID = 4,
+      [global::ProtoBuf.ProtoEnum(Name=@"_left", Value=5)]
+      _left = 5,
+      [global::ProtoBuf.ProtoEnum(Name=@"_mid", Value=6)]
+      _mid = 6,
+      [global::ProtoBuf.ProtoEnum(Name=@"_right", Value=7)]
+      _right = 7,
+      [global::ProtoBuf.ProtoEnum(Name=@"left", Value=8)]
+      left = 8,
+      [global::ProtoBuf.ProtoEnum(Name=@"middle", Value=9)]
+      middle = 9,
+      [global::ProtoBuf.ProtoEnum(Name=@"right", Value=10)]
+      right = 10,
     }
     
     /// <summary>
@@ -38,7 +52,17 @@ namespace groupSecret
       ATTACK_ENEMY_END = 3,
             
       [global::ProtoBuf.ProtoEnum(Name=@"GET_REWARD", Value=4)]
-      GET_REWARD = 4
+      GET_REWARD = 4,
+      [global::ProtoBuf.ProtoEnum(Name=@"FindEnemy", Value=5)]
+      FindEnemy = 5,
+      [global::ProtoBuf.ProtoEnum(Name=@"GainedReward", Value=6)]
+      GainedReward = 6,
+      [global::ProtoBuf.ProtoEnum(Name=@"MatchEnd", Value=7)]
+      MatchEnd = 7,
+      [global::ProtoBuf.ProtoEnum(Name=@"MatchStart", Value=8)]
+      MatchStart = 8,
+      [global::ProtoBuf.ProtoEnum(Name=@"_match", Value=9)]
+      _match = 9,
     }
     
     /// <summary>
@@ -97,7 +121,25 @@ namespace groupSecret
       JOIN_SECRET_DEFEND = 8,
             
       [global::ProtoBuf.ProtoEnum(Name=@"GET_INVITE_SECRET_INFO", Value=9)]
-      GET_INVITE_SECRET_INFO = 9
+      GET_INVITE_SECRET_INFO = 9,
+      [global::ProtoBuf.ProtoEnum(Name=@"BuyKey", Value=10)]
+      BuyKey = 10,
+      [global::ProtoBuf.ProtoEnum(Name=@"ChangeDefendTeamHeros", Value=11)]
+      ChangeDefendTeamHeros = 11,
+      [global::ProtoBuf.ProtoEnum(Name=@"GET_DEFEND_RECORD_REWARD", Value=12)]
+      GET_DEFEND_RECORD_REWARD = 12,
+      [global::ProtoBuf.ProtoEnum(Name=@"GainReward", Value=13)]
+      GainReward = 13,
+      [global::ProtoBuf.ProtoEnum(Name=@"GetSecretList", Value=14)]
+      GetSecretList = 14,
+      [global::ProtoBuf.ProtoEnum(Name=@"RT_INVITE_GROUP_MEMBER", Value=15)]
+      RT_INVITE_GROUP_MEMBER = 15,
+      [global::ProtoBuf.ProtoEnum(Name=@"_load", Value=16)]
+      _load = 16,
+      [global::ProtoBuf.ProtoEnum(Name=@"join", Value=17)]
+      join = 17,
+      [global::ProtoBuf.ProtoEnum(Name=@"requestJoin", Value=18)]
+      requestJoin = 18,
     }
     
 }

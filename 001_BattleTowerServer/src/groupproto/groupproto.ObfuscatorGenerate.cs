@@ -35,7 +35,19 @@ namespace groupproto
       OFFICEHOLDER = 3,
             
       [global::ProtoBuf.ProtoEnum(Name=@"MEMBER", Value=4)]
-      MEMBER = 4
+      MEMBER = 4,
+      [global::ProtoBuf.ProtoEnum(Name=@"AssistantLeader", Value=5)]
+      AssistantLeader = 5,
+      [global::ProtoBuf.ProtoEnum(Name=@"GP_ASSIST_LEADER", Value=6)]
+      GP_ASSIST_LEADER = 6,
+      [global::ProtoBuf.ProtoEnum(Name=@"GP_DEPUTY_SUB_LEADER", Value=7)]
+      GP_DEPUTY_SUB_LEADER = 7,
+      [global::ProtoBuf.ProtoEnum(Name=@"GP_LEADER", Value=8)]
+      GP_LEADER = 8,
+      [global::ProtoBuf.ProtoEnum(Name=@"GP_SUB_LEADER", Value=9)]
+      GP_SUB_LEADER = 9,
+      [global::ProtoBuf.ProtoEnum(Name=@"Leader", Value=10)]
+      Leader = 10,
     }
     
     /// <summary>
@@ -49,7 +61,11 @@ namespace groupproto
       RANK_RECOMMENT = 1,
             
       [global::ProtoBuf.ProtoEnum(Name=@"RANDOM_RECOMMENT", Value=2)]
-      RANDOM_RECOMMENT = 2
+      RANDOM_RECOMMENT = 2,
+      [global::ProtoBuf.ProtoEnum(Name=@"HOT", Value=3)]
+      HOT = 3,
+      [global::ProtoBuf.ProtoEnum(Name=@"RANK", Value=4)]
+      RANK = 4,
     }
     
     /// <summary>

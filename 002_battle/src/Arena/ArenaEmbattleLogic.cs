@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using GameFramework;
 using ProtoTable;
-using Protocol;
 using Phantom;
 using DataConverter;
 using MobaMessage;

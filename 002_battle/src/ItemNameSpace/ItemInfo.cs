@@ -1,5 +1,4 @@
 using ItemBag;
-using Protocol;
 
 namespace ItemNameSpace
 {

@@ -852,7 +852,7 @@ namespace PeakArena {
                     return;
                 }
 
-                if (GameData.MainRole.Career == Protocol.eRoleCareer.RC_None) {
+                if (GameData.MainRole.Career == eCareerType.None) {
                     UIMsgBox.Show(ICfgHelper<CodeChineseHelper, CodeChineseCfg>.instance.GetCfg("699").Text);
                     return;
                 }

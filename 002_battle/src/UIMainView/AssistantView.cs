@@ -1,6 +1,5 @@
 using System;
 using GameFramework;
-using Protocol;
 using UIEventHandle;
 using NSFightSystem;
 using DataSource;

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using Protocol;
 using GameFramework;
 using ProtoBuf;
 using UIEventSystem;

@@ -1,0 +1,7 @@
+namespace ArenaService
+{
+  [global::ProtoBuf.ProtoContract(Name=@"eArenaMsgType")]
+  public enum eArenaMsgType
+  {
+  }
+}

@@ -1,0 +1,7 @@
+namespace BattleCommon
+{
+  [global::ProtoBuf.ProtoContract(Name=@"eSkillAttackType")]
+  public enum eSkillAttackType
+  {
+  }
+}

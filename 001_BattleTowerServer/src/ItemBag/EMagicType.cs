@@ -1,0 +1,7 @@
+namespace ItemBag
+{
+  [global::ProtoBuf.ProtoContract(Name=@"EMagicType")]
+  public enum EMagicType
+  {
+  }
+}
