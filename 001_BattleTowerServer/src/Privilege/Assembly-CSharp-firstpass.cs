@@ -942,7 +942,17 @@ namespace Task
 		[global::ProtoBuf.ProtoEnum(Name="TYPE_ERROR", Value=4)]
 		TYPE_ERROR = 4,
 		[global::ProtoBuf.ProtoEnum(Name="LEVEL_LIMIT", Value=5)]
-		LEVEL_LIMIT = 5
+		LEVEL_LIMIT = 5,
+		[global::ProtoBuf.ProtoEnum(Name=@"OKRT_NOT_ENOUGH_DAILYEVENT", Value=6)]
+		OKRT_NOT_ENOUGH_DAILYEVENT = 6,
+		[global::ProtoBuf.ProtoEnum(Name=@"OKRT_NOT_ENOUGH_INGAMEQUEST", Value=7)]
+		OKRT_NOT_ENOUGH_INGAMEQUEST = 7,
+		[global::ProtoBuf.ProtoEnum(Name=@"OKRT_NOT_ENOUGH_WJPQUEST", Value=8)]
+		OKRT_NOT_ENOUGH_WJPQUEST = 8,
+		[global::ProtoBuf.ProtoEnum(Name=@"OKRT_NO_IN_ONE_KEY_TIME", Value=9)]
+		OKRT_NO_IN_ONE_KEY_TIME = 9,
+		[global::ProtoBuf.ProtoEnum(Name=@"OKRT_SUCCESS", Value=10)]
+		OKRT_SUCCESS = 10,
 	}
 }
 namespace Task

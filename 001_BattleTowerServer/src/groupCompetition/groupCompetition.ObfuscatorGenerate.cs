@@ -297,6 +297,12 @@ namespace groupCompetition
       RT_SUCC = 7,
       [global::ProtoBuf.ProtoEnum(Name=@"SUCC", Value=8)]
       SUCC = 8,
+      [global::ProtoBuf.ProtoEnum(Name=@"GC_SUCCESS", Value=9)]
+      GC_SUCCESS = 9,
+      [global::ProtoBuf.ProtoEnum(Name=@"Success", Value=10)]
+      Success = 10,
+      [global::ProtoBuf.ProtoEnum(Name=@"_E_GC_SUCCESS", Value=11)]
+      _E_GC_SUCCESS = 11,
     }
     
     /// <summary>

@@ -5,6 +5,30 @@ namespace groupSecret
   {
     public ChangeDefendTeamReqMsg() {}
 
+    private string _id;
+    [global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"id", DataFormat = global::ProtoBuf.DataFormat.Default)]
+    public string id
+    {
+      get { return _id ?? ""; }
+      set { _id = value; }
+    }
+    [global::System.Xml.Serialization.XmlIgnore]
+    [global::System.ComponentModel.Browsable(false)]
+    public bool idSpecified
+    {
+      get { return _id != null; }
+      set { if (value == (_id == null)) _id = value ? this.id : (string)null; }
+    }
+    private bool ShouldSerializeid() { return idSpecified; }
+    private void Resetid() { idSpecified = false; }
+
+    private readonly global::System.Collections.Generic.List<BattleCommon.BattleHeroPosition> _teamHeroId = new global::System.Collections.Generic.List<BattleCommon.BattleHeroPosition>();
+    [global::ProtoBuf.ProtoMember(2, Name=@"teamHeroId", DataFormat = global::ProtoBuf.DataFormat.Default)]
+    public global::System.Collections.Generic.List<BattleCommon.BattleHeroPosition> teamHeroId
+    {
+      get { return _teamHeroId; }
+    }
+
     private global::ProtoBuf.IExtension extensionObject;
     global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
       { return global::ProtoBuf.Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
