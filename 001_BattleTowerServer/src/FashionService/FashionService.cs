@@ -190,7 +190,7 @@ namespace FashionService
   /// The four ids are wire fields; gender and career are local only.
   /// </summary>
   [global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"FashionUsed")]
-  public partial class FashionUsed : global::ProtoBuf.IExtensible
+  public class FashionUsed : global::ProtoBuf.IExtensible
   {
   public FashionUsed()
   {}
