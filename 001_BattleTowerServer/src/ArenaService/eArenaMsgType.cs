@@ -3,5 +3,7 @@ namespace ArenaService
   [global::ProtoBuf.ProtoContract(Name=@"eArenaMsgType")]
   public enum eArenaMsgType
   {
+    [global::ProtoBuf.ProtoEnum(Name=@"Cmd_Arena", Value=1)]
+    Cmd_Arena = 1,
   }
 }
