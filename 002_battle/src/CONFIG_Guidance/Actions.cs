@@ -639,7 +639,7 @@ namespace CONFIG_Guidance {
 			}
 			foreach (var item in clickables) {
 				// ViewID.None entries never count as a match.
-				if (item == ViewID.None)
+				if (item == ViewID.Invaild)
 					continue;
 				if (item == vid.Value)
 					return true;

@@ -312,7 +312,7 @@ namespace CONFIG_Notifications
         private bool ParseTime()
         {
             // Only rows of the time type become alarms; all others are marked not valid.
-            if (notifyType != NotificationType.时间)
+            if (notifyType != NotificationType.Client)
             {
                 return false;
             }

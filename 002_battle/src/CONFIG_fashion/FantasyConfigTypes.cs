@@ -415,7 +415,7 @@ namespace CONFIG_fashion
 		{
 			var enumerator = Get(some =>{
 				var value = some.Value;
-				if(value.viewId == ViewID.Zero || value.viewId == vid)
+				if(value.viewId == ViewID.Invaild || value.viewId == vid)
 				{
 					if(value.petID == 0)
 						return true;

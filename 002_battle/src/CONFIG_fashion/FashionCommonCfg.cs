@@ -392,7 +392,7 @@ namespace CONFIG_fashion
         public string GetMainRoleFashionIcon()
         {
             FashionResCfg resCfg = null;
-            if (fashionType == FashionService.FashionType.WEAPON)
+            if (fashionType == FashionService.FashionType.Suit)
             {
                 resCfg = FashionResCfg.GetCfg(id, NSGameData.GameData.MainRole.Career, NSGameData.GameData.MainRole.Sex);
             }

@@ -4,7 +4,7 @@ namespace Table
 	{
 		public override void ReLoad()
 		{
-			this.LoadByPath(Table.ConfigMgr.instance.m_TeamBattleMonsterCombinationCfg);
+			this.LoadByPath(ConfigMgr.instance.m_TeamBattleMonsterCombinationCfg);
 		}
 		/// <summary>
 		/// Counts the rows whose Id matches, which is the wave count. An unknown id gives 0.

@@ -6,7 +6,7 @@ namespace Table
 	{
 		public override void ReLoad()
 		{
-			this.LoadByPath(Table.ConfigMgr.instance.m_TeamBattleCostCfg);
+			this.LoadByPath(ConfigMgr.instance.m_TeamBattleCostCfg);
 		}
 
         /// <summary>

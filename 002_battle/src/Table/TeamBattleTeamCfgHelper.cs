@@ -7,7 +7,7 @@ namespace Table
 	{
 		public override void ReLoad()
 		{
-			this.LoadByPath(Table.ConfigMgr.instance.m_TeamBattleTeamCfg);
+			this.LoadByPath(ConfigMgr.instance.m_TeamBattleTeamCfg);
 		}
 	}
 }
