@@ -47,7 +47,7 @@ namespace CONFIG_TaoistMagic
     private static Dictionary<int, TaoistConsumeCfg> cfgdict;
     private int[] seqList;
 
-    private static Dictionary<Tuple<int, int>, TaoistConsumeCfg> consumeLevelMap;
+    private static Dictionary<FP.Tuple<int, int>, TaoistConsumeCfg> consumeLevelMap;
     private static Dictionary<int, int> consumeMaxLevelMap;
     static Action dea;
     static Action deb;
@@ -61,12 +61,12 @@ namespace CONFIG_TaoistMagic
         if(dea == null){
         dea = () =>
         {
-            consumeLevelMap = new Dictionary<Tuple<int, int>, TaoistConsumeCfg>(cfgdict.Count);
+            consumeLevelMap = new Dictionary<FP.Tuple<int, int>, TaoistConsumeCfg>(cfgdict.Count);
             consumeMaxLevelMap = new Dictionary<int, int>();
             foreach (var item in cfgdict)
             {
                 var cfg = item.Value;
-                var iTuple = Tuple.Create(cfg.consumeId, cfg.skillLevel);
+                var iTuple = FP.Tuple.Create(cfg.consumeId, cfg.skillLevel);
                 // A repeated (consumeId, skillLevel) pair makes Add throw, and the index build
                 // stops.
                 consumeLevelMap.Add(iTuple, cfg);
@@ -351,7 +351,7 @@ namespace CONFIG_TaoistMagic
         }
         public static TaoistConsumeCfg getCfg(int consumeId, int level)
         {
-            var key = Tuple.Create(consumeId, level);
+            var key = FP.Tuple.Create(consumeId, level);
             TaoistConsumeCfg cfg;
             if (consumeLevelMap.TryGetValue(key, out cfg))
             {
