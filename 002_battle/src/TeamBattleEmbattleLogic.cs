@@ -3,10 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using GameFramework;
 using UnityEngine;
-using Mobage.Unity.Platform.Facebook;
-using Mobage.Unity.Platform.Mobage2;
-using Mobage.Unity.Platform;
-using MobageOAuth;
 using UIEventSystem;
 
 /// <summary>
