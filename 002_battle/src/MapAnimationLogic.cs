@@ -2,9 +2,7 @@ using System.Collections.Generic;
 using UIEventSystem;
 using Main;
 using CopyService;
-using MsgDef;
 using NSGameData;
-using NSGuide;
 using GameFramework;
 
 /// <summary>

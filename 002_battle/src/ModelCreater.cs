@@ -1,10 +1,8 @@
 using System;
 using UnityEngine;
 
-using calrivio;
 using FashionService;
 using LuaInterface;
-using Role;
 
 public partial class ModelCreater
 {

@@ -5,7 +5,6 @@ using GameFramework;
 using ICSharpCode.SharpZipLib.Zip;
 using LitJson;
 using MultiTasks;
-using RoleAILib;
 using System;
 using System.Collections.Generic;
 using System.IO;
