@@ -1,11 +1,8 @@
 using System;
 using ItemBag;
 using ItemNameSpace;
-using MsgDef;
-using MsgTypeDef;
 using NSGameData;
 using UIEventSystem;
-using SgHero;
 using GameFramework;
 
 

@@ -1,10 +1,7 @@
 using ItemBag;
 using ItemNameSpace;
-using MsgDef;
-using MsgTypeDef;
 using NSGameData;
 using UIEventSystem;
-using SgHero;
 using GameFramework;
 
 public class ItemGainLogic

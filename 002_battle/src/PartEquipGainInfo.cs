@@ -1,8 +1,6 @@
 using System;
 using ItemBag;
 using ItemNameSpace;
-using MsgDef;
-using MsgTypeDef;
 using NSGameData;
 using UIEventSystem;
 using UnityEngine;

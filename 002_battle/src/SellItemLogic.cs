@@ -1,7 +1,5 @@
 using ItemBag;
 using ItemNameSpace;
-using MsgDef;
-using MsgTypeDef;
 using NSGameData;
 using UIEventSystem;
 using GameFramework;
