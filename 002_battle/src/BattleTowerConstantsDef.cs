@@ -1,5 +1,4 @@
 using BattleTowerServer;
-using fogs.proto.msg;
 
 /// <summary>
 /// Callback delegates take from zero to five typed arguments, one overload for each argument count.

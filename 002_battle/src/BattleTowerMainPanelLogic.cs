@@ -1,5 +1,4 @@
 using BattleTowerServer;
-using fogs.proto.msg;
 
 public interface BattleTowerMainPanelLogic
 {

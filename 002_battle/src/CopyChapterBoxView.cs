@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Engine.Utility;
 using GameFramework;
 using UnityEngine;
 

@@ -1,6 +1,5 @@
 using GameFramework;
 using NSGameData;
-using Utility;
 
 /// <summary>
 /// Opens the small reward panel, whose button summons or upgrades the target hero, based on the

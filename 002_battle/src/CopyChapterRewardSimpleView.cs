@@ -1,8 +1,6 @@
 using UnityEngine;
 using System;
 using GameFramework;
-using Utility;
-using Engine.Utility;
 
 /// <summary>
 /// Panel with an animated progress bar and a light moving along a Bezier curve, each with a looping

@@ -1,4 +1,3 @@
-using CheckItProtocol;
 using GameFramework;
 using NSGameData;
 using System;

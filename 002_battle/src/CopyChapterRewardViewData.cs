@@ -1,6 +1,5 @@
 using System;
 
-using CheckItProtocol;
 using NSGameData;
 using System.Collections.Generic;
 using UnityEngine;

@@ -1,9 +1,6 @@
-using CheckItProtocol;
-using res;
 using System.Collections.Generic;
 using UIEventSystem;
 using UnityEngine;
-using CheckIt;
 using FRP;
 using NSGameData;
 

@@ -8,7 +8,6 @@ using LuaInterface;
 using Battle;
 using BattleServer;
 using CONFIG_chineseString;
-using StandardTable;
 /// <summary>
 /// 副本章节详情
 /// </summary>

@@ -6,8 +6,6 @@ using UIEventSystem;
 using NSGameData;
 using battle;
 using LitJson;
-using BEMETA;
-using DataCacheOpt;
 
 /// <summary>
 /// Each static entry point hands off to a Lua override when one is registered and otherwise runs

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using GameFramework;
 using UnityEngine;
-using MsgDef;
 using NSGameData;
 using groupCompetition;
 

@@ -1,15 +1,8 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using GameData;
-using GComponent;
 using GameFramework;
-using ManagerDefine;
 using UIEventSystem;
-using common;
-using ctm;
-using GComponent.Net.Battle;
-using ccMessageDefine;
 using groupCompetition;
 
 //组队匹配

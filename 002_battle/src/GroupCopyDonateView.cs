@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using GameFramework;
 using UnityEngine;
-using NetMsg;
 using System;
 using NSGameData;
 

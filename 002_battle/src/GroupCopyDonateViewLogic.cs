@@ -1,7 +1,6 @@
 using GameFramework;
 using System;
 using GroupCopyCmd;
-using NetMsg;
 using NSGameData;
 
 /// <summary>

@@ -1,6 +1,5 @@
 using GameFramework;
 using UnityEngine;
-using NetMsg;
 
 /// <summary>
 /// Draws one raid stage icon from its config, its level record and its progress record.

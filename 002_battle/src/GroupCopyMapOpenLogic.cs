@@ -1,6 +1,4 @@
 using UnityEngine;
-using Cross;
-using GFDefine;
 using System;
 using GroupCopyAdmin;
 

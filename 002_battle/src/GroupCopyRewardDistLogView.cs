@@ -1,8 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using GFCartoon;
-using Cross;
-using GFDefine;
 using GameFramework;
 using System;
 

@@ -1,8 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
-using Cross;
 using System;
-using GFDefine;
 using GameFramework;
 using GroupCopyAdmin;
 

@@ -1,7 +1,4 @@
 using UnityEngine;
-using GFCartoon;
-using Cross;
-using GFDefine;
 using GameFramework;
 using System;
 

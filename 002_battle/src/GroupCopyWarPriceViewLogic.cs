@@ -1,7 +1,6 @@
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using NewResourceSolution;
 using UnityEngine.EventSystems;
 using System;
 

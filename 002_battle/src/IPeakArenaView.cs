@@ -1,12 +1,6 @@
 using System;
 using UnityEngine;
 using FRP;
-using WelrovoEngine.Events;
-using Common.ServerConfig;
-using Common.Structs.ProtoBuf;
-using Common.Base;
-using Common.Data;
-using Common.Utils;
 
 /// <summary>
 /// Main peak arena window.

@@ -1,4 +1,3 @@
-using MsgDef;
 using System;
 using System.Collections.Generic;
 using UnityEngine;

@@ -1,6 +1,5 @@
 using System;
 
-using GroupCopy.Common;
 
 /// <summary>
 /// Request helpers for the guild dungeon command; init registers the sync handlers for its record

@@ -1,5 +1,4 @@
 using System;
-using U3D_Render.Mvc.View;
 
 /// <summary>
 /// Client side of the praise command: it both reads a player's praise count and sends a praise, and

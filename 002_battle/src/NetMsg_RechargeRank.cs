@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using GameFramework;
 using LitJson;
 using NSGameData;
-using SDK;
 using UnityEngine;
 
 public class NetMsg_RechargeRank

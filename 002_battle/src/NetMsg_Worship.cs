@@ -1,8 +1,6 @@
-using Protocol;
 using System;
 using UnityEngine;
 using System.Collections.Generic;
-using MessageUtil;
 
 /// <summary>
 /// Client side of the homage messages: pushes for GET_WORSHIP_COMMAND and replies to SendWroshipMsg

@@ -1,8 +1,6 @@
 using UnityEngine;
 using GameFramework;
 using System.Collections.Generic;
-using CONFIG_item;
-using CONFIG;
 using System;
 
 public class PeakArenaScoreRewardLogic

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using Carriage;
 using UnityEngine;
 
 public class PeakArenaScoreRewardView : GameFramework.UIBaseView

@@ -3,11 +3,6 @@ using System;
 
 using FP;
 using FRP;
-using FRP.Compatibility;
-using FRP.EventInput;
-using FRP.Logic;
-using FRP.Logic.Handlers;
-using FRP.Logic.Services;
 
 using NSGameData;
 

@@ -1,6 +1,5 @@
 using NSGameData;
 using System.Collections.Generic;
-using GameUtility;
 
 /// <summary>
 /// Drives the boss detail window. Rewards come from config on open. Battle reports are fetched on

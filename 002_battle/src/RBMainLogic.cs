@@ -2,9 +2,7 @@ using System.Collections.Generic;
 
 using UnityEngine;
 using UnityEngine.UI;
-using ClientBase;
 using GameFramework;
-using GameUI;
 public class RBMainLogic
 {
     /// <summary>

@@ -1,7 +1,6 @@
 using System;
 using UnityEngine;
 using GameFramework;
-using GameUI;
 
 public class RBMainView : UIBaseView
 {

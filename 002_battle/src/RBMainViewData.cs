@@ -1,9 +1,7 @@
 using System;
 using UnityEngine;
 using GameFramework;
-using GameUI;
 using System.Collections.Generic;
-using ClientBase;
 
 /// <summary>
 /// View data for the main boss list. The challenge counts are read live from RBModuleFindBossData,

@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
 using GameFramework;
-using ClientBase;
 
 /// <summary>
 /// Shared singleton holding the boss chosen for the next fight and the heroes sent into it.

@@ -2,7 +2,6 @@ using System;
 using UnityEngine;
 using GameFramework;
 using System.Collections.Generic;
-using GameUI;
 public class RBInviteFriendDetatilInfo
 {
     public FriendService.FriendInfo friendInfo;

@@ -1,8 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
-using ClientBase;
 using GameFramework;
-using GameUI;
 /// <summary>
 /// Opens the rules popup, filled with the rule text from the string config.
 /// </summary>

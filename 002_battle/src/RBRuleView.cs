@@ -1,7 +1,6 @@
 using System;
 using UnityEngine;
 using GameFramework;
-using GameUI;
 
 /// <summary>
 /// Popup showing the random boss rules text.

@@ -1,8 +1,6 @@
 using System.Collections.Generic;
-using Data;
 using GameFramework;
 using UnityEngine;
-using UnityTimer;
 
 /// <summary>
 /// View for one stage node on the chapter map; Init must succeed before any other member is used,

@@ -1,5 +1,4 @@
 using UnityEngine;
-using table;
 
 /// <summary>
 /// Sweep buttons for a stage, spending sweep tickets or, when tickets run out and VIP is at least

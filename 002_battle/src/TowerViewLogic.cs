@@ -1,10 +1,7 @@
 using UnityEngine;
 using GameFramework;
-using UMA;
 using NSGameData;
 using TowerService;
-using NSFBReward;
-using Role;
 
 public class TowerViewLogic
 {

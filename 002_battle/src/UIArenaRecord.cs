@@ -1,11 +1,8 @@
 using System;
 using System.Collections.Generic;
 using ArenaService;
-using CONFIG;
 using FashionService;
 using GameFramework;
-using Role;
-using Support;
 using UnityEngine;
 
 /// <summary>

@@ -1,6 +1,4 @@
 using System.Collections.Generic;
-using CONFIG;
-using Bag;
 using GameFramework;
 using UnityEngine;
 

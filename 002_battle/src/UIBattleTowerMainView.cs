@@ -2,8 +2,6 @@ using System;
 using FRP;
 using GameFramework;
 using UnityEngine;
-using Module;
-using ArpgHotfixProtocol;
 
 /// <summary>
 /// Main tower screen: friend progress, best floor against floor count, resets left, auto-clear

@@ -1,7 +1,6 @@
 using FRP;
 using GameFramework;
 using UnityEngine;
-using Module;
 
 /// <summary>
 /// Popup listing other players' strategies, filled from the strategy-list message.

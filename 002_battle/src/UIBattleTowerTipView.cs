@@ -1,6 +1,5 @@
 using GameFramework;
 using UnityEngine;
-using UILib;
 using FRP;
 using BattleTower;
 

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using UnityMessage;
 
 /// <summary>
 /// Chapter-clear flow: opens the clear screen with the cleared chapter's name and rewards, or hands

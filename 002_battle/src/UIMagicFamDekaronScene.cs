@@ -1,6 +1,4 @@
 using UnityEngine;
-using SGameCharacter;
-using SG;
 using System.Collections.Generic;
 
 public class UIMagicFamDekaronScene

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using GameFramework;
-using Data;
 using magicSecret;
 
 public class UIMagicFamIntegralRewardLogic

@@ -1,10 +1,6 @@
 using UnityEngine;
 using System;
 using System.Collections.Generic;
-using EMagicDungeon;
-using MagicDungeon;
-using LevelConfig;
-using TABLE;
 
 //积分奖励的前端数据
 public class UIMagicFamIntegralRewardViewData

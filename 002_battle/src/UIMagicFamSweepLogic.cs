@@ -1,13 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using TABLE;
-using EMagicDungeon;
-using LevelConfig;
-using Util;
-using UIDefine;
-using MagicDungeon;
-using LZ4s;
-using MagicDungeon.ModelData;
 
 //扫荡奖励的Logic
 public class UIMagicFamSweepLogic

@@ -2,7 +2,6 @@ using UnityEngine;
 using System;
 using System.Collections.Generic;
 using GameFramework;
-using CodeChinese;
 
 
 //扫荡奖励的View

@@ -1,19 +1,9 @@
 using UnityEngine;
 using System.Collections.Generic;
 using magicSecret;
-using TABLE;
-using ModelSys;
-using EMagicDungeon;
 using battle;
-using HurtInfoLib;
 using UIEventSystem;
-using LevelConfig;
-using LevelAJKJLib;
-using Util;
-using NpcShopLib;
 using GameFramework;
-using OpenLevelLimitLib;
-using MagicDungeon.ModelData;
 
 //胜利小界面的Logic
 public class UIMagicFamWinLogic

@@ -2,11 +2,7 @@ using UnityEngine;
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using ModelAnimationLib;
 using GameFramework;
-using CodeChinese;
-using SoundDefine;
-using UI_define.SoundDataDefine;
 
 
 //胜利小界面的View

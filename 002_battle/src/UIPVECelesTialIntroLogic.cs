@@ -1,7 +1,5 @@
 using UnityEngine;
 using GameFramework;
-using table;
-using UI.Dup;
 
 /// <summary>
 /// Static entry points for the stage intro popup; keeps the open view so sweep results can refresh

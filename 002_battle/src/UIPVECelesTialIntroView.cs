@@ -1,8 +1,6 @@
 using UnityEngine;
-using table;
 using GameFramework;
 using System.Collections.Generic;
-using Role;
 
 /// <summary>
 /// Intro popup listing first-clear rewards, recommended heroes, the boss, and the sweep panel when

@@ -2,8 +2,6 @@ using UnityEngine;
 using System;
 using GameFramework;
 using System.Collections.Generic;
-using Account;
-using Role;
 
 /// <summary>
 /// Trial screen with five difficulty cards in a ring and two variant cards; the selected card slot

@@ -2,12 +2,6 @@ using UnityEngine;
 using System;
 using GameFramework;
 using System.Collections.Generic;
-using NSPVP;
-using NSDefine;
-using NUInput;
-using Skill;
-using Account;
-using Role;
 using Privilege;
 
 /// <summary>

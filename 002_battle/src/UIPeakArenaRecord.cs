@@ -3,7 +3,6 @@ using NSGameData;
 using PeakArenaService;
 using System.Collections.Generic;
 using UnityEngine;
-using Util;
 
 /// <summary>
 /// Fight history list; every open rebuilds all rows from the given records.

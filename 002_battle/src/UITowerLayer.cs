@@ -2,8 +2,6 @@ using UnityEngine;
 using System.Collections.Generic;
 
 using GameFramework;
-using GameData;
-using MVCFramework;
 
 /// <summary>
 /// Tower map: shows floor markers, the current marker, moving cloud effects, and caps how far the

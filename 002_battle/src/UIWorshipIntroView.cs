@@ -1,7 +1,6 @@
 using System;
 using GameFramework;
 using UnityEngine;
-using Protocol;
 
 public class UIWorshipIntroView : UIBaseView
 {

@@ -1,6 +1,5 @@
 using UnityEngine;
 using GameFramework;
-using Protocol;
 using WorshipService;
 
 public static class UIWorshipMainList

@@ -1,7 +1,6 @@
 using System;
 using GameFramework;
 using UnityEngine;
-using Cross;
 using WorshipService;
 
 /// <summary>

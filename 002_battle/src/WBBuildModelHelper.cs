@@ -1,4 +1,3 @@
-using Games.GlobeDefine;
 using GameFramework;
 using LuaInterface;
 using WorldBoss;
