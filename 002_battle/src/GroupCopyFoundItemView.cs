@@ -2,10 +2,8 @@ using System;
 using System.Collections.Generic;
 using GameFramework;
 using UnityEngine;
-using UIWidgets;
 using GroupCopyBattle;
 using UnityEngine.UI;
-using ResData;
 
 public class GroupCopyFoundItemView : UIBaseView
 {

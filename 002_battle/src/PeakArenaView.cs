@@ -1,14 +1,8 @@
 using System;
 
-using CodeStage.AntiCheat.ObscuredTypes;
 
 using FP;
 using FRP;
-using FRP.Compatibility;
-using FRP.EventInput;
-using FRP.Logic;
-using FRP.Logic.Handlers;
-using FRP.Logic.Services;
 
 using NSGameData;
 

@@ -1,5 +1,3 @@
-using CSProtocol;
-using NetMsg_Email;
 using UnityEngine;
 
 /// <summary>
