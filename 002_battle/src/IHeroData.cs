@@ -1,6 +1,5 @@
 /// <summary>
-/// A hero as the line-up, head icon and arena screens read it, whether it is the player's own
-/// role data or a hero record from the server.
+/// A hero as the line-up screens read it, whether the player's own or one from the server.
 /// </summary>
 public interface IHeroData
 {
