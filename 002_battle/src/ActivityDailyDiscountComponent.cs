@@ -1,8 +1,6 @@
 using UnityEngine;
 using GameFramework;
-using NSTimeSyncSystem;
 using System;
-using NSActivityModifyDataHolder;
 
 /// <summary>
 /// Discount purchase card showing the item, remaining purchases, original and discounted price and

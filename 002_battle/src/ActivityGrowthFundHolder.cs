@@ -1,6 +1,4 @@
-using DataCenter;
 using DataSyn;
-using NSActivityData;
 using System;
 using System.Collections.Generic;
 

@@ -1,5 +1,3 @@
-using DataCenter;
-using NSActivityData;
 using System.Collections.Generic;
 using UnityEngine;
 

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using UnityEngine;
-using ValleVia;
 
 /// <summary>
 /// 充值返利活动界面view

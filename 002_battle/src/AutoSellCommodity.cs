@@ -1,6 +1,5 @@
 using UnityEngine;
 using NSGameData;
-using NetProto;
 
 
 /// <summary>

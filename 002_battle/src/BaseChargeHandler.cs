@@ -1,4 +1,3 @@
-using Message;
 using System.Collections.Generic;
 using UnityEngine;
 

@@ -1,6 +1,5 @@
 using System;
 using FP;
-using Entertainment;
 using UIEventSystem;
  
 

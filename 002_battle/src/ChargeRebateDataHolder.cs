@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using ValleVia;
 
 /// <summary>
 /// 充值返利活动数据管理类

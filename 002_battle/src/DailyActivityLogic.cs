@@ -1,10 +1,6 @@
 using UnityEngine;
-using UnityTimer;
 using GameFramework;
 using System;
-using NSDailyActivity;
-using ObjectStructure;
-using behaviac;
 
 public class DailyActivityLogic
 {

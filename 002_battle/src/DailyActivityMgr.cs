@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
 using GameFramework;
-using NSDailyActivity;
 using TaskService;
 
 /// <summary>

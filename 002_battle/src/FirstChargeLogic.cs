@@ -1,13 +1,9 @@
 using System;
 using System.Collections.Generic;
-using CommonData;
-using Data;
 using GameFramework;
 using ProtoBuf;
 using UnityEngine;
-using UIEvent;
 using UIEventSystem;
-using ChargeInfoProto;
 using chargeProto;
 using CONFIG_RewardInfoCfg.RewardInfoCfg;
 

@@ -1,7 +1,6 @@
 using System;
 using CONFIG_RewardInfoCfg.RewardInfoCfg;
 using GameFramework;
-using UIEvent;
 using UIEventSystem;
 using UnityEngine;
 

@@ -1,5 +1,4 @@
 using System;
-using Data;
 
 /// <summary>
 /// Derives first-purchase status from the synced ChargeInfo instead of storing it.

@@ -1,5 +1,3 @@
-using Nsg.Lobby.Rpc;
-using Nsg.Lobby.Rpc.Cov;
 using NSGameData;
 using System;
 using UIEventSystem;

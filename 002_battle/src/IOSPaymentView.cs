@@ -1,9 +1,6 @@
 using System;
 using UnityEngine;
 using GameFramework;
-using DataContract;
-using Logic;
-using NSGameDataManager;
 
 public class IOSPaymentView : UIBaseView
 {

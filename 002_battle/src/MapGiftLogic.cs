@@ -3,7 +3,6 @@ using Main;
 using CopyService;
 using CONFIG_RewardInfoCfg;
 using System.Collections.Generic;
-using NSGuide;
 
 /// <summary>
 /// Popup showing the rewards of one star chest (index is 1-based) and letting the player claim it.

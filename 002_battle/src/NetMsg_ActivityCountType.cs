@@ -1,6 +1,5 @@
 using System;
 using activity;
-using MsgDef;
 
 /// <summary>
 /// Registers the sync handlers for several activity data types and sends activity-count requests.

@@ -1,6 +1,5 @@
 using System;
 using activityDailyRecharge;
-using MsgDef;
 
 /// <summary>
 /// Sync registration and requests for the daily-recharge activity.

@@ -1,6 +1,5 @@
 using System;
 using activityDailyDiscountType;
-using MsgDef;
 public class NetMsg_ActivityDailyDiscountType
 {
 

@@ -1,6 +1,5 @@
 using System;
 using activityDailyType;
-using MsgDef;
 
 /// <summary>
 /// Requests for the daily activity. This class registers no sync handler of its own.

@@ -1,6 +1,5 @@
 using System;
 using activityDateType;
-using MsgDef;
 
 /// <summary>
 /// Sync registration and requests for date-based activities.

@@ -1,7 +1,5 @@
 using UnityEngine;
-using MsgDef;
 using DataSyn;
-using activityGeneralType;
 
 public class NetMsg_ActivityGeneral
 {

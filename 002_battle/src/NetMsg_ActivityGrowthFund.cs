@@ -1,4 +1,3 @@
-using activityGrowthFundType;
 using DataSyn;
 using growthFund;
 using MsgDef;

@@ -1,5 +1,3 @@
-using activityRateType;
-using MsgDef;
 
 public class NetMsg_ActivityRateType
 {

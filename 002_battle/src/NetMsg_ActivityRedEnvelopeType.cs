@@ -1,4 +1,3 @@
-using MsgDef;
 
 public class NetMsg_ActivityRedEnvelopeType
 {

@@ -1,6 +1,5 @@
 using System;
 using activityRetrieveType;
-using MsgDef;
 
 public class NetMsg_ActivityRetrieveReward
 {

@@ -1,6 +1,5 @@
 using System;
 using activityTimeCountType;
-using MsgDef;
 
 /// <summary>
 /// Sync registration and requests for time-count activities.

@@ -1,6 +1,5 @@
 using System;
 using activityVitalityType;
-using MsgDef;
 
 /// <summary>
 /// Sync registration and requests for the vitality activity.

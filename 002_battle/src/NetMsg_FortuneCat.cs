@@ -1,10 +1,5 @@
 using UnityEngine;
-using CSProtocol;
-using Protocol;
 using DataSyn;
-using FortuneCat;
-using DataTable;
-using GameDefine;
 
 /// <summary>
 /// Registers only the data-sync handler; no request or push messages are handled here.

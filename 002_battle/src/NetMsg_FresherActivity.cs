@@ -1,11 +1,7 @@
 using UnityEngine;
-using CSProtocol;
 using System;
 using System.Collections.Generic;
-using Protocol;
 using DataSyn;
-using DataTable;
-using GameDefine;
 
 public class NetMsg_FresherActivity
 {

@@ -2,7 +2,6 @@ using System;
 using GameFramework;
 using GambleService;
 using MsgDef;
-using protomsg;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UIEventSystem;

@@ -1,4 +1,3 @@
-using ProtoTable;
 using System;
 using UnityEngine;
 using TargetSell;

@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using Protocol;
 using GameFramework;
 using ProtoCountdown = activityEvilBaoArrive;
 

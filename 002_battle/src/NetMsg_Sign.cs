@@ -1,6 +1,4 @@
-using Protocol;
 using GameFramework;
-using MS.Framework;
 using System;
 using System.Collections.Generic;
 using UnityEngine;

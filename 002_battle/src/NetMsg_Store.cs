@@ -1,7 +1,5 @@
-using Protocol;
 using GameFramework;
 using NSGameData;
-using MS.Framework;
 using System;
 using UnityEngine;
 using UIEventSystem;

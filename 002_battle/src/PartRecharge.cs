@@ -1,6 +1,4 @@
 using System;
-using NSGameDataManager;
-using Logic;
 using UnityEngine;
 using System.Collections.Generic;
 using GameFramework;

@@ -1,4 +1,3 @@
-using Holder;
 
 public class PartVipValue : MySingleton<PartVipValue>
 {

@@ -2,7 +2,6 @@ using UnityEngine;
 using GameFramework;
 using System.Collections.Generic;
 using System;
-using CodeResult;
 
 public class PrecisionMarketMainView : UIBaseView
 {

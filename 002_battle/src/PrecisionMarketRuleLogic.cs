@@ -1,6 +1,5 @@
 using System.Text;
 using GameFramework;
-using CodeResult;
 
 /// <summary>
 /// Opens the rule popup and closes it through the close button.

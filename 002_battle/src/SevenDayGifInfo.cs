@@ -1,5 +1,4 @@
 using UnityEngine;
-using Net;
 using DataSyn;
 
 public class SevenDayGifInfo

@@ -1,5 +1,4 @@
 using UnityEngine;
-using ActivityModify;
 using System.Collections.Generic;
 using activityEvilBaoArrive;
 

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System;
 using DataSyn;
-using LevelTable;
 
 public class ShenGongBaoHolder
 {

@@ -1,12 +1,8 @@
 using UnityEngine;
 using System.Collections.Generic;
 using GameFramework;
-using AppDto;
 using System;
-using CSCommon;
 using NSGameData;
-using NSConfigData;
-using NetGame;
 
 
 /// <summary>
@@ -530,7 +526,7 @@ public class StoreViewLogic
         }
         storeView.SetCurrencyIcon(SpriteUtil.GetSpecialItemImage(store.cfg.showType));
         // The currency corner is hidden for gold, diamond and covenant.
-        bool active = store.cfg.showType != (int)eSpecialItemId.GOLD && store.cfg.showType != (int)eSpecialItemId.Diamond && store.cfg.showType != (int)eSpecialItemId.Covenant;
+        bool active = store.cfg.showType != (int)eSpecialItemId.Coin && store.cfg.showType != (int)eSpecialItemId.Gold && store.cfg.showType != (int)eSpecialItemId.Power;
         storeView.SetCurrencyActive(active);
         storeView.SetCostText(RoleMgr.GetReward((eSpecialItemId)store.cfg.showType).ToString());
         return;
@@ -716,13 +712,13 @@ public class StoreViewLogic
     /// </summary>
     private void OnDrawOneClick()
     {
-        if (drawOneCurrency == (int)eSpecialItemId.GOLD)
+        if (drawOneCurrency == (int)eSpecialItemId.Coin)
         {
             // Only gold is checked locally; other currencies go straight to the server.
             int totlePrice = storeView.GetBuyOneConsume();
             if (totlePrice > 0)
             {
-                if (GameUtil.checkEnoughByType((eSpecialItemId)eSpecialItemId.GOLD, totlePrice))//金币不足
+                if (GameUtil.checkEnoughByType((eSpecialItemId)eSpecialItemId.Coin, totlePrice))//金币不足
                 {
                     return;
                 }
@@ -736,12 +732,12 @@ public class StoreViewLogic
     /// </summary>
     private void OnDrawTenClick()
     {
-        if (drawTenCurrency == (int)eSpecialItemId.GOLD)
+        if (drawTenCurrency == (int)eSpecialItemId.Coin)
         {
             int totlePrice = storeView.GetBuyTenConsume();
             if (totlePrice > 0)
             {
-                if (GameUtil.checkEnoughByType((eSpecialItemId)eSpecialItemId.GOLD, totlePrice))//金币不足
+                if (GameUtil.checkEnoughByType((eSpecialItemId)eSpecialItemId.Coin, totlePrice))//金币不足
                 {
                     return;
                 }

@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
 using NSGameData;
-using NSConfigData;
 using CONFIG_store;
 
 /// <summary>

@@ -1,12 +1,8 @@
 using System;
 using System.Collections.Generic;
 using FP;
-using Newbie;
-using Protocol;
 using GameFramework;
 using Table;
-using ProtoTable;
-using ProtoObject;
 
 using UnityEngine;
 

@@ -1,5 +1,3 @@
-using CfgData;
-using GameData;
 using GameFramework;
 using UnityEngine;
 using Privilege;

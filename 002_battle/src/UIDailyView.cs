@@ -3,7 +3,6 @@ using Task;
 using System.Collections.Generic;
 using TaskService;
 using GameFramework;
-using CommonLib;
 using NetMsg_Task;
 
 /// <summary>

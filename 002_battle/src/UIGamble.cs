@@ -4,7 +4,6 @@ using GameFramework;
 using MultiTasks;
 using UnityEngine;
 
-using Config;
 
 /// <summary>
 /// Draw screen; it builds one front card per draw type and ticks every item once a second.

@@ -1,11 +1,8 @@
 using System.Collections.Generic;
 using FP;
 using FRP;
-using NewbieProtocol;
 using UnityEngine;
 
-using Config;
-using Global;
 
 /// <summary>
 /// Pairs one preview entry with the draw type it was picked for.

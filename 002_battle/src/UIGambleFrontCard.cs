@@ -1,8 +1,6 @@
 using FP;
 using UnityEngine;
 using GameFramework;
-using Config;
-using NewbieProtocol;
 
 
 

@@ -2,8 +2,6 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 using GameFramework;
-using EventSystems.FreshEvents;
-using MyUtility.ValueType;
 using CONFIG_chineseString;
 using CONFIG_role;
 

@@ -2,7 +2,6 @@ using GameFramework;
 using UnityEngine;
 using System;
 using System.Collections.Generic;
-using GameData;
 using Privilege;
 
 public class UIGoldpointView : UIBaseView

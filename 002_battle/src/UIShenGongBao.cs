@@ -1,6 +1,5 @@
 using UnityEngine;
 
-using king_proto;
 
 #region Messages
 /// <summary>

@@ -1,6 +1,5 @@
 using GameFramework;
 using UnityEngine;
-using GameData;
 using System.Collections.Generic;
 
 /// <summary>

@@ -1,5 +1,4 @@
 using NSGameData;
-using SOCKET;
 using UnityEngine;
 using System.Collections.Generic;
 using GameFramework;

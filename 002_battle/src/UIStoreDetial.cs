@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using GameFramework;
 using NSGameData;
-using DataSys;
 using UnityEngine;
 
 /// <summary>

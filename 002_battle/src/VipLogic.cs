@@ -1,7 +1,6 @@
 using System;
 using GameFramework;
 using chargeProto;
-using CONFIG;
 using System.Collections.Generic;
 using CONFIG_RewardInfoCfg;
 using System.Linq;

@@ -1,13 +1,8 @@
 using System.Collections;
 using System.Collections.Generic;
-using CONFIG;
 
-using Network;
-using CONFIG.PrivilegeCfg;
 
 using GameFramework;
-using MsgDef;
-using GameProto;
 
 /// <summary>
 /// Lazy singleton, not thread-safe. It is used from the main thread.

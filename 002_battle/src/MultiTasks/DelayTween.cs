@@ -2,8 +2,6 @@ using System;
 
 using UnityEngine;
 
-using GameUtil = DebuggerFacility.GameUtil;
-using GameDebug = DebuggerFacility.GameDebug;
 
 namespace MultiTasks
 {

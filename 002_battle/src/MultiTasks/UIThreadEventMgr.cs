@@ -4,9 +4,6 @@ using System.Collections.Generic;
 using System.Threading;
 using UnityEngine;
 
-using GameDebug = DebuggerFacility.GameDebug;
-using GameDebugExtension = DebuggerFacility.GameDebugExtension;
-using GameUtil = DebuggerFacility.GameUtil;
 
 
 namespace MultiTasks

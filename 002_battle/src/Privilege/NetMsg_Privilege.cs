@@ -1,8 +1,5 @@
 using System;
 using System.Collections.Generic;
-using ProtoTable;
-using GameClient;
-using MotionFramework.Console;
 
 
 namespace Privilege

@@ -92,5 +92,25 @@ namespace Privilege {
             }
             return val;
         }
+
+        /// <summary>
+        /// A privilege value as a count; text that is not a whole number counts as 0.
+        /// </summary>
+        public static int ParseIntValue(this string value) {
+            int result;
+            return int.TryParse(value, out result) ? result : 0;
+        }
+
+        /// <summary>
+        /// A privilege value as a switch: a non-zero number or "true" is on, anything else off.
+        /// </summary>
+        public static bool ParseBoolValue(this string value) {
+            int num;
+            if (int.TryParse(value, out num)) {
+                return num != 0;
+            }
+            bool result;
+            return bool.TryParse(value, out result) && result;
+        }
     }
 }
