@@ -34,7 +34,7 @@ namespace MultiTasks
 				return incanceltriable;
 			}
 
-			internal IEnumerator runTask( IEnumerable<Tuple<Action, YieldInstruction>> tasksInfo)
+			internal IEnumerator runTask( IEnumerable<FP.Tuple<Action, YieldInstruction>> tasksInfo)
             {
                 foreach (var taskInfo in tasksInfo)
                 {
@@ -68,10 +68,10 @@ namespace MultiTasks
 			}
 
 			
-			internal IEnumerable<Tuple<Action, YieldInstruction>> loopTask(Action loopingTask, YieldInstruction runInstruction = null)
+			internal IEnumerable<FP.Tuple<Action, YieldInstruction>> loopTask(Action loopingTask, YieldInstruction runInstruction = null)
 			{
 				while(!isCancel){
-					yield return Tuple.Create(loopingTask, runInstruction);
+					yield return FP.Tuple.Create(loopingTask, runInstruction);
 				}
 			}
 
@@ -80,7 +80,7 @@ namespace MultiTasks
 			}
 
 			//func返回Nothing, 表示结束
-			internal IEnumerable<Tuple<Action, YieldInstruction>> loopTask(Func<Maybe<YieldInstruction> > loopAct)
+			internal IEnumerable<FP.Tuple<Action, YieldInstruction>> loopTask(Func<Maybe<YieldInstruction> > loopAct)
 			{
 				YieldInstruction runInstruction = null;
 				var loopingTask = new Action(
@@ -104,17 +104,17 @@ namespace MultiTasks
 				);
                 while (!isCancel)
                 {
-                    yield return Tuple.Create(loopingTask, runInstruction);
+                    yield return FP.Tuple.Create(loopingTask, runInstruction);
                 }
 			}
 
 			internal IEnumerator runLoopTask(Func<Maybe<YieldInstruction> > loopAct ){
 				return runTask(loopTask(loopAct));
 			}
-			internal IEnumerable<Tuple<Action, YieldInstruction>> convertTasks(ICollection<Action> tasks, YieldInstruction runInstruction = null)
+			internal IEnumerable<FP.Tuple<Action, YieldInstruction>> convertTasks(ICollection<Action> tasks, YieldInstruction runInstruction = null)
 			{
 				foreach(var task in tasks) {
-					yield return Tuple.Create(task, runInstruction);
+					yield return FP.Tuple.Create(task, runInstruction);
 				}
 			}
 
@@ -124,7 +124,7 @@ namespace MultiTasks
 			
 			internal IEnumerator run1Task(Action act, Action<Maybe<System.Exception>> onFinished = null, YieldInstruction runInstruction = null) {
 				Maybe<Exception> exHolder = null;
-				var runVardel = Tuple.Create(new Action(
+				var runVardel = FP.Tuple.Create(new Action(
 					delegate {
 						try{
 							act();
@@ -136,11 +136,11 @@ namespace MultiTasks
 					}),
 				runInstruction);
 
-				Tuple<Action, YieldInstruction> onFinishedVardel = null;
+				FP.Tuple<Action, YieldInstruction> onFinishedVardel = null;
 
 				//如果回调不为null, 则包
 				if(onFinished != null) {
-					onFinishedVardel = Tuple.Create(
+					onFinishedVardel = FP.Tuple.Create(
 						new Action( 
 							delegate {
 								onFinished(exHolder);
@@ -149,7 +149,7 @@ namespace MultiTasks
 
 				// A null onFinished slot is skipped by runTask, so a task without a callback is
 				// just one step.
-				var rt = new Tuple<Action, YieldInstruction>[]{runVardel, onFinishedVardel};
+				var rt = new FP.Tuple<Action, YieldInstruction>[]{runVardel, onFinishedVardel};
 
 				return runTask(rt);
 
