@@ -7,10 +7,10 @@ public interface ITowerStoreView : FRP.ICloseableView
     /// <summary>
     /// Redraws the tower store, including its reset count.
     /// </summary>
-    void UpdateView(TowerStoreData towerStoreData);
+    void UpdateView(StoreData towerStoreData);
     void ChangeCoinAmount(string inputText);
     void ChangeTicketAmount(string inputText);
     void ChangeResetPrice(string inputText);
-    void ResetStoreGoodItems(MagicSecretShopGoodData[] goodDatas);
+    void ResetStoreGoodItems(CommodityData[] goodDatas);
     void RefreshResetCount();
 }
