@@ -3,6 +3,7 @@ using System;
 using NSGameData;
 using System.Collections.Generic;
 using UnityEngine;
+using config;
 
 // 章节结算界面需要的数据类
 public class CopyChapterRewardViewData {

@@ -3,6 +3,7 @@ using System.Collections;
 using System.Collections.Generic;
 using GameFramework;
 using UnityEngine;
+using config;
 public class MainCopyView : UIBaseView
 {
     private Dictionary<string, bool> m_ActiveDictionary = new Dictionary<string, bool>();
