@@ -3,7 +3,6 @@ using FastBuf;
 using FastBufDef;
 using GameFramework;
 using MonoCSFramework.Graphics;
-using Protocol;
 using UnityEngine;
 
 public class SendCardFriendLogic
