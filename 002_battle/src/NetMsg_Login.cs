@@ -104,7 +104,7 @@ public class NetMsg_Login
 
         AccountLogin.AccountLoginRequest request = new AccountLogin.AccountLoginRequest();
         request.loginType = AccountLogin.eAccountLoginType.GET_ZONE_LIST;
-        AccountLogin.AccountInfo AccountInfo = new AccountLogin.AccountInfo();
+        SDKVerify.AccountInfo AccountInfo = new SDKVerify.AccountInfo();
         AccountInfo.accountId = accountId;
         AccountInfo.password = password;
         request.account = AccountInfo;
@@ -142,7 +142,7 @@ public class NetMsg_Login
 
         AccountLogin.AccountLoginRequest request = new AccountLogin.AccountLoginRequest();
         request.loginType = AccountLogin.eAccountLoginType.REFRESH_LAST_ZONE;
-        AccountLogin.AccountInfo AccountInfo = new AccountLogin.AccountInfo();
+        SDKVerify.AccountInfo AccountInfo = new SDKVerify.AccountInfo();
         AccountInfo.accountId = accountId;
         AccountInfo.password = password;
         request.account = AccountInfo;
@@ -422,7 +422,7 @@ public class NetMsg_Login
     {
         AccountLogin.AccountLoginRequest request = new AccountLogin.AccountLoginRequest();
         request.loginType = AccountLogin.eAccountLoginType.LOGIN_BY_USER;
-        AccountLogin.AccountInfo AccountInfo = new AccountLogin.AccountInfo();
+        SDKVerify.AccountInfo AccountInfo = new SDKVerify.AccountInfo();
         AccountInfo.accountId = accountId;
         AccountInfo.password = password;
         AccountInfo.openAccountId = openAccountId;

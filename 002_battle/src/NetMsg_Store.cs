@@ -3,8 +3,7 @@ using NSGameData;
 using System;
 using UnityEngine;
 using UIEventSystem;
-using StoreService = Protocol.Store;
-using MsgDef = Protocol.MsgDef.Command;
+using StoreService = Store;
 
 
 /// <summary>
@@ -22,7 +21,7 @@ public class NetMsg_Store : MonoBehaviour
     {
         // Pushed PLAYER_STORE messages go to OnMsgData. Request replies use their own callbacks
         // and CheckSuccess.
-        MessageMonitor.AddMessageEvent((int)MsgDef.PLAYER_STORE, OnMsgData);
+        MessageMonitor.AddMessageEvent((int)MsgDef.Command.PLAYER_STORE, OnMsgData);
         NetMsg_Data_Syn.AddDataSyn(DataSyn.eSynType.STORE_DATASYN, GameData.Instance.StoreDataSynAction);
         // Touches the instance only to create the store manager early; the local is not used.
         StoreMgr storeMgr = StoreMgr.instance;
@@ -142,7 +141,7 @@ public class NetMsg_Store : MonoBehaviour
             }
         };
 
-        RequestSender.SendMessage<StoreService.StoreRequest, StoreService.StoreResponse>(MsgDef.PLAYER_STORE, request, sucessResponse, failedResponse);
+        RequestSender.SendMessage<StoreService.StoreRequest, StoreService.StoreResponse>(MsgDef.Command.PLAYER_STORE, request, sucessResponse, failedResponse);
     }
 
     /// <summary>
@@ -175,7 +174,7 @@ public class NetMsg_Store : MonoBehaviour
             }
         };
 
-        RequestSender.SendMessage<StoreService.StoreRequest, StoreService.StoreResponse>(MsgDef.PLAYER_STORE, request, sucessResponse, failedResponse);
+        RequestSender.SendMessage<StoreService.StoreRequest, StoreService.StoreResponse>(MsgDef.Command.PLAYER_STORE, request, sucessResponse, failedResponse);
     }
 
     /// <summary>
@@ -205,7 +204,7 @@ public class NetMsg_Store : MonoBehaviour
             }
         };
 
-        RequestSender.SendMessage<StoreService.StoreRequest, StoreService.StoreResponse>(MsgDef.PLAYER_STORE, request, sucessResponse, failedResponse);
+        RequestSender.SendMessage<StoreService.StoreRequest, StoreService.StoreResponse>(MsgDef.Command.PLAYER_STORE, request, sucessResponse, failedResponse);
     }
 
     /// <summary>
@@ -229,7 +228,7 @@ public class NetMsg_Store : MonoBehaviour
             }
         };
 
-        RequestSender.SendMessage<StoreService.StoreRequest, StoreService.StoreResponse>(MsgDef.PLAYER_STORE, request, sucessResponse, failedResponse);
+        RequestSender.SendMessage<StoreService.StoreRequest, StoreService.StoreResponse>(MsgDef.Command.PLAYER_STORE, request, sucessResponse, failedResponse);
     }
 
     /// <summary>
@@ -257,7 +256,7 @@ public class NetMsg_Store : MonoBehaviour
             }
         };
 
-        RequestSender.SendMessage<StoreService.StoreRequest, StoreService.StoreResponse>(MsgDef.PLAYER_STORE, request, sucessResponse, failedResponse);
+        RequestSender.SendMessage<StoreService.StoreRequest, StoreService.StoreResponse>(MsgDef.Command.PLAYER_STORE, request, sucessResponse, failedResponse);
     }
 
     /// <summary>
@@ -281,6 +280,6 @@ public class NetMsg_Store : MonoBehaviour
             }
         };
 
-        RequestSender.SendMessage<StoreService.StoreRequest, StoreService.StoreResponse>(MsgDef.PLAYER_STORE, request, sucessResponse, failedResponse);
+        RequestSender.SendMessage<StoreService.StoreRequest, StoreService.StoreResponse>(MsgDef.Command.PLAYER_STORE, request, sucessResponse, failedResponse);
     }
 }
