@@ -39,6 +39,13 @@ namespace UnityEngine
             public const float PI = 3.14159274f;
         public const float Deg2Rad = PI / 180f;
         public const float Rad2Deg = 180f / PI;
+        public static float Sin(float f) { return (float)Math.Sin(f); }
+        public static float Floor(float f) { return (float)Math.Floor(f); }
+        // 1 for zero too, as in Unity.
+        public static float Sign(float f) { return f >= 0f ? 1f : -1f; }
+        public static float Clamp01(float value) { return value < 0f ? 0f : value > 1f ? 1f : value; }
+        // t is clamped to [0, 1].
+        public static float Lerp(float a, float b, float t) { return a + (b - a) * Clamp01(t); }
         public static float Tan(float f) { return (float)Math.Tan(f); }
         public static float Round(float f) { return (float)Math.Round(f); }
     }
