@@ -5,7 +5,7 @@ using ProtoBuf;
 using UnityEngine;
 using UIEventSystem;
 using chargeProto;
-using CONFIG_RewardInfoCfg.RewardInfoCfg;
+using static CONFIG_RewardInfoCfg.RewardInfoCfg;
 
 public class FirstChargeLogic
 {

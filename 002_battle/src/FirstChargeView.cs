@@ -1,5 +1,5 @@
 using System;
-using CONFIG_RewardInfoCfg.RewardInfoCfg;
+using static CONFIG_RewardInfoCfg.RewardInfoCfg;
 using GameFramework;
 using UIEventSystem;
 using UnityEngine;

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Main;
 using CopyService;
 using CONFIG_RewardInfoCfg;
 using System.Collections.Generic;

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using GameFramework;
-using GameFramework.Message;
 using ICSharpCode.SharpZipLib.Core;
 using LitJson;
 using LumenWorks.Framework.IO.Csv;
@@ -9,7 +8,6 @@ using ProtoBuf;
 using Task;
 using UIEventSystem;
 using UnityEngine;
-using UnityEngine.Networking;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 

@@ -215,7 +215,7 @@ public class StoreMgr
 
         foreach (StoreData sd in storeList)
         {
-            if (sd.existType != eStoreExistType.Normal
+            if (sd.existType != eStoreExistType.Always
                 && data.Vip < sd.cfg.vipLimit
                 && sd.existType == eStoreExistType.Interval)
             {

@@ -89,7 +89,7 @@ public class StoreViewLogic
     {
         // With no type given, a jump request keeps NULL, and otherwise the awakening store is
         // preferred when its data exists.
-        if (type == eStoreType.NULL)//没有配置界面参数
+        if (type == eStoreType.General)//没有配置界面参数
         {
             if (isGoTo)
             {

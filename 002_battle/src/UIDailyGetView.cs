@@ -1,5 +1,4 @@
 using UnityEngine;
-using NetMsg_Task;
 using GameFramework;
 
 /// <summary>

@@ -3,7 +3,6 @@ using Task;
 using System.Collections.Generic;
 using TaskService;
 using GameFramework;
-using NetMsg_Task;
 
 /// <summary>
 /// Daily task list screen. It is a ListView data source whose row count comes from the snapshot in

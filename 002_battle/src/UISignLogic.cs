@@ -312,7 +312,7 @@ public class UISignLogic
             return;
         }
 
-        GameData.NetMsg_Sign.sendSignMsg(SignService.ERequestType.MSG_DELIVER_SIGN_SUM_AWARD, null);
+        NetMsg_Sign.sendSignMsg(SignService.ERequestType.MSG_DELIVER_SIGN_SUM_AWARD, null);
     }
 
     /// <summary>
@@ -321,7 +321,7 @@ public class UISignLogic
     /// </summary>
     private static void ProcessResign(string strId)
     {
-        bool isEnable = GameData.Privilege.PrivilegeDataMgr.CheckIsEnable<GameData.Privilege.GeneralPrivilegeNames>(GameData.Privilege.GeneralPrivilegeNames.GENERAL_RESIGN, true);
+        bool isEnable = Privilege.PrivilegeDataMgr.CheckIsEnable<Privilege.GeneralPrivilegeNames>(Privilege.GeneralPrivilegeNames.GENERAL_RESIGN, true);
         if (isEnable)
         {
             uisignLogic.ShowReSign(strId);

@@ -251,7 +251,7 @@ public class UIStore : UIBaseView
             case eStoreType.Blackmark:
             case eStoreType.Secret:
                 tagPlayerData player = GameData.MainRole;
-                if(store.existType == eStoreExistType.Day || player.Vip >= store.cfg.vipLimit)
+                if(store.existType == eStoreExistType.Always || player.Vip >= store.cfg.vipLimit)
                 {
                     normalTimeTitle.enabled = true;
                     txtRetime.enabled = true;

@@ -8,13 +8,11 @@ namespace Privilege
     /// that category's names enum), its value as text (a count or a switch) and the charge type that
     /// raises it, empty when no charge can.
     /// </summary>
-    [global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"PrivilegeValue")]
-    public class PrivilegeValue : global::ProtoBuf.IExtensible
+    public partial class PrivilegeValue
     {
         private string _name = "";
         private string _value = "";
         private string _chargeType = "";
-        private global::ProtoBuf.IExtension extensionObject;
 
         [global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"name", DataFormat = global::ProtoBuf.DataFormat.Default)]
         [global::System.ComponentModel.DefaultValue("")]
@@ -39,8 +37,5 @@ namespace Privilege
             get { return _chargeType; }
             set { _chargeType = value; }
         }
-
-        global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
-        { return global::ProtoBuf.Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
     }
 }
