@@ -1,3 +1,4 @@
+using GameFramework;
 using NSGameData;
 using System;
 using UIEventSystem;
