@@ -1,5 +1,4 @@
-using Nsg.Lobby.Rpc;
-using Nsg.Lobby.Rpc.Cov;
+using GameFramework;
 using NSGameData;
 using System;
 using UIEventSystem;

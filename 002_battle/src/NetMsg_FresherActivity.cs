@@ -1,10 +1,7 @@
 using UnityEngine;
-using CSProtocol;
 using System;
 using System.Collections.Generic;
 using DataSyn;
-using DataTable;
-using GameDefine;
 
 public class NetMsg_FresherActivity
 {

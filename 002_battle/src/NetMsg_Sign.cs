@@ -1,5 +1,4 @@
 using GameFramework;
-using MS.Framework;
 using System;
 using System.Collections.Generic;
 using UnityEngine;

@@ -1,6 +1,5 @@
 using GameFramework;
 using NSGameData;
-using MS.Framework;
 using System;
 using UnityEngine;
 using UIEventSystem;

@@ -1,11 +1,8 @@
 using System;
 using System.Collections.Generic;
 using FP;
-using Newbie;
 using GameFramework;
 using Table;
-using ProtoTable;
-using ProtoObject;
 
 using UnityEngine;
 
