@@ -21,7 +21,7 @@ namespace UnityEngine
         public AnimatorCullingMode cullingMode { get; set; }
         public int layerCount { get { return 1; } }
 
-        public static int StringToHash(string name) { return name == null ? 0 : FnvHash(name); }
+        internal static int StringToHash(string name) { return name == null ? 0 : FnvHash(name); }
         static int FnvHash(string s)
         {
             unchecked
@@ -35,13 +35,8 @@ namespace UnityEngine
         public void Play(string stateName) { Play(stateName, -1, float.NegativeInfinity); }
         public void Play(string stateName, int layer) { Play(stateName, layer, float.NegativeInfinity); }
         public void Play(string stateName, int layer, float normalizedTime) { Enter(stateName, StringToHash(stateName), layer, normalizedTime); }
-        public void Play(int stateNameHash) { Play(stateNameHash, -1, float.NegativeInfinity); }
-        public void Play(int stateNameHash, int layer) { Play(stateNameHash, layer, float.NegativeInfinity); }
-        public void Play(int stateNameHash, int layer, float normalizedTime) { Enter(null, stateNameHash, layer, normalizedTime); }
         public void CrossFade(string stateName, float transitionDuration) { Play(stateName, -1, float.NegativeInfinity); }
-        public void CrossFade(string stateName, float transitionDuration, int layer) { Play(stateName, layer, float.NegativeInfinity); }
         public void CrossFade(string stateName, float transitionDuration, int layer, float normalizedTime) { Play(stateName, layer, normalizedTime); }
-        public void CrossFade(int stateNameHash, float transitionDuration) { Play(stateNameHash, -1, float.NegativeInfinity); }
 
         void Enter(string name, int hash, int layer, float normalizedTime)
         {
@@ -59,7 +54,6 @@ namespace UnityEngine
 
         /// <summary>Moves the animator on by that much time, as the engine's manual update does.</summary>
         public void Update(float deltaTime) { foreach (LayerState s in m_Layers.Values) s.Manual += deltaTime; }
-        public void Rebind() { m_Layers.Clear(); }
 
         float ClipLength(string stateName)
         {
@@ -77,8 +71,6 @@ namespace UnityEngine
             float elapsed = (Time.time - s.Start) * speed + s.Manual;
             return new AnimatorStateInfo(s.Hash, StringToHash("Base Layer." + s.Name), s.StartNormalized + elapsed / length, length, speed);
         }
-        public AnimatorStateInfo GetNextAnimatorStateInfo(int layerIndex) { return new AnimatorStateInfo(0, 0, 0f, 1f, speed); }
-        public bool IsInTransition(int layerIndex) { return false; }
 
         public AnimatorClipInfo[] GetCurrentAnimatorClipInfo(int layerIndex)
         {
@@ -91,22 +83,9 @@ namespace UnityEngine
 
         T Get<T>(int id) { object v; return m_Parameters.TryGetValue(id, out v) && v is T ? (T)v : default(T); }
         public void SetBool(string name, bool value) { m_Parameters[StringToHash(name)] = value; }
-        public void SetBool(int id, bool value) { m_Parameters[id] = value; }
         public bool GetBool(string name) { return Get<bool>(StringToHash(name)); }
-        public bool GetBool(int id) { return Get<bool>(id); }
-        public void SetInteger(string name, int value) { m_Parameters[StringToHash(name)] = value; }
-        public void SetInteger(int id, int value) { m_Parameters[id] = value; }
-        public int GetInteger(string name) { return Get<int>(StringToHash(name)); }
-        public int GetInteger(int id) { return Get<int>(id); }
-        public void SetFloat(string name, float value) { m_Parameters[StringToHash(name)] = value; }
-        public void SetFloat(int id, float value) { m_Parameters[id] = value; }
-        public float GetFloat(string name) { return Get<float>(StringToHash(name)); }
-        public float GetFloat(int id) { return Get<float>(id); }
-        /// <summary>A trigger stays set until reset (no state machine consumes it in the stand-in).</summary>
+        /// <summary>A trigger stays set: no state machine consumes it in the stand-in.</summary>
         public void SetTrigger(string name) { m_Parameters[StringToHash(name)] = true; }
-        public void SetTrigger(int id) { m_Parameters[id] = true; }
-        public void ResetTrigger(string name) { m_Parameters[StringToHash(name)] = false; }
-        public void ResetTrigger(int id) { m_Parameters[id] = false; }
 
         internal override Component CloneComponent()
         {

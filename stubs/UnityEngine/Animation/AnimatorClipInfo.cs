@@ -7,6 +7,5 @@ namespace UnityEngine
         readonly float m_Weight;
         internal AnimatorClipInfo(AnimationClip clip, float weight) { m_Clip = clip; m_Weight = weight; }
         public AnimationClip clip { get { return m_Clip; } }
-        public float weight { get { return m_Weight; } }
     }
 }

@@ -16,13 +16,9 @@ namespace UnityEngine
 
         /// <summary>The state's name, or its path under the layer ("Base Layer.Name").</summary>
         public bool IsName(string name) { int h = Animator.StringToHash(name); return m_Hash != 0 && (h == m_Hash || h == m_FullHash); }
-        public bool IsTag(string tag) { return false; }
-        public int shortNameHash { get { return m_Hash; } }
-        public int nameHash { get { return m_FullHash; } }
-        public int fullPathHash { get { return m_FullHash; } }
         public float normalizedTime { get { return m_Normalized; } }
         public float length { get { return m_Length; } }
-        public float speed { get { return m_Speed; } }
+        /// <summary>No clip in the stand-in is marked as looping, so a state plays once.</summary>
         public bool loop { get { return false; } }
     }
 }

@@ -82,7 +82,6 @@ namespace UnityEngine
         }
 
         public Object LoadAsset(string name) { return LoadAsset(name, typeof(Object)); }
-        public T LoadAsset<T>(string name) where T : Object { return LoadAsset(name, typeof(T)) as T; }
         public Object LoadAsset(string name, Type type)
         {
             if (name == "AssetBundleManifest" && (type == typeof(Object) || type == typeof(AssetBundleManifest)))
@@ -100,20 +99,6 @@ namespace UnityEngine
             if (o != null) m_Objects[cacheKey] = o;
             return o;
         }
-        public Object[] LoadAllAssets()
-        {
-            List<Object> all = new List<Object>();
-            foreach (string k in m_Assets.Keys) { Object o = LoadAsset(k); if (o != null) all.Add(o); }
-            return all.ToArray();
-        }
-
-        public AssetBundleRequest LoadAssetAsync(string name, Type type)
-        {
-            AssetBundleRequest r = new AssetBundleRequest(LoadAsset(name, type));
-            FrameLoop.FinishNextFrame(r);
-            return r;
-        }
-
         /// <summary>Frees the bundle; with true, the objects loaded from it are destroyed too.</summary>
         public void Unload(bool unloadAllLoadedObjects)
         {

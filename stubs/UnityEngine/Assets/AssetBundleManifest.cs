@@ -33,12 +33,6 @@ namespace UnityEngine
 
         public string[] GetAllAssetBundles() { return m_Names.ToArray(); }
 
-        public string[] GetDirectDependencies(string assetBundleName)
-        {
-            List<string> d;
-            return m_Direct.TryGetValue(assetBundleName, out d) ? d.ToArray() : new string[0];
-        }
-
         public string[] GetAllDependencies(string assetBundleName)
         {
             List<string> all = new List<string>();

@@ -12,10 +12,7 @@ namespace UnityEngine
 
         public AudioClip clip { get; set; }
         public float volume { get; set; } = 1f;
-        public float pitch { get; set; } = 1f;
         public bool loop { get; set; }
-        public bool mute { get; set; }
-        public bool playOnAwake { get; set; } = true;
 
         public bool isPlaying
         {
@@ -32,7 +29,5 @@ namespace UnityEngine
         public void Pause() { if (isPlaying) { m_Playing = false; m_PausedAt = Time.unscaledTime; m_Paused = true; } }
         /// <summary>Plays on from where Pause stopped.</summary>
         public void UnPause() { if (m_Paused) { m_Paused = false; m_Playing = true; m_Start += Time.unscaledTime - m_PausedAt; } }
-        public void PlayOneShot(AudioClip clip) { }
-        public void PlayOneShot(AudioClip clip, float volumeScale) { }
     }
 }

@@ -21,11 +21,5 @@ namespace UnityEngine
         public static int width { get { return s_Width; } }
         public static int height { get { return s_Height; } }
         public static int sleepTimeout { get; set; } = SleepTimeout.SystemSetting;
-
-        /// <summary>Changes the screen's size, as a resolution change on the device does.</summary>
-        public static void SetResolution(int width, int height, bool fullscreen)
-        {
-            s_Width = width; s_Height = height;
-        }
     }
 }

@@ -1,7 +1,7 @@
 // Stand-in for UnityEngine.EventSystems.IBeginDragHandler (the Unity engine is not on this machine): receives OnBeginDrag.
 namespace UnityEngine.EventSystems
 {
-    public interface IBeginDragHandler : IEventSystemHandler
+    public interface IBeginDragHandler
     {
         void OnBeginDrag(PointerEventData eventData);
     }

@@ -1,7 +1,7 @@
 // Stand-in for UnityEngine.EventSystems.IEndDragHandler (the Unity engine is not on this machine): receives OnEndDrag.
 namespace UnityEngine.EventSystems
 {
-    public interface IEndDragHandler : IEventSystemHandler
+    public interface IEndDragHandler
     {
         void OnEndDrag(PointerEventData eventData);
     }

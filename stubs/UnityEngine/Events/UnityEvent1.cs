@@ -8,8 +8,6 @@ namespace UnityEngine.Events
     {
         readonly List<UnityAction<T0>> m_Listeners = new List<UnityAction<T0>>();
         public void AddListener(UnityAction<T0> call) { m_Listeners.Add(call); }
-        public void RemoveListener(UnityAction<T0> call) { m_Listeners.Remove(call); }
-        public void RemoveAllListeners() { m_Listeners.Clear(); }
         public void Invoke(T0 arg0) { foreach (UnityAction<T0> a in m_Listeners.ToArray()) a(arg0); }
     }
 }

@@ -6,16 +6,12 @@ namespace UnityEngine
 {
     public static class Input
     {
-        public static bool GetKey(KeyCode key) { return false; }
-        public static bool GetKeyDown(KeyCode key) { return false; }
         public static bool GetKeyUp(KeyCode key) { return false; }
-        public static bool GetMouseButton(int button) { return false; }
         public static bool GetMouseButtonDown(int button) { return false; }
         public static bool GetMouseButtonUp(int button) { return false; }
         public static float GetAxis(string axisName) { return 0f; }
         public static Vector3 mousePosition { get { return Vector3.zero; } }
         public static int touchCount { get { return 0; } }
-        public static bool multiTouchEnabled { get; set; } = true;
 
         /// <summary>As in the engine, asking for a touch that is not there is an error.</summary>
         public static Touch GetTouch(int index)

@@ -1,5 +1,5 @@
 // Stand-in for UnityEngine.TouchPhase (the Unity engine is not on this machine).
 namespace UnityEngine
 {
-    public enum TouchPhase { Began = 0, Moved = 1, Stationary = 2, Ended = 3, Canceled = 4 }
+    public enum TouchPhase { Began = 0, Moved = 1 }
 }

@@ -38,7 +38,6 @@ namespace UnityEngine
         public static int RoundToInt(float f) { return (int)Math.Round(f); }
             public const float PI = 3.14159274f;
         public const float Deg2Rad = PI / 180f;
-        public const float Rad2Deg = 180f / PI;
         public static float Sin(float f) { return (float)Math.Sin(f); }
         public static float Floor(float f) { return (float)Math.Floor(f); }
         // 1 for zero too, as in Unity.
@@ -46,7 +45,8 @@ namespace UnityEngine
         public static float Clamp01(float value) { return value < 0f ? 0f : value > 1f ? 1f : value; }
         // t is clamped to [0, 1].
         public static float Lerp(float a, float b, float t) { return a + (b - a) * Clamp01(t); }
-        public static float Tan(float f) { return (float)Math.Tan(f); }
+        // Halves go to the even integer, as in Unity.
         public static float Round(float f) { return (float)Math.Round(f); }
+        public static float Tan(float f) { return (float)Math.Tan(f); }
     }
 }

@@ -80,7 +80,6 @@ namespace UnityEngine
         }
 
         public override bool keepWaiting { get { return !m_Done; } }
-        public string url { get { return m_Url; } }
         public bool isDone { get { return m_Done; } }
         public float progress { get { return m_Progress; } }
         /// <summary>Null while fetching and on success, else what went wrong.</summary>

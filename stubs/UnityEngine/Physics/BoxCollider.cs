@@ -7,15 +7,6 @@ namespace UnityEngine
         public Vector3 center { get; set; }
         public Vector3 size { get; set; } = Vector3.one;
 
-        public override Bounds bounds
-        {
-            get
-            {
-                Vector3 s = transform.lossyScale;
-                return new Bounds(transform.TransformPoint(center), new Vector3(Mathf.Abs(size.x * s.x), Mathf.Abs(size.y * s.y), Mathf.Abs(size.z * s.z)));
-            }
-        }
-
         /// <summary>The slab test in the box's own space; distances are measured back in world space.</summary>
         internal override bool Intersect(Ray ray, float maxDistance, out float distance, out Vector3 normal)
         {

@@ -6,8 +6,6 @@ namespace UnityEngine
     {
         public bool enabled { get; set; } = true;
         public bool isTrigger { get; set; }
-        public virtual Bounds bounds { get { return new Bounds(transform.position, Vector3.zero); } }
-        public Rigidbody attachedRigidbody { get { return GetComponentInParent<Rigidbody>(); } }
 
         /// <summary>Where the ray first enters the shape within maxDistance, if it does.</summary>
         internal virtual bool Intersect(Ray ray, float maxDistance, out float distance, out Vector3 normal)

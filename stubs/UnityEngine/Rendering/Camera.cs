@@ -27,30 +27,24 @@ namespace UnityEngine
                 return r.ToArray();
             }
         }
-        public static int allCamerasCount { get { return allCameras.Length; } }
 
         static Camera[] Live() { return FindObjectsOfType<Camera>(); }
 
         public float fieldOfView { get; set; } = 60f;
-        public float nearClipPlane { get; set; } = 0.3f;
-        public float farClipPlane { get; set; } = 1000f;
+        float nearClipPlane = 0.3f;
         public bool orthographic { get; set; }
         public float orthographicSize { get; set; } = 5f;
         public float depth { get; set; }
         public int cullingMask { get; set; } = -1;
-        public int eventMask { get; set; } = -1;
         public CameraClearFlags clearFlags { get; set; } = CameraClearFlags.Skybox;
         public Color backgroundColor { get; set; } = new Color(0.19f, 0.3f, 0.47f, 0f);
         public RenderTexture targetTexture { get; set; }
-        public Rect rect { get; set; } = new Rect(0f, 0f, 1f, 1f);
-        public bool useOcclusionCulling { get; set; } = true;
-        public bool allowHDR { get; set; }
-        public bool hdr { get { return allowHDR; } set { allowHDR = value; } }
+        Rect rect = new Rect(0f, 0f, 1f, 1f);
 
-        public int pixelWidth { get { return (int)(ScreenWidth * rect.width); } }
-        public int pixelHeight { get { return (int)(ScreenHeight * rect.height); } }
-        public Rect pixelRect { get { return new Rect(rect.x * ScreenWidth, rect.y * ScreenHeight, pixelWidth, pixelHeight); } }
-        public float aspect { get { return pixelHeight == 0 ? 1f : (float)pixelWidth / pixelHeight; } }
+        int pixelWidth { get { return (int)(ScreenWidth * rect.width); } }
+        int pixelHeight { get { return (int)(ScreenHeight * rect.height); } }
+        Rect pixelRect { get { return new Rect(rect.x * ScreenWidth, rect.y * ScreenHeight, pixelWidth, pixelHeight); } }
+        float aspect { get { return pixelHeight == 0 ? 1f : (float)pixelWidth / pixelHeight; } }
 
         float ScreenWidth { get { return targetTexture != null ? targetTexture.width : Screen.width; } }
         float ScreenHeight { get { return targetTexture != null ? targetTexture.height : Screen.height; } }
@@ -71,12 +65,12 @@ namespace UnityEngine
             Vector3 local = new Vector3((position.x - 0.5f) * 2f * h * aspect, (position.y - 0.5f) * 2f * h, position.z);
             return transform.position + transform.rotation * local;
         }
-        public Vector3 ViewportToScreenPoint(Vector3 position)
+        Vector3 ViewportToScreenPoint(Vector3 position)
         {
             Rect r = pixelRect;
             return new Vector3(r.x + position.x * r.width, r.y + position.y * r.height, position.z);
         }
-        public Vector3 ScreenToViewportPoint(Vector3 position)
+        Vector3 ScreenToViewportPoint(Vector3 position)
         {
             Rect r = pixelRect;
             return new Vector3(r.width == 0 ? 0 : (position.x - r.x) / r.width, r.height == 0 ? 0 : (position.y - r.y) / r.height, position.z);
@@ -84,7 +78,7 @@ namespace UnityEngine
         public Vector3 WorldToScreenPoint(Vector3 position) { return ViewportToScreenPoint(WorldToViewportPoint(position)); }
         public Vector3 ScreenToWorldPoint(Vector3 position) { return ViewportToWorldPoint(ScreenToViewportPoint(position)); }
 
-        public Ray ViewportPointToRay(Vector3 position)
+        Ray ViewportPointToRay(Vector3 position)
         {
             if (orthographic)
             {
@@ -95,8 +89,5 @@ namespace UnityEngine
             return new Ray(transform.position, far - transform.position);
         }
         public Ray ScreenPointToRay(Vector3 position) { return ViewportPointToRay(ScreenToViewportPoint(position)); }
-
-        /// <summary>Nothing is drawn in the stand-in.</summary>
-        public void Render() { }
     }
 }

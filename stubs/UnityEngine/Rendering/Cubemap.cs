@@ -3,7 +3,5 @@ namespace UnityEngine
 {
     public class Cubemap : Texture
     {
-        public Cubemap(int width, TextureFormat format, bool mipmap) { m_Width = m_Height = width; }
-        internal Cubemap() { }
     }
 }

@@ -17,9 +17,7 @@ namespace UnityEngine
         public float duration { get; set; } = 5f;
         public float startDelay { get; set; }
         public bool loop { get; set; } = true;
-        public float time { get { return m_Playing ? Time.time - m_Start : 0f; } }
         public bool isPlaying { get { return m_Playing && (loop || Time.time - m_Start < startDelay + duration); } }
-        public bool isStopped { get { return !isPlaying; } }
 
         public void Play() { Play(true); }
         public void Play(bool withChildren)
@@ -47,10 +45,6 @@ namespace UnityEngine
             m_Playing = false;
             if (withChildren) foreach (ParticleSystem p in GetComponentsInChildren<ParticleSystem>(true)) if (p != this) p.Pause(false);
         }
-        public void Clear() { }
-        public void Clear(bool withChildren) { }
-        public void Simulate(float t) { Simulate(t, true, true); }
-        public void Simulate(float t, bool withChildren) { Simulate(t, withChildren, true); }
         /// <summary>Sets the system to that time and pauses it, as the engine's Simulate does.</summary>
         public void Simulate(float t, bool withChildren, bool restart) { m_Playing = false; }
     }

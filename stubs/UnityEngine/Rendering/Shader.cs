@@ -1,5 +1,5 @@
 // Stand-in for UnityEngine.Shader (the Unity engine is not on this machine): shaders by name (nothing is
-// compiled or drawn), property ids, and global values kept for the game to read back.
+// compiled or drawn), property ids, and global values kept.
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -28,16 +28,8 @@ namespace UnityEngine
             return id;
         }
 
-        public int renderQueue { get; internal set; } = 2000;
         public bool isSupported { get { return true; } }
-        public int maximumLOD { get; set; }
 
         public static void SetGlobalColor(string name, Color value) { s_Globals[PropertyToID(name)] = value; }
-        public static void SetGlobalColor(int nameID, Color value) { s_Globals[nameID] = value; }
-        public static void SetGlobalFloat(string name, float value) { s_Globals[PropertyToID(name)] = value; }
-        public static void SetGlobalVector(string name, Vector4 value) { s_Globals[PropertyToID(name)] = value; }
-        public static void SetGlobalTexture(string name, Texture value) { s_Globals[PropertyToID(name)] = value; }
-        public static Color GetGlobalColor(string name) { object v; return s_Globals.TryGetValue(PropertyToID(name), out v) && v is Color ? (Color)v : new Color(0, 0, 0, 0); }
-        public static float GetGlobalFloat(string name) { object v; return s_Globals.TryGetValue(PropertyToID(name), out v) && v is float ? (float)v : 0f; }
     }
 }

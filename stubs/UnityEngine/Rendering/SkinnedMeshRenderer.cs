@@ -4,7 +4,5 @@ namespace UnityEngine
 {
     public class SkinnedMeshRenderer : Renderer
     {
-        public Transform[] bones { get; set; } = new Transform[0];
-        public Transform rootBone { get; set; }
     }
 }

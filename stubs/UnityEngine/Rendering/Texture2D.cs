@@ -6,17 +6,7 @@ namespace UnityEngine
     {
         byte[] m_Image;
 
-        public Texture2D(int width, int height) : this(width, height, TextureFormat.RGBA32, true) { }
-        public Texture2D(int width, int height, TextureFormat format, bool mipmap)
-        {
-            m_Width = width; m_Height = height; this.format = format;
-        }
-        internal Texture2D() { }
-
-        public TextureFormat format { get; private set; }
-        public int mipmapCount { get { return 1; } }
-        public static Texture2D whiteTexture { get { return new Texture2D(4, 4) { name = "UnityWhite" }; } }
-        public static Texture2D blackTexture { get { return new Texture2D(4, 4) { name = "UnityBlack" }; } }
+        public Texture2D(int width, int height) { m_Width = width; m_Height = height; }
 
         /// <summary>Reads a PNG or JPEG file's size; false, as in the engine, for data that is neither.</summary>
         public bool LoadImage(byte[] data)
@@ -27,11 +17,6 @@ namespace UnityEngine
             m_Width = w; m_Height = h; m_Image = (byte[])data.Clone();
             return true;
         }
-        public bool LoadImage(byte[] data, bool markNonReadable) { return LoadImage(data); }
-
-        public void Apply() { }
-        public void Apply(bool updateMipmaps) { }
-        public void Apply(bool updateMipmaps, bool makeNoLongerReadable) { }
 
         static bool ReadSize(byte[] d, out int w, out int h)
         {

@@ -22,9 +22,6 @@ namespace UnityEngine.SceneManagement
 
         public static Scene GetActiveScene() { return new Scene(s_Active); }
 
-        /// <summary>Sets the active scene's name without loading, for a run or test that starts in another scene.</summary>
-        public static void SetActiveSceneName(string name) { s_Active = name; }
-
         public static void LoadScene(string sceneName) { LoadScene(sceneName, LoadSceneMode.Single); }
         public static void LoadScene(string sceneName, LoadSceneMode mode)
         {

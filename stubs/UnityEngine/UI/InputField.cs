@@ -13,7 +13,6 @@ namespace UnityEngine.UI
 
         public OnChangeEvent onValueChanged { get { return m_OnValueChanged; } set { m_OnValueChanged = value; } }
         public OnChangeEvent onValueChange { get { return onValueChanged; } set { onValueChanged = value; } }
-        public int characterLimit { get; set; }
 
         public string text
         {
@@ -21,7 +20,6 @@ namespace UnityEngine.UI
             set
             {
                 string v = value ?? string.Empty;
-                if (characterLimit > 0 && v.Length > characterLimit) v = v.Substring(0, characterLimit);
                 if (m_Text == v) return;
                 m_Text = v;
                 m_OnValueChanged.Invoke(v);

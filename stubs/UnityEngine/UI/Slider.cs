@@ -1,5 +1,5 @@
-// Stand-in for UnityEngine.UI.Slider (the Unity engine is not on this machine): a value kept between its
-// bounds; a change calls the onValueChanged listeners.
+// Stand-in for UnityEngine.UI.Slider (the Unity engine is not on this machine): a value kept within the
+// slider's range of 0 to 1; a change calls the onValueChanged listeners.
 using UnityEngine.Events;
 
 namespace UnityEngine.UI
@@ -11,9 +11,6 @@ namespace UnityEngine.UI
         float m_Value;
         SliderEvent m_OnValueChanged = new SliderEvent();
 
-        public float minValue { get; set; }
-        public float maxValue { get; set; } = 1f;
-        public bool wholeNumbers { get; set; }
         public SliderEvent onValueChanged { get { return m_OnValueChanged; } set { m_OnValueChanged = value; } }
 
         public virtual float value
@@ -21,8 +18,7 @@ namespace UnityEngine.UI
             get { return m_Value; }
             set
             {
-                float v = Mathf.Clamp(value, minValue, maxValue);
-                if (wholeNumbers) v = Mathf.Round(v);
+                float v = Mathf.Clamp01(value);
                 if (m_Value == v) return;
                 m_Value = v;
                 m_OnValueChanged.Invoke(v);
