@@ -5,7 +5,6 @@ using GameFramework;
 using Privilege;
 using UIEventSystem;
 using LuaInterface;
-using Battle;
 using BattleServer;
 using CONFIG_chineseString;
 /// <summary>

@@ -28,7 +28,7 @@ public class GCompMixRankSyn : SynItem
         this.rank = rank;
     }
 
-    public override string Id
+    public string Id
     {
         get
         {

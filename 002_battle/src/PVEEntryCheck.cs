@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
 using GameFramework;
-using Main;
 
 public class PVEEntryCheckFactory
 {
