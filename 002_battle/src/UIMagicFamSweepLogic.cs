@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
+using GameFramework;
 
 //扫荡奖励的Logic
 public class UIMagicFamSweepLogic

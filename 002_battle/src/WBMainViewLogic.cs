@@ -5,6 +5,9 @@ using battle;
 using saloonService;
 using InterLayer;
 using WorldBoss;
+using CommonReqMsg = WorldBoss.CommonReqMsg;
+using CommonRspMsg = WorldBoss.CommonRspMsg;
+using RequestType = WorldBoss.RequestType;
 
 /// <summary>
 /// Singleton that opens the world-boss overview and drives its periodic refresh from a one-second

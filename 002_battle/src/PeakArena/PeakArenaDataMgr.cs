@@ -15,6 +15,7 @@ using PeakArenaService;
 using Privilege;
 using UIEventSystem;
 using UnityEngine;
+using RealTimeCounter = MultiTasks.RealTimeCounter;
 
 namespace PeakArena {
     public sealed class PeakArenaDataMgr {
