@@ -18,7 +18,12 @@ public delegate void Callback<T, U, V, W, X>(T arg1, U arg2, V arg3, W arg4, X a
 public enum ArenaTipType
 {
     Rank_Max,
-    Rank_Up
+    Rank_Up,
+    // The tip view reads MaxRank; the arena sets UpPlace for a rank at or behind the best so far
+    // and DownPlace for a new best (a lower number).
+    MaxRank = Rank_Max,
+    UpPlace = Rank_Up,
+    DownPlace = Rank_Max
 }
 
 public enum EquipItemState
