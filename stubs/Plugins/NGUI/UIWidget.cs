@@ -24,6 +24,11 @@ public class UIWidget : UIRect
         BasedOnHeight,
     }
 
+    public delegate void OnDimensionsChanged();
+
+    /// <summary>Called when the widget's width or height changes.</summary>
+    public OnDimensionsChanged onChange;
+
     [SerializeField] protected Color mColor = Color.white;
     [SerializeField] protected Pivot mPivot = Pivot.Center;
     [SerializeField] protected int mWidth = 100;
@@ -32,7 +37,7 @@ public class UIWidget : UIRect
 
     public bool autoResizeBoxCollider = false;
     public AspectRatioSource keepAspectRatio = AspectRatioSource.Free;
-    public float aspectRatio = 1f;
+    float aspectRatio = 1f;
 
     UIPanel mPanel;
 
@@ -49,7 +54,7 @@ public class UIWidget : UIRect
     }
 
     /// <summary>The alpha the widget shows with: its own times that of its parent panels.</summary>
-    public float finalAlpha
+    internal float finalAlpha
     {
         get
         {
@@ -64,7 +69,7 @@ public class UIWidget : UIRect
         set { mPivot = value; }
     }
 
-    public Vector2 pivotOffset { get { return NGUIMath.GetPivotOffset(mPivot); } }
+    internal Vector2 pivotOffset { get { return NGUIMath.GetPivotOffset(mPivot); } }
 
     public virtual int width
     {
@@ -76,7 +81,7 @@ public class UIWidget : UIRect
             mWidth = w;
             if (keepAspectRatio == AspectRatioSource.BasedOnWidth) mHeight = Mathf.RoundToInt(mWidth / aspectRatio);
             else if (keepAspectRatio == AspectRatioSource.Free) aspectRatio = mWidth / (float)mHeight;
-            ResizeCollider();
+            OnDimensionsChange();
         }
     }
 
@@ -90,12 +95,12 @@ public class UIWidget : UIRect
             mHeight = h;
             if (keepAspectRatio == AspectRatioSource.BasedOnHeight) mWidth = Mathf.RoundToInt(mHeight * aspectRatio);
             else if (keepAspectRatio == AspectRatioSource.Free) aspectRatio = mWidth / (float)mHeight;
-            ResizeCollider();
+            OnDimensionsChange();
         }
     }
 
-    public virtual int minWidth { get { return 2; } }
-    public virtual int minHeight { get { return 2; } }
+    protected int minWidth { get { return 2; } }
+    protected int minHeight { get { return 2; } }
 
     public Vector2 localSize
     {
@@ -106,15 +111,6 @@ public class UIWidget : UIRect
     {
         get { return mDepth; }
         set { mDepth = value; }
-    }
-
-    public int raycastDepth
-    {
-        get
-        {
-            UIPanel p = panel;
-            return p == null ? mDepth : p.depth * 1000 + mDepth;
-        }
     }
 
     public UIPanel panel
@@ -145,7 +141,7 @@ public class UIWidget : UIRect
     }
 
     /// <summary>The corners in local space: bottom-left, top-left, top-right, bottom-right.</summary>
-    public virtual Vector3[] localCorners
+    internal Vector3[] localCorners
     {
         get
         {
@@ -177,16 +173,15 @@ public class UIWidget : UIRect
         transform.localPosition = pos;
     }
 
-    public void SetDimensions(int w, int h)
+    /// <summary>Resizes the collider and tells onChange, after the width or height changed.</summary>
+    protected void OnDimensionsChange()
     {
-        mWidth = Mathf.Max(w, minWidth);
-        mHeight = Mathf.Max(h, minHeight);
-        if (keepAspectRatio == AspectRatioSource.Free) aspectRatio = mWidth / (float)mHeight;
         ResizeCollider();
+        if (onChange != null) onChange();
     }
 
     /// <summary>Sizes the box collider on this object to the widget's rectangle.</summary>
-    public void ResizeCollider()
+    void ResizeCollider()
     {
         if (!autoResizeBoxCollider) return;
         BoxCollider box = GetComponent<BoxCollider>();
