@@ -1,6 +1,7 @@
 using UnityEngine;
 using System.Collections.Generic;
 using GameFramework;
+using OpenLevelLimitCfg = CONFIG_openLevelLimit.openLevelLimit;
 
 public class PVEEntryCheckFactory
 {
