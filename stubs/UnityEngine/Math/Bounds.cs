@@ -14,8 +14,8 @@ namespace UnityEngine
 
         public Vector3 center { get { return m_Center; } }
         public Vector3 size { get { return m_Extents * 2f; } }
-        public Vector3 min { get { return m_Center - m_Extents; } }
-        public Vector3 max { get { return m_Center + m_Extents; } }
+        public Vector3 min { get { return m_Center - m_Extents; } set { SetMinMax(value, max); } }
+        public Vector3 max { get { return m_Center + m_Extents; } set { SetMinMax(min, value); } }
         public Vector3 extents { get { return m_Extents; } set { m_Extents = value; } }
 
         // Grows the box to take in the point.
