@@ -37,7 +37,7 @@ namespace UnityEngine
                     else m_Error = "Couldn't open file " + path;
                     return;
                 }
-                using (HttpResponseMessage resp = await s_Client.GetAsync(m_Url, HttpCompletionOption.ResponseHeadersRead).ConfigureAwait(false))
+                using (HttpResponseMessage resp = await s_Client.GetAsync(ServerUrl(m_Url), HttpCompletionOption.ResponseHeadersRead).ConfigureAwait(false))
                 {
                     long total = resp.Content.Headers.ContentLength ?? -1;
                     using (Stream s = await resp.Content.ReadAsStreamAsync().ConfigureAwait(false))
@@ -65,6 +65,21 @@ namespace UnityEngine
                 m_Progress = 1f;
                 m_Done = true;
             }
+        }
+
+        /// <summary>
+        /// The address actually fetched: the game's servers are not here, so every web address goes to the host that
+        /// the setting GAME_HTTP_HOST names (default 127.0.0.1, where the server stand-in listens), and to the port
+        /// GAME_HTTP_PORT where set; the path and query stay. The fixed hosts in the code are never called.
+        /// </summary>
+        internal static string ServerUrl(string url)
+        {
+            UriBuilder b = new UriBuilder(url);
+            string host = Environment.GetEnvironmentVariable("GAME_HTTP_HOST");
+            string port = Environment.GetEnvironmentVariable("GAME_HTTP_PORT");
+            b.Host = string.IsNullOrEmpty(host) ? "127.0.0.1" : host;
+            if (!string.IsNullOrEmpty(port)) { b.Port = int.Parse(port); b.Scheme = "http"; }
+            return b.Uri.ToString();
         }
 
         /// <summary>The file a file:// URL or a plain path names; null for a web address.</summary>
