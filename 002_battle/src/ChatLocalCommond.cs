@@ -1,11 +1,8 @@
 using System.Collections.Generic;
 using System;
 using System.Reflection;
-using UILib;
 using LitJson;
 using UnityEngine;
-using GiftDataProto;
-using Data;
 using CONFIG_RewardInfoCfg.RewardInfoCfg;
 
 /// <summary>

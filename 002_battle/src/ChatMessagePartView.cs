@@ -1,5 +1,4 @@
 using System;
-using Engine.Utility;
 using GameFramework;
 using UnityEngine;
 

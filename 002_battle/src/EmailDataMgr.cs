@@ -1,8 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
 using System;
-using CommonLib;
-using NetMsg_Email;
 
 /// <summary>
 /// Lazily created singleton that holds the mail list in display order.

@@ -1,4 +1,3 @@
-using Framework;
 using GameFramework;
 using System.Collections.Generic;
 using UnityEngine;

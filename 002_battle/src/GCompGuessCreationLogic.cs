@@ -1,6 +1,5 @@
 using System;
 using GameFramework;
-using skillSystem;
 
 /// <summary>
 /// Opens the bet popup for one match and side, and sends the bet to the server.

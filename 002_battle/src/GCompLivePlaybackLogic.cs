@@ -1,4 +1,3 @@
-using CSProtocol;
 using GameFramework;
 using groupCompetition;
 using ProtoBuf;

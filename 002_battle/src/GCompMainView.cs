@@ -1,7 +1,6 @@
 using GameFramework;
 using System;
 using UnityEngine;
-using Zutility;
 
 /// <summary>
 /// Main view of the group tournament bracket. It hosts the shared general panel and one bracket

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Zutility;
 
 /// <summary>
 /// Data for the main view. Every property that comes from match data is read live through the

@@ -1,9 +1,6 @@
-using Module;
-using MonoExtension;
 using GameFramework;
 using UnityEngine;
 using ChatService;
-using RichText;
 
 /// <summary>
 /// Fixed banner view with no collider, fed by GCompPMDCome events.

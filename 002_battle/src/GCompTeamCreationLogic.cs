@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using GameFramework;
 using LitJson;
-using MsgDef;
 using NSGameData;
 using groupCompetition;
 using UIEventSystem;

@@ -1,6 +1,4 @@
-using Framework;
 using GameFramework;
-using GameStateMgr;
 using UnityEngine;
 
 #region 组件

@@ -1,5 +1,4 @@
 using UnityEngine;
-using GameLogic;
 using FRP;
 using groupproto;
 /*

@@ -1,8 +1,6 @@
 using System;
 using FRP;
 using GameFramework;
-using GameLogic;
-using ccmsg;
 using DataSyn;
 using groupproto;
 

@@ -2,9 +2,7 @@ using System;
 using UnityEngine;
 using System.Collections.Generic;
 using GameFramework;
-using Account;
 using groupproto;
-using Util.Proto;
 using FP;
 using Privilege;
 

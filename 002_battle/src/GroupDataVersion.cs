@@ -1,4 +1,3 @@
-using Account;
 using System.Collections;
 using System.Security.Cryptography;
 using groupproto;

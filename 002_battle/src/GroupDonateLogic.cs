@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using FP;
 using GameFramework;
-using Model;
 using Privilege;
 using groupproto;
 

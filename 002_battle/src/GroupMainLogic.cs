@@ -2,7 +2,6 @@ using UnityEngine;
 using NSGameData;
 using GameFramework;
 using groupproto;
-using MultiLanguage;
 using InterLayer;
 
 /// <summary>

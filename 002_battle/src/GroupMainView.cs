@@ -5,7 +5,6 @@ using UnityEngine;
 using GameFramework;
 using NSGameData;
 using groupproto;
-using MultiLanguage;
 using InterLayer;
 using CONFIG_RedPoint.RedPointMap;
 

@@ -1,7 +1,6 @@
 using FRP;
 using GameFramework;
 using groupproto;
-using MultiLanguage;
 
 /// <summary>
 /// Holds the guild rank index and publishes itself on a stream the view subscribes to for redraws.

@@ -1,5 +1,4 @@
 using System;
-using CSProtocol;
 using GameFramework;
 using UnityEngine;
 using ProtoBuf;

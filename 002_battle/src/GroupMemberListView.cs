@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using CSProtocol;
 using GameFramework;
 using UnityEngine;
 using ProtoBuf;

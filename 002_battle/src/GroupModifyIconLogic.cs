@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using CSProtocol;
 using FRP;
 using GameFramework;
 

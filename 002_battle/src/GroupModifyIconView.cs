@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 using FRP;
-using CSProtocol;
 using GameFramework;
 
 

@@ -1,5 +1,4 @@
 using System;
-using CSProtocol;
 using FRP;
 using GameFramework;
 using groupproto;

@@ -1,6 +1,4 @@
 using UnityEngine;
-using UISystem;
-using UIWidgets;
 
 /// <summary>
 /// Left-side live ranking list; every row reads from GroupPrepareViewData.

@@ -1,5 +1,4 @@
 using System;
-using CONFIG;
 using GameFramework;
 using UnityEngine;
 /// <summary>

@@ -1,7 +1,6 @@
 using GameFramework;
 using System.Collections.Generic;
 using System;
-using xy;
 using UnityEngine;
 using LuaInterface;
 

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using GameFramework;
 using groupSecret;
-using MsgDef;
 using UnityEngine;
 
 /// <summary>

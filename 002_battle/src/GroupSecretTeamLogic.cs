@@ -1,7 +1,6 @@
 using groupSecret;
 using System;
 using UnityEngine;
-using UnityEngine.SocialPlatforms;
 using Object = UnityEngine.Object;
 
 public class GroupSecretTeamLogic

@@ -5,10 +5,7 @@ using GameFramework;
 using UnityEngine;
 using FRP;
 using groupproto;
-using Common.ExtendComponent;
-using GameData;
 using InterLayer;
-using StatisticsGameScene;
 using CONFIG_RedPoint;
 
 public sealed class GroupSettingView :

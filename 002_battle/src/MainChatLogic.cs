@@ -3,7 +3,6 @@ using System.Text;
 using System.Collections.Generic;
 using UnityEngine;
 using FRP;
-using Main;
 using GameFramework;
 using NSGameData;
 

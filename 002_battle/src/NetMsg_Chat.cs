@@ -2,7 +2,6 @@ using ChatService;
 using UnityEngine;
 using System;
 using Common;
-using MsgDef;
 
 /// <summary>
 /// Chat traffic: sending messages, loading private chat history, and handling chat pushed by the

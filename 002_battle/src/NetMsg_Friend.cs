@@ -1,8 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
-using CSProtocol;
 using System;
-using Protocol;
 
 public class NetMsg_Friend
 {

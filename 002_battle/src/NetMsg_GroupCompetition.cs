@@ -1,5 +1,4 @@
 using groupCompetition;
-using MsgDef;
 
 /// <summary>
 /// Registers the guild competition data syncs and routes its pushes to the logic singletons. Init

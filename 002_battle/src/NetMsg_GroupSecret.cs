@@ -1,4 +1,3 @@
-using proto.common;
 using DataSyn;
 
 /// <summary>

@@ -1,7 +1,5 @@
 using System;
 using System.Collections.Generic;
-using CSProtocol;
-using CommonLib.NetMessageSender;
 using UnityEngine;
 
 /// <summary>

@@ -1,6 +1,4 @@
 using UnityEngine;
-using CSProtocol;
-using NetMsg_Email;
 
 /// <summary>
 /// Singleton that drives the mail list screen. When a Lua override exists, the calls go to Lua

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using UnityEngine;
-using Minero.Platform.Service;
 using GameFramework;
 
 /// <summary>

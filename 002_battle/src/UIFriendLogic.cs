@@ -6,7 +6,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using System;
 using GameFramework;
-using Minero.Platform.Service;
 
 /// <summary>
 /// Controller for the friend view. Each public entry point first hands off to Lua when a Lua

@@ -1,7 +1,6 @@
 using GameFramework;
 using System.Collections.Generic;
 using UnityEngine;
-using Minero.Platform.Service;
 /// <summary>
 /// 好友操作类
 /// </summary>

@@ -1,5 +1,4 @@
 using UnityEngine;
-using xy;
 using DataSyn;
 
 /// <summary>

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using xy;
 using DataSyn;
 
 public class GroupSecretBattleInfo {
