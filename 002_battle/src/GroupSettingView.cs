@@ -54,7 +54,7 @@ public sealed class GroupSettingView :
         get { return this.settingToggleEvt; }
     }
 
-    public IEventStream<Tuple<string, string>> OnsendEmailBtnClick
+    public IEventStream<FP.Tuple<string, string>> OnsendEmailBtnClick
     {
         get { return this.sendEmailBtnEvt; }
     }
@@ -206,9 +206,9 @@ public sealed class GroupSettingView :
     /// <summary>
     /// Returns the title and content exactly as typed. No length limit or trimming is applied here.
     /// </summary>
-    private Tuple<string, string> sendEmail(UIButton btn)
+    private FP.Tuple<string, string> sendEmail(UIButton btn)
     {
-        return new Tuple<string, string>(this.titleInput.value, this.contentInput.value);
+        return new FP.Tuple<string, string>(this.titleInput.value, this.contentInput.value);
     }
 
     protected override void UpdateDataAndUI(GroupSettingViewData data)
@@ -740,7 +740,7 @@ public sealed class GroupSettingView :
     private FRP.EventStreamPower<UIToggle> applyToggleEvt;
     private FRP.EventStreamPower<UIToggle> manageToggleEvt;
     private FRP.EventStreamPower<UIToggle> settingToggleEvt;
-    private FRP.EventStreamPower<Tuple<string, string>> sendEmailBtnEvt;
+    private FRP.EventStreamPower<FP.Tuple<string, string>> sendEmailBtnEvt;
     private FRP.EventStreamPower<string> saveCfgBtnEvt;
     private FRP.EventStreamPower<string> acceptPlayerEvt;
     private FRP.EventStreamPower<string> rejectPlayerEvt;
