@@ -3,7 +3,7 @@ using System;
 using System.Reflection;
 using LitJson;
 using UnityEngine;
-using CONFIG_RewardInfoCfg.RewardInfoCfg;
+using static CONFIG_RewardInfoCfg.RewardInfoCfg;
 
 /// <summary>
 /// Chat commands for testing, mapped from a keyword to a public method name on this class.

@@ -49,7 +49,7 @@ public class GCompAuditionSyn : SynItem
         }
     }
 
-    public override string Id
+    public string Id
     {
         get
         {

@@ -74,7 +74,7 @@ public class GCompBaseInfoSyn : SynItem
         }
     }
 
-    public override string Id
+    public string Id
     {
         get
         {

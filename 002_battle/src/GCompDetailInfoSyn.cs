@@ -28,7 +28,7 @@ public class GCompDetailInfoSyn : SynItem
         }
     }
 
-    public override string Id
+    public string Id
     {
         get
         {

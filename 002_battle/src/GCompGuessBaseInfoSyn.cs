@@ -72,7 +72,7 @@ public class GCompGuessBaseInfoSyn : SynItem
     /// The Id comes from matchId, not the id field, so a repeated sync of the same match replaces
     /// the entry.
     /// </summary>
-    public override string Id
+    public string Id
     {
         get
         {

@@ -63,7 +63,7 @@ public class GCompGuessTotalInfoSyn : SynItem
         }
     }
 
-    public override string Id
+    public string Id
     {
         get
         {

@@ -65,7 +65,7 @@ public class GCompMatchSyn : SynItem
         }
     }
 
-    public override string Id
+    public string Id
     {
         get
         {

@@ -7,7 +7,7 @@ public class GCompMatchingSyn : SynItem
     private GCompTeamSyn teamA;
     private GCompTeamSyn teamB;
 
-    public override string Id
+    public string Id
     {
         get
         {

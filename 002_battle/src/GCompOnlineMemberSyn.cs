@@ -59,7 +59,7 @@ public class GCompOnlineMemberSyn : SynItem
         }
     }
 
-    public override string Id
+    public string Id
     {
         get
         {

@@ -28,7 +28,7 @@ public class GCompTeamSyn : SynItem
         }
     }
 
-    public override string Id
+    public string Id
     {
         get
         {

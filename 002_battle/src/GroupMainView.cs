@@ -6,7 +6,7 @@ using GameFramework;
 using NSGameData;
 using groupproto;
 using InterLayer;
-using CONFIG_RedPoint.RedPointMap;
+using static CONFIG_RedPoint.RedPointMap;
 
 /// <summary>
 /// Guild main screen: shows base data, switches the notice between display and edit mode, and

@@ -1,6 +1,5 @@
 using UnityEngine;
 
-using EntityAttr = CONFIG_role.EntityAttr;
 
 public class GroupUtil
 {

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
+using GameFramework;
 
 /// <summary>
 /// Mail detail popup. Attachment rows are rebuilt on each show and deleted on hide.
