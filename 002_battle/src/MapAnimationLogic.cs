@@ -3,7 +3,6 @@ using UIEventSystem;
 using Main;
 using CopyService;
 using NSGameData;
-using SuperScrollView;
 using GameFramework;
 
 /// <summary>

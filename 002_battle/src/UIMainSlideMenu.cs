@@ -8,7 +8,6 @@ using NSGameData;
 using UnityEngine.EventSystems;
 using CONFIG_RedPoint.RedPointMap;
 using InterLayer;
-using Vectrosity;
 
 /// <summary>
 /// Lazily created singleton for the collapsible right-side menu. View references are only valid
