@@ -1,9 +1,7 @@
 using System;
-using EnumNameValue;
 using groupproto;
 using UnityEngine;
 using GameFramework;
-using FunctionEnable;
 using FP;
 using FRP;
 using ICSharpCode.SharpZipLib.GZip;

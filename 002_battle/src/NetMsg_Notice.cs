@@ -1,25 +1,12 @@
 using System;
-using Const;
-using DataSync;
-using DataSynType;
 using GameFramework;
-using GameFramework.Message;
-using GameFramework.Notification;
 using ICSharpCode.SharpZipLib.Core;
-using Item;
 using LitJson;
 using LumenWorks.Framework.IO.Csv;
-using MapCfg;
-using MapCfg.ManualAdd;
 using NoticeMsg;
 using ProtoBuf;
-using Role;
-using RoleAttr;
-using SearchPath;
-using ServerConfig;
 using UIEventSystem;
 using UnityEngine;
-using UnityEngine.Networking;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 

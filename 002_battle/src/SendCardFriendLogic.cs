@@ -1,9 +1,5 @@
 using System;
-using FastBuf;
-using FastBufDef;
 using GameFramework;
-using MonoCSFramework.Graphics;
-using Protocol;
 using UnityEngine;
 
 public class SendCardFriendLogic
