@@ -26,7 +26,7 @@ public class GCompCountDownView : GameFramework.UIBaseView
             // countdown.
             Invoke("ShowGroupFight", 10);
         }
-        if (viewData.EffectType == GCompCountDownViewEffect.CourseCD)
+        if (viewData.EffectType == GCompCountDownViewEffect.CDAndPersonalFight)
         {
             Invoke("ShowPersonalFight", 10);
         }

@@ -77,7 +77,8 @@ public enum GCompMatchGuessType
 public enum GCompMatchNumType
 {
     Num16,
-    Num8
+    Num8,
+    HalfType
 }
 
 public enum GCompMatchStatus
@@ -95,7 +96,9 @@ public enum GCompMatchTopType
     Top16,
     Top8,
     Top4,
-    Top2
+    Top2,
+    None,
+    TopWholeMatch
 }
 
 public enum GCompMatchingType

@@ -290,7 +290,7 @@ public class GCompMainLogic
         }
         var baseInfo = GCompBaseInfoHolder.Instance.GetBaseInfo();
         // The Invite stage goes to the audition view, and every other stage goes to the main view.
-        if (baseInfo.CurrentStageType == GCompStageType.Invite)
+        if (baseInfo.CurrentStageType == GCompStageType.Selection)
         {
             GCompAuditionLogic.Instance.ShowView();
         }
