@@ -5,9 +5,8 @@ using UnityEngine;
 using GameFramework;
 using NSGameData;
 using groupproto;
-using MultiLanguage;
 using InterLayer;
-using CONFIG_RedPoint.RedPointMap;
+using static CONFIG_RedPoint.RedPointMap;
 
 /// <summary>
 /// Guild main screen: shows base data, switches the notice between display and edit mode, and

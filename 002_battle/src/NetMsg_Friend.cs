@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using CSProtocol;
 using System;
 
 public class NetMsg_Friend
