@@ -51,7 +51,7 @@ namespace battle
 
             // Hits of the target skill are counted when hurt is calculated, and the swap is
             // decided when release ends.
-            if(dataEvent.Type == eTriggerDataType.SKILL_CALCULATE_HURT)
+            if(dataEvent.Type == eTriggerDataType.SKILL_DAMAGE_RESULT)
             {
                 if(!curSkillId.Contains(_targetSkillId))
                 {

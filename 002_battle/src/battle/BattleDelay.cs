@@ -22,7 +22,7 @@ protected override void OnResume()
     timeCount = 0;
     triggered = false;
     m_paused = false;
-    if(delayType == eDelayType.PlayAnim)
+    if(delayType == eDelayType.StartTurnOffThenTrunOn)
     {
         // For PlayAnim the children start hidden, so the effect stays invisible until the delay
         // fires.
@@ -48,7 +48,7 @@ protected override void OnUpdate()
     {
         triggered = true;
         // PlayAnim and TurnOn show the object; every other delay type hides it.
-        if(delayType == eDelayType.PlayAnim || delayType == eDelayType.TurnOn )
+        if(delayType == eDelayType.StartTurnOffThenTrunOn || delayType == eDelayType.TurnOn )
         {
             NGUITools.SetActive(gameObject, true);
         }

@@ -144,7 +144,7 @@ namespace battle
                 return false;
 
             //不可叠加
-            if (overlappingType == eBuffOverlappingType.NO_OVERLAP) 
+            if (overlappingType == eBuffOverlappingType.NONE) 
                 return true;
 
             //独立叠加

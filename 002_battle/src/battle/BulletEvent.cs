@@ -108,7 +108,7 @@ namespace battle
             #endregion
 
             #region 扣血伤害UI跳字效果
-            UI.UnitUIControl.ShowUnitHpDamage(beAttackTarget, (int)finalHurt, isCritical, null);
+            UnitUIControl.ShowUnitHpDamage(beAttackTarget, (int)finalHurt, isCritical, null);
             #endregion
 
             #region Trigger
@@ -148,7 +148,7 @@ namespace battle
             //吸血效果
             if (skillCfgWraper.GetEffectCfg().Vampire == 1 && attacker.fightForceControl.Data.attackVampire > 0)
             {
-                DamageUtil.OnRecoverHp(attacker, attacker.fightForceControl.Data.attackVampire, UI.UnitUIControl.Vampire);
+                DamageUtil.OnRecoverHp(attacker, attacker.fightForceControl.Data.attackVampire, UnitUIControl.Vampire);
             }
             //受伤害落能量
             int rate = target.fightForceControl.GetDamagePercent((int)damageValue);

@@ -92,7 +92,7 @@ namespace battle {
 
                 // UI events are raised only for the player's own camp, using the state's enum name
                 // as the event key.
-                if(m_animatorControl != null && m_animatorControl.GetParent() != null && m_animatorControl.GetParent().m_playerType == ePlayerType.Camp_Mine)
+                if(m_animatorControl != null && m_animatorControl.GetParent() != null && m_animatorControl.GetParent().m_playerType == BattleCommon.ePlayerType.ePlayerType_Me)
                 {
                     UIEventMgr.Raise(m_currentState.getState().ToString(), null);
                 }

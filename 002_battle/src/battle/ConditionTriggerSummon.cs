@@ -87,7 +87,7 @@ namespace battle
 
         protected override void HandleData(TriggerDataEvent dataEvent)
         {
-            if (dataEvent.Type == eTriggerDataType.SKILL_BEGIN || dataEvent.Type == eTriggerDataType.SKILL_HIT)
+            if (dataEvent.Type == eTriggerDataType.SKILL_BEGAN_RELEASE || dataEvent.Type == eTriggerDataType.SKILL_HIT)
             {
                 if (_conditionType == eConditionType.SKILL_BEGAN_OR_HIT)
                 {

@@ -15,19 +15,19 @@ namespace battle
         private ListenerFactory()
         {
             _map = new Dictionary<eListenerType, Func<BaseListener>>();
-            _map.Add(eListenerType.SKILL_TRIGGER_BUFFS, () => { return new SkillTriggerBuffers(); });
-            _map.Add(eListenerType.INTERVAL_TIME_TRIGGER_BUFFS, () => { return new IntervalTimeTriggerBuffers(); });
+            _map.Add(eListenerType.X_SKILL_TRIGGER_BUFFERS, () => { return new SkillTriggerBuffers(); });
+            _map.Add(eListenerType.X_SECOND_TRIGGER_BUFFERS, () => { return new IntervalTimeTriggerBuffers(); });
             _map.Add(eListenerType.ATTRI_CHANGE_TRIGGER_BUFFERS, () => { return new AttriChangeTriggerBuffers(); });
-            _map.Add(eListenerType.ON_ATTACKED_TRIGGER_OPERATE, () => { return new AttackedTriggerOperation(); });
-            _map.Add(eListenerType.ON_ATTACK_TRIGGER_MODIF_SKILL, () => { return new AttackTriggerModifSkill(); });
-            _map.Add(eListenerType.ON_ATTACK_CERTAIN_STATUS_TRIGGER_BUFFERS, () => { return new AttackCertainStatusTriggerBuffers(); });
-            _map.Add(eListenerType.ATTACK_CERTAIN_STATUS_TRIGGER_LIMITED_BUFFERS, () => { return new AttackCertainStatusTriggerLimitedBuffers(); });
-            _map.Add(eListenerType.ROLE_DEAD_TRIGGER_OPERATE, () => { return new RoleDeadTriggerOperation(); });
-            _map.Add(eListenerType.SKILL_TRIGGER_APPEND_ATTRI_OPERATE, () => { return new SkillTriggerAppendAttriOperation(); });
-            _map.Add(eListenerType.START_FIGHT_TRIGGER_BUFF_OPERATE, () => { return new StartFightTriggerBuffers(); });
-            _map.Add(eListenerType.COLLET_SKILL_DATA_OPERATE, () => { return new ColletSkillDataTriggerOperation(); });
-            _map.Add(eListenerType.COLLET_ROLE_STATUS_DATA_OPERATE, () => { return new ColletRoleStatusDataTriggerOperation(); });
-            _map.Add(eListenerType.SKILL_KILL_TARGET_TRIGGER_OPERATE, () => { return new SkillKillTargetTriggerOperation(); });
+            _map.Add(eListenerType.X_ATTACKED_TRIGGER_BUFFERS, () => { return new AttackedTriggerOperation(); });
+            _map.Add(eListenerType.X_SKILL_TRIGGER_MODIF_SKILL, () => { return new AttackTriggerModifSkill(); });
+            _map.Add(eListenerType.X_ATTACK_CERTAIN_STATUS_TRIGGER_BUFFERS, () => { return new AttackCertainStatusTriggerBuffers(); });
+            _map.Add(eListenerType.X_ATTACK_CERTAIN_STATUS_TRIGGER_LIMITED_BUFFERS, () => { return new AttackCertainStatusTriggerLimitedBuffers(); });
+            _map.Add(eListenerType.ROLE_DEAD_TRIGGER_OPERATION, () => { return new RoleDeadTriggerOperation(); });
+            _map.Add(eListenerType.X_SKILL_TRIGGER_APPEND_ATTRI_OPERATION, () => { return new SkillTriggerAppendAttriOperation(); });
+            _map.Add(eListenerType.START_FIGHT_TRIGGER_BUFFERS, () => { return new StartFightTriggerBuffers(); });
+            _map.Add(eListenerType.COLLECT_SKILL_DATA_TRIGGER_OPERATION, () => { return new ColletSkillDataTriggerOperation(); });
+            _map.Add(eListenerType.COLLECT_ROLE_STATUS_DATA_TRIGGER_OPERATION, () => { return new ColletRoleStatusDataTriggerOperation(); });
+            _map.Add(eListenerType.SKILL_KILL_TARGET_TRIGGER_OPERATION, () => { return new SkillKillTargetTriggerOperation(); });
             _map.Add(eListenerType.CONDITION_TRIGGER_SUMMON, () => { return new ConditionTriggerSummon(); });
             _map.Add(eListenerType.IMMEDIATELY_TRIGGER_BUFFERS, () => { return new ImmediatelyTriggerBuffers(); });
             _map.Add(eListenerType.TEAM_TOTAL_DAMAGE_TRIGGER_BUFFERS, () => { return new TeamTotalDamageTriggerBuffers(); });

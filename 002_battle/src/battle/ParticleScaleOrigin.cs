@@ -21,7 +21,7 @@ namespace battle
 			particleScale.z /= this.transform.parent.localScale.z;
 			foreach (var t in this.gameObject.GetComponentsInChildren<ParticleSystem>()) {
 	
-				if (mode == ParticleScaleOriginMode.StartSizeAndSpeedAndRotation) {
+				if (mode == ParticleScaleOriginMode.one) {
 					// Size, speed and rotation all scale by the x factor only, so non-uniform
 					// scale is ignored.
 					t.startSize *= particleScale.x;

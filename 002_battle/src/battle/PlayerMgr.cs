@@ -70,7 +70,7 @@ namespace battle
         {
             for (int i = 0; i < m_battleMonsterList.Count; ++i)
             {
-                if (m_battleMonsterList[i].m_playerType == ePlayerType.Boss)
+                if (m_battleMonsterList[i].m_playerType == BattleCommon.ePlayerType.ePlayerType_Boss)
                 {
                     return m_battleMonsterList[i];
                 }
@@ -89,7 +89,7 @@ namespace battle
             UnitActionControl.Instance.ResumeUnit(unit);
             if (unit.m_playerCamp == ePlayerCamp.PLAYER)
             {
-                if (unit.m_playerType == ePlayerType.SELF || unit.m_playerType == ePlayerType.Enemy)
+                if (unit.m_playerType == BattleCommon.ePlayerType.ePlayerType_Me || unit.m_playerType == BattleCommon.ePlayerType.ENEMY)
                 {
                     PlayerDeadCount += 1;
                 }
@@ -522,7 +522,7 @@ namespace battle
             // Returns the first unit of type SELF in that camp's list, or null if there is none.
             for (int i = 0; i < list.Count; i++)
             {
-                if (list[i].m_playerType == ePlayerType.SELF)
+                if (list[i].m_playerType == BattleCommon.ePlayerType.ePlayerType_Me)
                 {
                     return list[i];
                 }
@@ -579,14 +579,14 @@ namespace battle
                 int energyRecover = 0;
                 switch (m_battlePlayerList[i].m_playerType)
                 {
-                    case ePlayerType.SELF:
-                    case ePlayerType.Enemy:
+                    case BattleCommon.ePlayerType.ePlayerType_Me:
+                    case BattleCommon.ePlayerType.ENEMY:
                         {
                             lifeRecover = m_battlePlayerList[i].fightForceControl.Data.lifeReceive;
                             energyRecover = m_battlePlayerList[i].fightForceControl.Data.energyReceive;
                         }
                         break;
-                    case ePlayerType.MutilPlayer:
+                    case BattleCommon.ePlayerType.ePlayerType_Hero:
                         {
                             lifeRecover = m_battlePlayerList[i].fightForceControl.Data.lifeReceive;
                             energyRecover = m_battlePlayerList[i].fightForceControl.Data.energyReceive;

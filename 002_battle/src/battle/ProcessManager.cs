@@ -126,7 +126,7 @@ namespace battle
             if(currentProcess == listProcessInQueue[0])
             {
 #region
-                if (currentProcess.GetProcessState() == EnumProcessState.begin)
+                if (currentProcess.GetProcessState() == EnumProcessState.ready)
                 {
                     currentProcess.Begin();
                     return;

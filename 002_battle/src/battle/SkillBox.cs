@@ -479,7 +479,7 @@ namespace battle
 
         public SkillType m_SkillType = SkillType.NormalAttack;
 
-        public SkillCfgWraper(CONFIG_battle.skillEffect skillEffectCfgP, SkillCfg cfg)
+        public SkillCfgWraper(CONFIG_battle.skillEffect skillEffectCfgP, SkillCfg cfg = null)
         {
             Speed = 1f;
             SetSkillEffect(skillEffectCfgP);

@@ -21,11 +21,11 @@ namespace battle
 		private  SkillEffectTargetSelector()
 		{
 			_typeDic = new Dictionary<EffectTargetType, Func<BattleCommon.ePlayerCamp, Character, Character, skillEffect, List<Character>>>();
-			_typeDic.Add(EffectTargetType.All, (targetCamp, attacker, target, cfg) =>
+			_typeDic.Add(EffectTargetType.ALL, (targetCamp, attacker, target, cfg) =>
 			{
 				return TargetSelectorUtil.GetAllUnitsTarget(targetCamp, attacker, target, cfg.EffectTargetNumber);
 			});
-			_typeDic.Add(EffectTargetType.NEAR_TARGET, (targetCamp, attacker, target, cfg) =>
+			_typeDic.Add(EffectTargetType.X_AXISNEAR, (targetCamp, attacker, target, cfg) =>
 			{
 				List<Character> targetList =  TargetSelectorUtil.GetXAxisNearTarget(targetCamp, attacker, target, cfg.EffectTargetNumber);
 				// Type 1 keeps the attacker out of its own near-target hits.
@@ -37,26 +37,26 @@ namespace battle
 
 			});
 			_typeDic.Add(EffectTargetType.FORWARD, GetForwardTarget);
-			_typeDic.Add(EffectTargetType.LOW_HP, (targetCamp, attacker, target, cfg) =>
+			_typeDic.Add(EffectTargetType.MIN_HP_PERCENT, (targetCamp, attacker, target, cfg) =>
 			{
 				return TargetSelectorUtil.GetMinHpPercentTarget(targetCamp, attacker, target, cfg.EffectTargetNumber);
 			});
-			_typeDic.Add(EffectTargetType.HIGH_HP, (targetCamp, attacker, target, cfg) =>
+			_typeDic.Add(EffectTargetType.MAX_HP, (targetCamp, attacker, target, cfg) =>
 			{
 				return TargetSelectorUtil.GetMaxHpTarget(targetCamp, attacker, target, cfg.EffectTargetNumber);
 			});
-			_typeDic.Add(EffectTargetType.FAR_TARGET, (targetCamp, attacker, target, cfg) =>
+			_typeDic.Add(EffectTargetType.FAR_DISTANCE, (targetCamp, attacker, target, cfg) =>
 			{
 				return TargetSelectorUtil.GetFarDistanceTarget(targetCamp, attacker, target, cfg.EffectTargetNumber);
 			});
-			_typeDic.Add(EffectTargetType.HIGH_ATTACK, (targetCamp, attacker, target, cfg) =>
+			_typeDic.Add(EffectTargetType.MAX_ATTACK, (targetCamp, attacker, target, cfg) =>
 			{
 				return TargetSelectorUtil.GetMaxAttackTarget(targetCamp, attacker, target, cfg.EffectTargetNumber);
 			});
 			_typeDic.Add(EffectTargetType.RANDOM_COMBO, GetRandomTarget);
 			_typeDic.Add(EffectTargetType.FIX_DISTANCE, GetFixDistanceTarget);
 			_typeDic.Add(EffectTargetType.FIX_TARGET_DISTANCE, GetFixTargetDistanceTarget);
-			_typeDic.Add(EffectTargetType.NEAR_DISTANCE, (targetCamp, attacker, target, cfg) =>
+			_typeDic.Add(EffectTargetType.REAL_DISTANCE, (targetCamp, attacker, target, cfg) =>
 			{
 				List<Character> list = TargetSelectorUtil.GetRealNearDistanceTarget(targetCamp, attacker, target, cfg.EffectTargetNumber);
 				// Same attacker exclusion as NEAR_TARGET, applied to the real-distance lookup.
@@ -79,7 +79,7 @@ namespace battle
 			{
 				return TargetSelectorUtil.GetMaxDefenseTarget(targetCamp, attacker, target, cfg.EffectTargetNumber);
 			});
-			_typeDic.Add(EffectTargetType.MAX_PHYSICS_DEFENSE, (targetCamp, attacker, target, cfg) =>
+			_typeDic.Add(EffectTargetType.MAX_PHYSICE_DEFENSE, (targetCamp, attacker, target, cfg) =>
 			{
 				return TargetSelectorUtil.GetMaxPhysiqueDefenseTarget(targetCamp, attacker, target, cfg.EffectTargetNumber);
 			});
@@ -100,7 +100,7 @@ namespace battle
 			TargetType tType = (TargetType)skillEffectCfg.TargetType;
 			// Only FIRENEMY takes the target's camp; every other target type resolves to the
 			// attacker's own camp.
-			BattleCommon.ePlayerCamp targetCamp = (tType == TargetType.FIRENEMY ? target.m_playerCamp : attacker.m_playerCamp);
+			BattleCommon.ePlayerCamp targetCamp = (tType == TargetType.Rival ? target.m_playerCamp : attacker.m_playerCamp);
 			// A puzzled attacker has its camp choice flipped, so allies and enemies swap for every
 			// effect type.
 			if (attacker.statusControl.IsPuzzle())

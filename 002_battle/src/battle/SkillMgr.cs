@@ -287,7 +287,7 @@ namespace battle
             else
             {
                 //EffectTargetType
-                bool isRandom = skillEffectCfg.EffectTargetType == (int)CONFIG_battle.EffectTargetType.ENEMY_RANDOM;
+                bool isRandom = skillEffectCfg.EffectTargetType == (int)EffectTargetType.RANDOM_COMBO;
                 if (isRandom)
                 {
                     randomCombo(attacker, target, wraper, effectMgr);

@@ -36,14 +36,14 @@ namespace battle{
 		{ 
 			types = new Dictionary<BattleSceneType, Action>();
 			// Teams must be created before placement, since placement reads the created role data.
-			types.Add(BattleSceneType.BattleSceneTypePVE, () => {
+			types.Add(BattleSceneType.PVE_NORMAL_LOCAL, () => {
 				 TeamMembersGenerateFactory.CreateOurTeamWithPVE();
 				  EmbattleMgr.Instance.EmbattlePlayerPosition();
 			}
 			);//本地PVE战斗
 			
 			// The victory variant sets up the team the same way as plain PVE.
-			types.Add(BattleSceneType.BattleSceneTypePVE_VICTORY, () => {
+			types.Add(BattleSceneType.PVE_NORMAL_SERVER, () => {
 				TeamMembersGenerateFactory.CreateOurTeamWithPVE();
 				EmbattleMgr.Instance.EmbattlePlayerPosition();
 			}
@@ -51,14 +51,14 @@ namespace battle{
 			
 			
 			// Server PVP builds both teams from the server before placing them.
-			types.Add(BattleSceneType.BattleSceneTypeServerPVP, () => {
+			types.Add(BattleSceneType.PVP_NORMAL_SERVER, () => {
 				TeamMembersGenerateFactory.CreateOurTeamWihtPVP();
 				TeamMembersGenerateFactory.CreateEnemyTeamWithServerPVP();
 				EmbattleMgr.Instance.EmbattleServerPVP();
 			}
 			);//PVP天界对战
 			
-			types.Add(BattleSceneType.BattleSceneTypeLocalPVP, () => {
+			types.Add(BattleSceneType.PVP_NORMAL_LOCAL, () => {
 				TeamMembersGenerateFactory.CreateOurTeamWihtPVP();
 				TeamMembersGenerateFactory.CreateEnemyTeamWithLocalPVP();
 				EmbattleMgr.Instance.EmbattleLocalPVP();

@@ -227,8 +227,8 @@ namespace battle
             fightForce.NormalAttackRange = BattlePositionHelper.GetRange(monsterCfg.AttackRange);
             // Only one attack stat is set. Any attack type other than Physique puts Attack into
             // spiritAttack.
-            fightForce.physiqueAttack = (monsterCfg.attackType == AttackType.Physique ? monsterCfg.Attack : 0);
-            fightForce.spiritAttack = (monsterCfg.attackType != AttackType.Physique ? monsterCfg.Attack : 0);
+            fightForce.physiqueAttack = (monsterCfg.attackType == (int)FightForce.EAttackType.Physical ? monsterCfg.Attack : 0);
+            fightForce.spiritAttack = (monsterCfg.attackType != (int)FightForce.EAttackType.Physical ? monsterCfg.Attack : 0);
             fightForce.energyTransFactorList = createTransFactorList(monsterCfg.energyTransFactor);
             fightForce.CalcuPercent();
             return fightForce;
@@ -254,8 +254,8 @@ namespace battle
                 fightForce.curLife = fightForce.life;
             }
             fightForce.NormalAttackRange = BattlePositionHelper.GetRange(monsterCfg.AttackRange);
-            fightForce.physiqueAttack = (monsterCfg.attackType == AttackType.Physique ? monsterCfg.Attack : 0);
-            fightForce.spiritAttack = (monsterCfg.attackType != AttackType.Physique ? monsterCfg.Attack : 0);
+            fightForce.physiqueAttack = (monsterCfg.attackType == (int)FightForce.EAttackType.Physical ? monsterCfg.Attack : 0);
+            fightForce.spiritAttack = (monsterCfg.attackType != (int)FightForce.EAttackType.Physical ? monsterCfg.Attack : 0);
             fightForce.energyTransFactorList = createTransFactorList(monsterCfg.energyTransFactor);
 
             if (fightForce.initEnergy > fightForce.curEnergy)
@@ -282,13 +282,13 @@ namespace battle
             fightForce.life = (int)(summonCfg.MonsterLife + summonCfg.HeroLifeRate * grantor.fightForceControl.Data.life);
             fightForce.curLife = fightForce.life;
             fightForce.physiqueAttack =
-                (summonCfg.attackType == AttackType.Physique
+                (summonCfg.attackType == (int)FightForce.EAttackType.Physical
                     ? (int)(summonCfg.MonsterAttack + summonCfg.HeroAttackRate * grantor.fightForceControl.Data.physiqueAttack)
                     : 0);
             // Unlike the monster path, this checks for Spirit explicitly, so any other attack type
             // gets neither attack stat.
             fightForce.spiritAttack =
-                (summonCfg.attackType == AttackType.Spirit
+                (summonCfg.attackType == (int)FightForce.EAttackType.Magic
                     ? (int)(summonCfg.MonsterAttack + summonCfg.HeroAttackRate * grantor.fightForceControl.Data.spiritAttack)
                     : 0);
             fightForce.physiqueDef = (int)(summonCfg.MonsterPhysicalDefense +
@@ -528,7 +528,7 @@ namespace battle
             return GetStatus(character, CharacterStatus.Entering);
         }
 
-        public void SetIdle(Character character, bool value)
+        public void SetIdle(Character character, bool value = true)
         {
             SetStatus(character, CharacterStatus.Idle, value);
             if (value)
