@@ -6,6 +6,7 @@ public class ArmyMagic
     private string id;
     private int modelId;
     private int level;
+    private float magicPercent = -1;
 
     public ArmyMagic()
     {
@@ -32,5 +33,15 @@ public class ArmyMagic
     {
         get { return level; }
         set { level = value; }
+    }
+
+    /// <summary>
+    /// Fill of the magic gauge the weapon starts the battle with (0 to 1); below zero the
+    /// weapon's configured initial energy is used.
+    /// </summary>
+    public float MagicPercent
+    {
+        get { return magicPercent; }
+        set { magicPercent = value; }
     }
 }

@@ -45,7 +45,7 @@ public class UIFloatTips : UIBaseView
     }
 
     public static void Show(string value, float lifeTime, Color color, Direction dirction, ViewID fromViewID,
-        Transform parent, int offset, float delta)
+        Transform parent, int offset, float delta = defaultDelta)
     {
         if (string.IsNullOrEmpty(value)) { return; }
 

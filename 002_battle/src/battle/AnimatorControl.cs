@@ -104,7 +104,7 @@ namespace battle {
 		public bool stateFinish(){
 			// With no animator, every state counts as finished at once, so the FSM is never
 			// blocked.
-			if(!_animator.notNull()){
+			if(!GameObjectHelper.notNull(_animator)){
 				return true;
 			}
 			// The first call after a clip switch only records that clip's length and returns

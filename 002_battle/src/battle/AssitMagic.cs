@@ -50,13 +50,13 @@ namespace battle
 
         private void addFadeInEffect()
         {
-            GameObject effectPrefab = AssetManager.Instance.LoadRes("Assets/Effect/Prefab/Common/Zhezhao_Move.prefab") as GameObject;
+            GameObject effectPrefab = AssetManager.Instance.LoadRes("Assets/Effect/Prefab/Common/Zhezhao_Move.prefab", typeof(GameObject)) as GameObject;
             GameUtil.AddChild(Camera.main.gameObject, effectPrefab);
         }
 
         private void addFadeOutEffect()
         {
-            GameObject effectPrefab = AssetManager.Instance.LoadRes("Assets/Effect/Prefab/Common/Zhezhao_Move_01.prefab") as GameObject;
+            GameObject effectPrefab = AssetManager.Instance.LoadRes("Assets/Effect/Prefab/Common/Zhezhao_Move_01.prefab", typeof(GameObject)) as GameObject;
             GameUtil.AddChild(Camera.main.gameObject, effectPrefab);
         }
 

@@ -4,7 +4,6 @@ using Behave;
 using Behave.Runtime;
 using battle;
 using CONFIG_battle;
-using UnityEngine.Assertions;
 using Tree = Behave.Runtime.Tree;
 
 namespace battle{

@@ -66,7 +66,7 @@ namespace battle
             // listeners, so the attacked unit acts as the source.
             ListenerUtil.ListenerTrigger(target, attacker, _cfg, (arg1, arg2) =>
             {
-                BuffUtil.AddBuffsToTarget(arg1,arg2, _operationParams.ToArray(),_inputData.Level);
+                BuffUtil.AddBuffsToTarget(arg1,arg2, _operationParams.ToArray(),_inputData.Level, null);
             });
         }
 

@@ -176,7 +176,7 @@ namespace battle
                 {
                     bindPoint = m_TargetUnit.UnitInfo.FindBoneByName(bind.bindpoint);
                 }
-                bind.Init(m_TargetUnit.transform, bindPoint);
+                bind.Init(m_TargetUnit.transform, bindPoint, m_TargetUnit.m_playerCamp == BattleCommon.ePlayerCamp.BPC_RED);
             }
             else
             {

@@ -72,7 +72,7 @@ namespace battle
                 }
                 else
                 {
-                    BattleDebug.LogError("[Bullet] OnTriggerEnter can not found the target list, Target:" + m_target.ModelId + ", ColliderObject:" + collisionObject.name + ", list" + (null == m_targetList ? " is null!" : " is empty!"));
+                    GameDebug.LogError("[Bullet] OnTriggerEnter can not found the target list, Target:" + m_target.ModelId + ", ColliderObject:" + collisionObject.name + ", list" + (null == m_targetList ? " is null!" : " is empty!"));
                 }
 
                 // Set even when the list is null or empty, so a bullet settles at most once.

@@ -370,7 +370,7 @@ namespace battle
         {
             // There is no target until the first follow refresh, so this guards against a null
             // unit.
-            if (!m_FollowTargetUnit.notNull())
+            if (!GameObjectHelper.notNull(m_FollowTargetUnit))
             {
                 return;
             }

@@ -501,7 +501,7 @@ namespace battle
 			this.statusEventControl.AddEventWithStatusType(type, eventAction);
 		}
 
-		public void RemoveStatusEvent(StatusEventType type, Func<object[], object> eventAction)
+		public void RemoveStatusEvent(StatusEventType type, Func<object[], object> eventAction = null)
 		{
 			if (this.statusEventControl == null)
 			{

@@ -9,7 +9,7 @@ namespace battle
     public class LethargyBuff : BaseBuff
     {
         private Action _removeAction;
-        private int _orginLife;
+        private long _orginLife;
         private int _value;
 
         public LethargyBuff()

@@ -135,7 +135,7 @@ namespace battle
             CONFIG_battle.skillEffect skillEffectCfg = SkillEffectCfgMgr.Instance.GetById(skillcfg.GetSkillEffectId(isSelf));
             if (skillEffectCfg == null)
             {
-                BattleDebug.LogError("[PlayerCreator] initMagicSkill Error!  player [" + unit.ModelId + "] magicId is 0, magicCfgId : " + magicData.ModelId);
+                GameDebug.LogError("[PlayerCreator] initMagicSkill Error!  player [" + unit.ModelId + "] magicId is 0, magicCfgId : " + magicData.ModelId);
                 return;
             }
 

@@ -66,7 +66,7 @@ namespace battle
 
         private void switchScenceChangeOff()
         {
-            BattleDebug.Log("[ScenceChange] switchScenceChangeOff!");
+            GameDebug.Log("[ScenceChange] switchScenceChangeOff!");
             if (!isSwitchScence)
                 return;
 

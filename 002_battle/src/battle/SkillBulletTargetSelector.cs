@@ -40,7 +40,7 @@ namespace battle
             }
             else
             {
-                BattleDebug.Log("[SkillTargetSelector] FindBulletTargetList can not find target, skill id:" + skillCfg.Id 
+                GameDebug.Log("[SkillTargetSelector] FindBulletTargetList can not find target, skill id:" + skillCfg.Id 
                     + ", Target:" + (target ? target.gameObject.name : "null"));
                 return new List<Character>();
             }

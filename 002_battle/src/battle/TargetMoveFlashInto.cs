@@ -81,7 +81,7 @@ namespace battle
             }
 
             // Frames pass without counting time until the owning effect is Running.
-            if (m_BaseEffect != null && m_BaseEffect.EffectState != BaseEffect.State.Running)
+            if (m_BaseEffect != null && m_BaseEffect.EffectState != EffectState.RUNNING)
                 return;
 
             switch (m_FlashState)

@@ -79,7 +79,7 @@ namespace battle
         /// </summary>
         protected override void OnUpdate()
         {
-            if (m_BaseEffect != null && m_BaseEffect.EffectState != BaseEffect.State.Running)
+            if (m_BaseEffect != null && m_BaseEffect.EffectState != EffectState.RUNNING)
                 return;
 
             if (!m_Owner)

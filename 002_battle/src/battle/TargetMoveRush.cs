@@ -89,7 +89,7 @@ namespace battle
 
         protected override void OnUpdate()
         {
-            if (m_BaseEffect != null && m_BaseEffect.EffectState != BaseEffect.State.Running)
+            if (m_BaseEffect != null && m_BaseEffect.EffectState != EffectState.RUNNING)
                 return;
             if (m_Owner == null)
             {
