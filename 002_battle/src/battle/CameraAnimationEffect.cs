@@ -22,11 +22,11 @@ namespace battle
                     havaInit = true;
                     // Auto fights and these level types show no end camera; havaInit is already
                     // set, so it will not be tried again this run.
-                    if (BattleInfo.Instance.ForceAutoFight || BattleInfo.Instance.LevelType == (int)BattleLevelType.GUIDE_LEVEL
-                        || BattleInfo.Instance.LevelType == (int)BattleLevelType.ESCORT_TASK
-                        || BattleInfo.Instance.LevelType == (int)BattleLevelType.ARENA
-                        || BattleInfo.Instance.LevelType == (int)BattleLevelType.PVP
-                        || BattleInfo.Instance.LevelType == (int)BattleLevelType.SINGLE_SEKALI)
+                    if (BattleInfo.Instance.ForceAutoFight || BattleInfo.Instance.LevelType == (int)CopyLevelType.COPYLEVEL_PVE_GUIDE
+                        || BattleInfo.Instance.LevelType == (int)CopyLevelType.COPYLEVEL_ESCORT_PVP
+                        || BattleInfo.Instance.LevelType == CopyType.COPY_TYPE_ARENA
+                        || BattleInfo.Instance.LevelType == (int)CopyLevelType.COPYLEVEL_PVP
+                        || BattleInfo.Instance.LevelType == (int)CopyLevelType.COPYLEVEL_SINGLE_SEKALI)
                     {
                         return;
                     }
