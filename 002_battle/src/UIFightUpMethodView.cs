@@ -29,7 +29,7 @@ public sealed class UIFightUpMethodView : BaseView<UIFightUpMethodView, IUIFight
         get { return CloseBtnEvt; }
     }
 
-    public IEventStream<Tuple<IFightUpChannelPartData, int>> OnFightUpChannelPartChannelItem
+    public IEventStream<FP.Tuple<IFightUpChannelPartData, int>> OnFightUpChannelPartChannelItem
     {
         get { return FightUpChannelPartChannelItemEvt; }
     }
@@ -66,7 +66,7 @@ public sealed class UIFightUpMethodView : BaseView<UIFightUpMethodView, IUIFight
 
     EventStreamPower<UIButton> CloseBtnEvt;
 
-    EventStreamPower<Tuple<IFightUpChannelPartData, int>> FightUpChannelPartChannelItemEvt;
+    EventStreamPower<FP.Tuple<IFightUpChannelPartData, int>> FightUpChannelPartChannelItemEvt;
 
     #endregion
 
@@ -124,14 +124,14 @@ public sealed class UIFightUpMethodView : BaseView<UIFightUpMethodView, IUIFight
     protected override void InitReactiveEvents()
     {
         CloseBtnEvt = CloseBtn.GetClickEvt();
-        FightUpChannelPartChannelItemEvt = EventStream.Create<Tuple<IFightUpChannelPartData, int>>();
+        FightUpChannelPartChannelItemEvt = EventStream.Create<FP.Tuple<IFightUpChannelPartData, int>>();
         // Ties the close-button stream to the view so its subscription is released through dip.
         dip = CloseBtnEvt.AdhereStream();
     }
 
     void FightUpChannelPartChannelItemClick(IFightUpChannelPartData partData, int index)
     {
-        FightUpChannelPartChannelItemEvt.FireNonNull(Tuple.Create(partData, index));
+        FightUpChannelPartChannelItemEvt.FireNonNull(FP.Tuple.Create(partData, index));
     }
 
     private void BindChannelGrid(IEnumerable<IFightUpChannelPartData> dataset, int dataCnt)

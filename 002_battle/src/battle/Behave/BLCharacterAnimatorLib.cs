@@ -38,7 +38,7 @@ public static class BLCharacterAnimatorLib
         TreeNode[] passes = new TreeNode[AgentPasses * 2];
         for (int i = 0; i < AgentPasses; i++)
         {
-            passes[i * 2] = new SelectorNode(
+            passes[i * 2] = new PrioritySelectorNode(
                 new ActionNode("TransferCheck", a.TickTransferCheckAction),
                 new ActionNode("ForcePlay", a.TickForcePlayAction),
                 new ActionNode("Hide", a.TickHideAction),
