@@ -5,6 +5,7 @@ using FP;
 
 namespace GuideExp
 {
+    using FP; // FP.Tuple and FP.Lazy before System's (the engine's .NET had neither)
     /// <summary>
     /// Resolves an enumeration name at compile time and returns its type together with its
     /// evaluator, so lookup cost is paid once.

@@ -1,10 +1,7 @@
 using System;
 using GuideExp.VisitSkeleton;
 using FP;
-using RoleAI;
-using MathExp.Absyn;
 using GuideExp.Absyn;
-using CAObjData;
 
 namespace GuideExp
 {

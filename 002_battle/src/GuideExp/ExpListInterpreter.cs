@@ -6,6 +6,7 @@ using FP;
 
 namespace GuideExp
 {
+    using FP; // FP.Tuple and FP.Lazy before System's (the engine's .NET had neither)
     /// <summary>
     /// Returns arguments as lazy compiled evaluators, so an argument is compiled only if the callee
     /// forces it.

@@ -2,7 +2,6 @@ using System;
 using GuideExp.Absyn;
 using GuideExp.VisitSkeleton;
 using FP;
-using RoleAI;
 
 namespace GuideExp
 {

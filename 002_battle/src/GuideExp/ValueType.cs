@@ -1,6 +1,5 @@
 using System;
 using System.Linq;
-using MathExp.Absyn;
 using FP;
 using GuideExp.VisitSkeleton;
 
