@@ -630,6 +630,10 @@ public static class GameObjectExtension {
         return _tran != null ? _tran.gameObject : null;
     }
 
+    public static T FindThenScript<T>(this Transform tran, string childName) where T : Component {
+        return tran != null ? tran.gameObject.FindThenScript<T>(childName) : null;
+    }
+
     /// <summary>
     /// clone GO and restore default transform components;
     /// </summary>

@@ -163,7 +163,7 @@ public static class GameUtil
     }
 
     //设置UI图片(替代 #SetRelativePath)
-    public static UIWidget SetAtlas(this GameObject spGo, string relativePath, string atlasPath, ViewID viewID = ViewID.Invaild)
+    public static UIWidget SetAtlas(this GameObject spGo, string relativePath, object atlasPath, ViewID viewID = ViewID.Invaild)
     {
         if (spGo == null)
         {
@@ -594,7 +594,7 @@ public static class GameUtil
         texture.color = Color.white;
     }
 
-    public static void  GraySprite(GameObject go ,bool bGray)
+    public static void  GraySprite(this GameObject go ,bool bGray)
     {
         if (go == null)
         {

@@ -1,7 +1,5 @@
 using Behave.Runtime;
 using GameFramework;
-using GameFramework.Message;
-using GameFramework.Notification;
 using ProtoBuf;
 using UnityEngine;
 using LitJson;

@@ -6,7 +6,7 @@ using MultiTasks;
 using UnityEngine.UI;
 using System;
 using InterLayer;
-using CONFIG_RedPoint.RedPointMap;
+using static CONFIG_RedPoint.RedPointMap;
 
 /// <summary>
 /// Drives the two city-view arrow buttons: their visibility, icons and the notification dots that

@@ -6,7 +6,7 @@ using GameFramework;
 using LuaInterface;
 using NSGameData;
 using UnityEngine.EventSystems;
-using CONFIG_RedPoint.RedPointMap;
+using static CONFIG_RedPoint.RedPointMap;
 using InterLayer;
 using Vectrosity;
 

@@ -3,7 +3,7 @@ using GlobalDefine;
 
 public static class UITextureExtension
 {
-    public static void LoadTexture(this UITexture tex, string path, string defaultPath, bool setSize = false)
+    public static void LoadTexture(this UITexture tex, string path, string defaultPath = null, bool setSize = false)
     {
         // A null texture is ignored.
         if(tex == null)

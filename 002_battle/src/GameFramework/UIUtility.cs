@@ -8,7 +8,7 @@ namespace GameFramework
     /// Static helpers for NGUI view trees: lookup, parenting, panel depth and sorting order, mask
     /// backgrounds and click binding.
     /// </summary>
-    public class UIUtility
+    public static class UIUtility
     {
         public const string ViewBgName = "ViewBg";
         /// <summary>
@@ -41,7 +41,7 @@ namespace GameFramework
         /// <summary>
         /// Returns null rather than throwing when the child is absent.
         /// </summary>
-        public static GameObject FindDeepChild(GameObject _target, string _childName)
+        public static GameObject FindDeepChild(this GameObject _target, string _childName)
         {
             var result = FindDeepChild(_target.transform, _childName);
             return result == null?null:result.gameObject;
@@ -53,7 +53,7 @@ namespace GameFramework
         /// 添加子物体到目标物体下面
         /// </summary>
         /// <param name="target"></param>
-        public static GameObject AddChildToTarget(GameObject parent, GameObject child, bool refreshViewDepth = false, ViewID viewID = ViewID.Invaild)
+        public static GameObject AddChildToTarget(this GameObject parent, GameObject child, bool refreshViewDepth = false, ViewID viewID = ViewID.Invaild)
         {
             // Returns null when either object is missing, and nothing is reparented then.
             if (child == null || !parent)
@@ -403,7 +403,7 @@ namespace GameFramework
         /// </summary>
         /// <param name="btn"></param>
         /// <param name="callback"></param>
-        public static void SetButtonEventDelegate(UIButton btn, EventDelegate.Callback callback, bool activeGO=true)
+        public static void SetButtonEventDelegate(this UIButton btn, EventDelegate.Callback callback, bool activeGO=true)
         {
             // A null callback or button leaves the current bindings untouched.
             if (callback == null || btn == null)
@@ -477,14 +477,14 @@ namespace GameFramework
         /// <param name="path"></param>
         /// <param name="act"></param>
         /// <returns></returns>
-        public static FRP.EventStreamPower<T> BindUIButtonClickEvt<T>(GameObject go, string path, Func<UIButton, T> act)
+        public static FRP.EventStreamPower<T> BindUIButtonClickEvt<T>(this GameObject go, string path, Func<UIButton, T> act)
         {
             // Returns null when no button is found at path.
             UIButton btn = go.FindThenScript<UIButton>(path);
             return BindUIButtonClickEvt<T>(btn, act);
         }
 
-        public static FRP.EventStreamPower<T> BindUIButtonClickEvt<T>(UIButton btn, Func<UIButton, T> act, Action callback = null)
+        public static FRP.EventStreamPower<T> BindUIButtonClickEvt<T>(this UIButton btn, Func<UIButton, T> act, Action callback = null)
         {
             if (btn != null)
             {
@@ -527,13 +527,13 @@ namespace GameFramework
             return null;
         }
 
-        public static FRP.EventStreamPower<UIButton> BindClickEvt(GameObject go, string path = "", System.Action callback = null)
+        public static FRP.EventStreamPower<UIButton> BindClickEvt(this GameObject go, string path = "", System.Action callback = null)
         {
             UIButton btn = go.FindThenScript<UIButton>(path);
             return BindClickEvt(btn, callback);
         }
 
-        public static FRP.EventStreamPower<UIButton> BindClickEvt(UIButton btn, System.Action callback = null)
+        public static FRP.EventStreamPower<UIButton> BindClickEvt(this UIButton btn, System.Action callback = null)
         {
             if (btn == null)
                 return null;
@@ -547,7 +547,7 @@ namespace GameFramework
             return evt;
         }
 
-        public static FRP.EventStreamPower<UIToggle> BindClickEvt(UIToggle btn)
+        public static FRP.EventStreamPower<UIToggle> BindClickEvt(this UIToggle btn)
         {
             if (btn == null)
                 return null;
