@@ -121,6 +121,11 @@ public class tagItemData
     public int count;
     public int star;
     public ItemBag.EItemTypeDef type;
+
+    // Magic weapon values in the extended attributes: level, current exp and growth limit.
+    public const ItemBag.EItemAttributeType EItemAttributeType_MagicWeaponLevel = ItemBag.EItemAttributeType.Magic_Level;
+    public const ItemBag.EItemAttributeType EItemAttributeType_MagicWeaponCurrentExploit = ItemBag.EItemAttributeType.Magic_Exp;
+    public const ItemBag.EItemAttributeType EItemAttributeType_MagicWeaponQualityLimit = ItemBag.EItemAttributeType.Magic_Aptitude;
     
     private Dictionary<string, string> allExtendAttr = new Dictionary<string, string>();
     

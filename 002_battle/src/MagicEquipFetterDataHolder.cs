@@ -95,11 +95,11 @@ public class MagicEquipFetterDataHolder
                 equipFetterConditionData.HeroModelID,
                 equipFetterConditionData.SubType);
             
-            if (equipFetterConditionData.Type == (int)FetterType.MagicAndEquip)
+            if (equipFetterConditionData.Type == (int)FetterType.HeroAndMagic)
             {
                 magicFetterDict[dictKey] = cachedHolder.FetterIDs[i]; 
             } 
-            else if (equipFetterConditionData.Type == (int) FetterType.EquipFixEquip)
+            else if (equipFetterConditionData.Type == (int) FetterType.HeroAndFixEquip)
             {
                 fixEquipFetterDict[dictKey] = cachedHolder.FetterIDs[i];
             }
@@ -138,9 +138,9 @@ public class MagicEquipFetterDataHolder
             return;
         }
         
-        var fetterType = (cfg.Type == (int) FetterType.EquipFixEquip)
-            ? FetterType.EquipFixEquip
-            : FetterType.MagicAndEquip;
+        var fetterType = (cfg.Type == (int) FetterType.HeroAndFixEquip)
+            ? FetterType.HeroAndFixEquip
+            : FetterType.HeroAndMagic;
         
         // An old ID of 0 marks a fresh activation rather than a replacement of an earlier bond.
         if (oldFetters.Count == 0)

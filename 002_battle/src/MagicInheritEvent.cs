@@ -18,6 +18,7 @@ public enum MagicViewType
 	AdvanceView,	//进阶
 	SmeltView,		//锻造
 	InheritView,	//传承
+	None,
 }
 
 /// <summary>

@@ -9,5 +9,7 @@ public enum MagicType
     FrontType = 104,
     MirrorType = 105,
     RulerType = 106,
-    OtherType = 109
+    OtherType = 109,
+    Piece = 1,      //碎片 (MagicCfg.magicType)
+    FIGHTTING = 2   //具体法宝 (MagicCfg.magicType)
 }

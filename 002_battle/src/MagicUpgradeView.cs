@@ -286,7 +286,7 @@ public class MagicUpgradeView : MagicBaseView
     /// </summary>
     private void ShowCostView(MagicCfg cfg)
     {
-        if (cfg.magicType == (int)MagicType.PIECE)
+        if (cfg.magicType == (int)MagicType.Piece)
         {
             ShowComposeCost(cfg);
         }
@@ -373,7 +373,7 @@ public class MagicUpgradeView : MagicBaseView
     //战斗按钮 1.强化按钮 2.强化消耗
     private void ShowBtnState(MagicCfg cfg)
     {
-        if (cfg.magicType == (int)MagicType.PIECE)
+        if (cfg.magicType == (int)MagicType.Piece)
         {
             m_GetBtn.SetActive(true);
             m_FightBtn.SetActive(false);
@@ -416,7 +416,7 @@ public class MagicUpgradeView : MagicBaseView
     private void ClickPreBtnEvent()
     {
         MagicCfg cfg = ItemCfgHelper.instance.GetConfig(m_CurMagic.modelId) as MagicCfg;
-        if (cfg.magicType == (int)MagicType.PIECE)//碎片
+        if (cfg.magicType == (int)MagicType.Piece)//碎片
             MagicMainLogic.Instance().OnClickBtnWatch(cfg.composeItemID);
         else//法宝
             MagicMainLogic.Instance().OnClickBtnWatch(m_CurMagic.modelId);

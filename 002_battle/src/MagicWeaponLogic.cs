@@ -350,7 +350,7 @@ class MagicWeaponLogic
 
         // Only PART magics can be equipped; other types are ignored. A caller-supplied handler
         // replaces the network request.
-        if (cfg.magicType == (int)eMagicType.PART)
+        if (cfg.magicType == (int)MagicType.FIGHTTING)
         {
             if (takeMagicHandler != null)
             {
@@ -483,11 +483,11 @@ class MagicWeaponLogic
             if (data == null) continue;
             var cfg = ItemCfgHelper.instance.GetConfig(data.modelId) as MagicCfg;
             if (cfg == null) continue;
-            if (selectType == eMagicSelectType.FRAGMENT && cfg.magicType == (int)eMagicType.PART_FRAGMENT)
+            if (selectType == eMagicSelectType.FRAGMENT && cfg.magicType == (int)MagicType.Piece)
             {
                 retDatas.Add(data);
             }
-            if (selectType == eMagicSelectType.LIST && cfg.magicType == (int)eMagicType.PART)
+            if (selectType == eMagicSelectType.LIST && cfg.magicType == (int)MagicType.FIGHTTING)
             {
                 retDatas.Add(data);
             }

@@ -95,7 +95,7 @@ class MagicWeaponSmeltLogic
         {
             magicCfg = (MagicCfg)ItemCfgHelper.instance.GetConfig(magicData.modelId);
             // Only PART magics of exactly the selected quality are offered.
-            if (magicCfg.quality == (int)selectQuality && magicCfg.magicType == (int)eMagicType.PART)
+            if (magicCfg.quality == (int)selectQuality && magicCfg.magicType == (int)MagicType.FIGHTTING)
             {
                 showMagicDataMap.Add(magicData.id, magicData);
             }

@@ -128,8 +128,6 @@ namespace ItemBag
 			Magic = 28,
 			[global::ProtoBuf.ProtoEnum(Name=@"MagicExp", Value=29)]
 			MagicExp = 29,
-			[global::ProtoBuf.ProtoEnum(Name=@"MagicLevel", Value=30)]
-			MagicLevel = 30,
 			[global::ProtoBuf.ProtoEnum(Name=@"Type", Value=31)]
 			Type = 31,
 			[global::ProtoBuf.ProtoEnum(Name=@"VISIBLE", Value=32)]
