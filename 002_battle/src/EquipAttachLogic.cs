@@ -29,7 +29,7 @@ public class EquipAttachLogic {
 
     private string roleuuid;
 
-    public static void UpdateData(bool isRealClick, string roleuuid = null) {
+    public static void UpdateData(bool isRealClick = false, string roleuuid = null) {
         if (CSharpFunctionToLua.Check("EquipAttachLogic", "UpdateData")) {
             CSharpFunctionToLua.CallLuaFunction("EquipAttachLogic", "UpdateData", new object[] { isRealClick, roleuuid });
             return;

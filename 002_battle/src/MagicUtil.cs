@@ -113,7 +113,7 @@ public class MagicUtil
     /// With selectNone true, only types of which the player owns at least one artifact are
     /// returned; the list is always ascending by SortNum.
     /// </summary>
-    public static List<MagicTypeCfg> GetAllMagicType(bool selectNone)
+    public static List<MagicTypeCfg> GetAllMagicType(bool selectNone = false)
     {
         var typeCfgs = ICfgHelper<MagicTypeCfgHelper, MagicTypeCfg>.instance.GetAllCfg();
         List<MagicTypeCfg> list = new List<MagicTypeCfg>();

@@ -57,7 +57,7 @@ public class NetMsg_Hero
         // Summon and upgrade-star tasks set the popup event to Wait; UseExp leaves it at its
         // default.
         BaseTask task = RequestSender.SendMessage<MsgHeroRequest, MsgHeroResponse>(
-            (int) MsgDef.Command.HeroCmd, lockEquipReq, callBack);
+            MsgDef.Command.HeroCmd, lockEquipReq, callBack);
         task.SenderSeqPopupEvent = GameFramework.UISeqPopupExecuteEvent.Wait;
     }
     
@@ -86,7 +86,7 @@ public class NetMsg_Hero
         };
 
         BaseTask task = RequestSender.SendMessage<MsgHeroRequest, MsgHeroResponse>(
-            (int) MsgDef.Command.HeroCmd, lockEquipReq, callBack);
+            MsgDef.Command.HeroCmd, lockEquipReq, callBack);
         task.SenderSeqPopupEvent = GameFramework.UISeqPopupExecuteEvent.Wait;
     }
 
@@ -164,7 +164,7 @@ public class NetMsg_Hero
     /// <param name="heroUUId"></param>
     /// <param name="tagUseItem"></param>
     /// <param name="isAddBtn"></param>
-    public static void UseExp(string heroUUId, HeroService.TagUseItem tagUseItem, bool isAddBtn)
+    public static void UseExp(string heroUUId, HeroService.TagUseItem tagUseItem, bool isAddBtn = false)
     {
         var lockEquipReq = new MsgHeroRequest{
             heroType = HeroService.eHeroType.eHeroUseExp,
@@ -188,7 +188,7 @@ public class NetMsg_Hero
                 FastUpgradeLogic.ResponseSuccessUseExp();
             };
         RequestSender.SendMessage<HeroService.MsgHeroRequest, HeroService.MsgHeroResponse>(
-            (int)MsgDef.Command.HeroCmd, lockEquipReq, callBack);
+            MsgDef.Command.HeroCmd, lockEquipReq, callBack);
     }
 
     /// <summary>

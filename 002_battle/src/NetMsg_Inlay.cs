@@ -47,7 +47,7 @@ public class NetMsg_Inlay
     /// <param name="roleId"></param>
     /// <param name="GemId"></param>
     /// <param name="GemSolt"></param>
-    public static void InlayOne(string roleId, int GemId, int GemSolt)
+    public static void InlayOne(string roleId, int GemId, int GemSolt = 0)
     {
         Action<int, int, Inlay.MsgInlayResponse> callBack = (cmd, seqID, arg3) =>
         {
@@ -144,7 +144,7 @@ public class NetMsg_Inlay
         Action<int, string> onFailed = null;
         
         RequestSender.SendMessage<Inlay.MsgInlayRequest, Inlay.MsgInlayResponse>(
-            (int)MsgDef.Command.InlayCmd, tagInlayReq, onSuccess, onFailed);
+            MsgDef.Command.InlayCmd, tagInlayReq, onSuccess, onFailed);
     }
     
 }

@@ -211,6 +211,6 @@ public class NetMsg_ItemBag
 		};
 
 		RequestSender.SendMessage<ItemBag.MsgItemBagRequest, ItemBag.MsgItemBagResponse>(
-			(int)MsgDef.Command.ItemBagCmd, request, callBack);
+			MsgDef.Command.ItemBagCmd, request, callBack);
 	}
 }
