@@ -113,7 +113,7 @@ public class ActivityRankTypeItemView : IActivityItemView
             {
                 // A player with no career is shown a tip instead of being sent to the arena
                 // ranking.
-                if (NSGameData.GameData.MainRole.Career == Career.NONE)
+                if (NSGameData.GameData.MainRole.Career == eCareerType.None)
                 {
                     UIMsgTips.Show(ICfgHelper<CodeChineseHelper, CodeChineseCfg>.instance.GetCfg("297").Text);
                     return;

@@ -255,7 +255,7 @@ public class FashionMgr
             {
                 return;
             }
-            if (NSGameData.GameData.MainRole.Career == NSGame.eRoleCarrer.INVALID)
+            if (NSGameData.GameData.MainRole.Career == eCareerType.None)
             {
                 UIMsgTips.Show(ICfgHelper<CodeChineseHelper, CodeChineseCfg>.instance.GetCfg("778").Text);
                 return;

@@ -153,7 +153,7 @@ public class FixEquipMainLogic
             }
 
             // Cost type 0 maps to normal exp and any other value to advanced exp.
-            var specialType = levelCost.costType == 0 ? CONFIG_CommonEnum.eSpecialItemId.FixEquipNormExp : CONFIG_CommonEnum.eSpecialItemId.FixEquipAdvExp;
+            var specialType = levelCost.costType == 0 ? eSpecialItemId.FixEquipNormExp : eSpecialItemId.FixEquipAdvExp;
             // Returns false when checkEnoughByType reports true, so the method fails on that
             // result, as the code is written.
             if (GameUtil.checkEnoughByType(specialType, cost))
@@ -175,7 +175,7 @@ public class FixEquipMainLogic
     public bool CheckExpItemCanUpdate(FixEquipItemData itemData, int needCost)
     {
         // Checked against coin with the same inverted sense as the fix-item check.
-        if (GameUtil.checkEnoughByType(CONFIG_CommonEnum.eSpecialItemId.Coin, needCost))
+        if (GameUtil.checkEnoughByType(eSpecialItemId.Coin, needCost))
         {
             return false;
         }
@@ -211,7 +211,7 @@ public class FixEquipMainLogic
 
         // The comparison with 0 relies on the enum's zero value, in the same way the upgrade check
         // compares the raw cost type.
-        var specialType = costType == 0 ? CONFIG_CommonEnum.eSpecialItemId.FixEquipNormExp : CONFIG_CommonEnum.eSpecialItemId.FixEquipAdvExp;
+        var specialType = costType == 0 ? eSpecialItemId.FixEquipNormExp : eSpecialItemId.FixEquipAdvExp;
         if (GameUtil.checkEnoughByType(specialType, cost))
         {
             return false;

@@ -98,7 +98,7 @@ public class FixEquipMainView : UIBaseView
         if (!string.IsNullOrEmpty(heroId))
         {
             vd = new ViewData();
-            vd.data = Tuple.Create<bool, string>(showAwaken, heroId);
+            vd.data = FP.Tuple.Create<bool, string>(showAwaken, heroId);
         }
 
         UIManager.Instance.ShowView<FixEquipMainView>(ViewID.UIFixEquip, vd, activeAction);
@@ -114,7 +114,7 @@ public class FixEquipMainView : UIBaseView
         showAwaken = false;
         if (viewData != null)
         {
-            var parma = viewData.data as Tuple<bool, string>;
+            var parma = viewData.data as FP.Tuple<bool, string>;
             // The hero UUID is kept for InitRoleList and OnShowView, which select that hero
             // instead of the first one.
             if (!string.IsNullOrEmpty(parma.p2))

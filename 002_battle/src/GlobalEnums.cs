@@ -243,6 +243,8 @@ public enum eSpecialItemId
     GuildCoin = 7,
     UnendingWarCoin = 8,
     PeakArenaCoin = 9,
+    FixEquipNormExp = 10,   // fix equipment exp, normal (cost type 0)
+    FixEquipAdvExp = 11,    // fix equipment exp, advanced
     WAKEN_PIECE = 15,
     WAKEN_KEY = 16,
     HONOUR_COIN = 17,

@@ -3,6 +3,7 @@ using System.Collections;
 using System.Collections.Generic;
 using GameFramework;
 using CSProtocol;
+using CONFIG_role;
 using System;
 
 /// <summary>
@@ -431,7 +432,7 @@ public class HeroFetterPanel : MonoBehaviour
         GameObject go = null;
         if (index >= cacheDesc.Count)
         {
-            go = UIUtility.AddChildToTarget<GameObject>(
+            go = UIUtility.AddChildToTarget(
                 tableDesc.gameObject, 
                 UIPoolManager.Instance.GetUIPrefab(descPrefab, ViewID.UI_MainViewNew),
                 false, ViewID.Invaild);
@@ -453,7 +454,7 @@ public class HeroFetterPanel : MonoBehaviour
         GameObject go = null;
         if (index >= cacheFetter.Count)
         {
-            go = UIUtility.AddChildToTarget<GameObject>(
+            go = UIUtility.AddChildToTarget(
                 tableFetter.gameObject,
                 UIPoolManager.Instance.GetUIPrefab(fetterPrefab, ViewID.UI_MainViewNew),
                 false, ViewID.Invaild);

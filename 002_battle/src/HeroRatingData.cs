@@ -1,5 +1,4 @@
 using UnityEngine;
-using EntityAttr = CONFIG_role.EntityAttr;
 
 /// <summary>
 /// Resolves a hero's rating badge from model id and star count through the role config.

@@ -149,7 +149,7 @@ class FashionBase : IItemBaseInfo
     // Female main roles get femaleIcon when it is set. Otherwise a warning is logged and the code
     // falls through to the shared icon.
     eSex sex = GameData.MainRole.Sex;
-    if (sex == eSex.Female && cfg != null)
+    if (sex == eSex.women && cfg != null)
     {
       if(!string.IsNullOrEmpty(cfg.femaleIcon))
       {

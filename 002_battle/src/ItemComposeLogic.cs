@@ -256,7 +256,7 @@ class ItemComposeLogic
         data.mateId = magicModelId;
         msg2.compose.Add(data);
 				
-		RequestSender.SendMessage<MsgItemBagRequest, MsgItemBagResponse>(Command.SVR_ITEM_BAG, msg2,
+		RequestSender.SendMessage<MsgItemBagRequest, MsgItemBagResponse>(MsgDef.Command.ItemBagCmd, msg2,
 			(cmdId, seqId, rspData) =>
 			{
 				string showMsg = ChineseCfgHelper.instance.GetString("COMPOSE_ITEM_SUCCESS");

@@ -63,7 +63,7 @@ public class ItemUtils
 
 				// int.Parse throws on non-numeric text, so a malformed id or count aborts the
 				// whole parse.
-				if (int.Parse(items[i][0]) < (int) eSpecialItemId.Count)
+				if (int.Parse(items[i][0]) < (int) eSpecialItemId.End)
 				{
 					rDataList.resourceList.Add(new ResourceData((eSpecialItemId)int.Parse(items[i][0]), int.Parse(items[i][1])));
 				}

@@ -1,4 +1,5 @@
 using UnityEngine;
+using GameFramework;
 
 /// <summary>
 /// One entry in the inheritance picker: shows an owned magic and, on click, makes it the target.

@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
+using GameFramework;
 
 public class MagicTypeItemComponent : MonoBehaviour
 {

@@ -594,7 +594,7 @@ class MagicWeaponLogic
         // 法宝等级比角色小于5级 不满足条件
         if (player.Level - forgeLevel < 5) return false;
 
-        List<tagItemData> consumeItems = NSGameData.GameData.Instance.GetItemDataByConsumeType((int)eConsumeType.CONSUME_TYPE_MAGIC_FORGE_CONSUME);
+        List<tagItemData> consumeItems = NSGameData.GameData.Instance.GetItemDataByConsumeType((int)ItemBag.ConsumeTypeDef.Consume_MagicForgeMat);
 
         //需要的经验
         int needExp = 0;

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using GameFramework;
+using MultiTasks;
 using UnityEngine;
 
 /// <summary>

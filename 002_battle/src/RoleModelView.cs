@@ -195,7 +195,7 @@ public class RoleModelView : MonoBehaviour
             {
                 m_sAction = fcfg.actionName;
                 voiceFile = fcfg.voice;
-                if (gender == eSex.FEMALE)
+                if (gender == eSex.women)
                 {
                     voiceFile = fcfg.femaleVoice;
                 }

@@ -1,4 +1,5 @@
 using UnityEngine;
+using GameFramework;
 using System.Collections.Generic;
 
 /// <summary>

@@ -267,7 +267,7 @@ public class SpriteAttachUpgradeLogic
         {
             var curGoods = viewData.FilterGoodsList[i];
             var curCfg = ItemCfgHelper.instance.GetConfig(curGoods.modelId);
-            if (curCfg.consumeType == iUnitCostType.CostItemSpriteEnhancePro)
+            if (curCfg.consumeType == (int)ItemBag.ConsumeTypeDef.Consume_AttachSoul)
             {
                 attachItemList.Add(curGoods);
             }

@@ -48,11 +48,11 @@ public class SpriteAttachUpgradeViewData : ViewData
         {
             BaseItemCfg data1 = ItemCfgHelper.instance.GetConfig(arg1.modelId);
             BaseItemCfg data2 = ItemCfgHelper.instance.GetConfig(arg2.modelId);
-            if (data1.consumeType == iUnitCostType.CostItemSpriteEnhancePro && data2.consumeType != iUnitCostType.CostItemSpriteEnhancePro)
+            if (data1.consumeType == (int)ItemBag.ConsumeTypeDef.Consume_AttachSoul && data2.consumeType != (int)ItemBag.ConsumeTypeDef.Consume_AttachSoul)
             {
                 return -1;
             }
-            else if (data1.consumeType != iUnitCostType.CostItemSpriteEnhancePro && data2.consumeType == iUnitCostType.CostItemSpriteEnhancePro)
+            else if (data1.consumeType != (int)ItemBag.ConsumeTypeDef.Consume_AttachSoul && data2.consumeType == (int)ItemBag.ConsumeTypeDef.Consume_AttachSoul)
             {
                 return 1;
             }

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using GameFramework;
+using CalbeRelData = NSGameData;
 
 /// <summary>
 /// Screen for strengthening a magic item with material experience or advancing it with materials

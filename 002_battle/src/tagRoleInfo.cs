@@ -34,8 +34,8 @@ public class tagRoleInfo
 
         switch (nId)
         {
-            case (int)eItemType.Gold:
-            case (int)eItemType.Money:
+            case (int)eSpecialItemId.Gold:
+            case (int)eSpecialItemId.Coin:
                 {
 
                 }
@@ -59,12 +59,12 @@ public class tagRoleInfo
     {
         switch (nId)
         {
-            case (int)eItemType.Gold:
+            case (int)eSpecialItemId.Gold:
                 {
 
                 }
                 break;
-            case (int)eItemType.Money:
+            case (int)eSpecialItemId.Coin:
                 {
 
                 }
@@ -81,9 +81,9 @@ public class tagRoleInfo
     {
         switch (nId)
         {
-            case (int)eItemType.Gold:
+            case (int)eSpecialItemId.Gold:
                 return ICfgHelper<CodeChineseHelper, CodeChineseCfg>.instance.GetCfg("75").Text;
-            case (int)eItemType.Money:
+            case (int)eSpecialItemId.Coin:
                 return ICfgHelper<CodeChineseHelper, CodeChineseCfg>.instance.GetCfg("76").Text;
             default:
                 // Item IDs other than Gold and Money get an empty name.

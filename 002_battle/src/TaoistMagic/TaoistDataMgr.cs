@@ -153,7 +153,7 @@ namespace TaoistMagic
 						});
 					}
 				};
-				RequestSender.SendMessage<TaoistRequest, TaoistResponse>(Command.Taoist, msg, cb, delegate(int ErrorCode, string ErrorMsg)
+				RequestSender.SendMessage<TaoistRequest, TaoistResponse>(MsgDef.Command.Taoist, msg, cb, delegate(int ErrorCode, string ErrorMsg)
 				{
 					GameDebug.LogWithFormat(GameDebug.Color.red, "errcode : {0}, resultTip : {1}", new object[]
 					{
