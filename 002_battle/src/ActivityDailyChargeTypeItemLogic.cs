@@ -34,7 +34,7 @@ public class ActivityDailyChargeTypeItemLogic
         if (subCfg != null)
         {
             ActivityCommonReqMsg activityCommonReq = new ActivityCommonReqMsg();
-            activityCommonReq.reqType = RequestType.Get;
+            activityCommonReq.reqType = RequestType.TAKE_GIFT;
             activityCommonReq.activityId = activityID;
             activityCommonReq.subItemId = subID;
 

@@ -1,6 +1,7 @@
 using GameFramework;
 using System;
 using System.Collections.Generic;
+using Table;
 
 /// <summary>
 ///与服务器同步的组队队伍数据类
