@@ -309,8 +309,7 @@ namespace ItemBag
 			ITEM_TYPE_SPECIAL = 48,
 			[global::ProtoBuf.ProtoEnum(Name=@"ITEM_TYPE_STONE", Value=49)]
 			ITEM_TYPE_STONE = 49,
-			[global::ProtoBuf.ProtoEnum(Name=@"Invalid", Value=50)]
-			Invalid = 50,
+			Invalid = None,
 			[global::ProtoBuf.ProtoEnum(Name=@"MAGIC", Value=51)]
 			MAGIC = 51,
 			[global::ProtoBuf.ProtoEnum(Name=@"Material", Value=52)]

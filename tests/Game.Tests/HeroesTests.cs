@@ -1,0 +1,66 @@
+using System;
+using Xunit;
+
+namespace Game.Tests
+{
+    /// <summary>
+    /// Rules of the heroes-and-gear part that the build holds today: the level formula of taoist
+    /// magic (value and cost growth per level) and the bond (fetter) change tracking that decides
+    /// which activations the role panel and the activation popup still show.
+    /// </summary>
+    public class HeroesTests
+    {
+        [Fact]
+        public void TaoistFormulaGrowsByStepAndStretchEveryFewLevels()
+        {
+            TaoistMagicFormula.ClearCache();
+            TaoistMagicFormula f = TaoistMagicFormula.Create(10, 2, 1, 3);
+
+            Assert.Equal(0, f.getValue(0));
+            Assert.Equal(new[] { 10, 12, 14, 17, 20, 23, 27 },
+                new[] { f.getValue(1), f.getValue(2), f.getValue(3), f.getValue(4), f.getValue(5), f.getValue(6), f.getValue(7) });
+
+            // The per-level cache gives the same values as the plain recursion.
+            f.cacheToLevel(50);
+            TaoistMagicFormula.ClearCache();
+            TaoistMagicFormula plain = TaoistMagicFormula.Create(10, 2, 1, 3);
+            Assert.NotSame(f, plain);
+            for (int level = 1; level <= 50; level++)
+                Assert.Equal(plain.getValue(level), f.getValue(level));
+        }
+
+        [Fact]
+        public void TaoistFormulaWithoutStretchIsLinearAndRefusesNegativeParameters()
+        {
+            TaoistMagicFormula.ClearCache();
+            TaoistMagicFormula linear = TaoistMagicFormula.Create(5, 3, 100, 0);
+            Assert.Equal(5 + 3 * 9, linear.getValue(10));
+            Assert.Same(linear, TaoistMagicFormula.Create(5, 3, 100, 0));
+
+            Assert.Throws<Exception>(() => TaoistMagicFormula.Create(5, -1, 0, 1));
+        }
+
+        [Fact]
+        public void BondChangesTrackFirstActivationsUntilTheRolePanelShowsThem()
+        {
+            var mgr = new FetterIdChangeMgr();
+            mgr.AddFetterChange(new FetterIdChangeInfo(301, FetterType.HeroAndMagic, 0));
+            mgr.AddFetterChange(new FetterIdChangeInfo(402, FetterType.HeroAndFixEquip, 401));
+
+            Assert.True(mgr.IsFirstActiveFetter(301));
+            Assert.False(mgr.IsFirstActiveFetter(402));
+            Assert.False(mgr.IsFirstActiveFetter(999));
+
+            // Upgrades never reach the activation popup; a first activation does, once.
+            Assert.False(mgr.GetChangeInfo()[1].CanShowInActiveView());
+            Assert.True(mgr.GetChangeInfo()[0].CanShowInActiveView());
+            mgr.ShowedInActiveView(301);
+            Assert.False(mgr.GetChangeInfo()[0].CanShowInActiveView());
+
+            Assert.True(mgr.IsActiveOrUpgradeByNotShowEffect(402));
+            mgr.ShowedEffectInRolePanel(402);
+            Assert.False(mgr.IsActiveOrUpgradeByNotShowEffect(402));
+            Assert.Single(mgr.GetChangeInfo());
+        }
+    }
+}
