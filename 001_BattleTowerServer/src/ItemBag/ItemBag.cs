@@ -128,8 +128,6 @@ namespace ItemBag
 			Magic = 28,
 			[global::ProtoBuf.ProtoEnum(Name=@"MagicExp", Value=29)]
 			MagicExp = 29,
-			[global::ProtoBuf.ProtoEnum(Name=@"MagicLevel", Value=30)]
-			MagicLevel = 30,
 			[global::ProtoBuf.ProtoEnum(Name=@"Type", Value=31)]
 			Type = 31,
 			[global::ProtoBuf.ProtoEnum(Name=@"VISIBLE", Value=32)]
@@ -311,8 +309,7 @@ namespace ItemBag
 			ITEM_TYPE_SPECIAL = 48,
 			[global::ProtoBuf.ProtoEnum(Name=@"ITEM_TYPE_STONE", Value=49)]
 			ITEM_TYPE_STONE = 49,
-			[global::ProtoBuf.ProtoEnum(Name=@"Invalid", Value=50)]
-			Invalid = 50,
+			Invalid = None,
 			[global::ProtoBuf.ProtoEnum(Name=@"MAGIC", Value=51)]
 			MAGIC = 51,
 			[global::ProtoBuf.ProtoEnum(Name=@"Material", Value=52)]
