@@ -1,6 +1,6 @@
 using System;
 using UnityEngine;
-using Main;
+using static Main;
 using NSGameData;
 using UIEventSystem;
 
@@ -63,7 +63,7 @@ public static class NetMsg_PlotRec
         PlotView.PlotRequest req = new PlotView.PlotRequest();
         req.requestType = PlotView.PlotRequest.PlotRequestType.FETCH_LATEST_PROGRESS;
         
-        RequestSender.SendMessage<PlotView.PlotRequest, PlotView.PlotResponse>(Command.PLOT_PROGRESS_REQUEST, req, (cmd, seqID, arg3) =>
+        RequestSender.SendMessage<PlotView.PlotRequest, PlotView.PlotResponse>(MsgDef.Command.PLOT_PROGRESS_REQUEST, req, (cmd, seqID, arg3) =>
         {
             GameDebug.LogWithFormat(GameDebug.Color.red,
                 "PlotRequest success,cmd={0},seqID={1},response={2}", cmd, seqID, arg3);

@@ -44,6 +44,6 @@ class PlotAnimationHandler : PlotEventHandler
 
     public override int GetActionType()
     {
-        return (int)PlotActionType.PlayAnimation;
+        return (int)eActionType.Animation;
     }
 }

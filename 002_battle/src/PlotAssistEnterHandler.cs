@@ -17,6 +17,6 @@ class PlotAssistEnterHandler : PlotEventHandler
 
     public override int GetActionType()
     {
-        return (int)PlotActionType.ShowAssistEnterVideo;
+        return (int)eActionType.AssistEnter;
     }
 }

@@ -76,6 +76,6 @@ class PlotBattleOrderHandler : PlotEventHandler
 
     public override int GetActionType()
     {
-        return (int)PlotEditorAction.Battle_Order;
+        return (int)eActionType.BattleOrder;
     }
 }

@@ -25,6 +25,6 @@ class PlotBattleSayHandler : PlotEventHandler
 
     public override int GetActionType()
     {
-        return (int)PlotEditorAction.Battle_Say;
+        return (int)eActionType.BattleSay;
     }
 }

@@ -30,6 +30,6 @@ class PlotBlackScreenHandler : PlotEventHandler
 
     public override int GetActionType()
     {
-        return (int)PlotEditorAction.Black_Screen;
+        return (int)eActionType.BlackScreen;
     }
 }

@@ -41,6 +41,6 @@ class PlotCameraAnimationHandler : PlotEventHandler
 
     public override int GetActionType()
     {
-        return (int)PlotEditorAction.Camera_Animation;
+        return (int)eActionType.CameraAnimation;
     }
 }

@@ -93,8 +93,8 @@ class PlotCopyData : MonoBehaviour
         UIManager.Instance.SaveCurrentShowViews(type);
         SoundManager.Instance.StopBgSound();
         CopyCfg copyCfg = CopyCfgHelper.Instance.GetCopyCfg(copyId);
-        battle.BattleObjectPreLoader.InitPreLoader();
-        InterLayer.LoadSceneLogic.Show(copyCfg.battleSceneID, true, null, null, battle.BattleObjectPreLoader.Load);
+        BattleObjectPreLoader.InitPreLoader();
+        InterLayer.LoadSceneLogic.Show(copyCfg.battleSceneID, true, null, null, BattleObjectPreLoader.Load);
     }
 
     private void InitBaseData(CopyCfg cfg)

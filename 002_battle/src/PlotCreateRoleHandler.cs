@@ -94,6 +94,6 @@ class PlotCreateRoleHandler : PlotEventHandler
 
     public override int GetActionType()
     {
-        return (int)PlotEditorAction.Create_Role;
+        return (int)eActionType.CreateRole;
     }
 }

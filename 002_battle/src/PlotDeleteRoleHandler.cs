@@ -34,6 +34,6 @@ class PlotDeleteRoleHandler : PlotEventHandler
 
     public override int GetActionType()
     {
-        return (int)PlotEditorAction.Delete_Role;
+        return (int)eActionType.DeleteRole;
     }
 }

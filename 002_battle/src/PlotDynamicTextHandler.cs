@@ -36,6 +36,6 @@ class PlotDynamicTextHandler : PlotEventHandler
 
     public override int GetActionType()
     {
-        return (int)PlotEditorAction.Dynamic_Text;
+        return (int)eActionType.DynamicText;
     }
 }

@@ -16,7 +16,7 @@ class PlotEmptyTimeHandler : PlotEventHandler
         {
             mgr.ExecutePlot();
         };
-        MultiTasks.AsynUITask.Run(cfg.emptyTime, action);
+        MultiTasks.AsynUITask.Run((float)cfg.emptyTime, action);
         // Registered so the manager can run the resume early.
         PlotPlayMgr.instance.AddAction(action);
         return false;
@@ -24,6 +24,6 @@ class PlotEmptyTimeHandler : PlotEventHandler
 
     public override int GetActionType()
     {
-        return (int)PlotEditorAction.EmptyTime;
+        return (int)eActionType.EmptyTime;
     }
 }

@@ -15,6 +15,6 @@ class PlotEndPlotHandler : PlotEventHandler
 
     public override int GetActionType()
     {
-        return (int)PlotEditorAction.EndPlot;
+        return (int)eActionType.EndPlot;
     }
 }

@@ -58,6 +58,6 @@ class PlotExplainHandler : PlotEventHandler
 
     public override int GetActionType()
     {
-        return (int)PlotEditorAction.Explain;
+        return (int)eActionType.Explain;
     }
 }

@@ -14,6 +14,6 @@ class PlotHideBattleHandler : PlotEventHandler
 
     public override int GetActionType()
     {
-        return (int)PlotEditorAction.Hide_Battle_All;
+        return (int)eActionType.HideBattle;
     }
 }

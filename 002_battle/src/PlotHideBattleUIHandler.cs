@@ -13,6 +13,6 @@ class PlotHideBattleUIHandler : PlotEventHandler
 
     public override int GetActionType()
     {
-        return (int)PlotEditorAction.Hide_Battle_UI;
+        return (int)eActionType.HideBattleUI;
     }
 }

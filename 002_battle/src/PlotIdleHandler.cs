@@ -36,6 +36,6 @@ class PlotIdleHandler : PlotEventHandler
 
     public override int GetActionType()
     {
-        return (int)PlotEditorAction.Idle;
+        return (int)eActionType.Idle;
     }
 }

@@ -37,6 +37,6 @@ class PlotMoveCameraHandler : PlotEventHandler
 
     public override int GetActionType()
     {
-        return (int)PlotEditorAction.Camera_Rotate_Position;
+        return (int)eActionType.MoveCamera;
     }
 }

@@ -66,6 +66,6 @@ class PlotMoveHandler : PlotEventHandler
 
     public override int GetActionType()
     {
-        return (int)PlotEditorAction.Move;
+        return (int)eActionType.Move;
     }
 }

@@ -42,6 +42,6 @@ class PlotPlayActionHandler : PlotEventHandler
 
     public override int GetActionType()
     {
-        return (int)PlotEditorAction.Play_Action;
+        return (int)eActionType.PlayAction;
     }
 }

@@ -62,6 +62,6 @@ class PlotPlayEffectHandler : PlotEventHandler
 
     public override int GetActionType()
     {
-        return (int)PlotEditorAction.Play_Effect;
+        return (int)eActionType.PlayEffect;
     }
 }

@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using System.Text;
 using UnityEngine;
 using UIEventSystem;
+using MultiTasks;
 
 /// <summary>
 /// Plays one scene at a time: steps run in stepId order, each one removed once it has run, until

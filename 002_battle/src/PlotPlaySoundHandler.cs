@@ -80,6 +80,6 @@ class PlotPlaySoundHandler : PlotEventHandler
 
     public override int GetActionType()
     {
-        return (int)PlotEditorAction.Sound;
+        return (int)eActionType.PlaySound;
     }
 }

@@ -16,6 +16,6 @@ class PlotPopupSayHandler : PlotEventHandler
 
     public override int GetActionType()
     {
-        return (int)PlotEditorAction.Popup_Say;
+        return (int)eActionType.PopupSay;
     }
 }

@@ -32,6 +32,6 @@ class PlotRotateHandler : PlotEventHandler
 
     public override int GetActionType()
     {
-        return (int)PlotEditorAction.Rotate;
+        return (int)eActionType.Rotate;
     }
 }

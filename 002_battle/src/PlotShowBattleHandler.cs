@@ -29,6 +29,6 @@ class PlotShowBattleHandler : PlotEventHandler
 
     public override int GetActionType()
     {
-        return (int)PlotEditorAction.Show_Battle;
+        return (int)eActionType.ShowBattle;
     }
 }

@@ -28,6 +28,6 @@ class PlotShowBattleUIHandler : PlotEventHandler
 
     public override int GetActionType()
     {
-        return (int)PlotEditorAction.Show_Battle_And_UI;
+        return (int)eActionType.ShowBattleUI;
     }
 }

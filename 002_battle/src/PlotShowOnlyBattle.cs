@@ -27,6 +27,6 @@ class PlotShowOnlyBattle : PlotEventHandler
 
     public override int GetActionType()
     {
-        return (int)PlotEditorAction.Show_Only_Battle;
+        return (int)eActionType.ShowOnlyBattle;
     }
 }

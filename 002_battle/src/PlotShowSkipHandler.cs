@@ -12,6 +12,6 @@ class PlotShowSkipHandler : PlotEventHandler
 
     public override int GetActionType()
     {
-        return (int)PlotEditorAction.Show_Skip_Button;
+        return (int)eActionType.IsShowSkip;
     }
 }

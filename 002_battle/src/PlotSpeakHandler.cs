@@ -81,6 +81,6 @@ class PlotSpeakHandler : PlotEventHandler
 
     public override int GetActionType()
     {
-        return (int)PlotEditorAction.Speak;
+        return (int)eActionType.Speak;
     }
 }

@@ -154,7 +154,7 @@ internal class PlotSupport
                 }
 
                 // Monster-alias characters always stay visible.
-                if (character.m_playerType == ePlayerType.PLAYERTYPE_MONSTERALIAS)
+                if (character.m_playerType == BattleCommon.ePlayerType.PLAYERTYPE_MONSTERALIAS)
                 {
                     continue;
                 }
@@ -206,7 +206,7 @@ internal class PlotSupport
     /// <summary>
     /// Returns -1 when no assist config sets a damage for this player type and model.
     /// </summary>
-    public static int GetHeroDamage(ePlayerType playerType, int modelId)
+    public static int GetHeroDamage(BattleCommon.ePlayerType playerType, int modelId)
     {
         int copyId = BattleInfo.Instance.CopyID;
         int curRound = BattleInfo.Instance.CurrentRound;

@@ -40,6 +40,6 @@ class PlotTriggleGuideHandler : PlotEventHandler
 
     public override int GetActionType()
     {
-        return (int)PlotEditorAction.Guide;
+        return (int)eActionType.TriggleGuide;
     }
 }

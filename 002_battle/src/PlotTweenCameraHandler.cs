@@ -82,6 +82,6 @@ internal class PlotTweenCameraHandler : PlotEventHandler
 
     public override int GetActionType()
     {
-        return (int)ePlotAction.TweenCamera;
+        return (int)eActionType.TweenCamera;
     }
 }

@@ -18,7 +18,7 @@ public class RoleActionCheck : MonoBehaviour
 	private eDirection modelDictionary;
 	private Animator m_animator;
 
-	public void SetMoveDesPosition(Vector3 desPosition, eDirection mModelDictionary, bool bPlotEndMove)
+	public void SetMoveDesPosition(Vector3 desPosition, eDirection mModelDictionary, bool bPlotEndMove = false)
 	{
 		m_desPosition = desPosition;
 		m_bMove = true;

@@ -42,19 +42,19 @@ public class UIPlotEditData : UIPlotEditBase
         {
             transform.gameObject.AddComponent<AssetManager>();
         }
-        orderTypes.Add((int)eActionType.HideBattleAndUI, "隐藏战斗&UI");
+        orderTypes.Add((int)eActionType.HideBattle, "隐藏战斗&UI");
         orderTypes.Add((int)eActionType.HideBattleUI, "隐藏战斗UI");
-        orderTypes.Add((int)eActionType.BlankScreen, "渐变黑屏");
-        orderTypes.Add((int)eActionType.BlankScreenSay, "黑屏说话");
+        orderTypes.Add((int)eActionType.BlackScreen, "渐变黑屏");
+        orderTypes.Add((int)eActionType.Explain, "黑屏说话");
         orderTypes.Add((int)eActionType.MoveCamera, "移动摄相机");
         orderTypes.Add((int)eActionType.TweenCamera, "缓动摄相机");
         orderTypes.Add((int)eActionType.CameraAnimation, "摄像机动画");
         orderTypes.Add((int)eActionType.DynamicText, "动态文字");
-        orderTypes.Add((int)eActionType.ShowSkipTip, "显示跳过");
+        orderTypes.Add((int)eActionType.IsShowSkip, "显示跳过");
         orderTypes.Add((int)eActionType.CreateRole, "创建角色");
         orderTypes.Add((int)eActionType.DeleteRole, "删除角色");
-        orderTypes.Add((int)eActionType.RoleSay, "人物说话");
-        orderTypes.Add((int)eActionType.NotStopSay, "弹窗对话");
+        orderTypes.Add((int)eActionType.Speak, "人物说话");
+        orderTypes.Add((int)eActionType.PopupSay, "弹窗对话");
         orderTypes.Add((int)eActionType.BattleSay, "战斗对话");
         orderTypes.Add((int)eActionType.PlaySound, "播放声音");
         orderTypes.Add((int)eActionType.PlayAction, "播放动作");
@@ -62,50 +62,50 @@ public class UIPlotEditData : UIPlotEditBase
         orderTypes.Add((int)eActionType.EmptyTime, "空白时间");
         orderTypes.Add((int)eActionType.Animation, "剧情动画");
 		
-		orderTypes.Add((int)eActionType.EnterAction, "待机状态");
-		orderTypes.Add((int)eActionType.DirectionAction, "角色角度");
-		orderTypes.Add((int)eActionType.MoveRole, "人物移动");
-		orderTypes.Add((int)eActionType.Guide, "触发引导");
+		orderTypes.Add((int)eActionType.Idle, "待机状态");
+		orderTypes.Add((int)eActionType.Rotate, "角色角度");
+		orderTypes.Add((int)eActionType.Move, "人物移动");
+		orderTypes.Add((int)eActionType.TriggleGuide, "触发引导");
 		orderTypes.Add((int)eActionType.BattleOrder, "战斗指令");
 		orderTypes.Add((int)eActionType.AssistEnter, "助战入场");
-        orderTypes.Add((int)eActionType.ShowAllBattleAndUI, "显示战斗&UI");
+        orderTypes.Add((int)eActionType.ShowOnlyBattle, "显示战斗&UI");
         orderTypes.Add((int)eActionType.ShowBattle, "显示战斗");
         orderTypes.Add((int)eActionType.ShowBattleUI, "显示战斗UI");
-        orderTypes.Add((int)eActionType.StopPlotAction, "结束剧情");
+        orderTypes.Add((int)eActionType.EndPlot, "结束剧情");
 
         // The three monster player types share one label, so these popups show the same text for
         // all three.
-        modelTypes.Add((int)ePlayerType.eUserPlayer, "角色");
-        modelTypes.Add((int)ePlayerType.eUserFellow, "佣兵");
-        modelTypes.Add((int)ePlayerType.eUserMonster, "怪物");
-        modelTypes.Add((int)ePlayerType.eZhuqueMonster, "怪物");
-        modelTypes.Add((int)ePlayerType.eQinglongMonster, "怪物");
+        modelTypes.Add((int)BattleCommon.ePlayerType.eUserPlayer, "角色");
+        modelTypes.Add((int)BattleCommon.ePlayerType.eUserFellow, "佣兵");
+        modelTypes.Add((int)BattleCommon.ePlayerType.eUserMonster, "怪物");
+        modelTypes.Add((int)BattleCommon.ePlayerType.eZhuqueMonster, "怪物");
+        modelTypes.Add((int)BattleCommon.ePlayerType.eQinglongMonster, "怪物");
 
         modelCamps.Add((int)ePlayerCamp.eSelf, "我方");
         modelCamps.Add((int)ePlayerCamp.eEnemy, "敌方");
 
-        battleOrders.Add((int)eBattleOrder.RoleEnergyOk, "角色能量满");
-        battleOrders.Add((int)eBattleOrder.MagicEnergyOk, "法宝能量满");
+        battleOrders.Add((int)eBattleOrder.EnergyFull, "角色能量满");
+        battleOrders.Add((int)eBattleOrder.MagicFull, "法宝能量满");
         battleOrders.Add((int)eBattleOrder.PlaySkill, "播放技能");
-		battleOrders.Add((int)eBattleOrder.ReplaceTeam, "切换UI镜头");
-		battleOrders.Add((int)eBattleOrder.AssistEnter, "助战上场");
-		battleOrders.Add((int)eBattleOrder.AssistLeave, "助战离场");
-		battleOrders.Add((int)eBattleOrder.NoShow, "不显示跳过");
-		battleOrders.Add((int)eBattleOrder.BattleResult, "结算战斗");
+		battleOrders.Add((int)eBattleOrder.SwitchCamera, "切换UI镜头");
+		battleOrders.Add((int)eBattleOrder.AssistHeroIn, "助战上场");
+		battleOrders.Add((int)eBattleOrder.AssistHeroOut, "助战离场");
+		battleOrders.Add((int)eBattleOrder.None_Skip, "不显示跳过");
+		battleOrders.Add((int)eBattleOrder.ShowBattleCalcView, "结算战斗");
         sayDictionarys.Add((int)eSayDirection.Left, "左");
         sayDictionarys.Add((int)eSayDirection.Right, "右");
 
         modelDictionarys.Add((int)eDirection.Left, "左");
         modelDictionarys.Add((int)eDirection.Right, "右");
 
-        battleResultMap.Add((int)eBattleResult.Victory, "胜利");
-        battleResultMap.Add((int)eBattleResult.Failure, "失败");
-        battleResultMap.Add((int)eBattleResult.TimeOut, "超时");
+        battleResultMap.Add((int)eBattleResult.Win, "胜利");
+        battleResultMap.Add((int)eBattleResult.Lose, "失败");
+        battleResultMap.Add((int)eBattleResult.TimesUp, "超时");
 
-        soundTypeMap.Add((int)eSoundType.BGSound, "背景音乐");
-        soundTypeMap.Add((int)eSoundType.EffectSound, "特效音乐");
-        soundTypeMap.Add((int)eSoundType.Speak_Mutex, "互斥人声");
-        soundTypeMap.Add((int)eSoundType.Speak_Mix, "混合人声");
+        soundTypeMap.Add((int)eSoundType.Bg_Sound, "背景音乐");
+        soundTypeMap.Add((int)eSoundType.Effect_Sound, "特效音乐");
+        soundTypeMap.Add((int)eSoundType.Role_Voice_Single, "互斥人声");
+        soundTypeMap.Add((int)eSoundType.Role_Voice_Mutli, "混合人声");
 
         // The panel starts on CreateRole. The label and visible fields are set before the popups
         // are filled.
@@ -126,10 +126,10 @@ public class UIPlotEditData : UIPlotEditBase
             leftModelType.AddItem(item.Value, item.Key);
             rightModelType.AddItem(item.Value, item.Key);
         }
-        mModelTypeList.value = modelTypes[(int)ePlayerType.eUserFellow];
-        sModelTypeList.value = modelTypes[(int)ePlayerType.eUserFellow];
-        leftModelType.value = modelTypes[(int)ePlayerType.eUserFellow];
-        rightModelType.value = modelTypes[(int)ePlayerType.eUserFellow];
+        mModelTypeList.value = modelTypes[(int)BattleCommon.ePlayerType.eUserFellow];
+        sModelTypeList.value = modelTypes[(int)BattleCommon.ePlayerType.eUserFellow];
+        leftModelType.value = modelTypes[(int)BattleCommon.ePlayerType.eUserFellow];
+        rightModelType.value = modelTypes[(int)BattleCommon.ePlayerType.eUserFellow];
 
         foreach (KeyValuePair<int, string> item in modelCamps)
         {
@@ -141,7 +141,7 @@ public class UIPlotEditData : UIPlotEditBase
         {
             mBattleOrderList.AddItem(item.Value, item.Key);
         }
-        mBattleOrderList.value = battleOrders[(int)eBattleOrder.RoleEnergyOk];
+        mBattleOrderList.value = battleOrders[(int)eBattleOrder.EnergyFull];
 
         foreach (KeyValuePair<int, string> item in sayDictionarys)
         {
@@ -161,13 +161,13 @@ public class UIPlotEditData : UIPlotEditBase
         {
             battleResultList.AddItem(item.Value, item.Key);
         }
-        battleResultList.value = battleResultMap[(int)eBattleResult.Victory];
+        battleResultList.value = battleResultMap[(int)eBattleResult.Win];
 
         foreach(KeyValuePair<int, string> item in soundTypeMap)
         {
             soundTypeList.AddItem(item.Value, item.Key);
         }
-        soundTypeList.value = soundTypeMap[(int)eSoundType.BGSound];
+        soundTypeList.value = soundTypeMap[(int)eSoundType.Bg_Sound];
 
         // The buttons are looked up by hierarchy path, so renaming or moving these objects in the
         // prefab breaks these bindings.
@@ -439,7 +439,7 @@ public class UIPlotEditData : UIPlotEditBase
         cfg.actionType = eActionType.CreateRole;
         cfg.posId = _PosIDLabel.value;
         cfg.modelId = _ModelIDLabel.value;
-        cfg.playType = (ePlayerType)(int)mModelTypeList.data;
+        cfg.playType = (BattleCommon.ePlayerType)(int)mModelTypeList.data;
         cfg.modelMark = _ModelMarkLabel.value;
         cfg.modelDictionary = (eDirection)(int)mModelDictionaryList.data;
         PlotEventContainer.Instance.ExecuteCommond(cfg);
@@ -534,7 +534,7 @@ public class UIPlotEditData : UIPlotEditBase
         // The table is re-enabled before repositionNow is set.
         table.enabled = true;
         table.repositionNow = true;
-        battleResultList.value = battleResultMap[(int)eBattleResult.Victory];
+        battleResultList.value = battleResultMap[(int)eBattleResult.Win];
     }
 
     /// <summary>
@@ -638,19 +638,19 @@ public class UIPlotEditData : UIPlotEditBase
             int leftModelId = 0;
             int.TryParse(leftModelIdInput.value, out leftModelId);
             curPlotCfg.leftModelId = leftModelId;
-            curPlotCfg.leftModelType = (ePlayerType)(int)leftModelType.data;
+            curPlotCfg.leftModelType = (BattleCommon.ePlayerType)(int)leftModelType.data;
             curPlotCfg.leftSayText = leftSayTextInput.value;
             int rightModelId = 0;
             int.TryParse(rightModelIdInput.value, out rightModelId);
             curPlotCfg.rightModelId = rightModelId;
-            curPlotCfg.rightModelType = (ePlayerType)(int)rightModelType.data;
+            curPlotCfg.rightModelType = (BattleCommon.ePlayerType)(int)rightModelType.data;
             curPlotCfg.rightSayText = rightSayTextInput.value;
             return;
         }
         else if (curPlotCfg.actionType == eActionType.PlaySound)
         {
             curPlotCfg.soundType = (eSoundType)(int)soundTypeList.data;
-            curPlotCfg.playType = (ePlayerType)(int)mModelTypeList.data;
+            curPlotCfg.playType = (BattleCommon.ePlayerType)(int)mModelTypeList.data;
             curPlotCfg.soundManPath = soundManInput.value;
             curPlotCfg.soundWomanPath = soundWomanInput.value;
             return;
@@ -687,7 +687,7 @@ public class UIPlotEditData : UIPlotEditBase
         curPlotCfg.cameraRY = _CameraRYLabel.value;
         curPlotCfg.cameraRZ = _CameraRZLabel.value;
         curPlotCfg.cameraTweenTime = _CameraTweenTimeLabel.value;
-        curPlotCfg.playType = (ePlayerType)(int)mModelTypeList.data;
+        curPlotCfg.playType = (BattleCommon.ePlayerType)(int)mModelTypeList.data;
         curPlotCfg.sayDictionary = (eSayDirection)(int)mSayDictionaryList.data;
         curPlotCfg.blankScreenTime = _ShowChangeTimeLabel.value;
         curPlotCfg.continueTime = _ContinueTimeLabel.value;
@@ -721,7 +721,7 @@ public class UIPlotEditData : UIPlotEditBase
         curPlotCfg.sModelId = sModelIDLabel.value;
         curPlotCfg.sModelName = sModelNameLabel.value;
         curPlotCfg.sModelMark = sModelMarkLabel.value;
-        curPlotCfg.sModelType = (ePlayerType)(int)sModelTypeList.data;
+        curPlotCfg.sModelType = (BattleCommon.ePlayerType)(int)sModelTypeList.data;
         curPlotCfg.sSayDictionary = (eSayDirection)(int)sSayDictionaryList.data;
         curPlotCfg.sUse3DMode = sUse3DMode.value;
         curPlotCfg.sCameraSize = sCameraSize.value;

@@ -120,6 +120,16 @@ namespace BattleCommon
 		ePlayerType_Summon = 53,
 		[global::ProtoBuf.ProtoEnum(Name=@"eType_Boss", Value=54)]
 		eType_Boss = 54,
+		[global::ProtoBuf.ProtoEnum(Name=@"eUserPlayer", Value=55)]
+		eUserPlayer = 55,
+		[global::ProtoBuf.ProtoEnum(Name=@"eUserFellow", Value=56)]
+		eUserFellow = 56,
+		[global::ProtoBuf.ProtoEnum(Name=@"eUserMonster", Value=57)]
+		eUserMonster = 57,
+		[global::ProtoBuf.ProtoEnum(Name=@"eZhuqueMonster", Value=58)]
+		eZhuqueMonster = 58,
+		[global::ProtoBuf.ProtoEnum(Name=@"eQinglongMonster", Value=59)]
+		eQinglongMonster = 59,
 	}
 
 	

@@ -754,7 +754,7 @@ namespace GameFramework
         /// </summary>
         /// <param name="soundPath">声音路径：以AS3格式路径描述，例如sound.main</param>
         /// <param name="bLoop">是否是循环播放</param>
-        public void PlayBgSound(string soundPath,bool bLoop)
+        public void PlayBgSound(string soundPath,bool bLoop = true)
         {
             // While background music is disabled, only the path is remembered, so EnableBgSound
             // can start it later.

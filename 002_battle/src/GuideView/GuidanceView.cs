@@ -1316,7 +1316,7 @@ namespace GuideView
         /// of zero or less removes the mask on the next queued task instead. Only one pending
         /// unmask is kept at a time.
         /// </summary>
-        public static void ShowAsMask(float time)
+        public static void ShowAsMask(float time = -1f)
         {
             if (time <= 0)
             {
