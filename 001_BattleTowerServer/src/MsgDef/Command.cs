@@ -313,5 +313,7 @@ namespace MsgDef
     relogin = 152,
     [global::ProtoBuf.ProtoEnum(Name=@"taskMessage", Value=153)]
     taskMessage = 153,
+    [global::ProtoBuf.ProtoEnum(Name=@"GUIDE_TRIGGER_REQUEST", Value=300)]
+    GUIDE_TRIGGER_REQUEST = 300,
   }
 }
