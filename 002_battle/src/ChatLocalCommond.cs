@@ -1,12 +1,9 @@
 using System.Collections.Generic;
 using System;
 using System.Reflection;
-using UILib;
 using LitJson;
 using UnityEngine;
-using GiftDataProto;
-using Data;
-using CONFIG_RewardInfoCfg.RewardInfoCfg;
+using static CONFIG_RewardInfoCfg.RewardInfoCfg;
 
 /// <summary>
 /// Chat commands for testing, mapped from a keyword to a public method name on this class.

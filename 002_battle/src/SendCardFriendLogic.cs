@@ -1,8 +1,5 @@
 using System;
-using FastBuf;
-using FastBufDef;
 using GameFramework;
-using MonoCSFramework.Graphics;
 using UnityEngine;
 
 public class SendCardFriendLogic
