@@ -5,10 +5,8 @@ using GameFramework;
 using Privilege;
 using UIEventSystem;
 using LuaInterface;
-using Battle;
 using BattleServer;
 using CONFIG_chineseString;
-using StandardTable;
 /// <summary>
 /// 副本章节详情
 /// </summary>

@@ -4,9 +4,7 @@ using UnityEngine;
 using LuaInterface;
 using System;
 using Assets.Script.Common;
-using Assets.Scripts.SuperSDK;
 using GameFramework;
-using SuperSDK;
 using LitJson;
 
 /// <summary>

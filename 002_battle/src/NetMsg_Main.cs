@@ -1,5 +1,4 @@
 using System;
-using Behave.Runtime;
 using GameFramework;
 using GameFramework.Message;
 using GameFramework.Notification;

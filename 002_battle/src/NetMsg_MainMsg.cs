@@ -1,4 +1,3 @@
-using Behave.Runtime;
 using GameFramework;
 using ProtoBuf;
 using UnityEngine;

@@ -1,10 +1,8 @@
 using System;
-using BehaviorDesigner.Runtime;
 using FastBuf;
 using FastBufDef;
 using GameFramework;
 using MonoCSFramework.Graphics;
-using Protocol;
 using UnityEngine;
 
 public class SendCardFriendLogic

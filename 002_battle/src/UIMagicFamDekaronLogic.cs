@@ -2,8 +2,6 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 using GameFramework;
-using GameData;
-using DG.Tweening;
 
 public class UIMagicFamDekaronLogic
 {

@@ -1,13 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
-using TABLE;
-using EMagicDungeon;
-using LevelConfig;
-using Util;
-using UIDefine;
-using MagicDungeon;
-using LZ4s;
-using MagicDungeon.ModelData;
+using GameFramework;
 
 //扫荡奖励的Logic
 public class UIMagicFamSweepLogic

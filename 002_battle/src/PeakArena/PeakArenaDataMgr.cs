@@ -15,6 +15,7 @@ using PeakArenaService;
 using Privilege;
 using UIEventSystem;
 using UnityEngine;
+using RealTimeCounter = MultiTasks.RealTimeCounter;
 
 namespace PeakArena {
     public sealed class PeakArenaDataMgr {
@@ -852,7 +853,7 @@ namespace PeakArena {
                     return;
                 }
 
-                if (GameData.MainRole.Career == Protocol.eRoleCareer.RC_None) {
+                if (GameData.MainRole.Career == eCareerType.None) {
                     UIMsgBox.Show(ICfgHelper<CodeChineseHelper, CodeChineseCfg>.instance.GetCfg("699").Text);
                     return;
                 }

@@ -1,10 +1,5 @@
 using System;
 using System.Collections.Generic;
-using ProtoTable;
-using PureMVC.Patterns;
-using PureMVC.Interfaces;
-using GameClient;
-using MotionFramework.Console;
 
 
 namespace Privilege

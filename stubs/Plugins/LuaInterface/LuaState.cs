@@ -148,7 +148,7 @@ return tolua
             // The marker that LuaDLL.toluaL_exception returns, reachable from any thread.
             PushTolua();
             m_lua.GetField(-1, "ERR");
-            m_lua.SetField(KeraLua.LuaRegistry.Index, "tolua_err");
+            m_lua.SetField(LuaIndexes.LUA_REGISTRYINDEX, "tolua_err");
             m_lua.Pop(1);
 
             // Metatable of objects whose type has no registered class.
@@ -427,13 +427,15 @@ return tolua
 
         public void BeginStaticLibs(string name)
         {
+            // A class table without instances, so its RegVar properties work as statics.
             EnsureModule();
             PushTolua();
-            m_lua.GetField(-1, "module");
+            m_lua.GetField(-1, "class");
             m_lua.Remove(-2);
             m_lua.PushCopy(-2);
             m_lua.PushString(name);
-            m_lua.Call(2, 1);
+            m_lua.PushNil();
+            m_lua.Call(3, 1);
         }
 
         public void EndStaticLibs()

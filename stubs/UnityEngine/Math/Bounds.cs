@@ -14,8 +14,8 @@ namespace UnityEngine
 
         public Vector3 center { get { return m_Center; } }
         public Vector3 size { get { return m_Extents * 2f; } }
-        public Vector3 min { get { return m_Center - m_Extents; } }
-        public Vector3 max { get { return m_Center + m_Extents; } }
+        public Vector3 min { get { return m_Center - m_Extents; } set { SetMinMax(value, max); } }
+        public Vector3 max { get { return m_Center + m_Extents; } set { SetMinMax(min, value); } }
         public Vector3 extents { get { return m_Extents; } set { m_Extents = value; } }
 
         // Grows the box to take in the point.
@@ -30,7 +30,7 @@ namespace UnityEngine
             Encapsulate(bounds.center + bounds.extents);
         }
 
-        public void SetMinMax(Vector3 min, Vector3 max)
+        void SetMinMax(Vector3 min, Vector3 max)
         {
             m_Extents = (max - min) * 0.5f;
             m_Center = min + m_Extents;
