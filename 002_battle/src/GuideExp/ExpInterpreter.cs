@@ -192,7 +192,7 @@ namespace GuideExp
             var argList = ecall_.ExpList_;
 
             return ctx.getFull(nm)
-                .maybe(
+                .maybe<Func<object, SemanticValue>>(
                     atomDef => env =>
                         {
                             var func = atomDef.p2(env);

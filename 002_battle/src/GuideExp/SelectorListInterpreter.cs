@@ -33,7 +33,7 @@ namespace GuideExp
             // The object name is resolved while compiling, so an unknown or non-object name fails
             // here rather than on each run.
             return ctx.getFull(objName)
-                .maybe(
+                .maybe<Func<object, SemanticValue>>(
                     atomDef =>
                     {
                         TypeRep ti = atomDef.p1;
