@@ -1,0 +1,76 @@
+using System.Collections.Generic;
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests
+{
+    /// <summary>
+    /// The ranking screen's tree: second-level rankings under their kind, and going to a ranking
+    /// opens its kind, selects it and reports it (which asks the server for that ranking).
+    /// </summary>
+    public class ModesTests
+    {
+        private static UTree NewTree(List<UTreeData> data, List<UTreeData> clicks)
+        {
+            GameObject go = new GameObject("RankTreeList");
+            new GameObject("OneTreeItem").transform.SetParent(go.transform);
+            new GameObject("TwoTreeItem").transform.SetParent(go.transform);
+            UTree tree = go.AddComponent<UTree>();
+            tree.oneHeight = 64f;
+            tree.twoHeight = 58f;
+            tree.InitData(data, clicks.Add);
+            return tree;
+        }
+
+        private static List<UTreeData> RankingRows()
+        {
+            return new List<UTreeData>
+            {
+                new UTreeData(1, 0, "arena"),
+                new UTreeData(101, 1, "arena rank"),
+                new UTreeData(2, 0, "fighting"),
+                new UTreeData(201, 2, "fighting all"),
+                new UTreeData(202, 2, "athletics"),
+            };
+        }
+
+        [Fact]
+        public void RankingTreeGroupsSecondLevelRowsUnderTheirParent()
+        {
+            UTree tree = NewTree(RankingRows(), new List<UTreeData>());
+            Assert.Equal(new[] { 1, 2 }, tree.getOneItemList().ConvertAll(x => x.treeData.id));
+            Assert.Equal(new[] { 101, 201, 202 }, tree.getTwoItemList().ConvertAll(x => x.treeData.id));
+            Assert.Equal(new[] { 1, 101, 2, 201, 202 }, tree.getAllItemList().ConvertAll(x => x.treeData.id));
+            // Rows stand one under another: 64 for a first-level row, 58 for a second-level row.
+            Assert.Equal(-(64f + 58f + 64f + 58f), tree.getAllItemList()[4].transform.localPosition.y);
+        }
+
+        [Fact]
+        public void GotoTreeOpensTheParentSelectsTheRowAndReportsIt()
+        {
+            var clicks = new List<UTreeData>();
+            List<UTreeData> rows = RankingRows();
+            rows[2].expand = false;
+            UTree tree = NewTree(rows, clicks);
+            Assert.False(tree.getTwoItemList()[2].gameObject.activeSelf);
+
+            tree.GotoTree(202);
+
+            Assert.True(rows[2].expand);
+            Assert.True(tree.getTwoItemList()[2].gameObject.activeSelf);
+            Assert.True(rows[4].selected);
+            Assert.False(rows[3].selected);
+            Assert.Single(clicks);
+            Assert.Equal(202, clicks[0].id);
+        }
+
+        [Fact]
+        public void GotoTreeOfAnUnknownIdDoesNothing()
+        {
+            var clicks = new List<UTreeData>();
+            UTree tree = NewTree(RankingRows(), clicks);
+            tree.GotoTree(999);
+            Assert.Empty(clicks);
+        }
+    }
+}
