@@ -1,3 +1,4 @@
+using FRP;
 public sealed partial class BattleTowerDataMgr
 {
     /// <summary>

@@ -2,6 +2,7 @@ using Privilege;
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using FRP;
 
 partial class BattleTowerDataMgr
 {

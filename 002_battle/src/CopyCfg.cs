@@ -3,7 +3,7 @@ using UnityEngine;
 /// <summary>
 /// 副本配置 
 /// </summary>
-public class CopyCfg
+public partial class CopyCfg
 {
     public int mapID;
     /// <summary>

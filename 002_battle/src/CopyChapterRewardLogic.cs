@@ -146,6 +146,6 @@ public class CopyChapterRewardLogic
 
     private void ShowReward(string giftId)
     {
-        ActivityUtil.ShowRewardListPopUpView(giftId, delayToast:true);
+        ActivityUtil.ShowRewardListPopUpView(giftId, toPopupList:true);
     }
 }

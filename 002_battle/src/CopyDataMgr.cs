@@ -549,8 +549,8 @@ public class CopyDataMgr {
     }
 
     void AsyncMapAnimationData() {
-        WorldMapCfg mapCfg = Instance.GetCurMapCfg((int)CopyType.SIMPLE_COPY);
-        WorldMapCfg eliteCfg = Instance.GetCurMapCfg((int)CopyType.ELITE_COPY);
+        WorldMapCfg mapCfg = Instance.GetCurMapCfg((int)CopyType.COPY_TYPE_NORMAL);
+        WorldMapCfg eliteCfg = Instance.GetCurMapCfg((int)CopyType.COPY_TYPE_ELITE);
     }
 
 

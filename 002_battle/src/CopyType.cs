@@ -45,6 +45,10 @@ public class CopyType
     /// </summary>
     public const int COPY_TYPE_STORY = 11;
     /// <summary>
+    /// 金宝箱关卡: its stars do not count
+    /// </summary>
+    public const int GOLD_BOX = 10;
+    /// <summary>
     /// 竞技场副本
     /// </summary>
     public const int COPY_TYPE_ARENA = 21;

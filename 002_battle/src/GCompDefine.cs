@@ -95,7 +95,8 @@ public enum GCompMatchTopType
     Top16,
     Top8,
     Top4,
-    Top2
+    Top2,
+    TopWholeMatch
 }
 
 public enum GCompMatchingType

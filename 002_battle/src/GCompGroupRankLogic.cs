@@ -4,6 +4,7 @@ using GameFramework;
 using UnityEngine;
 using NSGameData;
 using groupCompetition;
+using MsgDef;
 
 /// <summary>
 /// Owns one view-data object for its lifetime, so the rank type and lists carry over between

@@ -4,6 +4,7 @@ using GameFramework;
 using UnityEngine;
 using NSGameData;
 using groupCompetition;
+using MsgDef;
 
 /// <summary>
 /// Owns one view-data object, so the chosen rank type and match data persist across openings.

@@ -1266,7 +1266,7 @@ public static class GameUtil
     /// 删除所有的子节点
     /// </summary>
     /// <param name="trs"></param>
-    public static void DeleteAllChild(Transform trs)
+    public static void DeleteAllChild(this Transform trs)
     {
         int nLength = trs.childCount;
         for (int i = 0; i < nLength; i++)

@@ -284,7 +284,7 @@ public class GroupCopyDetailsView : UIBaseView, ICopyLevelDetailsView
         for (int i = 0; i < length; i++)
         {
             mst = record.MDatas[i];
-            battle.Monster monsterCfg = battle.MonsterCfgMgr.Instance.GetById(mst.Id);
+            Monster monsterCfg = battle.MonsterCfgMgr.Instance.GetById(mst.Id);
             // A missing monster config stops the loop, so no later monsters are drawn and the
             // table is not repositioned.
             if (monsterCfg == null)

@@ -114,7 +114,7 @@ public class GroupCopyDonateViewLogic
         // If gold is short, choosing yes opens the recharge screen, and no request is sent.
         if (data.Gold < donateData.Gold)
         {
-            UIMsgBox.Show(ICfgHelper<CodeChineseHelper, CodeChineseCfg>.instance.GetCfg("40").Text, CommonConst.TIPS_PROMPT , eMsgBoxType.MB_OK_CANCEL, (eMsgBoxType nType) =>
+            UIMsgBox.Show(ICfgHelper<CodeChineseHelper, CodeChineseCfg>.instance.GetCfg("40").Text, CommonConst.TIPS_PROMPT , eMsgBoxType.MB_YESNO, (eMsgBoxType nType) =>
             {
                 if (nType == eMsgBoxType.MB_YES)
                 {

@@ -140,7 +140,7 @@ public class GroupCopyMapLogic
             UIMsgTips.Show(ICfgHelper<CodeChineseHelper, CodeChineseCfg>.instance.GetCfg("586").Text);
             return;
         }
-        GroupBaseData groupData = GroupBaseDataHolder.Instance.Get();
+        GroupBaseData groupData = GroupBaseDataHolder.Instance.get();
         // The arrow may be visible, but the chapter is still gated by guild level. Example:
         // UnlockLv 5 with GroupLevel 4 shows the locked tip.
         if (nextRecord.UnlockLv > groupData.GroupLevel)

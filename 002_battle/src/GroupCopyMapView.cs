@@ -295,7 +295,7 @@ public class GroupCopyMapView : UIBaseView
         bool isOpen = false;
         // 这里判断lv
         GroupCopyLevelCfg nextLevelCfg = ICfgHelper<GroupCopyLevelCfgHelper, GroupCopyLevelCfg>.instance.GetNextCfg(worldMapCfg.EndLvID.ToString());
-        GroupBaseData groupData = GroupBaseDataHolder.Instance.Get();
+        GroupBaseData groupData = GroupBaseDataHolder.Instance.get();
         if (nextLevelCfg != null)
         {
             // The next chapter's map config is looked up without a null check. A next level whose

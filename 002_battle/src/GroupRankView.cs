@@ -1,5 +1,6 @@
 using GameFramework;
 using groupproto;
+using FRP;
 using UnityEngine;
 
 

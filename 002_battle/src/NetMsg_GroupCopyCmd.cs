@@ -69,6 +69,6 @@ public class NetMsg_GroupCopyCmd {
                 UIMsgTips.Show(rspMsg.tipMsg);
             }
         });
-        var sd = RequestSender.SendMessage<GroupCopyCmd.GroupCopyCmdReqMsg,GroupCopyCmd.GroupCopyCmdRspMsg>((int)MsgDef.Command.GroupCopyCmd, msg, callback, (System.Action<int,string>)null, false);
+        var sd = RequestSender.SendMessage<GroupCopyCmd.GroupCopyCmdReqMsg,GroupCopyCmd.GroupCopyCmdRspMsg>(MsgDef.Command.GroupCopyCmd, msg, callback, (System.Action<int,string>)null, false);
     }
 }

@@ -48,11 +48,11 @@ public class NetMsg_Worship
         // Any error shows the generic bad-network box, and the callback is not called.
         Action<int, string> OnErrorhandler = (arg0, arg1) =>
         {
-            UIMsgBox.Show(NetworkConnectorMgr.BadNetworkTip, ConstString.COMMON_GETDATAFAIL, eMsgBoxType.MB_OK);
+            UIMsgBox.Show(NetworkConnectorMgr.BadNetworkTip, CommonConst.TIPS_NET_REQUEST_ERROR, eMsgBoxType.MB_OK);
         };
 
         RequestSender.SendMessage<WorshipService.WorshipRequest, WorshipService.WorshipResponse>(
-        (int)MsgDef.Command.GET_WORSHIP_COMMAND, request, OnSuccessHandler, OnErrorhandler, false);
+        MsgDef.Command.GET_WORSHIP_COMMAND, request, OnSuccessHandler, OnErrorhandler, false);
     }
     #endregion
 

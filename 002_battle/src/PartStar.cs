@@ -89,7 +89,7 @@ public class PartStar
     /// 外部接口，直接调用小星星显示接口
     /// </summary>
     /// <param name="grid"></param>
-    public static void UpdateStarShow(UIGrid grid, int showCount, int activeCount, EStarSizeType sizeType)
+    public static void UpdateStarShow(UIGrid grid, int showCount, int activeCount, EStarSizeType sizeType = EStarSizeType.STAR_SMALL)
     {
         List<string> starSpriteList = GetStarShowSpriteList(showCount, activeCount);
         int cellNum = 0;

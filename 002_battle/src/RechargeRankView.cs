@@ -111,7 +111,7 @@ public class RechargeRankView : ListViewInterface, IActivityItemView
              BindSelfInfo();
              RefreshList();
          };
-        NetMsg_RechargeRank.RequestRechargeRank(RankListAction,activityChargeRank.RequestType.URank, 1, 100);
+        NetMsg_RechargeRank.RequestRechargeRank(RankListAction,activityChargeRank.RequestType.ChargeRank, 1, 100);
     }
 
     public void UpdateWhenDataChange(IActivityItem item)

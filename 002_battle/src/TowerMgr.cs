@@ -522,7 +522,7 @@ public class TowerMgr {
         // Keeps entries of the given camp whose type is player or partner.
         IEnumerable<HurtValue> reusltList = hurtList.Filter((s) =>
         {
-            return s.m_Camp == camp && (s.m_PlayerType == BattleCommon.ePlayerType.ePlayerType_Player || s.m_PlayerType == BattleCommon.ePlayerType.ePlayerType_Partner);
+            return s.m_Camp == camp && (s.m_PlayerType == BattleCommon.ePlayerType.ePlayerType_Player || s.m_PlayerType == BattleCommon.ePlayerType.ePlayerPartner);
         });
 
         return reusltList;

@@ -348,7 +348,7 @@ public class UIArena : UIBaseView
 
     private void modelOnClick(ArenaService.ArenaInfo info)
     {
-        NetMsg_Ranking.sendMainMsg(RankService.ERankRequestType.OPEN_HERO_INFO_VIEW, ERankType.POWER, info.userId);
+        NetMsg_Ranking.sendMainMsg(RankService.ERankRequestType.OPEN_HERO_INFO_VIEW, (int)eRankingType.FIGHTING_ALL, info.userId);
     }
 
     private void resetAngles()

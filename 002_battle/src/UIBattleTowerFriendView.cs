@@ -80,7 +80,7 @@ public sealed class UIBattleTowerFriendView: BaseView<UIBattleTowerFriendView, I
         
         
         // Items are created or reused from the template row, one per entry, up to the given count.
-        FriendTable.UpdateContainer(msgList, count, _ScrollView_PART_BT_Friend, (msg, item) =>
+        FriendTable.UpdateContainer<BattleTowerServer.IRankingRoleInfoMsg, BattleTowerFriendItem>(msgList, count, _ScrollView_PART_BT_Friend, (msg, item) =>
         {
             item.UpdateItem(msg, ViewID);
         });

@@ -11,7 +11,7 @@ public class UIMagicFamChapterPassLogic
 
     public static UIMagicFamChapterPassLogic Instance()
     {
-        return GameFramework.SingletonPool.Get<UIMagicFamChapterPassLogic>();
+        return SingletonPool.Get<UIMagicFamChapterPassLogic>();
     }
 
     public static void Show()

@@ -196,7 +196,7 @@ public class UIMagicFamChestLogic
             return bRet;
         }
 
-        UIMagicFamChestLogic logic = GameFramework.SingletonPool.Get<UIMagicFamChestLogic>();
+        UIMagicFamChestLogic logic = SingletonPool.Get<UIMagicFamChestLogic>();
 
         // Normal mode goes on to the buff animation only when unchosen buffs and stars both
         // remain; sweep mode opens the sweep buff exchange instead.

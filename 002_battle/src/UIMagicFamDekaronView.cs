@@ -473,7 +473,7 @@ public class UIMagicFamDekaronView : UIBaseView
             hideOther();
             return;
         }
-        List<magicSecret.MSDungeonInfo> dts = datas.currentStageInfo.SelectableDungeons;
+        List<MSDungeonInfo> dts = datas.currentStageInfo.SelectableDungeons;
         if (dts != null)//defensive
         {
             if (dts.Count == 3)

@@ -64,7 +64,7 @@ public sealed class UIPeakResultWin : BaseView<UIPeakResultWin, IUIPeakResultWin
 	{
 		base.InitViewProperty();
 		// Shown standalone outside the normal view stack.
-		ShowMode = UIViewShowMode.ExtenalStandalone;
+		ShowMode = GameFramework.UIViewShowMode.ExtenalStandalone;
 
         ColliderEvent = () =>
         {

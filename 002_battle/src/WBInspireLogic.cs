@@ -98,7 +98,7 @@ public class WBInspireLogic
             return;
         }
 
-        var msg = NetMsg_WorldBoss.GetCommonReqMsg(RequestType.GM_WB_BuyBuffReq);
+        var msg = NetMsg_WorldBoss.GetCommonReqMsg(RequestType.BuyBuff);
         var param = new BuyBuffParam();
         param.cfgId = cfg.Id;
         msg.buyBuffParam = param;

@@ -37,7 +37,7 @@ public class WBMainViewLogic : ITimerBehaviour
 			return;
 		}
 
-        CommonReqMsg reqMsg = NetMsg_WorldBoss.GetCommonReqMsg(RequestType.TYPE_MAIN_MENU);
+        CommonReqMsg reqMsg = NetMsg_WorldBoss.GetCommonReqMsg(RequestType.Enter);
         Action<CommonRspMsg> callBack = (CommonRspMsg rspMsg) =>
         {
             WBData data = WBDataHolder.Instance.Get();

@@ -165,7 +165,7 @@ public class WBReAliveLogic : ITimerBehaviour
 
     public void ConfirmReAive()
     {
-        CommonReqMsg reqMsg = NetMsg_WorldBoss.GetCommonReqMsg(RequestType.TYPE_RELIVE);
+        CommonReqMsg reqMsg = NetMsg_WorldBoss.GetCommonReqMsg(RequestType.BuyCD);
 
         NetMsg_WorldBoss.Send(reqMsg, (rsp) =>
         {

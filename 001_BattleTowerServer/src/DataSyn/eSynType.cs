@@ -216,5 +216,13 @@ namespace DataSyn
     eSyT_CopyLevel = 104,
     [global::ProtoBuf.ProtoEnum(Name=@"eSyT_CopyMap", Value=105)]
     eSyT_CopyMap = 105,
+    [global::ProtoBuf.ProtoEnum(Name=@"MagicSecretData", Value=106)]
+    MagicSecretData = 106,
+    [global::ProtoBuf.ProtoEnum(Name=@"MagicSecretChapter", Value=107)]
+    MagicSecretChapter = 107,
+    [global::ProtoBuf.ProtoEnum(Name=@"WorldBossData", Value=108)]
+    WorldBossData = 108,
+    [global::ProtoBuf.ProtoEnum(Name=@"WorldBossUserData", Value=109)]
+    WorldBossUserData = 109,
   }
 }

@@ -313,5 +313,11 @@ namespace MsgDef
     relogin = 152,
     [global::ProtoBuf.ProtoEnum(Name=@"taskMessage", Value=153)]
     taskMessage = 153,
+    [global::ProtoBuf.ProtoEnum(Name=@"TRIAL", Value=154)]
+    TRIAL = 154,
+    [global::ProtoBuf.ProtoEnum(Name=@"UNENDING_WAR", Value=155)]
+    UNENDING_WAR = 155,
+    [global::ProtoBuf.ProtoEnum(Name=@"WORLD_BOSS", Value=156)]
+    WORLD_BOSS = 156,
   }
 }

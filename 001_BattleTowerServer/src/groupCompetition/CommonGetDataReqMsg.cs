@@ -48,6 +48,15 @@ namespace groupCompetition
     private bool ShouldSerializereqType() { return reqTypeSpecified; }
     private void ResetreqType() { reqTypeSpecified = false; }
 
+    private groupCompetition.ParaForGetRank _getRankPara = null;
+    [global::ProtoBuf.ProtoMember(4, IsRequired = false, Name=@"getRankPara", DataFormat = global::ProtoBuf.DataFormat.Default)]
+    [global::System.ComponentModel.DefaultValue(null)]
+    public groupCompetition.ParaForGetRank getRankPara
+    {
+      get { return _getRankPara; }
+      set { _getRankPara = value; }
+    }
+
     private global::ProtoBuf.IExtension extensionObject;
     global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
       { return global::ProtoBuf.Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }

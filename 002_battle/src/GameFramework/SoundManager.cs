@@ -777,13 +777,13 @@ namespace GameFramework
         /// </summary>
         /// <param name="voicePath"></param>
         /// <param name="autoRelease">播放完是否自动释放音频</param>
-        public AudioSource PlayEffectSound(string soundPath, bool autoRelease = true,bool isBattle=false)
+        public AudioSource PlayEffectSound(string soundPath, bool autoRelease = true,bool isBattle=false, bool loop = false)
         {
             if (!IsEnableEffectSound)
             {
                 return null;
             }
-            return PlaySound(soundPath,CONFIG_Sound.SoundPriority.SoundType.EFFECT_SOUND, autoRelease,isBattle);
+            return PlaySound(soundPath,CONFIG_Sound.SoundPriority.SoundType.EFFECT_SOUND, autoRelease,isBattle,loop);
         }
 
         /// <summary>

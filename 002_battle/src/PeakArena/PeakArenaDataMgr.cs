@@ -1175,8 +1175,9 @@ namespace PeakArena {
                 if (state != BattleState.UNKNOW) {
                     // Honour battles reuse this flow but report through the honour service instead
                     // of the arena service.
-                    if (battle.BattleInfo.Instance.LevelType == (int) CopyTypeEnum.CT_Honour) {
+                    if (battle.BattleInfo.Instance.LevelType == (int) CopyType.COPY_TYPE_HONOURPEAK_ARENA) {
                         //send msg to server
+                        Assets.Script.Common.HonourMsgUtils.currHonourScore = NSGameData.GameData.GetUserGameDataByDataHolder().HonourScore;
                         HonourMsg.HonourInfoReq req = new HonourMsg.HonourInfoReq();
                         req.requestType = HonourMsg.eHonourRequestType.FINISH_FIGHTING;
                         req.win = isWin;
@@ -1345,7 +1346,7 @@ namespace PeakArena {
             private static void BattleFinish() {
                 //judge go to next battle or dialog show
                 if (!PeakArenaDataMgr.Data.IsFinal) {
-                    if (battle.BattleInfo.Instance.LevelType == (int) CopyTypeEnum.CT_Honour) {
+                    if (battle.BattleInfo.Instance.LevelType == (int) CopyType.COPY_TYPE_HONOURPEAK_ARENA) {
                         UIEventSystem.UIEventMgr.Raise(BattleEnums.eBattleStatus.BattleEnd.ToString());
                         HonourEmBattleLogic.EnterBattle();
                     } else {

@@ -11,7 +11,7 @@ namespace UIEventSystem
         /// Every event goes to LuaMessageCenter first, even when no C# handler is registered for
         /// its name.
         /// </summary>
-        public static void Raise(string typ, object arg)
+        public static void Raise(string typ, object arg = null)
         {
             LuaMessageCenter.Send(typ, arg);
             if (dicEvents.ContainsKey(typ) && dicEvents[typ] != null)

@@ -163,7 +163,7 @@ public static class NGUITools
     }
 
     /// <summary>Takes every child off the transform and destroys it.</summary>
-    public static void DestroyChildren(Transform t)
+    public static void DestroyChildren(this Transform t)
     {
         while (t.childCount != 0)
         {
