@@ -1,5 +1,7 @@
 using System.Collections.Generic;
+using groupCompetition;
 using UnityEngine;
+using WorshipService;
 using Xunit;
 
 namespace Game.Tests
@@ -71,6 +73,65 @@ namespace Game.Tests
             UTree tree = NewTree(RankingRows(), clicks);
             tree.GotoTree(999);
             Assert.Empty(clicks);
+        }
+
+        // Saved teams of a mode are kept on the device as JSON under the mode's key; a key never
+        // saved reads as no team.
+        [Fact]
+        public void LocalDataKeepsASavedTeamAndGivesNoneForAnUnsavedKey()
+        {
+            LocalDataMgr.instance.SetObject("modes-test-u1Normal", new List<string> { "hero1", "hero7" });
+
+            Assert.Equal(new[] { "hero1", "hero7" }, LocalDataMgr.instance.GetObject<List<string>>("modes-test-u1Normal"));
+            Assert.Null(LocalDataMgr.instance.GetObject<List<string>>("modes-test-u1PEAK2"));
+        }
+
+        [Fact]
+        public void LocalDataSettingsFallBackToTheirDefaultUntilSet()
+        {
+            Assert.Equal(1, LocalDataMgr.GetInt("modes-test-GameMusic", 1));
+            LocalDataMgr.SetInt("modes-test-GameMusic", 0);
+            Assert.Equal(0, LocalDataMgr.GetInt("modes-test-GameMusic", 1));
+        }
+
+        // The homage screen's badge counts only the homages whose reward can still be taken.
+        [Fact]
+        public void WorshipCountTakesOnlyReceivableRewards()
+        {
+            var list = new List<WorshipInfo>
+            {
+                new WorshipInfo { canReceive = true },
+                new WorshipInfo { canReceive = false },
+                new WorshipInfo { canReceive = true },
+            };
+            Assert.Equal(2, UIWorshipUtils.GetWorshipperdCount(list));
+            Assert.Equal(0, UIWorshipUtils.GetWorshipperdCount(new List<WorshipInfo>()));
+        }
+
+        // A personal ranking request names the stage it asks for on the wire.
+        [Fact]
+        public void PersonalRankRequestCarriesTheStageOnTheWire()
+        {
+            var msg = new CommonGetDataReqMsg { reqType = GCRequestType._E_GC_GET_PERSONSCORE_RANK };
+            msg.getRankPara = new ParaForGetRank { eventsType = 5 };
+
+            CommonGetDataReqMsg back = msg.Serialize().DeSerialize<CommonGetDataReqMsg>();
+
+            Assert.Equal(GCRequestType._E_GC_GET_PERSONSCORE_RANK, back.reqType);
+            Assert.Equal(5, back.getRankPara.eventsType);
+        }
+
+        // The battle tower sends a copy of the lineup, so later changes of the lineup leave the
+        // request as it was; no lineup gives no copy.
+        [Fact]
+        public void LineupCopyIsIndependentOfItsSource()
+        {
+            var lineup = new List<string> { "a", "b" };
+            List<string> copy = lineup.ShallowCopyCollection<string, List<string>>();
+            lineup.Add("c");
+
+            Assert.Equal(new[] { "a", "b" }, copy);
+            Assert.Null(((IEnumerable<string>)null).ShallowCopyCollection<string, List<string>>());
         }
     }
 }
