@@ -97,6 +97,8 @@ public enum GCompMatchTopType
     Top8,
     Top4,
     Top2,
+    TopWholeMatch
+    Top2,
     None,
     TopWholeMatch
 }
