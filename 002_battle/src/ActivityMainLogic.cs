@@ -162,7 +162,7 @@ public class ActivityMainLogic
 
         activity.ActivityCommonReqMsg reqMsg = new activity.ActivityCommonReqMsg
         {
-            reqType = activity.RequestType.REQ_GAIN,
+            reqType = activity.RequestType.TAKE_GIFT,
             activityId = actiId,
             subItemId = actiSubId
         };
@@ -191,7 +191,7 @@ public class ActivityMainLogic
             return;
         }
 
-        activityDailyType.ActivityCommonReqMsg reqMsg = NetMsg_ActivityDailyType.getCommonReqMsg(activityDailyType.RequestType.REQ_GAIN);
+        activityDailyType.ActivityCommonReqMsg reqMsg = NetMsg_ActivityDailyType.getCommonReqMsg(activityDailyType.RequestType.TAKE_GIFT);
         reqMsg.activityId = actiId;
         reqMsg.subItemId = actiSubId;
 

@@ -147,7 +147,7 @@ public class GroupCopyLevelCfgHelper : ICfgHelper<GroupCopyLevelCfgHelper, Group
         GroupCopyLevelRecord record = new GroupCopyLevelRecord();
         // Fields are copied from the config into a new record, so later changes to the record
         // leave the loaded config untouched.
-        BeanCopyUtil.Copy<GroupCopyLevelRecord, GroupCopyLevelCfg>(record, copyLevelCfg);
+        BeanCopyUtil.Copy(record, copyLevelCfg);
         return record;
     }
 

@@ -609,7 +609,7 @@ public class ItemCfgHelper
 			mate = new ComposeMate();
 			mate.count = cfg.mate1Count;
 			mate.id = cfg.mate1Id;
-			mate.type = (cfg.mate1Type == 0) ? ComposeMateType.ITEM:ComposeMateType.MAGIC;
+			mate.type = (cfg.mate1Type == 0) ? ComposeMateType.Single:ComposeMateType.Multi;
 			res.Add(cfg.mate1Id,mate);
 		}
 		if(cfg.mate2Id > 0)
@@ -617,7 +617,7 @@ public class ItemCfgHelper
 			mate = new ComposeMate();
 			mate.count = cfg.mate2Count;
 			mate.id = cfg.mate2Id;
-			mate.type = (cfg.mate2Type == 0) ? ComposeMateType.ITEM:ComposeMateType.MAGIC;
+			mate.type = (cfg.mate2Type == 0) ? ComposeMateType.Single:ComposeMateType.Multi;
 			res.Add(cfg.mate2Id,mate);
 		}
 		if(cfg.mate3Id > 0)
@@ -625,7 +625,7 @@ public class ItemCfgHelper
 			mate = new ComposeMate();
 			mate.count = cfg.mate3Count;
 			mate.id = cfg.mate3Id;
-			mate.type = (cfg.mate3Type == 0) ? ComposeMateType.ITEM:ComposeMateType.MAGIC;
+			mate.type = (cfg.mate3Type == 0) ? ComposeMateType.Single:ComposeMateType.Multi;
 			res.Add(cfg.mate3Id,mate);
 		}
 		if(cfg.mate4Id > 0)
@@ -633,7 +633,7 @@ public class ItemCfgHelper
 			mate = new ComposeMate();
 			mate.count = cfg.mate4Count;
 			mate.id = cfg.mate4Id;
-			mate.type = (cfg.mate4Type == 0) ? ComposeMateType.ITEM:ComposeMateType.MAGIC;
+			mate.type = (cfg.mate4Type == 0) ? ComposeMateType.Single:ComposeMateType.Multi;
 			res.Add(cfg.mate4Id,mate);
 		}
 		if(cfg.mate5Id > 0)
@@ -641,7 +641,7 @@ public class ItemCfgHelper
 			mate = new ComposeMate();
 			mate.count = cfg.mate5Count;
 			mate.id = cfg.mate5Id;
-			mate.type = (cfg.mate5Type == 0) ? ComposeMateType.ITEM:ComposeMateType.MAGIC;
+			mate.type = (cfg.mate5Type == 0) ? ComposeMateType.Single:ComposeMateType.Multi;
 			res.Add(cfg.mate5Id,mate);
 		}
 		return res;

@@ -15,7 +15,7 @@ public class NetMsg_ActivityDailyDiscountType
     public static void BuyItem(string actiId,string subId,Action succCallback)
     {
         ActivityCommonReqMsg req = new ActivityCommonReqMsg();
-        req.reqType = RequestType.eCheckout;
+        req.reqType = RequestType.BUY_ITEM;
         req.activityId = actiId;
         req.subItemId = subId;
 

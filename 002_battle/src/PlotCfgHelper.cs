@@ -22,13 +22,13 @@ public class PlotCfg
     public eBattleOrder battleOrder = eBattleOrder.EnergyFull;
     public bool isBossMode = false;
     public int leftModelId = 0;
-    public ePlayerType leftModelType = 0;
+    public BattleCommon.ePlayerType leftModelType = 0;
     public string leftSayText;
 
     public string modelId = string.Empty;
     public string modelName = string.Empty;
     public string modelMark = "1";
-    public ePlayerType playType = ePlayerType.Hero;
+    public BattleCommon.ePlayerType playType = BattleCommon.ePlayerType.Hero;
     public ePlayerCamp modelCamp;
     public eActionType actionType = eActionType.Speak;
     public eSayDirection sayDictionary = eSayDirection.Left;
@@ -70,14 +70,14 @@ public class PlotCfg
     public string sModelId = string.Empty;
     public string sModelName = string.Empty;
     public string sModelMark = "1";
-    public ePlayerType sModelType = ePlayerType.Hero;
+    public BattleCommon.ePlayerType sModelType = BattleCommon.ePlayerType.Hero;
     public string sActionName = string.Empty;
     public eSayDirection sSayDictionary = eSayDirection.Left;
     public bool canNotSkip = false;
     public bool noneStopGame = false;
     public string sCameraSize = "1.2";
     public int rightModelId = 0;
-    public ePlayerType rightModelType = 0;
+    public BattleCommon.ePlayerType rightModelType = 0;
     public string rightSayText;
     /// <summary>
     /// showTime looks to be in milliseconds, e.g. 2500 is 2.5 seconds, like delayTime.

@@ -617,7 +617,13 @@ namespace RedPointService
 		[global::ProtoBuf.ProtoEnum(Name="RT_ALL", Value=1)]
 		RT_ALL = 1,
 		[global::ProtoBuf.ProtoEnum(Name="RT_ONE", Value=2)]
-		RT_ONE = 2
+		RT_ONE = 2,
+		[global::ProtoBuf.ProtoEnum(Name=@"BROWSE", Value=3)]
+		BROWSE = 3,
+		[global::ProtoBuf.ProtoEnum(Name=@"ClearRedPointInfo", Value=4)]
+		ClearRedPointInfo = 4,
+		[global::ProtoBuf.ProtoEnum(Name=@"REQ_SET_NEED_TIP", Value=5)]
+		REQ_SET_NEED_TIP = 5
 	}
 }
 namespace RoleService

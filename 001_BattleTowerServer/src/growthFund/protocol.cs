@@ -246,7 +246,9 @@ namespace saloonService
       Leave = 2,
             
       [global::ProtoBuf.ProtoEnum(Name=@"UpdatePosition", Value=3)]
-      UpdatePosition = 3
+      UpdatePosition = 3,
+      [global::ProtoBuf.ProtoEnum(Name=@"Click", Value=4)]
+      Click = 4
     }
 
     [global::ProtoBuf.ProtoContract(Name=@"SaloonType")]

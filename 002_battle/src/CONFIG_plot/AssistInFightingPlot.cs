@@ -382,7 +382,7 @@ namespace CONFIG_plot {
 
 				// Life triggers fire at or above the threshold; others fire at or below it. E.g.
 				// threshold 0.3: Life fires for 0.5, others for 0.2.
-				if (assistInFightingPlot.triggerType == (int) battle.TriggerType.Life)
+				if (assistInFightingPlot.triggerType == (int) TriggerType.MINE_TEAM_DIE_NUM)
 				{
 					if (value < assistInFightingPlot.triggerValue)
 					    continue;
