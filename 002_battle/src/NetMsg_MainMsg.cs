@@ -1,6 +1,4 @@
 using GameFramework;
-using GameFramework.Message;
-using GameFramework.Notification;
 using ProtoBuf;
 using UnityEngine;
 using LitJson;
