@@ -476,6 +476,7 @@ public enum ViewID
 	UI_BG_WZFS = 391,
 	UI_BG_WYFS = 392,
 	UI_BG_MHSJ = 393,
+	UI_ChongZhi = 397,
 }
 
 public enum VipGiftStatus

@@ -22,11 +22,11 @@ public class IOSPaymentLogic
     private void appleyCallback()
     {
         // The two callbacks differ only in the OS flag passed to DoCharge: IOS here, OTHER below.
-        BaseChargeHandler.Instance.DoCharge(_chargeCfg.Id, _chargeCfg.ProductName, _chargeCfg.ProductDesc, _chargeCfg.MoneyCount, ChargeType.Charge, _chargeCfg.ChannelItemId,(int)OsDefineData.IOS,null);
+        BaseChargeHandler.Instance.DoCharge(_chargeCfg.Id, _chargeCfg.ProductName, _chargeCfg.ProductDesc, _chargeCfg.MoneyCount, (int)ChargeType.Normal, _chargeCfg.ChannelItemId,(int)BaseCharge.IOSPaymentType.IAP_TYPE,null);
     }
 
     private void otherCallback()
     {
-        BaseChargeHandler.Instance.DoCharge(_chargeCfg.Id, _chargeCfg.ProductName, _chargeCfg.ProductDesc, _chargeCfg.MoneyCount, ChargeType.Charge, _chargeCfg.ChannelItemId, (int)OsDefineData.OTHER,null);
+        BaseChargeHandler.Instance.DoCharge(_chargeCfg.Id, _chargeCfg.ProductName, _chargeCfg.ProductDesc, _chargeCfg.MoneyCount, (int)ChargeType.Normal, _chargeCfg.ChannelItemId, (int)BaseCharge.IOSPaymentType.SDK_TYPE,null);
     }
 }

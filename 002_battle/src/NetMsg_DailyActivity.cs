@@ -136,7 +136,7 @@ public class NetMsg_DailyActivity
     //*******************************************3. 任务完成服务器回应*************************************
     private static void OnTaskFinish(MsgTaskResponse response)
     {
-        if (response.resultType == eTaskResultType.eTPT_SUCCEED)
+        if (response.resultType == eTaskResultType.SUCCESS)
         {
             //服务器说可以提交了   获得提交的奖励    弹出界面给玩家
             DailyActivityCfg taskCfg = ICfgHelper<DailyActivityCfgHelper, DailyActivityCfg>.instance.GetTaskCfgById(response.TaskId);

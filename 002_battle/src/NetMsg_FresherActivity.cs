@@ -44,7 +44,7 @@ public class NetMsg_FresherActivity
 		
 		// Recharge-award rewards come from the captured list; every other activity type reads
 		// rewards from the config string instead.
-		if ((int)ActType.eAT_RechargeAward == cfg.activityType)
+		if ((int)eActivityType.A_Final == cfg.activityType)
         {
 			if(ary != null)
 			{
@@ -78,6 +78,6 @@ public class NetMsg_FresherActivity
             }
         }
 
-        ShowRewardLogic.ShowRewardView(CONFIG_RewardInfoCfg.RewardInfoCfg.RewardID.FresherActivity, openTreasureRewardIDList);
+        ShowRewardLogic.ShowRewardView(CONFIG_RewardInfoCfg.RewardInfoCfg.RewardID.FresherActivity, openTreasureRewardIDList, null, null, null);
     }
 }

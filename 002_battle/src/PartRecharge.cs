@@ -128,7 +128,7 @@ public class PartRecharge
     {
         // The payment is sent first, then the purchase is recorded locally. The recorded details
         // come from the same cfg.
-        BaseChargeHandler.Instance.DoCharge(cfg.Id, cfg.ProductName, cfg.ProductDesc, cfg.MoneyCount, ChargeType.Charge, cfg.ChannelItemId,cfg.IOSPayment, null);
+        BaseChargeHandler.Instance.DoCharge(cfg.Id, cfg.ProductName, cfg.ProductDesc, cfg.MoneyCount, (int)ChargeType.Normal, cfg.ChannelItemId,cfg.IOSPayment, null);
 
         //记录每次充值
         BaseChargeHandler.Instance.GetPayInfo(cfg.Id, cfg.MoneyCount, cfg.GoldCount, cfg.ProductName);

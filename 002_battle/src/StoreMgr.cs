@@ -335,7 +335,7 @@ public class StoreMgr
         request.requestType = eStoreRequestType.CG_GET_STORE;
         request.storeType = (int)type;
 
-        RequestSender.SendMessage<StoreRequest, StoreResponse>(MsgDef.Command.STORE_COMMAND,request);
+        RequestSender.SendMessage<StoreRequest, StoreResponse>(MsgDef.Command.STORE_COMMAND,request, null);
     }
     
     public static bool CheckCanOpenStore(eStoreType storeType)

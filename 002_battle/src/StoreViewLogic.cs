@@ -693,9 +693,9 @@ public class StoreViewLogic
                  giftList.Add(giftItemInfo);
              }
 
-             ShowRewardLogic.ShowRewardView(CONFIG_RewardInfoCfg.RewardInfoCfg.RewardID.Store, giftList, rewardCallBack: ()=>{
+             ShowRewardLogic.ShowRewardView(CONFIG_RewardInfoCfg.RewardInfoCfg.RewardID.Store, giftList, true, string.Empty, ()=>{
                  storeView.ProceeBoxEffect(false);
-             }, isResetCloseTimer: true);
+             });
          });
     }
 

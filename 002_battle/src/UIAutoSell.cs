@@ -29,7 +29,7 @@ public class UIAutoSell : UIBaseView
     {
         var viewData = new ViewData();
         viewData.data = new object[]{list};
-        return GameFramework.UIManager.Instance.ShowView<UIAutoSell>((int)ViewID.UIAutoSellView, viewData);
+        return GameFramework.UIManager.Instance.ShowView<UIAutoSell>(ViewID.UIAutoSellView, viewData);
     }
 
     protected override void InitViewProperty()
@@ -63,7 +63,7 @@ public class UIAutoSell : UIBaseView
 
         btnClose.SetClickEvent(()=>
         { 
-            UIManager.Instance.CloseView((int) ViewID.UIAutoSellView);
+            UIManager.Instance.CloseView(ViewID.UIAutoSellView);
         });
     }
 
@@ -85,8 +85,8 @@ public class UIAutoSell : UIBaseView
             AutoSellCommodity temp = null;
             if (index >= num)
             {
-                GameObject go = UIPoolManager.Instance.GetUIPrefab(m_prefab, (int)ViewID.UIAutoSellView);
-                UIUtility.AddChildToTarget(grid.gameObject, go, false, (int)ViewID.Invaild);
+                GameObject go = UIPoolManager.Instance.GetUIPrefab(m_prefab, ViewID.UIAutoSellView);
+                UIUtility.AddChildToTarget(grid.gameObject, go, false, ViewID.Invaild);
                 temp = go.AddComponent<AutoSellCommodity>();
             }
             else

@@ -47,7 +47,7 @@ public class UIContinuousGoldpointLogic {
         view.ConfirmBtnClick = (GameObject go) =>
         {
 			// Confirm asks for BuyPurse and closes at once, without waiting for the server reply.
-			NetMsg_Main.sendMainMsg(MainService.EMainServiceType.BuyPurse);
+			NetMsg_Main.sendMainMsg(MainService.EMainServiceType.EMST_CONTINUOUS_COIN_CLOSE_VIEW);
             this.Hide();
         };
 

@@ -121,7 +121,7 @@ public class UIGamble : UIBaseView, ITimerBehaviour
             // The task runs later, so a destroyed view is checked for here before it is touched.
             if(this != null)
             {
-                gameObject.StartTweenAlpha(fadingTime, 1);
+                gameObject.StartTweenAlpha(fadingTime, 1, null);
                 gameObject.SetVisible(true);
                 if (_advancedFrontCard!=null)
                 {

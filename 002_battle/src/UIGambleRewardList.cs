@@ -117,7 +117,7 @@ public class UIGambleRewardList
                     tp.to += offset;
                 }
                 go.transform.position += offset;
-                itemGo.GetAllChild().ForEach(ch => GameObject.DestroyImmediate(ch));
+                itemGo.GetAllChild().ForEachDo(ch => GameObject.DestroyImmediate(ch));
                 itemGo.SetVisible(false);
                 // From here the captured variable points at the clone, so a second run of this
                 // action would treat the clone as the cell.
@@ -246,7 +246,7 @@ public class UIGambleRewardList
         }
         eGambleAction gambleAction;
         // Only ONE maps to the single-draw animation; SIX and TEN both use the ten-draw one.
-        gambleAction = lotteryType == GambleService.ELotteryType.ONE ? eGambleAction.eOne : eGambleAction.eTen;
+        gambleAction = lotteryType == GambleService.ELotteryType.ONE ? eGambleAction.FishingSmall : eGambleAction.FishingLarge;
 
         UIGambleUtils.BuyGamble(gambleType, lotteryType, ClearState, gambleAction);
     }
@@ -397,7 +397,7 @@ public class UIGambleRewardList
                     tp.to += offset;
                 }
                 go.transform.position += offset;
-                itemGo.GetAllChild().ForEach(ch => GameObject.DestroyImmediate(ch));
+                itemGo.GetAllChild().ForEachDo(ch => GameObject.DestroyImmediate(ch));
                 itemGo.SetVisible(false);
                 itemGo = go;
                 //重命名

@@ -94,7 +94,7 @@ public class UIGoldpointLogic {
                         out times);
             if (canUse)
             {
-                NetMsg_Main.sendMainMsg(MainService.EMainServiceType.BuyCoin);
+                NetMsg_Main.sendMainMsg(MainService.EMainServiceType.EMST_BUY_ONE_COIN);
             }
         };
 
@@ -111,7 +111,7 @@ public class UIGoldpointLogic {
                         out times);
             if (canUse)
             {
-                NetMsg_Main.sendMainMsg(MainService.EMainServiceType.ContinuousBuyCoin);
+                NetMsg_Main.sendMainMsg(MainService.EMainServiceType.EMST_CONTINUOUS_BUY_COIN);
             }
         };
 		

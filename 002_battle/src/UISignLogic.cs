@@ -69,7 +69,7 @@ public class UISignGainItemLogic
 
 
         // 展示奖励界面
-        ShowRewardLogic.ShowRewardView(CONFIG_RewardInfoCfg.RewardInfoCfg.RewardID.Sign, tavItemInfoList, isCanRefresh: true, costStr: string.Empty, redirectCB: null, bharveExtraShowItem: true,  concatStr: null, canShowRefresh: canRefresh, isDouble: isDouble, args:args);
+        ShowRewardLogic.ShowRewardView(CONFIG_RewardInfoCfg.RewardInfoCfg.RewardID.Sign, tavItemInfoList, true, string.Empty, null, true, null, canRefresh, isDouble, args);
 
         // 更新
         UISignLogic.RefreshSignView();
@@ -97,7 +97,7 @@ public class UISignGainItemLogic
             taginfo.itemNum = num;
             list.Add(taginfo);
         }
-        ShowRewardLogic.ShowRewardView(CONFIG_RewardInfoCfg.RewardInfoCfg.RewardID.Sign, list, isCanRefresh: true, costStr: string.Empty, redirectCB: null, bharveExtraShowItem: true, concatStr: null, canShowRefresh: false, isDouble: false, args: null);
+        ShowRewardLogic.ShowRewardView(CONFIG_RewardInfoCfg.RewardInfoCfg.RewardID.Sign, list, true, string.Empty, null, true, null, false, false, null);
     }
 }
 
@@ -321,7 +321,7 @@ public class UISignLogic
     /// </summary>
     private static void ProcessResign(string strId)
     {
-        bool isEnable = Privilege.PrivilegeDataMgr.CheckIsEnable<Privilege.GeneralPrivilegeNames>(Privilege.GeneralPrivilegeNames.GENERAL_RESIGN, true);
+        bool isEnable = Privilege.PrivilegeDataMgr.CheckIsEnable<Privilege.GeneralPrivilegeNames>(Privilege.GeneralPrivilegeNames.isAllowReplenish, true);
         if (isEnable)
         {
             uisignLogic.ShowReSign(strId);

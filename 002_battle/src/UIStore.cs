@@ -49,7 +49,7 @@ public class UIStore : UIBaseView
     {
         ViewData viewData = new ViewData();
         viewData.data = new object[]{type};
-        return GameFramework.UIManager.Instance.ShowView<UIStore>((int)ViewID.UIStoreView, viewData, activeEvent);
+        return GameFramework.UIManager.Instance.ShowView<UIStore>(ViewID.UIStoreView, viewData, activeEvent);
     }
 
     protected override void InitData(ViewData viewData)
@@ -196,8 +196,8 @@ public class UIStore : UIBaseView
             PartCommodity temp = null;
             if (child == null)
             {
-                go = UIPoolManager.Instance.GetUIPrefab(PartCommodity.GetIconPrefab(), (int)ViewID.UIStoreView);
-                go = UIUtility.AddChildToTarget(grid.gameObject, go, false, (int)ViewID.Invaild);
+                go = UIPoolManager.Instance.GetUIPrefab(PartCommodity.GetIconPrefab(), ViewID.UIStoreView);
+                go = UIUtility.AddChildToTarget(grid.gameObject, go, false, ViewID.Invaild);
                 temp = go.AddComponent<PartCommodity>();
             }
             else
@@ -425,7 +425,7 @@ public class UIStore : UIBaseView
         if (partCommoditys.ContainsKey(commodity.id))
         {
             PartCommodity com = partCommoditys[commodity.id];
-            com.SetData(commodity);
+            com.SetData(commodity, false);
         }
         RefreshCost();
     }
@@ -444,7 +444,7 @@ public class UIStore : UIBaseView
 
     private void OnCloseClick()
     {
-        GameFramework.UIManager.Instance.CloseView((int)ViewID.UIStoreView);
+        GameFramework.UIManager.Instance.CloseView(ViewID.UIStoreView);
         StoreMgr.instance.InitStoreCloseTimer();
         StoreLogic.ResetStoreView();
     }

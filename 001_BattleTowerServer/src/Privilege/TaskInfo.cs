@@ -22,11 +22,11 @@ namespace TaskService
     private bool ShouldSerializecanGetReward() { return canGetRewardSpecified; }
     private void ResetcanGetReward() { canGetRewardSpecified = false; }
 
-    private string _currentProgress;
-    [global::ProtoBuf.ProtoMember(2, IsRequired = false, Name=@"currentProgress", DataFormat = global::ProtoBuf.DataFormat.Default)]
-    public string currentProgress
+    private int? _currentProgress;
+    [global::ProtoBuf.ProtoMember(2, IsRequired = false, Name=@"currentProgress", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+    public int currentProgress
     {
-      get { return _currentProgress ?? ""; }
+      get { return _currentProgress ?? default(int); }
       set { _currentProgress = value; }
     }
     [global::System.Xml.Serialization.XmlIgnore]
@@ -34,7 +34,7 @@ namespace TaskService
     public bool currentProgressSpecified
     {
       get { return _currentProgress != null; }
-      set { if (value == (_currentProgress == null)) _currentProgress = value ? this.currentProgress : (string)null; }
+      set { if (value == (_currentProgress == null)) _currentProgress = value ? this.currentProgress : (int?)null; }
     }
     private bool ShouldSerializecurrentProgress() { return currentProgressSpecified; }
     private void ResetcurrentProgress() { currentProgressSpecified = false; }

@@ -254,7 +254,7 @@ namespace MultiTasks
             Action<FP.Either<FP.Dummy,Exception>> ond = null;
             if(onFinished != null)
                 ond = (FP.Either<FP.Dummy,Exception> obj) => {
-                    onFinished(obj.toMaybe());
+                    onFinished(FP.MaybeUtil.toMaybe(obj));
                 };
             RunNonUITask<FP.Dummy>(backgoundTask.Cast2Fun(), ond);
         }
