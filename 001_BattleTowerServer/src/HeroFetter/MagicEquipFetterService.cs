@@ -5,6 +5,6 @@
 [global::ProtoBuf.ProtoContract(Name=@"MagicEquipFetterService")]
 public enum MagicEquipFetterService
 {
-	[global::ProtoBuf.ProtoEnum(Name=@"ADVENTURER_MAGICEQUIP_FETTER", Value=154)]
-	ADVENTURER_MAGICEQUIP_FETTER = 154,
+	[global::ProtoBuf.ProtoEnum(Name=@"ADVENTURER_MAGICEQUIP_FETTER", Value=157)]
+	ADVENTURER_MAGICEQUIP_FETTER = 157,
 }
