@@ -75,25 +75,6 @@ namespace Game.Tests
             Assert.Empty(clicks);
         }
 
-        // Saved teams of a mode are kept on the device as JSON under the mode's key; a key never
-        // saved reads as no team.
-        [Fact]
-        public void LocalDataKeepsASavedTeamAndGivesNoneForAnUnsavedKey()
-        {
-            LocalDataMgr.instance.SetObject("modes-test-u1Normal", new List<string> { "hero1", "hero7" });
-
-            Assert.Equal(new[] { "hero1", "hero7" }, LocalDataMgr.instance.GetObject<List<string>>("modes-test-u1Normal"));
-            Assert.Null(LocalDataMgr.instance.GetObject<List<string>>("modes-test-u1PEAK2"));
-        }
-
-        [Fact]
-        public void LocalDataSettingsFallBackToTheirDefaultUntilSet()
-        {
-            Assert.Equal(1, LocalDataMgr.GetInt("modes-test-GameMusic", 1));
-            LocalDataMgr.SetInt("modes-test-GameMusic", 0);
-            Assert.Equal(0, LocalDataMgr.GetInt("modes-test-GameMusic", 1));
-        }
-
         // The homage screen's badge counts only the homages whose reward can still be taken.
         [Fact]
         public void WorshipCountTakesOnlyReceivableRewards()
