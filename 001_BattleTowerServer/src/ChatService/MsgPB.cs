@@ -374,7 +374,7 @@ namespace ClientView
 
 }
 
-  public static class CollectionExtension
+  public static partial class CollectionExtension
   {
     public static IEnumerable<I> ToReadonly<T, I>(this IEnumerable<T> collection) where T : I
     {
