@@ -35,6 +35,21 @@ public static class HttpUtil
             && (uri.Scheme == Uri.UriSchemeHttp || uri.Scheme == Uri.UriSchemeHttps);
     }
 
+    /// <summary>
+    /// The address a web request goes to: the host that the setting GAME_HTTP_HOST names (default
+    /// 127.0.0.1) and the port GAME_HTTP_PORT where set, keeping the path, as the engine's WWW does;
+    /// the fixed hosts in the code are never called.
+    /// </summary>
+    public static string ServerUrl(string url)
+    {
+        UriBuilder b = new UriBuilder(url);
+        string host = Environment.GetEnvironmentVariable("GAME_HTTP_HOST");
+        string port = Environment.GetEnvironmentVariable("GAME_HTTP_PORT");
+        b.Host = string.IsNullOrEmpty(host) ? "127.0.0.1" : host;
+        if (!string.IsNullOrEmpty(port)) { b.Port = int.Parse(port); b.Scheme = "http"; }
+        return b.Uri.ToString();
+    }
+
     public static bool IsWifi()
     {
         return Application.internetReachability == NetworkReachability.ReachableViaLocalAreaNetwork;
@@ -123,7 +138,7 @@ public static class HttpUtil
             string reply = null;
             try
             {
-                HttpWebRequest request = (HttpWebRequest)WebRequest.Create(url);
+                HttpWebRequest request = (HttpWebRequest)WebRequest.Create(ServerUrl(url));
                 request.Method = "POST";
                 request.ContentType = "application/x-www-form-urlencoded";
                 byte[] body = Encoding.UTF8.GetBytes(postData ?? string.Empty);
@@ -152,7 +167,7 @@ public static class HttpUtil
 
     private static void Fetch(string url, string localFullPath, Action<long> process, Action<long> statsSizeEvt)
     {
-        HttpWebRequest request = (HttpWebRequest)WebRequest.Create(url);
+        HttpWebRequest request = (HttpWebRequest)WebRequest.Create(ServerUrl(url));
         using (WebResponse response = request.GetResponse())
         {
             if (statsSizeEvt != null) statsSizeEvt(response.ContentLength);

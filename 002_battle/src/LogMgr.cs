@@ -105,7 +105,7 @@ public class LogMgr
         {
             // The body is gzip-compressed JSON but no Content-Encoding header is set, so the
             // server has to expect gzip for this content type.
-            request = (HttpWebRequest)WebRequest.Create(url);
+            request = (HttpWebRequest)WebRequest.Create(HttpUtil.ServerUrl(url));
             request.Method = "POST";
             request.ContentType = "application/json";
             request.Headers.Add("Accept-Encoding", "gzip");

@@ -674,7 +674,7 @@ public class ResourceUpdateManager
             ResLog("connect version server send content:" + content);
             ServicePointManager.DefaultConnectionLimit = 1000;
             ServicePointManager.Expect100Continue = false;
-            hrequest = WebRequest.Create(url) as HttpWebRequest;
+            hrequest = WebRequest.Create(HttpUtil.ServerUrl(url)) as HttpWebRequest;
             if (hrequest == null)
             {
                 return "-1";
