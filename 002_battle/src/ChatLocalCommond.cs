@@ -116,7 +116,7 @@ class ChatLocalCommond
     public void ShowPlotEdit(string content) 
     {
         // The editor prefab is added under "UI Root"; nothing happens if either is missing.
-        GameObject obj = AssetManager.Instance.LoadRes("Assets/PlotEdit/PlotEdit.prefab") as GameObject;
+        GameObject obj = AssetManager.Instance.LoadRes("Assets/PlotEdit/PlotEdit.prefab", typeof(GameObject)) as GameObject;
         if (null == obj)
         {
             return;

@@ -58,8 +58,8 @@ public class GCompPersonalMatchingLogic
     {
         var viewData = new ViewData();
         viewData.data = new object[2];
-        viewData.data[0] = GCompMatchBattleSynDataHolder.Instance.TeamA;
-        viewData.data[1] = GCompMatchBattleSynDataHolder.Instance.TeamB;
+        ((object[])viewData.data)[0] = GCompMatchBattleSynDataHolder.Instance.TeamA;
+        ((object[])viewData.data)[1] = GCompMatchBattleSynDataHolder.Instance.TeamB;
         return viewData;
     }
 

@@ -1,4 +1,5 @@
 using System;
+using GameFramework;
 using UnityEngine;
 
 public class GCompTeamMember : MonoBehaviour 

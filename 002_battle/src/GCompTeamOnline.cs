@@ -1,4 +1,5 @@
 using UnityEngine;
+using GameFramework;
 
 /// <summary>
 /// One row in the online-player list, with an invite button whose cooldown is kept per user in

@@ -398,7 +398,7 @@ public class GCompUtil
     /// <summary>
     /// isGray为true时按钮置灰，enableCollider为false时button不可以点击 
     /// </summary>
-    public static void GrayAndDisableBoxCollider(UIButton btn, bool isGray, bool enableCollider)
+    public static void GrayAndDisableBoxCollider(UIButton btn, bool isGray, bool enableCollider = true)
     {
         if (btn == null)
         {
@@ -595,11 +595,11 @@ public class GCompUtil
     }
 
     /// <summary>
-    /// Any status other than VoidStatus and Finish counts as active.
+    /// Any status other than None and Finish counts as active.
     /// </summary>
     public static bool MatchInActiveStatus(GCompEventsStatus status)
     {
-        if (status == GCompEventsStatus.VoidStatus || status == GCompEventsStatus.Finish)
+        if (status == GCompEventsStatus.None || status == GCompEventsStatus.Finish)
         {
             return false;
         }

@@ -18,7 +18,7 @@ public static class GameUtil
     static UIMsgBox.OnBtnClickedDelegate m_privilegeTip2;
     static UIMsgBox.OnBtnClickedDelegate m_privilegeTip3;
 
-    public static Action SetReactiveHandler<T>(FRP.IEventStream<T> stream, Action<T> callback)
+    public static Action SetReactiveHandler<T>(this FRP.IEventStream<T> stream, Action<T> callback)
     {
         // Close notifications and null values never reach the callback.
         return stream.Subscribe((arg1, isClose) =>

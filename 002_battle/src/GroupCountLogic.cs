@@ -52,7 +52,7 @@ public class GroupCountLogic {
 	}
 	/// 取消解散
 	static void reqCancelDismiss(){
-		GroupBaseMgrCommonReqMsg req = NetMsg_GroupBase.getCommonReqMsg(RequestType.CANLE_DISMOSS_GROUP_TYPE);
+		GroupBaseMgrCommonReqMsg req = NetMsg_GroupBase.getCommonReqMsg(groupproto.RequestType.CANLE_DISMOSS_GROUP_TYPE);
 		System.Action<GroupBaseMgrCommonRspMsg> callback = delegate(GroupBaseMgrCommonRspMsg resp) {
 			if(resp.isSuccess){
 				UIMsgTips.ShowText(resp.tipMsg);

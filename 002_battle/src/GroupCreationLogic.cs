@@ -149,7 +149,7 @@ public class GroupCreationLogic {
 				callBack();
 			}
 		};
-		GroupPersonalCommonReqMsg req = NetMsg_GroupPersonal.getCommonReqMsg (RequestType.GROUP_RECOMMEND_TYPE);
+		GroupPersonalCommonReqMsg req = NetMsg_GroupPersonal.getCommonReqMsg (groupproto.RequestType.GROUP_RECOMMEND_TYPE);
 		GroupRecommentReqMsg recommentReq = new GroupRecommentReqMsg ();
 		recommentReq.recommentType = groupRecommentType;
 		req.groupRecommentReq = recommentReq;
@@ -197,7 +197,7 @@ public class GroupCreationLogic {
 		CreateGroupReqMsg createMsg = new CreateGroupReqMsg ();
 		createMsg.groupName = groupName;
 		createMsg.icon = groupIcon;
-		GroupBaseMgrCommonReqMsg req = NetMsg_GroupBase.getCommonReqMsg (RequestType.CREATE_GROUP_TYPE);
+		GroupBaseMgrCommonReqMsg req = NetMsg_GroupBase.getCommonReqMsg (groupproto.RequestType.CREATE_GROUP_TYPE);
 		req.createGroupReq = createMsg;
 
 		System.Action<GroupBaseMgrCommonRspMsg> callback = delegate(GroupBaseMgrCommonRspMsg resp) {
@@ -218,7 +218,7 @@ public class GroupCreationLogic {
 		FindGroupReqMsg findReq = new FindGroupReqMsg ();
 		findReq.groupId = groupID;
 
-		GroupPersonalCommonReqMsg req = NetMsg_GroupPersonal.getCommonReqMsg (RequestType.FIND_GROUP_TYPE);
+		GroupPersonalCommonReqMsg req = NetMsg_GroupPersonal.getCommonReqMsg (groupproto.RequestType.FIND_GROUP_TYPE);
 		req.findGroupReq = findReq;
 
 		System.Action<GroupPersonalCommonRspMsg> callback = delegate(GroupPersonalCommonRspMsg resp) {
@@ -258,7 +258,7 @@ public class GroupCreationLogic {
 		ApplyJoinGroupReqMsg applyMsg = new ApplyJoinGroupReqMsg ();
 		applyMsg.groupId = groupID;
 		
-		GroupPersonalCommonReqMsg req = NetMsg_GroupPersonal.getCommonReqMsg (RequestType.APPLY_JOIN_GROUP_TYPE);
+		GroupPersonalCommonReqMsg req = NetMsg_GroupPersonal.getCommonReqMsg (groupproto.RequestType.APPLY_JOIN_GROUP_TYPE);
 		req.applyJoinGroupReq = applyMsg;
 		
 		System.Action<GroupPersonalCommonRspMsg> callback = delegate(GroupPersonalCommonRspMsg resp) {

@@ -2,6 +2,7 @@ using System;
 using UnityEngine;
 using System.Collections.Generic;
 using GameFramework;
+using FRP;
 using groupproto;
 using FP;
 using Privilege;

@@ -296,7 +296,7 @@ public class GroupMainLogic
 		// 如果没有管理功能权限
 		if (!GroupFunctionCfgHelper.instance.HasFuncPower(memberPost, ManageFuncType))
 		{
-			UIMsgTips.ShowText(CodeChineseCfgHelper.instance.GetCfg("656").Text);
+			UIMsgTips.ShowText(CodeChineseHelper.instance.GetCfg("656").Text);
 				
 			return;
 		}
@@ -316,7 +316,7 @@ public class GroupMainLogic
 		string restTimeStr = CanOpenDonateView();
 		if (!string.IsNullOrEmpty(restTimeStr))
 		{
-			UIMsgTips.Show(string.Format(CodeChineseCfgHelper.instance.GetCfg("657").Text, restTimeStr));
+			UIMsgTips.Show(string.Format(CodeChineseHelper.instance.GetCfg("657").Text, restTimeStr));
 
 			return;
 		}
@@ -369,7 +369,7 @@ public class GroupMainLogic
 		// 我是帮主或者我是副帮主
 		if (!GroupMemberDataHolder.Instance.isLeader() && !GroupMemberDataHolder.Instance.isAssistantLeader())
 		{
-			UIMsgTips.Show(CodeChineseCfgHelper.instance.GetCfg("658").Text);
+			UIMsgTips.Show(CodeChineseHelper.instance.GetCfg("658").Text);
 
 			return;
 		}

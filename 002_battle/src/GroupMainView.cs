@@ -278,7 +278,7 @@ public sealed class GroupMainView :
 			GroupPost memberPost = (GroupPost)memberData.Post;
 			if (!GroupFunctionCfgHelper.instance.HasFuncPower(memberPost, ManageFuncType))
 			{
-				UIMsgTips.ShowText(CodeChineseCfgHelper.instance.GetCfg("659").Text);
+				UIMsgTips.ShowText(CodeChineseHelper.instance.GetCfg("659").Text);
 				
 				return;
 			}

@@ -82,7 +82,7 @@ public class GroupSecretResLogic : MonoBehaviour
             return;
         }
         GroupSecretCommonReqMsg reqMsg = new GroupSecretCommonReqMsg();
-        reqMsg.reqType = RequestType.CREATE;
+        reqMsg.reqType = groupSecret.RequestType.CREATE;
         reqMsg.version = GroupSecretVersionData.getVersionAsJson();
         CreateGroupSecretReqMsg createMsg = new CreateGroupSecretReqMsg();
 

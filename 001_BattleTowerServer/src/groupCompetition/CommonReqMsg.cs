@@ -29,6 +29,15 @@ namespace groupCompetition
     private bool ShouldSerializereqType() { return reqTypeSpecified; }
     private void ResetreqType() { reqTypeSpecified = false; }
 
+    private groupCompetition.AreaPosition _position = null;
+    [global::ProtoBuf.ProtoMember(3, IsRequired = false, Name=@"position", DataFormat = global::ProtoBuf.DataFormat.Default)]
+    [global::System.ComponentModel.DefaultValue(null)]
+    public groupCompetition.AreaPosition position
+    {
+      get { return _position; }
+      set { _position = value; }
+    }
+
     private global::ProtoBuf.IExtension extensionObject;
     global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
       { return global::ProtoBuf.Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
