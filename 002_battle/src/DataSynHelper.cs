@@ -9,7 +9,7 @@ using DataSyn;
 /// <summary>
 /// Caches ClassInfo and sync handler methods per type in static, unsynchronized Hashtables.
 /// </summary>
-public class DataSynHelper
+public static class DataSynHelper
 {
     static Hashtable classInfoMap = new Hashtable();
 
@@ -64,7 +64,7 @@ public class DataSynHelper
     /// Creates a new T from JSON. UpdateObject instead fills an existing instance and keeps fields
     /// that are absent from the JSON.
     /// </summary>
-    public static T ToObject<T>(string jsonStr, JsonOpt jsonOpt)
+    public static T ToObject<T>(this string jsonStr, JsonOpt jsonOpt)
     {
         Type type = typeof(T);
         if (!classInfoMap.ContainsKey(type))

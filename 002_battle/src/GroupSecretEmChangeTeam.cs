@@ -33,7 +33,7 @@ public class GroupSecretEmChangeTeam : EmbattleBaseLogic
     {
         // Heroes defending other secrets are locked; the ones in this team stay selectable.
         defendHeroIdList = UserGroupSecretTeamDataHolder.Instance.GetTeamData().DefendHeroListNoCurSecret(defendUser.TeamInfo.GetAllDefendHeroIds());
-        GroupSecretUtil.FilerHeroList(m_LocalPlayerRoleData);
+        GroupSecretUtil.FilerHeroList(m_AllHeroListCopy);
         playerData = NSGameData.GameData.MainRole;
         m_EmbattleView.SetRivalTeamPanelActive(false);
         m_EmbattleView.SetSingleTeamPanelActive(true);
@@ -60,7 +60,7 @@ public class GroupSecretEmChangeTeam : EmbattleBaseLogic
     protected override void UpdateRolePanel()
     {
         m_EmbattleView.UpdateAllRolePanel(GetPlayerRoleInfo(playerData, m_CurrentEmbattlePos, null),
-            GetEmbattleRoleInfoList(m_LocalPlayerRoleData, m_CurrentEmbattlePos));
+            GetEmbattleRoleInfoList(m_AllHeroListCopy, m_CurrentEmbattlePos));
     }
 
     public override void TouchHeroCallback(tagRoleData roleData)
@@ -95,11 +95,11 @@ public class GroupSecretEmChangeTeam : EmbattleBaseLogic
         // team.
         m_SelectList.Add(NSGameData.GameData.MainRole);
 
-        for (int i = 0; i < m_LocalPlayerRoleData.Count; i++)
+        for (int i = 0; i < m_AllHeroListCopy.Count; i++)
         {
-            if (defendUser.TeamInfo.GetAllDefendHeroIds().Contains(m_LocalPlayerRoleData[i].UUID))
+            if (defendUser.TeamInfo.GetAllDefendHeroIds().Contains(m_AllHeroListCopy[i].UUID))
             {
-                m_SelectList.Add(m_LocalPlayerRoleData[i]);
+                m_SelectList.Add(m_AllHeroListCopy[i]);
             }
         }
         //把修改的机密武将位置纠正

@@ -35,7 +35,7 @@ public class GroupSecretEmCreateTeam : EmbattleBaseLogic
     {
         // Every hero already defending a secret is locked for the new team.
         defendHeroIdList = UserGroupSecretTeamDataHolder.Instance.GetTeamData().DefendHeroListNoUserID();
-        GroupSecretUtil.FilerHeroList(m_LocalPlayerRoleData);
+        GroupSecretUtil.FilerHeroList(m_AllHeroListCopy);
         playerData = NSGameData.GameData.MainRole;
         m_EmbattleView.SetRivalTeamPanelActive(false);
         m_EmbattleView.SetSingleTeamPanelActive(true);
@@ -61,7 +61,7 @@ public class GroupSecretEmCreateTeam : EmbattleBaseLogic
     protected override void UpdateRolePanel()
     {
         m_EmbattleView.UpdateAllRolePanel(GetPlayerRoleInfo(playerData, m_CurrentEmbattlePos, null),
-            GetEmbattleRoleInfoList(m_LocalPlayerRoleData, m_CurrentEmbattlePos));
+            GetEmbattleRoleInfoList(m_AllHeroListCopy, m_CurrentEmbattlePos));
     }
 
     public override void TouchHeroCallback(tagRoleData roleData)
@@ -77,9 +77,9 @@ public class GroupSecretEmCreateTeam : EmbattleBaseLogic
     public void OKBattleCallback()
     {
         Action CreateTeam = delegate {
-            // Any teamType other than Create or Invite sends no request but still closes the
+            // Any teamType other than MyTeam or Invite sends no request but still closes the
             // screen.
-            if ((GroupSecretTeamType.Create) == teamType)
+            if ((GroupSecretTeamType.MyTeam) == teamType)
             {
                 GroupSecretResLogic.Instance.Search(m_SelectList);
             } else if (GroupSecretTeamType.Invite == teamType) {

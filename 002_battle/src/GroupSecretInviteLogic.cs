@@ -108,7 +108,7 @@ public class GroupSecretInviteLogic
             }
         };
         Action<int, string> failCallBack = (x, y) => { UIMsgTips.Show("接收秘境信息失败"); };
-        RequestSender.SendMessage(Command.GROUP_SECRET_COMMON, reqMsg, successCallBack, failCallBack);
+        RequestSender.SendMessage(MsgDef.Command.GROUP_SECRET_COMMON, reqMsg, successCallBack, failCallBack);
     }
 
     public void ChooseMember(bool choice, GroupMemberData member)

@@ -1,5 +1,6 @@
 using groupSecret;
 using System;
+using GameFramework;
 using UnityEngine;
 using Object = UnityEngine.Object;
 

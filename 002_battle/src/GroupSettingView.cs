@@ -308,7 +308,7 @@ public sealed class GroupSettingView :
         // the member list, the button keeps its previous state.
         foreach (var memberMsg in memberList)
         {
-            if (memberMsg.UserId == GameData.NSGameData.GameData.MainRole.UserId)
+            if (memberMsg.UserId == NSGameData.GameData.MainRole.UserId)
             {
                 SetDissolveBtnState(memberMsg.Post);
             }
@@ -335,7 +335,7 @@ public sealed class GroupSettingView :
         var selfMsg = GroupMemberDataHolder.Instance.getSelf();
         var groupLevel = baseData.GroupLevel;
         var userPost = (GroupPost)selfMsg.Post;
-        this.memberTable.UpdateContainer(applyList, applyList.Count,
+        this.memberTable.UpdateContainer<GroupMemberData, PartMemberMsg>(applyList, applyList.Count,
                             GameFramework.UIPoolManager.Instance.GetUIPrefab(this.manageCellPrefab, ViewID),
                             (memberMsg, item) =>
                             {
@@ -471,7 +471,7 @@ public sealed class GroupSettingView :
         // level allows 30.
         this.memberNumLabel.text = string.Format("{0}/{1}", groupMemberDatas.Count, GroupCfgHelper.getMaxMemberNum(groupLevel));
         var applyDatas = GroupApplyDataHolder.Instance.getList();
-        this.applyTable.UpdateContainer(applyDatas, applyDatas.Count,
+        this.applyTable.UpdateContainer<GroupMemberData, PartApplyMember>(applyDatas, applyDatas.Count,
                             GameFramework.UIPoolManager.Instance.GetUIPrefab(this.cellPrefab, ViewID),
                             (applyMsg, item) =>
                             {

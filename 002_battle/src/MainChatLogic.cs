@@ -3,6 +3,7 @@ using System.Text;
 using System.Collections.Generic;
 using UnityEngine;
 using FRP;
+using static Main;
 using GameFramework;
 using NSGameData;
 

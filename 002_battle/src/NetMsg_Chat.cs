@@ -61,7 +61,7 @@ public class NetMsg_Chat
             }
         };
 
-        RequestSender.SendMessage<ChatService.MsgChatRequest, ChatService.MsgChatResponse>(Command.ChatMessage, request, rspS, rspF, false);
+        RequestSender.SendMessage<ChatService.MsgChatRequest, ChatService.MsgChatResponse>(MsgDef.Command.ChatMessage, request, rspS, rspF, false);
     }
 
     /// <summary>
@@ -80,7 +80,7 @@ public class NetMsg_Chat
             AfterGetChatLog();
         };
 
-        RequestSender.SendMessage<ChatService.MsgChatRequestPrivateChats, ChatService.MsgChatResponse>(Command.GetChatList, request, rspS, null, false);
+        RequestSender.SendMessage<ChatService.MsgChatRequestPrivateChats, ChatService.MsgChatResponse>(MsgDef.Command.GetChatList, request, rspS, null, false);
     }
 
     /// <summary>
@@ -118,6 +118,6 @@ public class NetMsg_Chat
         {
         };
 
-        RequestSender.SendMessage<ChatService.MsgChatRequestPrivateChats, ChatService.MsgChatResponse>(Command.ChatPrivateChatting, request, rspS, null, true);
+        RequestSender.SendMessage<ChatService.MsgChatRequestPrivateChats, ChatService.MsgChatResponse>(MsgDef.Command.ChatPrivateChatting, request, rspS, null, true);
     }
 }

@@ -21,20 +21,20 @@ public class NetMsg_GroupCompetition
         NetMsg_Data_Syn.AddDataSyn(DataSyn.eSynType.SYN_GROUP_COMPETITION_MIX_RANK_DATA, DataSynHelper.WrapSynFunc<GCompMixRankHolder>());
 
         // This push carries no data that is read; it only returns the player to the invite view.
-        MessageMonitor.AddMessageEvent((int)Command.GROUP_COMPETITION_NOT_SAME_COUNTRY, (int msgId, byte[] datas) => { GCompMainLogic.Instance.ToMainViewInvite(); });
-        MessageMonitor.AddMessageEvent((int)Command.GROUP_COMPETITION_TEAM_MSG, (int msgId, byte[] datas) =>
+        MessageMonitor.AddMessageEvent((int)MsgDef.Command.GROUP_COMPETITION_NOT_SAME_COUNTRY, (int msgId, byte[] datas) => { GCompMainLogic.Instance.ToMainViewInvite(); });
+        MessageMonitor.AddMessageEvent((int)MsgDef.Command.GROUP_COMPETITION_TEAM_MSG, (int msgId, byte[] datas) =>
         {
             GCompTeamInviteMgr.Instance.ParseTeamInviteAction(msgId, datas);
         });
-        MessageMonitor.AddMessageEvent((int)Command.GROUP_COMPETITION_CHANGE_STATE, (int msgId, byte[] datas) =>
+        MessageMonitor.AddMessageEvent((int)MsgDef.Command.GROUP_COMPETITION_CHANGE_STATE, (int msgId, byte[] datas) =>
         {
             GCompMainLogic.Instance.MsgCome(msgId, datas);
         });
-        MessageMonitor.AddMessageEvent((int)Command.GROUP_COMPETITION_TEAM_MEMBER_CHANGE_STATE, (int msgId, byte[] datas) =>
+        MessageMonitor.AddMessageEvent((int)MsgDef.Command.GROUP_COMPETITION_TEAM_MEMBER_CHANGE_STATE, (int msgId, byte[] datas) =>
         {
             GCompTeamCreationLogic.Instance.TeamStatusChange(msgId, datas);
         });
-        MessageMonitor.AddMessageEvent((int)Command.GROUP_COMPETITION_TEAM_MEMBER_NOTIFY, (int msgId, byte[] datas) =>
+        MessageMonitor.AddMessageEvent((int)MsgDef.Command.GROUP_COMPETITION_TEAM_MEMBER_NOTIFY, (int msgId, byte[] datas) =>
         {
             GCompTeamCreationLogic.Instance.MsgCome(msgId, datas);
         });

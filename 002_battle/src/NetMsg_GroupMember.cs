@@ -65,6 +65,6 @@ public class NetMsg_GroupMember
                 }
             });
 
-         RequestSender.SendMessage<groupproto.GroupMemberMgrCommonReqMsg, groupproto.GroupMemberMgrCommonRspMsg>((int)MsgDef.Command.GroupMemberCmd,msgToSend,recvCallBack,failedCallBack);
+         RequestSender.SendMessage<groupproto.GroupMemberMgrCommonReqMsg, groupproto.GroupMemberMgrCommonRspMsg>(MsgDef.Command.GroupMemberCmd,msgToSend,recvCallBack,failedCallBack);
     }
 }

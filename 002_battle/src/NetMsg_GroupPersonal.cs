@@ -77,7 +77,7 @@ public class NetMsg_GroupPersonal
             });
 
         // failedCallBack is always null from the public overloads.
-        RequestSender.SendMessage<groupproto.GroupPersonalCommonReqMsg, groupproto.GroupPersonalCommonRspMsg>((int)MsgDef.Command.GroupPersonalCmd,msgToSend,recvCallBack,failedCallBack);
+        RequestSender.SendMessage<groupproto.GroupPersonalCommonReqMsg, groupproto.GroupPersonalCommonRspMsg>(MsgDef.Command.GroupPersonalCmd,msgToSend,recvCallBack,failedCallBack);
 
     }
 }

@@ -146,7 +146,7 @@ public class QuestionListDataHolder {
         QueryListResponse response = DataSynHelper.ToObject<QueryListResponse>(synData.jsonData, jsonOpt);
         if (m_QuestionMap.ContainsKey(response.Id))
         {
-            m_QuestionMap.Replace(response.Id, response);
+            m_QuestionMap.AddOrSetKV(response.Id, response);
         }
         else
         {
@@ -167,7 +167,7 @@ public class QuestionListDataHolder {
         QueryListResponse response = DataSynHelper.ToObject<QueryListResponse>(synData.jsonData, jsonOpt);
         if (m_QuestionMap.ContainsKey(response.Id))
         {
-            m_QuestionMap.Replace(response.Id, response);
+            m_QuestionMap.AddOrSetKV(response.Id, response);
         }
         else
         {

@@ -1,4 +1,5 @@
 using System;
+using GameFramework;
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -125,7 +126,7 @@ public class UIEmailContentLogic
             {
                 // The flag is set before the request is sent.
                 NetMsg_Email.bGetAttachment = true;
-                NetMsg_Email.SendEmailMsg(EmailProtos.EmailRequestType.EREQUST_GET_ATTACHEMNT, view.emailInfo.emailId, OnSuccessShowReward);
+                NetMsg_Email.SendEmailMsg(EmailProtos.EmailRequestType.EREQ_ATTACH, view.emailInfo.emailId, OnSuccessShowReward);
             }
             else
             {

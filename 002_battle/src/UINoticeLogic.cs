@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using NoticeMsg;
 using GameFramework;
 using FRP;
+using static Main;
 using UIEventSystem;
 using MultiTasks;
 

@@ -24,7 +24,7 @@ public class UISecretTip : UIBaseView
 		ViewData viewData = new ViewData();
 		viewData.data = new object[]{type};
 
-		UISecretTip view = UIManager.Instance.CreateViewToPopupList<UISecretTip>((int)ViewID.UIStoreTipsView, viewData, activeEvent);
+		UISecretTip view = UIManager.Instance.CreateViewToPopupList<UISecretTip>(ViewID.UIStoreTipsView, viewData, activeEvent);
 		initView(view);
 
 		return view;
@@ -49,7 +49,7 @@ public class UISecretTip : UIBaseView
 	{
 		base.InitViewProperty();        
         SetTipsProperty();
-		LevelPriority = GameUtil.GetViewLevelPriority((int)ViewID.UIStoreTipsView);
+		LevelPriority = GameUtil.GetViewLevelPriority(ViewID.UIStoreTipsView);
 	}
 
 	protected override void OnShowView()

@@ -42,5 +42,6 @@ public enum GroupSecretTeamType
 {
     MyTeam,
     Enemy,
-    Invite
+    Invite,
+    Recommend
 }

@@ -39,6 +39,33 @@ namespace groupSecret
     private bool ShouldSerializetipMsg() { return tipMsgSpecified; }
     private void ResettipMsg() { tipMsgSpecified = false; }
 
+    private groupSecret.CreateGroupSecretRspMsg _createRspMsg = null;
+    [global::ProtoBuf.ProtoMember(3, IsRequired = false, Name=@"createRspMsg", DataFormat = global::ProtoBuf.DataFormat.Default)]
+    [global::System.ComponentModel.DefaultValue(null)]
+    public groupSecret.CreateGroupSecretRspMsg createRspMsg
+    {
+      get { return _createRspMsg; }
+      set { _createRspMsg = value; }
+    }
+
+    private groupSecret.GetDefendRecordRewardRspMsg _getDefendRewardRspMsg = null;
+    [global::ProtoBuf.ProtoMember(4, IsRequired = false, Name=@"getDefendRewardRspMsg", DataFormat = global::ProtoBuf.DataFormat.Default)]
+    [global::System.ComponentModel.DefaultValue(null)]
+    public groupSecret.GetDefendRecordRewardRspMsg getDefendRewardRspMsg
+    {
+      get { return _getDefendRewardRspMsg; }
+      set { _getDefendRewardRspMsg = value; }
+    }
+
+    private groupSecret.GetInviteSecretInfoRspMsg _inviteSecretInfoRspMsg = null;
+    [global::ProtoBuf.ProtoMember(5, IsRequired = false, Name=@"inviteSecretInfoRspMsg", DataFormat = global::ProtoBuf.DataFormat.Default)]
+    [global::System.ComponentModel.DefaultValue(null)]
+    public groupSecret.GetInviteSecretInfoRspMsg inviteSecretInfoRspMsg
+    {
+      get { return _inviteSecretInfoRspMsg; }
+      set { _inviteSecretInfoRspMsg = value; }
+    }
+
     private global::ProtoBuf.IExtension extensionObject;
     global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
       { return global::ProtoBuf.Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }

@@ -39,6 +39,24 @@ namespace groupSecret
     private bool ShouldSerializetipMsg() { return tipMsgSpecified; }
     private void ResettipMsg() { tipMsgSpecified = false; }
 
+    private groupSecret.SearchingRspMsg _searchingRspMsg = null;
+    [global::ProtoBuf.ProtoMember(3, IsRequired = false, Name=@"searchingRspMsg", DataFormat = global::ProtoBuf.DataFormat.Default)]
+    [global::System.ComponentModel.DefaultValue(null)]
+    public groupSecret.SearchingRspMsg searchingRspMsg
+    {
+      get { return _searchingRspMsg; }
+      set { _searchingRspMsg = value; }
+    }
+
+    private groupSecret.AttackEnemyStartRspMsg _attackStartRsp = null;
+    [global::ProtoBuf.ProtoMember(4, IsRequired = false, Name=@"attackStartRsp", DataFormat = global::ProtoBuf.DataFormat.Default)]
+    [global::System.ComponentModel.DefaultValue(null)]
+    public groupSecret.AttackEnemyStartRspMsg attackStartRsp
+    {
+      get { return _attackStartRsp; }
+      set { _attackStartRsp = value; }
+    }
+
     private global::ProtoBuf.IExtension extensionObject;
     global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
       { return global::ProtoBuf.Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
