@@ -1,6 +1,6 @@
 using UnityEngine;
 
-class CellContainer : MonoBehaviour
+partial class CellContainer : MonoBehaviour
 {
     private string identity;
     private float cellWidth;

@@ -90,6 +90,38 @@ namespace ChatService
     private bool ShouldSerializeuserName() { return userNameSpecified; }
     private void ResetuserName() { userNameSpecified = false; }
 
+    private string _career;
+    [global::ProtoBuf.ProtoMember(6, IsRequired = false, Name=@"career", DataFormat = global::ProtoBuf.DataFormat.Default)]
+    public string career
+    {
+      get { return _career ?? ""; }
+      set { _career = value; }
+    }
+
+    private string _fashionIcon;
+    [global::ProtoBuf.ProtoMember(7, IsRequired = false, Name=@"fashionIcon", DataFormat = global::ProtoBuf.DataFormat.Default)]
+    public string fashionIcon
+    {
+      get { return _fashionIcon ?? ""; }
+      set { _fashionIcon = value; }
+    }
+
+    private int? _vipLevel;
+    [global::ProtoBuf.ProtoMember(8, IsRequired = false, Name=@"vipLevel", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+    public int vipLevel
+    {
+      get { return _vipLevel ?? default(int); }
+      set { _vipLevel = value; }
+    }
+
+    private int? _zoneId;
+    [global::ProtoBuf.ProtoMember(9, IsRequired = false, Name=@"zoneId", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+    public int zoneId
+    {
+      get { return _zoneId ?? default(int); }
+      set { _zoneId = value; }
+    }
+
     private global::ProtoBuf.IExtension extensionObject;
     global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
       { return global::ProtoBuf.Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
