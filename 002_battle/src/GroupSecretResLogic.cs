@@ -82,7 +82,7 @@ public class GroupSecretResLogic : MonoBehaviour
             return;
         }
         GroupSecretCommonReqMsg reqMsg = new GroupSecretCommonReqMsg();
-        reqMsg.reqType = groupSecret.RequestType.CREATE;
+        reqMsg.reqType = groupSecret.RequestType.CREATE_GROUP_SECRET;
         reqMsg.version = GroupSecretVersionData.getVersionAsJson();
         CreateGroupSecretReqMsg createMsg = new CreateGroupSecretReqMsg();
 

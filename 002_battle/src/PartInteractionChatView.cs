@@ -85,7 +85,7 @@ internal class PartInteractionChatView : IMainChatView
 		List<PartNameInfo> personalNameList = this.GetPersonalNameList();
 		if (CollectionExtension.IsNullOrEmpty<PartNameInfo>(personalNameList))
 		{
-			UITableExtension.UpdateContainer<PartNameInfo, PartPersonalNameInfo>(privateChatGrid, null, 0, UIPoolManager.Instance.GetUIPrefab(PartPersonalNameInfo.GetPrefab(), ViewID.UIChat), null, true);
+			UITableExtension.UpdateContainer<PartNameInfo, PartPersonalNameInfo>(privateChatGrid, null, 0, UIPoolManager.Instance.GetUIPrefab(PartPersonalNameInfo.GetPrefab(), ViewID.UIChat), (Action<PartNameInfo, PartPersonalNameInfo>)null, true);
 			onNameSelect.Invoke(null);
 		}
 		else

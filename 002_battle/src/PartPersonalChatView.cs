@@ -63,7 +63,7 @@ internal class PartPersonalChatView : IMainChatView
 		List<PartNameInfo> personalNameList = this.GetPersonalNameList();
 		if (CollectionExtension.IsNullOrEmpty<PartNameInfo>(personalNameList))
 		{
-			UITableExtension.UpdateContainer<PartNameInfo, PartPersonalNameInfo>(privateChatGrid, null, 0, UIPoolManager.Instance.GetUIPrefab(PartPersonalNameInfo.GetPrefab(), ViewID.UIChat), null, true);
+			UITableExtension.UpdateContainer<PartNameInfo, PartPersonalNameInfo>(privateChatGrid, null, 0, UIPoolManager.Instance.GetUIPrefab(PartPersonalNameInfo.GetPrefab(), ViewID.UIChat), (Action<PartNameInfo, PartPersonalNameInfo>)null, true);
 			onNameSelect.Invoke(null);
 			return;
 		}
@@ -97,7 +97,7 @@ internal class PartPersonalChatView : IMainChatView
 		List<PartNameInfo> personalNameList = this.GetPersonalNameList();
 		if (CollectionExtension.IsNullOrEmpty<PartNameInfo>(personalNameList))
 		{
-			UITableExtension.UpdateContainer<PartNameInfo, PartPersonalNameInfo>(privateChatGrid, null, 0, UIPoolManager.Instance.GetUIPrefab(PartPersonalNameInfo.GetPrefab(), ViewID.UIChat), null, true);
+			UITableExtension.UpdateContainer<PartNameInfo, PartPersonalNameInfo>(privateChatGrid, null, 0, UIPoolManager.Instance.GetUIPrefab(PartPersonalNameInfo.GetPrefab(), ViewID.UIChat), (Action<PartNameInfo, PartPersonalNameInfo>)null, true);
 			onNameSelect.Invoke(null);
 			return;
 		}

@@ -43,5 +43,15 @@ namespace groupproto
     reqResearchSkill = 19,
     [global::ProtoBuf.ProtoEnum(Name=@"reqStudySkill", Value=20)]
     reqStudySkill = 20,
+    [global::ProtoBuf.ProtoEnum(Name=@"CANLE_DISMOSS_GROUP_TYPE", Value=21)]
+    CANLE_DISMOSS_GROUP_TYPE = 21,
+    [global::ProtoBuf.ProtoEnum(Name=@"GROUP_RECOMMEND_TYPE", Value=22)]
+    GROUP_RECOMMEND_TYPE = 22,
+    [global::ProtoBuf.ProtoEnum(Name=@"CREATE_GROUP_TYPE", Value=23)]
+    CREATE_GROUP_TYPE = 23,
+    [global::ProtoBuf.ProtoEnum(Name=@"FIND_GROUP_TYPE", Value=24)]
+    FIND_GROUP_TYPE = 24,
+    [global::ProtoBuf.ProtoEnum(Name=@"APPLY_JOIN_GROUP_TYPE", Value=25)]
+    APPLY_JOIN_GROUP_TYPE = 25,
   }
 }
