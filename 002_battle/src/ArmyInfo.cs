@@ -6,7 +6,7 @@ using System.Collections.Generic;
 /// </summary>
 public class ArmyInfo
 {
-    private string player;
+    private ArmyHero player;
     private string playerName;
     private string playerHeadImage;
     private string guildName;
@@ -24,7 +24,7 @@ public class ArmyInfo
         return DataSynHelper.ToNoOptObj<ArmyInfo>(json);
     }
 
-    public string Player
+    public ArmyHero Player
     {
         get { return player; }
         set { player = value; }

@@ -23,6 +23,11 @@ public abstract class EmbattleBaseLogic
 	private Action cancelAction;
 	private List <tagRoleData> m_CanEmbattleHeroList;
 
+	// The working copy of the hero list under the name the subclasses read it by.
+	protected List <tagRoleData> eva {
+		get { return this.m_AllHeroListCopy; }
+	}
+
 	public EmbattleBaseLogic ()
 	{
 		this.m_SelectList = new List <tagRoleData> ();

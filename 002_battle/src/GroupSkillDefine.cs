@@ -9,12 +9,3 @@ public enum GroupSkillType
     DEFENSE = 2,
     GENERAL = 3,
 }
-
-public enum GroupSkillViewType
-{
-    /// <summary>
-    /// LEARN and DISCUSS are the two skill tabs.
-    /// </summary>
-    LEARN = 0,
-    DISCUSS = 1,
-}

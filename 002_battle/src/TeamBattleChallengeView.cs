@@ -2,6 +2,7 @@ using GameFramework;
 using UnityEngine;
 using System.Collections.Generic;
 using System;
+using Table;
 
 public class TeamBattleChallengeView : UIBaseView
 {

@@ -1,4 +1,5 @@
 using UnityEngine;
+using Table;
 
 public class TeamBattleCreatePartItem:MonoBehaviour
 {

@@ -2,6 +2,7 @@ using UnityEngine;
 using teamBattle;
 using System.Collections.Generic;
 using GameFramework;
+using Table;
 
 /// <summary>
 /// Drives the team-battle store list: fills the view data from the player's score and the store

@@ -4,6 +4,7 @@ using teamBattle;
 using System.Collections.Generic;
 using GameFramework;
 using FriendService;
+using Table;
 
 /// <summary>
 /// Invite window with tabs for friends, guild members and world chat. The candidates are filtered

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using GameFramework;
 using UnityEngine;
+using Table;
 
 /// <summary>
 /// 组队挑战战邀请页面

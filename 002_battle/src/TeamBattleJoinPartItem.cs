@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
+using Table;
 
 /// <summary>
 /// 组队战斗 加入页队伍格子

@@ -2,6 +2,7 @@ using NSGameData;
 using System.Collections.Generic;
 using teamBattle;
 using UnityEngine;
+using Table;
 
 /// <summary>
 /// One row in the difficulty filter list; clicking it asks the server for the team list filtered by

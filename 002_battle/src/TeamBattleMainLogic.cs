@@ -4,6 +4,7 @@ using MultiTasks;
 using System.Collections.Generic;
 using teamBattle;
 using UnityEngine;
+using Table;
 
 /// <summary>
 /// Drives the boss-stage page. When the Lua bridge has an override for a method, the C# body is

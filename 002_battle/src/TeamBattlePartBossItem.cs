@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
+using Table;
 
 /// <summary>
 /// One boss card on the team-battle main page: level lock, remaining attempts, paid resets, and

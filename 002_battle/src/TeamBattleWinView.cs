@@ -2,6 +2,7 @@ using GameFramework;
 using System;
 using System.Collections.Generic;
 using UnityEngine;
+using Table;
 
 /// <summary>
 /// Win screen: the rows stay hidden until the win effect ends, then rewards appear and the next
