@@ -3,6 +3,7 @@ using BattleServer;
 using GameFramework;
 using battle;
 using System.Collections.Generic;
+using MsgDef;
 
 public partial class BattleDataMgr
 {

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using BattleCommon;
 using battle;
-using Main;
+using static Main;
 using NSGameData;
 using UIEventSystem;
 using UnityEngine;

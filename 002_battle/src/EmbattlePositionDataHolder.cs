@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 using DataSyn;
-using Main;
+using static Main;
 using UIEventSystem;
 
 /// <summary>

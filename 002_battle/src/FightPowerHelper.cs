@@ -21,7 +21,7 @@ public static class FightPowerHelper
         {
             for (int i = 0; i < info.PosList.Count; i++)
             {
-                NSGameData.EmbattleHeroPosition posInfo = info.PosList[i];
+                EmbattleHeroPosition posInfo = info.PosList[i];
                 heroUUIDs.Add(posInfo.HeroId);
             }
         }

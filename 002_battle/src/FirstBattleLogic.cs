@@ -58,7 +58,7 @@ public class FirstBattleLogic
     {
         // The magic item is made with the temporary attribute type, so it exists only for this
         // battle.
-        ItemBag.tagMagicData magicData = ItemBag.tagMagicData.CreateMagicItem(magicId, magicLevel, ItemBag.EItemAttributeType.EIAT_TEMP);
+        tagMagicData magicData = tagMagicData.CreateMagicItem(magicId, magicLevel, ItemBag.EItemAttributeType.EIAT_TEMP);
         BattleRoleData ourPerson = new BattleRoleData(playerCfg, true, 0, CreatePlayerFightForce(playerCfg), magicData);
         BattleRoleControl.Instance.AddRoleDataToOurTeam(0, ourPerson);
     }
@@ -67,7 +67,7 @@ public class FirstBattleLogic
 
     static void SetHeroData(List<CONFIG_role.RoleCfg> heroList, int magicId, int magicLevel)
     {
-        ItemBag.tagMagicData magicData = ItemBag.tagMagicData.CreateMagicItem(magicId, magicLevel, ItemBag.EItemAttributeType.EIAT_TEMP);
+        tagMagicData magicData = tagMagicData.CreateMagicItem(magicId, magicLevel, ItemBag.EItemAttributeType.EIAT_TEMP);
         // Heroes start at position 1 because position 0 holds the player.
         int heroPosIndex = 1;
         for (int i = 0; i < heroList.Count; i++)

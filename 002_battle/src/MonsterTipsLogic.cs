@@ -1,5 +1,5 @@
 using UnityEngine;
-using Main;
+using static Main;
 
 /// <summary>
 /// Entry point for monster info popups. The tip is shown immediately, not attached as a listener.

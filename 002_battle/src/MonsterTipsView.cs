@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using ItemInfo = CONFIG_RewardItemCfg.ItemInfo;
 using GameFramework;
 
 /// <summary>

@@ -2,6 +2,7 @@ using System;
 using groupCompetition;
 using GameFramework;
 using UIEventSystem;
+using MsgDef;
 
 //CP战斗请求
 internal class NetMsg_GroupCompetitionBattle

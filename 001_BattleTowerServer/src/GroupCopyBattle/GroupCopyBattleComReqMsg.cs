@@ -31,6 +31,15 @@ namespace GroupCopyBattle
       set { _mData = value; }
     }
 
+    private GroupCopyBattle.HeroList _heros = null;
+    [global::ProtoBuf.ProtoMember(5, IsRequired = false, Name=@"heros", DataFormat = global::ProtoBuf.DataFormat.Default)]
+    [global::System.ComponentModel.DefaultValue(null)]
+    public GroupCopyBattle.HeroList heros
+    {
+      get { return _heros; }
+      set { _heros = value; }
+    }
+
     private GroupCopyBattle.RequestType? _reqType;
     [global::ProtoBuf.ProtoMember(3, IsRequired = false, Name=@"reqType", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
     public GroupCopyBattle.RequestType reqType

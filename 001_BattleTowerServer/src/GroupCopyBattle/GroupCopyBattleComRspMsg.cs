@@ -23,6 +23,15 @@ namespace GroupCopyBattle
       set { _dropInfo = value; }
     }
 
+    private GroupCopyBattle.GroupCopyMonsterData _mData = null;
+    [global::ProtoBuf.ProtoMember(5, IsRequired = false, Name=@"mData", DataFormat = global::ProtoBuf.DataFormat.Default)]
+    [global::System.ComponentModel.DefaultValue(null)]
+    public GroupCopyBattle.GroupCopyMonsterData mData
+    {
+      get { return _mData; }
+      set { _mData = value; }
+    }
+
     private bool? _isSuccess;
     [global::ProtoBuf.ProtoMember(3, IsRequired = false, Name=@"isSuccess", DataFormat = global::ProtoBuf.DataFormat.Default)]
     public bool isSuccess

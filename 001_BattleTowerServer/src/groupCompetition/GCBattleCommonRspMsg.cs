@@ -40,6 +40,15 @@ namespace groupCompetition
       set { _pushBattleResultRsp = value; }
     }
 
+    private groupCompetition.GCBattleStartRspMsg _battleStartRsp = null;
+    [global::ProtoBuf.ProtoMember(8, IsRequired = false, Name=@"battleStartRsp", DataFormat = global::ProtoBuf.DataFormat.Default)]
+    [global::System.ComponentModel.DefaultValue(null)]
+    public groupCompetition.GCBattleStartRspMsg battleStartRsp
+    {
+      get { return _battleStartRsp; }
+      set { _battleStartRsp = value; }
+    }
+
     private groupCompetition.GCPushHpInfoRspMsg _pushHpInfoRsp = null;
     [global::ProtoBuf.ProtoMember(4, IsRequired = false, Name=@"pushHpInfoRsp", DataFormat = global::ProtoBuf.DataFormat.Default)]
     [global::System.ComponentModel.DefaultValue(null)]
