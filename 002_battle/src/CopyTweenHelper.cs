@@ -117,7 +117,7 @@ public class CopyTweenHelper
         return tweens;
     }
 
-    public static void EnterAnimation(GameObject root, int tweenTypes, EventDelegate.Callback onComplete)
+    public static void EnterAnimation(GameObject root, int tweenTypes, EventDelegate.Callback onComplete = null)
     {
         List<Component> tweens = m_CopyTweenHelper.GetAllTweens(new TweenKey(root, tweenTypes), tweenTypes);
 

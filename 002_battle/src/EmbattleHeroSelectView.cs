@@ -331,7 +331,7 @@ using UnityEngine;
 
         private string GetTeamSpriteName(EmbattleTeamEnum teamState)
         {
-            if (teamState == EmbattleTeamEnum.NONE)
+            if (teamState == EmbattleTeamEnum.NO_TEAM)
             {
                 return null;
             }

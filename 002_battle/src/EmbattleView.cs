@@ -251,7 +251,7 @@ public class EmbattleView : UIBaseView
         embattleHeroSelectView.UpdateAllRolePanel(playerInfo, heroInfoList);
     }
 
-    public void UpdateRivalPanel(NSPlayerProperty.tagPlayerData playerData, tagItemData magicData, List<NSPlayerProperty.tagRoleData> heroList)
+    public void UpdateRivalPanel(tagPlayerData playerData, tagItemData magicData, List<tagRoleData> heroList)
     {
         embattleRivalView.UpdateRivalPanel(playerData, magicData, heroList);
     }

@@ -49,7 +49,7 @@ public class WBEmbattleLogic : EmbattleBaseLogic, GameFramework.ITimerBehaviour
 
         // The hero list is a reflection copy, so changes on this screen do not touch the shared
         // game data.
-        m_AllheroList = NSGameData.GameData.Instance.getAllHeroList().ToList<tagRoleData>().ReflectionCopy();
+        m_AllheroList = DeepCopyUtil.ReflectionCopy(NSGameData.GameData.Instance.getAllHeroList().ToList<tagRoleData>());
         m_PlayerData = NSGameData.GameData.MainRole;
         m_EmbattleView.SetRivalTeamPanelActive(false);
         m_EmbattleView.SetSingleTeamPanelActive(true);

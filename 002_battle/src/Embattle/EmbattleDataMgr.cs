@@ -124,6 +124,22 @@ namespace Embattle
                 }
             }
 
+            /// <summary>
+            /// The heroes offered for selection (the bottom list) with their count; null before
+            /// the bottom list is first built.
+            /// </summary>
+            public FP.Tuple<int, IEnumerable<IHeroData>> HeroSet
+            {
+                get
+                {
+                    if (bottomHeroList == null)
+                    {
+                        return null;
+                    }
+                    return new FP.Tuple<int, IEnumerable<IHeroData>>(bottomHeroList.Count, bottomHeroList.ConvertAll<IHeroData>(s => s));
+                }
+            }
+
             public tagRoleData CurSelectHero
             {
                 get
