@@ -109,7 +109,7 @@ public partial class BattleDataMgr
         battle.BattleInfo.Instance.m_ItemList = listTagItemInfo;
     }
 
-    public void EnterBattle(int levelId, GameSceneType sceneType)
+    public void EnterBattle(int levelId, GameSceneType sceneType = GameSceneType.MainCity)
     {
         // The open views are saved first so they can be brought back for this sceneType.
         // Background music stops before the loading scene starts.

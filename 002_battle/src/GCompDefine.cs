@@ -105,7 +105,8 @@ public enum GCompMatchingType
 {
     RandomMatch,
     TeamMatch,
-    PersonalMatch
+    PersonalMatch,
+    IndividualAudition
 }
 
 public enum GCompPersonalRankType

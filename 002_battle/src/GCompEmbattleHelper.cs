@@ -88,7 +88,7 @@ public class GCompEmbattleHelper
                                             // The local result uses the same rule as the one sent,
                                             // and it is shown only after the end request returns.
                                             GCompBattleResult mResult =
-                                                isWin ? GCompBattleResult.Win : remainTime <= 0 ? GCompBattleResult.Tie : GCompBattleResult.Lose;
+                                                isWin ? GCompBattleResult.Win : remainTime <= 0 ? GCompBattleResult.Draw : GCompBattleResult.Lose;
                                             GCompBattleResultLogic.Instance.ShowView(mResult);
                                         });
     }

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using GroupCopyCmd;
+using GameFramework;
 
 /// <summary>
 /// Requests the damage ranking for a map, sorts it and opens the ranking view.

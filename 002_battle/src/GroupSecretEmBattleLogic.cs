@@ -71,7 +71,7 @@ public class GroupSecretEmBattleLogic : EmbattleBaseLogic
             return;
         }
         //处理重伤武将数据
-        GroupSecretUtil.FilerHeroList(m_LocalPlayerRoleData);
+        GroupSecretUtil.FilerHeroList(m_AllHeroListCopy);
 
         // Only the main role is shown in the player slot; heroes come from m_LocalPlayerRoleData
         // after filtering.
@@ -115,7 +115,7 @@ public class GroupSecretEmBattleLogic : EmbattleBaseLogic
             heroleftInfo.ContainsKey(playerData.UUID)
             ? heroleftInfo[playerData.UUID]
             : null),
-            GetEmbattleRoleInfoList(m_LocalPlayerRoleData,
+            GetEmbattleRoleInfoList(m_AllHeroListCopy,
             m_CurrentEmbattlePos,
             null,
             heroleftInfo));

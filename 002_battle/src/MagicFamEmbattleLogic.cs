@@ -265,7 +265,7 @@ public class MagicFamEmbattleLogic : EmbattleBaseLogic
                         // "itemID,itemNum" strings, for example "1001,5".
                         if (chaperInfo.SelectableDungeons[i].DungeonKey.Equals(m_Request.dungeonId))
                         {
-                            List<ProtoObject.TagItemInfo> list = chaperInfo.SelectableDungeons[i].DropItem;
+                            List<TagItemInfo> list = chaperInfo.SelectableDungeons[i].DropItem;
                             if (list != null)
                             {
                                 List<string> dropitems = new List<string>();

@@ -65,7 +65,7 @@ public class MainViewEmbattleLogic : EmbattleBaseLogic
         
 
         m_EmbattleView.UpdateAllRolePanel(GetPlayerRoleInfo(m_PlayerData, this.m_CurrentEmbattlePos, null),
-            GetEmbattleRoleInfoList(EmbattleRoleInfoList, m_CurrentEmbattlePos, null, null));
+            GetEmbattleRoleInfoList(m_AllHeroListCopy, m_CurrentEmbattlePos, null, null));
     }
 
     protected override BattleCommon.eBattlePositionType GetPositionType()

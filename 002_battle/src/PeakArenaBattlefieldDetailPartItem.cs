@@ -330,7 +330,7 @@ public class PeakArenaBattlefieldDetailPartItem:MonoBehaviour
         }
         if(roleCfg!=null)
         {
-            GameUtil.LoadHeadIcon(icon, roleCfg.battleIcon, GameFramework.ViewID.Invaild);
+            GameUtil.LoadHeadIcon(icon, roleCfg.battleIcon, ViewID.Invaild);
         }
         
         // Passes the same star level as both arguments, so the current and shown counts are equal.
@@ -350,7 +350,7 @@ public class PeakArenaBattlefieldDetailPartItem:MonoBehaviour
         quality.spriteName = SpriteUtil.GetHeroQuality(data.qualityId);
         var roleCfg = ICfgHelper<RoleCfgHelper, RoleCfg>.instance.GetByModelId(data.modelId.ToString());
         // Unlike SetPlayerView, there is no fallback lookup or null check on the role config here.
-        GameUtil.LoadHeadIcon(icon, roleCfg.battleIcon, GameFramework.ViewID.Invaild);
+        GameUtil.LoadHeadIcon(icon, roleCfg.battleIcon, ViewID.Invaild);
         PartStar.UpdateStarShow(stars, (int)data.starLv, (int)data.starLv, EStarSizeType.STAR_MIDDLE);
     }
 
@@ -360,6 +360,6 @@ public class PeakArenaBattlefieldDetailPartItem:MonoBehaviour
         levelLabel.text = ICfgHelper<CodeChineseHelper, CodeChineseCfg>.instance.GetCfg("708").Text + data.level;
         var icon = magic.FindThenScript<UITexture>("icon/icon");
         var cfg = ItemCfgHelper.instance.GetConfig((int)data.modelId) as MagicCfg;
-        GameUtil.LoadHeadIcon(icon, cfg.icon, GameFramework.ViewID.Invaild);
+        GameUtil.LoadHeadIcon(icon, cfg.icon, ViewID.Invaild);
     }
 }

@@ -135,10 +135,10 @@ public class PeakArenaBattlefieldPartItem : MonoBehaviour
         m_PlayerName.text = m_CurBattlefield.name;
         // Concatenating with an empty string turns the level into text.
         m_PlayerLevel.text = string.Empty + m_CurBattlefield.level;
-        var headCfg = HeadCfgHelper.GetHeadCfgByImageId((int) m_CurBattlefield.headImage);
+        var headCfg = HeadCfgHelper.GetHeadCfgByImageId(m_CurBattlefield.headImage);
         // This assumes a head config exists for the image id, because headCfg is used without a
         // null check.
-        Texture2D t = AssetManager.Instance.LoadRes(headCfg.spriteName + ".png") as Texture2D;
+        Texture2D t = AssetManager.Instance.LoadRes(headCfg.spriteName + ".png", typeof(Texture2D)) as Texture2D;
         m_PlayerIcon.mainTexture = t;
         m_PlayerBox.spriteName = "head_TouXiangDi_02";
 

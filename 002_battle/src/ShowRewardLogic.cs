@@ -97,7 +97,7 @@ internal class ShowRewardLogic
         ShowRewardView(rewardID,giftList,true,string.Empty,null, true, titleArr,true,false,null);
     }
 
-    public static void ShowRewardView(CONFIG_RewardInfoCfg.RewardInfoCfg.RewardID rewardId, List<TagItemInfo> rewardItemList, bool isButtonShow, string buttonName, Action btnClick, bool clickShowTip, object[] titleArr, bool showTip, bool useBackTip, object[] arr, bool showAtOnce = true)
+    public static void ShowRewardView(CONFIG_RewardInfoCfg.RewardInfoCfg.RewardID rewardId, List<TagItemInfo> rewardItemList, bool isButtonShow, string buttonName, Action btnClick, bool clickShowTip, object[] titleArr = null, bool showTip = true, bool useBackTip = false, object[] arr = null, bool showAtOnce = true)
     {
         if (CSharpFunctionToLua.Check("ShowRewardLogic", "ShowRewardView"))
         {

@@ -235,7 +235,7 @@ public sealed class UIFightUpAdwardView : FRP.BaseView<UIFightUpAdwardView, IUIF
     {
         // Each reward row is built from the FightUpAdvancePart prefab through the UI pool, under
         // this view's ViewID.
-        AdwardTable.UpdateContainerWithPrefab(dataset, dataCnt, UIPoolManager.Instance.GetUIPrefab(FightUpAdvancePart.GetPrefab(), BaseView<UIFightUpAdwardView, IUIFightUpAdwardView, IFightUpData>.ViewID),
+        AdwardTable.UpdateContainerWithPrefab<IFightUpAdvanceData, FightUpAdvancePart>(dataset, dataCnt, UIPoolManager.Instance.GetUIPrefab(FightUpAdvancePart.GetPrefab(), BaseView<UIFightUpAdwardView, IUIFightUpAdwardView, IFightUpData>.ViewID),
             (partData, part, index) => { part.UpdateDataAndUI(partData, index); });
     }
 
@@ -246,7 +246,7 @@ public sealed class UIFightUpAdwardView : FRP.BaseView<UIFightUpAdwardView, IUIF
     /// <param name="dataCnt"></param>
     private void BindDescGrid(IEnumerable<IFightUpPrivilegeData> dataset, int dataCnt)
     {
-        desc.UpdateContainer(dataset, dataCnt, UIPoolManager.Instance.GetUIPrefab(FightUpPrivilgePart.GetPrefab(), BaseView<UIFightUpAdwardView, IUIFightUpAdwardView, IFightUpData>.ViewID),
+        desc.UpdateContainer<IFightUpPrivilegeData, FightUpPrivilgePart>(dataset, dataCnt, UIPoolManager.Instance.GetUIPrefab(FightUpPrivilgePart.GetPrefab(), BaseView<UIFightUpAdwardView, IUIFightUpAdwardView, IFightUpData>.ViewID),
             (partData, part, index) => { part.UpdateDataAndUI(partData, index); });
     }
     #region FRP.ICloseableView implementation

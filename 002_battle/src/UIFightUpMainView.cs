@@ -10,7 +10,7 @@ using CONFIG_RedPoint;
 using InterLayer;
 using CONFIG_FightingGrowth;
 
-public interface IUIFightUpMainView
+public interface IUIFightUpMainView : ICloseableView
 {
     IEventStream<UIButton> OnAdvanceBtnClick
     {

@@ -2,7 +2,6 @@ using GameFramework;
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using NGUI.RedPoint;
 using UnityEngine;
 using FP;
 using FRP;
@@ -138,7 +137,7 @@ public sealed class UIFightUpMethodView : BaseView<UIFightUpMethodView, IUIFight
     {
         // Rows reuse pooled prefabs; the callback is reassigned on every bind so a reused row
         // reports its current data and index.
-        ChannelGrid.UpdateContainer(dataset, dataCnt, UIPoolManager.Instance.GetUIPrefab(FightUpChannelPart.GetPrefab(), ViewID), (partData, part, index) =>
+        ChannelGrid.UpdateContainer<IFightUpChannelPartData, FightUpChannelPart>(dataset, dataCnt, UIPoolManager.Instance.GetUIPrefab(FightUpChannelPart.GetPrefab(), ViewID), (partData, part, index) =>
         {
             part.UpdateDataAndUI(partData, index);
             part.ChannelItemCallback = () =>

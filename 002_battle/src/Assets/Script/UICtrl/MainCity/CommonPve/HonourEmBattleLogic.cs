@@ -272,7 +272,7 @@ namespace Assets.Script.UICtrl.MainCity.CommonPve
                     clearWhenClose();
                     if (string.IsNullOrEmpty(msgRecv.failMsg) == false)
                     {
-                        UIMsgBox.Show(msgRecv.failMsg, null);
+                        UIMsgBox.Show(msgRecv.failMsg, (UIMsgBox.FuncDelegate)null);
                         return;
                     }
                     else
