@@ -128,7 +128,7 @@ public class WBBattleReadyViewLogic : GameFramework.ITimerBehaviour
         // is local and immediate.
         if(autoFight == false)
         {
-            var req = NetMsg_WorldBoss.GetCommonReqMsg(WorldBoss.RequestType.SetWorldBossAutoFight);
+            var req = NetMsg_WorldBoss.GetCommonReqMsg(WorldBoss.RequestType.ApplyAutoFight);
             NetMsg_WorldBoss.Send(req, (rspObj) => 
             {
                 autoFight = true;

@@ -94,7 +94,7 @@ public class WBFightHelper
 
         inBattle = true;
 
-        var msg = NetMsg_WorldBoss.GetCommonReqMsg(RequestType.GM_WB_FightBeginReq);
+        var msg = NetMsg_WorldBoss.GetCommonReqMsg(RequestType.FightBegin);
         NetMsg_WorldBoss.Send(msg, (rsp) =>
         {
             // An end notice came in while waiting for the reply, so the fight is over and the
@@ -169,7 +169,7 @@ public class WBFightHelper
             float remainBossHp = 0;
             float hurt = GetTotalHurt(out remainBossHp);
             GameDebug.Log(string.Format(ICfgHelper<CodeChineseHelper, CodeChineseCfg>.instance.GetCfg("1063").Text, remainBossHp, hurt));
-            WorldBoss.CommonReqMsg msg = NetMsg_WorldBoss.GetCommonReqMsg(RequestType.GM_WB_FightReportReq);
+            WorldBoss.CommonReqMsg msg = NetMsg_WorldBoss.GetCommonReqMsg(RequestType.FightEnd);
             NetMsg_WorldBoss.Send(msg, (cmd, seqID, arg3) =>
             {
                 // A remaining time of zero always counts as time-up, even over an end type a

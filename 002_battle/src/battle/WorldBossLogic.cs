@@ -100,7 +100,7 @@ namespace battle
             {
                 return;
             }
-            WorldBoss.CommonReqMsg msg = NetMsg_WorldBoss.GetCommonReqMsg(WorldBoss.RequestType.Fight_Update);
+            WorldBoss.CommonReqMsg msg = NetMsg_WorldBoss.GetCommonReqMsg(WorldBoss.RequestType.FightUpdate);
             msg.fightUpdateParam = new WorldBoss.FightUpdateParam();
             msg.fightUpdateParam.hurt = changeValue;
             // The baseline moves forward only on a reply, so a lost request is folded into the
