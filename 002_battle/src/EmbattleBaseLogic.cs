@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using BattleCommon;
 using battle;
-using Main;
+using static Main;
 using NSGameData;
 using UIEventSystem;
 using UnityEngine;
@@ -22,6 +22,11 @@ public abstract class EmbattleBaseLogic
 	protected int m_CopyType;
 	private Action cancelAction;
 	private List <tagRoleData> m_CanEmbattleHeroList;
+
+	// The working copy of the hero list under the name the subclasses read it by.
+	protected List <tagRoleData> eva {
+		get { return this.m_AllHeroListCopy; }
+	}
 
 	public EmbattleBaseLogic ()
 	{
