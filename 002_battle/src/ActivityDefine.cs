@@ -51,7 +51,8 @@ public enum ActivityStatus
 {
     ConditionNotMatch,
     CanTake,
-    Finish
+    Finish,
+    NotFinish = ConditionNotMatch   // the chest view's name for a threshold not yet reached
 };
 
 /// <summary>

@@ -97,8 +97,6 @@ public enum GCompMatchTopType
     Top8,
     Top4,
     Top2,
-    TopWholeMatch
-    Top2,
     None,
     TopWholeMatch
 }

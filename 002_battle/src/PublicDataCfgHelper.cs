@@ -2,6 +2,14 @@ using UnityEngine;
 
 public class PublicDataCfgHelper : ICfgHelper<PublicDataCfgHelper, PublicDataCfg>
 {
+    /// <summary>
+    /// Row ids of the table under the names some callers use; the values are PublicData's.
+    /// </summary>
+    public enum ePublicDataType
+    {
+        AngelArrayLevel = PublicData.ANGEL_ARRAY_HERO_LEVEL,
+    }
+
     public override void ReLoad()
     {
         this.LoadByPath(ConfigMgr.instance.m_PublicDataCfg, null);
