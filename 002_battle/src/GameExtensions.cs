@@ -465,7 +465,7 @@ public static class GameObjectExtension {
                 lis.onPress(target, true);
                 // The press is released after time seconds. OnComplete runs only after the
                 // release, or right away when no onPress handler exists.
-                GameFramework.MultiTasks.AsynUITask.Run(time, () => {
+                MultiTasks.AsynUITask.Run(time, () => {
                     lis.onPress(target, false);
                     OnComplete.DoOnceNull();
                 });

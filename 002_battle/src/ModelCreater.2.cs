@@ -9,7 +9,7 @@ using UnityEngine;
 /// </summary>
 public class ModelCreater
 {
-    public static GameObject CreateRoleAndPetModelWithDefault(FashionUsed fashData, int defaultModelID, GameObject parent, eCareerType career, eSex gender, do_not_modified.ViewID vid)
+    public static GameObject CreateRoleAndPetModelWithDefault(FashionUsed fashData, int defaultModelID, GameObject parent, eCareerType career, eSex gender, ViewID vid)
     {
         // The role model is built before the pet, and the pet is attached to the same parent, so
         // both end up as siblings under it.
@@ -31,7 +31,7 @@ public class ModelCreater
     /// </summary>
     /// <param name="fashData"></param>
     /// <param name="parent"></param>
-    public static GameObject CreatePet(FashionUsed fashData, GameObject parent, do_not_modified.ViewID vid)
+    public static GameObject CreatePet(FashionUsed fashData, GameObject parent, ViewID vid)
     {
         GameObject petObj = null;
         // The old pet goes back to the pool even when the new pet id is 0, so a fashion with no
@@ -72,7 +72,7 @@ public class ModelCreater
     /// 创建一个角色
     /// 根据时装id取得模型id，如果时装id无效，则使用默认的模型id
     /// </summary>
-    public static GameObject CreateRoleModelWithDefault(FashionUsed fashData, int defaultModelID, GameObject parent, eCareerType career, GameFramework.eSex gender)
+    public static GameObject CreateRoleModelWithDefault(FashionUsed fashData, int defaultModelID, GameObject parent, eCareerType career, eSex gender)
     {
         var suitMoelId = fashData.GetSuitModelId(career, gender);
         // Any id of zero or below counts as "no suit" and falls back to the default model.

@@ -96,7 +96,7 @@ namespace ArenaService
 			}
 		}
 		[ProtoMember(7, IsRequired=true, Name="playerType", DataFormat=DataFormat.TwosComplement)]
-		public ePlayerType playerType
+		public BattleCommon.ePlayerType playerType
 		{
 			get
 			{
@@ -199,7 +199,7 @@ namespace ArenaService
 		private int _startlevel;
 		private int _level;
 		private bool _isDead;
-		private ePlayerType _playerType;
+		private BattleCommon.ePlayerType _playerType;
 		private ePlayerCamp _camp;
 		private float _Hp;
 		private float _Sp;

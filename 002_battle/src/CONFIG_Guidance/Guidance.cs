@@ -198,6 +198,17 @@ namespace CONFIG_Guidance {
 		}
 
 		/// <summary>
+		/// Ends the current step of the guide guideID, outside any view table; false when no such guide.
+		/// </summary>
+		public static bool updateProgress(int guideID) {
+			var guide = GetByKey(guideID);
+			if (guide == null)
+				return false;
+			guide.updateProgress(null);
+			return true;
+		}
+
+		/// <summary>
 		/// Sets the guide's progress to the step with key actId.
 		/// </summary>
 		public static bool updateProgressByActId(int guideID, int actId) {
