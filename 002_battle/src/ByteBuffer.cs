@@ -28,6 +28,12 @@ public class ByteBuffer
         writer.Write(bytes, 0, length);
     }
 
+    /// <summary>Writes the bytes as they are, with no length before them.</summary>
+    public void WriteBytesWithoutLength(byte[] bytes)
+    {
+        writer.Write(bytes);
+    }
+
     /// <summary>Reads one length-prefixed block.</summary>
     public byte[] ReadBytes()
     {

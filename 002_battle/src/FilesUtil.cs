@@ -139,7 +139,7 @@ public class FilesUtil
         try
         {
             // This sets a process-wide setting, so it also affects every later SharpZipLib use.
-            ZipConstants.DefaultCodePage = Encoding.UTF8.CodePage;
+            ZipStrings.CodePage = Encoding.UTF8.CodePage;
             int size = 4096;
             byte[] data = new byte[size];
             using (ZipInputStream zipStream = new ZipInputStream(File.OpenRead(zipFilePath)))

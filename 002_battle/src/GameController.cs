@@ -145,7 +145,7 @@ public class GameController
     /// Tears down the session, logs out, then shows the login views. With needLoadScene they appear
     /// after the Login scene loads, and Reset runs a second time inside that callback.
     /// </summary>
-    public void ResetLogin(bool needLoadScene)
+    public void ResetLogin(bool needLoadScene = false)
     {
         Reset();
         Common.LogoutLogic.UserLogout(()=> {

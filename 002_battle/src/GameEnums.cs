@@ -975,6 +975,7 @@ public enum eMsgBoxType
 	MB_YESNO = 2,
 	MB_YES = 4,
 	MB_NO = 5,
+	MB_ERROR = 6,
 }
 
 public enum eNotification

@@ -612,7 +612,7 @@ public static class GameObjectExtension {
         return childTrans != null ? childTrans.gameObject : null;
     }
 
-    public static T FindThenScript<T>(this GameObject UIcomponent, string childComponentName) where T : Component {
+    public static T FindThenScript<T>(this GameObject UIcomponent, string childComponentName = "") where T : Component {
         if (UIcomponent == null) {
             return null;
         }

@@ -116,10 +116,10 @@ public class GameFramework_NetworkManagerWrap
 				obj.SendMessage(arg0);
 				return 0;
 			}
-			else if (count == 2 && LuaInterface.TypeChecker.CheckTypes(L, 1, typeof(GameFramework.NetworkManager), typeof(GameFramework.ByteBuffer)))
+			else if (count == 2 && LuaInterface.TypeChecker.CheckTypes(L, 1, typeof(GameFramework.NetworkManager), typeof(ByteBuffer)))
 			{
 				GameFramework.NetworkManager obj = (GameFramework.NetworkManager)LuaInterface.ToLua.ToObject(L, 1);
-				GameFramework.ByteBuffer arg0 = (GameFramework.ByteBuffer)LuaInterface.ToLua.ToObject(L, 2);
+				ByteBuffer arg0 = (ByteBuffer)LuaInterface.ToLua.ToObject(L, 2);
 				// The ByteBuffer overloads return a bool that is pushed back to Lua; the string
 				// overloads return nothing.
 				bool o = obj.SendMessage(arg0);
@@ -134,10 +134,10 @@ public class GameFramework_NetworkManagerWrap
 				obj.SendMessage(arg0, arg1);
 				return 0;
 			}
-			else if (count == 3 && LuaInterface.TypeChecker.CheckTypes(L, 1, typeof(GameFramework.NetworkManager), typeof(GameFramework.ByteBuffer), typeof(NetworkAttachMessage)))
+			else if (count == 3 && LuaInterface.TypeChecker.CheckTypes(L, 1, typeof(GameFramework.NetworkManager), typeof(ByteBuffer), typeof(NetworkAttachMessage)))
 			{
 				GameFramework.NetworkManager obj = (GameFramework.NetworkManager)LuaInterface.ToLua.ToObject(L, 1);
-				GameFramework.ByteBuffer arg0 = (GameFramework.ByteBuffer)LuaInterface.ToLua.ToObject(L, 2);
+				ByteBuffer arg0 = (ByteBuffer)LuaInterface.ToLua.ToObject(L, 2);
 				NetworkAttachMessage arg1 = (NetworkAttachMessage)LuaInterface.ToLua.ToObject(L, 3);
 				bool o = obj.SendMessage(arg0, arg1);
 				LuaInterface.LuaDLL.lua_pushboolean(L, o);

@@ -57,7 +57,7 @@ public class MainCity : MonoBehaviour {
 	void Awake()
 	{
 		Camera cam = gameObject.findCam(false);
-		gameObject.AddUICamera(cam);
+		cam.AddUICamera();
 		m_MainCityClick = new MainCityBuildingMgr(gameObject);
 		Transform cameraTransform = gameObject.transform.Find("Main Camera").transform;
 		// If the camera node is missing, the camera, swipe monitor and store subscription are all

@@ -1,7 +1,6 @@
 using UnityEngine;
 using System;
 using GameFramework;
-using NGUI;
 using GuidanceImpl;
 using NSGameData;
 using FRP;

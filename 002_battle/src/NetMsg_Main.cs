@@ -1,8 +1,5 @@
 using System;
 using GameFramework;
-using GameFramework.Message;
-using GameFramework.Notification;
-using Main;
 using MainMsg;
 using Privilege;
 using ProtoBuf;

@@ -13,7 +13,6 @@ using System.Runtime.InteropServices;
 using System.Security;
 using System.Text;
 using UnityEngine;
-using UnityEngine.Networking;
 
 public class ResourceUpdateManager
 {

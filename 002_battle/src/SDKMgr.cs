@@ -499,7 +499,7 @@ public class SDKMgr
         return true;
     }
 
-    public void InitClientInfo(RegLog log, string accountId)
+    public void InitClientInfo(RegLog log, string accountId = null)
     {
         ClientInfo cilentInfo = ClientInfo.getInstance();
 

@@ -1,6 +1,7 @@
 using System;
 using LitJson;
 using UnityEngine;
+using NSGameData;
 
 
 public static class SpriteUtil

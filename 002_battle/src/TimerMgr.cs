@@ -52,7 +52,7 @@ public class TimerMgr
     /// </summary>
     /// <param name="tickTime">执行间隔</param>
     /// <param name="bOnce">是否只执行一次</param>
-    public int AddTimer(EventHandler tick, float tickTime, bool bOnce, params object[] param)
+    public int AddTimer(EventHandler tick, float tickTime, bool bOnce = false, params object[] param)
     {
         CTimer timer = new CTimer(tickTime);
         timer.param = param;

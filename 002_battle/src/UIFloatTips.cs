@@ -39,7 +39,7 @@ public class UIFloatTips : UIBaseView
         Show(value, lifeTime, color, Direction.UP, fromViewID, parent, offsetY,defaultDelta);
     }
 
-    public static void Show(string value, float lifeTime, ViewID fromViewID = ViewID.Invaild, Transform parent = null)
+    public static void Show(string value, float lifeTime = 0.5f, ViewID fromViewID = ViewID.Invaild, Transform parent = null)
     {
         Show(value, lifeTime, Color.green, Direction.UP, fromViewID, parent, offsetY, defaultDelta);
     }

@@ -19,6 +19,7 @@ namespace CONFIG_Sound {
       MM_OR_PLOT_SOUND = 3,//主界面和剧情音效
       PLOT_SOUND_MUTLI = 4,//剧情音效 多音效
       TWEEN_OUT_SOUND = 5,    //淡出播放的音效 (临时优先级) see reduceVolume 属性
+      VOICE_NO_LOST = 6,      // voice that must not be cut, ranked with MM_OR_PLOT_SOUND
     };
   	public const string cfgfilename = "Assets/Config/Sound/SoundPriority.csv";
   	public readonly SoundPriority.SoundType SoundTypeField;

@@ -82,6 +82,10 @@ namespace GameFramework
         /// ALL covers every pool rather than being a pool of its own.
         /// </summary>
         ALL,
+        /// <summary>
+        /// The number of real pools: the pools are the members before ALL.
+        /// </summary>
+        MAX_POOL_COUNT = ALL,
     }
 
     internal enum SoundRefEvent

@@ -14,6 +14,15 @@ namespace GameFramework
     /// </summary>
     public class NetworkManager : Manager
     {
+        /// <summary>
+        /// Error codes a request's fail callback gets besides the server's status codes:
+        /// NetworkTaskMgr fails a request that got no answer in time with 408.
+        /// </summary>
+        public enum ResponseCode
+        {
+            RESPONSE_ERROR_TIMEOUT = 408,
+        }
+
         private const float closeInterval = 0.4f;
         /// <summary>
         /// Guards sEvents, which AddEvent fills and Update drains; AddEvent is written to be

@@ -131,7 +131,7 @@ namespace GameFramework
             }
          
             //注册清除缓存事件
-             UIEventSystem.UIEventMgr.Register(UIEventSystem.InterLayer.LoadSceneEvent.startToLoad.ToString(), (string eveType, object paramObj) =>
+             UIEventSystem.UIEventMgr.Register(InterLayer.LoadSceneEvent.startToLoad.ToString(), (string eveType, object paramObj) =>
              {
                  if (audioClipPool.Count > 0)
                  {

@@ -27,7 +27,7 @@ namespace GameFramework
         }
 
         /// <summary>A new copy of the prefab at the path, for the view.</summary>
-        public GameObject GetUIPrefab(string assetPath, ViewID viewId)
+        public GameObject GetUIPrefab(string assetPath, ViewID viewId = ViewID.Invaild)
         {
             return AssetManager.Instance.LoadRes(assetPath, typeof(GameObject), false) as GameObject;
         }

@@ -389,6 +389,24 @@ namespace GameFramework
 
         #region protected interface
         protected virtual void ReSortAllPanelDepth() { }
+
+        /// <summary>
+        /// The view hears these facade messages in OnMessage until RemoveMessages.
+        /// </summary>
+        protected void RegisterMessages(IView view, List<string> messages)
+        {
+            appFacade.RegisterViewCommands(view, messages.ToArray());
+        }
+
+        protected void RegisterMessage(IView view, string message)
+        {
+            appFacade.RegisterViewCommand(view, message);
+        }
+
+        protected void RemoveMessages(IView view, List<string> messages)
+        {
+            appFacade.RemoveViewCommands(view, messages.ToArray());
+        }
         #endregion
 
         #region public interface

@@ -173,7 +173,7 @@ namespace GameFramework
             return ShowView<T>(viewId, string.Empty, viewData, recoverEvent);
         }
 
-        public T ShowView<T>(ViewID viewId, string prefabPath, ViewData viewData, UIActiveEvent recoverEvent) where T : View
+        public T ShowView<T>(ViewID viewId, string prefabPath, ViewData viewData = null, UIActiveEvent recoverEvent = null) where T : View
         {
             m_AllViewIdTypes[viewId] = typeof(T);
             return ShowView(viewId, prefabPath, null, viewData, recoverEvent) as T;

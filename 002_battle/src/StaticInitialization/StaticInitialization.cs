@@ -1,4 +1,4 @@
-using Main;
+using static Main;
 using UIEventSystem;
 
 namespace StaticInitialization

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using GameFramework;
 using NSGameData;
 using System;
+using FRP;
 
 namespace UIMainView
 {
