@@ -465,7 +465,7 @@ public static class GameObjectExtension {
                 lis.onPress(target, true);
                 // The press is released after time seconds. OnComplete runs only after the
                 // release, or right away when no onPress handler exists.
-                GameFramework.MultiTasks.AsynUITask.Run(time, () => {
+                MultiTasks.AsynUITask.Run(time, () => {
                     lis.onPress(target, false);
                     OnComplete.DoOnceNull();
                 });
@@ -612,7 +612,7 @@ public static class GameObjectExtension {
         return childTrans != null ? childTrans.gameObject : null;
     }
 
-    public static T FindThenScript<T>(this GameObject UIcomponent, string childComponentName) where T : Component {
+    public static T FindThenScript<T>(this GameObject UIcomponent, string childComponentName = "") where T : Component {
         if (UIcomponent == null) {
             return null;
         }
