@@ -69,10 +69,10 @@ public class BeanInfoUtil
 		return GetFieldDic(type)[fieldName];
 	}
 
-	public static IEnumerable<FieldInfo> GetFields(Type type)
+	public static FieldInfo[] GetFields(Type type)
 	{
 		Dictionary<string, FieldInfo> fieldDic = GetFieldDic(type);
-		return fieldDic.Values;
+		return new List<FieldInfo>(fieldDic.Values).ToArray();
 	}
 
 	/// <summary>

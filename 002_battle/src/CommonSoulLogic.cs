@@ -138,14 +138,14 @@ public partial class  CommonSoulLogic
     private void RequestCommonSoulChange()
     {
         var req = new CommonSoulService.CommonSoulRequest();
-        req.requestType = CommonSoulService.RequestType.EXCHANGE;
+        req.requestType = CommonSoulService.RequestType.exchange;
         req.soulItemId = (uint)viewData.HeroSoulId;
         req.exchangeCount = (uint)viewData.ChoiceNum;
         // On failure the chosen count is kept so the player can retry. A tip is shown only when
         // the server sends a non-empty one.
-        RequestSender.SendMessage<CommonSoulService.CommonSoulRequest, CommonSoulService.CommonSoulResponse>(Command.COMMONSOUL_REQ, req, (cmdId, seqId, rsp) =>
+        RequestSender.SendMessage<CommonSoulService.CommonSoulRequest, CommonSoulService.CommonSoulResponse>(MsgDef.Command.COMMONSOUL_REQ, req, (cmdId, seqId, rsp) =>
         {
-            if (rsp.resultType == CommonSoulService.ResultType.SUCCESS)
+            if (rsp.resultType == CommonSoulService.ResultType.success)
             {
                 // The count is reset before ExchangeSucc is raised. The effect then redraws with a
                 // count of 0 and the new item totals.

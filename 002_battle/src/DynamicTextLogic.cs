@@ -19,7 +19,7 @@ class DynamicTextLogic
     /// </summary>
     public static void ShowView(DynamicTextCfg cfg,System.Action action)
     {
-        if (GameFramework.CSharpFunctionToLua.Check("DynamicTextLogic", "ShowView"))
+        if (CSharpFunctionToLua.Check("DynamicTextLogic", "ShowView"))
         {
             CSharpFunctionToLua.CallLuaFunction("DynamicTextLogic", "ShowView",cfg,action);
         }else{
@@ -30,7 +30,7 @@ class DynamicTextLogic
 
     public static void HideView(System.Action action)
     {
-        if (GameFramework.CSharpFunctionToLua.Check("DynamicTextLogic", "HideView"))
+        if (CSharpFunctionToLua.Check("DynamicTextLogic", "HideView"))
         {
             CSharpFunctionToLua.CallLuaFunction("DynamicTextLogic", "HideView",action);
         }

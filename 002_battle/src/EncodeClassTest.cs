@@ -43,7 +43,7 @@ public class EncodeClassTest : MonoBehaviour
 		RoleBaseInfo roleBaseInfo = new RoleBaseInfo();
 		// These fields are set by name through a helper, since the test does not assign them
 		// directly.
-		BeanTestUtil.SetValueByFieldName(roleBaseInfo, "careerType", CareerType.CAREER_1);
+		BeanTestUtil.SetValueByFieldName(roleBaseInfo, "careerType", eCareerType.Warrior);
 		BeanTestUtil.SetValueByFieldName(roleBaseInfo, "exp", 1000);
 		BeanTestUtil.SetValueByFieldName(roleBaseInfo, "id", "id");
 		BeanTestUtil.SetValueByFieldName(roleBaseInfo, "level", 10);

@@ -822,7 +822,7 @@ public static class GameUtil
     {
     }
 
-    public static void DeleteAllChildrenToCommonPool(UnityEngine.Transform trans)
+    public static void DeleteAllChildrenToCommonPool(this UnityEngine.Transform trans)
     {
         // Walks backwards so each index stays valid if the pool detaches the child.
         for (int i = trans.childCount - 1; i >= 0; i--)

@@ -133,7 +133,7 @@ public class GuideSupporter : GuidanceImpl.GuidanceSupport {
         if (EnumerationHelper.IntEnumHelper.tryParse(vidStr, true, ref vid)) {
             return IsVisible(vid);
         } else {
-            GameDebug.LogWithFormat(GameDebug.LogLevel.Error, @"parse view id {0} failed! IsVisible return false",vidStr);
+            GameDebug.LogWithFormat(GameDebug.LogLevel.ERROR, @"parse view id {0} failed! IsVisible return false",vidStr);
             return false;
         }
     }
@@ -200,7 +200,7 @@ public class GuideSupporter : GuidanceImpl.GuidanceSupport {
 		int tmp = 0;
 		List<ViewID> result = GetActiveViewIdListInLayer(root, (pan, view) => {
             if (!canSkipView(view.ID) && 
-                view.ColliderMode != UIBaseView.ColliderType.None) {
+                view.ColliderMode != UIViewColliderMode.None) {
 				tmp++;
 			}
 		});

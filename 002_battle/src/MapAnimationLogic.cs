@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 using UIEventSystem;
-using Main;
+using static Main;
 using CopyService;
 using NSGameData;
 using GameFramework;
@@ -204,12 +204,12 @@ public class MapAnimationLogic
     {
         MapAnimationState animState = GameData.GetUserGameDataByDataHolder().MapAnimationState;
         WorldMapCfg mapCfg = WorldMapCfgHelper.Instance.GetCfg(animation.mapId);
-        if (mapCfg.levelType == LEVELTYPE.GENERAL)
+        if (mapCfg.levelType == CopyType.COPY_TYPE_NORMAL)
         {
             animState.normalMapId = animation.mapId;
             animState.normalAnimState = animation.animationType;
         }
-        else if (mapCfg.levelType == LEVELTYPE.ELITE)
+        else if (mapCfg.levelType == CopyType.COPY_TYPE_ELITE)
         {
             animState.eliteMapId = animation.mapId;
             animState.eliteAnimState = animation.animationType;
@@ -262,12 +262,12 @@ public class MapAnimationLogic
         WorldMapCfg mapCfg = WorldMapCfgHelper.Instance.GetCfg(mapID);
         int mapId = 0;
         int animSt = 0;
-        if (mapCfg.levelType == LEVELTYPE.GENERAL)
+        if (mapCfg.levelType == CopyType.COPY_TYPE_NORMAL)
         {
             mapId = animState.normalMapId;
             animSt = animState.normalAnimState;
         }
-        else if (mapCfg.levelType == LEVELTYPE.ELITE)
+        else if (mapCfg.levelType == CopyType.COPY_TYPE_ELITE)
         {
             mapId = animState.eliteMapId;
             animSt = animState.eliteAnimState;
@@ -309,7 +309,7 @@ public class MapAnimationLogic
         newState.eliteAnimState = animState.eliteAnimState;
         req.mapAnima = newState;
 
-        RequestSender.SendMessage<MsgCopyRequest, MsgCopyResponse>(Command.CMD_EFFECT_COPY, req, (cmdId, seqId, resp) =>
+        RequestSender.SendMessage<MsgCopyRequest, MsgCopyResponse>(MsgDef.Command.CMD_EFFECT_COPY, req, (cmdId, seqId, resp) =>
         {
 
         });

@@ -1,5 +1,5 @@
 using CopyService;
-using Main;
+using static Main;
 using NSGameData;
 using UIEventSystem;
 using UnityEngine;

@@ -64,7 +64,7 @@ public class MaterialAdd : MonoBehaviour
 				MaterialAddManager.Instance.listRendering.Add (ren);
 			}
 			Material material =  null;
-			if (type == eMaterialAdd.ADD)
+			if (type == eMaterialAdd.Additive)
 			{
 				material = new Material(Shader.Find("RW/Model/ShaderFxAdd"));
 			}

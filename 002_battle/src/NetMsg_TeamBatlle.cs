@@ -383,7 +383,7 @@ public class NetMsg_TeamBatlle
         if (userData.EnimyMap.ContainsKey(hardId) && userData.TeamID == teamId)
         {
             enemy = new KeyValuePair<string, string>(hardId, userData.EnimyMap[hardId]);
-            int totalWave = ICfgHelper<TBMonsterCombinationCfgHelper, TBMonsterCombinationCfg>.instance.GetTotalWave(enemy.Value);
+            int totalWave = ICfgHelper<Table.TBMonsterCombinationCfgHelper, Table.TBMonsterCombinationCfg>.instance.GetTotalWave(enemy.Value);
             if (userData.FinishedLoops != null)
             {
                 TBTeamItem teamItem = TBTeamItemHolder.Instance.get();

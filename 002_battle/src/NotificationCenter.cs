@@ -49,6 +49,26 @@ public class NotificationCenter
     public delegate void ObserverDelegate<T1, T2, T3>(T1 param1, T2 param2, T3 param3);
     #endregion 
 
+    /// <summary>
+    /// The center that components (MonoCached, BaseUIComponent) hand their mediator indices back to when destroyed.
+    /// </summary>
+    public static readonly NotificationCenter localInstance = new NotificationCenter();
+
+    Dictionary<int, KeyValuePair<eNotification, Delegate>> mediatorList = new Dictionary<int, KeyValuePair<eNotification, Delegate>>();
+
+    /// <summary>
+    /// Removes the observer held under the mediator index; an unknown index does nothing.
+    /// </summary>
+    public void Unregister(int mediator)
+    {
+        KeyValuePair<eNotification, Delegate> entry;
+        if (mediatorList.TryGetValue(mediator, out entry))
+        {
+            mediatorList.Remove(mediator);
+            Remove(entry.Key, entry.Value);
+        }
+    }
+
     static Dictionary<eNotification, List<Delegate>> delegateList = new Dictionary<eNotification, List<Delegate>>();
 
     /// <summary>

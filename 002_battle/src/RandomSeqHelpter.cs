@@ -20,7 +20,7 @@ public class RandomSeqHelpter
         return randomSeqGen;
     }
 
-    public static Tuple<int, int> GetRandomCriticalResult(RandomSeqGenerator randomSeqGenerator, int taoistID, int level)
+    public static FP.Tuple<int, int> GetRandomCriticalResult(RandomSeqGenerator randomSeqGenerator, int taoistID, int level)
     {
         tagPlayerData playerData = GameData.MainRole;
         // Upgrades can never exceed the player's level or the highest configured level.
@@ -46,6 +46,6 @@ public class RandomSeqHelpter
         // config has no row for that level, the list is null.
         int[] planIdList = TaoistMagicCfg.getCriticalPlanIdList(taoistID, level);
         randomSeqGenerator.ChangeSeqPlanIdList(planIdList);
-        return Tuple.Create(criticalResultIndex, level);
+        return FP.Tuple.Create(criticalResultIndex, level);
     }
 }

@@ -3,7 +3,7 @@ using LitJson;
 using UnityEngine;
 
 
-public class StringUtils
+public static class StringUtils
 {
 	public const string Attribute_Percent_Key = "Percent";
 	public const double Attribute_Percent_Value = 0.01;
@@ -12,7 +12,7 @@ public class StringUtils
 	public const string Color_Black = "[000000]";
     public const string Color_Gray = "[393800]";
 
-    public static bool isEmpty(string value)
+    public static bool isEmpty(this string value)
 	{
 		return value == null || value == string.Empty;
 	}

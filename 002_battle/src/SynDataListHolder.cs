@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using DataSyn;
-using Main;
+using static Main;
 using UIEventSystem;
 using UnityEngine;
 
@@ -87,7 +87,7 @@ public class SynDataListHolder<T> where T : SynItem
         var l = new List<T>();
         foreach (var synData in synDataList)
         {
-            var item = synData.jsonData.ToObject<T>(jsonOpt);
+            var item = DataSynHelper.ToObject<T>(synData.jsonData, jsonOpt);
             l.Add(item);
         }
 
@@ -102,7 +102,7 @@ public class SynDataListHolder<T> where T : SynItem
         var newList = new List<T>();
         foreach (var synData in synDataList)
         {
-            var item = synData.jsonData.ToObject<T>(jsonOpt);
+            var item = DataSynHelper.ToObject<T>(synData.jsonData, jsonOpt);
             newList.Add(item);
         }
 
@@ -137,7 +137,7 @@ public class SynDataListHolder<T> where T : SynItem
 
     private void updateSingle(SynData synData, JsonOpt jsonOpt, SynDataResult synDataResult)
     {
-        var synItem = synData.jsonData.ToObject<T>(jsonOpt);
+        var synItem = DataSynHelper.ToObject<T>(synData.jsonData, jsonOpt);
         // Item ids are compared with Equals, so every stored item needs a non-null Id. If no item
         // matches, the update appends the item.
         var item = getById(synItem.Id);
@@ -163,7 +163,7 @@ public class SynDataListHolder<T> where T : SynItem
 
     private void addSingle(SynData synData, JsonOpt jsonOpt, SynDataResult synDataResult)
     {
-        T synItem = synData.jsonData.ToObject<T>(jsonOpt);
+        T synItem = DataSynHelper.ToObject<T>(synData.jsonData, jsonOpt);
         m_SynItemList.Add(synItem);
         synDataResult.AddId = synItem.Id;
     }

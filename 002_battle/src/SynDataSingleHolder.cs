@@ -1,6 +1,6 @@
 using System;
 using DataSyn;
-using Main;
+using static Main;
 using UIEventSystem;
 using UnityEngine;
 
@@ -66,7 +66,7 @@ public class SynDataSingleHolder<T>
 
     private void updateSingle(SynData synData, JsonOpt jsonOpt)
     {
-        T item = synData.jsonData.ToObject<T>(jsonOpt);
+        T item = DataSynHelper.ToObject<T>(synData.jsonData, jsonOpt);
         m_Item = item;
     }
 

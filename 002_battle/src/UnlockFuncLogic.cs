@@ -1,7 +1,7 @@
 using FP;
 using FRP;
 using GameFramework;
-using Main;
+using static Main;
 using System;
 using System.Collections.Generic;
 using UIEventSystem;
@@ -80,7 +80,7 @@ public class UnlockFuncLogic
             if ((cfg != null) && (maxTarget != null))
             {
                 UnlockFuncData data1 = unlockDataStream.Sample() as UnlockFuncData;
-                data1.ShowUnlockEffect = Tuple.Create(maxTarget, cfg);
+                data1.ShowUnlockEffect = FP.Tuple.Create(maxTarget, cfg);
                 UnlockFuncTip.Show(UnlockDataStream);
             }
         }));
@@ -265,7 +265,7 @@ public class UnlockFuncLogic
         private int vipLevel;
 
         #region IUnlockFuncData
-        public Tuple<GameObject, CONFIG_FuncUnlock.UnlockCfg> ShowUnlockEffect
+        public FP.Tuple<GameObject, CONFIG_FuncUnlock.UnlockCfg> ShowUnlockEffect
         {
             get;
             set;
@@ -321,6 +321,32 @@ public class UnlockFuncLogic
                 foreach (var entry in unlockMap)
                 {
                     if (entry.Value == false)
+                    {
+                        var cfg = CONFIG_FuncUnlock.UnlockCfg.GetByKey(entry.Key);
+                        if (cfg.priority > maxPrio)
+                        {
+                            result = cfg;
+                            maxPrio = cfg.priority;
+                        }
+                    }
+                }
+
+                return result;
+            }
+        }
+
+        /// <summary>
+        /// Returns the unlocked feature with the top priority, or null while nothing is unlocked.
+        /// </summary>
+        public CONFIG_FuncUnlock.UnlockCfg HighestUnlock
+        {
+            get
+            {
+                var maxPrio = int.MinValue;
+                CONFIG_FuncUnlock.UnlockCfg result = null;
+                foreach (var entry in unlockMap)
+                {
+                    if (entry.Value)
                     {
                         var cfg = CONFIG_FuncUnlock.UnlockCfg.GetByKey(entry.Key);
                         if (cfg.priority > maxPrio)

@@ -47,7 +47,7 @@ namespace DataSyn
     SynOp_Update = UPDATE_SINGLE,
     SynOpTypeUpdate = UPDATE_SINGLE,
     E_SYN_UPDATE = UPDATE_SINGLE,
-    SynOp_UpdateItemInfo = UPDATE_SINGLE,
+    SynOp_UpdateItemInfo = UPDATE_LIST,
     ADD = ADD_SINGLE,
     AddSingle = ADD_SINGLE,
     SOT_AddSingle = ADD_SINGLE,

@@ -104,6 +104,18 @@ public abstract class BaseView<ViewClass, IView, IData> : UIBaseView
 	public IEventStream<object> OnClose{ get{ return dip; } }
 	#endregion
 
+	/// <summary>
+	/// Opens the screen on a data stream and the setup of its reactive events, handed to InitData
+	/// through the shared ViewData. With clearOnHide the reactive events are cleared each time the
+	/// screen hides.
+	/// </summary>
+	public static void Show(IEventStream<IData> dataStream, Action<ViewClass> setReactive = null, bool clearOnHide = false)
+	{
+		forceClear = clearOnHide;
+		_data.data = FP.Tuple.Create(dataStream, setReactive);
+		UIManager.Instance.ShowView<ViewClass>(BaseView<ViewClass,IView,IData>.ViewID, _data);
+	}
+
 	public static void Close()
 	{
 		UIManager.Instance.CloseView (BaseView<ViewClass,IView,IData>.ViewID);

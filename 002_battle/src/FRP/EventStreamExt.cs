@@ -17,6 +17,17 @@ namespace FRP
         }
 
         /// <summary>
+        /// Fires the value the stream holds (its last fire or Hold), if there is a stream.
+        /// </summary>
+        public static void FireNonNull<T>(this IEventStreamSink<T> str)
+        {
+            if (str != null)
+            {
+                str.Fire();
+            }
+        }
+
+        /// <summary>
         /// Always returns null, so the usual call is str = str.CloseOnceNull() to dispose and clear
         /// the field in one step.
         /// </summary>

@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using UIEventSystem;
-using Main;
+using static Main;
 using Privilege;
 using FRP;
 

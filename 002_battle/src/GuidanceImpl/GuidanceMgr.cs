@@ -6,7 +6,7 @@ using CONFIG_AppReview;
 using CONFIG_Guidance;
 using GuideExp;
 using MultiTasks;
-using Main;
+using static Main;
 using UnityEngine;
 using UIEventSystem;
 
@@ -616,7 +616,7 @@ namespace GuidanceImpl
         public void init(GuidanceSupport supporter)
         {
             //勾选选项 > 其他 > 引导关闭 
-            if (AppReview.GetFunStateByType(AppReview.funType.OPEN_GUIDE) != AppReview.funState.FUN_OPEN)
+            if (AppReview.GetFunStateByType(AppReview.funType.OPEN_GUIDE) != FunState.OPEN)
             {
                 //各个平台的控制开关在 CONFIG_AppReview.cs
                 return;

@@ -1,5 +1,5 @@
 using System;
-using Main;
+using static Main;
 using LitJson;
 using CONFIG_Guidance;
 using CONFIG_chineseString;
@@ -399,7 +399,7 @@ namespace GuideView
             });
             // Network failures that happen after a forwarded click turn onFire into onCancel in
             // ClickLogicCallback.
-            cancelEventMonitor += UIEventMgr.Register(SpecialEvent.FailNetworkRequest.ToString(), (evt, arg) => { failedNetworkCount++; });
+            cancelEventMonitor += UIEventMgr.Register(GuidanceImpl.SpecialEvent.FailNetworkRequest.ToString(), (evt, arg) => { failedNetworkCount++; });
         }
 
         /// <summary>

@@ -158,7 +158,7 @@ namespace InterLayer
 
         private void ExecuteEventWithType(RedPointMap.RedPointType type, RedPoint.RedPoint value, RedPointDataSyncType syncType)
         {
-            if (syncType == RedPointDataSyncType.DEFAULT)
+            if (syncType == RedPointDataSyncType.NONE)
                 return;
             // Types with no configured chain are ignored, so their data never reaches any node or
             // listener.
