@@ -56,7 +56,7 @@ class UIDynamicTextView : UIBaseView
 
             // Size comes from the character count along the text direction: 4 characters at
             // fontSize 20 with paddingX 4 give 4 * (20 + 4) = 96.
-            if (textInfo.fontDirection == FontDirection.Horizontal)
+            if (textInfo.fontDirection == FontDirection.Horizotal)
             {
                 ePivot = UIWidget.Pivot.Left;
                 w = textInfo.text.Length * (fontSize + paddingX);

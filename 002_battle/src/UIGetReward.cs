@@ -48,7 +48,7 @@ public class UIGetReward : UIBaseView
             if (id == 4)
                 continue;
             int num = int.Parse(reward[1]);
-            PartItemIcon icon = PartItemIcon.GetItemIcon(grid.transform, bInitIconAnim: true, poolEnable: true);
+            PartItemIcon icon = PartItemIcon.GetItemIcon(grid.transform, active: true, recycle: true);
             icon.SetData(id, num);
             icon.NameActive = true;
         }

@@ -118,7 +118,7 @@ public class UIMainPmd
             return;
         if (cfg.id == 2 || cfg.id == 24)
         {//展示招财进宝
-            ChatService.MainChatLogic.ShowMainChatView(eChatType.System);
+            MainChatLogic.ShowMainChatView(eChatType.System);
             return;
         }
     }

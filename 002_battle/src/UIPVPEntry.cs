@@ -280,7 +280,7 @@ public class UIPVPEntry : UIBaseView
                 // A main role with career 0 gets message 699 instead of entering.
                 if ((int)NSGameData.GameData.MainRole.Career == 0)
                 {
-                    UIMsgBox.Show(Support.CodeChineseHelper.instance.GetCfg("699").Text, "!@#$%^&*()", eMsgBoxType.MB_OK, null, null);
+                    UIMsgBox.Show(CodeChineseHelper.instance.GetCfg("699").Text, "!@#$%^&*()", eMsgBoxType.MB_OK, null, null);
                     return;
                 }
                 LuaManager.Instance.CallFunction("HonourValleyControl.Start", null);
@@ -306,7 +306,7 @@ public class UIPVPEntry : UIBaseView
                 }
                 if ((int)NSGameData.GameData.MainRole.Career == 0)
                 {
-                    UIMsgBox.Show(Support.CodeChineseHelper.instance.GetCfg("699").Text, "!@#$%^&*()", eMsgBoxType.MB_OK, null, null);
+                    UIMsgBox.Show(CodeChineseHelper.instance.GetCfg("699").Text, "!@#$%^&*()", eMsgBoxType.MB_OK, null, null);
                     return;
                 }
                 LuaManager.Instance.CallFunction("HonourValleyControl.Start", null);

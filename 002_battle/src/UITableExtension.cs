@@ -19,7 +19,7 @@ public static partial class UITableExtension {
         where CELL : MonoBehaviour
     {
         // The index is dropped so a two-argument callback can use the indexed layout routine.
-        UITableExtension.UpdateWigetLayout(table, dataset, dataCnt, cellPrefab, (partData, part, index) => updateCallback(partData, part), destroy);
+        UITableExtension.UpdateWigetLayout<DATA, CELL>(table, dataset, dataCnt, cellPrefab, (partData, part, index) => updateCallback(partData, part), destroy);
         // Setting repositionNow makes NGUI re-lay the container on its next update, after cells
         // have been created or reused; every overload here ends this way.
         table.repositionNow = true;
@@ -28,7 +28,7 @@ public static partial class UITableExtension {
     public static void UpdateContainer<DATA, CELL>(this UIGrid grid, IEnumerable<DATA> dataset, int dataCnt, GameObject cellPrefab, Action<DATA, CELL> updateCallback, bool destroy = true)
         where CELL : MonoBehaviour
     {
-        UITableExtension.UpdateWigetLayout(grid, dataset, dataCnt, cellPrefab, (partData, part, index) => updateCallback(partData, part), destroy);
+        UITableExtension.UpdateWigetLayout<DATA, CELL>(grid, dataset, dataCnt, cellPrefab, (partData, part, index) => updateCallback(partData, part), destroy);
         grid.repositionNow = true;
     }
    

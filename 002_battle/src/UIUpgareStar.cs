@@ -2,6 +2,7 @@ using System.Collections;
 using System.Collections.Generic;
 using GameFramework;
 using UnityEngine;
+using CONFIG_role;
 
 /// <summary>
 /// 英雄升星界面

@@ -2,6 +2,7 @@ using MultiTasks;
 using System;
 using System.Collections.Generic;
 using NSGameData;
+using GameFramework;
 
 /// <summary>
 /// Single shared instance, so only one box dialog's state is tracked at a time; opening another box
