@@ -223,7 +223,7 @@ public class ActivityCountTypeItemView : IActivityItemView
         string getStr   = ICfgHelper<CodeChineseHelper, CodeChineseCfg>.instance.GetCfg("256").Text;
         // BROWSEONLY activities that are not yet reached get a greyed, unclickable button that
         // still reads "claim".
-        bool grayJudge = (anItem.Cfg.GoToType == GoToType.BROWSEONLY && (!canTake));
+        bool grayJudge = (anItem.Cfg.GoToType == GoToType.NONE && (!canTake));
         // 隐藏变灰
         GameUtil.GrayTexOrSprite(bgFinishGO, grayJudge);
         btn.GetComponent<BoxCollider>().enabled = !grayJudge;

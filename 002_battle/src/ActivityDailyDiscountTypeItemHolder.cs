@@ -22,7 +22,7 @@ public class ActivityDailyDiscountTypeItemHolder {
 	/// </summary>
 	public List<ActivityDailyDiscountTypeItem> GetItemList() {
 		var synItems = dataListHolder.getItemList();
-		synItems.AFilter(item => item.Cfg == null);
+		ActivityUtil.AFilter(synItems, item => item.Cfg == null);
 		return synItems;
 	}
 }

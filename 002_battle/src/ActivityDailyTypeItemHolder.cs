@@ -21,7 +21,7 @@ public class ActivityDailyTypeItemHolder {
 	/// </summary>
 	public List<ActivityDailyTypeItem> GetItemList() {
 		var synItems = dataListHolder.getItemList();
-		synItems.AFilter(item => item.Cfg == null);
+		ActivityUtil.AFilter(synItems, item => item.Cfg == null);
 		return synItems;
 	}
 

@@ -65,7 +65,7 @@ public class ActivityDailyTypeItemView : IActivityItemView {
 	public void HideAllSubItem() {
 		// Entries go back to the pool rather than just being hidden, then the title and container
 		// are hidden.
-		subItemGOCacheList.PartItemInCacheListToPool();
+		ActivityUtil.PartItemInCacheListToPool(subItemGOCacheList);
 		if (titleGO != null) titleGO.SetActive(false);
 		if (containerGO != null) containerGO.SetActive(false);
 	}
@@ -89,7 +89,7 @@ public class ActivityDailyTypeItemView : IActivityItemView {
 		}
 
 		// Everything is pooled first; GetSubItemGOFromCache then hands out entries again by index.
-		subItemGOCacheList.PartItemInCacheListToPool(); // 所有的子活动item放进缓存池
+		ActivityUtil.PartItemInCacheListToPool(subItemGOCacheList); // 所有的子活动item放进缓存池
 		// Order: unclaimed first, then claimable before not yet claimable, then ascending Sort.
 		// Example: a claimed entry with Sort 1 still goes after an unclaimed one with Sort 9.
 		Comparison<ActivityDailyTypeSubItem> sorter = delegate(ActivityDailyTypeSubItem arg1,
@@ -156,7 +156,7 @@ public class ActivityDailyTypeItemView : IActivityItemView {
 		var receiveStr = CodeChineseHelper.instance.GetCfg("256").Text;
 		// Greyed only when there is nowhere to go and nothing to claim; the collider is also
 		// disabled so the button cannot be clicked.
-		var shouldGray = subItem.Cfg.GoToType == GoToType.NoGoTo && !canReceive;
+		var shouldGray = subItem.Cfg.GoToType == GoToType.NONE && !canReceive;
 
 		GameUtil.GrayTexOrSprite(finishBg, shouldGray);
 		btnSprite.GetComponent<BoxCollider>().enabled = (!shouldGray);

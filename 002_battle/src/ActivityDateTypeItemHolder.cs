@@ -19,7 +19,7 @@ public class ActivityDateTypeItemHolder {
 	/// </summary>
 	public List<ActivityTimeCardTypeItem> GetItemList() {
 		var synItems = dataListHolder.getItemList();
-		synItems.AFilter(item => item.Cfg == null);
+		ActivityUtil.AFilter(synItems, item => item.Cfg == null);
 		return synItems;
 	}
 

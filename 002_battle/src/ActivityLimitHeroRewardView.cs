@@ -63,7 +63,7 @@ public class ActivityLimitHeroRewardView : UIBaseView
             {
                 ActivityLimitHeroRewardLogic.Instance.RequestOpenChest(boxCfg);
             };
-        }else if(status == ActivityStatus.NotFinish)
+        }else if(status == ActivityStatus.ConditionNotMatch)
         {
             labelGain.text = ICfgHelper<CodeChineseHelper, CodeChineseCfg>.instance.GetCfg("290").Text;
             callBack = () =>

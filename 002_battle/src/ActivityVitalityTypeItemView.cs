@@ -485,7 +485,7 @@ public class ActivityVitalityTypeItemView : IActivityItemView
         var finishedLable = CodeChineseHelper.instance.GetCfg("256").Text;
         // With nothing to jump to and the task unfinished, the button is grayed out and its
         // collider turned off.
-        var goToLabel = subItem.Cfg.GoToType == GoToType.None && !canTake;
+        var goToLabel = subItem.Cfg.GoToType == GoToType.NONE && !canTake;
 
         ////置灰处理
         GameUtil.GrayTexOrSprite(bgFinished, goToLabel);

@@ -104,7 +104,7 @@ public class EquipIconData
 		{
 			// A hero below the equip's required level still owns it but cannot wear it, so it gets
 			// HeroLowLevel rather than Enough.
-			state = roleLevel < equipLevel ? EquipItemState.HeroLowLevel : EquipItemState.Enough;
+			state = roleLevel < equipLevel ? EquipItemState.Gray_CanWear : EquipItemState.Green_CanWear;
 		}
 		else
 		{
@@ -119,7 +119,7 @@ public class EquipIconData
 				state = EquipItemState.NotEnoughCompose;
 				break;
 				case ComposeState.Enough:			
-				state = roleLevel < equipLevel ? EquipItemState.EnoughComposeHeroLow : EquipItemState.EnoughCompose;				
+				state = roleLevel < equipLevel ? EquipItemState.Gray_CanCompose : EquipItemState.Green_CanCompose;				
 				break;
 			}
 		}

@@ -62,9 +62,9 @@ public class GroupCopyFoundItemView : UIBaseView
     protected override void OnBindViewElements()
     {
         base.OnBindViewElements();
-        m_Exit = gameObject.FindCom<UIButton>("offset/BtnClose");
-        m_Confirm = gameObject.FindCom<UIButton>("offset/Sure");
-        m_Grid = gameObject.FindCom<UIGrid>("offset/Scroll View/Grid");
+        m_Exit = gameObject.FindThenScript<UIButton>("offset/BtnClose");
+        m_Confirm = gameObject.FindThenScript<UIButton>("offset/Sure");
+        m_Grid = gameObject.FindThenScript<UIGrid>("offset/Scroll View/Grid");
     }
 
     protected override void OnHideView(Action callbackAction = null)

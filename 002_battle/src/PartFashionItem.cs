@@ -67,7 +67,7 @@ public class PartFashionItem : BaseCell
         tryBtn = offsetGO.FindThenScript<UIButton>("tryBtn");
         takeOffBtn = offsetGO.FindThenScript<UIButton>("takeOffBtn");
         diamondsGO = offsetGO.FindCom("Diamonds");
-        currencyTex = diamondsGO.FindThenScript<UITexture>();
+        currencyTex = diamondsGO.GetComponentInChildren<UITexture>();
         priceLabel = diamondsGO.FindThenScript<UILabel>("number");
         notsale = offsetGO.FindCom("NotSale");
 

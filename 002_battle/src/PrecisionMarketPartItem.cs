@@ -58,7 +58,7 @@ public class PrecisionMarketPartItem : MonoBehaviour
     void ClickChargeBtnEvent()
     {
         // Sends a buy request first and opens the recharge tab only once the reply arrives.
-        NetMsg_PrecisionMarket.Send(RequestType.REQ__BARGAIN__BUY, m_CurData.ItemGroupId, delegate()
+        NetMsg_PrecisionMarket.Send(RequestType.CHARGE_ITEM, m_CurData.ItemGroupId, delegate()
         {
             VipLogic.Instance.ShowView(eTabVip.Recharge);
         });
@@ -68,7 +68,7 @@ public class PrecisionMarketPartItem : MonoBehaviour
     {
         // On a claim reply, the granted reward string is shown, the group is recorded, and the
         // screen is redrawn.
-        NetMsg_PrecisionMarket.SendGet(RequestType.REQ__BARGAIN__BUY_CHECK, m_CurData.ItemGroupId, delegate(string str)
+        NetMsg_PrecisionMarket.SendGet(RequestType.GET_ITEM, m_CurData.ItemGroupId, delegate(string str)
         {
             ShowGetedReward(str);
             PrecisionMarketMainLogic.Instance.SaveGetedReward(m_CurData.ItemGroupId);

@@ -857,7 +857,7 @@ class RoleLogic
     {
         if (role == null)
             return;
-        eOpenLevelType type = GameData.Instance.IsMainRole(role.UUID) ? eOpenLevelType.EQUIP : eOpenLevelType.EQUIP_GENERAL;
+        eOpenLevelType type = GameData.Instance.IsMainRole(role.UUID) ? eOpenLevelType.PLAYER_WEAR_EQUIP : eOpenLevelType.HERO_WEAR_EQUIP;
         if (!OpenLevelLimitHelper.instance.CheckOpenIsTips(type))
         {
             return;

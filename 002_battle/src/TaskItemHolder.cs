@@ -63,11 +63,11 @@ public class TaskItemHolder
         // The static rank table is filled once, on first use, and shared by every holder.
         if (dic.Count == 0) {
             // 满足条件
-            dic.Add(((int)TaskState.DrawState_Task_Can_Draw), 2);
+            dic.Add(((int)TaskState.CanAward), 2);
             // 未满足条件
-            dic.Add(((int)TaskState.DrawState_Task_UnDraw), 1);
+            dic.Add(((int)TaskState.Undone), 1);
             // 已领取
-            dic.Add(((int)TaskState.DrawState_Can_Not_Draw), 0);
+            dic.Add(((int)TaskState.Awarded), 0);
         }
 
         // A state not in the table ranks 0, the same as an already-claimed task, so it sorts last.

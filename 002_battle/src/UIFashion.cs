@@ -265,9 +265,9 @@ public sealed class UIFashion : BaseView<UIFashion, IUIFashion, IFashionData>
             if (fash.ExpiredTime < 0)
             {
                 // 时效性
-                return is_wear ? PartBtnState.Taken : PartBtnState.TimedNotWear;
+                return is_wear ? PartBtnState.Brought_TAKEOFF : PartBtnState.Brought_WEAR;
             }
-            return is_wear ? PartBtnState.Renew : PartBtnState.YetWear;
+            return is_wear ? PartBtnState.Rent_TAKEOFF : PartBtnState.Rent_WEAR;
         }
         else
         {
@@ -276,7 +276,7 @@ public sealed class UIFashion : BaseView<UIFashion, IUIFashion, IFashionData>
                 return PartBtnState.Buy;
             }
             is_wear = FashionService.FashionUsed.IsWearFashion(tryUsed, fash.Id);
-            return is_wear ? PartBtnState.TrialYet : PartBtnState.Trial;
+            return is_wear ? PartBtnState.Buy : PartBtnState.Try;
         }
     }
 

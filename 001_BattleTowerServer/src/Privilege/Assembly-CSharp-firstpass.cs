@@ -623,7 +623,9 @@ namespace RedPointService
 		[global::ProtoBuf.ProtoEnum(Name=@"ClearRedPointInfo", Value=4)]
 		ClearRedPointInfo = 4,
 		[global::ProtoBuf.ProtoEnum(Name=@"REQ_SET_NEED_TIP", Value=5)]
-		REQ_SET_NEED_TIP = 5
+		REQ_SET_NEED_TIP = 5,
+		[global::ProtoBuf.ProtoEnum(Name=@"SetSetuped", Value=6)]
+		SetSetuped = 6
 	}
 }
 namespace RoleService
