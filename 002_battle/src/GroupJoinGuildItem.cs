@@ -103,7 +103,7 @@ public class GroupJoinGuildItem : MonoBehaviour
         this.levelLabel.text = "Lv " + this.info.groupLevel;
         //公会人数
 
-        GroupLevelCfg cfg = ICfgHelper<GroupLevelCfgHelper, GroupLevelCfg>.instance.GetByKey(this.info.groupLevel);
+        GroupLevelCfg cfg = ICfgHelper<GroupLevelCfgHelper, GroupLevelCfg>.instance.GetCfg(this.info.groupLevel);
         // An unknown guild level shows a member limit of 0, as in "12/0".
         int memberLimit = cfg != null ? cfg.MaxMemberLimit : 0;
         

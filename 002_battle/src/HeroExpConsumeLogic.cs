@@ -175,14 +175,14 @@ public class HeroExpConsumeLogic
             return false;
         }
         //如果已经满级则提示。
-        if (curCacheLevel == level && curCacheExp >= levelCfg.getUpgradeExp())
+        if (curCacheLevel == level && curCacheExp >= levelCfg.getUpgradeExp(false))
         {
             UIMsgTips.Show(ICfgHelper<CodeChineseHelper, CodeChineseCfg>.instance.GetCfg("769").Text);
             return false;
         }
         //提升等级
         bool isLevelMax = false;
-        long curExpNeedToUpgrade = levelCfg.getUpgradeExp();
+        long curExpNeedToUpgrade = levelCfg.getUpgradeExp(false);
         //存放，当前经验不足的情况下判断，当前等级经验配置表中剩余经验是否满足添加条件
         while (exp >= (curExpNeedToUpgrade - curCacheExp))
         {
@@ -207,7 +207,7 @@ public class HeroExpConsumeLogic
             }
             curCacheLevel++;
             curCacheExp = 0;
-            curExpNeedToUpgrade = levelCfg.getUpgradeExp();
+            curExpNeedToUpgrade = levelCfg.getUpgradeExp(false);
             //完成升级就播放升级特效
             expItem.AddLevelUpFx();
             expItem.ShowExpFullFx(false);
@@ -312,7 +312,7 @@ public class HeroExpConsumeLogic
             return;
         }
         //如果当前等级为最大等级，则无法继续升级，提示。
-        if (curCacheLevel == level && curCacheExp >= levelCfg.getUpgradeExp())
+        if (curCacheLevel == level && curCacheExp >= levelCfg.getUpgradeExp(false))
         {
             UIMsgTips.Show(ICfgHelper<CodeChineseHelper, CodeChineseCfg>.instance.GetCfg("769").Text);
             return;

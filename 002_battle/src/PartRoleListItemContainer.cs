@@ -219,7 +219,7 @@ public class RoleListLogic
 
         CONFIG_RedPoint.RedPointMap.RedPointType type = node.GetNodeType();
 
-        List<string> idList = node.GetNodeIdList();
+        List<string> idList = new List<string>(node.GetNodeIdList());
 
         foreach (var id in idList)
         {     

@@ -65,7 +65,7 @@ public class PeakArenaTeamItem : MonoBehaviour
         t0.gameObject.SetActive(false);
         t1.gameObject.SetActive(false);
         // magicId is cast to int for the lookup; values above int.MaxValue would wrap.
-        tagMagicData md = NSGameData.GameData.Instance.GetMagicByItemID((int)info.magicId);
+        tagMagicData md = NSGameData.GameData.Instance.GetMagicByItemID(info.magicId);
         Magic.MagicPart.UpdateMagicPartWithMagicItem(md, magicGO, "icon", "GeZi_Kuang", "Level");
 
         string itemName = "Part_RoleHeadIcon_{0}";

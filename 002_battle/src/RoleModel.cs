@@ -111,9 +111,9 @@ public class RoleModel
     void SetPrefab(ModelSettingCfg rootCfg)
     {
         // 相机设置
-        m_MoldeCamera.orthographicSize = rootCfg.cameraSize;
-        m_MoldeCamera.depth = rootCfg.cameraDepth;
-        m_MoldeCamera.transform.localPosition = new Vector3(rootCfg.cameraPosX, rootCfg.cameraPosY, 10);
+        m_MoldeCamera.orthographicSize = (float)rootCfg.cameraSize;
+        m_MoldeCamera.depth = (float)rootCfg.cameraDepth;
+        m_MoldeCamera.transform.localPosition = new Vector3((float)rootCfg.cameraPosX, (float)rootCfg.cameraPosY, 10);
 
         m_BgCamera.depth = -2;
 		m_pBgTexture.gameObject.SetActive(rootCfg.bgName != string.Empty);

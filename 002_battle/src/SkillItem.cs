@@ -35,7 +35,7 @@ public class SkillItem
         float skillRate,
         int extraDamage,
         int skillDamage,
-        List<string> skillListeners)
+        List<string> skillListeners = null)
     {
         this.id = id;
         this.ownerId = ownerId;

@@ -135,7 +135,7 @@ public sealed class TaoistView : FRP.BaseView<TaoistView, ITaoistView, ITaoistDa
 		UpdateToggle(data.CurPageNum, data.OpenPage);
 		int count;
 		var infos = data.GetTaoistSetByPageNum(data.CurPageNum, out count);
-		attrGrid.UpdateContainer(infos, count, GameFramework.UIPoolManager.Instance.GetUIPrefab(this.cellPrefab, ViewID),
+		attrGrid.UpdateContainer<TaoistInfo, TaoistItem>(infos, count, GameFramework.UIPoolManager.Instance.GetUIPrefab(this.cellPrefab, ViewID),
 			(info, item) => {
 				item.UpdateWithInfo(info);
 				// Only the item whose id matches the current taoist is selected; with no current
