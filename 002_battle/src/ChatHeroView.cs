@@ -108,11 +108,11 @@ class ChatHeroView : IEmoOrItemChatView
                         return;
                     MainChatLogic.InsertInputValue(heroStr);
                 });
-                fettersHero.SetIcon(roleConfig.battleIcon);
+                fettersHero.SetIcon(roleConfig.battleIcon, false);
                 fettersHero.SetLevel(level);
-                fettersHero.SetName(name);
-                fettersHero.SetQuality(SpriteUtil.GetHeroQuality(role.QualityId));
-                fettersHero.SetStar(role.StarLevel);
+                fettersHero.SetName(name, false);
+                fettersHero.SetQuality(SpriteUtil.GetHeroQuality(role.QualityId), false);
+                fettersHero.SetStar(role.StarLevel, false);
             });
         return cell;
     }

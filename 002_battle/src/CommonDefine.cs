@@ -83,7 +83,8 @@ public enum EStarSizeType
     STAR_LARGE,
     STAR_MIDDLE,
     STAR_MIDDLE2,
-    STAR_SMALL
+    STAR_SMALL,
+    STAR_ROLE
 }
 
 public enum GeneralBoxStatus

@@ -5,7 +5,7 @@ using System;
 /// One challenge-mode tile: shows artwork, a level lock, remaining attempts and a cooldown
 /// countdown, and opens the matching mode on click.
 /// </summary>
-public class PveItem : MonoBehaviour
+public partial class PveItem : MonoBehaviour
 {
     private UITexture bg;
     private UISprite nameSprite;

@@ -231,7 +231,7 @@ public class TaskView : UIBaseView, ListViewInterface
         return view;
     }
 
-    public static void UpdateView(Task.OneKeyRewardType type, bool forceShow)
+    public static void UpdateView(Task.OneKeyRewardType type, bool forceShow = false)
     {
         #region luacode
         if (CSharpFunctionToLua.Check("TaskView", "UpdateView"))

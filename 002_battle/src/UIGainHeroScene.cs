@@ -263,7 +263,7 @@ public class UIGainHeroScene : UIBaseView
         // reapply rotation and swap the camera when the configured one differs.
         if (!heroScene)
         {
-            heroScene = AssetManager.Instance.LoadRes("Assets/UIPrefab/MainCity/RoleInfo/Hero/RoleModel_UIGainHero.prefab") as GameObject;
+            heroScene = AssetManager.Instance.LoadRes("Assets/UIPrefab/MainCity/RoleInfo/Hero/RoleModel_UIGainHero.prefab", typeof(GameObject)) as GameObject;
 
             m_ModerContent = heroScene.transform.Find("modelpos").gameObject;
             showEffectObj = heroScene.transform.Find("showEffect").gameObject;
@@ -804,7 +804,7 @@ public class UIGainHeroScene : UIBaseView
                 fxParams.followBindpoint = true;
             }
 
-            fxParams.Init(targetObject, bindpoint);
+            fxParams.Init(targetObject, bindpoint, false);
         }
     }
     private void loadTargetObject(float xp)
@@ -814,7 +814,7 @@ public class UIGainHeroScene : UIBaseView
             return;
         }
         string path = "Assets/Model/Charactor/Prefab/000000.prefab";
-        GameObject obj = AssetManager.Instance.LoadRes(path) as GameObject;
+        GameObject obj = AssetManager.Instance.LoadRes(path, typeof(GameObject)) as GameObject;
         if (obj)
         {
             m_TargetObject = obj;
@@ -834,7 +834,7 @@ public class UIGainHeroScene : UIBaseView
             return;
         }
 
-        HeroPicecsEffect = AssetManager.Instance.LoadRes("Assets/UIPrefab/MainCity/RoleInfo/Hero/heroPiceceEffect.prefab") as GameObject;
+        HeroPicecsEffect = AssetManager.Instance.LoadRes("Assets/UIPrefab/MainCity/RoleInfo/Hero/heroPiceceEffect.prefab", typeof(GameObject)) as GameObject;
         UIUtility.AddChildToTarget(gameObject, HeroPicecsEffect);
         // The shard effect is scaled to 540 to match UI units, since it is a child of the UI root.
         HeroPicecsEffect.transform.localScale = Vector3.one * 540;
@@ -850,7 +850,7 @@ public class UIGainHeroScene : UIBaseView
         item.UpdateWithData(info, new ItemShowInfo(), null, null);
         item.SetName("");
 
-        titleBg.gameObject.SetVisible();
+        titleBg.gameObject.SetVisible(true);
         ShowSureButton();
     }
     #endregion

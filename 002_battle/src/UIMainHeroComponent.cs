@@ -160,7 +160,7 @@ public class UIMainHeroComponent
             if (mainRole != null) armyMagic = mainRole.MagicData;
             // The magic config is only read when the main role's magic data is present; otherwise
             // magicCfg stays null and no click handler is bound.
-            if (armyMagic.notNull())
+            if (battle.GameObjectHelper.notNull(armyMagic))
             {
                 magicCfg = ItemCfgHelper.instance.GetConfig(armyMagic.ModelId) as MagicCfg;
             }

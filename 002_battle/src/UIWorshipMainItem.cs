@@ -47,13 +47,13 @@ public static class UIWorshipMainItem
             return;
         itemGo.transform.Find("Head/numLabel").GetComponent<UILabel>().text = mWorshipInfo.randomRward.count.ToString();
         // itemId is a string and must hold a whole number, or int.Parse throws.
-        var cfg = ItemCfgHelper.instance.GetConfig(int.Parse(mWorshipInfo.randomRward.itemId));
+        var cfg = ItemCfgHelper.instance.GetConfig(mWorshipInfo.randomRward.itemId);
         if (cfg == null)
             return;
         var iconGo = itemGo.transform.Find("Head/icon").gameObject;
         GameUtil.SetAtlas(iconGo, cfg.icon);
 
         itemGo.transform.Find("Head/qualityPane").GetComponent<UISprite>().spriteName = SpriteUtil.GetGoodsQuality(cfg.quality);
-        UIItemTipsMgr.instance.AddItemTip(itemGo, new ItemTipsData(mWorshipInfo.randomRward.itemId));
+        UIItemTipsMgr.instance.AddItemTip(itemGo, new ItemTipsData(mWorshipInfo.randomRward.itemId.ToString()));
     }
 }

@@ -137,7 +137,7 @@ public class UpgradeView : UIBaseView
             UnlockDesc.text = search.intro;
             UnlockFuncTitle.text = search.tip;
             UnlockPic.LoadTexture(search.iconPath);
-            NewFunction.FastVisible();
+            NewFunction.FastVisible(true);
         }
 
     }

@@ -27,7 +27,7 @@ public class WakenPieceExchangeView : UIBaseView
 
     public static WakenPieceExchangeView Show()
     {
-        return UIManager.Instance.ShowView<WakenPieceExchangeView>((int)ViewID.WakenPieceExchangeView);
+        return UIManager.Instance.ShowView<WakenPieceExchangeView>(ViewID.WakenPieceExchangeView);
     }
 
     protected override void InitViewProperty()
@@ -78,7 +78,7 @@ public class WakenPieceExchangeView : UIBaseView
             PartFragmentItem temp = null;
             if (index >= num)
             {
-                temp = UIPoolManager.Instance.GetUIPrefab(partFragmentItem, (int)ViewID.WakenPieceExchangeView).AddComponent<PartFragmentItem>();
+                temp = UIPoolManager.Instance.GetUIPrefab(partFragmentItem, ViewID.WakenPieceExchangeView).AddComponent<PartFragmentItem>();
                 UIUtility.AddChildToTarget(rewardGrid.gameObject, temp.gameObject, false, (int)ViewID.Invaild);
             }
             else
@@ -110,7 +110,7 @@ public class WakenPieceExchangeView : UIBaseView
 
     public void OnBtnCloseClick(GameObject obj)
     {
-        uiManager.CloseView((int)ID);
+        uiManager.CloseView(ID);
     }
 
     //兑换
