@@ -6,7 +6,8 @@ namespace Game.Tests
     /// <summary>
     /// Rules of the heroes-and-gear part that the build holds today: the level formula of taoist
     /// magic (value and cost growth per level) and the bond (fetter) change tracking that decides
-    /// which activations the role panel and the activation popup still show.
+    /// which activations the role panel and the activation popup still show, and the gear each hero
+    /// wears as the server's sync messages keep it.
     /// </summary>
     public class HeroesTests
     {
@@ -61,6 +62,44 @@ namespace Game.Tests
             mgr.ShowedEffectInRolePanel(402);
             Assert.False(mgr.IsActiveOrUpgradeByNotShowEffect(402));
             Assert.Single(mgr.GetChangeInfo());
+        }
+
+        private static DataSyn.MsgDataSyn GearSync(DataSyn.eSynOpType op, params string[] items)
+        {
+            var msg = new DataSyn.MsgDataSyn();
+            msg.synOpType = op;
+            msg.version = 7;
+            foreach (string json in items)
+                msg.SynData.Add(new DataSyn.SynData { jsonData = json });
+            return msg;
+        }
+
+        [Fact]
+        public void GearSyncKeepsEachHerosEquipmentAndRefusesAnUpdateWithoutItems()
+        {
+            var holder = new EquipDataHolder();
+            Assert.True(holder.SynData(GearSync(DataSyn.eSynOpType.UPDATE_LIST,
+                "{\"id\":\"e1\",\"ownerId\":\"h1\",\"modelId\":1001,\"level\":1}",
+                "{\"id\":\"e2\",\"ownerId\":\"h1\",\"modelId\":1002,\"level\":3}")));
+            Assert.Equal(2, holder.GetEquipNumByUUID("h1"));
+            Assert.True(holder.IsHaveEquip("h1", 1002));
+            Assert.False(holder.IsHaveEquip("h2", 1002));
+            Assert.Equal(0, holder.GetEquipNumByUUID("h2"));
+
+            // Adding an item the hero already wears replaces it instead of wearing it twice.
+            Assert.True(holder.SynData(GearSync(DataSyn.eSynOpType.ADD_SINGLE,
+                "{\"id\":\"e1\",\"ownerId\":\"h1\",\"modelId\":1001,\"level\":5}")));
+            Assert.Equal(2, holder.GetEquipNumByUUID("h1"));
+            Assert.Equal(5, holder.GetEquipCopyByUUIDAndModelID("h1", 1001).Level);
+
+            Assert.True(holder.SynData(GearSync(DataSyn.eSynOpType.REMOVE_SINGLE,
+                "{\"id\":\"e2\",\"ownerId\":\"h1\",\"modelId\":1002}")));
+            Assert.False(holder.IsHaveEquip("h1", 1002));
+            Assert.Equal(1, holder.GetEquipNumByUUID("h1"));
+
+            // A single-item update that carries no item is refused and changes nothing.
+            Assert.False(holder.SynData(GearSync(DataSyn.eSynOpType.UPDATE_SINGLE)));
+            Assert.Equal(1, holder.GetEquipNumByUUID("h1"));
         }
     }
 }
