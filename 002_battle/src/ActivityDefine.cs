@@ -51,8 +51,7 @@ public enum ActivityStatus
 {
     ConditionNotMatch,
     CanTake,
-    Finish,
-    NotFinish = ConditionNotMatch   // the chest view's name for a threshold not yet reached
+    Finish
 };
 
 /// <summary>

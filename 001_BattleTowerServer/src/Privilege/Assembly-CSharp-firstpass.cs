@@ -625,9 +625,6 @@ namespace RedPointService
 		[global::ProtoBuf.ProtoEnum(Name=@"REQ_SET_NEED_TIP", Value=5)]
 		REQ_SET_NEED_TIP = 5,
 		[global::ProtoBuf.ProtoEnum(Name=@"SetSetuped", Value=6)]
-		SetSetuped = 6
-		REQ_SET_NEED_TIP = 5,
-		[global::ProtoBuf.ProtoEnum(Name=@"SetSetuped", Value=6)]
 		SetSetuped = 6,
 	}
 }
@@ -937,10 +934,6 @@ namespace TargetSell
 		CHARGE_ITEM = 1,
 		[global::ProtoBuf.ProtoEnum(Name="GET_ITEM", Value=2)]
 		GET_ITEM = 2,
-		[global::ProtoBuf.ProtoEnum(Name=@"REQ__BARGAIN__BUY", Value=3)]
-		REQ__BARGAIN__BUY = 3,
-		[global::ProtoBuf.ProtoEnum(Name=@"REQ__BARGAIN__BUY_CHECK", Value=4)]
-		REQ__BARGAIN__BUY_CHECK = 4,
 	}
 }
 namespace Task
