@@ -165,23 +165,6 @@ public class NotificationCenter
             delegateList[notification].Remove(del);
         }
     }
-
-    /// <summary>
-    /// The instance that UI components (MonoCached, BaseUIComponent) hand their mediator indices
-    /// back to when they are destroyed: each index stands for one observer registration.
-    /// </summary>
-    public static readonly NotificationCenter localInstance = new NotificationCenter();
-    private readonly Dictionary<int, KeyValuePair<eNotification, Delegate>> mediators = new Dictionary<int, KeyValuePair<eNotification, Delegate>>();
-
-    public void Unregister(int mediatorIndex)
-    {
-        KeyValuePair<eNotification, Delegate> reg;
-        if (mediators.TryGetValue(mediatorIndex, out reg))
-        {
-            mediators.Remove(mediatorIndex);
-            Remove(reg.Key, reg.Value);
-        }
-    }
 }
 
 public class NotificationMgr

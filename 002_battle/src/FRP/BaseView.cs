@@ -122,17 +122,6 @@ public abstract class BaseView<ViewClass, IView, IData> : UIBaseView
 	}
 
 	/// <summary>
-	/// Opens this screen type: the data stream and the setup action reach InitData through the
-	/// shared ViewData; clear makes OnHideView drop the reactive events of this showing.
-	/// </summary>
-	public static void Show(IEventStream<IData> dataStream, Action<ViewClass> init, bool clear = false)
-	{
-		forceClear = clear;
-		_data.data = FP.Tuple.Create(dataStream, init);
-		UIManager.Instance.ShowView<ViewClass>(BaseView<ViewClass,IView,IData>.ViewID, _data);
-	}
-
-	/// <summary>
 	/// 界面的被初次生成的入口方法，对传递方式坐了进一步的统一与梳理。使用者传入typetree（List（2））
 	/// </summary>
 	/// <param name="viewData">View data.</param>
