@@ -3,7 +3,7 @@ namespace ArenaService
   [global::ProtoBuf.ProtoContract(Name=@"eArenaMsgType")]
   public enum eArenaMsgType
   {
-    [global::ProtoBuf.ProtoEnum(Name=@"Cmd_Arena", Value=1)]
-    Cmd_Arena = 1,
+    [global::ProtoBuf.ProtoEnum(Name=@"Cmd_Arena", Value=117)]
+    Cmd_Arena = 117,
   }
 }

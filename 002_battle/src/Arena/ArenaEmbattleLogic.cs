@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using GameFramework;
 using System.Linq;
+using MsgDef;
 namespace Arena
 {
     /// <summary>
@@ -42,7 +43,7 @@ namespace Arena
             m_ArenaEmbattleLogic.m_SelectList = new List<tagRoleData>(m_heroIDList.Count);
             m_ArenaEmbattleLogic.m_SelectList.Add(playerData);
 
-            EmbattlePositionInfo m_EmbattlePosInfo = NSGameData.GameData.Instance.GetEmbattlePositionInfo((int)MessageDefine.EmbattlePositionInfo.Battletype_Arena,
+            EmbattlePositionInfo m_EmbattlePosInfo = NSGameData.GameData.Instance.GetEmbattlePositionInfo((int)BattleCommon.eBattlePositionType.ArenaPos,
                 ((int)NSHeroSignList.enTeamSign.EnTeamSign_HeroGroup_Defend).ToString());
             // Fallback slots start at 1, after the main role; each hero with no saved slot takes
             // the next number.
@@ -91,7 +92,7 @@ namespace Arena
             tagPlayerData playerData = NSGameData.GameData.MainRole;
             m_ArenaEmbattleLogic.m_SelectList.Add(playerData);
 
-            EmbattlePositionInfo m_EmbattlePosInfo = NSGameData.GameData.Instance.GetEmbattlePositionInfo((int)MessageDefine.EmbattlePositionInfo.Battletype_Arena,
+            EmbattlePositionInfo m_EmbattlePosInfo = NSGameData.GameData.Instance.GetEmbattlePositionInfo((int)BattleCommon.eBattlePositionType.ArenaPos,
                 ((int)NSHeroSignList.enTeamSign.EnTeamSign_HeroGroup).ToString());
             int conLoc = 1;
             foreach (string heroUUID in _heroIDList)
@@ -171,7 +172,7 @@ namespace Arena
 
         static void SaveDefTeam()
         {
-            CopyUtil.SetLocalTeam((int)eCopyType.COPY_ARENA_TEAM, (int)eOutFitType.FORMATION, m_heroIDList);
+            CopyUtil.SetLocalTeam(CopyType.COPY_TYPE_ARENA, (int)eOutFitType.FORMATION, m_heroIDList);
         }
 
         /// <summary>
@@ -278,7 +279,7 @@ namespace Arena
 
         void SetDefTeamWithAtkTeam()
         {
-            List<string> atkTeamArr = CopyUtil.GetLocalTeam((int)eCopyType.COPY_ARENA_TEAM, (int)eOutFitType.CHALLENGER);
+            List<string> atkTeamArr = CopyUtil.GetLocalTeam(CopyType.COPY_TYPE_ARENA, (int)eOutFitType.CHALLENGER);
             // Only when no local attack team exists; any saved attack team leaves the defence
             // lineup untouched.
             if (atkTeamArr == null)
@@ -300,7 +301,7 @@ namespace Arena
                         heroIds.Add(newHero);
                     }
                 }
-                CopyUtil.SetLocalTeam((int)eCopyType.COPY_ARENA_TEAM, (int)eOutFitType.FORMATION, defTeam);
+                CopyUtil.SetLocalTeam(CopyType.COPY_TYPE_ARENA, (int)eOutFitType.FORMATION, defTeam);
                 ArenaService.MsgArenaRequest msgReq = new ArenaService.MsgArenaRequest();
                 msgReq.arenaType = ArenaService.eArenaType.DEFENSIVE;
                 msgReq.heroIds.AddRange(heroIds);
@@ -351,7 +352,7 @@ namespace Arena
         /// </summary>
         private static void getReward()
         {
-            var cfg = ProtoTable.CONFIG_arena.arenaScore.GetByKey(ScoreId);
+            var cfg = CONFIG_arena.arenaScore.GetByKey(ScoreId);
             if (cfg == null)
             {
                 return;
@@ -374,7 +375,7 @@ namespace Arena
                 itemInfos.Add(itemInfo);
             }
 
-            ShowRewardLogic.ShowRewardView(ProtoTable.CONFIG_RewardInfoCfg.RewardInfoCfg.RewardID.arenaScore, itemInfos, true, string.Empty, null, true,new object[1]);
+            ShowRewardLogic.ShowRewardView(CONFIG_RewardInfoCfg.RewardInfoCfg.RewardID.arenaScore, itemInfos, true, string.Empty, null, true,new object[1]);
         }
       
     }
