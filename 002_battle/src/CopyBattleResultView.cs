@@ -230,7 +230,7 @@ public class CopyBattleResultView : UIBaseView
     {
         // The score panel shows only for VIP challenge levels. The change is the current honour
         // score minus the stored one, e.g. 1250 - 1200 shows 50.
-        if (battle.BattleInfo.Instance.LevelType == (int)MainCopyType.VipChallengeType)
+        if (battle.BattleInfo.Instance.LevelType == (int)CopyDataMgr.MainCopyType.VipChallengeType)
         {
             m_jiFen.SetActive(true);
             m_ScrollViewCenter.SetActive(false);
@@ -362,7 +362,7 @@ public class CopyBattleResultView : UIBaseView
             {
                 // VIP challenge always returns to the PVP entry and ignores the stored continue
                 // action. Battle data is cleared after either branch.
-                if (battle.BattleInfo.Instance.LevelType == (int)MainCopyType.VipChallengeType)
+                if (battle.BattleInfo.Instance.LevelType == (int)CopyDataMgr.MainCopyType.VipChallengeType)
                 {
                     MainCityOpenWindow.BackMainSceen(() =>
                     {

@@ -59,7 +59,7 @@ public static class RewardInfoExt {
     }
 }
 
-public class CopyDataMgr {
+public partial class CopyDataMgr {
     /// <summary>
     /// Single shared instance; the constructor registers the logout handler that clears all
     /// records.

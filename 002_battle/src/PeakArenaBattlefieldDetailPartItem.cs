@@ -91,17 +91,17 @@ public class PeakArenaBattlefieldDetailPartItem:MonoBehaviour
                             // Builds a role id from the model id with a "_1" suffix, e.g. model
                             // 1203 gives "1203_1".
                             cur.roleId = string.Format("{0}_1", item.Value.modelId);
-                            cur.m_Camp = BattleCommon.ePlayerCamp.Own;
+                            cur.m_Camp = BattleCommon.ePlayerCamp.LEFTCAMP;
                             cur.level = (int)item.Value.level;
                             cur.quality = item.Value.qualityId;
                             cur.starlevel = (int)item.Value.starLv;
                             if (item.Key)
                             {
-                                cur.m_PlayerType = BattleCommon.ePlayerType.ePT_Player;
+                                cur.m_PlayerType = BattleCommon.ePlayerType.MAINPLAYER;
                             }
                             else
                             {
-                                cur.m_PlayerType = BattleCommon.ePlayerType.ePT_Hero;
+                                cur.m_PlayerType = BattleCommon.ePlayerType.E_TYPE_HERO;
                             }
                             values.Add(cur);
                         }     
@@ -127,11 +127,11 @@ public class PeakArenaBattlefieldDetailPartItem:MonoBehaviour
                             cur.starlevel = (int)item.Value.starLv;
                             if (item.Key)
                             {
-                                cur.m_PlayerType = BattleCommon.ePlayerType.ePT_Player;
+                                cur.m_PlayerType = BattleCommon.ePlayerType.MAINPLAYER;
                             }
                             else
                             {
-                                cur.m_PlayerType = BattleCommon.ePlayerType.ePT_Hero;
+                                cur.m_PlayerType = BattleCommon.ePlayerType.E_TYPE_HERO;
                             }
                             values.Add(cur);
                         }
@@ -144,11 +144,11 @@ public class PeakArenaBattlefieldDetailPartItem:MonoBehaviour
             System.Comparison<HurtValue> playerFirst = (v1, v2) =>
             {
                 //玩家放在最前面
-                if (v1.m_PlayerType == BattleCommon.ePlayerType.ePT_Player && v2.m_PlayerType == BattleCommon.ePlayerType.ePT_Player)
+                if (v1.m_PlayerType == BattleCommon.ePlayerType.MAINPLAYER && v2.m_PlayerType == BattleCommon.ePlayerType.MAINPLAYER)
                 { return 0; }
-                if (v1.m_PlayerType != BattleCommon.ePlayerType.ePT_Player && v2.m_PlayerType == BattleCommon.ePlayerType.ePT_Player)
+                if (v1.m_PlayerType != BattleCommon.ePlayerType.MAINPLAYER && v2.m_PlayerType == BattleCommon.ePlayerType.MAINPLAYER)
                 { return 1; }
-                if (v1.m_PlayerType == BattleCommon.ePlayerType.ePT_Player && v2.m_PlayerType != BattleCommon.ePlayerType.ePT_Player)
+                if (v1.m_PlayerType == BattleCommon.ePlayerType.MAINPLAYER && v2.m_PlayerType != BattleCommon.ePlayerType.MAINPLAYER)
                 { return -1; }
                 return 0;
             };
