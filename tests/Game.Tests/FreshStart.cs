@@ -2,6 +2,10 @@ using System;
 using System.IO;
 using System.Runtime.CompilerServices;
 using UnityEngine;
+using Xunit;
+
+// The engine's frame loop, the scene and the game's singletons are one per process: tests run one at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 namespace Game.Tests
 {
