@@ -5,6 +5,14 @@ using CONFIG_ActivityIconUnlock;
 
 public class ActivityIconUnlockHelper
 {
+    // Icon types as the text-number form that CheckActivityIconActiveByInt reads (eActivityIcon values).
+    public const int ACTIVITY_BTN_TYPE_LOGIN = (int)eActivityIcon.loginReward;
+    public const int ACTIVITY_BTN_TYPE_FIRSTRECHARGE = (int)eActivityIcon.recharge;
+    public const int ACTIVITY_BTN_TYPE_OPEN = (int)eActivityIcon.activity;
+    public const int ACTIVITY_BTN_TYPE_SIGN = (int)eActivityIcon.sign;
+    public const int ACTIVITY_BTN_TYPE_OPENSERVER_7DAY = (int)eActivityIcon.sevenDays;
+    public const int ACTIVITY_BTN_TYPE_SHENGONGBAO = (int)eActivityIcon.shengongbao;
+
     public static bool CheckActivityIconActiveByInt(string iconType, int level)
     {
         return CheckActivityIconActive((eActivityIcon)int.Parse(iconType), level);

@@ -2,13 +2,10 @@
 
 using System;
 using System.Collections.Generic;
-using AttributeCfg;
-using CareerLogic;
+using static CareerLogic;
 using CONFIG_AppReview;
 using CONFIG_RedPoint;
 using CONFIG_setting;
-using FSUserFightingGrowthData;
-using FSUserHeroGlobalData;
 using GameFramework;
 using InterLayer;
 using MainMsg;
