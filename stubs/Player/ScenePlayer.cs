@@ -46,6 +46,7 @@ namespace Player
             {
                 FrameLoop.Step();
                 frames++;
+                if (frames == 1 || frames % 30 == 0) Console.WriteLine("Player: frame " + frames + " done");
                 if (realTime) Thread.Sleep((int)(FrameLoop.FrameTime * 1000));
             }
             FrameLoop.Quit();
@@ -65,6 +66,7 @@ namespace Player
             }
             Console.WriteLine("Player: starting " + className);
             BuildScene(className);
+            Console.WriteLine("Player: " + className + " added to the scene (its Awake and OnEnable have run); Start runs before the first frame's Update");
             int ran = Run(frames, realTime);
             Console.WriteLine("Player: ran " + ran + " frames, " + Debug.ErrorCount + " errors logged");
             return 0;
