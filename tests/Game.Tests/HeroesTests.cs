@@ -101,5 +101,36 @@ namespace Game.Tests
             Assert.False(holder.SynData(GearSync(DataSyn.eSynOpType.UPDATE_SINGLE)));
             Assert.Equal(1, holder.GetEquipNumByUUID("h1"));
         }
+            // The purse the main role holds is what the server's sync messages last set; a cost is
+        // refused when the purse falls short, and a currency the rule does not know is refused.
+        [Fact]
+        public void CostIsRefusedWhenThePurseFallsShort()
+        {
+            NSGameData.GameData game = NSGameData.GameData.Instance;
+            game.MajorDataSynAction(GearSync(DataSyn.eSynOpType.SynOp_Update, "{\"id\":\"u1\",\"coin\":5000,\"gold\":120}"));
+            game.UserGameDataSynAction(GearSync(DataSyn.eSynOpType.SynOp_Update, "{\"userId\":\"u1\",\"power\":30}"));
+
+            Assert.True(ItemUtils.IsEnoughMoney(eSpecialItemId.Gold, 120));
+            Assert.False(ItemUtils.IsEnoughMoney(eSpecialItemId.Gold, 121));
+            Assert.True(ItemUtils.IsEnoughMoney(eSpecialItemId.Coin, 5000));
+            Assert.False(ItemUtils.IsEnoughMoney(eSpecialItemId.Coin, 5001));
+            Assert.True(ItemUtils.IsEnoughMoney(eSpecialItemId.Power, 30));
+            Assert.False(ItemUtils.IsEnoughMoney(eSpecialItemId.Power, 31));
+            Assert.False(ItemUtils.IsEnoughMoney(eSpecialItemId.ArenaCoin, 0));
+        }
+
+        // Reward text "id~count,...": ids below the special-item range are currencies, the rest
+        // items; an entry without a count is skipped.
+        [Fact]
+        public void RewardTextSplitsIntoCurrenciesAndItems()
+        {
+            RewardData reward = ItemUtils.GetRewardData("1~1000,2~20,50001~3,7");
+
+            Assert.Equal(new[] { eSpecialItemId.Coin, eSpecialItemId.Gold }, reward.resourceList.ConvertAll(r => r.type));
+            Assert.Equal(new[] { 1000, 20 }, reward.resourceList.ConvertAll(r => r.count));
+            Assert.Single(reward.itemList);
+            Assert.Equal(50001, reward.itemList[0].itemId);
+            Assert.Equal(3, reward.itemList[0].count);
+        }
     }
 }

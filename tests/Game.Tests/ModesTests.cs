@@ -114,5 +114,26 @@ namespace Game.Tests
             Assert.Equal(new[] { "a", "b" }, copy);
             Assert.Null(((IEnumerable<string>)null).ShallowCopyCollection<string, List<string>>());
         }
+            // The endless war's ranking rewards: a rank takes the reward of the first band whose end
+        // reaches it; a rank past the last band gets none.
+        [Fact]
+        public void RankRewardIsTheFirstBandReachingTheRank()
+        {
+            Assets.Script.NetMsg.NetMsg_Config.ServerConfigDic["magicScoreRank.csv"] =
+                "key,Remarks,stageId,rankEnd,reward,emailId\r\n" +
+                "1,,7,1,\"2~500,30001~2\",1\r\n" +
+                "2,,7,10,2~200,1\r\n" +
+                "3,,7,50,2~50,1\r\n";
+            MagicScoreRankCfgHelper ranks = MagicScoreRankCfgHelper.instance;
+            ranks.ReLoad();
+
+            List<tagItemData> first = ranks.getCurrentReward(1);
+            Assert.Equal(new[] { 2, 30001 }, first.ConvertAll(i => i.modelId));
+            Assert.Equal(new[] { 500, 2 }, first.ConvertAll(i => i.count));
+            Assert.Equal(200, ranks.getCurrentReward(2)[0].count);
+            Assert.Equal(50, ranks.getCurrentReward(11)[0].count);
+            Assert.Null(ranks.getCurrentReward(51));
+            Assert.Equal(2, ranks.getTopTenInfos().Count);
+        }
     }
 }
