@@ -1,5 +1,8 @@
 using System.Collections.Generic;
 using battle;
+using Behave.Runtime;
+using CONFIG_battle;
+using UnityEngine;
 using Xunit;
 
 namespace Game.Tests
@@ -8,8 +11,8 @@ namespace Game.Tests
     /// The rules a unit's buffs rest on, through the battle classes now in the build: the buff
     /// manager's calculate control (each live buff of a type adds its handler; a hit runs them
     /// all in order; an expired buff's remover takes its handler out) and the lifetime count
-    /// that decides when a buff expires. (Damage/critical, skill cooldown and the win/loss
-    /// checkers live in files not in the build yet.)
+    /// that decides when a buff expires; the health-rule agent's behaviour tree; damage and its
+    /// critical roll; a skill's cooldown; and the PVP/PVE win/loss checkers.
     /// </summary>
     public class BattleTests
     {
@@ -73,6 +76,176 @@ namespace Game.Tests
 
             life.setMaxTime(5f);
             Assert.True(life.timesUP());
+        }
+            // ---- a unit as BaseUnitCreator builds it: a model child named after its model id, InitData, fight data ----
+        static Character Unit(long life, long curLife)
+        {
+            var root = new GameObject("unit");
+            var model = new GameObject("0");
+            model.transform.parent = root.transform;
+            Character unit = root.AddComponent<Character>();
+            unit.ModelId = 0;
+            unit.InitData();
+            unit.fightForceControl.Data = new FightForce { life = life, curLife = curLife };
+            return unit;
+        }
+
+        static EventTriggerAgent LowLifeAgent(Character unit)
+        {
+            // Rule 701, one monsterAI.csv row read by the table's own row constructor: life below 40%,
+            // 1 s cooldown, 100%, fire the ultimate. (The table loader reads only from asset bundles.)
+            var csv = new LumenWorks.Framework.IO.Csv.CsvReader(new System.IO.StringReader(
+                "key,Remarks,id,groupId,checkConditionType,compareType,conditionValue,percentage,priority,cd,actionTypeA,actionAId,weighteA,actionTypeB,actionBId,weighteB,groupdIdToChange,changePercentage\n" +
+                "701,low life,701,7,0,0,40,100,1,1,1,0,0,0,0,0,0,0\n"), true);
+            csv.ReadNextRecord();
+            var row = (monsterAI)System.Activator.CreateInstance(typeof(monsterAI),
+                System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance, null, new object[] { csv }, null);
+            var checker = new ConditionChecker();
+            checker.SetCheckList(new List<monsterAI> { row });
+            // The ultimate lasts 2 s.
+            unit.skillControl.GetSkillBox().AddUnique(new SkillCfgWraper(new skillEffect(null, null, 0f, 0f, 0, 2f)));
+            return new EventTriggerAgent(checker, unit);
+        }
+
+        [Fact]
+        public void HealthRuleTreeFiresTheUltimateOnceLifeIsLowAndTheRuleIsOffCooldown()
+        {
+            FrameLoop.Reset();
+            Character unit = Unit(1000, 300);
+            EventTriggerAgent agent = LowLifeAgent(unit);
+            AICfgWraper rule = agent.m_ConditionChecker.getByType(BattleEnums.eAICheckConditionType.LifePercent)[0];
+
+            // CheckLife runs, but the rule is still cooling down: ConditionPassed fails, nothing fires.
+            Assert.Equal(BehaveResult.Failure, agent.Tick());
+            Assert.False(rule.passed);
+            Assert.Equal(0f, agent.eventTime);
+
+            agent.UpdateCD(1.5f);
+            // CheckLife passes the rule, ConditionPassed picks it, UniqueSkill fires the ultimate,
+            // restarts the rule's cooldown and holds the common cooldown for the ultimate's TotalTime.
+            Assert.Equal(BehaveResult.Success, agent.Tick());
+            Assert.True(rule.passed);
+            Assert.False(rule.isInCD());
+            Assert.Equal(2f, agent.eventTime);
+        }
+
+        [Fact]
+        public void HealthRuleTreeHoldsWhileLifeIsAboveTheRulesPercent()
+        {
+            FrameLoop.Reset();
+            Character unit = Unit(1000, 900);
+            EventTriggerAgent agent = LowLifeAgent(unit);
+            agent.UpdateCD(1.5f);
+
+            Assert.Equal(BehaveResult.Failure, agent.Tick());
+            Assert.False(agent.m_ConditionChecker.getByType(BattleEnums.eAICheckConditionType.LifePercent)[0].passed);
+            Assert.Equal(0f, agent.eventTime);
+        }
+
+        // ---- damage and its critical roll ----
+        static FightForce Attacker()
+        {
+            return new FightForce { level = 10, physiqueAttack = 1000, attackHurt = 500 };
+        }
+
+        static SkillCfgWraper Skill()
+        {
+            return new SkillCfgWraper(null) { SkillRate = 1.2f, SkillDamage = 50, ExtraDamage = 30 };
+        }
+
+        [Fact]
+        public void DamageIsAttackOverDefenceScaledByHurtBonusWithinTheRandomSpread()
+        {
+            FightForce target = new FightForce { level = 10, physiqueDef = 800 };
+            BattleCalculator.CalculateRoundTableProbability(SkillEffectEnum.eBulletType.ATTACK, Attacker(), target);
+            bool critical = true;
+
+            float damage = BattleCalculator.CalculateAttack(Attacker(), BattleCommon.ePlayerType.Hero, target, BattleCommon.ePlayerType.Hero, Skill(), ref critical);
+
+            // (1.2*1000 + 50 - 800 + 30) * (1 + 500/10000) = 504, then 90%..105%.
+            Assert.False(critical);
+            Assert.InRange(damage, 504f * 0.9f - 0.01f, 504f * 1.05f + 0.01f);
+        }
+
+        [Fact]
+        public void AHighCriticalStatRollsACritThatDoublesDamageAndADodgeStatRollsAMiss()
+        {
+            FightForce attacker = Attacker();
+            attacker.critical = 10000;
+            FightForce target = new FightForce { level = 10, physiqueDef = 800 };
+            BattleCalculator.CalculateRoundTableProbability(SkillEffectEnum.eBulletType.ATTACK, attacker, target);
+            bool critical = false;
+            float damage = BattleCalculator.CalculateAttack(attacker, BattleCommon.ePlayerType.Hero, target, BattleCommon.ePlayerType.Hero, Skill(), ref critical);
+            Assert.True(critical);
+            Assert.InRange(damage, 1008f * 0.9f - 0.01f, 1008f * 1.05f + 0.01f);
+
+            target.dodge = 10000;
+            BattleCalculator.CalculateRoundTableProbability(SkillEffectEnum.eBulletType.ATTACK, attacker, target);
+            Assert.True(BattleCalculator.IsVoid);
+            Assert.False(BattleCalculator.IsCritical);
+        }
+
+        [Fact]
+        public void DefenceAboveAttackLeavesTheFloorShareOfAttack()
+        {
+            FightForce target = new FightForce { level = 10, physiqueDef = 5000 };
+            BattleCalculator.CalculateRoundTableProbability(SkillEffectEnum.eBulletType.ATTACK, Attacker(), target);
+            bool critical = false;
+            float damage = BattleCalculator.CalculateAttack(Attacker(), BattleCommon.ePlayerType.Hero, target, BattleCommon.ePlayerType.Hero, Skill(), ref critical);
+            // 30 * 1.05 is below 20% of attack, so the floor keeps 0.1 of attack: 100, then 90%..105%.
+            Assert.InRange(damage, 90f - 0.01f, 105f + 0.01f);
+        }
+
+        // ---- skill cooldown ----
+        [Fact]
+        public void ASkillIsReadyOnlyOnceItsCountPassesTheCooldown()
+        {
+            var skill = new SkillCfgWraper(new skillEffect(null, null, 0f, 0f, 0, 1f));
+            skill.ChangeCdTime(4f); // a 4 s cooldown
+            var box = new SkillBox();
+            box.AddNormal(skill);
+
+            box.UpdateCD(4f);
+            Assert.False(box.IsANormalActive()); // exactly at 4 s: not yet
+            box.UpdateCD(0.1f);
+            Assert.True(box.IsANormalActive());
+
+            skill.ResetCD();
+            skill.ChangeCdTimePercent(10000f); // twice the speed: 2 s
+            box.UpdateCD(2.1f);
+            Assert.True(box.IsANormalActive());
+        }
+
+        // ---- win/loss ----
+        [Fact]
+        public void PvpEndsInAWinOnlyWhenTheEnemySideIsAllDeadAndALossWhenOursIs()
+        {
+            FrameLoop.Reset();
+            PlayerMgr.Instance.Reset();
+            Character ours = Unit(1000, 1000);
+            Character theirs = Unit(1000, 1000);
+            PlayerMgr.Instance.addMePlayer(ours);
+            PlayerMgr.Instance.addMonster(theirs);
+            var checker = new PVPStatusChecker();
+
+            Assert.Equal(BattleEnums.eBattleStatus.None, checker.OutBattleEventCheck());
+            theirs.fightForceControl.Data.curLife = 0;
+            Assert.Equal(BattleEnums.eBattleStatus.Win, checker.OutBattleEventCheck());
+            ours.fightForceControl.Data.curLife = 0;
+            Assert.Equal(BattleEnums.eBattleStatus.Lose, checker.OutBattleEventCheck());
+            PlayerMgr.Instance.Reset();
+        }
+
+        [Fact]
+        public void PveIsLostWhenOurSideIsAllDead()
+        {
+            FrameLoop.Reset();
+            PlayerMgr.Instance.Reset();
+            Character ours = Unit(1000, 0);
+            PlayerMgr.Instance.addMePlayer(ours);
+
+            Assert.Equal(BattleEnums.eBattleStatus.Lose, new PVEStatusChecker().OutBattleEventCheck());
+            PlayerMgr.Instance.Reset();
         }
     }
 }

@@ -46,7 +46,7 @@ namespace battle
         public override BehaveResult TickCheckLifeAction(Tree sender)
         {
             // This is a float ratio of current to maximum life, for example 300/1000 = 0.3.
-            float lifePercent = m_Role.fightForceControl.Data.curLife / m_Role.fightForceControl.Data.life;
+            float lifePercent = (float)m_Role.fightForceControl.Data.curLife / m_Role.fightForceControl.Data.life;
             List<AICfgWraper> list = m_ConditionChecker.getByType(battle.BattleEnums.eAICheckConditionType.LifePercent);
             for (int i = 0; i < list.Count; i++)
             {

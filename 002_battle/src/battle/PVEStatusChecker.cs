@@ -9,7 +9,7 @@ namespace battle
 
 		public BattleEnums.eBattleStatus OutBattleEventCheck()
 		{
-			if (PlayerMgr.Instance.IsAllianceAllDie(BattleCommon.ePlayerCamp.Player))
+			if (PlayerMgr.Instance.IsAllianceAllDie(BattleCommon.ePlayerCamp.PLAYER))
 				return BattleEnums.eBattleStatus.Lose;
 
 			var bHasNext = HasNext();
