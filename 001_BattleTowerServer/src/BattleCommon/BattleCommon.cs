@@ -269,96 +269,51 @@ namespace BattleCommon
 		Enemy = 1,
 		[global::ProtoBuf.ProtoEnum(Name=@"Other", Value=2)]
 		Other = 2,
-		[global::ProtoBuf.ProtoEnum(Name=@"AI", Value=3)]
-		AI = 3,
-		[global::ProtoBuf.ProtoEnum(Name=@"Attack", Value=4)]
-		Attack = 4,
-		[global::ProtoBuf.ProtoEnum(Name=@"BEATTACKED", Value=5)]
-		BEATTACKED = 5,
-		[global::ProtoBuf.ProtoEnum(Name=@"BPC_RED", Value=6)]
-		BPC_RED = 6,
-		[global::ProtoBuf.ProtoEnum(Name=@"COMPUTER_GROUP", Value=7)]
-		COMPUTER_GROUP = 7,
-		[global::ProtoBuf.ProtoEnum(Name=@"ENEMY", Value=8)]
-		ENEMY = 8,
-		[global::ProtoBuf.ProtoEnum(Name=@"ENEMY_TEAM", Value=9)]
-		ENEMY_TEAM = 9,
-		[global::ProtoBuf.ProtoEnum(Name=@"E_Left", Value=10)]
-		E_Left = 10,
-		[global::ProtoBuf.ProtoEnum(Name=@"FIRST", Value=11)]
-		FIRST = 11,
-		[global::ProtoBuf.ProtoEnum(Name=@"INVERT", Value=12)]
-		INVERT = 12,
-		[global::ProtoBuf.ProtoEnum(Name=@"LEFT", Value=13)]
-		LEFT = 13,
-		[global::ProtoBuf.ProtoEnum(Name=@"LEFTCAMP", Value=14)]
-		LEFTCAMP = 14,
-		[global::ProtoBuf.ProtoEnum(Name=@"MONSTER", Value=15)]
-		MONSTER = 15,
-		[global::ProtoBuf.ProtoEnum(Name=@"MY", Value=16)]
-		MY = 16,
-		[global::ProtoBuf.ProtoEnum(Name=@"Monster", Value=17)]
-		Monster = 17,
-		[global::ProtoBuf.ProtoEnum(Name=@"NONE", Value=18)]
-		NONE = 18,
-		[global::ProtoBuf.ProtoEnum(Name=@"NPC", Value=19)]
-		NPC = 19,
-		[global::ProtoBuf.ProtoEnum(Name=@"OTHERS", Value=20)]
-		OTHERS = 20,
-		[global::ProtoBuf.ProtoEnum(Name=@"OUR", Value=21)]
-		OUR = 21,
-		[global::ProtoBuf.ProtoEnum(Name=@"OUT_TEAM", Value=22)]
-		OUT_TEAM = 22,
-		[global::ProtoBuf.ProtoEnum(Name=@"OWNED", Value=23)]
-		OWNED = 23,
-		[global::ProtoBuf.ProtoEnum(Name=@"Our", Value=24)]
-		Our = 24,
-		[global::ProtoBuf.ProtoEnum(Name=@"OurSide", Value=25)]
-		OurSide = 25,
-		[global::ProtoBuf.ProtoEnum(Name=@"PLAYER", Value=26)]
-		PLAYER = 26,
-		[global::ProtoBuf.ProtoEnum(Name=@"PLAYERCAMP_LEFT", Value=27)]
-		PLAYERCAMP_LEFT = 27,
-		[global::ProtoBuf.ProtoEnum(Name=@"PLAYER_01", Value=28)]
-		PLAYER_01 = 28,
-		[global::ProtoBuf.ProtoEnum(Name=@"PLAYER_02", Value=29)]
-		PLAYER_02 = 29,
-		[global::ProtoBuf.ProtoEnum(Name=@"PLAYER_CAMP_0", Value=30)]
-		PLAYER_CAMP_0 = 30,
-		[global::ProtoBuf.ProtoEnum(Name=@"PLAYER_CAMP_1", Value=31)]
-		PLAYER_CAMP_1 = 31,
-		[global::ProtoBuf.ProtoEnum(Name=@"PLAYER_GROUP", Value=32)]
-		PLAYER_GROUP = 32,
-		[global::ProtoBuf.ProtoEnum(Name=@"PLAYER_MONSTER", Value=33)]
-		PLAYER_MONSTER = 33,
-		[global::ProtoBuf.ProtoEnum(Name=@"PLAYER_ROLE", Value=34)]
-		PLAYER_ROLE = 34,
-		[global::ProtoBuf.ProtoEnum(Name=@"Player", Value=35)]
-		Player = 35,
-		[global::ProtoBuf.ProtoEnum(Name=@"RIGHT", Value=36)]
-		RIGHT = 36,
-		[global::ProtoBuf.ProtoEnum(Name=@"SECOND", Value=37)]
-		SECOND = 37,
-		[global::ProtoBuf.ProtoEnum(Name=@"SELF", Value=38)]
-		SELF = 38,
-		[global::ProtoBuf.ProtoEnum(Name=@"eCampLeft", Value=39)]
-		eCampLeft = 39,
-		[global::ProtoBuf.ProtoEnum(Name=@"eEnemy", Value=40)]
-		eEnemy = 40,
-		[global::ProtoBuf.ProtoEnum(Name=@"ePCamp_Player", Value=41)]
-		ePCamp_Player = 41,
-		[global::ProtoBuf.ProtoEnum(Name=@"ePlayerCamp_A", Value=42)]
-		ePlayerCamp_A = 42,
-		[global::ProtoBuf.ProtoEnum(Name=@"ePlayerCamp_B", Value=43)]
-		ePlayerCamp_B = 43,
-		[global::ProtoBuf.ProtoEnum(Name=@"ePlayerCamp_Friend", Value=44)]
-		ePlayerCamp_Friend = 44,
-		[global::ProtoBuf.ProtoEnum(Name=@"ePlayerCamp_Player", Value=45)]
-		ePlayerCamp_Player = 45,
-		[global::ProtoBuf.ProtoEnum(Name=@"ePlayerCamp_Player1", Value=46)]
-		ePlayerCamp_Player1 = 46,
-		[global::ProtoBuf.ProtoEnum(Name=@"eSelf", Value=47)]
-		eSelf = 47,
+		AI = Enemy,
+		Attack = Me,
+		BEATTACKED = Enemy,
+		BPC_RED = Enemy,
+		COMPUTER_GROUP = Enemy,
+		ENEMY = Enemy,
+		ENEMY_TEAM = Enemy,
+		E_Left = Me,
+		FIRST = Me,
+		INVERT = Enemy,
+		LEFT = Me,
+		LEFTCAMP = Me,
+		MONSTER = Enemy,
+		MY = Me,
+		Monster = Enemy,
+		NONE = Other,
+		NPC = Enemy,
+		OTHERS = Other,
+		OUR = Me,
+		OUT_TEAM = Me,
+		OWNED = Me,
+		Our = Me,
+		OurSide = Me,
+		PLAYER = Me,
+		PLAYERCAMP_LEFT = Me,
+		PLAYER_01 = Me,
+		PLAYER_02 = Enemy,
+		PLAYER_CAMP_0 = Me,
+		PLAYER_CAMP_1 = Enemy,
+		PLAYER_GROUP = Me,
+		PLAYER_MONSTER = Enemy,
+		PLAYER_ROLE = Me,
+		Player = Me,
+		RIGHT = Enemy,
+		SECOND = Enemy,
+		SELF = Me,
+		eCampLeft = Me,
+		eEnemy = Enemy,
+		ePCamp_Player = Me,
+		ePlayerCamp_A = Me,
+		ePlayerCamp_B = Enemy,
+		ePlayerCamp_Friend = Me,
+		ePlayerCamp_Player = Me,
+		ePlayerCamp_Player1 = Me,
+		eSelf = Me,
 	}
 
 	/// <summary>

@@ -9,7 +9,7 @@ namespace battle
 
 		public BattleEnums.eBattleStatus OutBattleEventCheck()
 		{
-			if (PlayerMgr.Instance.IsAllianceAllDie(BattleCommon.ePlayerCamp.PLAYER))
+			if (PlayerMgr.Instance.IsAllianceAllDie(BattleCommon.ePlayerCamp.Player))
 				return BattleEnums.eBattleStatus.Lose;
 
 			var bHasNext = HasNext();

@@ -8,9 +8,9 @@ namespace battle
 
 		public BattleEnums.eBattleStatus OutBattleEventCheck()
 		{
-			if (PlayerMgr.Instance.IsAllianceAllDie(BattleCommon.ePlayerCamp.PLAYER))
+			if (PlayerMgr.Instance.IsAllianceAllDie(BattleCommon.ePlayerCamp.Player))
 				return BattleEnums.eBattleStatus.Lose;
-			else if (PlayerMgr.Instance.IsAllianceAllDie(BattleCommon.ePlayerCamp.BEATTACKED))
+			else if (PlayerMgr.Instance.IsAllianceAllDie(BattleCommon.ePlayerCamp.Monster))
 				return BattleEnums.eBattleStatus.Win;
 			// None keeps the battle going while both sides have living units.
 			return BattleEnums.eBattleStatus.None;
