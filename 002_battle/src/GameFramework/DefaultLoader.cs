@@ -31,6 +31,7 @@ namespace GameFramework
             {
                 // A null or empty path is logged as "null".
                 Debug.LogError("Load File Failed assetPath : " + (!string.IsNullOrEmpty(path)? path : "null"));
+                obj = Resources.Load(LocateResourcePath(path), type);
             }
             return obj;
         }

@@ -15,6 +15,8 @@ namespace UnityEngine
         internal bool m_DontDestroy;
         /// <summary>A blank stand-in for art or a prefab that the project does not hold: a child looked up under it is made blank on demand.</summary>
         internal bool IsPlaceholder;
+        /// <summary>A blank child made by a path lookup under a placeholder: a component looked up on it is made blank of the asked type.</summary>
+        internal bool IsBlankChild;
         /// <summary>A loaded asset (a prefab from Resources or a bundle): out of the scene, its behaviours not run; Instantiate copies it into the scene.</summary>
         internal bool IsAsset;
 
@@ -93,7 +95,7 @@ namespace UnityEngine
         public Component GetComponent(Type type)
         {
             foreach (Component c in ComponentList) if (!c.m_Destroyed && type.IsInstanceOfType(c)) return c;
-            return null;
+            return IsBlankChild && !type.IsAbstract && typeof(Component).IsAssignableFrom(type) ? AddComponent(type) : null;
         }
         public Component GetComponent(string type)
         {
@@ -262,7 +264,7 @@ namespace UnityEngine
         GameObject CloneHierarchy(Transform parent, Dictionary<Object, Object> map)
         {
             GameObject copy = new GameObject(parent == null ? name + "(Clone)" : name);
-            copy.layer = layer; copy.tag = tag; copy.IsPlaceholder = IsPlaceholder;
+            copy.layer = layer; copy.tag = tag; copy.IsPlaceholder = IsPlaceholder; copy.IsBlankChild = IsBlankChild;
             copy.m_ActiveSelf = m_ActiveSelf;
             copy.m_Transform.CopyLocal(m_Transform);
             if (parent != null) copy.m_Transform.SetParent(parent, false);

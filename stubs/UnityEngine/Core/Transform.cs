@@ -151,6 +151,7 @@ namespace UnityEngine
                 if (found == null && t.gameObject.IsPlaceholder)
                 {
                     GameObject blank = GameObject.CreatePlaceholder(part);
+                    blank.IsBlankChild = true;
                     blank.transform.SetParent(t, false);
                     if (t.gameObject.InAsset) GameObject.MarkAsset(blank);
                     found = blank.transform;
