@@ -25,14 +25,16 @@ public class PhoneInfoFactory
 	}
 	
 	/// <summary>
-	/// Always returns the Android implementation. Which implementation this returns decides whether
-	/// the JNI calls run.
+	/// Chooses by platform: the Android implementation on Android, the iOS one on iPhone, else the
+	/// non-device one. Which implementation this returns decides whether the JNI calls run.
 	/// </summary>
 	public PhoneInfoInterface GetPhoneInfoInstance()
 	{
 		PhoneInfoInterface instance;
 		
-		instance = PhoneInfoAndroid.Instance;
+		if (Application.platform == RuntimePlatform.Android) instance = PhoneInfoAndroid.Instance;
+		else if (Application.platform == RuntimePlatform.IPhonePlayer) instance = PhoneInfo.Instance;
+		else instance = PhoneInfoDefault.Instance;
 		
 		return instance;
 	}

@@ -53,22 +53,42 @@ namespace Player
             return frames;
         }
 
+        /// <summary>
+        /// Starts the server stand-in (stubs/GameServer: socket and HTTP) in this process on free loopback ports
+        /// and points the GAME_* settings at them; the caller disposes both servers.
+        /// </summary>
+        public static IDisposable[] StartServer()
+        {
+            GameServer.SocketServer socket = new GameServer.SocketServer(0);
+            GameServer.HttpServer http = new GameServer.HttpServer(0, "127.0.0.1:" + socket.Port);
+            Environment.SetEnvironmentVariable("GAME_SOCKET_ADDRESS", "127.0.0.1");
+            Environment.SetEnvironmentVariable("GAME_SOCKET_PORT", socket.Port.ToString());
+            Environment.SetEnvironmentVariable("GAME_HTTP_HOST", "127.0.0.1");
+            Environment.SetEnvironmentVariable("GAME_HTTP_PORT", http.Port.ToString());
+            Console.WriteLine("Player: server stand-in GAME_SOCKET_PORT=" + socket.Port + " GAME_HTTP_PORT=" + http.Port);
+            return new IDisposable[] { http, socket };
+        }
+
         public static int Main(string[] args)
         {
             string className = "Main";
             int frames = 0;
             bool realTime = true;
+            bool server = false;
             for (int i = 0; i < args.Length; i++)
             {
                 if (args[i] == "--frames" && i + 1 < args.Length) frames = int.Parse(args[++i]);
                 else if (args[i] == "--fast") realTime = false;
+                else if (args[i] == "--server") server = true;
                 else className = args[i];
             }
+            IDisposable[] servers = server ? StartServer() : new IDisposable[0];
             Console.WriteLine("Player: starting " + className);
             BuildScene(className);
             Console.WriteLine("Player: " + className + " added to the scene (its Awake and OnEnable have run); Start runs before the first frame's Update");
             int ran = Run(frames, realTime);
             Console.WriteLine("Player: ran " + ran + " frames, " + Debug.ErrorCount + " errors logged");
+            foreach (IDisposable s in servers) s.Dispose();
             return 0;
         }
     }
