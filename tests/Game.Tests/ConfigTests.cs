@@ -29,7 +29,8 @@ namespace Game.Tests
             Assert.Equal("days later", days.Text);
             Assert.Equal("3" + days.Text, TimeUtil.GetFutureTimeDesc(TimeSpan.FromDays(3)));
             Assert.Equal(CodeChineseHelper.instance.GetCfg("175").Text, TimeUtil.GetFutureTimeDesc(TimeSpan.Zero));
-            Assert.Equal(6, CodeChineseHelper.instance.GetAllCfg().Count);
+            int rows = PackagedTable("assets/config/codechinese/codechinese.csv").Split('\n', StringSplitOptions.RemoveEmptyEntries).Length - 1;
+            Assert.Equal(rows, CodeChineseHelper.instance.GetAllCfg().Count);
             Assert.True(CodeChineseHelper.instance.ContainsKey("1"));
         }
 
