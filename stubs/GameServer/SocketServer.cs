@@ -112,6 +112,9 @@ namespace GameServer
             catch (ObjectDisposedException)
             {
             }
+            catch (InvalidOperationException)
+            {
+            }
         }
 
         void ReadLoop(TcpClient client)

@@ -32,13 +32,19 @@ namespace Game.Tests
         // The README's start with the server stand-in: the resource check shows the update view, the
         // version request goes over HTTP to the stand-in, extraction and the CSV check end, and
         // GameController.FirstLogin closes the update view and shows the login background and the
-        // login view.
+        // login view. Then, as a user goes on: the account and password typed into the login view's inputs
+        // and its confirm button's click send LOGIN_PLATFORM to the login server the version step named
+        // (the stand-in); the reply's account and last zone (the stand-in itself) are kept and the login
+        // view closes. The view hides the inputs and the confirm button (SDK login only), so
+        // UICamera.Click cannot reach the button: the test runs the click it is bound to. (One test: a
+        // second start to the login screen in the same process does not get past the update view.)
         [Fact]
-        public void MainWithTheServerStandInReachesTheLoginScreen()
+        public void MainWithTheServerStandInReachesTheLoginScreenAndLogsIn()
         {
             string[] keys = { "GAME_SOCKET_ADDRESS", "GAME_SOCKET_PORT", "GAME_HTTP_HOST", "GAME_HTTP_PORT" };
             string[] saved = Array.ConvertAll(keys, Environment.GetEnvironmentVariable);
             IDisposable[] servers = Player.ScenePlayer.StartServer();
+            GameServer.SocketServer socket = (GameServer.SocketServer)servers[1];
             try
             {
                 FrameLoop.Reset();
@@ -53,12 +59,50 @@ namespace Game.Tests
                 Assert.True(UIManager.Instance.IsOnShowing(ViewID.UILoginAndRegist));
                 Assert.True(UIManager.Instance.IsOnShowing(ViewID.UILoginBackGound));
                 Assert.False(UIManager.Instance.IsOnShowing(ViewID.UIUpdate));
+
+                AccountLogin.ZoneInfo zone = new AccountLogin.ZoneInfo();
+                zone.zoneId = 7;
+                zone.zoneName = "zone7";
+                zone.serverIp = "127.0.0.1";
+                zone.port = socket.Port.ToString();
+                zone.isOpen = 1;
+                AccountLogin.AccountLoginResponse platform = new AccountLogin.AccountLoginResponse();
+                platform.loginType = AccountLogin.eAccountLoginType.LOGIN_BY_USER;
+                platform.resultType = AccountLogin.eLoginResultType.LOGIN_RESULT_SUCCESS;
+                platform.account = new SDKVerify.AccountInfo();
+                platform.account.accountId = "player1";
+                platform.account.password = "secret";
+                platform.lastZone = zone;
+                platform.zoneList.Add(zone);
+                socket.SetReply(MsgDef.Command.LOGIN_PLATFORM, platform);
+
+                UILoginAndRegistView login = UIManager.Instance.GetView(ViewID.UILoginAndRegist) as UILoginAndRegistView;
+                login.m_name.GetComponent<UIInput>().value = "player1";
+                login.m_passwd.GetComponent<UIInput>().Insert("secret");
+                UIEventListener.Get(login.m_confirmBtn).onClick(login.m_confirmBtn);
+                StepUntil(() => ZoneListMgr.instance.LastZone != null && !UIManager.Instance.IsOnShowing(ViewID.UILoginAndRegist));
+
+                Assert.Equal("player1", GameController.Instance().AccountData.accountId);
+                Assert.Equal(7, ZoneListMgr.instance.LastZone.zoneId);
+                Assert.Equal("127.0.0.1", ZoneListMgr.instance.LastZone.serverIp);
+                Assert.Equal("LOGIN_PLATFORM", socket.Requests.Take().header.command.ToString());
             }
             finally
             {
                 foreach (IDisposable server in servers) server.Dispose();
                 for (int i = 0; i < keys.Length; i++) Environment.SetEnvironmentVariable(keys[i], saved[i]);
             }
+        }
+
+        static void StepUntil(Func<bool> done)
+        {
+            Stopwatch clock = Stopwatch.StartNew();
+            while (!done() && clock.Elapsed.TotalSeconds < 30)
+            {
+                FrameLoop.Step();
+                System.Threading.Thread.Sleep(1);
+            }
+            Assert.True(done());
         }
     }
 }
