@@ -80,12 +80,21 @@ namespace Game.Tests
                 login.m_name.GetComponent<UIInput>().value = "player1";
                 login.m_passwd.GetComponent<UIInput>().Insert("secret");
                 UIEventListener.Get(login.m_confirmBtn).onClick(login.m_confirmBtn);
-                StepUntil(() => ZoneListMgr.instance.LastZone != null && !UIManager.Instance.IsOnShowing(ViewID.UILoginAndRegist));
-
+                StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UILoadGame));
                 Assert.Equal("player1", GameController.Instance().AccountData.accountId);
                 Assert.Equal(7, ZoneListMgr.instance.LastZone.zoneId);
-                Assert.Equal("127.0.0.1", ZoneListMgr.instance.LastZone.serverIp);
-                Assert.Equal("LOGIN_PLATFORM", socket.Requests.Take().header.command.ToString());
+                Assert.False(UIManager.Instance.IsOnShowing(ViewID.UILoginAndRegist));
+
+                // The load-game view's button connects to the last zone and sends the game login.
+                SetLoginGameCaught(socket);
+                UILoadGameView loadGame = UIManager.Instance.GetView(ViewID.UILoadGame) as UILoadGameView;
+                Assert.True(UICamera.Click(loadGame.transform.FindChild("LoadGameBtn").gameObject));
+                StepUntil(() => s_GameLogin != null);
+
+                Assert.Equal("player1", s_GameLogin.accountId);
+                Assert.Equal("secret", s_GameLogin.password);
+                Assert.Equal(7, s_GameLogin.zoneId);
+                Assert.Equal(GameLogin.eGameLoginType.GAME_SERVER, s_GameLogin.loginType);
             }
             finally
             {
@@ -94,7 +103,30 @@ namespace Game.Tests
             }
         }
 
-        static void StepUntil(Func<bool> done)
+        static volatile GameLogin.GameLoginRequest s_GameLogin;
+
+        // Keeps the game login request the stand-in receives; it answers with an error status, so the
+        // client stops there.
+        static void SetLoginGameCaught(GameServer.SocketServer socket)
+        {
+            s_GameLogin = null;
+            socket.SetError(MsgDef.Command.LOGIN_GAME, 500, "stop");
+            System.Threading.Thread watch = new System.Threading.Thread(() =>
+            {
+                foreach (request.Request req in socket.Requests.GetConsumingEnumerable())
+                {
+                    if (req.header.command == MsgDef.Command.LOGIN_GAME)
+                    {
+                        s_GameLogin = ProtoBuf.Serializer.Deserialize<GameLogin.GameLoginRequest>(new System.IO.MemoryStream(req.body.serialized_content));
+                        return;
+                    }
+                }
+            });
+            watch.IsBackground = true;
+            watch.Start();
+        }
+
+        static void StepUntil(Func<bool> done, bool check = true)
         {
             Stopwatch clock = Stopwatch.StartNew();
             while (!done() && clock.Elapsed.TotalSeconds < 30)
@@ -102,7 +134,7 @@ namespace Game.Tests
                 FrameLoop.Step();
                 System.Threading.Thread.Sleep(1);
             }
-            Assert.True(done());
+            if (check) Assert.True(done());
         }
     }
 }
