@@ -85,16 +85,26 @@ namespace Game.Tests
                 Assert.Equal(7, ZoneListMgr.instance.LastZone.zoneId);
                 Assert.False(UIManager.Instance.IsOnShowing(ViewID.UILoginAndRegist));
 
-                // The load-game view's button connects to the last zone and sends the game login.
-                SetLoginGameCaught(socket);
+                // The load-game view's button connects to the last zone and sends the game login; its
+                // reply (no plot progress) enters the main city: the version checked against the client's
+                // table, the server time offset kept, the load-game view closed and the prologue scene's
+                // loading view shown.
+                GameLogin.GameLoginResponse game = new GameLogin.GameLoginResponse();
+                game.resultType = GameLogin.eLoginResultType.LOGIN_RESULT_SUCCESS;
+                game.serverTime = 1700000000000L;
+                game.version = "1.0.0";
+                SetLoginGameCaught(socket, game);
                 UILoadGameView loadGame = UIManager.Instance.GetView(ViewID.UILoadGame) as UILoadGameView;
                 Assert.True(UICamera.Click(loadGame.transform.FindChild("LoadGameBtn").gameObject));
-                StepUntil(() => s_GameLogin != null);
+                StepUntil(() => s_GameLogin != null && UIManager.Instance.IsOnShowing(ViewID.UI_loading));
 
                 Assert.Equal("player1", s_GameLogin.accountId);
                 Assert.Equal("secret", s_GameLogin.password);
                 Assert.Equal(7, s_GameLogin.zoneId);
                 Assert.Equal(GameLogin.eGameLoginType.GAME_SERVER, s_GameLogin.loginType);
+                Assert.False(UIManager.Instance.IsOnShowing(ViewID.UILoadGame));
+                long span = game.serverTime - (long)(DateTime.UtcNow - new DateTime(1970, 1, 1)).TotalMilliseconds;
+                Assert.InRange(TimeUtil.m_lSpan, span - 60000, span + 60000);
             }
             finally
             {
@@ -105,12 +115,11 @@ namespace Game.Tests
 
         static volatile GameLogin.GameLoginRequest s_GameLogin;
 
-        // Keeps the game login request the stand-in receives; it answers with an error status, so the
-        // client stops there.
-        static void SetLoginGameCaught(GameServer.SocketServer socket)
+        // Keeps the game login request the stand-in receives, and answers it with the reply.
+        static void SetLoginGameCaught(GameServer.SocketServer socket, GameLogin.GameLoginResponse reply)
         {
             s_GameLogin = null;
-            socket.SetError(MsgDef.Command.LOGIN_GAME, 500, "stop");
+            socket.SetReply(MsgDef.Command.LOGIN_GAME, reply);
             System.Threading.Thread watch = new System.Threading.Thread(() =>
             {
                 foreach (request.Request req in socket.Requests.GetConsumingEnumerable())
@@ -129,7 +138,7 @@ namespace Game.Tests
         static void StepUntil(Func<bool> done, bool check = true)
         {
             Stopwatch clock = Stopwatch.StartNew();
-            while (!done() && clock.Elapsed.TotalSeconds < 30)
+            while (!done() && clock.Elapsed.TotalSeconds < (check ? 30 : 5))
             {
                 FrameLoop.Step();
                 System.Threading.Thread.Sleep(1);
