@@ -87,8 +87,8 @@ namespace Game.Tests
 
                 // The load-game view's button connects to the last zone and sends the game login; its
                 // reply (no plot progress) enters the main city: the version checked against the client's
-                // table, the server time offset kept, the load-game view closed and the prologue scene's
-                // loading view shown.
+                // table, the server time offset kept, the load-game view closed and the prologue scene
+                // ("xuzhang") loaded behind the scene loading view, which then closes.
                 GameLogin.GameLoginResponse game = new GameLogin.GameLoginResponse();
                 game.resultType = GameLogin.eLoginResultType.LOGIN_RESULT_SUCCESS;
                 game.serverTime = 1700000000000L;
@@ -96,13 +96,14 @@ namespace Game.Tests
                 SetLoginGameCaught(socket, game);
                 UILoadGameView loadGame = UIManager.Instance.GetView(ViewID.UILoadGame) as UILoadGameView;
                 Assert.True(UICamera.Click(loadGame.transform.FindChild("LoadGameBtn").gameObject));
-                StepUntil(() => s_GameLogin != null && UIManager.Instance.IsOnShowing(ViewID.UI_loading));
+                StepUntil(() => s_GameLogin != null && UnityEngine.SceneManagement.SceneManager.GetActiveScene().name == "xuzhang");
 
                 Assert.Equal("player1", s_GameLogin.accountId);
                 Assert.Equal("secret", s_GameLogin.password);
                 Assert.Equal(7, s_GameLogin.zoneId);
                 Assert.Equal(GameLogin.eGameLoginType.GAME_SERVER, s_GameLogin.loginType);
                 Assert.False(UIManager.Instance.IsOnShowing(ViewID.UILoadGame));
+                StepUntil(() => !UIManager.Instance.IsOnShowing(ViewID.UI_loading));
                 long span = game.serverTime - (long)(DateTime.UtcNow - new DateTime(1970, 1, 1)).TotalMilliseconds;
                 Assert.InRange(TimeUtil.m_lSpan, span - 60000, span + 60000);
             }
