@@ -26,11 +26,6 @@ namespace UnityEngine
         public static string bundleIdentifier { get { return identifier; } }
         public static SystemLanguage systemLanguage { get; set; } = SystemLanguage.ChineseSimplified;
         public static NetworkReachability internetReachability { get; set; } = NetworkReachability.ReachableViaLocalAreaNetwork;
-        public static event Action<string, string, LogType> logMessageReceived;
-        public static event Action<string, string, LogType> logMessageReceivedThreaded;
-        public delegate void LogCallback(string condition, string stackTrace, LogType type);
-        public static void RegisterLogCallback(LogCallback handler) { }
-        public static void RegisterLogCallbackThreaded(LogCallback handler) { }
 
         static RuntimePlatform ReadPlatform()
         {
@@ -79,11 +74,5 @@ namespace UnityEngine
         public static void OpenURL(string url) { Debug.Log("OpenURL " + url); }
         public static void ExternalCall(string functionName, params object[] args) { }
         public static void CaptureScreenshot(string filename) { }
-
-        internal static void RaiseLog(string condition, string stackTrace, LogType type)
-        {
-            if (logMessageReceived != null) logMessageReceived(condition, stackTrace, type);
-            if (logMessageReceivedThreaded != null) logMessageReceivedThreaded(condition, stackTrace, type);
-        }
     }
 }

@@ -8,8 +8,6 @@ namespace UnityEngine
     {
         /// <summary>Errors and exceptions logged since the start.</summary>
         public static int ErrorCount;
-        /// <summary>Each line logged, for a run or test that listens.</summary>
-        public static event Action<LogType, string> Logged;
         public static bool isDebugBuild { get { return true; } }
 
         static void Write(LogType type, object message)
@@ -17,7 +15,6 @@ namespace UnityEngine
             string text = message == null ? "Null" : message.ToString();
             if (type == LogType.Error || type == LogType.Exception || type == LogType.Assert) ErrorCount++;
             Console.WriteLine("[" + type + "] " + text);
-            if (Logged != null) Logged(type, text);
         }
 
         public static void Log(object message) { Write(LogType.Log, message); }
