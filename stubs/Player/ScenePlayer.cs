@@ -1,13 +1,40 @@
 // Does the Unity engine's part for this project (the engine is not on this machine): builds the scene root
 // that a class name names, adds that class, and runs the frame loop.
 using System;
+using System.Collections.Generic;
 using System.Threading;
 using UnityEngine;
+using UnityEngine.SceneManagement;
 
 namespace Player
 {
     public static class ScenePlayer
     {
+        /// <summary>
+        /// The root classes that the game's scenes hold in the engine (the scenes themselves are not written): a
+        /// scene of this name, once loaded, gets a root object of its name with these classes added in order.
+        /// </summary>
+        public static readonly Dictionary<string, string[]> SceneRoots = new Dictionary<string, string[]>
+        {
+            { "MainCitynew", new[] { "MainScene", "MainCity" } },
+            { "xuzhang", new[] { "PrologueSceneMgr" } },
+        };
+
+        static bool s_Hooked;
+
+        static void OnSceneLoaded(Scene scene, LoadSceneMode mode)
+        {
+            string[] classes;
+            if (!SceneRoots.TryGetValue(scene.name, out classes)) return;
+            GameObject root = new GameObject(scene.name);
+            foreach (string name in classes)
+            {
+                Type type = FindType(name);
+                if (type == null) throw new ArgumentException("No class " + name + " in the game.");
+                root.AddComponent(type);
+            }
+        }
+
         /// <summary>
         /// Builds the first scene for the class: an object of that name with one child, as the scene holds it
         /// (the child carries the UIPanel and Rigidbody that Main.CleanComponent removes), then adds the class.
@@ -16,6 +43,7 @@ namespace Player
         {
             Type type = FindType(className);
             if (type == null) throw new ArgumentException("No class " + className + " in the game.");
+            if (!s_Hooked) { s_Hooked = true; SceneManager.sceneLoaded += OnSceneLoaded; }
             GameObject root = new GameObject(className);
             GameObject child = new GameObject("UI Root");
             child.transform.SetParent(root.transform, false);
