@@ -1,4 +1,7 @@
 using System;
+using System.Linq;
+using GameFramework;
+using NSGameData;
 using Xunit;
 
 namespace Game.Tests
@@ -101,7 +104,8 @@ namespace Game.Tests
             Assert.False(holder.SynData(GearSync(DataSyn.eSynOpType.UPDATE_SINGLE)));
             Assert.Equal(1, holder.GetEquipNumByUUID("h1"));
         }
-            // The purse the main role holds is what the server's sync messages last set; a cost is
+
+        // The purse the main role holds is what the server's sync messages last set; a cost is
         // refused when the purse falls short, and a currency the rule does not know is refused.
         [Fact]
         public void CostIsRefusedWhenThePurseFallsShort()
@@ -131,6 +135,61 @@ namespace Game.Tests
             Assert.Single(reward.itemList);
             Assert.Equal(50001, reward.itemList[0].itemId);
             Assert.Equal(3, reward.itemList[0].count);
+        }
+
+        // ---- Jobs from the main city (server stand-in, DataSyn pushes, the game's screens) ----
+
+        /// <summary>
+        /// The role's own game data, its base info and one hero's, as the game server syncs them
+        /// (RoleGameData, RoleBaseData), and runs until the hero is in the game's hero list.
+        /// </summary>
+        static void SyncHeroes(GameSession s)
+        {
+            s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.RoleGameData, DataSyn.eSynOpType.SynOp_Update,
+                "{\"userId\":\"r-player1\",\"power\":30}"));
+            s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.RoleBaseData, DataSyn.eSynOpType.UPDATE,
+                "{\"id\":\"r-player1\",\"modeId\":1,\"level\":10,\"starLevel\":1,\"qualityId\":\"1\"}"));
+            s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.RoleBaseData, DataSyn.eSynOpType.UPDATE,
+                "{\"id\":\"h1\",\"modeId\":1001,\"level\":5,\"starLevel\":1,\"qualityId\":\"1\"}"));
+            s.StepUntil(() => GameData.Instance.GetHeroByUUId("h1") != null && GameData.MainRole.TemplateId == "1_1");
+        }
+
+        static void SyncItem(GameSession s, string id, int modelId, int count)
+        {
+            s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.ItemBagData, DataSyn.eSynOpType.UPDATE,
+                string.Format("{{\"id\":\"{0}\",\"modelId\":{1},\"count\":{2}}}", id, modelId, count)));
+            s.StepUntil(() => GameData.Instance.GetItemCountByModelId(modelId) == count);
+        }
+
+        // Job 1, heroes: the role button's list (RoleListLogic.Show) lists the main role first, then
+        // the synced hero by its table name; a hero whose soul stones reach the summon number is
+        // summoned with a HeroCmd request of its model id.
+        [Fact]
+        public void HeroListShowsTheSyncedHeroesAndSummonsOneFromItsSoulStones()
+        {
+            using (GameSession s = GameSession.InMainCity())
+            {
+                SyncHeroes(s);
+                SyncItem(s, "i1", 704002, 10);
+
+                RoleListLogic.Show();
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.RoleList) && RoleListLogic.curRoleList.Count == 2);
+                Assert.Equal(new[] { "r-player1", "h1" }, RoleListLogic.curRoleList.Select(r => r.UUID));
+                Assert.Equal("Swordsman", RoleListLogic.curRoleList[1].Name);
+
+                HeroService.MsgHeroResponse reply = new HeroService.MsgHeroResponse();
+                reply.eHeroResultType = HeroService.eHeroResultType.eSucceed;
+                reply.eventType = HeroService.eHeroType.eSummonHero;
+                reply.moderId = "1002";
+                s.Reply(MsgDef.Command.HeroCmd, reply);
+                // The summon row's click (RoleListLogic.RoleOnClick, Summon) sends what HeroSummon sends.
+                RoleListLogic.HeroSummon("1002");
+                s.StepUntil(() => s.Count(MsgDef.Command.HeroCmd) == 1);
+
+                HeroService.MsgHeroRequest sent = s.Request<HeroService.MsgHeroRequest>(MsgDef.Command.HeroCmd);
+                Assert.Equal(HeroService.eHeroType.eSummonHero, sent.heroType);
+                Assert.Equal("1002", sent.heroModelId);
+            }
         }
     }
 }

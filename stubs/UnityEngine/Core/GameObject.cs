@@ -95,7 +95,7 @@ namespace UnityEngine
         public Component GetComponent(Type type)
         {
             foreach (Component c in ComponentList) if (!c.m_Destroyed && type.IsInstanceOfType(c)) return c;
-            return IsBlankChild && !type.IsAbstract && typeof(Component).IsAssignableFrom(type) ? AddComponent(type) : null;
+            return (IsBlankChild || IsPlaceholder && typeof(Collider).IsAssignableFrom(type)) && !type.IsAbstract && typeof(Component).IsAssignableFrom(type) ? AddComponent(type) : null;
         }
         public Component GetComponent(string type)
         {
