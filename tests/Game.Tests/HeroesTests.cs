@@ -191,5 +191,42 @@ namespace Game.Tests
                 Assert.Equal("1002", sent.heroModelId);
             }
         }
+
+        static string TipText()
+        {
+            return UIManager.Instance.GetView(ViewID.MsgTips).transform.Find("LblContent").GetComponent<UILabel>().text;
+        }
+
+        // Job 3, items and bag: the main view's bag button (MainViewNewCommand "OnClickBtnBackPack",
+        // open from level 1) shows the bag over the synced items, each kind from its table's id
+        // range; selling sends an ItemBagCmd sell request of the slot and count, and its reply
+        // shows the sold tip.
+        [Fact]
+        public void BagOpensFromTheMainViewKeepsItemsByKindAndSellsOne()
+        {
+            using (GameSession s = GameSession.InMainCity())
+            {
+                SyncHeroes(s);
+                SyncItem(s, "i1", 801001, 5);
+                SyncItem(s, "i2", 704002, 3);
+
+                AppFacade.Instance.SendMessageCommand("MainViewNewCommand", "OnClickBtnBackPack");
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UIItemBag));
+                Assert.Equal(new[] { 801001 }, GameData.Instance.GetItemDataByType(ItemBag.EItemTypeDef.ITEM_TYPE_CONSUMABLE).Select(i => i.modelId));
+                Assert.Equal(new[] { 704002 }, GameData.Instance.GetItemDataByType(ItemBag.EItemTypeDef.ITEM_TYPE_SOUL_STONE).Select(i => i.modelId));
+
+                ItemBag.MsgItemBagResponse sold = new ItemBag.MsgItemBagResponse();
+                sold.eventType = ItemBag.EItemBagEventType.eSellItem;
+                s.Reply(MsgDef.Command.ItemBagCmd, sold);
+                NetMsg_ItemBag.SellItemRequest(801001, 2, "i1");
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.MsgTips));
+
+                Assert.Equal("Sold", TipText());
+                ItemBag.MsgItemBagRequest sent = s.Request<ItemBag.MsgItemBagRequest>(MsgDef.Command.ItemBagCmd);
+                Assert.Equal(ItemBag.EItemBagEventType.eSellItem, sent.requestType);
+                Assert.Equal("i1", sent.itemUpdateData.Single().dbId);
+                Assert.Equal(2, sent.itemUpdateData.Single().count);
+            }
+        }
     }
 }
