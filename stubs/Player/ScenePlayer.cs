@@ -12,7 +12,9 @@ namespace Player
     {
         /// <summary>
         /// The root classes that the game's scenes hold in the engine (the scenes themselves are not written): a
-        /// scene of this name, once loaded, gets a root object of its name with these classes added in order.
+        /// scene of this name, once loaded, gets a root object of its name with these classes added in order. The
+        /// scene's contents are missing art: the root is a blank placeholder, whose children are made blank as
+        /// they are looked up.
         /// </summary>
         public static readonly Dictionary<string, string[]> SceneRoots = new Dictionary<string, string[]>
         {
@@ -26,7 +28,7 @@ namespace Player
         {
             string[] classes;
             if (!SceneRoots.TryGetValue(scene.name, out classes)) return;
-            GameObject root = new GameObject(scene.name);
+            GameObject root = GameObject.CreatePlaceholder(scene.name);
             foreach (string name in classes)
             {
                 Type type = FindType(name);
@@ -37,7 +39,8 @@ namespace Player
 
         /// <summary>
         /// Builds the first scene for the class: an object of that name with one child, as the scene holds it
-        /// (the child carries the UIPanel and Rigidbody that Main.CleanComponent removes), then adds the class.
+        /// (the child, NGUI's "UI Root", carries the UIPanel and Rigidbody that Main.CleanComponent removes, and its
+        /// camera with a UICamera), then adds the class.
         /// </summary>
         public static GameObject BuildScene(string className)
         {
@@ -51,6 +54,14 @@ namespace Player
             {
                 Type t = FindType(part);
                 if (t != null) child.AddComponent(t);
+            }
+            // The NGUI root's camera, with the UICamera that takes its input.
+            GameObject camera = new GameObject("Camera");
+            camera.transform.SetParent(child.transform, false);
+            foreach (string part in new[] { "UnityEngine.Camera", "UICamera" })
+            {
+                Type t = FindType(part);
+                if (t != null) camera.AddComponent(t);
             }
             root.AddComponent(type);
             return root;

@@ -143,6 +143,18 @@ namespace Game.Tests
             session.Socket.SetReply(MsgDef.Command.LOGIN_GAME, req =>
             {
                 session.Socket.Push(MsgDef.Command.SyncData, RoleData("r-" + account, roleName, level, 7));
+                session.Socket.Push(MsgDef.Command.SyncData, Syn(DataSyn.eSynType.RoleGameData, DataSyn.eSynOpType.SynOp_Update,
+                    "{\"userId\":\"r-" + account + "\"}"));
+                session.Socket.Push(MsgDef.Command.SyncData, Syn(DataSyn.eSynType.Herosdata, DataSyn.eSynOpType.SynOp_Update,
+                    "{\"userId\":\"r-" + account + "\",\"heroIds\":[\"r-" + account + "\"]}"));
+                session.Socket.Push(MsgDef.Command.SyncData, Syn(DataSyn.eSynType.RoleBaseData, DataSyn.eSynOpType.UPDATE,
+                    "{\"id\":\"r-" + account + "\",\"modeId\":1001,\"starLevel\":1,\"level\":" + level + "}"));
+                session.Socket.Push(MsgDef.Command.SyncData, Syn(DataSyn.eSynType.MagicData, DataSyn.eSynOpType.E_SYN_UPDATE,
+                    "{\"id\":\"m-" + account + "\",\"modelId\":602001}"));
+                DailyGif.DailyGifResponse gift = new DailyGif.DailyGifResponse();
+                gift.type = DailyGif.EType.eGT_INQUIRY;
+                session.Socket.Push(MsgDef.Command.gift, gift);
+                session.Socket.Push(MsgDef.Command.SyncData, Syn(DataSyn.eSynType.SYN_GROUP_COMPETITION_BASE_INFO, DataSyn.eSynOpType.UPDATE_SINGLE, "{}"));
                 return game;
             });
             session.ClickLoadGame();

@@ -2,7 +2,8 @@ namespace MsgDef
 {
   /// <summary>
   /// The command id that heads every request and reply (RequestHeader.command, ResponseHeader.command).
-  /// Each id is unique; the sender and the listener of one exchange use the same member.
+  /// Each id is unique; the sender and the listener of one exchange use the same member. The ids that the game's
+  /// code names by number stand as it names them: 118 gamble, 132 player offline, 149 task, 165 red point sync.
   /// </summary>
   [global::ProtoBuf.ProtoContract(Name=@"Command")]
   public enum Command
@@ -197,8 +198,8 @@ namespace MsgDef
     Method_OtherRoleInfo = 93,
     [global::ProtoBuf.ProtoEnum(Name=@"MysteryShopBuy", Value=94)]
     MysteryShopBuy = 94,
-    [global::ProtoBuf.ProtoEnum(Name=@"NET_MSG_TASK", Value=95)]
-    NET_MSG_TASK = 95,
+    [global::ProtoBuf.ProtoEnum(Name=@"NET_MSG_TASK", Value=149)]
+    NET_MSG_TASK = 149,
     [global::ProtoBuf.ProtoEnum(Name=@"PLAYER_SETTING_REQUEST", Value=96)]
     PLAYER_SETTING_REQUEST = 96,
     [global::ProtoBuf.ProtoEnum(Name=@"PLAYER_SIGN", Value=97)]
@@ -269,8 +270,8 @@ namespace MsgDef
     SYS_PRAISE = 130,
     [global::ProtoBuf.ProtoEnum(Name=@"SYS_PRIVILEGE", Value=131)]
     SYS_PRIVILEGE = 131,
-    [global::ProtoBuf.ProtoEnum(Name=@"SYS_PVE", Value=132)]
-    SYS_PVE = 132,
+    [global::ProtoBuf.ProtoEnum(Name=@"SYS_PVE", Value=157)]
+    SYS_PVE = 157,
     [global::ProtoBuf.ProtoEnum(Name=@"SYS_TARGET_SELL", Value=133)]
     SYS_TARGET_SELL = 133,
     [global::ProtoBuf.ProtoEnum(Name=@"SpriteAttach", Value=134)]
@@ -303,8 +304,8 @@ namespace MsgDef
     eComand_TeamRequest = 147,
     [global::ProtoBuf.ProtoEnum(Name=@"fuggir", Value=148)]
     fuggir = 148,
-    [global::ProtoBuf.ProtoEnum(Name=@"gift", Value=149)]
-    gift = 149,
+    [global::ProtoBuf.ProtoEnum(Name=@"gift", Value=95)]
+    gift = 95,
     [global::ProtoBuf.ProtoEnum(Name=@"login", Value=150)]
     login = 150,
     [global::ProtoBuf.ProtoEnum(Name=@"pushMsg", Value=151)]

@@ -1,5 +1,5 @@
-// Stand-in for UnityEngine.AndroidJavaClass (the Unity engine is not on this machine): a Java class. This
-// machine runs no Java VM, so looking one up fails as a missing Java class fails on the device.
+// Stand-in for UnityEngine.AndroidJavaClass (the Unity engine is not on this machine): a Java class of the
+// device's side; a plain stand-in like AndroidJavaObject.
 namespace UnityEngine
 {
     public class AndroidJavaClass : AndroidJavaObject

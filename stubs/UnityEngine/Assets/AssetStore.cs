@@ -70,7 +70,17 @@ namespace UnityEngine
                 if (type == typeof(Sprite)) return Sprite.Create(tex, new Rect(0, 0, tex.width, tex.height), new Vector2(0.5f, 0.5f));
                 return tex;
             }
-            return Placeholder(name, type == typeof(Object) ? typeof(GameObject) : type);
+            Object o = Placeholder(name, type == typeof(Object) ? typeof(GameObject) : type);
+            GameObject go = o as GameObject ?? (o is Component ? ((Component)o).gameObject : null);
+            if (ext == ".prefab" && go != null)
+            {
+                // A view's prefab in its plainest form: the lines after the first name the child paths that the
+                // view's code finds; each is made as a blank child.
+                string[] lines = System.Text.Encoding.UTF8.GetString(data).Split('\n');
+                for (int i = 1; i < lines.Length; i++)
+                    if (lines[i].Trim().Length > 0) go.transform.Find(lines[i].Trim());
+            }
+            return o;
         }
 
         /// <summary>A blank object of the asked type standing in for missing art or a prefab; data (TextAsset) is not made up.</summary>

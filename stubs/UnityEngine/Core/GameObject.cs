@@ -95,7 +95,10 @@ namespace UnityEngine
         public Component GetComponent(Type type)
         {
             foreach (Component c in ComponentList) if (!c.m_Destroyed && type.IsInstanceOfType(c)) return c;
-            return IsBlankChild && !type.IsAbstract && typeof(Component).IsAssignableFrom(type) ? AddComponent(type) : null;
+            // A blank child gets any component it is asked for; a placeholder for missing art gets the engine's own
+            // (its Animator, Renderer...), as the art would carry them.
+            bool blank = IsBlankChild || (IsPlaceholder && type.Namespace == "UnityEngine");
+            return blank && !type.IsAbstract && typeof(Component).IsAssignableFrom(type) ? AddComponent(type) : null;
         }
         public Component GetComponent(string type)
         {
