@@ -12,7 +12,7 @@ namespace Game.Tests
     /// which activations the role panel and the activation popup still show, and the gear each hero
     /// wears as the server's sync messages keep it.
     /// </summary>
-    public class HeroesTests
+    public class HeroesTests : IDisposable
     {
         [Fact]
         public void TaoistFormulaGrowsByStepAndStretchEveryFewLevels()
@@ -140,20 +140,46 @@ namespace Game.Tests
         // ---- Jobs from the main city (server stand-in, DataSyn pushes, the game's screens) ----
 
         /// <summary>
-        /// GameSession.InMainCity for a start after another in the same process: the SDK's init state
-        /// is one per process (SDKMgr inits once, and the login waits for that init), so it is set back
-        /// to not-initialised as a fresh process has it.
+        /// GameSession.InMainCity for a start after another in the same process (FreshProcess first), and
+        /// FreshProcess again when the test ends, for the starts of the tests after it.
         /// </summary>
-        // Each of these passes run alone (dotnet test --filter <name>); in one process a start after another
-        // that reached the main city stays at the update view, and the start after it fails (StartTests too).
-        const string SecondStart = "a second start to the main city in one process stays at the update view (GameSession)";
-
         static GameSession InMainCity()
         {
-            System.Reflection.FieldInfo status = typeof(SDKMgr).GetField("initSDKStatus",
-                System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
-            status.SetValue(SDKMgr.GetInstance(), (byte)0);
+            FreshProcess();
+            s_Started = true;
             return GameSession.InMainCity();
+        }
+
+        static bool s_Started;
+
+        public void Dispose()
+        {
+            if (s_Started) FreshProcess();
+            s_Started = false;
+        }
+
+        /// <summary>
+        /// What the end of the process would clear, as the game starts once a process: the requests the
+        /// last session left waiting (their timeout raises the reconnect dialog) and its connection; its
+        /// scene and the framework's managers (FrameLoop.Reset forgets them without destroying them, so the
+        /// old managers keep their place and no longer update); the UI-thread pump, which initialises once
+        /// and keeps the first Main's coroutine; the SDK's init, done once, which the login waits for; the
+        /// login server's address, resolved once from the first version reply; and the role's data.
+        /// </summary>
+        static void FreshProcess()
+        {
+            NetworkTaskMgr.Instance.CleanTaskList();
+            if (AppFacade.Instance.GetManager<NetworkManager>("NetworkManager") != null) NetworkManager.Instance.CloseConnnect();
+            foreach (UnityEngine.GameObject go in UnityEngine.Object.FindObjectsOfType<UnityEngine.GameObject>())
+                if (go && go.transform.parent == null) UnityEngine.Object.DestroyImmediate(go);
+            const System.Reflection.BindingFlags statics = System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic;
+            Type pump = typeof(MultiTasks.UIThreadEventMgr);
+            pump.GetField("cor", statics).SetValue(null, null);
+            pump.GetField("initDelegate", statics).SetValue(null, pump.GetField("defaultDelegate", statics).GetValue(null));
+            typeof(SDKMgr).GetField("initSDKStatus", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+                .SetValue(SDKMgr.GetInstance(), (byte)0);
+            LoginServerAddressInfo.GetInstance().Host = string.Empty;
+            GameData.Instance.ResetData();
         }
 
         /// <summary>
@@ -181,7 +207,7 @@ namespace Game.Tests
         // Job 1, heroes: the role button's list (RoleListLogic.Show) lists the main role first, then
         // the synced hero by its table name; a hero whose soul stones reach the summon number is
         // summoned with a HeroCmd request of its model id.
-        [Fact(Skip = SecondStart)]
+        [Fact]
         public void HeroListShowsTheSyncedHeroesAndSummonsOneFromItsSoulStones()
         {
             using (GameSession s = InMainCity())
@@ -218,7 +244,7 @@ namespace Game.Tests
         // open from level 1) shows the bag over the synced items, each kind from its table's id
         // range; selling sends an ItemBagCmd sell request of the slot and count, and its reply
         // shows the sold tip.
-        [Fact(Skip = SecondStart)]
+        [Fact]
         public void BagOpensFromTheMainViewKeepsItemsByKindAndSellsOne()
         {
             using (GameSession s = InMainCity())
