@@ -271,5 +271,45 @@ namespace Game.Tests
                 Assert.Equal(2, sent.itemUpdateData.Single().count);
             }
         }
+
+        static FightGrowth.UserFightingGrowthSynData Growth(uint fightingRequired, bool hasNextTitle)
+        {
+            FightGrowth.UserFightingGrowthSynData growth = new FightGrowth.UserFightingGrowthSynData();
+            growth.userId = "r-player1";
+            growth.currentTitle = "1";
+            growth.titleIcon = string.Empty;
+            growth.fightingRequired = fightingRequired;
+            growth.hasNextTitle = hasNextTitle;
+            growth.currentUpKey = "1";
+            return growth;
+        }
+
+        // Job 8, fight growth: the main view's strength button (MainViewNewCommand "OnClickBtn_Strong")
+        // asks the server for the growth data and opens the growth view on its reply, which shows the
+        // role's fight power against the next title's requirement. The title upgrade (what the advance
+        // button runs once its checks pass) sends its request, and a successful reply opens the reward
+        // view.
+        [Fact]
+        public void FightGrowthOpensOnTheServersDataAndUpgradesTheTitle()
+        {
+            using (GameSession s = InMainCity())
+            {
+                SyncHeroes(s);
+                s.Reply(MsgDef.Command.MSG_USER_FIGHTING_GROWTH_DATA, Growth(500, true));
+                FightGrowth.UpgradeFightingTitleResponse upgraded = new FightGrowth.UpgradeFightingTitleResponse();
+                upgraded.success = true;
+                upgraded.tips = string.Empty;
+                s.Reply(MsgDef.Command.MSG_UPGRADE_FIGHTING_TITLE, upgraded);
+
+                AppFacade.Instance.SendMessageCommand("MainViewNewCommand", "OnClickBtn_Strong");
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.FightUpMain));
+                UnityEngine.Transform view = UIManager.Instance.GetView(ViewID.FightUpMain).transform;
+                Assert.Equal("0/500", view.Find("offset/FightTab/PromotionCost/Progress/Num").GetComponent<UILabel>().text);
+
+                FightUpDataMgr.UIFightUpAdwardViewLogic.Show();
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.FightUpAdward));
+                Assert.Equal(1, s.Count(MsgDef.Command.MSG_UPGRADE_FIGHTING_TITLE));
+            }
+        }
     }
 }
