@@ -64,6 +64,16 @@ namespace GameServer
             }
         }
 
+        /// <summary>Forgets every reply and error set so far: each command gets the empty success reply again.</summary>
+        public void ForgetReplies()
+        {
+            lock (m_Replies)
+            {
+                m_Replies.Clear();
+                m_Errors.Clear();
+            }
+        }
+
         /// <summary>Sends the message unasked (sequence id 0) to every connected client.</summary>
         public void Push(MsgDef.Command command, IExtensible message)
         {

@@ -12,14 +12,15 @@ namespace Player
     {
         /// <summary>
         /// The root classes that the game's scenes hold in the engine (the scenes themselves are not written): a
-        /// scene of this name, once loaded, gets a root object of its name with these classes added in order. The
-        /// scene's contents are missing art: the root is a blank placeholder, whose children are made blank as
-        /// they are looked up.
+        /// scene of this name, once loaded, gets a root object of its name with these classes added in order; a name
+        /// that is no class is another root object of the scene, which the game finds by name. The scene's contents
+        /// are missing art: each root is a blank placeholder, whose children are made blank as they are looked up.
         /// </summary>
         public static readonly Dictionary<string, string[]> SceneRoots = new Dictionary<string, string[]>
         {
             { "MainCitynew", new[] { "MainScene", "MainCity" } },
             { "xuzhang", new[] { "PrologueSceneMgr" } },
+            { "xuanren", new[] { "CreateRole", "ScenesBuilding" } },
         };
 
         static bool s_Hooked;
@@ -32,8 +33,8 @@ namespace Player
             foreach (string name in classes)
             {
                 Type type = FindType(name);
-                if (type == null) throw new ArgumentException("No class " + name + " in the game.");
-                root.AddComponent(type);
+                if (type != null) root.AddComponent(type);
+                else GameObject.CreatePlaceholder(name);
             }
         }
 

@@ -12,44 +12,57 @@ namespace Game.Tests
     /// <summary>
     /// The program as a player runs it, for the tests of jobs that start in the game: the server stand-in on
     /// loopback, Main started as the engine starts it, and the steps a user takes (login screen, account login,
-    /// game login, main city). Every request the stand-in reads is kept, by command.
+    /// game login, main city). Every request the stand-in reads is kept, by command. The game runs once in the
+    /// test process: its tests are in the "Game" collection, which runs after all others (GameLast), and none of
+    /// them restarts the frame loop.
     /// </summary>
     internal sealed class GameSession : IDisposable
     {
-        static readonly string[] s_Keys = { "GAME_SOCKET_ADDRESS", "GAME_SOCKET_PORT", "GAME_HTTP_HOST", "GAME_HTTP_PORT" };
 
-        readonly string[] m_Saved = Array.ConvertAll(s_Keys, Environment.GetEnvironmentVariable);
-        readonly IDisposable[] m_Servers;
+        static GameSession s_Game;
+
         readonly ConcurrentQueue<request.Request> m_Requests = new ConcurrentQueue<request.Request>();
 
         public readonly GameServer.SocketServer Socket;
 
         GameSession()
         {
-            m_Servers = Player.ScenePlayer.StartServer();
-            Socket = (GameServer.SocketServer)m_Servers[1];
+            IDisposable[] servers = Player.ScenePlayer.StartServer();
+            Socket = (GameServer.SocketServer)servers[1];
             System.Threading.Thread keep = new System.Threading.Thread(() =>
             {
-                try
-                {
-                    foreach (request.Request req in Socket.Requests.GetConsumingEnumerable()) m_Requests.Enqueue(req);
-                }
-                catch (ObjectDisposedException)
-                {
-                }
+                foreach (request.Request req in Socket.Requests.GetConsumingEnumerable()) m_Requests.Enqueue(req);
             });
             keep.IsBackground = true;
             keep.Start();
         }
 
-        /// <summary>Main started with the stand-in, run until the login view and its background show.</summary>
+        /// <summary>
+        /// The game at its login screen. The game runs once a process, as on a device (its start-up steps run
+        /// once): the first call starts Main with the server stand-in and runs until the login view and its
+        /// background show; each later call logs out through the game's own path (GameController.ResetLogin,
+        /// back to the Login scene) to the same screen. The replies set by earlier tests and the requests read
+        /// are forgotten.
+        /// </summary>
         public static GameSession AtLoginScreen()
         {
-            GameSession session = new GameSession();
-            FrameLoop.Reset();
-            Player.ScenePlayer.BuildScene("Main");
-            session.StepUntil(() => UIManager.Instance != null && UIManager.Instance.IsOnShowing(ViewID.UILoginAndRegist));
-            return session;
+            if (s_Game == null)
+            {
+                s_Game = new GameSession();
+                FrameLoop.Reset();
+                Player.ScenePlayer.BuildScene("Main");
+            }
+            else
+            {
+                s_Game.Socket.ForgetReplies();
+                GameController.Instance().ResetLogin(true);
+                s_Game.StepUntil(() => !UIManager.Instance.IsOnShowing(ViewID.UILoginAndRegist));
+            }
+            request.Request ignored;
+            while (s_Game.m_Requests.TryDequeue(out ignored)) { }
+            s_Game.StepUntil(() => UIManager.Instance != null && UIManager.Instance.IsOnShowing(ViewID.UILoginAndRegist)
+                && !UIManager.Instance.IsOnShowing(ViewID.UI_loading));
+            return s_Game;
         }
 
         /// <summary>
@@ -132,34 +145,51 @@ namespace Game.Tests
         }
 
         /// <summary>
+        /// The game server's answer to the game login of an account whose role has played the prologue: the role's
+        /// data synced first (the role, its game data, heroes, base data and magic weapon, the daily gift and the
+        /// guild competition state that the main view reads), then the login reply.
+        /// </summary>
+        public void AnswerGameLoginWithRole(string account, string roleName, int level, int zoneId)
+        {
+            string id = "r-" + account;
+            GameLogin.GameLoginResponse game = MainCityLogin();
+            Socket.SetReply(MsgDef.Command.LOGIN_GAME, req =>
+            {
+                Socket.Push(MsgDef.Command.SyncData, RoleData(id, roleName, level, zoneId));
+                Socket.Push(MsgDef.Command.SyncData, Syn(DataSyn.eSynType.RoleGameData, DataSyn.eSynOpType.SynOp_Update,
+                    "{\"userId\":\"" + id + "\"}"));
+                Socket.Push(MsgDef.Command.SyncData, Syn(DataSyn.eSynType.Herosdata, DataSyn.eSynOpType.SynOp_Update,
+                    "{\"userId\":\"" + id + "\",\"heroIds\":[\"" + id + "\"]}"));
+                Socket.Push(MsgDef.Command.SyncData, Syn(DataSyn.eSynType.RoleBaseData, DataSyn.eSynOpType.UPDATE,
+                    "{\"id\":\"" + id + "\",\"modeId\":1001,\"starLevel\":1,\"level\":" + level + "}"));
+                Socket.Push(MsgDef.Command.SyncData, Syn(DataSyn.eSynType.MagicData, DataSyn.eSynOpType.E_SYN_UPDATE,
+                    "{\"id\":\"m-" + account + "\",\"modelId\":602001}"));
+                DailyGif.DailyGifResponse gift = new DailyGif.DailyGifResponse();
+                gift.type = DailyGif.EType.eGT_INQUIRY;
+                Socket.Push(MsgDef.Command.gift, gift);
+                Socket.Push(MsgDef.Command.SyncData, Syn(DataSyn.eSynType.SYN_GROUP_COMPETITION_BASE_INFO, DataSyn.eSynOpType.UPDATE_SINGLE, "{}"));
+                return game;
+            });
+        }
+
+        /// <summary>Runs until the main city scene is loaded and its main view shows.</summary>
+        public void StepUntilMainCity()
+        {
+            StepUntil(() => UnityEngine.SceneManagement.SceneManager.GetActiveScene().name == "MainCitynew"
+                && !UIManager.Instance.IsOnShowing(ViewID.UI_loading) && UIManager.Instance.IsOnShowing(ViewID.UI_MainViewNew));
+        }
+
+        /// <summary>
         /// From the start to the main city on a role: login screen, account login, the load-game click, the role's
-        /// data pushed before the game login reply, the main city scene loaded and the main view shown.
+        /// data synced and the game login answered, the main city scene loaded and its main view shown.
         /// </summary>
         public static GameSession InMainCity(string account = "player1", string roleName = "Hero1", int level = 10)
         {
             GameSession session = AtLoginScreen();
             session.LogIn(account, "secret", 7);
-            GameLogin.GameLoginResponse game = MainCityLogin();
-            session.Socket.SetReply(MsgDef.Command.LOGIN_GAME, req =>
-            {
-                session.Socket.Push(MsgDef.Command.SyncData, RoleData("r-" + account, roleName, level, 7));
-                session.Socket.Push(MsgDef.Command.SyncData, Syn(DataSyn.eSynType.RoleGameData, DataSyn.eSynOpType.SynOp_Update,
-                    "{\"userId\":\"r-" + account + "\"}"));
-                session.Socket.Push(MsgDef.Command.SyncData, Syn(DataSyn.eSynType.Herosdata, DataSyn.eSynOpType.SynOp_Update,
-                    "{\"userId\":\"r-" + account + "\",\"heroIds\":[\"r-" + account + "\"]}"));
-                session.Socket.Push(MsgDef.Command.SyncData, Syn(DataSyn.eSynType.RoleBaseData, DataSyn.eSynOpType.UPDATE,
-                    "{\"id\":\"r-" + account + "\",\"modeId\":1001,\"starLevel\":1,\"level\":" + level + "}"));
-                session.Socket.Push(MsgDef.Command.SyncData, Syn(DataSyn.eSynType.MagicData, DataSyn.eSynOpType.E_SYN_UPDATE,
-                    "{\"id\":\"m-" + account + "\",\"modelId\":602001}"));
-                DailyGif.DailyGifResponse gift = new DailyGif.DailyGifResponse();
-                gift.type = DailyGif.EType.eGT_INQUIRY;
-                session.Socket.Push(MsgDef.Command.gift, gift);
-                session.Socket.Push(MsgDef.Command.SyncData, Syn(DataSyn.eSynType.SYN_GROUP_COMPETITION_BASE_INFO, DataSyn.eSynOpType.UPDATE_SINGLE, "{}"));
-                return game;
-            });
+            session.AnswerGameLoginWithRole(account, roleName, level, 7);
             session.ClickLoadGame();
-            session.StepUntil(() => UnityEngine.SceneManagement.SceneManager.GetActiveScene().name == "MainCitynew"
-                && !UIManager.Instance.IsOnShowing(ViewID.UI_loading));
+            session.StepUntilMainCity();
             return session;
         }
 
@@ -211,11 +241,10 @@ namespace Game.Tests
             }
         }
 
+        /// <summary>The game goes on for the next test; the replies set by this one are forgotten.</summary>
         public void Dispose()
         {
-            foreach (IDisposable server in m_Servers) server.Dispose();
-            Socket.Requests.CompleteAdding();
-            for (int i = 0; i < s_Keys.Length; i++) Environment.SetEnvironmentVariable(s_Keys[i], m_Saved[i]);
+            Socket.ForgetReplies();
         }
     }
 }

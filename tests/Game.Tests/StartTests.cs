@@ -1,150 +1,182 @@
 using System;
-using System.Diagnostics;
 using GameFramework;
 using UnityEngine;
 using Xunit;
 
 namespace Game.Tests
 {
+    [Collection("Game")]
     public class StartTests
     {
         // The start as the engine does it: the first scene's Main object, then frames. Launch sends
         // "GameStartUpSuccess", whose command registers the runtime commands, removes both start-up
-        // commands and adds the asset and view managers.
+        // commands and adds the asset and view managers; the start goes on to the login screen.
         [Fact]
         public void MainStartsTheFrameworkAndItsManagers()
         {
-            FrameLoop.Reset();
-            Player.ScenePlayer.BuildScene("Main");
-            Assert.True(AppFacade.Instance.HasCommand("GameStartUpSuccess"));
-
-            for (int i = 0; i < 3; i++) FrameLoop.Step();
-
-            Assert.False(AppFacade.Instance.HasCommand("GameStartUpSuccess"));
-            Assert.False(AppFacade.Instance.HasCommand("GameStartUpFail"));
-            Assert.True(AppFacade.Instance.HasCommand("NetworkEvent"));
-            Assert.NotNull(AppFacade.Instance.GetManager<AssetManager>("AssetManager"));
-            Assert.NotNull(AppFacade.Instance.GetManager<UIManager>("ViewManager"));
-            Assert.NotNull(AppFacade.Instance.GetManager<NetworkManager>("NetworkManager"));
-        }
-    
-
-        // The README's start with the server stand-in: the resource check shows the update view, the
-        // version request goes over HTTP to the stand-in, extraction and the CSV check end, and
-        // GameController.FirstLogin closes the update view and shows the login background and the
-        // login view. Then, as a user goes on: the account and password typed into the login view's inputs
-        // and its confirm button's click send LOGIN_PLATFORM to the login server the version step named
-        // (the stand-in); the reply's account and last zone (the stand-in itself) are kept and the login
-        // view closes. The view hides the inputs and the confirm button (SDK login only), so
-        // UICamera.Click cannot reach the button: the test runs the click it is bound to. (One test: a
-        // second start to the login screen in the same process does not get past the update view.)
-        [Fact]
-        public void MainWithTheServerStandInReachesTheLoginScreenAndLogsIn()
-        {
-            string[] keys = { "GAME_SOCKET_ADDRESS", "GAME_SOCKET_PORT", "GAME_HTTP_HOST", "GAME_HTTP_PORT" };
-            string[] saved = Array.ConvertAll(keys, Environment.GetEnvironmentVariable);
-            IDisposable[] servers = Player.ScenePlayer.StartServer();
-            GameServer.SocketServer socket = (GameServer.SocketServer)servers[1];
-            try
+            using (GameSession.AtLoginScreen())
             {
-                FrameLoop.Reset();
-                Player.ScenePlayer.BuildScene("Main");
-                Stopwatch clock = Stopwatch.StartNew();
-                while ((UIManager.Instance == null || !UIManager.Instance.IsOnShowing(ViewID.UILoginAndRegist)) && clock.Elapsed.TotalSeconds < 30)
-                {
-                    FrameLoop.Step();
-                    System.Threading.Thread.Sleep(1);
-                }
+                Assert.False(AppFacade.Instance.HasCommand("GameStartUpSuccess"));
+                Assert.False(AppFacade.Instance.HasCommand("GameStartUpFail"));
+                Assert.True(AppFacade.Instance.HasCommand("NetworkEvent"));
+                Assert.NotNull(AppFacade.Instance.GetManager<AssetManager>("AssetManager"));
+                Assert.NotNull(AppFacade.Instance.GetManager<UIManager>("ViewManager"));
+                Assert.NotNull(AppFacade.Instance.GetManager<NetworkManager>("NetworkManager"));
+            }
+        }
 
-                Assert.True(UIManager.Instance.IsOnShowing(ViewID.UILoginAndRegist));
+        // The README's start with the server stand-in, as a user goes on from it: the version checked over HTTP,
+        // the update view, then GameController.FirstLogin shows the login background and login view. The account
+        // and password typed into the login view and its confirm button's click send LOGIN_PLATFORM (the view
+        // hides its inputs and button while only SDK login is active, so the click they are bound to runs); the
+        // reply's account and last zone are kept and the load-game view shows. Its button sends LOGIN_GAME to that
+        // zone; the role's data synced before the reply (name, level) shows on the main city's main view.
+        [Fact]
+        public void AUserLogsInFromTheLoginScreenAndEntersTheMainCityOnTheirRole()
+        {
+            using (GameSession s = GameSession.AtLoginScreen())
+            {
                 Assert.True(UIManager.Instance.IsOnShowing(ViewID.UILoginBackGound));
                 Assert.False(UIManager.Instance.IsOnShowing(ViewID.UIUpdate));
 
-                AccountLogin.ZoneInfo zone = new AccountLogin.ZoneInfo();
-                zone.zoneId = 7;
-                zone.zoneName = "zone7";
-                zone.serverIp = "127.0.0.1";
-                zone.port = socket.Port.ToString();
-                zone.isOpen = 1;
-                AccountLogin.AccountLoginResponse platform = new AccountLogin.AccountLoginResponse();
-                platform.loginType = AccountLogin.eAccountLoginType.LOGIN_BY_USER;
-                platform.resultType = AccountLogin.eLoginResultType.LOGIN_RESULT_SUCCESS;
-                platform.account = new SDKVerify.AccountInfo();
-                platform.account.accountId = "player1";
-                platform.account.password = "secret";
-                platform.lastZone = zone;
-                platform.zoneList.Add(zone);
-                socket.SetReply(MsgDef.Command.LOGIN_PLATFORM, platform);
-
-                UILoginAndRegistView login = UIManager.Instance.GetView(ViewID.UILoginAndRegist) as UILoginAndRegistView;
-                login.m_name.GetComponent<UIInput>().value = "player1";
-                login.m_passwd.GetComponent<UIInput>().Insert("secret");
-                UIEventListener.Get(login.m_confirmBtn).onClick(login.m_confirmBtn);
-                StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UILoadGame));
+                s.LogIn("player1", "secret", 7);
                 Assert.Equal("player1", GameController.Instance().AccountData.accountId);
                 Assert.Equal(7, ZoneListMgr.instance.LastZone.zoneId);
                 Assert.False(UIManager.Instance.IsOnShowing(ViewID.UILoginAndRegist));
 
-                // The load-game view's button connects to the last zone and sends the game login; its
-                // reply (no plot progress) enters the main city: the version checked against the client's
-                // table, the server time offset kept, the load-game view closed and the prologue scene
-                // ("xuzhang") loaded behind the scene loading view, which then closes.
-                GameLogin.GameLoginResponse game = new GameLogin.GameLoginResponse();
-                game.resultType = GameLogin.eLoginResultType.LOGIN_RESULT_SUCCESS;
-                game.serverTime = 1700000000000L;
-                game.version = "1.0.0";
-                SetLoginGameCaught(socket, game);
-                UILoadGameView loadGame = UIManager.Instance.GetView(ViewID.UILoadGame) as UILoadGameView;
-                Assert.True(UICamera.Click(loadGame.transform.FindChild("LoadGameBtn").gameObject));
-                StepUntil(() => s_GameLogin != null && UnityEngine.SceneManagement.SceneManager.GetActiveScene().name == "xuzhang");
+                s.AnswerGameLoginWithRole("player1", "Hero1", 12, 7);
+                s.ClickLoadGame();
+                s.StepUntilMainCity();
 
-                Assert.Equal("player1", s_GameLogin.accountId);
-                Assert.Equal("secret", s_GameLogin.password);
-                Assert.Equal(7, s_GameLogin.zoneId);
-                Assert.Equal(GameLogin.eGameLoginType.GAME_SERVER, s_GameLogin.loginType);
+                GameLogin.GameLoginRequest login = s.Request<GameLogin.GameLoginRequest>(MsgDef.Command.LOGIN_GAME);
+                Assert.Equal("player1", login.accountId);
+                Assert.Equal("secret", login.password);
+                Assert.Equal(7, login.zoneId);
+                Assert.Equal(GameLogin.eGameLoginType.GAME_SERVER, login.loginType);
+                MainViewNew main = (MainViewNew)UIManager.Instance.GetView(ViewID.UI_MainViewNew);
+                Assert.Equal("Hero1", main.transform.Find("LabelName").GetComponent<UILabel>().text);
+                Assert.Equal("12", main.transform.Find("LabelLevel").GetComponent<UILabel>().text);
                 Assert.False(UIManager.Instance.IsOnShowing(ViewID.UILoadGame));
-                StepUntil(() => !UIManager.Instance.IsOnShowing(ViewID.UI_loading));
-                long span = game.serverTime - (long)(DateTime.UtcNow - new DateTime(1970, 1, 1)).TotalMilliseconds;
+                long span = 1700000000000L - (long)(DateTime.UtcNow - new DateTime(1970, 1, 1)).TotalMilliseconds;
                 Assert.InRange(TimeUtil.m_lSpan, span - 60000, span + 60000);
             }
-            finally
-            {
-                foreach (IDisposable server in servers) server.Dispose();
-                for (int i = 0; i < keys.Length; i++) Environment.SetEnvironmentVariable(keys[i], saved[i]);
-            }
         }
 
-        static volatile GameLogin.GameLoginRequest s_GameLogin;
-
-        // Keeps the game login request the stand-in receives, and answers it with the reply.
-        static void SetLoginGameCaught(GameServer.SocketServer socket, GameLogin.GameLoginResponse reply)
+        // An account with no role in the zone: the game login answers EMPTY_USER, the role creation scene opens
+        // its view, a random name is asked for the chosen sex and typed in, and the create button sends the
+        // game login again as CREATE_ROLE with that name; the reply (no prologue played yet) loads the prologue.
+        [Fact]
+        public void AnAccountWithoutARoleCreatesOneWithARandomName()
         {
-            s_GameLogin = null;
-            socket.SetReply(MsgDef.Command.LOGIN_GAME, reply);
-            System.Threading.Thread watch = new System.Threading.Thread(() =>
+            using (GameSession s = GameSession.AtLoginScreen())
             {
-                foreach (request.Request req in socket.Requests.GetConsumingEnumerable())
+                s.LogIn("player2", "secret", 7);
+                GameLogin.GameLoginResponse empty = new GameLogin.GameLoginResponse();
+                empty.resultType = GameLogin.eLoginResultType.LOGIN_RESULT_EMPTY_USER;
+                s.Reply(MsgDef.Command.LOGIN_GAME, empty);
+                RandomNameService.RandomNameResponse name = new RandomNameService.RandomNameResponse();
+                name.resultType = RandomNameService.ResultType.RESULT_SUCCEED;
+                name.name = "Rand1";
+                s.Reply(MsgDef.Command.RANDOM_NAME, name);
+                s.ClickLoadGame();
+
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.CreateRole));
+                Assert.Equal("xuanren", UnityEngine.SceneManagement.SceneManager.GetActiveScene().name);
+                CreateRoleView view = (CreateRoleView)UIManager.Instance.GetView(ViewID.CreateRole);
+                UIInput input = view.transform.Find("offset/Btm/Input").GetComponent<UIInput>();
+                UIButton create = view.transform.Find("offset/Right/CreateBtn").GetComponent<UIButton>();
+                s.StepUntil(() => input.value == "Rand1" && create.enabled);
+                Assert.Equal("player2", s.Request<RandomNameService.RandomNameRequest>(MsgDef.Command.RANDOM_NAME).accountId);
+
+                GameLogin.GameLoginResponse created = new GameLogin.GameLoginResponse();
+                created.resultType = GameLogin.eLoginResultType.LOGIN_RESULT_SUCCESS;
+                created.loginType = GameLogin.eGameLoginType.CREATE_ROLE;
+                created.version = "1.0.0";
+                s.Socket.SetReply(MsgDef.Command.LOGIN_GAME, req =>
                 {
-                    if (req.header.command == MsgDef.Command.LOGIN_GAME)
-                    {
-                        s_GameLogin = ProtoBuf.Serializer.Deserialize<GameLogin.GameLoginRequest>(new System.IO.MemoryStream(req.body.serialized_content));
-                        return;
-                    }
-                }
-            });
-            watch.IsBackground = true;
-            watch.Start();
+                    s.Socket.Push(MsgDef.Command.SyncData, GameSession.RoleData("r-player2", "Rand1", 1, 7));
+                    return created;
+                });
+                Assert.True(UICamera.Click(create.gameObject));
+                s.StepUntil(() => UnityEngine.SceneManagement.SceneManager.GetActiveScene().name == "xuzhang");
+
+                GameLogin.GameLoginRequest request = s.Request<GameLogin.GameLoginRequest>(MsgDef.Command.LOGIN_GAME);
+                Assert.Equal(GameLogin.eGameLoginType.CREATE_ROLE, request.loginType);
+                Assert.Equal("Rand1", request.nick);
+                Assert.Equal("player2", request.accountId);
+                Assert.Equal("Rand1", NSGameData.GameData.GetUserDataByDataHolder().UserName);
+            }
         }
 
-        static void StepUntil(Func<bool> done, bool check = true)
+        // A refused account login: the reply's error shows in a message box, the login view stays, and no game
+        // login is sent.
+        [Fact]
+        public void AWrongPasswordShowsTheLoginErrorAndStaysOnTheLoginScreen()
         {
-            Stopwatch clock = Stopwatch.StartNew();
-            while (!done() && clock.Elapsed.TotalSeconds < (check ? 30 : 5))
+            using (GameSession s = GameSession.AtLoginScreen())
             {
-                FrameLoop.Step();
-                System.Threading.Thread.Sleep(1);
+                AccountLogin.AccountLoginResponse refused = new AccountLogin.AccountLoginResponse();
+                refused.loginType = AccountLogin.eAccountLoginType.LOGIN_BY_USER;
+                refused.resultType = AccountLogin.eLoginResultType.FAIL;
+                refused.error = "wrong password";
+                s.Reply(MsgDef.Command.LOGIN_PLATFORM, refused);
+
+                UILoginAndRegistView login = (UILoginAndRegistView)UIManager.Instance.GetView(ViewID.UILoginAndRegist);
+                login.m_name.GetComponent<UIInput>().value = "player1";
+                login.m_passwd.GetComponent<UIInput>().Insert("nope");
+                UIEventListener.Get(login.m_confirmBtn).onClick(login.m_confirmBtn);
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UIMsgBox));
+
+                Assert.Equal("player1", s.Request<AccountLogin.AccountLoginRequest>(MsgDef.Command.LOGIN_PLATFORM).account.accountId);
+                UIMsgBox box = (UIMsgBox)UIManager.Instance.GetView(ViewID.UIMsgBox);
+                Assert.Contains(box.GetComponentsInChildren<UILabel>(true), l => l.text == "wrong password");
+                Assert.True(UIManager.Instance.IsOnShowing(ViewID.UILoginAndRegist));
+                Assert.False(UIManager.Instance.IsOnShowing(ViewID.UILoadGame));
+                Assert.Equal(0, s.Count(MsgDef.Command.LOGIN_GAME));
             }
-            if (check) Assert.True(done());
+        }
+
+        // GameController's frame sends HEART_BEAT once thirty seconds of real time have passed since the last.
+        [Fact]
+        public void InTheGameAHeartBeatGoesEveryThirtySeconds()
+        {
+            using (GameSession s = GameSession.InMainCity())
+            {
+                int before = s.Count(MsgDef.Command.HEART_BEAT);
+                s.StepUntil(() => s.Count(MsgDef.Command.HEART_BEAT) > before, 60);
+                float first = Time.realtimeSinceStartup;
+                s.StepUntil(() => s.Count(MsgDef.Command.HEART_BEAT) > before + 1, 60);
+                Assert.InRange(Time.realtimeSinceStartup - first, 29.5f, 31f);
+            }
+        }
+
+        // The stand-in drops the socket: the next request waits out its ten seconds, the reconnect box shows,
+        // and its button reconnects to the zone and sends RECONNECT for the account; on CONNECTION_OK the request
+        // that timed out is sent again on the new connection.
+        [Fact]
+        public void ADroppedConnectionReconnectsFromTheReconnectBox()
+        {
+            using (GameSession s = GameSession.InMainCity("player3"))
+            {
+                ReConnection.ReConnectResponse ok = new ReConnection.ReConnectResponse();
+                ok.resultType = ReConnection.ReConnectResultType.CONNECTION_OK;
+                s.Reply(MsgDef.Command.RECONNECT, ok);
+                s.Socket.DropConnections();
+                s.Steps(5);
+                NetMsg_DailyGif.getInfoRequest();
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UIMsgBox), 60);
+                Assert.False(NetworkManager.Instance.IsConnect());
+
+                UIMsgBox box = (UIMsgBox)UIManager.Instance.GetView(ViewID.UIMsgBox);
+                Assert.True(UICamera.Click(box.transform.Find("offset/MiddleButton").gameObject));
+                s.StepUntil(() => s.Count(MsgDef.Command.gift) > 0);
+
+                Assert.True(NetworkManager.Instance.IsConnect());
+                ReConnection.ReConnectRequest request = s.Request<ReConnection.ReConnectRequest>(MsgDef.Command.RECONNECT);
+                Assert.Equal("player3", request.accountId);
+                Assert.Equal(7, request.zoneId);
+                Assert.False(UIManager.Instance.IsOnShowing(ViewID.UIMsgBox));
+            }
         }
     }
 }

@@ -44,9 +44,14 @@ namespace UnityEngine
             RunDestroys();
         }
 
-        /// <summary>Forgets every object, behaviour and coroutine, for a fresh start in one process.</summary>
+        /// <summary>
+        /// Ends the play as the engine ends it (every object in the scene destroyed, with OnDisable and OnDestroy)
+        /// and forgets every behaviour and coroutine, for a fresh start in one process.
+        /// </summary>
         public static void Reset()
         {
+            foreach (GameObject go in GameObject.AllLive())
+                if (go && go.transform.parent == null) Object.DestroyImmediate(go);
             s_Behaviours.Clear(); s_Coroutines.Clear(); s_Destroys.Clear(); s_Invokes.Clear(); s_Operations.Clear();
             GameObject.ForgetAll();
             QuitRequested = false;

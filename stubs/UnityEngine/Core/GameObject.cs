@@ -87,8 +87,31 @@ namespace UnityEngine
             Component c = (Component)Activator.CreateInstance(componentType, true);
             c.name = name;
             AttachComponent(c);
+            if (IsPlaceholder || IsBlankChild) WireBlankReferences(c);
             FrameLoop.OnComponentAdded(c);
             return c;
+        }
+
+        /// <summary>
+        /// A behaviour on missing art: the prefab or scene would have set its serialized references (public or
+        /// [SerializeField] fields of an object or component type) in the editor; each one left unset is given the
+        /// blank child of the field's name.
+        /// </summary>
+        void WireBlankReferences(Component c)
+        {
+            if (!(c is MonoBehaviour)) return;
+            for (Type t = c.GetType(); t != null && t != typeof(MonoBehaviour); t = t.BaseType)
+            {
+                foreach (System.Reflection.FieldInfo f in t.GetFields(System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.DeclaredOnly))
+                {
+                    if (!f.IsPublic && !f.IsDefined(typeof(SerializeField), false)) continue;
+                    bool isObject = f.FieldType == typeof(GameObject);
+                    if (!isObject && (!typeof(Component).IsAssignableFrom(f.FieldType) || f.FieldType.IsAbstract)) continue;
+                    if (f.GetValue(c) as Object) continue;
+                    GameObject child = m_Transform.Find(f.Name).gameObject;
+                    f.SetValue(c, isObject ? (object)child : child.GetComponent(f.FieldType));
+                }
+            }
         }
 
         public T GetComponent<T>() { return (T)(object)GetComponent(typeof(T)); }
@@ -98,7 +121,11 @@ namespace UnityEngine
             // A blank child gets any component it is asked for; a placeholder for missing art gets the engine's own
             // (its Animator, Renderer...), as the art would carry them.
             bool blank = IsBlankChild || (IsPlaceholder && type.Namespace == "UnityEngine");
-            return blank && !type.IsAbstract && typeof(Component).IsAssignableFrom(type) ? AddComponent(type) : null;
+            if (!blank || type.IsAbstract || !typeof(Component).IsAssignableFrom(type)) return null;
+            Component made = AddComponent(type);
+            Renderer renderer = made as Renderer;
+            if (renderer != null) renderer.sharedMaterial = new Material((Shader)null) { name = name };
+            return made;
         }
         public Component GetComponent(string type)
         {
