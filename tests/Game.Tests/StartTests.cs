@@ -133,6 +133,8 @@ namespace Game.Tests
                 Assert.True(UIManager.Instance.IsOnShowing(ViewID.UILoginAndRegist));
                 Assert.False(UIManager.Instance.IsOnShowing(ViewID.UILoadGame));
                 Assert.Equal(0, s.Count(MsgDef.Command.LOGIN_GAME));
+                Assert.True(UICamera.Click(box.transform.Find("offset/MiddleButton").gameObject));
+                Assert.False(UIManager.Instance.IsOnShowing(ViewID.UIMsgBox));
             }
         }
 
@@ -143,7 +145,8 @@ namespace Game.Tests
             using (GameSession s = GameSession.InMainCity())
             {
                 int before = s.Count(MsgDef.Command.HEART_BEAT);
-                s.StepUntil(() => s.Count(MsgDef.Command.HEART_BEAT) > before, 60);
+                s.StepUntil(() => s.Count(MsgDef.Command.HEART_BEAT) > before, 60, false);
+                Assert.True(s.Count(MsgDef.Command.HEART_BEAT) > before, "no heart beat; connected: " + NetworkManager.Instance.IsConnect());
                 float first = Time.realtimeSinceStartup;
                 s.StepUntil(() => s.Count(MsgDef.Command.HEART_BEAT) > before + 1, 60);
                 Assert.InRange(Time.realtimeSinceStartup - first, 29.5f, 31f);
@@ -176,6 +179,19 @@ namespace Game.Tests
                 Assert.Equal("player3", request.accountId);
                 Assert.Equal(7, request.zoneId);
                 Assert.False(UIManager.Instance.IsOnShowing(ViewID.UIMsgBox));
+            }
+        }
+
+        // In the main city the main view's settings button opens the settings window over the main view.
+        [Fact]
+        public void TheMainViewsSettingsButtonOpensTheSettings()
+        {
+            using (GameSession s = GameSession.InMainCity())
+            {
+                MainViewNew main = (MainViewNew)UIManager.Instance.GetView(ViewID.UI_MainViewNew);
+                Assert.True(UICamera.Click(main.transform.Find("BtnSetUp").gameObject));
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UISystemSettingWin));
+                Assert.True(UIManager.Instance.IsOnShowing(ViewID.UI_MainViewNew));
             }
         }
     }
