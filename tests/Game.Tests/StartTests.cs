@@ -194,5 +194,26 @@ namespace Game.Tests
                 Assert.True(UIManager.Instance.IsOnShowing(ViewID.UI_MainViewNew));
             }
         }
+
+        // The server's player-offline push (command 132, as NetMsg_Login names it): the connection closes, the
+        // reply's error shows, and its button logs out to the login screen.
+        [Fact]
+        public void TheServersOfflinePushReturnsThePlayerToTheLoginScreen()
+        {
+            using (GameSession s = GameSession.InMainCity())
+            {
+                GameLogin.GameLoginResponse offline = new GameLogin.GameLoginResponse();
+                offline.error = "logged in elsewhere";
+                s.Socket.Push((MsgDef.Command)132, offline);
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UIMsgBox));
+
+                Assert.False(NetworkManager.Instance.IsConnect());
+                UIMsgBox box = (UIMsgBox)UIManager.Instance.GetView(ViewID.UIMsgBox);
+                Assert.Contains(box.GetComponentsInChildren<UILabel>(true), l => l.text == "logged in elsewhere");
+                Assert.True(UICamera.Click(box.transform.Find("offset/MiddleButton").gameObject));
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UILoginAndRegist));
+                Assert.False(UIManager.Instance.IsOnShowing(ViewID.UI_MainViewNew));
+            }
+        }
     }
 }
