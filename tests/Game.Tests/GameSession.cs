@@ -54,6 +54,7 @@ namespace Game.Tests
             }
             else
             {
+                Assert.True(Main.Instance, "the game ended: a test of the Game collection restarted the frame loop");
                 s_Game.Socket.ForgetReplies();
                 GameController.Instance().ResetLogin(true);
                 s_Game.StepUntil(() => !UIManager.Instance.IsOnShowing(ViewID.UILoginAndRegist));
