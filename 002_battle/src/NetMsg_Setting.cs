@@ -54,6 +54,7 @@ public class NetMsg_Setting
                 {
                     // Sets the remaining time and rebuilds both the avatar and frame lists before
                     // showing the settings view, so the view opens with current data.
+                    case PlayerSetting.eSettingRequestType.GET_DATA:
                     case PlayerSetting.eSettingRequestType.EETYPE_PRIVILEGE_REQUEST:
                         SettingDataMgr.GetMyself().setTimeLeft(RecvMsg.timeLeft);
                         SettingDataMgr.GetMyself().setHeadList();
