@@ -44,7 +44,8 @@ namespace Player
             Type type = FindType(className);
             if (type == null) throw new ArgumentException("No class " + className + " in the game.");
             if (!s_Hooked) { s_Hooked = true; SceneManager.sceneLoaded += OnSceneLoaded; }
-            GameObject root = new GameObject(className);
+            // The first scene's object holding Main is GameMain: the game finds it by that name (UnScaleUIThreadTimer).
+            GameObject root = new GameObject(className == "Main" ? "GameMain" : className);
             GameObject child = new GameObject("UI Root");
             child.transform.SetParent(root.transform, false);
             foreach (string part in new[] { "UIPanel", "UnityEngine.Rigidbody" })

@@ -148,7 +148,9 @@ namespace UnityEngine
                 if (part.Length == 0) continue;
                 Transform found = null;
                 foreach (Transform c in t.ChildList) if (c.name == part) { found = c; break; }
-                if (found == null && t.gameObject.IsPlaceholder)
+                // A blank child has no child of its own name, so a depth-first search by name under a
+                // placeholder ends.
+                if (found == null && t.gameObject.IsPlaceholder && !(t.gameObject.IsBlankChild && t.name == part))
                 {
                     GameObject blank = GameObject.CreatePlaceholder(part);
                     blank.IsBlankChild = true;
