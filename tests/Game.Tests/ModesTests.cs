@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using GameFramework;
 using groupCompetition;
 using UnityEngine;
 using WorshipService;
@@ -34,6 +35,76 @@ namespace Game.Tests
                 new UTreeData(201, 2, "fighting all"),
                 new UTreeData(202, 2, "athletics"),
             };
+        }
+
+        // The main role as the game server syncs it after the login: the role's game data (its id
+        // and power) and its base data (its level), which GameData.MainRole reads.
+        private static GameSession InMainCityAsRole(int level, int power)
+        {
+            GameSession s = GameSession.InMainCity();
+            s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.RoleGameData, DataSyn.eSynOpType.SynOp_Update,
+                "{\"userId\":\"r-player1\",\"power\":" + power + "}"));
+            s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.RoleBaseData, DataSyn.eSynOpType.SynOp_Update,
+                "{\"id\":\"r-player1\",\"level\":" + level + "}"));
+            s.StepUntil(() => NSGameData.GameData.MainRole.Level == level && NSGameData.GameData.MainRole.Power == power);
+            return s;
+        }
+
+        private static Transform FindIn(Transform t, string name)
+        {
+            if (t.name == name) return t;
+            for (int i = 0; i < t.childCount; i++)
+            {
+                Transform found = FindIn(t.GetChild(i), name);
+                if (found != null) return found;
+            }
+            return null;
+        }
+
+        // The main view's battle button opens the copy map at the open chapter; its first stage's
+        // button opens the stage's details, whose battle button asks the server for the stage's battle.
+        private static GameFramework.View OpenFirstStage(GameSession s)
+        {
+            AppFacade.Instance.SendMessageCommand("MainViewNewCommand", "OnClickBtnBattle");
+            s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.MainCopyView));
+            Transform stages = FindIn(UIManager.Instance.GetView(ViewID.MainCopyView).transform, "ButtonList");
+            Assert.Equal(2, stages.childCount);
+            Assert.True(UICamera.Click(stages.GetChild(0).Find("Button/Down").gameObject));
+            s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.CopyLevelDetailsView));
+            return UIManager.Instance.GetView(ViewID.CopyLevelDetailsView);
+        }
+
+        [Fact]
+        public void CopyStageDetailsChallengeAsksTheServerForTheStageBattle()
+        {
+            using (GameSession s = InMainCityAsRole(10, 30))
+            {
+                GameFramework.View details = OpenFirstStage(s);
+                Assert.Equal("Stage 1-1", details.transform.Find("LevelNameLabel").GetComponent<UILabel>().text);
+
+                Assert.True(UICamera.Click(details.transform.Find("EnterMercConfig").gameObject));
+                s.StepUntil(() => s.Count(MsgDef.Command.COPY) == 1);
+
+                CopyService.MsgCopyRequest req = s.Request<CopyService.MsgCopyRequest>(MsgDef.Command.COPY);
+                Assert.Equal(CopyService.ERequestType.COPY_BATTLE, req.requestType);
+                Assert.Equal(10101, req.levelId);
+                Assert.Equal(1, req.tagBattleData.battleClearingTime);
+            }
+        }
+
+        // A stage costs 6 power on success: with less the game offers to buy power and asks no battle.
+        [Fact]
+        public void CopyChallengeWithoutEnoughPowerAsksNoBattle()
+        {
+            using (GameSession s = InMainCityAsRole(10, 5))
+            {
+                GameFramework.View details = OpenFirstStage(s);
+                Assert.True(UICamera.Click(details.transform.Find("EnterMercConfig").gameObject));
+                s.Steps(10);
+
+                Assert.True(UIManager.Instance.IsOnShowing(ViewID.UIMsgBox));
+                Assert.Equal(0, s.Count(MsgDef.Command.COPY));
+            }
         }
 
         [Fact]
@@ -114,7 +185,7 @@ namespace Game.Tests
             Assert.Equal(new[] { "a", "b" }, copy);
             Assert.Null(((IEnumerable<string>)null).ShallowCopyCollection<string, List<string>>());
         }
-            // The endless war's ranking rewards: a rank takes the reward of the first band whose end
+        // The endless war's ranking rewards: a rank takes the reward of the first band whose end
         // reaches it; a rank past the last band gets none.
         [Fact]
         public void RankRewardIsTheFirstBandReachingTheRank()
