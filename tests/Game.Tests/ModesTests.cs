@@ -107,6 +107,58 @@ namespace Game.Tests
             }
         }
 
+        // The main view's exercise button opens the exercise entry, which asks the server for the
+        // activities (SYS_PVE) and shows each one's remaining attempts on its tile.
+        private static GameFramework.View OpenExercise(GameSession s)
+        {
+            PveService.PveServiceResponse pve = new PveService.PveServiceResponse();
+            pve.pveActivityList.Add(new PveService.PveActivity { copyTpe = 2, remainTimes = 3 });
+            pve.pveActivityList.Add(new PveService.PveActivity { copyTpe = 5, remainTimes = 1 });
+            s.Reply(MsgDef.Command.SYS_PVE, pve);
+            AppFacade.Instance.SendMessageCommand("MainViewNewCommand", "OnClickBtnExercise");
+            s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UIPVEEntry) && s.Count(MsgDef.Command.SYS_PVE) == 1);
+            s.Steps(5);
+            return UIManager.Instance.GetView(ViewID.UIPVEEntry);
+        }
+
+        [Fact]
+        public void TrialTileShowsItsAttemptsAndAsksForTheTrial()
+        {
+            using (GameSession s = InMainCityAsRole(30, 30))
+            {
+                Transform trial = FindIn(OpenExercise(s).transform, "PveItem_0");
+                Assert.Equal("3", trial.Find("Container/Label/Label").GetComponent<UILabel>().text);
+
+                Assert.True(UICamera.Click(trial.gameObject));
+                s.StepUntil(() => s.Count(MsgDef.Command.TRIAL) == 1);
+
+                CopyTrialService.MsgTrialRequest req = s.Request<CopyTrialService.MsgTrialRequest>(MsgDef.Command.TRIAL);
+                Assert.Equal(CopyTrialService.eTrialType.TRIAL_TYPE_TRIAL, req.trialType);
+                Assert.Equal(CopyType.COPY_TYPE_TRIAL, req.copyType);
+            }
+        }
+
+        // The tower's tile asks for the tower's panel; the reply's tower data is kept and the tower
+        // view opens on it.
+        [Fact]
+        public void TowerTileAsksForThePanelAndOpensTheTower()
+        {
+            using (GameSession s = InMainCityAsRole(30, 30))
+            {
+                TowerService.MsgTowerResponse tower = new TowerService.MsgTowerResponse();
+                tower.towerData = new TowerService.TagTowerData { currTowerID = 3 };
+                s.Reply(MsgDef.Command.TOWER, tower);
+                Transform tile = FindIn(OpenExercise(s).transform, "PveItem_1");
+                Assert.Equal("1", tile.Find("Container/Label/Label").GetComponent<UILabel>().text);
+
+                Assert.True(UICamera.Click(tile.gameObject));
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UITowerView));
+
+                Assert.Equal(TowerService.eTowerType.TOTOER_PANNEL, s.Request<TowerService.MsgTowerRequest>(MsgDef.Command.TOWER).towerType);
+                Assert.Equal(3, TowerMgr.instance.getTowerData().currTowerID);
+            }
+        }
+
         [Fact]
         public void RankingTreeGroupsSecondLevelRowsUnderTheirParent()
         {
