@@ -11,14 +11,9 @@ namespace Game.Tests
     /// The ranking screen's tree: second-level rankings under their kind, and going to a ranking
     /// opens its kind, selects it and reports it (which asks the server for that ranking).
     /// </summary>
+    [Collection("Game")]
     public class ModesTests
     {
-        // Each job's test starts the game from Main to the main city. A second start in one process
-        // stalls at the update view (UIThreadEventMgr starts its main-thread pump once per process;
-        // forgotten managers of the first start stay "alive" to AppFacade/NetworkManager), so these
-        // tests pass one at a time (dotnet test --filter) and are left out of the full run until
-        // GameSession gives each start a fresh process state.
-        private const string SecondStart = "needs a fresh game start: run alone with --filter";
 
         private static UTree NewTree(List<UTreeData> data, List<UTreeData> clicks)
         {
@@ -81,7 +76,7 @@ namespace Game.Tests
             return UIManager.Instance.GetView(ViewID.CopyLevelDetailsView);
         }
 
-        [Fact(Skip = SecondStart)]
+        [Fact]
         public void CopyStageDetailsChallengeAsksTheServerForTheStageBattle()
         {
             using (GameSession s = InMainCityAsRole(10, 30))
@@ -100,7 +95,7 @@ namespace Game.Tests
         }
 
         // A stage costs 6 power on success: with less the game offers to buy power and asks no battle.
-        [Fact(Skip = SecondStart)]
+        [Fact]
         public void CopyChallengeWithoutEnoughPowerAsksNoBattle()
         {
             using (GameSession s = InMainCityAsRole(10, 5))
@@ -122,13 +117,15 @@ namespace Game.Tests
             pve.pveActivityList.Add(new PveService.PveActivity { copyTpe = 2, remainTimes = 3 });
             pve.pveActivityList.Add(new PveService.PveActivity { copyTpe = 5, remainTimes = 1 });
             s.Reply(MsgDef.Command.SYS_PVE, pve);
+            // The entry asks for the activities at most once in 3 s (of the game's clock).
+            s.Steps(100);
             AppFacade.Instance.SendMessageCommand("MainViewNewCommand", "OnClickBtnExercise");
             s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UIPVEEntry) && s.Count(MsgDef.Command.SYS_PVE) == 1);
             s.Steps(5);
             return UIManager.Instance.GetView(ViewID.UIPVEEntry);
         }
 
-        [Fact(Skip = SecondStart)]
+        [Fact]
         public void TrialTileShowsItsAttemptsAndAsksForTheTrial()
         {
             using (GameSession s = InMainCityAsRole(30, 30))
@@ -147,7 +144,7 @@ namespace Game.Tests
 
         // The tower's tile asks for the tower's panel; the reply's tower data is kept and the tower
         // view opens on it.
-        [Fact(Skip = SecondStart)]
+        [Fact]
         public void TowerTileAsksForThePanelAndOpensTheTower()
         {
             using (GameSession s = InMainCityAsRole(30, 30))
@@ -168,7 +165,7 @@ namespace Game.Tests
 
         // The main view's ranking button opens the ranking screen on the arena ranking (its tree
         // built from the ranking table) and asks the server for that ranking.
-        [Fact(Skip = SecondStart)]
+        [Fact]
         public void RankingOpensOnTheArenaRankingAndAsksForIt()
         {
             using (GameSession s = InMainCityAsRole(30, 30))
