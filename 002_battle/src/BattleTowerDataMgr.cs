@@ -304,9 +304,9 @@ public sealed partial class BattleTowerDataMgr
 
             // The second argument makes this fire the data stream only on failure, since no typed
             // handler will fire it in that case.
-            BattleTowerDataMgr.Instance.UpdateBattleTowerData( resp.config, resp.rspState == BattleTowerServer.EResponseState.Failed );
+            BattleTowerDataMgr.Instance.UpdateBattleTowerData( resp.config, resp.rspState == BattleTowerServer.EResponseState.RSP_FAIL );
 
-            if ( resp.rspState == BattleTowerServer.EResponseState.Failed )
+            if ( resp.rspState == BattleTowerServer.EResponseState.RSP_FAIL )
             {
                 GameDebug.LogWithFormat( GameDebug.Color.red, "operation failed,response type={0}", reqty );
 

@@ -163,6 +163,56 @@ namespace Game.Tests
             }
         }
 
+        // The battle tower's server answers every request in one envelope: the request's type, a
+        // state and the typed reply as its body.
+        private static void BattleTowerReplies(GameSession s, BattleTowerServer.EResponseState state, string tips)
+        {
+            s.Socket.SetReply(MsgDef.Command.BattleTower, r =>
+            {
+                BattleTowerServer.BattleTowerCommonReqMsg req = ProtoBuf.Serializer.Deserialize<BattleTowerServer.BattleTowerCommonReqMsg>(
+                    new System.IO.MemoryStream(r.body.serialized_content));
+                BattleTowerServer.BattleTowerCommonRspMsg rsp = new BattleTowerServer.BattleTowerCommonRspMsg { reqType = req.reqType, rspState = state, tips = tips };
+                if (req.reqType == BattleTowerServer.ERequestType.OpenMainView)
+                    rsp.rspBody = ProtobufHelperExt.Serialize(new BattleTowerServer.OpenMainViewRspMsg { highestFloor = 5, leftResetTimes = 1 });
+                return rsp;
+            });
+        }
+
+        // The battle tower's tile asks for the main view's data; the reply's highest floor and
+        // resets left show on the battle tower's main view.
+        [Fact]
+        public void BattleTowerTileOpensTheMainViewOnTheServersFloorAndResets()
+        {
+            using (GameSession s = InMainCityAsRole(30, 30))
+            {
+                BattleTowerReplies(s, BattleTowerServer.EResponseState.RSP_SUCESS, null);
+                Assert.True(UICamera.Click(FindIn(OpenExercise(s).transform, "PveItem_2").gameObject));
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.BattleTowerMainView));
+
+                // The main view's data, then the lucky keys' view data.
+                Assert.Equal(BattleTowerServer.ERequestType.OpenTryLuckView,
+                    s.Request<BattleTowerServer.BattleTowerCommonReqMsg>(MsgDef.Command.BattleTower).reqType);
+                Transform view = UIManager.Instance.GetView(ViewID.BattleTowerMainView).transform;
+                Assert.Equal("Resets left: 1", FindIn(view, "ChongZhi").Find("Label").GetComponent<UILabel>().text);
+                Assert.StartsWith("5/", view.Find("Label").GetComponent<UILabel>().text);
+            }
+        }
+
+        // A reply whose state is RSP_FAIL is a refusal: the main view does not open.
+        [Fact]
+        public void BattleTowerRefusalOpensNoMainView()
+        {
+            using (GameSession s = InMainCityAsRole(30, 30))
+            {
+                BattleTowerReplies(s, BattleTowerServer.EResponseState.RSP_FAIL, "closed");
+                Assert.True(UICamera.Click(FindIn(OpenExercise(s).transform, "PveItem_2").gameObject));
+                s.StepUntil(() => s.Count(MsgDef.Command.BattleTower) >= 1);
+                s.Steps(20);
+
+                Assert.False(UIManager.Instance.IsOnShowing(ViewID.BattleTowerMainView));
+            }
+        }
+
         // The main view's ranking button opens the ranking screen on the arena ranking (its tree
         // built from the ranking table) and asks the server for that ranking.
         [Fact]

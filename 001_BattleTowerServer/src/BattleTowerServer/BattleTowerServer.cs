@@ -74,9 +74,7 @@ namespace BattleTowerServer
         [ProtoEnum(Name="RSP_SUCESS", Value=1)]
         RSP_SUCESS = 1,
         [ProtoEnum(Name="RSP_FAIL", Value=2)]
-        RSP_FAIL = 2,
-        [global::ProtoBuf.ProtoEnum(Name=@"Failed", Value=3)]
-        Failed = 3,
+        RSP_FAIL = 2
     }
 
     [ProtoContract(Name="EKeyType")]
