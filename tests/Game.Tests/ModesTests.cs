@@ -213,6 +213,29 @@ namespace Game.Tests
             }
         }
 
+        // The main view's arena button opens the versus entry; its arena slot asks to enter the arena
+        // and the arena shows the role's place and its challenges left of the table's daily count.
+        [Fact]
+        public void ArenaShowsThePlaceAndChallengesTheServerGives()
+        {
+            using (GameSession s = InMainCityAsRole(30, 30))
+            {
+                ArenaService.MsgArenaResponse arena = new ArenaService.MsgArenaResponse();
+                arena.arenaData = new ArenaService.ArenaData { userId = "r-player1", place = 12, maxPlace = 5, remainCount = 3 };
+                s.Reply(MsgDef.Command.PVP_BATTLE_ARENA, arena);
+                AppFacade.Instance.SendMessageCommand("MainViewNewCommand", "OnClickBtnArena");
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UIPVPEntry));
+
+                Assert.True(UICamera.Click(UIManager.Instance.GetView(ViewID.UIPVPEntry).transform.Find("Zuo").gameObject));
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.CareerArena));
+
+                Assert.Equal(ArenaService.eArenaType._EnterArenaMainView, s.Request<ArenaService.MsgArenaRequest>(MsgDef.Command.PVP_BATTLE_ARENA).arenaType);
+                Transform left = FindIn(UIManager.Instance.GetView(ViewID.CareerArena).transform, "BtnLeft");
+                Assert.Equal("Rank 12", left.Find("Power").GetComponent<UILabel>().text);
+                Assert.Equal("3/5", left.Find("RemainCnt").GetComponent<UILabel>().text);
+            }
+        }
+
         // The main view's ranking button opens the ranking screen on the arena ranking (its tree
         // built from the ranking table) and asks the server for that ranking.
         [Fact]
