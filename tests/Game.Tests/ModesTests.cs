@@ -47,7 +47,7 @@ namespace Game.Tests
             s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.RoleGameData, DataSyn.eSynOpType.SynOp_Update,
                 "{\"userId\":\"r-player1\",\"power\":" + power + "}"));
             s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.RoleBaseData, DataSyn.eSynOpType.SynOp_Update,
-                "{\"id\":\"r-player1\",\"level\":" + level + "}"));
+                "{\"id\":\"r-player1\",\"careerType\":1,\"level\":" + level + "}"));
             s.StepUntil(() => NSGameData.GameData.MainRole.Level == level && NSGameData.GameData.MainRole.Power == power);
             return s;
         }
@@ -233,6 +233,31 @@ namespace Game.Tests
                 Transform left = FindIn(UIManager.Instance.GetView(ViewID.CareerArena).transform, "BtnLeft");
                 Assert.Equal("Rank 12", left.Find("Power").GetComponent<UILabel>().text);
                 Assert.Equal("3/5", left.Find("RemainCnt").GetComponent<UILabel>().text);
+            }
+        }
+
+        // The versus entry's middle slot asks for the peak arena's main view; the peak arena shows
+        // the attempts left: the daily ones plus the bought ones, less the ones used (5 + 2 - 4 of 7).
+        [Fact]
+        public void PeakArenaShowsAttemptsLeftOfDailyAndBought()
+        {
+            using (GameSession s = InMainCityAsRole(30, 30))
+            {
+                PeakArenaService.MsgArenaResponse peak = new PeakArenaService.MsgArenaResponse();
+                peak.arenaResultType = PeakArenaService.eArenaResultType.SUCCESS;
+                peak.maxChallengeCount = 5;
+                peak.buyCount = 2;
+                peak.challengeCount = 4;
+                s.Reply(MsgDef.Command.PeakArena, peak);
+                AppFacade.Instance.SendMessageCommand("MainViewNewCommand", "OnClickBtnArena");
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UIPVPEntry));
+
+                Assert.True(UICamera.Click(UIManager.Instance.GetView(ViewID.UIPVPEntry).transform.Find("ZhongJian").gameObject));
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UIPeakArena));
+
+                Assert.Equal(PeakArenaService.eArenaType.PEAK_ARENA_MAINVIEW, s.Request<PeakArenaService.MsgArenaRequest>(MsgDef.Command.PeakArena).arenaType);
+                Transform view = UIManager.Instance.GetView(ViewID.UIPeakArena).transform;
+                Assert.EndsWith("3/7", view.Find("offset/Left/TodayTime").GetComponent<UILabel>().text);
             }
         }
 
