@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using GameFramework;
 using groupCompetition;
 using UnityEngine;
 using WorshipService;
@@ -10,8 +11,10 @@ namespace Game.Tests
     /// The ranking screen's tree: second-level rankings under their kind, and going to a ranking
     /// opens its kind, selects it and reports it (which asks the server for that ranking).
     /// </summary>
+    [Collection("Game")]
     public class ModesTests
     {
+
         private static UTree NewTree(List<UTreeData> data, List<UTreeData> clicks)
         {
             GameObject go = new GameObject("RankTreeList");
@@ -34,6 +37,242 @@ namespace Game.Tests
                 new UTreeData(201, 2, "fighting all"),
                 new UTreeData(202, 2, "athletics"),
             };
+        }
+
+        // The main role as the game server syncs it after the login: the role's game data (its id
+        // and power) and its base data (its level), which GameData.MainRole reads.
+        private static GameSession InMainCityAsRole(int level, int power)
+        {
+            GameSession s = GameSession.InMainCity();
+            s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.RoleGameData, DataSyn.eSynOpType.SynOp_Update,
+                "{\"userId\":\"r-player1\",\"power\":" + power + "}"));
+            s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.RoleBaseData, DataSyn.eSynOpType.SynOp_Update,
+                "{\"id\":\"r-player1\",\"careerType\":1,\"level\":" + level + "}"));
+            s.StepUntil(() => NSGameData.GameData.MainRole.Level == level && NSGameData.GameData.MainRole.Power == power);
+            return s;
+        }
+
+        private static Transform FindIn(Transform t, string name)
+        {
+            if (t.name == name) return t;
+            for (int i = 0; i < t.childCount; i++)
+            {
+                Transform found = FindIn(t.GetChild(i), name);
+                if (found != null) return found;
+            }
+            return null;
+        }
+
+        // The main view's battle button opens the copy map at the open chapter; its first stage's
+        // button opens the stage's details, whose battle button asks the server for the stage's battle.
+        private static GameFramework.View OpenFirstStage(GameSession s)
+        {
+            AppFacade.Instance.SendMessageCommand("MainViewNewCommand", "OnClickBtnBattle");
+            s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.MainCopyView));
+            Transform stages = FindIn(UIManager.Instance.GetView(ViewID.MainCopyView).transform, "ButtonList");
+            Assert.Equal(2, stages.childCount);
+            Assert.True(UICamera.Click(stages.GetChild(0).Find("Button/Down").gameObject));
+            s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.CopyLevelDetailsView));
+            return UIManager.Instance.GetView(ViewID.CopyLevelDetailsView);
+        }
+
+        [Fact]
+        public void CopyStageDetailsChallengeAsksTheServerForTheStageBattle()
+        {
+            using (GameSession s = InMainCityAsRole(10, 30))
+            {
+                GameFramework.View details = OpenFirstStage(s);
+                Assert.Equal("Stage 1-1", details.transform.Find("LevelNameLabel").GetComponent<UILabel>().text);
+
+                Assert.True(UICamera.Click(details.transform.Find("EnterMercConfig").gameObject));
+                s.StepUntil(() => s.Count(MsgDef.Command.COPY) == 1);
+
+                CopyService.MsgCopyRequest req = s.Request<CopyService.MsgCopyRequest>(MsgDef.Command.COPY);
+                Assert.Equal(CopyService.ERequestType.COPY_BATTLE, req.requestType);
+                Assert.Equal(10101, req.levelId);
+                Assert.Equal(1, req.tagBattleData.battleClearingTime);
+            }
+        }
+
+        // A stage costs 6 power on success: with less the game offers to buy power and asks no battle.
+        [Fact]
+        public void CopyChallengeWithoutEnoughPowerAsksNoBattle()
+        {
+            using (GameSession s = InMainCityAsRole(10, 5))
+            {
+                GameFramework.View details = OpenFirstStage(s);
+                Assert.True(UICamera.Click(details.transform.Find("EnterMercConfig").gameObject));
+                s.Steps(10);
+
+                Assert.True(UIManager.Instance.IsOnShowing(ViewID.UIMsgBox));
+                Assert.Equal(0, s.Count(MsgDef.Command.COPY));
+            }
+        }
+
+        // The main view's exercise button opens the exercise entry, which asks the server for the
+        // activities (SYS_PVE) and shows each one's remaining attempts on its tile.
+        private static GameFramework.View OpenExercise(GameSession s)
+        {
+            PveService.PveServiceResponse pve = new PveService.PveServiceResponse();
+            pve.pveActivityList.Add(new PveService.PveActivity { copyTpe = 2, remainTimes = 3 });
+            pve.pveActivityList.Add(new PveService.PveActivity { copyTpe = 5, remainTimes = 1 });
+            s.Reply(MsgDef.Command.SYS_PVE, pve);
+            // The entry asks for the activities at most once in 3 s (of the game's clock).
+            s.Steps(100);
+            AppFacade.Instance.SendMessageCommand("MainViewNewCommand", "OnClickBtnExercise");
+            s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UIPVEEntry) && s.Count(MsgDef.Command.SYS_PVE) == 1);
+            s.Steps(5);
+            return UIManager.Instance.GetView(ViewID.UIPVEEntry);
+        }
+
+        [Fact]
+        public void TrialTileShowsItsAttemptsAndAsksForTheTrial()
+        {
+            using (GameSession s = InMainCityAsRole(30, 30))
+            {
+                Transform trial = FindIn(OpenExercise(s).transform, "PveItem_0");
+                Assert.Equal("3", trial.Find("Container/Label/Label").GetComponent<UILabel>().text);
+
+                Assert.True(UICamera.Click(trial.gameObject));
+                s.StepUntil(() => s.Count(MsgDef.Command.TRIAL) == 1);
+
+                CopyTrialService.MsgTrialRequest req = s.Request<CopyTrialService.MsgTrialRequest>(MsgDef.Command.TRIAL);
+                Assert.Equal(CopyTrialService.eTrialType.TRIAL_TYPE_TRIAL, req.trialType);
+                Assert.Equal(CopyType.COPY_TYPE_TRIAL, req.copyType);
+            }
+        }
+
+        // The tower's tile asks for the tower's panel; the reply's tower data is kept and the tower
+        // view opens on it.
+        [Fact]
+        public void TowerTileAsksForThePanelAndOpensTheTower()
+        {
+            using (GameSession s = InMainCityAsRole(30, 30))
+            {
+                TowerService.MsgTowerResponse tower = new TowerService.MsgTowerResponse();
+                tower.towerData = new TowerService.TagTowerData { currTowerID = 3 };
+                s.Reply(MsgDef.Command.TOWER, tower);
+                Transform tile = FindIn(OpenExercise(s).transform, "PveItem_1");
+                Assert.Equal("1", tile.Find("Container/Label/Label").GetComponent<UILabel>().text);
+
+                Assert.True(UICamera.Click(tile.gameObject));
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UITowerView));
+
+                Assert.Equal(TowerService.eTowerType.TOTOER_PANNEL, s.Request<TowerService.MsgTowerRequest>(MsgDef.Command.TOWER).towerType);
+                Assert.Equal(3, TowerMgr.instance.getTowerData().currTowerID);
+            }
+        }
+
+        // The battle tower's server answers every request in one envelope: the request's type, a
+        // state and the typed reply as its body.
+        private static void BattleTowerReplies(GameSession s, BattleTowerServer.EResponseState state, string tips)
+        {
+            s.Socket.SetReply(MsgDef.Command.BattleTower, r =>
+            {
+                BattleTowerServer.BattleTowerCommonReqMsg req = ProtoBuf.Serializer.Deserialize<BattleTowerServer.BattleTowerCommonReqMsg>(
+                    new System.IO.MemoryStream(r.body.serialized_content));
+                BattleTowerServer.BattleTowerCommonRspMsg rsp = new BattleTowerServer.BattleTowerCommonRspMsg { reqType = req.reqType, rspState = state, tips = tips };
+                if (req.reqType == BattleTowerServer.ERequestType.OpenMainView)
+                    rsp.rspBody = ProtobufHelperExt.Serialize(new BattleTowerServer.OpenMainViewRspMsg { highestFloor = 5, leftResetTimes = 1 });
+                return rsp;
+            });
+        }
+
+        // The battle tower's tile asks for the main view's data; the reply's highest floor and
+        // resets left show on the battle tower's main view.
+        [Fact]
+        public void BattleTowerTileOpensTheMainViewOnTheServersFloorAndResets()
+        {
+            using (GameSession s = InMainCityAsRole(30, 30))
+            {
+                BattleTowerReplies(s, BattleTowerServer.EResponseState.RSP_SUCESS, null);
+                Assert.True(UICamera.Click(FindIn(OpenExercise(s).transform, "PveItem_2").gameObject));
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.BattleTowerMainView));
+
+                // The main view's data, then the lucky keys' view data.
+                Assert.Equal(BattleTowerServer.ERequestType.OpenTryLuckView,
+                    s.Request<BattleTowerServer.BattleTowerCommonReqMsg>(MsgDef.Command.BattleTower).reqType);
+                Transform view = UIManager.Instance.GetView(ViewID.BattleTowerMainView).transform;
+                Assert.Equal("Resets left: 1", FindIn(view, "ChongZhi").Find("Label").GetComponent<UILabel>().text);
+                Assert.StartsWith("5/", view.Find("Label").GetComponent<UILabel>().text);
+            }
+        }
+
+        // A reply whose state is RSP_FAIL is a refusal: the main view does not open.
+        [Fact]
+        public void BattleTowerRefusalOpensNoMainView()
+        {
+            using (GameSession s = InMainCityAsRole(30, 30))
+            {
+                BattleTowerReplies(s, BattleTowerServer.EResponseState.RSP_FAIL, "closed");
+                Assert.True(UICamera.Click(FindIn(OpenExercise(s).transform, "PveItem_2").gameObject));
+                s.StepUntil(() => s.Count(MsgDef.Command.BattleTower) >= 1);
+                s.Steps(20);
+
+                Assert.False(UIManager.Instance.IsOnShowing(ViewID.BattleTowerMainView));
+            }
+        }
+
+        // The main view's arena button opens the versus entry; its arena slot asks to enter the arena
+        // and the arena shows the role's place and its challenges left of the table's daily count.
+        [Fact]
+        public void ArenaShowsThePlaceAndChallengesTheServerGives()
+        {
+            using (GameSession s = InMainCityAsRole(30, 30))
+            {
+                ArenaService.MsgArenaResponse arena = new ArenaService.MsgArenaResponse();
+                arena.arenaData = new ArenaService.ArenaData { userId = "r-player1", place = 12, maxPlace = 5, remainCount = 3 };
+                s.Reply(MsgDef.Command.PVP_BATTLE_ARENA, arena);
+                AppFacade.Instance.SendMessageCommand("MainViewNewCommand", "OnClickBtnArena");
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UIPVPEntry));
+
+                Assert.True(UICamera.Click(UIManager.Instance.GetView(ViewID.UIPVPEntry).transform.Find("Zuo").gameObject));
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.CareerArena));
+
+                Assert.Equal(ArenaService.eArenaType._EnterArenaMainView, s.Request<ArenaService.MsgArenaRequest>(MsgDef.Command.PVP_BATTLE_ARENA).arenaType);
+                Transform left = FindIn(UIManager.Instance.GetView(ViewID.CareerArena).transform, "BtnLeft");
+                Assert.Equal("Rank 12", left.Find("Power").GetComponent<UILabel>().text);
+                Assert.Equal("3/5", left.Find("RemainCnt").GetComponent<UILabel>().text);
+            }
+        }
+
+        // The versus entry's middle slot asks for the peak arena's main view; the peak arena shows
+        // the attempts left: the daily ones plus the bought ones, less the ones used (5 + 2 - 4 of 7).
+        [Fact]
+        public void PeakArenaShowsAttemptsLeftOfDailyAndBought()
+        {
+            using (GameSession s = InMainCityAsRole(30, 30))
+            {
+                PeakArenaService.MsgArenaResponse peak = new PeakArenaService.MsgArenaResponse();
+                peak.arenaResultType = PeakArenaService.eArenaResultType.SUCCESS;
+                peak.maxChallengeCount = 5;
+                peak.buyCount = 2;
+                peak.challengeCount = 4;
+                s.Reply(MsgDef.Command.PeakArena, peak);
+                AppFacade.Instance.SendMessageCommand("MainViewNewCommand", "OnClickBtnArena");
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UIPVPEntry));
+
+                Assert.True(UICamera.Click(UIManager.Instance.GetView(ViewID.UIPVPEntry).transform.Find("ZhongJian").gameObject));
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UIPeakArena));
+
+                Assert.Equal(PeakArenaService.eArenaType.PEAK_ARENA_MAINVIEW, s.Request<PeakArenaService.MsgArenaRequest>(MsgDef.Command.PeakArena).arenaType);
+                Transform view = UIManager.Instance.GetView(ViewID.UIPeakArena).transform;
+                Assert.EndsWith("3/7", view.Find("offset/Left/TodayTime").GetComponent<UILabel>().text);
+            }
+        }
+
+        // The main view's ranking button opens the ranking screen on the arena ranking (its tree
+        // built from the ranking table) and asks the server for that ranking.
+        [Fact]
+        public void RankingOpensOnTheArenaRankingAndAsksForIt()
+        {
+            using (GameSession s = InMainCityAsRole(30, 30))
+            {
+                AppFacade.Instance.SendMessageCommand("MainViewNewCommand", "OnClickBtnRanking");
+                s.StepUntil(() => UIRankingLogic.instance.IsShow && s.Count(MsgDef.Command.RANK_SERVICE_RESPONSE) > 0);
+
+                Assert.Equal((int)eRankingType.AREN, s.Request<RankService.MsgRankRequest>(MsgDef.Command.RANK_SERVICE_RESPONSE).rankType);
+            }
         }
 
         [Fact]
@@ -114,7 +353,7 @@ namespace Game.Tests
             Assert.Equal(new[] { "a", "b" }, copy);
             Assert.Null(((IEnumerable<string>)null).ShallowCopyCollection<string, List<string>>());
         }
-            // The endless war's ranking rewards: a rank takes the reward of the first band whose end
+        // The endless war's ranking rewards: a rank takes the reward of the first band whose end
         // reaches it; a rank past the last band gets none.
         [Fact]
         public void RankRewardIsTheFirstBandReachingTheRank()
