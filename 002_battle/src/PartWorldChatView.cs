@@ -6,7 +6,7 @@ using System.Collections.Generic;
 /// </summary>
 internal class PartWorldChatView : IMainChatView
 {
-	private ChatService.eChatType chatType = ChatService.eChatType.WorldChat;
+	private ChatService.eChatType chatType = ChatService.eChatType.World;
 
 	public void Init(UIMainChatView view)
 	{

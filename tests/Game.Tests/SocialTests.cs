@@ -1,4 +1,6 @@
 using Assets.Script.NetMsg;
+using GameFramework;
+using UnityEngine;
 using groupproto;
 using Xunit;
 
@@ -44,6 +46,77 @@ namespace Game.Tests
             // The apply-level choices wrap at both ends.
             Assert.Equal("10", helper.GetNextLevel("30", true));
             Assert.Equal("30", helper.GetNextLevel("10", false));
+        }
+
+        // Job 1, chat: a world message the server pushes is kept by the chat data; the main chat opened on
+        // the world channel lists it as a row with its sender and text; the typed text sent with the send
+        // button goes out as a world chat request, and the server's success clears the input.
+        [Fact]
+        public void ChatListsAPushedWorldMessageAndSendsTheTypedOne()
+        {
+            using (GameSession s = GameSession.InMainCity())
+            {
+                ChatService.MsgChatResponse push = new ChatService.MsgChatResponse();
+                push.chatType = ChatService.eChatType.World;
+                push.chatResultType = ChatService.eChatResultType.Succeed;
+                push.listMessage.Add(Message("r-2", "Other", "hello all"));
+                s.Socket.Push(MsgDef.Command.ChatMessage, push);
+                s.Steps(20);
+
+                Game("MainChatLogic").GetMethod("ShowMainChatView").Invoke(null, new object[] { ChatService.eChatType.World });
+                s.Steps(5);
+                object view = UIManager.Instance.GetView(ViewID.UIChat);
+                UITable world = Field<UITable>(view, "worldTable");
+                // The message's row, then the row of its day.
+                Assert.Equal(2, world.transform.childCount);
+                Assert.Equal("Other", world.transform.GetChild(0).FindChild("PlayerName").GetComponent<UILabel>().text);
+                Assert.Contains("hello all", world.transform.GetChild(0).FindChild("LblMessage").GetComponent<UILabel>().text);
+
+                ChatService.MsgChatResponse sent = new ChatService.MsgChatResponse();
+                sent.chatType = ChatService.eChatType.World;
+                sent.chatResultType = ChatService.eChatResultType.Succeed;
+                s.Reply(MsgDef.Command.ChatMessage, sent);
+                Field<UIInput>(view, "input").value = "hi there";
+                Assert.True(UICamera.Click(Field<UIButton>(view, "sendBtn").gameObject));
+                s.StepUntil(() => s.Count(MsgDef.Command.ChatMessage) == 1 && Field<UIInput>(view, "input").value == string.Empty);
+
+                ChatService.MsgChatRequest request = s.Request<ChatService.MsgChatRequest>(MsgDef.Command.ChatMessage);
+                Assert.Equal(ChatService.eChatType.World, request.ChatType);
+                Assert.Equal("hi there", request.chatMessageData.message);
+            }
+        }
+
+        static ChatService.ChatMessageData Message(string userId, string userName, string text)
+        {
+            ChatService.ChatMessageData message = new ChatService.ChatMessageData();
+            message.message = text;
+            message.time = 1700000000000L;
+            message.sendMessageUserInfo = new ChatService.MessageUserInfo();
+            message.sendMessageUserInfo.userId = userId;
+            message.sendMessageUserInfo.userName = userName;
+            message.sendMessageUserInfo.level = 12;
+            return message;
+        }
+
+        // The game's internal classes, and the fields its views keep, as the tests reach them.
+        static System.Type Game(string name)
+        {
+            return typeof(VipMgr).Assembly.GetType(name, true);
+        }
+
+        static T Field<T>(object target, string name)
+        {
+            System.Reflection.BindingFlags all = System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic
+                | System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Static;
+            System.Type type = target as System.Type ?? target.GetType();
+            for (; type != null; type = type.BaseType)
+            {
+                System.Reflection.FieldInfo field = type.GetField(name, all);
+                if (field != null) return (T)field.GetValue(target is System.Type ? null : target);
+                System.Reflection.PropertyInfo property = type.GetProperty(name, all);
+                if (property != null) return (T)property.GetValue(target is System.Type ? null : target);
+            }
+            throw new System.MissingMemberException(name);
         }
     }
 }
