@@ -86,6 +86,43 @@ namespace Game.Tests
             }
         }
 
+        // Job 2, friends: the friend screen opens with the open-list request; the server's page of all lists
+        // fills the friend data and shows the screen on the friend tab, 12 friends over two pages.
+        [Fact]
+        public void FriendScreenOpensOnTheServersListsWithTwoPagesOfFriends()
+        {
+            using (GameSession s = InMainCityAtLevel(20))
+            {
+                FriendService.FriendResponse page = new FriendService.FriendResponse();
+                page.requestType = FriendService.EFriendRequestType.EFRT_NEW_PAGE;
+                page.resultType = FriendService.EFriendResultType.EFRT_SUCEED;
+                page.allList = new FriendService.AllList();
+                for (int i = 0; i < 12; i++) page.allList.friendList.Add(Friend("f" + i, "Friend" + i));
+                page.allList.requestList.Add(Friend("q1", "Asker"));
+                s.Reply(MsgDef.Command.MSG_FRIEND_DATA, page);
+
+                UIFriendLogic.Show();
+                UIFriendView view = null;
+                s.StepUntil(() => (view = UIManager.Instance.GetView(ViewID.Friend) as UIFriendView) != null && view.currentList != null);
+
+                Assert.Equal(FriendService.EFriendRequestType.openList, s.Request<FriendService.FriendRequest>(MsgDef.Command.MSG_FRIEND_DATA).requestType);
+                Assert.True(view.friendToggle.value);
+                Assert.Equal(12, view.currentList.Count);
+                Assert.True(view.pageGo.activeSelf);
+                Assert.Equal(2, view.uiPage.maxPage);
+                Assert.Equal("Asker", FriendDataMgr.instance.requestList[0].userName);
+            }
+        }
+
+        static FriendService.FriendInfo Friend(string userId, string userName)
+        {
+            FriendService.FriendInfo friend = new FriendService.FriendInfo();
+            friend.userId = userId;
+            friend.userName = userName;
+            friend.level = 20;
+            return friend;
+        }
+
         static ChatService.ChatMessageData Message(string userId, string userName, string text)
         {
             ChatService.ChatMessageData message = new ChatService.ChatMessageData();
@@ -96,6 +133,19 @@ namespace Game.Tests
             message.sendMessageUserInfo.userName = userName;
             message.sendMessageUserInfo.level = 12;
             return message;
+        }
+
+        // The main city, and the main role's level as the server syncs it (the role's game data names the main
+        // role; its base data carries the level that the functions' open levels are checked against).
+        static GameSession InMainCityAtLevel(int level)
+        {
+            GameSession s = GameSession.InMainCity();
+            s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.RoleGameData, DataSyn.eSynOpType.SynOp_Update,
+                "{\"userId\":\"r-player1\"}"));
+            s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.RoleBaseData, DataSyn.eSynOpType.UPDATE,
+                "{\"id\":\"r-player1\",\"level\":" + level + "}"));
+            s.StepUntil(() => NSGameData.GameData.MainRole.Level == level);
+            return s;
         }
 
         // The game's internal classes, and the fields its views keep, as the tests reach them.
