@@ -114,6 +114,51 @@ namespace Game.Tests
             }
         }
 
+        // Job 3, mail: the mail screen asks for the list and opens on the reply, unread mail first; clicking
+        // a row sends the read request, opens the letter and marks it read.
+        [Fact]
+        public void MailScreenListsUnreadMailFirstAndARowClickReadsTheLetter()
+        {
+            using (GameSession s = InMainCityAtLevel(20))
+            {
+                EmailProtos.EmailResponse list = new EmailProtos.EmailResponse();
+                list.resultType = EmailProtos.EmailResultType.SUCCESS;
+                list.emailList.Add(Mail("m1", "Old news", true, 1700000000000L));
+                list.emailList.Add(Mail("m2", "Gift", false, 1600000000000L));
+                s.Reply(MsgDef.Command.EmailMessage, list);
+
+                UIEmailLogic.instance.Show();
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.Email));
+
+                Assert.Equal(EmailProtos.EmailRequestType.EREQ_QUERYLIST, s.Request<EmailProtos.EmailRequest>(MsgDef.Command.EmailMessage).requestType);
+                Assert.Equal("Gift", EmailDataMgr.instance.emailList[0].title);
+                UIEmailItem[] rows = UIManager.Instance.GetView(ViewID.Email).GetComponentsInChildren<UIEmailItem>();
+                Assert.Equal(2, rows.Length);
+                UIEmailItem gift = System.Array.Find(rows, r => r.transform.Find("Label").GetComponent<UILabel>().text == "Gift");
+                Assert.True(gift.transform.Find("unread").gameObject.activeSelf);
+
+                Assert.True(UICamera.Click(gift.gameObject));
+                s.StepUntil(() => s.Count(MsgDef.Command.EmailMessage) == 2);
+                EmailProtos.EmailRequest read = s.Request<EmailProtos.EmailRequest>(MsgDef.Command.EmailMessage);
+                Assert.Equal(EmailProtos.EmailRequestType.EREQUST_READ_EMAIL, read.requestType);
+                Assert.Equal("m2", read.emailId);
+                Assert.True(UIManager.Instance.IsOnShowing(ViewID.EmailContent));
+                Assert.True(EmailDataMgr.instance.emailList.TrueForAll(m => m.isChecked));
+            }
+        }
+
+        static EmailProtos.EmailInfo Mail(string id, string title, bool read, long sendTime)
+        {
+            EmailProtos.EmailInfo mail = new EmailProtos.EmailInfo();
+            mail.emailId = id;
+            mail.title = title;
+            mail.sender = "System";
+            mail.content = "text of " + title;
+            mail.isChecked = read;
+            mail.sendTime = sendTime;
+            return mail;
+        }
+
         static FriendService.FriendInfo Friend(string userId, string userName)
         {
             FriendService.FriendInfo friend = new FriendService.FriendInfo();
