@@ -147,6 +147,53 @@ namespace Game.Tests
             }
         }
 
+        // Job 4, guild: a role with no guild opens the guild entry on the creation screen, which asks for the
+        // hot recommendations and lists them on the join tab; the guild the role has applied to shows its
+        // join button disabled. (The join click is not followed: FRP.BaseView does not bind a screen's
+        // reactive events on its first show.)
+        [Fact]
+        public void GuildEntryWithoutAGuildListsTheRecommendedGuildsAndMarksTheOneAppliedTo()
+        {
+            using (GameSession s = InMainCityAtLevel(20))
+            {
+                // The role's guild data: no guild, one application already made (to g1).
+                s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.SYN_PLAYER_SIMPLE_GROUP_INFO,
+                    DataSyn.eSynOpType.SOT_UpdateSingle, "{\"groupId\":\"\",\"applyGroupIdList\":[\"g1\"]}"));
+                s.StepUntil(() => UserGroupDataHolder.Instance.get() != null);
+                groupproto.GroupPersonalCommonRspMsg recommended = new groupproto.GroupPersonalCommonRspMsg();
+                recommended.isSuccess = true;
+                recommended.groupRecommentRsp = new groupproto.GroupRecommentRspMsg();
+                recommended.groupRecommentRsp.groupSimpleInfo.Add(Guild("g1", "Dragons", 3));
+                recommended.groupRecommentRsp.groupSimpleInfo.Add(Guild("g2", "Wolves", 12));
+                s.Reply(MsgDef.Command.GroupPersonalCmd, recommended);
+
+                GroupMainLogic.ShowGuildEntry();
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.GuildCreation));
+
+                groupproto.GroupPersonalCommonReqMsg asked = s.Request<groupproto.GroupPersonalCommonReqMsg>(MsgDef.Command.GroupPersonalCmd);
+                Assert.Equal(groupproto.RequestType.GROUP_RECOMMEND_TYPE, asked.reqType);
+                Assert.Equal(groupproto.GroupRecommentType.HOT, asked.groupRecommentReq.recommentType);
+                GroupJoinGuildItem[] rows = UIManager.Instance.GetView(ViewID.GuildCreation).GetComponentsInChildren<GroupJoinGuildItem>();
+                Assert.Equal(2, rows.Length);
+                Assert.Equal("Wolves", rows[1].transform.Find("Label1").GetComponent<UILabel>().text);
+                Assert.Equal("Applied", rows[0].transform.Find("JiaRu/Label").GetComponent<UILabel>().text);
+                Assert.Equal("Join", rows[1].transform.Find("JiaRu/Label").GetComponent<UILabel>().text);
+                // Members against the limit of the guild's level (level 2: 25).
+                Assert.Equal("12/25", rows[1].transform.Find("Label3").GetComponent<UILabel>().text);
+            }
+        }
+
+        static groupproto.GroupSimpleInfo Guild(string id, string name, int members)
+        {
+            groupproto.GroupSimpleInfo guild = new groupproto.GroupSimpleInfo();
+            guild.groupId = id;
+            guild.groupName = name;
+            guild.groupLevel = "2";
+            guild.groupMemberNum = members;
+            guild.rankIndex = 1;
+            return guild;
+        }
+
         static EmailProtos.EmailInfo Mail(string id, string title, bool read, long sendTime)
         {
             EmailProtos.EmailInfo mail = new EmailProtos.EmailInfo();

@@ -8,6 +8,9 @@ namespace UnityEngine
 
         public Texture2D(int width, int height) { m_Width = width; m_Height = height; }
 
+        /// <summary>The blank texture that stands in for missing art (AssetStore.Placeholder).</summary>
+        Texture2D() { }
+
         /// <summary>Reads a PNG or JPEG file's size; false, as in the engine, for data that is neither.</summary>
         public bool LoadImage(byte[] data)
         {
