@@ -1,3 +1,4 @@
+using System;
 using Assets.Script.NetMsg;
 using GameFramework;
 using UnityEngine;
@@ -10,8 +11,33 @@ namespace Game.Tests
     /// Chat and guild rules: how much the chat input takes, and which guild posts hold the
     /// manager functions.
     /// </summary>
-    public class SocialTests
+    public class SocialTests : IDisposable
     {
+        // Each test starts on a scene of its own: what an earlier start left alive is destroyed first, and
+        // what this test's start made is destroyed after it.
+        public SocialTests()
+        {
+            DestroyAll();
+        }
+
+        public void Dispose()
+        {
+            DestroyAll();
+        }
+
+        static void DestroyAll()
+        {
+            foreach (GameObject go in UnityEngine.Object.FindObjectsOfType<GameObject>())
+            {
+                if (go && go.transform.parent == null) UnityEngine.Object.DestroyImmediate(go);
+            }
+            // The UI-thread pump stops with Main but keeps its mark of having started, so the next start
+            // would not start it again.
+            Game("MultiTasks.UIThreadEventMgr").GetField("cor", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
+            // The login server's address is taken from the version reply only while none is kept.
+            LoginServerAddressInfo.GetInstance().Host = null;
+        }
+
         [Fact]
         public void ChatInputTakesCharactersUntilTheTextWeighs130AndNeverFormatMarks()
         {
