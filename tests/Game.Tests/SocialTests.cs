@@ -27,9 +27,22 @@ namespace Game.Tests
 
         static void DestroyAll()
         {
-            foreach (GameObject go in UnityEngine.Object.FindObjectsOfType<GameObject>())
+            // The framework's managers, also where a start before left them out of the scene's list.
+            System.Collections.IDictionary managers = (System.Collections.IDictionary)typeof(AppFacade).GetField("m_Managers",
+                System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(AppFacade.Instance);
+            foreach (Component manager in new System.Collections.ArrayList(managers.Values))
             {
-                if (go && go.transform.parent == null) UnityEngine.Object.DestroyImmediate(go);
+                if (manager) UnityEngine.Object.DestroyImmediate(manager.transform.root.gameObject);
+            }
+            // Destroying runs OnDestroy handlers, which may make objects of their own: again until none is left.
+            for (int round = 0; round < 5; round++)
+            {
+                GameObject[] all = UnityEngine.Object.FindObjectsOfType<GameObject>();
+                if (all.Length == 0) break;
+                foreach (GameObject go in all)
+                {
+                    if (go && go.transform.parent == null) UnityEngine.Object.DestroyImmediate(go);
+                }
             }
             // The UI-thread pump stops with Main but keeps its mark of having started, so the next start
             // would not start it again.
@@ -206,6 +219,25 @@ namespace Game.Tests
                 Assert.Equal("Join", rows[1].transform.Find("JiaRu/Label").GetComponent<UILabel>().text);
                 // Members against the limit of the guild's level (level 2: 25).
                 Assert.Equal("12/25", rows[1].transform.Find("Label3").GetComponent<UILabel>().text);
+            }
+        }
+
+        // Job 5, guild copy: the guild's copy button asks the copy service for its information and opens the
+        // copy's main (script) screen on the reply.
+        [Fact]
+        public void GuildCopyAsksForItsInformationAndOpensItsMainScreen()
+        {
+            using (GameSession s = InMainCityAtLevel(20))
+            {
+                GroupCopyCmd.GroupCopyCmdRspMsg info = new GroupCopyCmd.GroupCopyCmdRspMsg();
+                info.isSuccess = true;
+                s.Reply(MsgDef.Command.GroupCopyCmd, info);
+
+                GroupCopyMainLogic.ShowGroupCopyUI();
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.GroupCopyMainView));
+
+                Assert.Equal(GroupCopyCmd.GroupCopyReqType.GET_INFO, s.Request<GroupCopyCmd.GroupCopyCmdReqMsg>(MsgDef.Command.GroupCopyCmd).reqType);
+                Assert.IsType<LuaViewAdapter>(UIManager.Instance.GetView(ViewID.GroupCopyMainView));
             }
         }
 
