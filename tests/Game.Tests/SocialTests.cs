@@ -241,6 +241,25 @@ namespace Game.Tests
             }
         }
 
+        // Job 6, guild competition: the competition's main screen (the guild main view's fight button outside
+        // the audition stage, the main city icon) asks for the main view data and opens on the server's success.
+        [Fact]
+        public void GuildCompetitionOpensTheMainScreenOnTheServersData()
+        {
+            using (GameSession s = InMainCityAtLevel(20))
+            {
+                groupCompetition.CommonGetDataRspMsg main = new groupCompetition.CommonGetDataRspMsg();
+                main.rstType = groupCompetition.GCResultType.SUCC;
+                s.Reply(MsgDef.Command.GCOMPETITION_COMMON_GET_DATA_REQ, main);
+
+                GCompMainLogic.Instance.ShowView();
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.GCompMain));
+
+                Assert.Equal(groupCompetition.GCRequestType.ASK_GROUP_COMPETITION_MAIN_VIEW,
+                    s.Request<groupCompetition.CommonGetDataReqMsg>(MsgDef.Command.GCOMPETITION_COMMON_GET_DATA_REQ).reqType);
+            }
+        }
+
         static groupproto.GroupSimpleInfo Guild(string id, string name, int members)
         {
             groupproto.GroupSimpleInfo guild = new groupproto.GroupSimpleInfo();
