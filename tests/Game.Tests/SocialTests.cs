@@ -260,6 +260,27 @@ namespace Game.Tests
             }
         }
 
+        // Job 7, guild secret: a guild member's secret area entry asks the secret service to load and opens the
+        // entry screen on its success.
+        [Fact]
+        public void GuildSecretEntryLoadsAndOpensForAGuildMember()
+        {
+            using (GameSession s = InMainCityAtLevel(20))
+            {
+                s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.SYN_PLAYER_SIMPLE_GROUP_INFO,
+                    DataSyn.eSynOpType.SOT_UpdateSingle, "{\"groupId\":\"g1\",\"groupName\":\"Dragons\"}"));
+                s.StepUntil(() => UserGroupDataHolder.Instance.hasGroup());
+                groupSecret.GroupSecretCommonRspMsg load = new groupSecret.GroupSecretCommonRspMsg();
+                load.isSuccess = true;
+                s.Reply(MsgDef.Command.GROUP_SECRET, load);
+
+                GroupSecretEntryLogic.Show();
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UI_GroupSecretEntry));
+
+                Assert.Equal(groupSecret.RequestType._load, s.Request<groupSecret.GroupSecretCommonReqMsg>(MsgDef.Command.GROUP_SECRET).reqType);
+            }
+        }
+
         static groupproto.GroupSimpleInfo Guild(string id, string name, int members)
         {
             groupproto.GroupSimpleInfo guild = new groupproto.GroupSimpleInfo();
