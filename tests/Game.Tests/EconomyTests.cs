@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using Assets.Script.NetMsg;
+using GameFramework;
 using anysdk;
 using UnityEngine;
 using Xunit;
@@ -13,6 +14,50 @@ namespace Game.Tests
     /// </summary>
     public class EconomyTests
     {
+        /// <summary>A main view button's press, as its click handler sends it (MainViewNew: "OnClickBtn...").</summary>
+        static void PressMainButton(string button)
+        {
+            AppFacade.Instance.SendMessageCommand("MainViewNewCommand", "OnClick" + button);
+        }
+
+        /// <summary>The sign-in month as the server answers it: days 1-12 signed, 13 to re-sign, 14 (today) to sign.</summary>
+        static SignService.MsgSignResponse SignMonth(SignService.EResultType result)
+        {
+            SignService.MsgSignResponse month = new SignService.MsgSignResponse();
+            month.resultype = result;
+            month.year = 2023;
+            month.month = 11;
+            month.currentSignRewardId = "1";
+            month.signNum = 12;
+            month.requireSignNum = 5;
+            for (int d = 1; d <= 12; d++) month.tagSignData.Add("2023_11_" + d + ",0,0");
+            month.tagSignData.Add("2023_11_13,0,1");
+            month.tagSignData.Add("2023_11_14,1,1");
+            return month;
+        }
+
+        [Fact]
+        public void SignButtonAsksForTheMonthAndShowsItsSignedDays()
+        {
+            using (GameSession s = GameSession.InMainCity())
+            {
+                s.Reply(MsgDef.Command.PLAYER_SIGN, SignMonth(SignService.EResultType.ERT_SIGN_FINISH));
+                PressMainButton("BtnSign");
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UISign));
+
+                Assert.Equal(SignService.ERequestType.MSG_UPDATE, s.Request<SignService.MsgSignRequest>(MsgDef.Command.PLAYER_SIGN).requestType);
+                SignDataMgr sign = SignDataMgr.GetMyself();
+                Assert.Equal(30, sign.signRecords.Count);
+                Assert.Equal(12, sign.getSignCount());
+                Assert.Equal(EBtnStatus.RESIGNABLE, sign.signRecords["2023_11_13"]);
+                Assert.Equal(EBtnStatus.CURRENT, sign.signRecords["2023_11_14"]);
+                Assert.Equal(EBtnStatus.NOT_SIGN, sign.signRecords["2023_11_20"]);
+                Assert.True(sign.getSignable());
+                Transform view = UIManager.Instance.GetView(ViewID.UISign).transform;
+                Assert.Equal("12", view.Find("offset/SignTitleBG/CountTitle/num").GetComponent<UILabel>().text);
+            }
+        }
+
         [Fact]
         public void VipTableGivesTheFirstLevelThatOpensResignAndEachLevelsCounts()
         {
