@@ -8,18 +8,12 @@ using Xunit;
 namespace Game.Tests
 {
     /// <summary>
-    /// Money rules: the VIP privilege table (which VIP level opens re-signing, the counts a level
-    /// grants, the server's privilege table merged over the old one), and a purchase through the
-    /// payment popup, which the payment plug-in answers unpaid.
+    /// The economy's jobs in the running game, from the main city: sign-in, the seven-day gift, daily
+    /// activity and tasks, each opened as the main view's button opens it and answered by the server stand-in.
     /// </summary>
-    public class EconomyTests
+    [Collection("Game")]
+    public class EconomyGameTests
     {
-        // A second GameSession in one process does not reach the login screen yet (the first game's UI-thread
-        // pump and socket state outlive FrameLoop.Reset), and it stops StartTests' login after it: the job tests
-        // below pass one at a time (dotnet test --filter FullyQualifiedName~EconomyTests.<name>) and stay skipped
-        // in the full run until sessions can start again.
-        const string OneSessionAProcess = "one GameSession a process: run alone with --filter";
-
         /// <summary>A main view button's press, as its click handler sends it (MainViewNew: "OnClickBtn...").</summary>
         static void PressMainButton(string button)
         {
@@ -42,7 +36,7 @@ namespace Game.Tests
             return month;
         }
 
-        [Fact(Skip = OneSessionAProcess)]
+        [Fact]
         public void SignButtonAsksForTheMonthAndShowsItsSignedDays()
         {
             using (GameSession s = GameSession.InMainCity())
@@ -64,7 +58,7 @@ namespace Game.Tests
             }
         }
 
-        [Fact(Skip = OneSessionAProcess)]
+        [Fact]
         public void SevenDaysButtonAsksForTheGiftsAndPutsTheClaimedOnesLast()
         {
             using (GameSession s = GameSession.InMainCity())
@@ -103,7 +97,7 @@ namespace Game.Tests
             return list;
         }
 
-        [Fact(Skip = OneSessionAProcess)]
+        [Fact]
         public void DailyActivityListsClaimableTasksFirstThenByTheTablesOrder()
         {
             using (GameSession s = GameSession.InMainCity())
@@ -118,7 +112,7 @@ namespace Game.Tests
             }
         }
 
-        [Fact(Skip = OneSessionAProcess)]
+        [Fact]
         public void TaskButtonOpensTheTaskViewAndFetchesTheList()
         {
             using (GameSession s = GameSession.InMainCity())
@@ -140,7 +134,15 @@ namespace Game.Tests
                 Assert.Equal(101, finish.TaskId);
             }
         }
+    }
 
+    /// <summary>
+    /// Money rules: the VIP privilege table (which VIP level opens re-signing, the counts a level
+    /// grants, the server's privilege table merged over the old one), and a purchase through the
+    /// payment popup, which the payment plug-in answers unpaid.
+    /// </summary>
+    public class EconomyTests
+    {
         [Fact]
         public void VipTableGivesTheFirstLevelThatOpensResignAndEachLevelsCounts()
         {
