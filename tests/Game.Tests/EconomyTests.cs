@@ -134,6 +134,30 @@ namespace Game.Tests
                 Assert.Equal(101, finish.TaskId);
             }
         }
+
+        [Fact]
+        public void ExchangeCodeTypedAndConfirmedIsSentAndTheServersTipShows()
+        {
+            using (GameSession s = GameSession.InMainCity())
+            {
+                GiftCode.UseGiftCodeRspMsg used = new GiftCode.UseGiftCodeRspMsg();
+                used.reqType = GiftCode.RequestType.REQUEST_TYPE_REQUEST;
+                used.resultType = GiftCode.ResultType.SUCCESS;
+                used.tipMsg = "Gift received";
+                s.Reply(MsgDef.Command.USE_GIFT_CODE, used);
+                UIExchangeCodeWin.Show();
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UIExchangeCodeWin));
+                Transform view = UIManager.Instance.GetView(ViewID.UIExchangeCodeWin).transform;
+                view.Find("offset/Input").GetComponent<UIInput>().value = "ABC123";
+                Assert.True(UICamera.Click(view.Find("offset/BtnSure").gameObject));
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.MsgTips)
+                    && UIManager.Instance.GetView(ViewID.MsgTips).transform.Find("LblContent").GetComponent<UILabel>().text == "Gift received");
+
+                GiftCode.UseGiftCodeReqMsg sent = s.Request<GiftCode.UseGiftCodeReqMsg>(MsgDef.Command.USE_GIFT_CODE);
+                Assert.Equal("ABC123", sent.code);
+                Assert.Equal(GiftCode.RequestType.REQUEST_TYPE_REQUEST, sent.reqType);
+            }
+        }
     }
 
     /// <summary>
