@@ -158,6 +158,54 @@ namespace Game.Tests
                 Assert.Equal(GiftCode.RequestType.REQUEST_TYPE_REQUEST, sent.reqType);
             }
         }
+
+        [Fact]
+        public void VipButtonShowsTheChargeToTheNextLevelAndAPurchaseStaysUnpaid()
+        {
+            using (GameSession s = GameSession.InMainCity())
+            {
+                // The packaged privilege table (VIP 1 at 60 gold, VIP 2 at 300): no copy from the server.
+                NetMsg_Config.ServerConfigDic.Remove("PrivilegeCfg.csv");
+                VipCfgHelper.Instance.ReLoad();
+                s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.eSyT_ChargeInfo, DataSyn.eSynOpType.SOT_UpdateSingle,
+                    "{\"totalChargeGold\":30,\"isChargeOn\":true}"));
+                s.StepUntil(() => ChargeInfoHolder.Instance.get() != null && ChargeInfoHolder.Instance.get().TotalChargeGold == 30);
+                chargeProto.ChargeServiceCommonRspMsg charges = new chargeProto.ChargeServiceCommonRspMsg();
+                charges.reqType = chargeProto.RequestType.GET_ALL_CONFIG;
+                charges.isSuccess = true;
+                chargeProto.ChargeCfgData sixty = new chargeProto.ChargeCfgData();
+                sixty.key = sixty.id = "c60";
+                sixty.chargeType = (int)ChargeType.Normal;
+                sixty.title = sixty.productName = "60 gold";
+                sixty.moneyCount = 600;
+                sixty.goldCount = 60;
+                sixty.displayMoney = "6";
+                sixty.icon = "Vip/charge60";
+                charges.allChargeCfgs.Add(sixty);
+                s.Reply(MsgDef.Command.CHARGE_SERVICE_COMMON, charges);
+
+                PressMainButton("BtnVip");
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.Vip));
+
+                Assert.Equal(chargeProto.RequestType.GET_ALL_CONFIG, s.Request<chargeProto.ChargeServiceCommonReqMsg>(MsgDef.Command.CHARGE_SERVICE_COMMON).reqType);
+                Transform view = UIManager.Instance.GetView(ViewID.Vip).transform;
+                Assert.Equal("1", view.Find("offset/Label/vip/Label").GetComponent<UILabel>().text);
+                Assert.Equal("30", view.Find("offset/Label/Label").GetComponent<UILabel>().text);
+                Assert.Equal("30/60", view.Find("offset/Progress Bar/Label").GetComponent<UILabel>().text);
+
+                // The recharge tab lists the server's charge; its click goes to the platform's payment, which
+                // answers unpaid: nothing is credited and the VIP level stays.
+                Assert.True(UICamera.Click(view.Find("offset/BtnOption").gameObject));
+                Transform grid = view.Find("offset/recharge/Scroll View/grid");
+                Assert.Equal(1, grid.childCount);
+                Assert.Equal("60 gold", grid.GetChild(0).Find("name").GetComponent<UILabel>().text);
+                Assert.True(UICamera.Click(grid.GetChild(0).gameObject));
+                s.Steps(30);
+                Assert.Equal(30, ChargeInfoHolder.Instance.get().TotalChargeGold);
+                Assert.Equal(0, NSGameData.GameData.MainRole.Vip);
+                Assert.Equal(1, s.Count(MsgDef.Command.CHARGE_SERVICE_COMMON));
+            }
+        }
     }
 
     /// <summary>
