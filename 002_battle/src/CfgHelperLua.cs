@@ -115,6 +115,9 @@ public class CfgHelperLua
     {
         string m_path = string.Empty;
         m_path = string.Format("{0}/{1}", ResourceUpdateManager.Instance.GetAssetbundleLoadPath(), path.ToLower());
+        // As the bundle loader does: the update folder first, else the packaged copy.
+        if (!File.Exists(m_path))
+            m_path = Application.streamingAssetsPath + "/" + path.ToLower();
         return m_path;
     }
 

@@ -18,6 +18,8 @@ namespace Player
         {
             { "MainCitynew", new[] { "MainScene", "MainCity" } },
             { "xuzhang", new[] { "PrologueSceneMgr" } },
+            // The battle scene that the copy table's battleSceneID names (the game's code adds BattleMgr to it).
+            { "200101", new[] { "Scene_Battle" } },
         };
 
         static bool s_Hooked;
@@ -52,7 +54,23 @@ namespace Player
                 Type t = FindType(part);
                 if (t != null) child.AddComponent(t);
             }
-            root.AddComponent(type);
+            // The scene's saved values of the class's public fields (what the engine deserializes from the scene
+            // before Awake): Assets/Scenes/<class>.json, one member per field.
+            string saved = System.IO.Path.Combine(Application.dataPath, "Scenes", type.Name + ".json");
+            if (!System.IO.File.Exists(saved))
+            {
+                root.AddComponent(type);
+                return root;
+            }
+            root.SetActive(false);
+            Component component = root.AddComponent(type);
+            foreach (KeyValuePair<string, Newtonsoft.Json.Linq.JToken> field in Newtonsoft.Json.Linq.JObject.Parse(System.IO.File.ReadAllText(saved)))
+            {
+                System.Reflection.FieldInfo info = type.GetField(field.Key);
+                if (info == null) throw new ArgumentException("No field " + field.Key + " in " + type.Name + " (" + saved + ")");
+                info.SetValue(component, field.Value.ToObject(info.FieldType));
+            }
+            root.SetActive(true);
             return root;
         }
 
@@ -63,7 +81,21 @@ namespace Player
                 Type t = a.GetType(name);
                 if (t != null) return t;
             }
-            return Type.GetType(name + ", Game") ?? Type.GetType(name + ", UnityEngine");
+            Type found = Type.GetType(name + ", Game") ?? Type.GetType(name + ", UnityEngine");
+            if (found != null || name.Contains(".")) return found;
+            // A scene's class named without its namespace (e.g. TestBattlePVEData in namespace battle): the one
+            // MonoBehaviour of the game of that name.
+            Type game = Type.GetType("Main, Game");
+            if (game == null) return null;
+            foreach (Type t in game.Assembly.GetTypes())
+            {
+                if (t.Name == name && typeof(MonoBehaviour).IsAssignableFrom(t))
+                {
+                    if (found != null) return null;
+                    found = t;
+                }
+            }
+            return found;
         }
 
         /// <summary>Runs frames until Application.Quit or the frame count; real time sleeps a frame's time between frames.</summary>

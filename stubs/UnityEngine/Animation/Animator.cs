@@ -75,10 +75,12 @@ namespace UnityEngine
         public AnimatorClipInfo[] GetCurrentAnimatorClipInfo(int layerIndex)
         {
             LayerState s;
-            if (!m_Layers.TryGetValue(layerIndex, out s) || runtimeAnimatorController == null) return new AnimatorClipInfo[0];
-            foreach (AnimationClip c in runtimeAnimatorController.animationClips)
-                if (c != null && (c.name == s.Name || StringToHash(c.name) == s.Hash)) return new[] { new AnimatorClipInfo(c, 1f) };
-            return new AnimatorClipInfo[0];
+            if (!m_Layers.TryGetValue(layerIndex, out s)) return new AnimatorClipInfo[0];
+            if (runtimeAnimatorController != null)
+                foreach (AnimationClip c in runtimeAnimatorController.animationClips)
+                    if (c != null && (c.name == s.Name || StringToHash(c.name) == s.Hash)) return new[] { new AnimatorClipInfo(c, 1f) };
+            // A played state whose clip the project does not hold: a blank clip of the state's name, one second long.
+            return new[] { new AnimatorClipInfo(new AnimationClip { name = s.Name, length = ClipLength(s.Name) }, 1f) };
         }
 
         T Get<T>(int id) { object v; return m_Parameters.TryGetValue(id, out v) && v is T ? (T)v : default(T); }

@@ -70,6 +70,7 @@ namespace UnityEngine
                 if (type == typeof(Sprite)) return Sprite.Create(tex, new Rect(0, 0, tex.width, tex.height), new Vector2(0.5f, 0.5f));
                 return tex;
             }
+            if (ext == ".prefab" && (type == typeof(Object) || type == typeof(GameObject))) return PrefabFile.Read(name, data);
             return Placeholder(name, type == typeof(Object) ? typeof(GameObject) : type);
         }
 
