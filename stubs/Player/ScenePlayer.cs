@@ -19,7 +19,7 @@ namespace Player
             { "MainCitynew", new[] { "MainScene", "MainCity" } },
             { "xuzhang", new[] { "PrologueSceneMgr" } },
             // The battle scene that the copy table's battleSceneID names (the game's code adds BattleMgr to it).
-            { "200101", new[] { "Scene_Battle" } },
+            { "200101", new[] { "Scene_Battle", "BattleCamera=battle.CameraMgr", "BattleCamera/MainCamera=UnityEngine.Camera" } },
         };
 
         static bool s_Hooked;
@@ -29,12 +29,35 @@ namespace Player
             string[] classes;
             if (!SceneRoots.TryGetValue(scene.name, out classes)) return;
             GameObject root = new GameObject(scene.name);
-            foreach (string name in classes)
+            foreach (string entry in classes)
             {
+                // "Class" goes on the root of the scene's name; "Object/Child=Class" on that object of the scene,
+                // made as needed.
+                int eq = entry.IndexOf('=');
+                string name = eq < 0 ? entry : entry.Substring(eq + 1);
                 Type type = FindType(name);
                 if (type == null) throw new ArgumentException("No class " + name + " in the game.");
-                root.AddComponent(type);
+                GameObject target = eq < 0 ? root : SceneObject(entry.Substring(0, eq));
+                target.AddComponent(type);
             }
+        }
+
+        static GameObject SceneObject(string path)
+        {
+            string[] names = path.Split('/');
+            GameObject go = GameObject.Find(names[0]);
+            if (go == null || go.transform.parent != null) go = new GameObject(names[0]);
+            for (int i = 1; i < names.Length; i++)
+            {
+                Transform child = go.transform.Find(names[i]);
+                if (child == null)
+                {
+                    child = new GameObject(names[i]).transform;
+                    child.SetParent(go.transform, false);
+                }
+                go = child.gameObject;
+            }
+            return go;
         }
 
         /// <summary>
@@ -54,8 +77,9 @@ namespace Player
                 Type t = FindType(part);
                 if (t != null) child.AddComponent(t);
             }
-            // The scene's saved values of the class's public fields (what the engine deserializes from the scene
-            // before Awake): Assets/Scenes/<class>.json, one member per field.
+            // The scene's saved root object (what the engine deserializes from the scene before Awake):
+            // Assets/Scenes/<class>.json, each member a component class of the root, in order, with the values of
+            // its public fields.
             string saved = System.IO.Path.Combine(Application.dataPath, "Scenes", type.Name + ".json");
             if (!System.IO.File.Exists(saved))
             {
@@ -63,12 +87,18 @@ namespace Player
                 return root;
             }
             root.SetActive(false);
-            Component component = root.AddComponent(type);
-            foreach (KeyValuePair<string, Newtonsoft.Json.Linq.JToken> field in Newtonsoft.Json.Linq.JObject.Parse(System.IO.File.ReadAllText(saved)))
+            root.AddComponent(type);
+            foreach (KeyValuePair<string, Newtonsoft.Json.Linq.JToken> entry in Newtonsoft.Json.Linq.JObject.Parse(System.IO.File.ReadAllText(saved)))
             {
-                System.Reflection.FieldInfo info = type.GetField(field.Key);
-                if (info == null) throw new ArgumentException("No field " + field.Key + " in " + type.Name + " (" + saved + ")");
-                info.SetValue(component, field.Value.ToObject(info.FieldType));
+                Type componentType = FindType(entry.Key);
+                if (componentType == null) throw new ArgumentException("No class " + entry.Key + " in the game (" + saved + ")");
+                Component component = root.GetComponent(componentType) ?? root.AddComponent(componentType);
+                foreach (KeyValuePair<string, Newtonsoft.Json.Linq.JToken> field in (Newtonsoft.Json.Linq.JObject)entry.Value)
+                {
+                    System.Reflection.FieldInfo info = componentType.GetField(field.Key);
+                    if (info == null) throw new ArgumentException("No field " + field.Key + " in " + entry.Key + " (" + saved + ")");
+                    info.SetValue(component, field.Value.ToObject(info.FieldType));
+                }
             }
             root.SetActive(true);
             return root;

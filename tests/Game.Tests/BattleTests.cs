@@ -247,5 +247,37 @@ namespace Game.Tests
             Assert.Equal(BattleEnums.eBattleStatus.Lose, new PVEStatusChecker().OutBattleEventCheck());
             PlayerMgr.Instance.Reset();
         }
-    }
+    
+        // ---- the battle test scenes, started as the engine starts a scene root ----
+        static bool AllEngaged()
+        {
+            List<Character> ours = PlayerMgr.Instance.GetPlayerList(), theirs = PlayerMgr.Instance.GetMonsterList();
+            if (ours.Count == 0 || theirs.Count == 0) return false;
+            foreach (Character u in PlayerMgr.Instance.GetAllUnitList())
+            {
+                Character t = u ? u.targetControl.GetTarget() : null;
+                if (t == null || t.m_playerCamp == u.m_playerCamp || !CharacterUtil.IsInAttackRange(u, t)) return false;
+            }
+            return true;
+        }
+
+        [Fact]
+        public void ThePveTestSceneLoadsTheLevelsBattleAndItsUnitsEngage()
+        {
+            FrameLoop.Reset();
+            Player.ScenePlayer.BuildScene("TestBattlePVEData");
+            for (int i = 0; i < 1500 && !AllEngaged(); i++) FrameLoop.Step();
+
+            // The copy's battle scene (copy 110000: scene 200101), our leader and helper from the role table,
+            // round 1 of the level's waves (two wolves of monster 200101), each unit on a target of the other side.
+            Assert.Equal("200101", UnityEngine.SceneManagement.SceneManager.GetActiveScene().name);
+            Assert.True(AllEngaged());
+            Assert.Equal(1, BattleInfo.Instance.CurrentRound);
+            List<Character> ours = PlayerMgr.Instance.GetPlayerList(), theirs = PlayerMgr.Instance.GetMonsterList();
+            Assert.Equal(new[] { 1001, 1002 }, ours.ConvertAll(u => u.ModelId).ToArray());
+            Assert.Equal(2, theirs.Count);
+            Assert.All(theirs, m => Assert.Equal(300L, m.fightForceControl.Data.life));
+            Assert.Equal(1000L, ours[0].fightForceControl.Data.life);
+        }
+}
 }

@@ -109,7 +109,10 @@ public static class BLRoleAILib
                 new ActionNode("CheckHold", a.TickCheckHoldAction),
                 new ActionNode("DoHold", a.TickDoHoldAction)),
             new ActionNode("CheckCommonCD", a.TickCheckCommonCDAction),
-            new ActionNode("Retarget", a.TickRetargetAction),
+            // Retarget only succeeds when a taunt picks a new target; otherwise the current target stays.
+            new SelectorNode(
+                new ActionNode("Retarget", a.TickRetargetAction),
+                new ActionNode("KeepTarget", t => BehaveResult.Success)),
             new SelectorNode(
                 new ActionNode("AutoMagic", a.TickAutoMagicAction),
                 new ActionNode("AutoUniqueSkill", a.TickAutoUniqueSkillAction),
