@@ -274,7 +274,7 @@ namespace Game.Tests
             Assert.True(AllEngaged());
             Assert.Equal(1, BattleInfo.Instance.CurrentRound);
             List<Character> ours = PlayerMgr.Instance.GetPlayerList(), theirs = PlayerMgr.Instance.GetMonsterList();
-            Assert.Equal(new[] { 1001, 1002 }, ours.ConvertAll(u => u.ModelId).ToArray());
+            Assert.Equal(new[] { 1101, 1102 }, ours.ConvertAll(u => u.ModelId).ToArray());
             Assert.Equal(2, theirs.Count);
             Assert.All(theirs, m => Assert.Equal(300L, m.fightForceControl.Data.life));
             Assert.Equal(1000L, ours[0].fightForceControl.Data.life);

@@ -70,8 +70,21 @@ namespace UnityEngine
                 if (type == typeof(Sprite)) return Sprite.Create(tex, new Rect(0, 0, tex.width, tex.height), new Vector2(0.5f, 0.5f));
                 return tex;
             }
-            if (ext == ".prefab" && (type == typeof(Object) || type == typeof(GameObject))) return PrefabFile.Read(name, data);
-            return Placeholder(name, type == typeof(Object) ? typeof(GameObject) : type);
+            // A prefab in Unity's YAML form names its root's components (PrefabFile); otherwise, in its plainest
+            // form, the lines after the first name the child paths that the code finds.
+            if (ext == ".prefab" && (type == typeof(Object) || type == typeof(GameObject)) && System.Text.Encoding.UTF8.GetString(data).Contains("--- !u!"))
+                return PrefabFile.Read(name, data);
+            Object o = Placeholder(name, type == typeof(Object) ? typeof(GameObject) : type);
+            GameObject go = o as GameObject ?? (o is Component ? ((Component)o).gameObject : null);
+            if (ext == ".prefab" && go != null)
+            {
+                // A view's prefab in its plainest form: the lines after the first name the child paths that the
+                // view's code finds; each is made as a blank child.
+                string[] lines = System.Text.Encoding.UTF8.GetString(data).Split('\n');
+                for (int i = 1; i < lines.Length; i++)
+                    if (lines[i].Trim().Length > 0) go.transform.Find(lines[i].Trim());
+            }
+            return o;
         }
 
         /// <summary>A blank object of the asked type standing in for missing art or a prefab; data (TextAsset) is not made up.</summary>
