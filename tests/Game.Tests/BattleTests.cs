@@ -261,12 +261,40 @@ namespace Game.Tests
             return true;
         }
 
+        /// <summary>
+        /// The UI-thread pump starts once a process, on the first scene root that asks (Main or a test scene);
+        /// a scene started in a process that already ran another gets it afresh, and gives it back to Main's.
+        /// </summary>
+        static void FreshUIThreadPump()
+        {
+            System.Type pump = typeof(MultiTasks.UIThreadEventMgr);
+            const System.Reflection.BindingFlags flags = System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic;
+            pump.GetField("cor", flags).SetValue(null, null);
+            pump.GetField("initDelegate", flags).SetValue(null, pump.GetField("defaultDelegate", flags).GetValue(null));
+        }
+
+        /// <summary>The test scene's managers (asset, view) and its UI pump end with it, as a quit ends them.</summary>
+        static void EndScene()
+        {
+            GameObject managers = GameObject.Find("GameManager");
+            if (managers) Object.DestroyImmediate(managers);
+            FreshUIThreadPump();
+        }
+
         [Fact]
         public void ThePveTestSceneLoadsTheLevelsBattleAndItsUnitsEngage()
         {
             FrameLoop.Reset();
-            Player.ScenePlayer.BuildScene("TestBattlePVEData");
-            for (int i = 0; i < 1500 && !AllEngaged(); i++) FrameLoop.Step();
+            FreshUIThreadPump();
+            try
+            {
+                Player.ScenePlayer.BuildScene("TestBattlePVEData");
+                for (int i = 0; i < 1500 && !AllEngaged(); i++) FrameLoop.Step();
+            }
+            finally
+            {
+                EndScene();
+            }
 
             // The copy's battle scene (copy 110000: scene 200101), our leader and helper from the role table,
             // round 1 of the level's waves (two wolves of monster 200101), each unit on a target of the other side.
