@@ -282,30 +282,38 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void ThePveTestSceneLoadsTheLevelsBattleAndItsUnitsEngage()
+        public void ThePveTestScenePlaysTheLevelsWavesToAWin()
         {
             FrameLoop.Reset();
             FreshUIThreadPump();
+            object settled = null;
+            System.Action stop = UIEventSystem.UIEventMgr.Register(BattleEnums.eBattleStatus.Settle.ToString(), (type, status) => settled = status);
+            bool engaged = false;
             try
             {
                 Player.ScenePlayer.BuildScene("TestBattlePVEData");
-                for (int i = 0; i < 1500 && !AllEngaged(); i++) FrameLoop.Step();
+                for (int i = 0; i < 6000 && settled == null; i++)
+                {
+                    FrameLoop.Step();
+                    engaged |= AllEngaged();
+                }
             }
             finally
             {
+                stop();
                 EndScene();
             }
 
-            // The copy's battle scene (copy 110000: scene 200101), our leader and helper from the role table,
-            // round 1 of the level's waves (two wolves of monster 200101), each unit on a target of the other side.
+            // The copy's battle scene (copy 110000: scene 200101); the two heroes from the role table met the
+            // level's first wave (two wolves of monster 200101), fought it under their AI, then the second wave
+            // (the wolf king), and the battle settled as a win with both waves dead.
             Assert.Equal("200101", UnityEngine.SceneManagement.SceneManager.GetActiveScene().name);
-            Assert.True(AllEngaged());
-            Assert.Equal(1, BattleInfo.Instance.CurrentRound);
-            List<Character> ours = PlayerMgr.Instance.GetPlayerList(), theirs = PlayerMgr.Instance.GetMonsterList();
-            Assert.Equal(new[] { 1101, 1102 }, ours.ConvertAll(u => u.ModelId).ToArray());
-            Assert.Equal(2, theirs.Count);
-            Assert.All(theirs, m => Assert.Equal(300L, m.fightForceControl.Data.life));
-            Assert.Equal(1000L, ours[0].fightForceControl.Data.life);
+            Assert.True(engaged);
+            Assert.Equal(BattleEnums.eBattleStatus.Win, settled);
+            Assert.Equal(2, BattleInfo.Instance.CurrentRound);
+            Assert.False(BattleMonsterControl.Instance.HasNextRound());
+            Assert.Empty(PlayerMgr.Instance.GetMonsterList());
+            Assert.Equal(new[] { 1101, 1102 }, PlayerMgr.Instance.GetPlayerList().ConvertAll(u => u.ModelId).ToArray());
         }
 }
 }

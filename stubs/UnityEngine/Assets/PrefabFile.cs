@@ -1,6 +1,7 @@
 // Part of the Unity engine stand-in (the Unity engine is not on this machine): reads a prefab that the project
 // holds in its plainest form, a Unity YAML file whose documents name the root object's components
-// (`--- !u!95 &2` then `Animator:`); the prefab loads as a blank object carrying those components.
+// (`--- !u!95 &2` then `Animator:`); the prefab loads as a blank object carrying those components (a collider's
+// m_IsTrigger, a box's m_Size and m_Center are read).
 using System;
 using System.Text;
 using System.Text.RegularExpressions;
@@ -15,15 +16,39 @@ namespace UnityEngine
         internal static GameObject Read(string name, byte[] data)
         {
             GameObject go = AssetStore.AsAsset(GameObject.CreatePlaceholder(name));
-            foreach (Match m in s_Document.Matches(Encoding.UTF8.GetString(data)))
+            string text = Encoding.UTF8.GetString(data);
+            MatchCollection docs = s_Document.Matches(text);
+            for (int i = 0; i < docs.Count; i++)
             {
+                Match m = docs[i];
                 string typeName = m.Groups[1].Value;
                 if (typeName == "GameObject" || typeName == "Transform" || typeName == "Prefab") continue;
                 Type type = FindComponent(typeName);
                 if (type == null) throw new ArgumentException("Prefab " + name + ": no component " + typeName);
-                if (go.GetComponent(type) == null) go.AddComponent(type);
+                Component c = go.GetComponent(type) ?? go.AddComponent(type);
+                // The collider's trigger flag and a box's size and centre, as the document gives them.
+                string body = text.Substring(m.Index + m.Length, (i + 1 < docs.Count ? docs[i + 1].Index : text.Length) - m.Index - m.Length);
+                Collider col = c as Collider;
+                if (col != null && Regex.IsMatch(body, @"m_IsTrigger:\s*1")) col.isTrigger = true;
+                BoxCollider box = c as BoxCollider;
+                if (box != null)
+                {
+                    Vector3 v;
+                    if (ReadVector(body, "m_Size", out v)) box.size = v;
+                    if (ReadVector(body, "m_Center", out v)) box.center = v;
+                }
             }
             return go;
+        }
+
+        static bool ReadVector(string body, string key, out Vector3 v)
+        {
+            Match m = Regex.Match(body, key + @":\s*\{x:\s*([-\d.]+),\s*y:\s*([-\d.]+),\s*z:\s*([-\d.]+)\}");
+            v = Vector3.zero;
+            if (!m.Success) return false;
+            System.Globalization.CultureInfo inv = System.Globalization.CultureInfo.InvariantCulture;
+            v = new Vector3(float.Parse(m.Groups[1].Value, inv), float.Parse(m.Groups[2].Value, inv), float.Parse(m.Groups[3].Value, inv));
+            return true;
         }
 
         static Type FindComponent(string typeName)

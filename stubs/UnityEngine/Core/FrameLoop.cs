@@ -34,6 +34,7 @@ namespace UnityEngine
             RunOperations();
             foreach (MonoBehaviour mb in s_Behaviours.ToArray())
                 if (Runs(mb) && !mb.m_Started) { mb.m_Started = true; CallMessage(mb, "Start"); }
+            TriggerPass.Step();
             foreach (MonoBehaviour mb in s_Behaviours.ToArray())
                 if (Runs(mb) && mb.m_Started) CallMessage(mb, "Update");
             RunInvokes();
@@ -48,6 +49,7 @@ namespace UnityEngine
         public static void Reset()
         {
             s_Behaviours.Clear(); s_Coroutines.Clear(); s_Destroys.Clear(); s_Invokes.Clear(); s_Operations.Clear();
+            TriggerPass.Reset();
             GameObject.ForgetAll();
             QuitRequested = false;
             Time.ResetClock();
