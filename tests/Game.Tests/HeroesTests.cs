@@ -12,7 +12,7 @@ namespace Game.Tests
     /// which activations the role panel and the activation popup still show, and the gear each hero
     /// wears as the server's sync messages keep it.
     /// </summary>
-    public class HeroesTests : IDisposable
+    public class HeroesTests
     {
         [Fact]
         public void TaoistFormulaGrowsByStepAndStretchEveryFewLevels()
@@ -136,52 +136,16 @@ namespace Game.Tests
             Assert.Equal(50001, reward.itemList[0].itemId);
             Assert.Equal(3, reward.itemList[0].count);
         }
+    }
 
-        // ---- Jobs from the main city (server stand-in, DataSyn pushes, the game's screens) ----
-
-        /// <summary>
-        /// GameSession.InMainCity for a start after another in the same process (FreshProcess first), and
-        /// FreshProcess again when the test ends, for the starts of the tests after it.
-        /// </summary>
-        static GameSession InMainCity()
-        {
-            FreshProcess();
-            s_Started = true;
-            return GameSession.InMainCity();
-        }
-
-        static bool s_Started;
-
-        public void Dispose()
-        {
-            if (s_Started) FreshProcess();
-            s_Started = false;
-        }
-
-        /// <summary>
-        /// What the end of the process would clear, as the game starts once a process: the requests the
-        /// last session left waiting (their timeout raises the reconnect dialog) and its connection; its
-        /// scene and the framework's managers (FrameLoop.Reset forgets them without destroying them, so the
-        /// old managers keep their place and no longer update); the UI-thread pump, which initialises once
-        /// and keeps the first Main's coroutine; the SDK's init, done once, which the login waits for; the
-        /// login server's address, resolved once from the first version reply; and the role's data.
-        /// </summary>
-        static void FreshProcess()
-        {
-            NetworkTaskMgr.Instance.CleanTaskList();
-            if (AppFacade.Instance.GetManager<NetworkManager>("NetworkManager") != null) NetworkManager.Instance.CloseConnnect();
-            foreach (UnityEngine.GameObject go in UnityEngine.Object.FindObjectsOfType<UnityEngine.GameObject>())
-                if (go && go.transform.parent == null) UnityEngine.Object.DestroyImmediate(go);
-            const System.Reflection.BindingFlags statics = System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic;
-            Type pump = typeof(MultiTasks.UIThreadEventMgr);
-            pump.GetField("cor", statics).SetValue(null, null);
-            pump.GetField("initDelegate", statics).SetValue(null, pump.GetField("defaultDelegate", statics).GetValue(null));
-            typeof(SDKMgr).GetField("initSDKStatus", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
-                .SetValue(SDKMgr.GetInstance(), (byte)0);
-            LoginServerAddressInfo.GetInstance().Host = string.Empty;
-            GameData.Instance.ResetData();
-        }
-
+    /// <summary>
+    /// The heroes-and-gear jobs in the running game, from the main city: each screen opened as the main view's
+    /// button or the role menu opens it, the role's data pushed as the server syncs it, and the requests
+    /// answered by the server stand-in.
+    /// </summary>
+    [Collection("Game")]
+    public class HeroesGameTests
+    {
         /// <summary>
         /// The role's own game data, its base info and one hero's, as the game server syncs them
         /// (RoleGameData, RoleBaseData), and runs until the hero is in the game's hero list.
@@ -191,7 +155,7 @@ namespace Game.Tests
             s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.RoleGameData, DataSyn.eSynOpType.SynOp_Update,
                 "{\"userId\":\"r-player1\",\"power\":30}"));
             s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.RoleBaseData, DataSyn.eSynOpType.UPDATE,
-                "{\"id\":\"r-player1\",\"modeId\":1001,\"level\":10,\"starLevel\":1,\"qualityId\":\"1\"}"));
+                "{\"id\":\"r-player1\",\"careerType\":1,\"modeId\":1001,\"level\":10,\"starLevel\":1,\"qualityId\":\"1\"}"));
             s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.RoleBaseData, DataSyn.eSynOpType.UPDATE,
                 "{\"id\":\"h1\",\"modeId\":2001,\"level\":5,\"starLevel\":1,\"qualityId\":\"1\"}"));
             s.StepUntil(() => GameData.Instance.GetHeroByUUId("h1") != null && GameData.MainRole.TemplateId == "1001_1");
@@ -210,7 +174,7 @@ namespace Game.Tests
         [Fact]
         public void HeroListShowsTheSyncedHeroesAndSummonsOneFromItsSoulStones()
         {
-            using (GameSession s = InMainCity())
+            using (GameSession s = GameSession.InMainCity())
             {
                 SyncHeroes(s);
                 SyncItem(s, "i1", 704002, 10);
@@ -247,7 +211,7 @@ namespace Game.Tests
         [Fact]
         public void BagOpensFromTheMainViewKeepsItemsByKindAndSellsOne()
         {
-            using (GameSession s = InMainCity())
+            using (GameSession s = GameSession.InMainCity())
             {
                 SyncHeroes(s);
                 SyncItem(s, "i1", 801001, 5);
@@ -292,7 +256,7 @@ namespace Game.Tests
         [Fact]
         public void FightGrowthOpensOnTheServersDataAndUpgradesTheTitle()
         {
-            using (GameSession s = InMainCity())
+            using (GameSession s = GameSession.InMainCity())
             {
                 SyncHeroes(s);
                 s.Reply(MsgDef.Command.MSG_USER_FIGHTING_GROWTH_DATA, Growth(500, true));
@@ -309,6 +273,83 @@ namespace Game.Tests
                 FightUpDataMgr.UIFightUpAdwardViewLogic.Show();
                 s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.FightUpAdward));
                 Assert.Equal(1, s.Count(MsgDef.Command.MSG_UPGRADE_FIGHTING_TITLE));
+            }
+        }
+
+        static FashionService.FashionResponse FashionReply(ErrorService.ErrorType error, int wornSuit)
+        {
+            FashionService.FashionResponse reply = new FashionService.FashionResponse();
+            reply.eventType = FashionService.FashionEventType.BUY;
+            reply.error = error;
+            if (wornSuit != 0)
+            {
+                reply.fashionCommon = new FashionService.FashionCommon();
+                reply.fashionCommon.usedFashion = new FashionService.FashionUsed();
+                reply.fashionCommon.usedFashion.SuitId = wornSuit;
+            }
+            return reply;
+        }
+
+        /// <summary>
+        /// GameSession.InMainCity with the server's answer to the fashion data the game asks for as it logs in
+        /// (FASHION GET: the outfit worn, none), which the fashion view starts from.
+        /// </summary>
+        static GameSession InMainCityWearing()
+        {
+            GameSession s = GameSession.AtLoginScreen();
+            FashionService.FashionResponse worn = FashionReply(ErrorService.ErrorType.SUCCESS, 0);
+            worn.fashionCommon = new FashionService.FashionCommon();
+            worn.fashionCommon.usedFashion = new FashionService.FashionUsed();
+            s.Reply(MsgDef.Command.FASHION, worn);
+            s.LogIn("player1", "secret", 7);
+            s.AnswerGameLoginWithRole("player1", "Hero1", 10, 7);
+            s.ClickLoadGame();
+            s.StepUntilMainCity();
+            return s;
+        }
+
+        // Job 6, fashion: the main view's fashion button (MainViewNewCommand "OnClickBtnFashion", open
+        // from its level and for a role with a career) opens the fashion view; buying a suit to wear at
+        // once sends a FASHION buy request, and the reply's worn outfit reaches the fashion usage stream
+        // and its success shows the bought tip.
+        [Fact]
+        public void FashionOpensFromTheMainViewAndBuysASuitToWear()
+        {
+            using (GameSession s = InMainCityWearing())
+            {
+                SyncHeroes(s);
+                AppFacade.Instance.SendMessageCommand("MainViewNewCommand", "OnClickBtnFashion");
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.Fashion));
+
+                s.Reply(MsgDef.Command.FASHION, FashionReply(ErrorService.ErrorType.SUCCESS, 101));
+                NetMsg_Fashion.SendBuy(101, "7d", null, true);
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.MsgTips));
+
+                Assert.Equal("Bought", TipText());
+                Assert.Equal(101, NetMsg_Fashion.FashionUsage.Sample().SuitId);
+                FashionService.FashionRequest sent = s.Request<FashionService.FashionRequest>(MsgDef.Command.FASHION);
+                Assert.Equal(FashionService.FashionEventType.BUY, sent.eventType);
+                Assert.Equal(101, sent.fashionId);
+                Assert.Equal("7d", sent.buyRenewPlanId);
+                Assert.True(sent.wearNow);
+            }
+        }
+
+        // A purchase the server refuses for want of gold shows the error table's text for its code,
+        // and the outfit worn stays as it was.
+        [Fact]
+        public void FashionBuyRefusedForGoldShowsTheErrorsText()
+        {
+            using (GameSession s = InMainCityWearing())
+            {
+                SyncHeroes(s);
+                FashionService.FashionUsed worn = NetMsg_Fashion.FashionUsage.Sample();
+                s.Reply(MsgDef.Command.FASHION, FashionReply(ErrorService.ErrorType.NOT_ENOUGH_GOLD, 0));
+                NetMsg_Fashion.SendBuy(102, "7d", null);
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.MsgTips));
+
+                Assert.Equal("Not enough gold", TipText());
+                Assert.Same(worn, NetMsg_Fashion.FashionUsage.Sample());
             }
         }
     }
