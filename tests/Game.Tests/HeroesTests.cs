@@ -352,5 +352,32 @@ namespace Game.Tests
                 Assert.Same(worn, NetMsg_Fashion.FashionUsage.Sample());
             }
         }
+
+        // Experience items used on a hero the server holds at the highest level: the HeroCmd request names
+        // the hero and the item, and the refusal shows the max-level text instead of the upgrade.
+        [Fact]
+        public void ExperienceRefusedAtTheHighestLevelShowsTheMaxLevelText()
+        {
+            using (GameSession s = GameSession.InMainCity())
+            {
+                SyncHeroes(s);
+                HeroService.MsgHeroResponse refused = new HeroService.MsgHeroResponse();
+                refused.eHeroResultType = HeroService.eHeroResultType.eMaxLevel;
+                refused.eventType = HeroService.eHeroType.eHeroUseExp;
+                s.Reply(MsgDef.Command.HeroCmd, refused);
+                HeroService.TagUseItem pill = new HeroService.TagUseItem();
+                pill.soltId = 3;
+                pill.number = 2;
+                NetMsg_Hero.UseExp("h1", pill);
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.MsgTips));
+
+                Assert.Equal("The hero is at the highest level", TipText());
+                HeroService.MsgHeroRequest sent = s.Request<HeroService.MsgHeroRequest>(MsgDef.Command.HeroCmd);
+                Assert.Equal(HeroService.eHeroType.eHeroUseExp, sent.heroType);
+                Assert.Equal("h1", sent.heroId);
+                Assert.Equal(3, sent.tagUseItem.Single().soltId);
+                Assert.Equal(2, sent.tagUseItem.Single().number);
+            }
+        }
     }
 }
