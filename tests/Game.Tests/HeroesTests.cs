@@ -379,5 +379,35 @@ namespace Game.Tests
                 Assert.Equal(2, sent.tagUseItem.Single().number);
             }
         }
+
+        // Job 7, sprite attach: the strengthen way's view (SpriteAttachMainLogic.ShowView, as GotoUtil's
+        // TO_STRENGTHEN and the role view open it) opens on the main role and its first sprite; a sprite the
+        // server has not synced as unlocked shows level 1 against its cost table row and its unlock
+        // conditions (the role's level and quality against the sprite's, met in green). The unlock the
+        // sprite's display raises sends the SpriteAttachRequest of the role's model and the sprite.
+        [Fact]
+        public void SpriteAttachShowsALockedSpritesConditionsAndSendsItsUnlock()
+        {
+            using (GameSession s = GameSession.InMainCity())
+            {
+                SyncHeroes(s);
+                SpriteAttachMainLogic.Instance.ShowView(null);
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UI_SpriteAttach));
+                UILabel[] labels = UIManager.Instance.GetView(ViewID.UI_SpriteAttach).GetComponentsInChildren<UILabel>(true);
+                Assert.Equal("0/120", labels.First(label => label.name == "num" && label.transform.parent.name == "Progress").text);
+                Assert.Equal(new[] { "1: [25ae00]Role level 1[-]", "2: [25ae00]Quality White[-]" },
+                    labels.Where(label => label.name == "Att" && label.gameObject.activeInHierarchy).Select(label => label.text));
+
+                SpriteAttach.SpriteAttachResponse unlocked = new SpriteAttach.SpriteAttachResponse();
+                unlocked.reslutType = SpriteAttach.eSpriteAttachResultType.Success;
+                s.Reply(MsgDef.Command.SpriteAttachRequest, unlocked);
+                UIEventSystem.UIEventMgr.Raise(SpriteAttachToLogicEvent.SendUnlock.ToString(), 1);
+                s.StepUntil(() => s.Count(MsgDef.Command.SpriteAttachRequest) == 1);
+                SpriteAttach.SpriteAttachRequest sent = s.Request<SpriteAttach.SpriteAttachRequest>(MsgDef.Command.SpriteAttachRequest);
+                Assert.Equal(SpriteAttach.eSpriteAttachRequestType.Unlock, sent.requestType);
+                Assert.Equal(1001, sent.heroModelId);
+                Assert.Equal(1, sent.spriteAttachId);
+            }
+        }
     }
 }
