@@ -168,7 +168,7 @@ namespace Game.Tests
             s.StepUntil(() => GameData.Instance.GetItemCountByModelId(modelId) == count);
         }
 
-        // Job 1, heroes: the role button's list (RoleListLogic.Show) lists the main role first, then
+        // Job 1, heroes: the main view's role button (MainViewNewCommand "OnClickBtnRole") lists the main role first, then
         // the synced hero by its table name; a hero whose soul stones reach the summon number is
         // summoned with a HeroCmd request of its model id.
         [Fact]
@@ -179,7 +179,7 @@ namespace Game.Tests
                 SyncHeroes(s);
                 SyncItem(s, "i1", 704002, 10);
 
-                RoleListLogic.Show();
+                AppFacade.Instance.SendMessageCommand("MainViewNewCommand", "OnClickBtnRole");
                 s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.RoleList) && RoleListLogic.curRoleList.Count == 2);
                 Assert.Equal(new[] { "r-player1", "h1" }, RoleListLogic.curRoleList.Select(r => r.UUID));
                 Assert.Equal("Spearman", RoleListLogic.curRoleList[1].Name);
