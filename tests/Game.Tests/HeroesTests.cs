@@ -409,5 +409,29 @@ namespace Game.Tests
                 Assert.Equal(1, sent.spriteAttachId);
             }
         }
+
+        // Job 4, equipment (the rule its wear rests on): wearing the equipment of a hero's slot sends the
+        // EQUIP wear request of the hero and the slot; a wear the server refuses for want of gold shows the
+        // error table's text for its code.
+        [Fact]
+        public void EquipmentWearRefusedForGoldShowsTheErrorsText()
+        {
+            using (GameSession s = GameSession.InMainCity())
+            {
+                SyncHeroes(s);
+                EquipService.EquipResponse refused = new EquipService.EquipResponse();
+                refused.eventType = EquipService.EquipEventType.WEAR;
+                refused.error = ErrorService.ErrorType.NOT_ENOUGH_GOLD;
+                s.Reply(MsgDef.Command.EQUIP, refused);
+                NetMsg_Equip.SendWearEquipment("h1", 2);
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.MsgTips));
+
+                Assert.Equal("Not enough gold", TipText());
+                EquipService.EquipRequest sent = s.Request<EquipService.EquipRequest>(MsgDef.Command.EQUIP);
+                Assert.Equal(EquipService.EquipEventType.WEAR, sent.eventType);
+                Assert.Equal("h1", sent.roleId);
+                Assert.Equal(2, sent.equipIndex);
+            }
+        }
     }
 }
