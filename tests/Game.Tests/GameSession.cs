@@ -12,9 +12,7 @@ namespace Game.Tests
     /// <summary>
     /// The program as a player runs it, for the tests of jobs that start in the game: the server stand-in on
     /// loopback, Main started as the engine starts it, and the steps a user takes (login screen, account login,
-    /// game login, main city). Every request the stand-in reads is kept, by command. The game runs once in the
-    /// test process: its tests are in the "Game" collection, which runs after all others (GameLast), and none of
-    /// them restarts the frame loop.
+    /// game login, main city). Every request the stand-in reads is kept, by command.
     /// </summary>
     internal sealed class GameSession : IDisposable
     {
@@ -38,33 +36,44 @@ namespace Game.Tests
         }
 
         /// <summary>
-        /// The game at its login screen. The game runs once a process, as on a device (its start-up steps run
-        /// once): the first call starts Main with the server stand-in and runs until the login view and its
-        /// background show; each later call logs out through the game's own path (GameController.ResetLogin,
-        /// back to the Login scene) to the same screen. The replies set by earlier tests and the requests read
-        /// are forgotten.
+        /// Main started with the server stand-in, run until the login view and its background show. Each call is
+        /// a fresh start: the game starts once a process on a device, so what the end of the process would clear
+        /// is cleared first (FreshProcess). The stand-in runs on for the process; the replies set by earlier
+        /// tests and the requests read are forgotten.
         /// </summary>
         public static GameSession AtLoginScreen()
         {
-            if (s_Game == null)
-            {
-                s_Game = new GameSession();
-                FrameLoop.Reset();
-                Player.ScenePlayer.BuildScene("Main");
-            }
-            else
-            {
-                Assert.True(Main.Instance, "the game ended: a test of the Game collection restarted the frame loop");
-                s_Game.Socket.ForgetReplies();
-                GameController.Instance().ResetLogin(true);
-                s_Game.StepUntil(() => !UIManager.Instance.IsOnShowing(ViewID.UILoginAndRegist));
-            }
+            if (s_Game == null) s_Game = new GameSession();
+            s_Game.Socket.ForgetReplies();
+            FreshProcess();
+            FrameLoop.Reset();
             request.Request ignored;
             while (s_Game.m_Requests.TryDequeue(out ignored)) { }
-            s_Game.StepUntil(() => UIManager.Instance != null && UIManager.Instance.IsOnShowing(ViewID.UILoginAndRegist)
-                && !UIManager.Instance.IsOnShowing(ViewID.UI_loading));
+            Player.ScenePlayer.BuildScene("Main");
+            s_Game.StepUntil(() => UIManager.Instance != null && UIManager.Instance.IsOnShowing(ViewID.UILoginAndRegist));
             return s_Game;
         }
+
+        /// <summary>
+        /// What the end of the process would clear: the requests the last start left waiting and its connection;
+        /// the UI-thread pump, which initialises once and keeps the first Main's coroutine; the SDK's init, done
+        /// once, which the login waits for; the login server's address, resolved once from the first version
+        /// reply; and the role's data.
+        /// </summary>
+        static void FreshProcess()
+        {
+            NetworkTaskMgr.Instance.CleanTaskList();
+            if (AppFacade.Instance.GetManager<NetworkManager>("NetworkManager") != null) NetworkManager.Instance.CloseConnnect();
+            const System.Reflection.BindingFlags statics = System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic;
+            Type pump = typeof(MultiTasks.UIThreadEventMgr);
+            pump.GetField("cor", statics).SetValue(null, null);
+            pump.GetField("initDelegate", statics).SetValue(null, pump.GetField("defaultDelegate", statics).GetValue(null));
+            typeof(SDKMgr).GetField("initSDKStatus", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+                .SetValue(SDKMgr.GetInstance(), (byte)0);
+            LoginServerAddressInfo.GetInstance().Host = string.Empty;
+            NSGameData.GameData.Instance.ResetData();
+        }
+
 
         /// <summary>
         /// The account and password typed into the login view and its confirm button's click (the view hides the

@@ -12,7 +12,8 @@ namespace Game.Tests
     /// which activations the role panel and the activation popup still show, and the gear each hero
     /// wears as the server's sync messages keep it.
     /// </summary>
-    public class HeroesTests : IDisposable
+    [Collection("Game")]
+    public class HeroesTests
     {
         [Fact]
         public void TaoistFormulaGrowsByStepAndStretchEveryFewLevels()
@@ -140,49 +141,6 @@ namespace Game.Tests
         // ---- Jobs from the main city (server stand-in, DataSyn pushes, the game's screens) ----
 
         /// <summary>
-        /// GameSession.InMainCity for a start after another in the same process (FreshProcess first), and
-        /// FreshProcess again when the test ends, for the starts of the tests after it.
-        /// </summary>
-        static GameSession InMainCity()
-        {
-            FreshProcess();
-            s_Started = true;
-            return GameSession.InMainCity();
-        }
-
-        static bool s_Started;
-
-        public void Dispose()
-        {
-            if (s_Started) FreshProcess();
-            s_Started = false;
-        }
-
-        /// <summary>
-        /// What the end of the process would clear, as the game starts once a process: the requests the
-        /// last session left waiting (their timeout raises the reconnect dialog) and its connection; its
-        /// scene and the framework's managers (FrameLoop.Reset forgets them without destroying them, so the
-        /// old managers keep their place and no longer update); the UI-thread pump, which initialises once
-        /// and keeps the first Main's coroutine; the SDK's init, done once, which the login waits for; the
-        /// login server's address, resolved once from the first version reply; and the role's data.
-        /// </summary>
-        static void FreshProcess()
-        {
-            NetworkTaskMgr.Instance.CleanTaskList();
-            if (AppFacade.Instance.GetManager<NetworkManager>("NetworkManager") != null) NetworkManager.Instance.CloseConnnect();
-            foreach (UnityEngine.GameObject go in UnityEngine.Object.FindObjectsOfType<UnityEngine.GameObject>())
-                if (go && go.transform.parent == null) UnityEngine.Object.DestroyImmediate(go);
-            const System.Reflection.BindingFlags statics = System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic;
-            Type pump = typeof(MultiTasks.UIThreadEventMgr);
-            pump.GetField("cor", statics).SetValue(null, null);
-            pump.GetField("initDelegate", statics).SetValue(null, pump.GetField("defaultDelegate", statics).GetValue(null));
-            typeof(SDKMgr).GetField("initSDKStatus", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
-                .SetValue(SDKMgr.GetInstance(), (byte)0);
-            LoginServerAddressInfo.GetInstance().Host = string.Empty;
-            GameData.Instance.ResetData();
-        }
-
-        /// <summary>
         /// The role's own game data, its base info and one hero's, as the game server syncs them
         /// (RoleGameData, RoleBaseData), and runs until the hero is in the game's hero list.
         /// </summary>
@@ -210,7 +168,7 @@ namespace Game.Tests
         [Fact]
         public void HeroListShowsTheSyncedHeroesAndSummonsOneFromItsSoulStones()
         {
-            using (GameSession s = InMainCity())
+            using (GameSession s = GameSession.InMainCity())
             {
                 SyncHeroes(s);
                 SyncItem(s, "i1", 704002, 10);
@@ -247,7 +205,7 @@ namespace Game.Tests
         [Fact]
         public void BagOpensFromTheMainViewKeepsItemsByKindAndSellsOne()
         {
-            using (GameSession s = InMainCity())
+            using (GameSession s = GameSession.InMainCity())
             {
                 SyncHeroes(s);
                 SyncItem(s, "i1", 801001, 5);

@@ -11,46 +11,9 @@ namespace Game.Tests
     /// Chat and guild rules: how much the chat input takes, and which guild posts hold the
     /// manager functions.
     /// </summary>
-    public class SocialTests : IDisposable
+    [Collection("Game")]
+    public class SocialTests
     {
-        // Each test starts on a scene of its own: what an earlier start left alive is destroyed first, and
-        // what this test's start made is destroyed after it.
-        public SocialTests()
-        {
-            DestroyAll();
-        }
-
-        public void Dispose()
-        {
-            DestroyAll();
-        }
-
-        static void DestroyAll()
-        {
-            // The framework's managers, also where a start before left them out of the scene's list.
-            System.Collections.IDictionary managers = (System.Collections.IDictionary)typeof(AppFacade).GetField("m_Managers",
-                System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(AppFacade.Instance);
-            foreach (Component manager in new System.Collections.ArrayList(managers.Values))
-            {
-                if (manager) UnityEngine.Object.DestroyImmediate(manager.transform.root.gameObject);
-            }
-            // Destroying runs OnDestroy handlers, which may make objects of their own: again until none is left.
-            for (int round = 0; round < 5; round++)
-            {
-                GameObject[] all = UnityEngine.Object.FindObjectsOfType<GameObject>();
-                if (all.Length == 0) break;
-                foreach (GameObject go in all)
-                {
-                    if (go && go.transform.parent == null) UnityEngine.Object.DestroyImmediate(go);
-                }
-            }
-            // The UI-thread pump stops with Main but keeps its mark of having started, so the next start
-            // would not start it again.
-            Game("MultiTasks.UIThreadEventMgr").GetField("cor", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
-            // The login server's address is taken from the version reply only while none is kept.
-            LoginServerAddressInfo.GetInstance().Host = null;
-        }
-
         [Fact]
         public void ChatInputTakesCharactersUntilTheTextWeighs130AndNeverFormatMarks()
         {

@@ -148,9 +148,9 @@ namespace UnityEngine
                 if (part.Length == 0) continue;
                 Transform found = null;
                 foreach (Transform c in t.ChildList) if (c.name == part) { found = c; break; }
-                // A blank child has no child of its own name, so a depth-first search by name under a
-                // placeholder ends.
-                if (found == null && t.gameObject.IsPlaceholder && !(t.gameObject.IsBlankChild && t.name == part))
+                // A blank child looked up by a single name has no child of its own name, so a depth-first search by
+                // name under a placeholder ends; a path names each level ("MainCamera/MainCamera").
+                if (found == null && t.gameObject.IsPlaceholder && !(n.IndexOf('/') < 0 && t.gameObject.IsBlankChild && t.name == part))
                 {
                     GameObject blank = GameObject.CreatePlaceholder(part);
                     blank.IsBlankChild = true;
