@@ -281,6 +281,40 @@ namespace Game.Tests
             }
         }
 
+        // Job 8, notices: the notice button asks for the notices and opens the notice screen on the one that
+        // sorts first, a text notice showing its title and content.
+        [Fact]
+        public void NoticesOpenOnTheNoticeThatSortsFirst()
+        {
+            using (GameSession s = InMainCityAtLevel(20))
+            {
+                NoticeMsg.NoticeResponse notices = new NoticeMsg.NoticeResponse();
+                notices.notice.Add(Notice(1, 2, "Event", "An event this week"));
+                notices.notice.Add(Notice(2, 1, "Update", "The game was updated"));
+                s.Reply(MsgDef.Command.fuggir, notices);
+
+                NoticeMainLogic.ShowNoticeFromClickEvent();
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UIMainNotice));
+
+                Assert.NotNull(s.Request<NoticeMsg.NoticeRequest>(MsgDef.Command.fuggir));
+                object view = UIManager.Instance.GetView(ViewID.UIMainNotice);
+                Assert.Equal("Update", Field<UILabel>(view, "m_TabTitle").text);
+                Assert.Equal("The game was updated", Field<UILabel>(view, "m_TabContent").text);
+            }
+        }
+
+        static NoticeMsg.tagNoticeInfo Notice(int id, int sort, string title, string content)
+        {
+            NoticeMsg.tagNoticeInfo notice = new NoticeMsg.tagNoticeInfo();
+            notice.noticeId = id;
+            notice.sort = sort;
+            notice.annonceType = 0;
+            notice.announceTitle = title;
+            notice.announceContent = content;
+            notice.tagTitle = title;
+            return notice;
+        }
+
         static groupproto.GroupSimpleInfo Guild(string id, string name, int members)
         {
             groupproto.GroupSimpleInfo guild = new groupproto.GroupSimpleInfo();
