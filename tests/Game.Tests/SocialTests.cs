@@ -315,6 +315,27 @@ namespace Game.Tests
             return notice;
         }
 
+        // Job 8, questions: a question shorter than 10 characters is refused before anything is sent; a longer
+        // one goes to the server as a new feedback of its type, content and phone.
+        [Fact]
+        public void QuestionsShorterThanTenCharactersAreNotSent()
+        {
+            using (GameSession s = InMainCityAtLevel(20))
+            {
+                NetMsg_QuestionList.SendQuestionSubmit(2, "too short", "555");
+                s.Steps(10);
+                Assert.Equal(0, s.Count(MsgDef.Command.MSG_SUBMIT_QUESTION_REQ));
+
+                NetMsg_QuestionList.SendQuestionSubmit(2, "my purchase did not arrive", "555");
+                s.StepUntil(() => s.Count(MsgDef.Command.MSG_SUBMIT_QUESTION_REQ) == 1);
+                QuestionService.MsgSubmitQuestionRequest sent = s.Request<QuestionService.MsgSubmitQuestionRequest>(MsgDef.Command.MSG_SUBMIT_QUESTION_REQ);
+                Assert.Equal(QuestionService.eFeedbackType.FEEDBACK_TYPE_CREATE, sent.requestType);
+                Assert.Equal(2, sent.type);
+                Assert.Equal("my purchase did not arrive", sent.feedbackContent);
+                Assert.Equal("555", sent.phone);
+            }
+        }
+
         static groupproto.GroupSimpleInfo Guild(string id, string name, int members)
         {
             groupproto.GroupSimpleInfo guild = new groupproto.GroupSimpleInfo();
