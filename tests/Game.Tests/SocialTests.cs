@@ -336,6 +336,29 @@ namespace Game.Tests
             }
         }
 
+        // Rules: the system channel takes no messages (its input and send button are hidden), and the secret
+        // area is only for guild members (no load request without a guild).
+        [Fact]
+        public void TheSystemChannelSendsNothingAndTheSecretAreaAsksNothingWithoutAGuild()
+        {
+            using (GameSession s = InMainCityAtLevel(20))
+            {
+                Game("MainChatLogic").GetMethod("ShowMainChatView").Invoke(null, new object[] { ChatService.eChatType.System });
+                s.Steps(5);
+                object view = UIManager.Instance.GetView(ViewID.UIChat);
+                // No input and no send button there: a click on the button reaches nothing.
+                Assert.False(Field<UIInput>(view, "input").gameObject.activeSelf);
+                Assert.False(UICamera.Click(Field<UIButton>(view, "sendBtn").gameObject));
+
+                GroupSecretEntryLogic.Show();
+                s.Steps(20);
+
+                Assert.Equal(0, s.Count(MsgDef.Command.ChatMessage));
+                Assert.Equal(0, s.Count(MsgDef.Command.GROUP_SECRET));
+                Assert.False(UIManager.Instance.IsOnShowing(ViewID.UI_GroupSecretEntry));
+            }
+        }
+
         static groupproto.GroupSimpleInfo Guild(string id, string name, int members)
         {
             groupproto.GroupSimpleInfo guild = new groupproto.GroupSimpleInfo();
