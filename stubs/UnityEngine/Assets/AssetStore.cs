@@ -70,6 +70,10 @@ namespace UnityEngine
                 if (type == typeof(Sprite)) return Sprite.Create(tex, new Rect(0, 0, tex.width, tex.height), new Vector2(0.5f, 0.5f));
                 return tex;
             }
+            // A prefab in Unity's YAML form names its root's components (PrefabFile); otherwise, in its plainest
+            // form, the lines after the first name the child paths that the code finds.
+            if (ext == ".prefab" && (type == typeof(Object) || type == typeof(GameObject)) && System.Text.Encoding.UTF8.GetString(data).Contains("--- !u!"))
+                return PrefabFile.Read(name, data);
             Object o = Placeholder(name, type == typeof(Object) ? typeof(GameObject) : type);
             GameObject go = o as GameObject ?? (o is Component ? ((Component)o).gameObject : null);
             if (ext == ".prefab" && go != null)

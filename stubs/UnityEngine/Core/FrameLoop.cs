@@ -34,6 +34,7 @@ namespace UnityEngine
             RunOperations();
             foreach (MonoBehaviour mb in s_Behaviours.ToArray())
                 if (Runs(mb) && !mb.m_Started) { mb.m_Started = true; CallMessage(mb, "Start"); }
+            TriggerPass.Step();
             foreach (MonoBehaviour mb in s_Behaviours.ToArray())
                 if (Runs(mb) && mb.m_Started) CallMessage(mb, "Update");
             RunInvokes();
@@ -44,10 +45,16 @@ namespace UnityEngine
             RunDestroys();
         }
 
-        /// <summary>Forgets every object, behaviour and coroutine, for a fresh start in one process.</summary>
+        /// <summary>
+        /// Ends the play as the engine ends it (every object in the scene destroyed, with OnDisable and OnDestroy)
+        /// and forgets every behaviour and coroutine, for a fresh start in one process.
+        /// </summary>
         public static void Reset()
         {
+            foreach (GameObject go in GameObject.AllLive())
+                if (go && go.transform.parent == null) Object.DestroyImmediate(go);
             s_Behaviours.Clear(); s_Coroutines.Clear(); s_Destroys.Clear(); s_Invokes.Clear(); s_Operations.Clear();
+            TriggerPass.Reset();
             GameObject.ForgetAll();
             QuitRequested = false;
             Time.ResetClock();
