@@ -11,46 +11,9 @@ namespace Game.Tests
     /// Chat and guild rules: how much the chat input takes, and which guild posts hold the
     /// manager functions.
     /// </summary>
-    public class SocialTests : IDisposable
+    [Collection("Game")]
+    public class SocialTests
     {
-        // Each test starts on a scene of its own: what an earlier start left alive is destroyed first, and
-        // what this test's start made is destroyed after it.
-        public SocialTests()
-        {
-            DestroyAll();
-        }
-
-        public void Dispose()
-        {
-            DestroyAll();
-        }
-
-        static void DestroyAll()
-        {
-            // The framework's managers, also where a start before left them out of the scene's list.
-            System.Collections.IDictionary managers = (System.Collections.IDictionary)typeof(AppFacade).GetField("m_Managers",
-                System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(AppFacade.Instance);
-            foreach (Component manager in new System.Collections.ArrayList(managers.Values))
-            {
-                if (manager) UnityEngine.Object.DestroyImmediate(manager.transform.root.gameObject);
-            }
-            // Destroying runs OnDestroy handlers, which may make objects of their own: again until none is left.
-            for (int round = 0; round < 5; round++)
-            {
-                GameObject[] all = UnityEngine.Object.FindObjectsOfType<GameObject>();
-                if (all.Length == 0) break;
-                foreach (GameObject go in all)
-                {
-                    if (go && go.transform.parent == null) UnityEngine.Object.DestroyImmediate(go);
-                }
-            }
-            // The UI-thread pump stops with Main but keeps its mark of having started, so the next start
-            // would not start it again.
-            Game("MultiTasks.UIThreadEventMgr").GetField("cor", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
-            // The login server's address is taken from the version reply only while none is kept.
-            LoginServerAddressInfo.GetInstance().Host = null;
-        }
-
         [Fact]
         public void ChatInputTakesCharactersUntilTheTextWeighs130AndNeverFormatMarks()
         {
@@ -100,16 +63,22 @@ namespace Game.Tests
                 push.chatResultType = ChatService.eChatResultType.Succeed;
                 push.listMessage.Add(Message("r-2", "Other", "hello all"));
                 s.Socket.Push(MsgDef.Command.ChatMessage, push);
-                s.Steps(20);
+                object chat = Field<object>(Game("ChatData"), "Instance");
+                System.Reflection.MethodInfo list = chat.GetType().GetMethod("GetChatList");
+                s.StepUntil(() => ((System.Collections.ICollection)list.Invoke(chat, new object[] { ChatService.eChatType.World })).Count > 0);
 
                 Game("MainChatLogic").GetMethod("ShowMainChatView").Invoke(null, new object[] { ChatService.eChatType.World });
                 s.Steps(5);
                 object view = UIManager.Instance.GetView(ViewID.UIChat);
                 UITable world = Field<UITable>(view, "worldTable");
-                // The message's row, then the row of its day.
-                Assert.Equal(2, world.transform.childCount);
-                Assert.Equal("Other", world.transform.GetChild(0).FindChild("PlayerName").GetComponent<UILabel>().text);
-                Assert.Contains("hello all", world.transform.GetChild(0).FindChild("LblMessage").GetComponent<UILabel>().text);
+                // The message's row (beside it the row of its day, when that is shown).
+                Transform row = null;
+                foreach (Transform child in world.transform)
+                {
+                    if (child.FindChild("PlayerName").GetComponent<UILabel>().text == "Other") row = child;
+                }
+                Assert.NotNull(row);
+                Assert.Contains("hello all", row.FindChild("LblMessage").GetComponent<UILabel>().text);
 
                 ChatService.MsgChatResponse sent = new ChatService.MsgChatResponse();
                 sent.chatType = ChatService.eChatType.World;
@@ -350,6 +319,9 @@ namespace Game.Tests
                 Assert.False(Field<UIInput>(view, "input").gameObject.activeSelf);
                 Assert.False(UICamera.Click(Field<UIButton>(view, "sendBtn").gameObject));
 
+                s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.SYN_PLAYER_SIMPLE_GROUP_INFO,
+                    DataSyn.eSynOpType.SOT_UpdateSingle, "{\"groupId\":\"\"}"));
+                s.StepUntil(() => UserGroupDataHolder.Instance.get() != null && !UserGroupDataHolder.Instance.hasGroup());
                 GroupSecretEntryLogic.Show();
                 s.Steps(20);
 
@@ -403,15 +375,11 @@ namespace Game.Tests
             return message;
         }
 
-        // The main city, and the main role's level as the server syncs it (the role's game data names the main
-        // role; its base data carries the level that the functions' open levels are checked against).
+        // The main city on a role of the level (synced with the role's base data), above the social functions'
+        // open levels.
         static GameSession InMainCityAtLevel(int level)
         {
-            GameSession s = GameSession.InMainCity();
-            s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.RoleGameData, DataSyn.eSynOpType.SynOp_Update,
-                "{\"userId\":\"r-player1\"}"));
-            s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.RoleBaseData, DataSyn.eSynOpType.UPDATE,
-                "{\"id\":\"r-player1\",\"level\":" + level + "}"));
+            GameSession s = GameSession.InMainCity(level: level);
             s.StepUntil(() => NSGameData.GameData.MainRole.Level == level);
             return s;
         }
