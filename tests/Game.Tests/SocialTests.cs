@@ -65,7 +65,7 @@ namespace Game.Tests
                 s.Socket.Push(MsgDef.Command.ChatMessage, push);
                 object chat = Field<object>(Game("ChatData"), "Instance");
                 System.Reflection.MethodInfo list = chat.GetType().GetMethod("GetChatList");
-                s.StepUntil(() => ((System.Collections.ICollection)list.Invoke(chat, new object[] { ChatService.eChatType.World })).Count > 0);
+                s.StepUntil(() => list.Invoke(chat, new object[] { ChatService.eChatType.World }) is System.Collections.ICollection got && got.Count > 0);
 
                 Game("MainChatLogic").GetMethod("ShowMainChatView").Invoke(null, new object[] { ChatService.eChatType.World });
                 s.Steps(5);
