@@ -94,7 +94,7 @@ namespace Game.Tests
             }
         }
 
-        // Job 2, friends: the friend screen opens with the open-list request; the server's page of all lists
+        // Job 2, friends: the main view's friend button opens the friend screen with the open-list request; the server's page of all lists
         // fills the friend data and shows the screen on the friend tab, 12 friends over two pages.
         [Fact]
         public void FriendScreenOpensOnTheServersListsWithTwoPagesOfFriends()
@@ -109,7 +109,7 @@ namespace Game.Tests
                 page.allList.requestList.Add(Friend("q1", "Asker"));
                 s.Reply(MsgDef.Command.MSG_FRIEND_DATA, page);
 
-                UIFriendLogic.Show();
+                ClickMainView("BtnFriend");
                 UIFriendView view = null;
                 s.StepUntil(() => (view = UIManager.Instance.GetView(ViewID.Friend) as UIFriendView) != null && view.currentList != null);
 
@@ -122,7 +122,7 @@ namespace Game.Tests
             }
         }
 
-        // Job 3, mail: the mail screen asks for the list and opens on the reply, unread mail first; clicking
+        // Job 3, mail: the main view's mail button asks for the list and opens the mail screen on the reply, unread mail first; clicking
         // a row sends the read request, opens the letter and marks it read.
         [Fact]
         public void MailScreenListsUnreadMailFirstAndARowClickReadsTheLetter()
@@ -135,7 +135,7 @@ namespace Game.Tests
                 list.emailList.Add(Mail("m2", "Gift", false, 1600000000000L));
                 s.Reply(MsgDef.Command.EmailMessage, list);
 
-                UIEmailLogic.instance.Show();
+                ClickMainView("BtnEmail");
                 s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.Email));
 
                 Assert.Equal(EmailProtos.EmailRequestType.EREQ_QUERYLIST, s.Request<EmailProtos.EmailRequest>(MsgDef.Command.EmailMessage).requestType);
@@ -155,7 +155,7 @@ namespace Game.Tests
             }
         }
 
-        // Job 4, guild: a role with no guild opens the guild entry on the creation screen, which asks for the
+        // Job 4, guild: the main view's guild button, for a role with no guild, opens the creation screen, which asks for the
         // hot recommendations and lists them on the join tab; the guild the role has applied to shows its
         // join button disabled. (The join click is not followed: FRP.BaseView does not bind a screen's
         // reactive events on its first show.)
@@ -175,7 +175,7 @@ namespace Game.Tests
                 recommended.groupRecommentRsp.groupSimpleInfo.Add(Guild("g2", "Wolves", 12));
                 s.Reply(MsgDef.Command.GroupPersonalCmd, recommended);
 
-                GroupMainLogic.ShowGuildEntry();
+                ClickMainView("BtnGroup");
                 s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.GuildCreation));
 
                 groupproto.GroupPersonalCommonReqMsg asked = s.Request<groupproto.GroupPersonalCommonReqMsg>(MsgDef.Command.GroupPersonalCmd);
@@ -250,7 +250,7 @@ namespace Game.Tests
             }
         }
 
-        // Job 8, notices: the notice button asks for the notices and opens the notice screen on the one that
+        // Job 8, notices: the main view's notice button asks for the notices and opens the notice screen on the one that
         // sorts first, a text notice showing its title and content.
         [Fact]
         public void NoticesOpenOnTheNoticeThatSortsFirst()
@@ -262,7 +262,7 @@ namespace Game.Tests
                 notices.notice.Add(Notice(2, 1, "Update", "The game was updated"));
                 s.Reply(MsgDef.Command.fuggir, notices);
 
-                NoticeMainLogic.ShowNoticeFromClickEvent();
+                ClickMainView("BtnNotice");
                 s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UIMainNotice));
 
                 Assert.NotNull(s.Request<NoticeMsg.NoticeRequest>(MsgDef.Command.fuggir));
@@ -382,6 +382,13 @@ namespace Game.Tests
             GameSession s = GameSession.InMainCity(level: level);
             s.StepUntil(() => NSGameData.GameData.MainRole.Level == level);
             return s;
+        }
+
+        // A button of the main city's main view clicked, as a player clicks it.
+        static void ClickMainView(string button)
+        {
+            View main = UIManager.Instance.GetView(ViewID.UI_MainViewNew);
+            Assert.True(UICamera.Click(main.transform.Find(button).gameObject));
         }
 
         // The game's internal classes, and the fields its views keep, as the tests reach them.
