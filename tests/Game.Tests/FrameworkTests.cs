@@ -1,6 +1,9 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Text;
+using GameFramework;
+using UnityEngine;
 using Xunit;
 
 namespace Game.Tests
@@ -131,6 +134,200 @@ namespace Game.Tests
             Assert.Null(GuideExp.Interpreter.Run("hero.Name + 1 > 0", ctx, new Hero { Name = "wu" }));
             // A name the context lacks fails only when evaluated.
             Assert.Throws<Exception>(() => GuideExp.Interpreter.interprete("missing & true", ctx)(null));
+        }
+    }
+}
+
+namespace Game.Tests
+{
+    /// <summary>
+    /// The framework's jobs in the running game, each from the main city: red points, the guide,
+    /// Lua, sound, the settings screens and function unlock, GM commands.
+    /// </summary>
+    public class FrameworkJobTests
+    {
+        /// <summary>
+        /// The main role as the server syncs it: its game data (whose user id names the main role) and
+        /// its base info (level, career), then its user data, whose update the player's stream passes on.
+        /// </summary>
+        static void SyncMainRole(GameSession s, int level)
+        {
+            s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.RoleGameData, DataSyn.eSynOpType.SynOp_Update,
+                "{\"userId\":\"r-player1\"}"));
+            s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.RoleBaseData, DataSyn.eSynOpType.SynOp_Update,
+                "{\"id\":\"r-player1\",\"level\":" + level + ",\"careerType\":1}"));
+            s.Socket.Push(MsgDef.Command.SyncData, GameSession.RoleData("r-player1", "Hero1", level, 7));
+            s.StepUntil(() => NSGameData.GameData.MainRole.Level == level);
+        }
+
+        /// <summary>
+        /// The main view's head button (MainViewNewCommand "OnClickBtnHead"): the player's avatars synced,
+        /// the get-data request answered, and the settings view opens.
+        /// </summary>
+        static UIClientSettingWin OpenSettings(GameSession s)
+        {
+            s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.SettingSyn, DataSyn.eSynOpType.SynOp_Update,
+                "{\"userID\":\"r-player1\",\"lastRenameTimeInMill\":0,\"ownHeadPic\":[{\"DataList\":[\"h1\"]},{\"DataList\":[\"h0\"]},{\"DataList\":[]}],\"ownHeadBox\":[{\"DataList\":[\"b1\"]}]}"));
+            s.Reply(MsgDef.Command.PLAYER_SETTING_REQUEST, new PlayerSetting.MsgSettingResponse());
+            s.Steps(5);
+            AppFacade.Instance.SendMessageCommand("MainViewNewCommand", "OnClickBtnHead");
+            s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UIClientSettingWin));
+            return UIManager.Instance.GetView(ViewID.UIClientSettingWin) as UIClientSettingWin;
+        }
+
+        static GameObject Child(View view, string path)
+        {
+            return view.transform.Find(path).gameObject;
+        }
+
+        // Job 2: the server's red point push (command 165) lights the feedback view's reply button
+        // (GM_FEEDBACK, id 37 in the red point table) and its modification clears it.
+        [Fact]
+        public void RedPointPushLightsTheFeedbackReplyAndItsDeletionClearsIt()
+        {
+            using (GameSession s = GameSession.InMainCity())
+            {
+                // The settings view's customer service button opens the feedback view.
+                SDKMgr.GetInstance().CustomerServiceView();
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UI_Feedback));
+                GameObject hot = Child(UIManager.Instance.GetView(ViewID.UI_Feedback), "offset/Btn_Reply/hotpoint");
+
+                RedPoint.RedPointPushMsg all = new RedPoint.RedPointPushMsg();
+                all.allRedPoints = new RedPoint.DisplayRedPoint { version = 1 };
+                all.allRedPoints.redPoints.Add(new RedPoint.RedPoint { type = 37 });
+                s.Socket.Push((MsgDef.Command)165, all);
+                s.StepUntil(() => InterLayer.RedPointDataSync.Instance.Version == 1);
+                Assert.True(hot.activeSelf);
+
+                RedPoint.RedPointPushMsg done = new RedPoint.RedPointPushMsg();
+                done.modification = new RedPoint.RedPointModification { version = 2 };
+                done.modification.deletedRedPoints.Add(new RedPoint.RedPoint { type = 37 });
+                s.Socket.Push((MsgDef.Command)165, done);
+                s.StepUntil(() => InterLayer.RedPointDataSync.Instance.Version == 2);
+                Assert.False(hot.activeSelf);
+            }
+        }
+
+        // Job 3: the guide table's weak guide 1 (steps 101, 102). Step 101's open condition, read by
+        // the GuideExp interpreter from its text, holds once the settings view shows at level 5 or
+        // more: the guide view is made for its target, the FAQ button. The button's click opens the
+        // FAQ view, which meets step 101's skip condition: the step ends, step 102 (the FAQ view's
+        // hero tab) follows, and the next request carries the progress to the server.
+        [Fact]
+        public void GuideStepPointsAtTheSettingsFaqButtonAndEndsOnItsClick()
+        {
+            using (GameSession s = GameSession.InMainCity())
+            {
+                SyncMainRole(s, 10);
+                CONFIG_Guidance.Guidance guide = CONFIG_Guidance.Guidance.GetByKey(1);
+                Assert.Equal(101, guide.getCurrentAct().key);
+
+                UIClientSettingWin settings = OpenSettings(s);
+                s.Steps(5);
+                Assert.NotNull(UIManager.Instance.GetView(ViewID.GuidanceView));
+
+                Assert.True(UICamera.Click(Child(settings, "offset/FuncGrid/Questions")));
+                s.StepUntil(() => guide.progress == 1);
+                Assert.True(UIManager.Instance.IsOnShowing(ViewID.UI_FAQ));
+                Assert.Equal(102, guide.getCurrentAct().key);
+
+                request.RequestHeader header = null;
+                s.Socket.SetReply(MsgDef.Command.PLAYER_SETTING_REQUEST, req => { header = req.header; return new PlayerSetting.MsgSettingResponse(); });
+                AppFacade.Instance.SendMessageCommand("MainViewNewCommand", "OnClickBtnHead");
+                s.StepUntil(() => header != null);
+                GuidanceService.GuidanceProgress saved = Assert.Single(header.clientGenerated.guideProg);
+                Assert.Equal(1, saved.GuideID);
+                Assert.Equal(1, saved.Progress);
+            }
+        }
+
+        // Job 4: FirstLogin started the Lua manager; the main scene's C# call to the Lua function
+        // shipped under Assets/Lua answers.
+        [Fact]
+        public void MainCityCallsTheLuaScriptByName()
+        {
+            using (GameSession s = GameSession.InMainCity())
+            {
+                Assert.NotNull(LuaManager.Instance);
+                Assert.True(CSharpFunctionToLua.Check("MainViewNewLogic", "TestCSharpToLuaFunction"));
+                object ret = CSharpFunctionToLua.CallLuaFunction("MainViewNewLogic", "TestCSharpToLuaFunction", "test1", 2222);
+                Assert.Equal(2222, CSharpFunctionToLua.ConvertReturnValue(ret, "int"));
+            }
+        }
+
+        // Job 5: the login scene's music (the login view plays bg_Login through the sound manager).
+        [Fact]
+        public void LoginSceneMusicPlays()
+        {
+            using (GameSession s = GameSession.AtLoginScreen())
+            {
+                Assert.Equal("Assets/Sounds/Scene/bg_Login.mp3", SoundManager.Instance.m_curBgSoundPath);
+                AudioSource music = Array.Find(UnityEngine.Object.FindObjectsOfType<AudioSource>(), a => a.clip && a.clip.name == "bg_login");
+                Assert.NotNull(music);
+                Assert.True(music.isPlaying);
+                Assert.True(music.loop);
+            }
+        }
+
+        // Job 6: the settings view shows the role (name, level); its FAQ button opens the FAQ view
+        // with the hot questions of the FAQ table; the user agreement button shows the agreement.
+        [Fact]
+        public void SettingsShowTheRoleAndOpenFaqAndUserAgreement()
+        {
+            using (GameSession s = GameSession.InMainCity())
+            {
+                SyncMainRole(s, 10);
+                UIClientSettingWin settings = OpenSettings(s);
+                Assert.Equal(PlayerSetting.eSettingRequestType.GET_DATA, s.Request<PlayerSetting.MsgSettingRequest>(MsgDef.Command.PLAYER_SETTING_REQUEST).requestType);
+                Assert.Equal("Lv.10", Child(settings, "offset/PbExperience/LblLevel").GetComponent<UILabel>().text);
+                Assert.Equal("r-player1", Child(settings, "offset/LblID").GetComponent<UILabel>().text);
+
+                Assert.True(UICamera.Click(Child(settings, "offset/FuncGrid/Questions")));
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UI_FAQ));
+                Transform grid = UIManager.Instance.GetView(ViewID.UI_FAQ).transform.Find("offset/Scroll View/Grid");
+                Assert.Equal(new[] { "How do I level up?", "Clear stages and tasks.", "Where is the shop?", "In the main city." },
+                    Enumerable.Range(0, grid.childCount).Select(i => grid.GetChild(i)).Where(c => c.gameObject.activeSelf)
+                        .Select(c => c.Find("offset/Content").GetComponent<UILabel>().text).ToArray());
+
+                Assert.True(UICamera.Click(Child(settings, "offset/FuncGrid/ServiceAgreement")));
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UI_Introduce));
+            }
+        }
+
+        // Job 6: function unlock by level (UnlockCfg: arena after level 5, guild after level 20): at
+        // level 10 only the arena is unlocked and the guild is the next to come; level 25 unlocks it.
+        [Fact]
+        public void FunctionsUnlockAsTheLevelRises()
+        {
+            using (GameSession s = GameSession.InMainCity())
+            {
+                SyncMainRole(s, 10);
+                IUnlockFuncData data = UnlockFuncLogic.UnlockDataStream.Sample();
+                Assert.Equal(new[] { "Arena" }, data.unlockList.Select(c => c.funcName).ToArray());
+                Assert.Equal("Guild", data.lockHighestPriority.funcName);
+
+                SyncMainRole(s, 25);
+                data = UnlockFuncLogic.UnlockDataStream.Sample();
+                Assert.Equal(2, data.unlockListCount);
+                Assert.Null(data.lockHighestPriority);
+                Assert.Equal("Guild", data.HighestUnlock.funcName);
+            }
+        }
+
+        // Job 7: a GM command typed in the world chat ("* ...") goes to the server as MSG_GM_LOGIN,
+        // not as chat; the server's success shows a tip.
+        [Fact]
+        public void GmCommandGoesToTheServer()
+        {
+            using (GameSession s = GameSession.InMainCity())
+            {
+                s.Reply(MsgDef.Command.MSG_GM_LOGIN, new GMService.MsgGMResponse { eGMResultType = GMService.eGMResultType.EGMRT_SUCCESS });
+                NetMsg_GM.SendMsgGMCommand("* additem 1001 5");
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.FloatTips));
+                GMService.MsgGMRequest sent = s.Request<GMService.MsgGMRequest>(MsgDef.Command.MSG_GM_LOGIN);
+                Assert.Equal(GMService.eGMType.EGM_COMMAND, sent.gMType);
+                Assert.Equal("* additem 1001 5", sent.content);
+            }
         }
     }
 }
