@@ -12,12 +12,17 @@ namespace Player
     {
         /// <summary>
         /// The root classes that the game's scenes hold in the engine (the scenes themselves are not written): a
-        /// scene of this name, once loaded, gets a root object of its name with these classes added in order.
+        /// scene of this name, once loaded, gets a root object of its name with these classes added in order; a name
+        /// that is no class is another root object of the scene, which the game finds by name. The scene's contents
+        /// are missing art: each root is a blank placeholder, whose children are made blank as they are looked up.
         /// </summary>
         public static readonly Dictionary<string, string[]> SceneRoots = new Dictionary<string, string[]>
         {
             { "MainCitynew", new[] { "MainScene", "MainCity" } },
             { "xuzhang", new[] { "PrologueSceneMgr" } },
+            { "xuanren", new[] { "CreateRole", "ScenesBuilding" } },
+            // The battle scene that the copy table's battleSceneID names (the game's code adds BattleMgr to it).
+            { "200101", new[] { "Scene_Battle", "BattleCamera=battle.CameraMgr", "BattleCamera/MainCamera=UnityEngine.Camera" } },
         };
 
         static bool s_Hooked;
@@ -26,18 +31,47 @@ namespace Player
         {
             string[] classes;
             if (!SceneRoots.TryGetValue(scene.name, out classes)) return;
-            GameObject root = new GameObject(scene.name);
-            foreach (string name in classes)
+            GameObject root = GameObject.CreatePlaceholder(scene.name);
+            foreach (string entry in classes)
             {
+                // "Class" goes on the root of the scene's name (a name that is no class is a blank object of the
+                // scene); "Object/Child=Class" on that object of the scene, made as needed.
+                int eq = entry.IndexOf('=');
+                string name = eq < 0 ? entry : entry.Substring(eq + 1);
                 Type type = FindType(name);
+                if (type == null && eq < 0)
+                {
+                    GameObject.CreatePlaceholder(name);
+                    continue;
+                }
                 if (type == null) throw new ArgumentException("No class " + name + " in the game.");
-                root.AddComponent(type);
+                GameObject target = eq < 0 ? root : SceneObject(entry.Substring(0, eq));
+                target.AddComponent(type);
             }
+        }
+
+        static GameObject SceneObject(string path)
+        {
+            string[] names = path.Split('/');
+            GameObject go = GameObject.Find(names[0]);
+            if (go == null || go.transform.parent != null) go = new GameObject(names[0]);
+            for (int i = 1; i < names.Length; i++)
+            {
+                Transform child = go.transform.Find(names[i]);
+                if (child == null)
+                {
+                    child = new GameObject(names[i]).transform;
+                    child.SetParent(go.transform, false);
+                }
+                go = child.gameObject;
+            }
+            return go;
         }
 
         /// <summary>
         /// Builds the first scene for the class: an object of that name with one child, as the scene holds it
-        /// (the child carries the UIPanel and Rigidbody that Main.CleanComponent removes), then adds the class.
+        /// (the child, NGUI's "UI Root", carries the UIPanel and Rigidbody that Main.CleanComponent removes, and its
+        /// camera with a UICamera), then adds the class.
         /// </summary>
         public static GameObject BuildScene(string className)
         {
@@ -53,7 +87,38 @@ namespace Player
                 Type t = FindType(part);
                 if (t != null) child.AddComponent(t);
             }
+            // The NGUI root's camera, with the UICamera that takes its input.
+            GameObject camera = new GameObject("Camera");
+            camera.transform.SetParent(child.transform, false);
+            foreach (string part in new[] { "UnityEngine.Camera", "UICamera" })
+            {
+                Type t = FindType(part);
+                if (t != null) camera.AddComponent(t);
+            }
+            // The scene's saved root object (what the engine deserializes from the scene before Awake):
+            // Assets/Scenes/<class>.json, each member a component class of the root, in order, with the values of
+            // its public fields.
+            string saved = System.IO.Path.Combine(Application.dataPath, "Scenes", type.Name + ".json");
+            if (!System.IO.File.Exists(saved))
+            {
+                root.AddComponent(type);
+                return root;
+            }
+            root.SetActive(false);
             root.AddComponent(type);
+            foreach (KeyValuePair<string, Newtonsoft.Json.Linq.JToken> entry in Newtonsoft.Json.Linq.JObject.Parse(System.IO.File.ReadAllText(saved)))
+            {
+                Type componentType = FindType(entry.Key);
+                if (componentType == null) throw new ArgumentException("No class " + entry.Key + " in the game (" + saved + ")");
+                Component component = root.GetComponent(componentType) ?? root.AddComponent(componentType);
+                foreach (KeyValuePair<string, Newtonsoft.Json.Linq.JToken> field in (Newtonsoft.Json.Linq.JObject)entry.Value)
+                {
+                    System.Reflection.FieldInfo info = componentType.GetField(field.Key);
+                    if (info == null) throw new ArgumentException("No field " + field.Key + " in " + entry.Key + " (" + saved + ")");
+                    info.SetValue(component, field.Value.ToObject(info.FieldType));
+                }
+            }
+            root.SetActive(true);
             return root;
         }
 
@@ -64,7 +129,21 @@ namespace Player
                 Type t = a.GetType(name);
                 if (t != null) return t;
             }
-            return Type.GetType(name + ", Game") ?? Type.GetType(name + ", UnityEngine");
+            Type found = Type.GetType(name + ", Game") ?? Type.GetType(name + ", UnityEngine");
+            if (found != null || name.Contains(".")) return found;
+            // A scene's class named without its namespace (e.g. TestBattlePVEData in namespace battle): the one
+            // MonoBehaviour of the game of that name.
+            Type game = Type.GetType("Main, Game");
+            if (game == null) return null;
+            foreach (Type t in game.Assembly.GetTypes())
+            {
+                if (t.Name == name && typeof(MonoBehaviour).IsAssignableFrom(t))
+                {
+                    if (found != null) return null;
+                    found = t;
+                }
+            }
+            return found;
         }
 
         /// <summary>Runs frames until Application.Quit or the frame count; real time sleeps a frame's time between frames.</summary>
