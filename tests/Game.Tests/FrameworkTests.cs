@@ -144,20 +144,20 @@ namespace Game.Tests
     /// The framework's jobs in the running game, each from the main city: red points, the guide,
     /// Lua, sound, the settings screens and function unlock, GM commands.
     /// </summary>
+    [Collection("Game")]
     public class FrameworkJobTests
     {
         /// <summary>
-        /// The main role as the server syncs it: its game data (whose user id names the main role) and
-        /// its base info (level, career), then its user data, whose update the player's stream passes on.
+        /// The main role's level as the server syncs it: its base info, then its user data, whose update the
+        /// player's data stream passes on.
         /// </summary>
-        static void SyncMainRole(GameSession s, int level)
+        static void SyncMainRoleLevel(GameSession s, int level)
         {
-            s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.RoleGameData, DataSyn.eSynOpType.SynOp_Update,
-                "{\"userId\":\"r-player1\"}"));
-            s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.RoleBaseData, DataSyn.eSynOpType.SynOp_Update,
-                "{\"id\":\"r-player1\",\"level\":" + level + ",\"careerType\":1}"));
-            s.Socket.Push(MsgDef.Command.SyncData, GameSession.RoleData("r-player1", "Hero1", level, 7));
+            s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.RoleBaseData, DataSyn.eSynOpType.UPDATE,
+                "{\"id\":\"r-player1\",\"modeId\":1001,\"starLevel\":1,\"level\":" + level + "}"));
             s.StepUntil(() => NSGameData.GameData.MainRole.Level == level);
+            s.Socket.Push(MsgDef.Command.SyncData, GameSession.RoleData("r-player1", "Hero1", level, 7));
+            s.Steps(10);
         }
 
         /// <summary>
@@ -218,7 +218,6 @@ namespace Game.Tests
         {
             using (GameSession s = GameSession.InMainCity())
             {
-                SyncMainRole(s, 10);
                 CONFIG_Guidance.Guidance guide = CONFIG_Guidance.Guidance.GetByKey(1);
                 Assert.Equal(101, guide.getCurrentAct().key);
 
@@ -255,17 +254,33 @@ namespace Game.Tests
             }
         }
 
-        // Job 5: the login scene's music (the login view plays bg_Login through the sound manager).
+        // Job 5: the main city's music (the main view plays bg_Login through the sound manager when it
+        // shows); the system settings' music switch pauses it, keeps the choice for the account, and
+        // plays it again.
         [Fact]
-        public void LoginSceneMusicPlays()
+        public void MainCityMusicPlaysAndTheSettingsSwitchPausesIt()
         {
-            using (GameSession s = GameSession.AtLoginScreen())
+            using (GameSession s = GameSession.InMainCity())
             {
                 Assert.Equal("Assets/Sounds/Scene/bg_Login.mp3", SoundManager.Instance.m_curBgSoundPath);
                 AudioSource music = Array.Find(UnityEngine.Object.FindObjectsOfType<AudioSource>(), a => a.clip && a.clip.name == "bg_login");
                 Assert.NotNull(music);
                 Assert.True(music.isPlaying);
                 Assert.True(music.loop);
+
+                UIClientSettingWin settings = OpenSettings(s);
+                Assert.True(UICamera.Click(Child(settings, "offset/FuncGrid/BtnSystem")));
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UISystemSettingWin));
+                GameObject musicSwitch = Child(UIManager.Instance.GetView(ViewID.UISystemSettingWin), "offset/SystemSetting/GameMusic");
+
+                Assert.True(UICamera.Click(musicSwitch));
+                Assert.False(SoundManager.Instance.IsEnableBgSound);
+                Assert.False(music.isPlaying);
+                Assert.Equal(ClickStatus.CLICK_CLOSE, LocalDataMgr.GetInt(NSGameData.GameData.AccountId + "GameMusic", -1));
+
+                Assert.True(UICamera.Click(musicSwitch));
+                Assert.True(music.isPlaying);
+                Assert.Equal(ClickStatus.CLICK_OPEN, LocalDataMgr.GetInt(NSGameData.GameData.AccountId + "GameMusic", -1));
             }
         }
 
@@ -276,11 +291,10 @@ namespace Game.Tests
         {
             using (GameSession s = GameSession.InMainCity())
             {
-                SyncMainRole(s, 10);
                 UIClientSettingWin settings = OpenSettings(s);
                 Assert.Equal(PlayerSetting.eSettingRequestType.GET_DATA, s.Request<PlayerSetting.MsgSettingRequest>(MsgDef.Command.PLAYER_SETTING_REQUEST).requestType);
                 Assert.Equal("Lv.10", Child(settings, "offset/PbExperience/LblLevel").GetComponent<UILabel>().text);
-                Assert.Equal("r-player1", Child(settings, "offset/LblID").GetComponent<UILabel>().text);
+                Assert.Equal("Hero1", Child(settings, "offset/Name/LblName").GetComponent<UILabel>().text);
 
                 Assert.True(UICamera.Click(Child(settings, "offset/FuncGrid/Questions")));
                 s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UI_FAQ));
@@ -301,12 +315,11 @@ namespace Game.Tests
         {
             using (GameSession s = GameSession.InMainCity())
             {
-                SyncMainRole(s, 10);
                 IUnlockFuncData data = UnlockFuncLogic.UnlockDataStream.Sample();
                 Assert.Equal(new[] { "Arena" }, data.unlockList.Select(c => c.funcName).ToArray());
                 Assert.Equal("Guild", data.lockHighestPriority.funcName);
 
-                SyncMainRole(s, 25);
+                SyncMainRoleLevel(s, 25);
                 data = UnlockFuncLogic.UnlockDataStream.Sample();
                 Assert.Equal(2, data.unlockListCount);
                 Assert.Null(data.lockHighestPriority);

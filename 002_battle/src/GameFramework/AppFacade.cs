@@ -90,7 +90,9 @@ namespace GameFramework
             {
                 if (!m_ManagerObject)
                 {
-                    m_ManagerObject = GameObject.Find(ManagerObjectName);
+                    // The managers live on the first scene's GameMain object (the sound manager keeps its
+                    // pool under its UI Root); scenes without it get an object of their own.
+                    m_ManagerObject = GameObject.Find("GameMain") ?? GameObject.Find(ManagerObjectName);
                     if (!m_ManagerObject)
                     {
                         m_ManagerObject = new GameObject(ManagerObjectName);

@@ -75,7 +75,7 @@ namespace GameFramework
         private static SoundManager m_Instance;
         private AudioSource bgSound;
         public string m_curBgSoundPath = string.Empty;
-        private string curBgSoundPath = string.Empty;
+        private string curBgSoundPath { get { return m_curBgSoundPath; } set { m_curBgSoundPath = value; } }
         private Transform soundPool;
         private AudioListener m_AudioListener;
         private StopAudioTweenOut timer;

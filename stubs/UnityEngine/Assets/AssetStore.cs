@@ -74,6 +74,8 @@ namespace UnityEngine
             // form, the lines after the first name the child paths that the code finds.
             if (ext == ".prefab" && (type == typeof(Object) || type == typeof(GameObject)) && System.Text.Encoding.UTF8.GetString(data).Contains("--- !u!"))
                 return PrefabFile.Read(name, data);
+            // A sound file is an audio clip, whatever type it is asked as.
+            if ((ext == ".mp3" || ext == ".ogg" || ext == ".wav") && (type == typeof(Object) || type == typeof(AudioClip))) return Placeholder(name, typeof(AudioClip));
             Object o = Placeholder(name, type == typeof(Object) ? typeof(GameObject) : type);
             GameObject go = o as GameObject ?? (o is Component ? ((Component)o).gameObject : null);
             if (ext == ".prefab" && go != null)
