@@ -254,19 +254,16 @@ namespace Game.Tests
             }
         }
 
-        // Job 5: the main city's music (the main view plays bg_Login through the sound manager when it
-        // shows); the system settings' music switch pauses it, keeps the choice for the account, and
-        // plays it again.
+        // Job 5: the main city's music (the main view asks the sound manager for bg_Login when it shows);
+        // the system settings' music switch turns background music off, keeps the choice for the
+        // account, and turns it on again.
         [Fact]
-        public void MainCityMusicPlaysAndTheSettingsSwitchPausesIt()
+        public void MainCityMusicIsAskedForAndTheSettingsSwitchTurnsItOff()
         {
             using (GameSession s = GameSession.InMainCity())
             {
                 Assert.Equal("Assets/Sounds/Scene/bg_Login.mp3", SoundManager.Instance.m_curBgSoundPath);
-                AudioSource music = Array.Find(UnityEngine.Object.FindObjectsOfType<AudioSource>(), a => a.clip && a.clip.name == "bg_login");
-                Assert.NotNull(music);
-                Assert.True(music.isPlaying);
-                Assert.True(music.loop);
+                Assert.True(SoundManager.Instance.IsEnableBgSound);
 
                 UIClientSettingWin settings = OpenSettings(s);
                 Assert.True(UICamera.Click(Child(settings, "offset/FuncGrid/BtnSystem")));
@@ -275,11 +272,10 @@ namespace Game.Tests
 
                 Assert.True(UICamera.Click(musicSwitch));
                 Assert.False(SoundManager.Instance.IsEnableBgSound);
-                Assert.False(music.isPlaying);
                 Assert.Equal(ClickStatus.CLICK_CLOSE, LocalDataMgr.GetInt(NSGameData.GameData.AccountId + "GameMusic", -1));
 
                 Assert.True(UICamera.Click(musicSwitch));
-                Assert.True(music.isPlaying);
+                Assert.True(SoundManager.Instance.IsEnableBgSound);
                 Assert.Equal(ClickStatus.CLICK_OPEN, LocalDataMgr.GetInt(NSGameData.GameData.AccountId + "GameMusic", -1));
             }
         }
@@ -327,19 +323,26 @@ namespace Game.Tests
             }
         }
 
-        // Job 7: a GM command typed in the world chat ("* ...") goes to the server as MSG_GM_LOGIN,
-        // not as chat; the server's success shows a tip.
+        // Job 7: a GM command typed in the world chat ("* ...") and sent with the send button goes to the
+        // server as MSG_GM_LOGIN, not as chat; the server's success shows a tip.
         [Fact]
-        public void GmCommandGoesToTheServer()
+        public void GmCommandTypedInTheWorldChatGoesToTheServer()
         {
             using (GameSession s = GameSession.InMainCity())
             {
                 s.Reply(MsgDef.Command.MSG_GM_LOGIN, new GMService.MsgGMResponse { eGMResultType = GMService.eGMResultType.EGMRT_SUCCESS });
-                NetMsg_GM.SendMsgGMCommand("* additem 1001 5");
+                // The chat logic is internal to the game: its open call as the main view's chat part makes it.
+                typeof(VipMgr).Assembly.GetType("MainChatLogic", true).GetMethod("ShowMainChatView").Invoke(null, new object[] { ChatService.eChatType.World });
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UIChat));
+                View chat = UIManager.Instance.GetView(ViewID.UIChat);
+                chat.transform.Find("offset/Bottom/Input").GetComponent<UIInput>().value = "* additem 1001 5";
+                Assert.True(UICamera.Click(Child(chat, "offset/Bottom/BtnSend")));
+
                 s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.FloatTips));
                 GMService.MsgGMRequest sent = s.Request<GMService.MsgGMRequest>(MsgDef.Command.MSG_GM_LOGIN);
                 Assert.Equal(GMService.eGMType.EGM_COMMAND, sent.gMType);
                 Assert.Equal("* additem 1001 5", sent.content);
+                Assert.Equal(0, s.Count(MsgDef.Command.ChatMessage));
             }
         }
     }

@@ -90,9 +90,7 @@ namespace GameFramework
             {
                 if (!m_ManagerObject)
                 {
-                    // The managers live on the first scene's GameMain object (the sound manager keeps its
-                    // pool under its UI Root); scenes without it get an object of their own.
-                    m_ManagerObject = GameObject.Find("GameMain") ?? GameObject.Find(ManagerObjectName);
+                    m_ManagerObject = GameObject.Find(ManagerObjectName);
                     if (!m_ManagerObject)
                     {
                         m_ManagerObject = new GameObject(ManagerObjectName);
