@@ -12,6 +12,7 @@ namespace Game.Tests
     /// which activations the role panel and the activation popup still show, and the gear each hero
     /// wears as the server's sync messages keep it.
     /// </summary>
+    [Collection("Game")]
     public class HeroesTests
     {
         [Fact]
