@@ -206,6 +206,27 @@ namespace Game.Tests
                 Assert.Equal(1, s.Count(MsgDef.Command.CHARGE_SERVICE_COMMON));
             }
         }
+
+        [Fact]
+        public void StoreButtonIsRefusedUntilTheServerSyncsTheStore()
+        {
+            using (GameSession s = GameSession.InMainCity())
+            {
+                PressMainButton("BtnStore");
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.MsgTips));
+                Assert.Equal("This store is not open yet", UIManager.Instance.GetView(ViewID.MsgTips).transform.Find("LblContent").GetComponent<UILabel>().text);
+                Assert.False(UIManager.Instance.IsOnShowing(ViewID.UIStoreView));
+
+                s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.STORE_DATASYN, DataSyn.eSynOpType.eSynOpTypeUpdateSingle,
+                    "{\"id\":\"s1\",\"type\":0,\"refreshNum\":1,\"existType\":0,\"commodity\":[{\"id\":1002,\"count\":100,\"solt\":2},{\"id\":1001,\"count\":10,\"solt\":1}]}"));
+                s.StepUntil(() => NSGameData.GameData.Instance.getStoreByType(eStoreType.General) != null);
+                StoreData store = NSGameData.GameData.Instance.getStoreByType(eStoreType.General);
+                // Commodities are kept in slot order, each joined to its table row.
+                Assert.Equal(new[] { 1001, 1002 }, store.commodity.ConvertAll(c => c.id));
+                Assert.Equal(50, store.commodity[0].cfg.cost);
+                Assert.Equal("General", store.cfg.name);
+            }
+        }
     }
 
     /// <summary>
