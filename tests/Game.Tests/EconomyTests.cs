@@ -227,6 +227,41 @@ namespace Game.Tests
                 Assert.Equal("General", store.cfg.name);
             }
         }
+
+        static DataSyn.MsgDataSynList FortuneCat(DataSyn.eSynOpType op, string cfgId, int times)
+        {
+            return GameSession.Syn(DataSyn.eSynType.SYN_FORTUNE_CAT, op, "{\"id\":\"fc1\",\"closed\":false,\"cfgId\":\"" + cfgId
+                + "\",\"times\":" + times + ",\"subItemList\":[{\"cfgId\":\"11\",\"num\":1},{\"cfgId\":\"12\",\"num\":2}]}");
+        }
+
+        [Fact]
+        public void FortuneCatOpensOnlyWithinItsDatesAndLevelAndShowsTheNextDrawsCost()
+        {
+            using (GameSession s = GameSession.InMainCity())
+            {
+                // Table row 2 runs from January 2024; the server's clock is in November 2023.
+                s.Socket.Push(MsgDef.Command.SyncData, FortuneCat(DataSyn.eSynOpType.SOT_AddSingle, "2", 1));
+                s.StepUntil(() => FortuneCatHolder.Instance.GetItem() != null);
+                PressMainButton("BtnFortuneCat");
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.MsgTips));
+                Assert.Equal("No activity is open", UIManager.Instance.GetView(ViewID.MsgTips).transform.Find("LblContent").GetComponent<UILabel>().text);
+                Assert.False(UIManager.Instance.IsOnShowing(ViewID.UI_FortuneCat));
+
+                // Row 3 is open in November but from level 50 (the role is 10).
+                s.Socket.Push(MsgDef.Command.SyncData, FortuneCat(DataSyn.eSynOpType.SOT_UpdateSingle, "3", 1));
+                s.StepUntil(() => FortuneCatHolder.Instance.GetItem().CfgId == "3");
+                Assert.False(FortuneCatLogic.Instance.IsOpening());
+
+                // Row 1 is open; one draw taken, so the second draw's cost and most gold show.
+                s.Socket.Push(MsgDef.Command.SyncData, FortuneCat(DataSyn.eSynOpType.SOT_UpdateSingle, "1", 1));
+                s.StepUntil(() => FortuneCatHolder.Instance.GetItem().CfgId == "1");
+                PressMainButton("BtnFortuneCat");
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UI_FortuneCat) && s.Count(MsgDef.Command.Activity_RedPoint_Id) == 1);
+                Transform view = UIManager.Instance.GetView(ViewID.UI_FortuneCat).transform;
+                Assert.Equal("50", view.Find("offset/Need").GetComponent<UILabel>().text);
+                Assert.Equal("200", view.Find("offset/RewardMax/Reward/Num").GetComponent<UILabel>().text);
+            }
+        }
     }
 
     /// <summary>
