@@ -262,6 +262,33 @@ namespace Game.Tests
                 Assert.Equal("200", view.Find("offset/RewardMax/Reward/Num").GetComponent<UILabel>().text);
             }
         }
+
+        [Fact]
+        public void GambleButtonAsksForTheCachedDrawsAndOffersAFreeDrawOnceTheCooldownEnds()
+        {
+            using (GameSession s = GameSession.InMainCity())
+            {
+                GambleService.GambleResponse gamble = new GambleService.GambleResponse();
+                gamble.gambleData = new GambleService.GambleData();
+                gamble.gambleData.primaryCount = 2;
+                gamble.gambleData.primaryTime = 0;
+                gamble.gambleData.middleTime = 600;
+                s.Reply((MsgDef.Command)118, gamble);
+                PressMainButton("BtnGamble");
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UIGamble));
+
+                GambleService.GambleRequest asked = s.Request<GambleService.GambleRequest>((MsgDef.Command)118);
+                Assert.Equal(GambleService.EGambleRequestType.EGAMBLE_REQUEST_CACHE, asked.requestType);
+                Assert.Equal(GambleService.EGambleType.EGAMBLE_TYPE_ADVANCED, asked.gambleType);
+                // The primary draw: 5 free a day, 2 used, cooldown over; the middle draw still cools down.
+                UIGambleDataVo primary = UIGambleDataMgr.instance.GetGambleData(GambleService.EGambleType.EGT_PRIMARY, GambleService.ELotteryType.ELT_COMMON);
+                Assert.Equal(3, primary.freeCount);
+                Assert.True(primary.isCanFree);
+                UIGambleDataVo middle = UIGambleDataMgr.instance.GetGambleData(GambleService.EGambleType.EGT_MIDDLE, GambleService.ELotteryType.ELT_COMMON);
+                Assert.False(middle.isCanFree);
+                Assert.True(middle.isShowTime);
+            }
+        }
     }
 
     /// <summary>
