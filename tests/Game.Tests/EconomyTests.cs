@@ -289,6 +289,50 @@ namespace Game.Tests
                 Assert.True(middle.isShowTime);
             }
         }
+
+        static List<Transform> Named(Transform root, string name)
+        {
+            List<Transform> found = new List<Transform>();
+            foreach (Transform child in root)
+            {
+                if (child.name == name) found.Add(child);
+                found.AddRange(Named(child, name));
+            }
+            return found;
+        }
+
+        [Fact]
+        public void LoginRewardButtonOpensTheActivitiesAndClaimsAReachedDay()
+        {
+            using (GameSession s = GameSession.InMainCity())
+            {
+                s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.K_ACTIVITY_COUNT_TYPE, DataSyn.eSynOpType.SOT_AddSingle,
+                    "{\"id\":\"a1\",\"cfgId\":\"101\",\"count\":3,\"subItemList\":[{\"cfgId\":\"1011\",\"count\":1,\"taken\":true},{\"cfgId\":\"1012\",\"count\":3,\"taken\":false}]}"));
+                s.StepUntil(() => ActivityOpenItems.GetOpenItems().Count == 1);
+                activity.ActivityCommonRspMsg refused = new activity.ActivityCommonRspMsg();
+                refused.isSuccess = false;
+                s.Reply(MsgDef.Command.REQUEST_ACTIVITY_INFO, refused);
+
+                PressMainButton("BtnLoginReward");
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.ActivityMain));
+
+                Transform view = UIManager.Instance.GetView(ViewID.ActivityMain).transform;
+                // Day 3 is reached and not taken, so it comes first and its button claims; day 1, taken, comes last
+                // with its button hidden.
+                Assert.Equal(new[] { "Log in 3 days", "Log in 1 day" }, Named(view, "Label_Details").ConvertAll(t => t.GetComponent<UILabel>().text));
+                List<Transform> buttons = Named(view, "btn_duihuan");
+                Assert.False(buttons[1].gameObject.activeSelf);
+                Assert.Equal("3/3", Named(view, "finish_counts")[0].GetComponent<UILabel>().text);
+                Assert.Equal("Claim", buttons[0].Find("Label").GetComponent<UILabel>().text);
+                int before = s.Count(MsgDef.Command.REQUEST_ACTIVITY_INFO);
+                Assert.True(UICamera.Click(buttons[0].gameObject));
+                s.StepUntil(() => s.Count(MsgDef.Command.REQUEST_ACTIVITY_INFO) == before + 1);
+                activity.ActivityCommonReqMsg claim = s.Request<activity.ActivityCommonReqMsg>(MsgDef.Command.REQUEST_ACTIVITY_INFO);
+                Assert.Equal(activity.RequestType.TAKE_GIFT, claim.reqType);
+                Assert.Equal("101", claim.activityId);
+                Assert.Equal("1012", claim.subItemId);
+            }
+        }
     }
 
     /// <summary>
