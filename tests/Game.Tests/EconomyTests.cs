@@ -323,7 +323,7 @@ namespace Game.Tests
                 List<Transform> buttons = Named(view, "btn_duihuan");
                 Assert.False(buttons[1].gameObject.activeSelf);
                 Assert.Equal("3/3", Named(view, "finish_counts")[0].GetComponent<UILabel>().text);
-                Assert.Equal("Claim", buttons[0].Find("Label").GetComponent<UILabel>().text);
+                Assert.Equal(CodeChineseHelper.instance.GetCfg("256").Text, buttons[0].Find("Label").GetComponent<UILabel>().text);
                 int before = s.Count(MsgDef.Command.REQUEST_ACTIVITY_INFO);
                 Assert.True(UICamera.Click(buttons[0].gameObject));
                 s.StepUntil(() => s.Count(MsgDef.Command.REQUEST_ACTIVITY_INFO) == before + 1);
