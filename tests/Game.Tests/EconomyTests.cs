@@ -333,6 +333,24 @@ namespace Game.Tests
                 Assert.Equal("1012", claim.subItemId);
             }
         }
+
+        [Fact]
+        public void PreferentialButtonShowsThePointsTheServerPushed()
+        {
+            using (GameSession s = GameSession.InMainCity())
+            {
+                TargetSell.UpdateBenefitScore score = new TargetSell.UpdateBenefitScore();
+                score.score = 120;
+                score.nextRefreshTime = 1700003600000L;
+                s.Socket.Push(MsgDef.Command.SYS_TARGET_SELL, score);
+                s.StepUntil(() => PrecisionMarketRefreshData.Instance.CurScore == 120);
+
+                PressMainButton("BtnPreferential");
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.PrecisionMarketMainView));
+                Transform view = UIManager.Instance.GetView(ViewID.PrecisionMarketMainView).transform;
+                Assert.Equal("Points: 120", view.Find("offset/Deductibles").GetComponent<UILabel>().text);
+            }
+        }
     }
 
     /// <summary>
