@@ -351,6 +351,35 @@ namespace Game.Tests
                 Assert.Equal("Points: 120", view.Find("offset/Deductibles").GetComponent<UILabel>().text);
             }
         }
+
+        [Fact]
+        public void FirstChargeShowsItsGiftAndItsButtonOpensTheRechargeTab()
+        {
+            using (GameSession s = GameSession.InMainCity())
+            {
+                NetMsg_Config.ServerConfigDic.Remove("PrivilegeCfg.csv");
+                VipCfgHelper.Instance.ReLoad();
+                s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.eSyT_ChargeInfo, DataSyn.eSynOpType.SOT_UpdateSingle,
+                    "{\"totalChargeGold\":0,\"isChargeOn\":true}"));
+                s.StepUntil(() => ChargeInfoHolder.Instance.get() != null && ChargeInfoHolder.Instance.get().TotalChargeGold == 0);
+                chargeProto.ChargeServiceCommonRspMsg charges = new chargeProto.ChargeServiceCommonRspMsg();
+                charges.reqType = chargeProto.RequestType.GET_ALL_CONFIG;
+                charges.isSuccess = true;
+                s.Reply(MsgDef.Command.CHARGE_SERVICE_COMMON, charges);
+
+                // The main view's first-recharge button while the first charge is pending.
+                FirstChargeLogic.ShowView();
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.FirstCharge));
+                Transform view = UIManager.Instance.GetView(ViewID.FirstCharge).transform;
+                Assert.Equal(FirstChargeStatus.NotCharge, FirstChargeLogic.GetViewData().ChargeStatus);
+                Assert.Equal(1, view.Find("offset/Table").childCount);
+
+                Assert.True(UICamera.Click(view.Find("offset/BtnRecharge").gameObject));
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.Vip));
+                Assert.Equal(chargeProto.RequestType.GET_ALL_CONFIG, s.Request<chargeProto.ChargeServiceCommonReqMsg>(MsgDef.Command.CHARGE_SERVICE_COMMON).reqType);
+                Assert.Equal("Privileges", UIManager.Instance.GetView(ViewID.Vip).transform.Find("offset/BtnOption/Label").GetComponent<UILabel>().text);
+            }
+        }
     }
 
     /// <summary>
