@@ -1,4 +1,7 @@
+using System;
 using Assets.Script.NetMsg;
+using GameFramework;
+using UnityEngine;
 using groupproto;
 using Xunit;
 
@@ -8,6 +11,7 @@ namespace Game.Tests
     /// Chat and guild rules: how much the chat input takes, and which guild posts hold the
     /// manager functions.
     /// </summary>
+    [Collection("Game")]
     public class SocialTests
     {
         [Fact]
@@ -44,6 +48,368 @@ namespace Game.Tests
             // The apply-level choices wrap at both ends.
             Assert.Equal("10", helper.GetNextLevel("30", true));
             Assert.Equal("30", helper.GetNextLevel("10", false));
+        }
+
+        // Job 1, chat: a world message the server pushes is kept by the chat data; the main chat opened on
+        // the world channel lists it as a row with its sender and text; the typed text sent with the send
+        // button goes out as a world chat request, and the server's success clears the input.
+        [Fact]
+        public void ChatListsAPushedWorldMessageAndSendsTheTypedOne()
+        {
+            using (GameSession s = GameSession.InMainCity())
+            {
+                ChatService.MsgChatResponse push = new ChatService.MsgChatResponse();
+                push.chatType = ChatService.eChatType.World;
+                push.chatResultType = ChatService.eChatResultType.Succeed;
+                push.listMessage.Add(Message("r-2", "Other", "hello all"));
+                s.Socket.Push(MsgDef.Command.ChatMessage, push);
+                object chat = Field<object>(Game("ChatData"), "Instance");
+                System.Reflection.MethodInfo list = chat.GetType().GetMethod("GetChatList");
+                s.StepUntil(() => list.Invoke(chat, new object[] { ChatService.eChatType.World }) is System.Collections.ICollection got && got.Count > 0);
+
+                Game("MainChatLogic").GetMethod("ShowMainChatView").Invoke(null, new object[] { ChatService.eChatType.World });
+                s.Steps(5);
+                object view = UIManager.Instance.GetView(ViewID.UIChat);
+                UITable world = Field<UITable>(view, "worldTable");
+                // The message's row (beside it the row of its day, when that is shown).
+                Transform row = null;
+                foreach (Transform child in world.transform)
+                {
+                    if (child.FindChild("PlayerName").GetComponent<UILabel>().text == "Other") row = child;
+                }
+                Assert.NotNull(row);
+                Assert.Contains("hello all", row.FindChild("LblMessage").GetComponent<UILabel>().text);
+
+                ChatService.MsgChatResponse sent = new ChatService.MsgChatResponse();
+                sent.chatType = ChatService.eChatType.World;
+                sent.chatResultType = ChatService.eChatResultType.Succeed;
+                s.Reply(MsgDef.Command.ChatMessage, sent);
+                Field<UIInput>(view, "input").value = "hi there";
+                Assert.True(UICamera.Click(Field<UIButton>(view, "sendBtn").gameObject));
+                s.StepUntil(() => s.Count(MsgDef.Command.ChatMessage) == 1 && Field<UIInput>(view, "input").value == string.Empty);
+
+                ChatService.MsgChatRequest request = s.Request<ChatService.MsgChatRequest>(MsgDef.Command.ChatMessage);
+                Assert.Equal(ChatService.eChatType.World, request.ChatType);
+                Assert.Equal("hi there", request.chatMessageData.message);
+            }
+        }
+
+        // Job 2, friends: the main view's friend button opens the friend screen with the open-list request; the server's page of all lists
+        // fills the friend data and shows the screen on the friend tab, 12 friends over two pages.
+        [Fact]
+        public void FriendScreenOpensOnTheServersListsWithTwoPagesOfFriends()
+        {
+            using (GameSession s = InMainCityAtLevel(20))
+            {
+                FriendService.FriendResponse page = new FriendService.FriendResponse();
+                page.requestType = FriendService.EFriendRequestType.EFRT_NEW_PAGE;
+                page.resultType = FriendService.EFriendResultType.EFRT_SUCEED;
+                page.allList = new FriendService.AllList();
+                for (int i = 0; i < 12; i++) page.allList.friendList.Add(Friend("f" + i, "Friend" + i));
+                page.allList.requestList.Add(Friend("q1", "Asker"));
+                s.Reply(MsgDef.Command.MSG_FRIEND_DATA, page);
+
+                ClickMainView("BtnFriend");
+                UIFriendView view = null;
+                s.StepUntil(() => (view = UIManager.Instance.GetView(ViewID.Friend) as UIFriendView) != null && view.currentList != null);
+
+                Assert.Equal(FriendService.EFriendRequestType.openList, s.Request<FriendService.FriendRequest>(MsgDef.Command.MSG_FRIEND_DATA).requestType);
+                Assert.True(view.friendToggle.value);
+                Assert.Equal(12, view.currentList.Count);
+                Assert.True(view.pageGo.activeSelf);
+                Assert.Equal(2, view.uiPage.maxPage);
+                Assert.Equal("Asker", FriendDataMgr.instance.requestList[0].userName);
+            }
+        }
+
+        // Job 3, mail: the main view's mail button asks for the list and opens the mail screen on the reply, unread mail first; clicking
+        // a row sends the read request, opens the letter and marks it read.
+        [Fact]
+        public void MailScreenListsUnreadMailFirstAndARowClickReadsTheLetter()
+        {
+            using (GameSession s = InMainCityAtLevel(20))
+            {
+                EmailProtos.EmailResponse list = new EmailProtos.EmailResponse();
+                list.resultType = EmailProtos.EmailResultType.SUCCESS;
+                list.emailList.Add(Mail("m1", "Old news", true, 1700000000000L));
+                list.emailList.Add(Mail("m2", "Gift", false, 1600000000000L));
+                s.Reply(MsgDef.Command.EmailMessage, list);
+
+                ClickMainView("BtnEmail");
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.Email));
+
+                Assert.Equal(EmailProtos.EmailRequestType.EREQ_QUERYLIST, s.Request<EmailProtos.EmailRequest>(MsgDef.Command.EmailMessage).requestType);
+                Assert.Equal("Gift", EmailDataMgr.instance.emailList[0].title);
+                UIEmailItem[] rows = UIManager.Instance.GetView(ViewID.Email).GetComponentsInChildren<UIEmailItem>();
+                Assert.Equal(2, rows.Length);
+                UIEmailItem gift = System.Array.Find(rows, r => r.transform.Find("Label").GetComponent<UILabel>().text == "Gift");
+                Assert.True(gift.transform.Find("unread").gameObject.activeSelf);
+
+                Assert.True(UICamera.Click(gift.gameObject));
+                s.StepUntil(() => s.Count(MsgDef.Command.EmailMessage) == 2);
+                EmailProtos.EmailRequest read = s.Request<EmailProtos.EmailRequest>(MsgDef.Command.EmailMessage);
+                Assert.Equal(EmailProtos.EmailRequestType.EREQUST_READ_EMAIL, read.requestType);
+                Assert.Equal("m2", read.emailId);
+                Assert.True(UIManager.Instance.IsOnShowing(ViewID.EmailContent));
+                Assert.True(EmailDataMgr.instance.emailList.TrueForAll(m => m.isChecked));
+            }
+        }
+
+        // Job 4, guild: the main view's guild button, for a role with no guild, opens the creation screen, which asks for the
+        // hot recommendations and lists them on the join tab; the guild the role has applied to shows its
+        // join button disabled. (The join click is not followed: FRP.BaseView does not bind a screen's
+        // reactive events on its first show.)
+        [Fact]
+        public void GuildEntryWithoutAGuildListsTheRecommendedGuildsAndMarksTheOneAppliedTo()
+        {
+            using (GameSession s = InMainCityAtLevel(20))
+            {
+                // The role's guild data: no guild, one application already made (to g1).
+                s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.SYN_PLAYER_SIMPLE_GROUP_INFO,
+                    DataSyn.eSynOpType.SOT_UpdateSingle, "{\"groupId\":\"\",\"applyGroupIdList\":[\"g1\"]}"));
+                s.StepUntil(() => UserGroupDataHolder.Instance.get() != null);
+                groupproto.GroupPersonalCommonRspMsg recommended = new groupproto.GroupPersonalCommonRspMsg();
+                recommended.isSuccess = true;
+                recommended.groupRecommentRsp = new groupproto.GroupRecommentRspMsg();
+                recommended.groupRecommentRsp.groupSimpleInfo.Add(Guild("g1", "Dragons", 3));
+                recommended.groupRecommentRsp.groupSimpleInfo.Add(Guild("g2", "Wolves", 12));
+                s.Reply(MsgDef.Command.GroupPersonalCmd, recommended);
+
+                ClickMainView("BtnGroup");
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.GuildCreation));
+
+                groupproto.GroupPersonalCommonReqMsg asked = s.Request<groupproto.GroupPersonalCommonReqMsg>(MsgDef.Command.GroupPersonalCmd);
+                Assert.Equal(groupproto.RequestType.GROUP_RECOMMEND_TYPE, asked.reqType);
+                Assert.Equal(groupproto.GroupRecommentType.HOT, asked.groupRecommentReq.recommentType);
+                GroupJoinGuildItem[] rows = UIManager.Instance.GetView(ViewID.GuildCreation).GetComponentsInChildren<GroupJoinGuildItem>();
+                Assert.Equal(2, rows.Length);
+                Assert.Equal("Wolves", rows[1].transform.Find("Label1").GetComponent<UILabel>().text);
+                Assert.Equal("Applied", rows[0].transform.Find("JiaRu/Label").GetComponent<UILabel>().text);
+                Assert.Equal("Join", rows[1].transform.Find("JiaRu/Label").GetComponent<UILabel>().text);
+                // Members against the limit of the guild's level (level 2: 25).
+                Assert.Equal("12/25", rows[1].transform.Find("Label3").GetComponent<UILabel>().text);
+            }
+        }
+
+        // Job 5, guild copy: the guild's copy button asks the copy service for its information and opens the
+        // copy's main (script) screen on the reply.
+        [Fact]
+        public void GuildCopyAsksForItsInformationAndOpensItsMainScreen()
+        {
+            using (GameSession s = InMainCityAtLevel(20))
+            {
+                GroupCopyCmd.GroupCopyCmdRspMsg info = new GroupCopyCmd.GroupCopyCmdRspMsg();
+                info.isSuccess = true;
+                s.Reply(MsgDef.Command.GroupCopyCmd, info);
+
+                GroupCopyMainLogic.ShowGroupCopyUI();
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.GroupCopyMainView));
+
+                Assert.Equal(GroupCopyCmd.GroupCopyReqType.GET_INFO, s.Request<GroupCopyCmd.GroupCopyCmdReqMsg>(MsgDef.Command.GroupCopyCmd).reqType);
+                Assert.IsType<LuaViewAdapter>(UIManager.Instance.GetView(ViewID.GroupCopyMainView));
+            }
+        }
+
+        // Job 6, guild competition: the competition's main screen (the guild main view's fight button outside
+        // the audition stage, the main city icon) asks for the main view data and opens on the server's success.
+        [Fact]
+        public void GuildCompetitionOpensTheMainScreenOnTheServersData()
+        {
+            using (GameSession s = InMainCityAtLevel(20))
+            {
+                groupCompetition.CommonGetDataRspMsg main = new groupCompetition.CommonGetDataRspMsg();
+                main.rstType = groupCompetition.GCResultType.SUCC;
+                s.Reply(MsgDef.Command.GCOMPETITION_COMMON_GET_DATA_REQ, main);
+
+                GCompMainLogic.Instance.ShowView();
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.GCompMain));
+
+                Assert.Equal(groupCompetition.GCRequestType.ASK_GROUP_COMPETITION_MAIN_VIEW,
+                    s.Request<groupCompetition.CommonGetDataReqMsg>(MsgDef.Command.GCOMPETITION_COMMON_GET_DATA_REQ).reqType);
+            }
+        }
+
+        // Job 7, guild secret: a guild member's secret area entry asks the secret service to load and opens the
+        // entry screen on its success.
+        [Fact]
+        public void GuildSecretEntryLoadsAndOpensForAGuildMember()
+        {
+            using (GameSession s = InMainCityAtLevel(20))
+            {
+                s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.SYN_PLAYER_SIMPLE_GROUP_INFO,
+                    DataSyn.eSynOpType.SOT_UpdateSingle, "{\"groupId\":\"g1\",\"groupName\":\"Dragons\"}"));
+                s.StepUntil(() => UserGroupDataHolder.Instance.hasGroup());
+                groupSecret.GroupSecretCommonRspMsg load = new groupSecret.GroupSecretCommonRspMsg();
+                load.isSuccess = true;
+                s.Reply(MsgDef.Command.GROUP_SECRET, load);
+
+                GroupSecretEntryLogic.Show();
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UI_GroupSecretEntry));
+
+                Assert.Equal(groupSecret.RequestType._load, s.Request<groupSecret.GroupSecretCommonReqMsg>(MsgDef.Command.GROUP_SECRET).reqType);
+            }
+        }
+
+        // Job 8, notices: the main view's notice button asks for the notices and opens the notice screen on the one that
+        // sorts first, a text notice showing its title and content.
+        [Fact]
+        public void NoticesOpenOnTheNoticeThatSortsFirst()
+        {
+            using (GameSession s = InMainCityAtLevel(20))
+            {
+                NoticeMsg.NoticeResponse notices = new NoticeMsg.NoticeResponse();
+                notices.notice.Add(Notice(1, 2, "Event", "An event this week"));
+                notices.notice.Add(Notice(2, 1, "Update", "The game was updated"));
+                s.Reply(MsgDef.Command.fuggir, notices);
+
+                ClickMainView("BtnNotice");
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UIMainNotice));
+
+                Assert.NotNull(s.Request<NoticeMsg.NoticeRequest>(MsgDef.Command.fuggir));
+                object view = UIManager.Instance.GetView(ViewID.UIMainNotice);
+                Assert.Equal("Update", Field<UILabel>(view, "m_TabTitle").text);
+                Assert.Equal("The game was updated", Field<UILabel>(view, "m_TabContent").text);
+            }
+        }
+
+        static NoticeMsg.tagNoticeInfo Notice(int id, int sort, string title, string content)
+        {
+            NoticeMsg.tagNoticeInfo notice = new NoticeMsg.tagNoticeInfo();
+            notice.noticeId = id;
+            notice.sort = sort;
+            notice.annonceType = 0;
+            notice.announceTitle = title;
+            notice.announceContent = content;
+            notice.tagTitle = title;
+            return notice;
+        }
+
+        // Job 8, questions: a question shorter than 10 characters is refused before anything is sent; a longer
+        // one goes to the server as a new feedback of its type, content and phone.
+        [Fact]
+        public void QuestionsShorterThanTenCharactersAreNotSent()
+        {
+            using (GameSession s = InMainCityAtLevel(20))
+            {
+                NetMsg_QuestionList.SendQuestionSubmit(2, "too short", "555");
+                s.Steps(10);
+                Assert.Equal(0, s.Count(MsgDef.Command.MSG_SUBMIT_QUESTION_REQ));
+
+                NetMsg_QuestionList.SendQuestionSubmit(2, "my purchase did not arrive", "555");
+                s.StepUntil(() => s.Count(MsgDef.Command.MSG_SUBMIT_QUESTION_REQ) == 1);
+                QuestionService.MsgSubmitQuestionRequest sent = s.Request<QuestionService.MsgSubmitQuestionRequest>(MsgDef.Command.MSG_SUBMIT_QUESTION_REQ);
+                Assert.Equal(QuestionService.eFeedbackType.FEEDBACK_TYPE_CREATE, sent.requestType);
+                Assert.Equal(2, sent.type);
+                Assert.Equal("my purchase did not arrive", sent.feedbackContent);
+                Assert.Equal("555", sent.phone);
+            }
+        }
+
+        // Rules: the system channel takes no messages (its input and send button are hidden), and the secret
+        // area is only for guild members (no load request without a guild).
+        [Fact]
+        public void TheSystemChannelSendsNothingAndTheSecretAreaAsksNothingWithoutAGuild()
+        {
+            using (GameSession s = InMainCityAtLevel(20))
+            {
+                Game("MainChatLogic").GetMethod("ShowMainChatView").Invoke(null, new object[] { ChatService.eChatType.System });
+                s.Steps(5);
+                object view = UIManager.Instance.GetView(ViewID.UIChat);
+                // No input and no send button there: a click on the button reaches nothing.
+                Assert.False(Field<UIInput>(view, "input").gameObject.activeSelf);
+                Assert.False(UICamera.Click(Field<UIButton>(view, "sendBtn").gameObject));
+
+                s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.SYN_PLAYER_SIMPLE_GROUP_INFO,
+                    DataSyn.eSynOpType.SOT_UpdateSingle, "{\"groupId\":\"\"}"));
+                s.StepUntil(() => UserGroupDataHolder.Instance.get() != null && !UserGroupDataHolder.Instance.hasGroup());
+                GroupSecretEntryLogic.Show();
+                s.Steps(20);
+
+                Assert.Equal(0, s.Count(MsgDef.Command.ChatMessage));
+                Assert.Equal(0, s.Count(MsgDef.Command.GROUP_SECRET));
+                Assert.False(UIManager.Instance.IsOnShowing(ViewID.UI_GroupSecretEntry));
+            }
+        }
+
+        static groupproto.GroupSimpleInfo Guild(string id, string name, int members)
+        {
+            groupproto.GroupSimpleInfo guild = new groupproto.GroupSimpleInfo();
+            guild.groupId = id;
+            guild.groupName = name;
+            guild.groupLevel = "2";
+            guild.groupMemberNum = members;
+            guild.rankIndex = 1;
+            return guild;
+        }
+
+        static EmailProtos.EmailInfo Mail(string id, string title, bool read, long sendTime)
+        {
+            EmailProtos.EmailInfo mail = new EmailProtos.EmailInfo();
+            mail.emailId = id;
+            mail.title = title;
+            mail.sender = "System";
+            mail.content = "text of " + title;
+            mail.isChecked = read;
+            mail.sendTime = sendTime;
+            return mail;
+        }
+
+        static FriendService.FriendInfo Friend(string userId, string userName)
+        {
+            FriendService.FriendInfo friend = new FriendService.FriendInfo();
+            friend.userId = userId;
+            friend.userName = userName;
+            friend.level = 20;
+            return friend;
+        }
+
+        static ChatService.ChatMessageData Message(string userId, string userName, string text)
+        {
+            ChatService.ChatMessageData message = new ChatService.ChatMessageData();
+            message.message = text;
+            message.time = 1700000000000L;
+            message.sendMessageUserInfo = new ChatService.MessageUserInfo();
+            message.sendMessageUserInfo.userId = userId;
+            message.sendMessageUserInfo.userName = userName;
+            message.sendMessageUserInfo.level = 12;
+            return message;
+        }
+
+        // The main city on a role of the level (synced with the role's base data), above the social functions'
+        // open levels.
+        static GameSession InMainCityAtLevel(int level)
+        {
+            GameSession s = GameSession.InMainCity(level: level);
+            s.StepUntil(() => NSGameData.GameData.MainRole.Level == level);
+            return s;
+        }
+
+        // A button of the main city's main view clicked, as a player clicks it.
+        static void ClickMainView(string button)
+        {
+            View main = UIManager.Instance.GetView(ViewID.UI_MainViewNew);
+            Assert.True(UICamera.Click(main.transform.Find(button).gameObject));
+        }
+
+        // The game's internal classes, and the fields its views keep, as the tests reach them.
+        static System.Type Game(string name)
+        {
+            return typeof(VipMgr).Assembly.GetType(name, true);
+        }
+
+        static T Field<T>(object target, string name)
+        {
+            System.Reflection.BindingFlags all = System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic
+                | System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Static;
+            System.Type type = target as System.Type ?? target.GetType();
+            for (; type != null; type = type.BaseType)
+            {
+                System.Reflection.FieldInfo field = type.GetField(name, all);
+                if (field != null) return (T)field.GetValue(target is System.Type ? null : target);
+                System.Reflection.PropertyInfo property = type.GetProperty(name, all);
+                if (property != null) return (T)property.GetValue(target is System.Type ? null : target);
+            }
+            throw new System.MissingMemberException(name);
         }
     }
 }

@@ -34,6 +34,7 @@ namespace UnityEngine
             RunOperations();
             foreach (MonoBehaviour mb in s_Behaviours.ToArray())
                 if (Runs(mb) && !mb.m_Started) { mb.m_Started = true; CallMessage(mb, "Start"); }
+            TriggerPass.Step();
             foreach (MonoBehaviour mb in s_Behaviours.ToArray())
                 if (Runs(mb) && mb.m_Started) CallMessage(mb, "Update");
             RunInvokes();
@@ -53,6 +54,7 @@ namespace UnityEngine
             foreach (GameObject go in GameObject.AllLive())
                 if (go && go.transform.parent == null) Object.DestroyImmediate(go);
             s_Behaviours.Clear(); s_Coroutines.Clear(); s_Destroys.Clear(); s_Invokes.Clear(); s_Operations.Clear();
+            TriggerPass.Reset();
             GameObject.ForgetAll();
             QuitRequested = false;
             Time.ResetClock();
