@@ -55,13 +55,18 @@ namespace Game.Tests
         }
 
         /// <summary>
-        /// What the end of the process would clear: the requests the last start left waiting and its connection;
+        /// What a logout and the end of the process would clear: the requests the last start left waiting and its connection;
         /// the UI-thread pump, which initialises once and keeps the first Main's coroutine; the SDK's init, done
         /// once, which the login waits for; the login server's address, resolved once from the first version
         /// reply; and the role's data.
         /// </summary>
         static void FreshProcess()
         {
+            // First what the game's own logout clears (GameController.Reset: views' stack, OnLogout, handlers,
+            // synced data), where a game is running.
+            if (Main.Instance && UIManager.Instance)
+                typeof(GameController).GetMethod("Reset", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+                    .Invoke(GameController.Instance(), null);
             NetworkTaskMgr.Instance.CleanTaskList();
             if (AppFacade.Instance.GetManager<NetworkManager>("NetworkManager") != null) NetworkManager.Instance.CloseConnnect();
             const System.Reflection.BindingFlags statics = System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic;
