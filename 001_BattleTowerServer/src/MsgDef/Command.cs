@@ -3,7 +3,8 @@ namespace MsgDef
   /// <summary>
   /// The command id that heads every request and reply (RequestHeader.command, ResponseHeader.command).
   /// Each id is unique; the sender and the listener of one exchange use the same member. The ids that the game's
-  /// code names by number stand as it names them: 118 gamble, 132 player offline, 149 task, 165 red point sync.
+  /// code names by number stand as it names them: 118 gamble, 132 player offline, 149 task, 165 red point sync;
+  /// 157 is the fetter push (MagicEquipFetterService).
   /// </summary>
   [global::ProtoBuf.ProtoContract(Name=@"Command")]
   public enum Command
@@ -270,8 +271,8 @@ namespace MsgDef
     SYS_PRAISE = 130,
     [global::ProtoBuf.ProtoEnum(Name=@"SYS_PRIVILEGE", Value=131)]
     SYS_PRIVILEGE = 131,
-    [global::ProtoBuf.ProtoEnum(Name=@"SYS_PVE", Value=157)]
-    SYS_PVE = 157,
+    [global::ProtoBuf.ProtoEnum(Name=@"SYS_PVE", Value=158)]
+    SYS_PVE = 158,
     [global::ProtoBuf.ProtoEnum(Name=@"SYS_TARGET_SELL", Value=133)]
     SYS_TARGET_SELL = 133,
     [global::ProtoBuf.ProtoEnum(Name=@"SpriteAttach", Value=134)]
