@@ -134,8 +134,9 @@ public abstract class BaseView<ViewClass, IView, IData> : UIBaseView
 		dataUpdator = prm.p1;
 		setReactiveEvents = prm.p2;
 		_data.data = null;
-		// Marks this instance as set up so the first OnShowView does not run setReactiveEvents.
-		initState = true;
+		// Not yet set up: the next OnShowView runs setReactiveEvents, so the screen's buttons work on its
+		// first show too.
+		initState = false;
 	}
 
 	protected sealed override void OnActive ()
