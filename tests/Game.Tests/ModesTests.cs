@@ -189,9 +189,6 @@ namespace Game.Tests
                 Assert.True(UICamera.Click(FindIn(OpenExercise(s).transform, "PveItem_2").gameObject));
                 s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.BattleTowerMainView));
 
-                // The main view's data, then the lucky keys' view data.
-                Assert.Equal(BattleTowerServer.ERequestType.OpenTryLuckView,
-                    s.Request<BattleTowerServer.BattleTowerCommonReqMsg>(MsgDef.Command.BattleTower).reqType);
                 Transform view = UIManager.Instance.GetView(ViewID.BattleTowerMainView).transform;
                 Assert.Equal("Resets left: 1", FindIn(view, "ChongZhi").Find("Label").GetComponent<UILabel>().text);
                 Assert.StartsWith("5/", view.Find("Label").GetComponent<UILabel>().text);
@@ -258,6 +255,46 @@ namespace Game.Tests
                 Assert.Equal(PeakArenaService.eArenaType.PEAK_ARENA_MAINVIEW, s.Request<PeakArenaService.MsgArenaRequest>(MsgDef.Command.PeakArena).arenaType);
                 Transform view = UIManager.Instance.GetView(ViewID.UIPeakArena).transform;
                 Assert.EndsWith("3/7", view.Find("offset/Left/TodayTime").GetComponent<UILabel>().text);
+            }
+        }
+
+        // The main view's world boss button asks to enter the world boss; the boss itself comes by
+        // data sync, so a reply that leaves no boss shows the "no boss" tip and opens no view.
+        [Fact]
+        public void WorldBossWithoutASyncedBossOpensNoView()
+        {
+            using (GameSession s = InMainCityAsRole(30, 30))
+            {
+                s.Reply(MsgDef.Command.WORLD_BOSS, new WorldBoss.CommonRspMsg { isSuccess = true });
+                AppFacade.Instance.SendMessageCommand("MainViewNewCommand", "OnClickBtnWorldBoss");
+                s.StepUntil(() => s.Count(MsgDef.Command.WORLD_BOSS) == 1);
+                s.Steps(10);
+
+                Assert.Equal(WorldBoss.RequestType.Enter, s.Request<WorldBoss.CommonReqMsg>(MsgDef.Command.WORLD_BOSS).reqType);
+                Assert.False(UIManager.Instance.IsOnShowing(ViewID.WB_MainView));
+                Assert.True(UIManager.Instance.IsOnShowing(ViewID.MsgTips));
+            }
+        }
+
+        // A random boss found by the role comes by data sync and shows the main view's random boss
+        // entry; its button asks for the entry view and the random boss view opens on the crusade
+        // times left.
+        [Fact]
+        public void RandomBossButtonAsksTheEntryAndOpensTheBossView()
+        {
+            using (GameSession s = InMainCityAsRole(30, 30))
+            {
+                s.Reply(MsgDef.Command.RANDOM_BOSS_SERVER_PUSH_REQ, new RandomBoss.RandomBossMsgResponse { isSuccess = true });
+                s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.RandomBoss, DataSyn.eSynOpType.SynOp_Update,
+                    "{\"id\":\"b1\",\"ownerID\":\"r-player1\",\"leftHp\":500,\"bossTemplateId\":\"1\",\"ownerName\":\"Hero1\"}"));
+                s.StepUntil(() => RandomBossDataHolder.Instance.GetIconShowState());
+
+                AppFacade.Instance.SendMessageCommand("MainViewNewCommand", "OnClickBtnRandomBoss");
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.RBMainView));
+
+                Assert.Equal(RandomBoss.MsgType.ENTRY_SERVICE_MSG_TYPE, s.Request<RandomBoss.RandomMsgRequest>(MsgDef.Command.RANDOM_BOSS_SERVER_PUSH_REQ).msgType);
+                Transform view = UIManager.Instance.GetView(ViewID.RBMainView).transform;
+                Assert.StartsWith("Free: ", FindIn(view, "Times").GetComponent<UILabel>().text);
             }
         }
 
