@@ -13,8 +13,8 @@ public class NetMsg_UnendingWar
 {
     public static void Init()
     {
-        NetMsg_Data_Syn.AddDataSyn(DataSyn.eSynType.MagicSecretData, DataSynHelper.WrapSynFunc<MagicFamDataHolder>());
-        NetMsg_Data_Syn.AddDataSyn(DataSyn.eSynType.MagicSecretChapter, DataSynHelper.WrapSynFunc<MagicFamChapterDataHolder>());
+        NetMsg_Data_Syn.AddDataSyn(DataSyn.eSynType.MagicSecretData, MagicFamDataHolder.Instance.Syn);
+        NetMsg_Data_Syn.AddDataSyn(DataSyn.eSynType.MagicSecretChapter, MagicFamChapterDataHolder.Instance.Syn);
     }
 
     #region UnendingWarRequest

@@ -298,6 +298,29 @@ namespace Game.Tests
             }
         }
 
+        // The unending war's tile asks for the war's base data and opens the war on the role's
+        // synced secret-realm data: the total integral is 8% of the history score plus today's
+        // (1000 * 0.08 + 20), beside the secret gold.
+        [Fact]
+        public void UnendingWarShowsTheIntegralOfHistoryAndTodaysScores()
+        {
+            using (GameSession s = InMainCityAsRole(30, 30))
+            {
+                s.Reply(MsgDef.Command.UNENDING_WAR, new UnendingWar.UnendingWarResponse());
+                s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.MagicSecretData, DataSyn.eSynOpType.SynOp_Update,
+                    "{\"userId\":\"r-player1\",\"historyScore\":1000,\"todayScore\":20,\"secretGold\":7}"));
+                s.StepUntil(() => MagicFamDataHolder.Instance.getFirstData() != null);
+
+                Assert.True(UICamera.Click(FindIn(OpenExercise(s).transform, "PveItem_3").gameObject));
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UIUnendingWar));
+
+                Assert.Equal(UnendingWar.EUnendingWarType.BaseMsg, s.Request<UnendingWar.UnendingWarRequest>(MsgDef.Command.UNENDING_WAR).type);
+                Transform view = UIManager.Instance.GetView(ViewID.UIUnendingWar).transform;
+                Assert.Equal("100", view.Find("offset/AllIntegral/Label").GetComponent<UILabel>().text);
+                Assert.Equal("7", view.Find("offset/MyIntegral/Label").GetComponent<UILabel>().text);
+            }
+        }
+
         // The main view's ranking button opens the ranking screen on the arena ranking (its tree
         // built from the ranking table) and asks the server for that ranking.
         [Fact]
