@@ -321,6 +321,24 @@ namespace Game.Tests
             }
         }
 
+        // The team battle's tile asks to open the team battle (INIT_VIEW); a refusal for want of
+        // attempts shows the server's tip and opens no team battle view.
+        [Fact]
+        public void TeamBattleRefusedForAttemptsOpensNoView()
+        {
+            using (GameSession s = InMainCityAsRole(30, 30))
+            {
+                s.Reply(MsgDef.Command.TEAM_BATTLE, new teamBattle.TeamBattleRspMsg { rstType = teamBattle.TBResultType.NO_TIMES, tipMsg = "no attempts left" });
+                Assert.True(UICamera.Click(FindIn(OpenExercise(s).transform, "PveItem_4").gameObject));
+                s.StepUntil(() => s.Count(MsgDef.Command.TEAM_BATTLE) == 1);
+                s.Steps(10);
+
+                Assert.Equal(teamBattle.TBRequestType.INIT_VIEW, s.Request<teamBattle.TeamBattleReqMsg>(MsgDef.Command.TEAM_BATTLE).reqType);
+                Assert.False(UIManager.Instance.IsOnShowing(ViewID.UI_TeamBattleMainView));
+                Assert.True(UIManager.Instance.IsOnShowing(ViewID.MsgTips));
+            }
+        }
+
         // The main view's ranking button opens the ranking screen on the arena ranking (its tree
         // built from the ranking table) and asks the server for that ranking.
         [Fact]
