@@ -21,6 +21,7 @@ namespace Player
             { "MainCitynew", new[] { "MainScene", "MainCity" } },
             { "xuzhang", new[] { "PrologueSceneMgr" } },
             { "xuanren", new[] { "CreateRole", "ScenesBuilding" } },
+            { "Mijing", new[] { "MagicFam" } },
         };
 
         static bool s_Hooked;

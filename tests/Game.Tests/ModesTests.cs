@@ -52,6 +52,14 @@ namespace Game.Tests
             return s;
         }
 
+        // The last request of the command, once the stand-in has read one (replies can be handled
+        // before the stand-in's record of the request is kept).
+        private static T Sent<T>(GameSession s, MsgDef.Command command) where T : class
+        {
+            s.StepUntil(() => s.Count(command) > 0);
+            return s.Request<T>(command);
+        }
+
         private static Transform FindIn(Transform t, string name)
         {
             if (t.name == name) return t;
@@ -87,7 +95,7 @@ namespace Game.Tests
                 Assert.True(UICamera.Click(details.transform.Find("EnterMercConfig").gameObject));
                 s.StepUntil(() => s.Count(MsgDef.Command.COPY) == 1);
 
-                CopyService.MsgCopyRequest req = s.Request<CopyService.MsgCopyRequest>(MsgDef.Command.COPY);
+                CopyService.MsgCopyRequest req = Sent<CopyService.MsgCopyRequest>(s, MsgDef.Command.COPY);
                 Assert.Equal(CopyService.ERequestType.COPY_BATTLE, req.requestType);
                 Assert.Equal(10101, req.levelId);
                 Assert.Equal(1, req.tagBattleData.battleClearingTime);
@@ -136,7 +144,7 @@ namespace Game.Tests
                 Assert.True(UICamera.Click(trial.gameObject));
                 s.StepUntil(() => s.Count(MsgDef.Command.TRIAL) == 1);
 
-                CopyTrialService.MsgTrialRequest req = s.Request<CopyTrialService.MsgTrialRequest>(MsgDef.Command.TRIAL);
+                CopyTrialService.MsgTrialRequest req = Sent<CopyTrialService.MsgTrialRequest>(s, MsgDef.Command.TRIAL);
                 Assert.Equal(CopyTrialService.eTrialType.TRIAL_TYPE_TRIAL, req.trialType);
                 Assert.Equal(CopyType.COPY_TYPE_TRIAL, req.copyType);
             }
@@ -158,7 +166,7 @@ namespace Game.Tests
                 Assert.True(UICamera.Click(tile.gameObject));
                 s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UITowerView));
 
-                Assert.Equal(TowerService.eTowerType.TOTOER_PANNEL, s.Request<TowerService.MsgTowerRequest>(MsgDef.Command.TOWER).towerType);
+                Assert.Equal(TowerService.eTowerType.TOTOER_PANNEL, Sent<TowerService.MsgTowerRequest>(s, MsgDef.Command.TOWER).towerType);
                 Assert.Equal(3, TowerMgr.instance.getTowerData().currTowerID);
             }
         }
@@ -226,7 +234,7 @@ namespace Game.Tests
                 Assert.True(UICamera.Click(UIManager.Instance.GetView(ViewID.UIPVPEntry).transform.Find("Zuo").gameObject));
                 s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.CareerArena));
 
-                Assert.Equal(ArenaService.eArenaType._EnterArenaMainView, s.Request<ArenaService.MsgArenaRequest>(MsgDef.Command.PVP_BATTLE_ARENA).arenaType);
+                Assert.Equal(ArenaService.eArenaType._EnterArenaMainView, Sent<ArenaService.MsgArenaRequest>(s, MsgDef.Command.PVP_BATTLE_ARENA).arenaType);
                 Transform left = FindIn(UIManager.Instance.GetView(ViewID.CareerArena).transform, "BtnLeft");
                 Assert.Equal("Rank 12", left.Find("Power").GetComponent<UILabel>().text);
                 Assert.Equal("3/5", left.Find("RemainCnt").GetComponent<UILabel>().text);
@@ -252,7 +260,7 @@ namespace Game.Tests
                 Assert.True(UICamera.Click(UIManager.Instance.GetView(ViewID.UIPVPEntry).transform.Find("ZhongJian").gameObject));
                 s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UIPeakArena));
 
-                Assert.Equal(PeakArenaService.eArenaType.PEAK_ARENA_MAINVIEW, s.Request<PeakArenaService.MsgArenaRequest>(MsgDef.Command.PeakArena).arenaType);
+                Assert.Equal(PeakArenaService.eArenaType.PEAK_ARENA_MAINVIEW, Sent<PeakArenaService.MsgArenaRequest>(s, MsgDef.Command.PeakArena).arenaType);
                 Transform view = UIManager.Instance.GetView(ViewID.UIPeakArena).transform;
                 Assert.EndsWith("3/7", view.Find("offset/Left/TodayTime").GetComponent<UILabel>().text);
             }
@@ -270,7 +278,7 @@ namespace Game.Tests
                 s.StepUntil(() => s.Count(MsgDef.Command.WORLD_BOSS) == 1);
                 s.Steps(10);
 
-                Assert.Equal(WorldBoss.RequestType.Enter, s.Request<WorldBoss.CommonReqMsg>(MsgDef.Command.WORLD_BOSS).reqType);
+                Assert.Equal(WorldBoss.RequestType.Enter, Sent<WorldBoss.CommonReqMsg>(s, MsgDef.Command.WORLD_BOSS).reqType);
                 Assert.False(UIManager.Instance.IsOnShowing(ViewID.WB_MainView));
                 Assert.True(UIManager.Instance.IsOnShowing(ViewID.MsgTips));
             }
@@ -292,7 +300,7 @@ namespace Game.Tests
                 AppFacade.Instance.SendMessageCommand("MainViewNewCommand", "OnClickBtnRandomBoss");
                 s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.RBMainView));
 
-                Assert.Equal(RandomBoss.MsgType.ENTRY_SERVICE_MSG_TYPE, s.Request<RandomBoss.RandomMsgRequest>(MsgDef.Command.RANDOM_BOSS_SERVER_PUSH_REQ).msgType);
+                Assert.Equal(RandomBoss.MsgType.ENTRY_SERVICE_MSG_TYPE, Sent<RandomBoss.RandomMsgRequest>(s, MsgDef.Command.RANDOM_BOSS_SERVER_PUSH_REQ).msgType);
                 Transform view = UIManager.Instance.GetView(ViewID.RBMainView).transform;
                 Assert.StartsWith("Free: ", FindIn(view, "Times").GetComponent<UILabel>().text);
             }
@@ -314,7 +322,7 @@ namespace Game.Tests
                 Assert.True(UICamera.Click(FindIn(OpenExercise(s).transform, "PveItem_3").gameObject));
                 s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UIUnendingWar));
 
-                Assert.Equal(UnendingWar.EUnendingWarType.BaseMsg, s.Request<UnendingWar.UnendingWarRequest>(MsgDef.Command.UNENDING_WAR).type);
+                Assert.Equal(UnendingWar.EUnendingWarType.BaseMsg, Sent<UnendingWar.UnendingWarRequest>(s, MsgDef.Command.UNENDING_WAR).type);
                 Transform view = UIManager.Instance.GetView(ViewID.UIUnendingWar).transform;
                 Assert.Equal("100", view.Find("offset/AllIntegral/Label").GetComponent<UILabel>().text);
                 Assert.Equal("7", view.Find("offset/MyIntegral/Label").GetComponent<UILabel>().text);
@@ -333,9 +341,62 @@ namespace Game.Tests
                 s.StepUntil(() => s.Count(MsgDef.Command.TEAM_BATTLE) == 1);
                 s.Steps(10);
 
-                Assert.Equal(teamBattle.TBRequestType.INIT_VIEW, s.Request<teamBattle.TeamBattleReqMsg>(MsgDef.Command.TEAM_BATTLE).reqType);
+                Assert.Equal(teamBattle.TBRequestType.INIT_VIEW, Sent<teamBattle.TeamBattleReqMsg>(s, MsgDef.Command.TEAM_BATTLE).reqType);
                 Assert.False(UIManager.Instance.IsOnShowing(ViewID.UI_TeamBattleMainView));
                 Assert.True(UIManager.Instance.IsOnShowing(ViewID.MsgTips));
+            }
+        }
+
+        // The unending war opened from its tile on the role's secret-realm data and chapter 1's
+        // progress (maxStage: the furthest stage cleared, "" for none).
+        private static Transform OpenUnendingWarChapter(GameSession s, string maxStage)
+        {
+            s.Reply(MsgDef.Command.UNENDING_WAR, new UnendingWar.UnendingWarResponse());
+            s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.MagicSecretData, DataSyn.eSynOpType.SynOp_Update,
+                "{\"userId\":\"r-player1\",\"historyScore\":1000,\"todayScore\":20,\"secretGold\":7" + maxStage + "}"));
+            s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.MagicSecretChapter, DataSyn.eSynOpType.SynOp_Update,
+                "{\"id\":\"c1\",\"chapterId\":\"1\",\"userId\":\"r-player1\"}"));
+            s.StepUntil(() => MagicFamDataHolder.Instance.getFirstData() != null && MagicFamChapterDataHolder.Instance.AdjustChapterOpen(1) != MagicFamState.Locked);
+            Assert.True(UICamera.Click(FindIn(OpenExercise(s).transform, "PveItem_3").gameObject));
+            s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UIUnendingWar));
+            return FindIn(UIManager.Instance.GetView(ViewID.UIUnendingWar).transform, "Part_FamItem_1");
+        }
+
+        // A chapter open to challenge shows its challenge button; the challenge loads the secret
+        // realm's scene and opens the chapter's dungeon view there.
+        [Fact]
+        public void MagicFamilyChallengeOpensTheChaptersDungeonInItsScene()
+        {
+            using (GameSession s = InMainCityAsRole(30, 30))
+            {
+                Transform chapter = OpenUnendingWarChapter(s, "");
+                Assert.False(chapter.Find("Btn_Sweep").gameObject.activeSelf);
+
+                Assert.True(UICamera.Click(chapter.Find("Btn_Dekaron").gameObject));
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UI_MagicFamDekaron));
+
+                Assert.Equal("Mijing", UnityEngine.SceneManagement.SceneManager.GetActiveScene().name);
+                Assert.Equal(1, UnendingWarLogic.entryChpterId);
+            }
+        }
+
+        // A chapter cleared to its last stage (stage 5 of 5: "105") is swept, not challenged: the
+        // sweep asks for the chapter's sweep rewards and shows them.
+        [Fact]
+        public void MagicFamilyChapterClearedToItsLastStageIsSwept()
+        {
+            using (GameSession s = InMainCityAsRole(30, 30))
+            {
+                s.Reply(MsgDef.Command.CS_MAGICSECRET_REQ, new magicSecret.MagicSecretRspMsg { rstType = magicSecret.msResultType.SUCCESS });
+                Transform chapter = OpenUnendingWarChapter(s, ",\"maxStageID\":\"105_1\"");
+                Assert.False(chapter.Find("Btn_Dekaron").gameObject.activeSelf);
+
+                Assert.True(UICamera.Click(chapter.Find("Btn_Sweep").gameObject));
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UI_MagicSweepReward) && s.Count(MsgDef.Command.CS_MAGICSECRET_REQ) == 1);
+
+                magicSecret.MagicSecretReqMsg req = Sent<magicSecret.MagicSecretReqMsg>(s, MsgDef.Command.CS_MAGICSECRET_REQ);
+                Assert.Equal(magicSecret.msRequestType.GET_MS_SWEEP_REWARD, req.reqType);
+                Assert.Equal("1", req.chapterId);
             }
         }
 
@@ -349,7 +410,7 @@ namespace Game.Tests
                 AppFacade.Instance.SendMessageCommand("MainViewNewCommand", "OnClickBtnRanking");
                 s.StepUntil(() => UIRankingLogic.instance.IsShow && s.Count(MsgDef.Command.RANK_SERVICE_RESPONSE) > 0);
 
-                Assert.Equal((int)eRankingType.AREN, s.Request<RankService.MsgRankRequest>(MsgDef.Command.RANK_SERVICE_RESPONSE).rankType);
+                Assert.Equal((int)eRankingType.AREN, Sent<RankService.MsgRankRequest>(s, MsgDef.Command.RANK_SERVICE_RESPONSE).rankType);
             }
         }
 
