@@ -414,6 +414,39 @@ namespace Game.Tests
             }
         }
 
+        // The career statue's building opens the homage: the homage target pushed at login (the
+        // career's champion) and the state the server answers show the champion and the power the
+        // homage gives (worshipReward table: 3~10).
+        [Fact]
+        public void WorshipShowsTheChampionAndTheHomageReward()
+        {
+            using (GameSession s = InMainCityAsRole(30, 30))
+            {
+                WorshipService.WorshipResponse pushed = new WorshipService.WorshipResponse
+                {
+                    resultType = WorshipService.EWorshipResultType.RESULT_OK,
+                    requestType = WorshipService.EWorshipRequestType.WorshipedList
+                };
+                pushed.byWorshippedList.Add(new WorshipService.WorshipInfo { userId = "c1", userName = "Champion", career = 1, level = 40 });
+                s.Socket.Push(MsgDef.Command.GET_WORSHIP_COMMAND, pushed);
+                s.StepUntil(() => UIWorshipDataMgr.instance.GetWorshipInfo() != null);
+                s.Reply(MsgDef.Command.GET_WORSHIP_COMMAND, new WorshipService.WorshipResponse
+                {
+                    resultType = WorshipService.EWorshipResultType.RESULT_OK,
+                    requestType = WorshipService.EWorshipRequestType.DoWorshipWithOutList,
+                    canWorship = true
+                });
+
+                UIWorshipLogic.instance.Show(eCareerType.Warrior);
+                Assert.Equal(WorshipService.EWorshipRequestType.ALL, Sent<WorshipService.WorshipRequest>(s, MsgDef.Command.GET_WORSHIP_COMMAND).requestType);
+                Transform info = UIManager.Instance.GetView(ViewID.Worship).transform.Find("offset/MainInfo");
+                s.StepUntil(() => info.Find("PlayerLevel/PlayerName").GetComponent<UILabel>().text == "Champion");
+
+                Assert.Equal("40", info.Find("PlayerLevel").GetComponent<UILabel>().text);
+                Assert.Equal("10", info.Find("Other/Reward/RewardValue").GetComponent<UILabel>().text);
+            }
+        }
+
         [Fact]
         public void RankingTreeGroupsSecondLevelRowsUnderTheirParent()
         {
