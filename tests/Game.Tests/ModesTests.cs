@@ -418,7 +418,7 @@ namespace Game.Tests
         // career's champion) and the state the server answers show the champion and the power the
         // homage gives (worshipReward table: 3~10).
         [Fact]
-        public void WorshipShowsTheChampionAndTheHomageReward()
+        public void WorshipShowsTheChampionAndTheHomageRewardAndTheChampionsDetails()
         {
             using (GameSession s = InMainCityAsRole(30, 30))
             {
@@ -444,6 +444,19 @@ namespace Game.Tests
 
                 Assert.Equal("40", info.Find("PlayerLevel").GetComponent<UILabel>().text);
                 Assert.Equal("10", info.Find("Other/Reward/RewardValue").GetComponent<UILabel>().text);
+
+                // The champion's details: the other role's information, asked by the champion's id.
+                OtherRoleAttr.OtherRoleAttrResponse other = new OtherRoleAttr.OtherRoleAttrResponse();
+                other.info = new OtherRoleAttr.OtherRoleAttr { userId = "c1", userName = "Champion", level = 40, fighting = 5000 };
+                other.info.heroList.Add(new OtherRoleAttr.OtherHero { heroId = "1001_1", modeId = "1001", level = 40 });
+                s.Reply(MsgDef.Command.Method_OtherRoleInfo, other);
+                Assert.True(UICamera.Click(info.Find("RankingButton").gameObject));
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UIOtherRoleInfo));
+
+                Assert.Equal("c1", Sent<OtherRoleAttr.OtherRoleAttrRequest>(s, MsgDef.Command.Method_OtherRoleInfo).userId);
+                Transform model = UIManager.Instance.GetView(ViewID.UIOtherRoleInfo).transform.Find("HeroModel");
+                Assert.Equal("Champion", model.Find("nameTxt").GetComponent<UILabel>().text);
+                Assert.Equal("5000", model.Find("BG/Zhanli/txt").GetComponent<UILabel>().text);
             }
         }
 
