@@ -21,6 +21,8 @@ namespace Player
             { "MainCitynew", new[] { "MainScene", "MainCity" } },
             { "xuzhang", new[] { "PrologueSceneMgr" } },
             { "xuanren", new[] { "CreateRole", "ScenesBuilding" } },
+            // The battle scene that the copy table's battleSceneID names (the game's code adds BattleMgr to it).
+            { "200101", new[] { "Scene_Battle", "BattleCamera=battle.CameraMgr", "BattleCamera/MainCamera=UnityEngine.Camera" } },
             { "Mijing", new[] { "MagicFam" } },
         };
 
@@ -31,12 +33,40 @@ namespace Player
             string[] classes;
             if (!SceneRoots.TryGetValue(scene.name, out classes)) return;
             GameObject root = GameObject.CreatePlaceholder(scene.name);
-            foreach (string name in classes)
+            foreach (string entry in classes)
             {
+                // "Class" goes on the root of the scene's name (a name that is no class is a blank object of the
+                // scene); "Object/Child=Class" on that object of the scene, made as needed.
+                int eq = entry.IndexOf('=');
+                string name = eq < 0 ? entry : entry.Substring(eq + 1);
                 Type type = FindType(name);
-                if (type != null) root.AddComponent(type);
-                else GameObject.CreatePlaceholder(name);
+                if (type == null && eq < 0)
+                {
+                    GameObject.CreatePlaceholder(name);
+                    continue;
+                }
+                if (type == null) throw new ArgumentException("No class " + name + " in the game.");
+                GameObject target = eq < 0 ? root : SceneObject(entry.Substring(0, eq));
+                target.AddComponent(type);
             }
+        }
+
+        static GameObject SceneObject(string path)
+        {
+            string[] names = path.Split('/');
+            GameObject go = GameObject.Find(names[0]);
+            if (go == null || go.transform.parent != null) go = new GameObject(names[0]);
+            for (int i = 1; i < names.Length; i++)
+            {
+                Transform child = go.transform.Find(names[i]);
+                if (child == null)
+                {
+                    child = new GameObject(names[i]).transform;
+                    child.SetParent(go.transform, false);
+                }
+                go = child.gameObject;
+            }
+            return go;
         }
 
         /// <summary>
@@ -49,7 +79,8 @@ namespace Player
             Type type = FindType(className);
             if (type == null) throw new ArgumentException("No class " + className + " in the game.");
             if (!s_Hooked) { s_Hooked = true; SceneManager.sceneLoaded += OnSceneLoaded; }
-            GameObject root = new GameObject(className);
+            // The first scene's object holding Main is GameMain: the game finds it by that name (UnScaleUIThreadTimer).
+            GameObject root = new GameObject(className == "Main" ? "GameMain" : className);
             GameObject child = new GameObject("UI Root");
             child.transform.SetParent(root.transform, false);
             foreach (string part in new[] { "UIPanel", "UnityEngine.Rigidbody" })
@@ -65,7 +96,30 @@ namespace Player
                 Type t = FindType(part);
                 if (t != null) camera.AddComponent(t);
             }
+            // The scene's saved root object (what the engine deserializes from the scene before Awake):
+            // Assets/Scenes/<class>.json, each member a component class of the root, in order, with the values of
+            // its public fields.
+            string saved = System.IO.Path.Combine(Application.dataPath, "Scenes", type.Name + ".json");
+            if (!System.IO.File.Exists(saved))
+            {
+                root.AddComponent(type);
+                return root;
+            }
+            root.SetActive(false);
             root.AddComponent(type);
+            foreach (KeyValuePair<string, Newtonsoft.Json.Linq.JToken> entry in Newtonsoft.Json.Linq.JObject.Parse(System.IO.File.ReadAllText(saved)))
+            {
+                Type componentType = FindType(entry.Key);
+                if (componentType == null) throw new ArgumentException("No class " + entry.Key + " in the game (" + saved + ")");
+                Component component = root.GetComponent(componentType) ?? root.AddComponent(componentType);
+                foreach (KeyValuePair<string, Newtonsoft.Json.Linq.JToken> field in (Newtonsoft.Json.Linq.JObject)entry.Value)
+                {
+                    System.Reflection.FieldInfo info = componentType.GetField(field.Key);
+                    if (info == null) throw new ArgumentException("No field " + field.Key + " in " + entry.Key + " (" + saved + ")");
+                    info.SetValue(component, field.Value.ToObject(info.FieldType));
+                }
+            }
+            root.SetActive(true);
             return root;
         }
 
@@ -76,7 +130,21 @@ namespace Player
                 Type t = a.GetType(name);
                 if (t != null) return t;
             }
-            return Type.GetType(name + ", Game") ?? Type.GetType(name + ", UnityEngine");
+            Type found = Type.GetType(name + ", Game") ?? Type.GetType(name + ", UnityEngine");
+            if (found != null || name.Contains(".")) return found;
+            // A scene's class named without its namespace (e.g. TestBattlePVEData in namespace battle): the one
+            // MonoBehaviour of the game of that name.
+            Type game = Type.GetType("Main, Game");
+            if (game == null) return null;
+            foreach (Type t in game.Assembly.GetTypes())
+            {
+                if (t.Name == name && typeof(MonoBehaviour).IsAssignableFrom(t))
+                {
+                    if (found != null) return null;
+                    found = t;
+                }
+            }
+            return found;
         }
 
         /// <summary>Runs frames until Application.Quit or the frame count; real time sleeps a frame's time between frames.</summary>

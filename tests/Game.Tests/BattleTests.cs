@@ -247,5 +247,73 @@ namespace Game.Tests
             Assert.Equal(BattleEnums.eBattleStatus.Lose, new PVEStatusChecker().OutBattleEventCheck());
             PlayerMgr.Instance.Reset();
         }
-    }
+    
+        // ---- the battle test scenes, started as the engine starts a scene root ----
+        static bool AllEngaged()
+        {
+            List<Character> ours = PlayerMgr.Instance.GetPlayerList(), theirs = PlayerMgr.Instance.GetMonsterList();
+            if (ours.Count == 0 || theirs.Count == 0) return false;
+            foreach (Character u in PlayerMgr.Instance.GetAllUnitList())
+            {
+                Character t = u ? u.targetControl.GetTarget() : null;
+                if (t == null || t.m_playerCamp == u.m_playerCamp || !CharacterUtil.IsInAttackRange(u, t)) return false;
+            }
+            return true;
+        }
+
+        /// <summary>
+        /// The UI-thread pump starts once a process, on the first scene root that asks (Main or a test scene);
+        /// a scene started in a process that already ran another gets it afresh, and gives it back to Main's.
+        /// </summary>
+        static void FreshUIThreadPump()
+        {
+            System.Type pump = typeof(MultiTasks.UIThreadEventMgr);
+            const System.Reflection.BindingFlags flags = System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic;
+            pump.GetField("cor", flags).SetValue(null, null);
+            pump.GetField("initDelegate", flags).SetValue(null, pump.GetField("defaultDelegate", flags).GetValue(null));
+        }
+
+        /// <summary>The test scene's managers (asset, view) and its UI pump end with it, as a quit ends them.</summary>
+        static void EndScene()
+        {
+            GameObject managers = GameObject.Find("GameManager");
+            if (managers) Object.DestroyImmediate(managers);
+            FreshUIThreadPump();
+        }
+
+        [Fact]
+        public void ThePveTestScenePlaysTheLevelsWavesToAWin()
+        {
+            FrameLoop.Reset();
+            FreshUIThreadPump();
+            object settled = null;
+            System.Action stop = UIEventSystem.UIEventMgr.Register(BattleEnums.eBattleStatus.Settle.ToString(), (type, status) => settled = status);
+            bool engaged = false;
+            try
+            {
+                Player.ScenePlayer.BuildScene("TestBattlePVEData");
+                for (int i = 0; i < 6000 && settled == null; i++)
+                {
+                    FrameLoop.Step();
+                    engaged |= AllEngaged();
+                }
+            }
+            finally
+            {
+                stop();
+                EndScene();
+            }
+
+            // The copy's battle scene (copy 110000: scene 200101); the two heroes from the role table met the
+            // level's first wave (two wolves of monster 200101), fought it under their AI, then the second wave
+            // (the wolf king), and the battle settled as a win with both waves dead.
+            Assert.Equal("200101", UnityEngine.SceneManagement.SceneManager.GetActiveScene().name);
+            Assert.True(engaged);
+            Assert.Equal(BattleEnums.eBattleStatus.Win, settled);
+            Assert.Equal(2, BattleInfo.Instance.CurrentRound);
+            Assert.False(BattleMonsterControl.Instance.HasNextRound());
+            Assert.Empty(PlayerMgr.Instance.GetMonsterList());
+            Assert.Equal(new[] { 1101, 1102 }, PlayerMgr.Instance.GetPlayerList().ConvertAll(u => u.ModelId).ToArray());
+        }
+}
 }
