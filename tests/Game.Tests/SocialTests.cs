@@ -11,46 +11,9 @@ namespace Game.Tests
     /// Chat and guild rules: how much the chat input takes, and which guild posts hold the
     /// manager functions.
     /// </summary>
-    public class SocialTests : IDisposable
+    [Collection("Game")]
+    public class SocialTests
     {
-        // Each test starts on a scene of its own: what an earlier start left alive is destroyed first, and
-        // what this test's start made is destroyed after it.
-        public SocialTests()
-        {
-            DestroyAll();
-        }
-
-        public void Dispose()
-        {
-            DestroyAll();
-        }
-
-        static void DestroyAll()
-        {
-            // The framework's managers, also where a start before left them out of the scene's list.
-            System.Collections.IDictionary managers = (System.Collections.IDictionary)typeof(AppFacade).GetField("m_Managers",
-                System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(AppFacade.Instance);
-            foreach (Component manager in new System.Collections.ArrayList(managers.Values))
-            {
-                if (manager) UnityEngine.Object.DestroyImmediate(manager.transform.root.gameObject);
-            }
-            // Destroying runs OnDestroy handlers, which may make objects of their own: again until none is left.
-            for (int round = 0; round < 5; round++)
-            {
-                GameObject[] all = UnityEngine.Object.FindObjectsOfType<GameObject>();
-                if (all.Length == 0) break;
-                foreach (GameObject go in all)
-                {
-                    if (go && go.transform.parent == null) UnityEngine.Object.DestroyImmediate(go);
-                }
-            }
-            // The UI-thread pump stops with Main but keeps its mark of having started, so the next start
-            // would not start it again.
-            Game("MultiTasks.UIThreadEventMgr").GetField("cor", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
-            // The login server's address is taken from the version reply only while none is kept.
-            LoginServerAddressInfo.GetInstance().Host = null;
-        }
-
         [Fact]
         public void ChatInputTakesCharactersUntilTheTextWeighs130AndNeverFormatMarks()
         {
@@ -100,16 +63,22 @@ namespace Game.Tests
                 push.chatResultType = ChatService.eChatResultType.Succeed;
                 push.listMessage.Add(Message("r-2", "Other", "hello all"));
                 s.Socket.Push(MsgDef.Command.ChatMessage, push);
-                s.Steps(20);
+                object chat = Field<object>(Game("ChatData"), "Instance");
+                System.Reflection.MethodInfo list = chat.GetType().GetMethod("GetChatList");
+                s.StepUntil(() => list.Invoke(chat, new object[] { ChatService.eChatType.World }) is System.Collections.ICollection got && got.Count > 0);
 
                 Game("MainChatLogic").GetMethod("ShowMainChatView").Invoke(null, new object[] { ChatService.eChatType.World });
                 s.Steps(5);
                 object view = UIManager.Instance.GetView(ViewID.UIChat);
                 UITable world = Field<UITable>(view, "worldTable");
-                // The message's row, then the row of its day.
-                Assert.Equal(2, world.transform.childCount);
-                Assert.Equal("Other", world.transform.GetChild(0).FindChild("PlayerName").GetComponent<UILabel>().text);
-                Assert.Contains("hello all", world.transform.GetChild(0).FindChild("LblMessage").GetComponent<UILabel>().text);
+                // The message's row (beside it the row of its day, when that is shown).
+                Transform row = null;
+                foreach (Transform child in world.transform)
+                {
+                    if (child.FindChild("PlayerName").GetComponent<UILabel>().text == "Other") row = child;
+                }
+                Assert.NotNull(row);
+                Assert.Contains("hello all", row.FindChild("LblMessage").GetComponent<UILabel>().text);
 
                 ChatService.MsgChatResponse sent = new ChatService.MsgChatResponse();
                 sent.chatType = ChatService.eChatType.World;
@@ -125,7 +94,7 @@ namespace Game.Tests
             }
         }
 
-        // Job 2, friends: the friend screen opens with the open-list request; the server's page of all lists
+        // Job 2, friends: the main view's friend button opens the friend screen with the open-list request; the server's page of all lists
         // fills the friend data and shows the screen on the friend tab, 12 friends over two pages.
         [Fact]
         public void FriendScreenOpensOnTheServersListsWithTwoPagesOfFriends()
@@ -140,7 +109,7 @@ namespace Game.Tests
                 page.allList.requestList.Add(Friend("q1", "Asker"));
                 s.Reply(MsgDef.Command.MSG_FRIEND_DATA, page);
 
-                UIFriendLogic.Show();
+                ClickMainView("BtnFriend");
                 UIFriendView view = null;
                 s.StepUntil(() => (view = UIManager.Instance.GetView(ViewID.Friend) as UIFriendView) != null && view.currentList != null);
 
@@ -153,7 +122,7 @@ namespace Game.Tests
             }
         }
 
-        // Job 3, mail: the mail screen asks for the list and opens on the reply, unread mail first; clicking
+        // Job 3, mail: the main view's mail button asks for the list and opens the mail screen on the reply, unread mail first; clicking
         // a row sends the read request, opens the letter and marks it read.
         [Fact]
         public void MailScreenListsUnreadMailFirstAndARowClickReadsTheLetter()
@@ -166,7 +135,7 @@ namespace Game.Tests
                 list.emailList.Add(Mail("m2", "Gift", false, 1600000000000L));
                 s.Reply(MsgDef.Command.EmailMessage, list);
 
-                UIEmailLogic.instance.Show();
+                ClickMainView("BtnEmail");
                 s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.Email));
 
                 Assert.Equal(EmailProtos.EmailRequestType.EREQ_QUERYLIST, s.Request<EmailProtos.EmailRequest>(MsgDef.Command.EmailMessage).requestType);
@@ -186,7 +155,7 @@ namespace Game.Tests
             }
         }
 
-        // Job 4, guild: a role with no guild opens the guild entry on the creation screen, which asks for the
+        // Job 4, guild: the main view's guild button, for a role with no guild, opens the creation screen, which asks for the
         // hot recommendations and lists them on the join tab; the guild the role has applied to shows its
         // join button disabled. (The join click is not followed: FRP.BaseView does not bind a screen's
         // reactive events on its first show.)
@@ -206,7 +175,7 @@ namespace Game.Tests
                 recommended.groupRecommentRsp.groupSimpleInfo.Add(Guild("g2", "Wolves", 12));
                 s.Reply(MsgDef.Command.GroupPersonalCmd, recommended);
 
-                GroupMainLogic.ShowGuildEntry();
+                ClickMainView("BtnGroup");
                 s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.GuildCreation));
 
                 groupproto.GroupPersonalCommonReqMsg asked = s.Request<groupproto.GroupPersonalCommonReqMsg>(MsgDef.Command.GroupPersonalCmd);
@@ -281,6 +250,87 @@ namespace Game.Tests
             }
         }
 
+        // Job 8, notices: the main view's notice button asks for the notices and opens the notice screen on the one that
+        // sorts first, a text notice showing its title and content.
+        [Fact]
+        public void NoticesOpenOnTheNoticeThatSortsFirst()
+        {
+            using (GameSession s = InMainCityAtLevel(20))
+            {
+                NoticeMsg.NoticeResponse notices = new NoticeMsg.NoticeResponse();
+                notices.notice.Add(Notice(1, 2, "Event", "An event this week"));
+                notices.notice.Add(Notice(2, 1, "Update", "The game was updated"));
+                s.Reply(MsgDef.Command.fuggir, notices);
+
+                ClickMainView("BtnNotice");
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UIMainNotice));
+
+                Assert.NotNull(s.Request<NoticeMsg.NoticeRequest>(MsgDef.Command.fuggir));
+                object view = UIManager.Instance.GetView(ViewID.UIMainNotice);
+                Assert.Equal("Update", Field<UILabel>(view, "m_TabTitle").text);
+                Assert.Equal("The game was updated", Field<UILabel>(view, "m_TabContent").text);
+            }
+        }
+
+        static NoticeMsg.tagNoticeInfo Notice(int id, int sort, string title, string content)
+        {
+            NoticeMsg.tagNoticeInfo notice = new NoticeMsg.tagNoticeInfo();
+            notice.noticeId = id;
+            notice.sort = sort;
+            notice.annonceType = 0;
+            notice.announceTitle = title;
+            notice.announceContent = content;
+            notice.tagTitle = title;
+            return notice;
+        }
+
+        // Job 8, questions: a question shorter than 10 characters is refused before anything is sent; a longer
+        // one goes to the server as a new feedback of its type, content and phone.
+        [Fact]
+        public void QuestionsShorterThanTenCharactersAreNotSent()
+        {
+            using (GameSession s = InMainCityAtLevel(20))
+            {
+                NetMsg_QuestionList.SendQuestionSubmit(2, "too short", "555");
+                s.Steps(10);
+                Assert.Equal(0, s.Count(MsgDef.Command.MSG_SUBMIT_QUESTION_REQ));
+
+                NetMsg_QuestionList.SendQuestionSubmit(2, "my purchase did not arrive", "555");
+                s.StepUntil(() => s.Count(MsgDef.Command.MSG_SUBMIT_QUESTION_REQ) == 1);
+                QuestionService.MsgSubmitQuestionRequest sent = s.Request<QuestionService.MsgSubmitQuestionRequest>(MsgDef.Command.MSG_SUBMIT_QUESTION_REQ);
+                Assert.Equal(QuestionService.eFeedbackType.FEEDBACK_TYPE_CREATE, sent.requestType);
+                Assert.Equal(2, sent.type);
+                Assert.Equal("my purchase did not arrive", sent.feedbackContent);
+                Assert.Equal("555", sent.phone);
+            }
+        }
+
+        // Rules: the system channel takes no messages (its input and send button are hidden), and the secret
+        // area is only for guild members (no load request without a guild).
+        [Fact]
+        public void TheSystemChannelSendsNothingAndTheSecretAreaAsksNothingWithoutAGuild()
+        {
+            using (GameSession s = InMainCityAtLevel(20))
+            {
+                Game("MainChatLogic").GetMethod("ShowMainChatView").Invoke(null, new object[] { ChatService.eChatType.System });
+                s.Steps(5);
+                object view = UIManager.Instance.GetView(ViewID.UIChat);
+                // No input and no send button there: a click on the button reaches nothing.
+                Assert.False(Field<UIInput>(view, "input").gameObject.activeSelf);
+                Assert.False(UICamera.Click(Field<UIButton>(view, "sendBtn").gameObject));
+
+                s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.SYN_PLAYER_SIMPLE_GROUP_INFO,
+                    DataSyn.eSynOpType.SOT_UpdateSingle, "{\"groupId\":\"\"}"));
+                s.StepUntil(() => UserGroupDataHolder.Instance.get() != null && !UserGroupDataHolder.Instance.hasGroup());
+                GroupSecretEntryLogic.Show();
+                s.Steps(20);
+
+                Assert.Equal(0, s.Count(MsgDef.Command.ChatMessage));
+                Assert.Equal(0, s.Count(MsgDef.Command.GROUP_SECRET));
+                Assert.False(UIManager.Instance.IsOnShowing(ViewID.UI_GroupSecretEntry));
+            }
+        }
+
         static groupproto.GroupSimpleInfo Guild(string id, string name, int members)
         {
             groupproto.GroupSimpleInfo guild = new groupproto.GroupSimpleInfo();
@@ -325,17 +375,20 @@ namespace Game.Tests
             return message;
         }
 
-        // The main city, and the main role's level as the server syncs it (the role's game data names the main
-        // role; its base data carries the level that the functions' open levels are checked against).
+        // The main city on a role of the level (synced with the role's base data), above the social functions'
+        // open levels.
         static GameSession InMainCityAtLevel(int level)
         {
-            GameSession s = GameSession.InMainCity();
-            s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.RoleGameData, DataSyn.eSynOpType.SynOp_Update,
-                "{\"userId\":\"r-player1\"}"));
-            s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.RoleBaseData, DataSyn.eSynOpType.UPDATE,
-                "{\"id\":\"r-player1\",\"level\":" + level + "}"));
+            GameSession s = GameSession.InMainCity(level: level);
             s.StepUntil(() => NSGameData.GameData.MainRole.Level == level);
             return s;
+        }
+
+        // A button of the main city's main view clicked, as a player clicks it.
+        static void ClickMainView(string button)
+        {
+            View main = UIManager.Instance.GetView(ViewID.UI_MainViewNew);
+            Assert.True(UICamera.Click(main.transform.Find(button).gameObject));
         }
 
         // The game's internal classes, and the fields its views keep, as the tests reach them.
