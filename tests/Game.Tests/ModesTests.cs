@@ -125,8 +125,11 @@ namespace Game.Tests
             pve.pveActivityList.Add(new PveService.PveActivity { copyTpe = 2, remainTimes = 3 });
             pve.pveActivityList.Add(new PveService.PveActivity { copyTpe = 5, remainTimes = 1 });
             s.Reply(MsgDef.Command.SYS_PVE, pve);
-            // The entry asks for the activities at most once in 3 s (of the game's clock).
-            s.Steps(100);
+            // The entry asks for the activities at most once in 3 s of the game's clock, counted from
+            // its last ask (kept by the game across starts of the game in one process).
+            float lastSend = (float)typeof(PVEEntryLogic).GetField("lastSend",
+                System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).GetValue(null);
+            s.StepUntil(() => Time.time - lastSend >= 3f);
             AppFacade.Instance.SendMessageCommand("MainViewNewCommand", "OnClickBtnExercise");
             s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UIPVEEntry) && s.Count(MsgDef.Command.SYS_PVE) == 1);
             s.Steps(5);
