@@ -9,8 +9,8 @@ public class NetMsg_Copy
 {
 	public static void Init()
 	{
-        NetMsg_Data_Syn.AddDataSyn(eSynType.eSyT_CopyLevel, CopyDataMgr.Instance.SynCopyLevelRecord);
-        NetMsg_Data_Syn.AddDataSyn(eSynType.eSyT_CopyMap, CopyDataMgr.Instance.SynCopyMapRecord);
+        NetMsg_Data_Syn.AddDataSyn(eSynType.TYPE_SYNDATA_COPY_LEVEL, CopyDataMgr.Instance.SynCopyLevelRecord);
+        NetMsg_Data_Syn.AddDataSyn(eSynType.TYPE_SYNDATA_MAP_RECORD, CopyDataMgr.Instance.SynCopyMapRecord);
 	}
 
     //巅峰竞技场数据请求

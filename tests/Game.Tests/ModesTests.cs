@@ -117,6 +117,27 @@ namespace Game.Tests
             }
         }
 
+        // A stage opens once the stage before it has a star: the server's copy records (data sync of
+        // the copy levels) open stage 1-2, whose details then open from the map.
+        [Fact]
+        public void CopyStageOpensOnceTheSyncedRecordOfThePreviousStageHasAStar()
+        {
+            using (GameSession s = InMainCityAsRole(10, 30))
+            {
+                s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.TYPE_SYNDATA_COPY_LEVEL, DataSyn.eSynOpType.OP_RELOAD,
+                    "{\"levelId\":10101,\"passStar\":3}"));
+                s.StepUntil(() => CopyDataMgr.Instance.IsOpenLevel(10102));
+
+                AppFacade.Instance.SendMessageCommand("MainViewNewCommand", "OnClickBtnBattle");
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.MainCopyView));
+                Transform stages = FindIn(UIManager.Instance.GetView(ViewID.MainCopyView).transform, "ButtonList");
+                Assert.True(UICamera.Click(stages.GetChild(1).Find("Button/Down").gameObject));
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.CopyLevelDetailsView));
+
+                Assert.Equal("Stage 1-2", UIManager.Instance.GetView(ViewID.CopyLevelDetailsView).transform.Find("LevelNameLabel").GetComponent<UILabel>().text);
+            }
+        }
+
         // The main view's exercise button opens the exercise entry, which asks the server for the
         // activities (SYS_PVE) and shows each one's remaining attempts on its tile.
         private static GameFramework.View OpenExercise(GameSession s)
