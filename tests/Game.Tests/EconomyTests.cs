@@ -206,6 +206,180 @@ namespace Game.Tests
                 Assert.Equal(1, s.Count(MsgDef.Command.CHARGE_SERVICE_COMMON));
             }
         }
+
+        [Fact]
+        public void StoreButtonIsRefusedUntilTheServerSyncsTheStore()
+        {
+            using (GameSession s = GameSession.InMainCity())
+            {
+                PressMainButton("BtnStore");
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.MsgTips));
+                Assert.Equal("This store is not open yet", UIManager.Instance.GetView(ViewID.MsgTips).transform.Find("LblContent").GetComponent<UILabel>().text);
+                Assert.False(UIManager.Instance.IsOnShowing(ViewID.UIStoreView));
+
+                s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.STORE_DATASYN, DataSyn.eSynOpType.eSynOpTypeUpdateSingle,
+                    "{\"id\":\"s1\",\"type\":0,\"refreshNum\":1,\"existType\":0,\"commodity\":[{\"id\":1002,\"count\":100,\"solt\":2},{\"id\":1001,\"count\":10,\"solt\":1}]}"));
+                s.StepUntil(() => NSGameData.GameData.Instance.getStoreByType(eStoreType.General) != null);
+                StoreData store = NSGameData.GameData.Instance.getStoreByType(eStoreType.General);
+                // Commodities are kept in slot order, each joined to its table row.
+                Assert.Equal(new[] { 1001, 1002 }, store.commodity.ConvertAll(c => c.id));
+                Assert.Equal(50, store.commodity[0].cfg.cost);
+                Assert.Equal("General", store.cfg.name);
+            }
+        }
+
+        static DataSyn.MsgDataSynList FortuneCat(DataSyn.eSynOpType op, string cfgId, int times)
+        {
+            return GameSession.Syn(DataSyn.eSynType.SYN_FORTUNE_CAT, op, "{\"id\":\"fc1\",\"closed\":false,\"cfgId\":\"" + cfgId
+                + "\",\"times\":" + times + ",\"subItemList\":[{\"cfgId\":\"11\",\"num\":1},{\"cfgId\":\"12\",\"num\":2}]}");
+        }
+
+        [Fact]
+        public void FortuneCatOpensOnlyWithinItsDatesAndLevelAndShowsTheNextDrawsCost()
+        {
+            using (GameSession s = GameSession.InMainCity())
+            {
+                // Table row 2 runs from January 2024; the server's clock is in November 2023.
+                s.Socket.Push(MsgDef.Command.SyncData, FortuneCat(DataSyn.eSynOpType.SOT_AddSingle, "2", 1));
+                s.StepUntil(() => FortuneCatHolder.Instance.GetItem() != null);
+                PressMainButton("BtnFortuneCat");
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.MsgTips));
+                Assert.Equal("No activity is open", UIManager.Instance.GetView(ViewID.MsgTips).transform.Find("LblContent").GetComponent<UILabel>().text);
+                Assert.False(UIManager.Instance.IsOnShowing(ViewID.UI_FortuneCat));
+
+                // Row 3 is open in November but from level 50 (the role is 10).
+                s.Socket.Push(MsgDef.Command.SyncData, FortuneCat(DataSyn.eSynOpType.SOT_UpdateSingle, "3", 1));
+                s.StepUntil(() => FortuneCatHolder.Instance.GetItem().CfgId == "3");
+                Assert.False(FortuneCatLogic.Instance.IsOpening());
+
+                // Row 1 is open; one draw taken, so the second draw's cost and most gold show.
+                s.Socket.Push(MsgDef.Command.SyncData, FortuneCat(DataSyn.eSynOpType.SOT_UpdateSingle, "1", 1));
+                s.StepUntil(() => FortuneCatHolder.Instance.GetItem().CfgId == "1");
+                PressMainButton("BtnFortuneCat");
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UI_FortuneCat) && s.Count(MsgDef.Command.Activity_RedPoint_Id) == 1);
+                Transform view = UIManager.Instance.GetView(ViewID.UI_FortuneCat).transform;
+                Assert.Equal("50", view.Find("offset/Need").GetComponent<UILabel>().text);
+                Assert.Equal("200", view.Find("offset/RewardMax/Reward/Num").GetComponent<UILabel>().text);
+            }
+        }
+
+        [Fact]
+        public void GambleButtonAsksForTheCachedDrawsAndOffersAFreeDrawOnceTheCooldownEnds()
+        {
+            using (GameSession s = GameSession.InMainCity())
+            {
+                GambleService.GambleResponse gamble = new GambleService.GambleResponse();
+                gamble.gambleData = new GambleService.GambleData();
+                gamble.gambleData.primaryCount = 2;
+                gamble.gambleData.primaryTime = 0;
+                gamble.gambleData.middleTime = 600;
+                s.Reply((MsgDef.Command)118, gamble);
+                PressMainButton("BtnGamble");
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UIGamble));
+
+                GambleService.GambleRequest asked = s.Request<GambleService.GambleRequest>((MsgDef.Command)118);
+                Assert.Equal(GambleService.EGambleRequestType.EGAMBLE_REQUEST_CACHE, asked.requestType);
+                Assert.Equal(GambleService.EGambleType.EGAMBLE_TYPE_ADVANCED, asked.gambleType);
+                // The primary draw: 5 free a day, 2 used, cooldown over; the middle draw still cools down.
+                UIGambleDataVo primary = UIGambleDataMgr.instance.GetGambleData(GambleService.EGambleType.EGT_PRIMARY, GambleService.ELotteryType.ELT_COMMON);
+                Assert.Equal(3, primary.freeCount);
+                Assert.True(primary.isCanFree);
+                UIGambleDataVo middle = UIGambleDataMgr.instance.GetGambleData(GambleService.EGambleType.EGT_MIDDLE, GambleService.ELotteryType.ELT_COMMON);
+                Assert.False(middle.isCanFree);
+                Assert.True(middle.isShowTime);
+            }
+        }
+
+        static List<Transform> Named(Transform root, string name)
+        {
+            List<Transform> found = new List<Transform>();
+            foreach (Transform child in root)
+            {
+                if (child.name == name) found.Add(child);
+                found.AddRange(Named(child, name));
+            }
+            return found;
+        }
+
+        [Fact]
+        public void LoginRewardButtonOpensTheActivitiesAndClaimsAReachedDay()
+        {
+            using (GameSession s = GameSession.InMainCity())
+            {
+                s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.K_ACTIVITY_COUNT_TYPE, DataSyn.eSynOpType.SOT_AddSingle,
+                    "{\"id\":\"a1\",\"cfgId\":\"101\",\"count\":3,\"subItemList\":[{\"cfgId\":\"1011\",\"count\":1,\"taken\":true},{\"cfgId\":\"1012\",\"count\":3,\"taken\":false}]}"));
+                s.StepUntil(() => ActivityOpenItems.GetOpenItems().Count == 1);
+                activity.ActivityCommonRspMsg refused = new activity.ActivityCommonRspMsg();
+                refused.isSuccess = false;
+                s.Reply(MsgDef.Command.REQUEST_ACTIVITY_INFO, refused);
+
+                PressMainButton("BtnLoginReward");
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.ActivityMain));
+
+                Transform view = UIManager.Instance.GetView(ViewID.ActivityMain).transform;
+                // Day 3 is reached and not taken, so it comes first and its button claims; day 1, taken, comes last
+                // with its button hidden.
+                Assert.Equal(new[] { "Log in 3 days", "Log in 1 day" }, Named(view, "Label_Details").ConvertAll(t => t.GetComponent<UILabel>().text));
+                List<Transform> buttons = Named(view, "btn_duihuan");
+                Assert.False(buttons[1].gameObject.activeSelf);
+                Assert.Equal("3/3", Named(view, "finish_counts")[0].GetComponent<UILabel>().text);
+                Assert.Equal(CodeChineseHelper.instance.GetCfg("256").Text, buttons[0].Find("Label").GetComponent<UILabel>().text);
+                int before = s.Count(MsgDef.Command.REQUEST_ACTIVITY_INFO);
+                Assert.True(UICamera.Click(buttons[0].gameObject));
+                s.StepUntil(() => s.Count(MsgDef.Command.REQUEST_ACTIVITY_INFO) == before + 1);
+                activity.ActivityCommonReqMsg claim = s.Request<activity.ActivityCommonReqMsg>(MsgDef.Command.REQUEST_ACTIVITY_INFO);
+                Assert.Equal(activity.RequestType.TAKE_GIFT, claim.reqType);
+                Assert.Equal("101", claim.activityId);
+                Assert.Equal("1012", claim.subItemId);
+            }
+        }
+
+        [Fact]
+        public void PreferentialButtonShowsThePointsTheServerPushed()
+        {
+            using (GameSession s = GameSession.InMainCity())
+            {
+                TargetSell.UpdateBenefitScore score = new TargetSell.UpdateBenefitScore();
+                score.score = 120;
+                score.nextRefreshTime = 1700003600000L;
+                s.Socket.Push(MsgDef.Command.SYS_TARGET_SELL, score);
+                s.StepUntil(() => PrecisionMarketRefreshData.Instance.CurScore == 120);
+
+                PressMainButton("BtnPreferential");
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.PrecisionMarketMainView));
+                Transform view = UIManager.Instance.GetView(ViewID.PrecisionMarketMainView).transform;
+                Assert.Equal("Points: 120", view.Find("offset/Deductibles").GetComponent<UILabel>().text);
+            }
+        }
+
+        [Fact]
+        public void FirstChargeShowsItsGiftAndItsButtonOpensTheRechargeTab()
+        {
+            using (GameSession s = GameSession.InMainCity())
+            {
+                NetMsg_Config.ServerConfigDic.Remove("PrivilegeCfg.csv");
+                VipCfgHelper.Instance.ReLoad();
+                s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.eSyT_ChargeInfo, DataSyn.eSynOpType.SOT_UpdateSingle,
+                    "{\"totalChargeGold\":0,\"isChargeOn\":true}"));
+                s.StepUntil(() => ChargeInfoHolder.Instance.get() != null && ChargeInfoHolder.Instance.get().TotalChargeGold == 0);
+                chargeProto.ChargeServiceCommonRspMsg charges = new chargeProto.ChargeServiceCommonRspMsg();
+                charges.reqType = chargeProto.RequestType.GET_ALL_CONFIG;
+                charges.isSuccess = true;
+                s.Reply(MsgDef.Command.CHARGE_SERVICE_COMMON, charges);
+
+                // The main view's first-recharge button while the first charge is pending.
+                FirstChargeLogic.ShowView();
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.FirstCharge));
+                Transform view = UIManager.Instance.GetView(ViewID.FirstCharge).transform;
+                Assert.Equal(FirstChargeStatus.NotCharge, FirstChargeLogic.GetViewData().ChargeStatus);
+                Assert.Equal(1, view.Find("offset/Table").childCount);
+
+                Assert.True(UICamera.Click(view.Find("offset/BtnRecharge").gameObject));
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.Vip));
+                Assert.Equal(chargeProto.RequestType.GET_ALL_CONFIG, s.Request<chargeProto.ChargeServiceCommonReqMsg>(MsgDef.Command.CHARGE_SERVICE_COMMON).reqType);
+                Assert.Equal("Privileges", UIManager.Instance.GetView(ViewID.Vip).transform.Find("offset/BtnOption/Label").GetComponent<UILabel>().text);
+            }
+        }
     }
 
     /// <summary>

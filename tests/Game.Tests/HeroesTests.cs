@@ -137,9 +137,16 @@ namespace Game.Tests
             Assert.Equal(50001, reward.itemList[0].itemId);
             Assert.Equal(3, reward.itemList[0].count);
         }
+    }
 
-        // ---- Jobs from the main city (server stand-in, DataSyn pushes, the game's screens) ----
-
+    /// <summary>
+    /// The heroes-and-gear jobs in the running game, from the main city: each screen opened as the main view's
+    /// button or the role menu opens it, the role's data pushed as the server syncs it, and the requests
+    /// answered by the server stand-in.
+    /// </summary>
+    [Collection("Game")]
+    public class HeroesGameTests
+    {
         /// <summary>
         /// The role's own game data, its base info and one hero's, as the game server syncs them
         /// (RoleGameData, RoleBaseData), and runs until the hero is in the game's hero list.
@@ -149,7 +156,7 @@ namespace Game.Tests
             s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.RoleGameData, DataSyn.eSynOpType.SynOp_Update,
                 "{\"userId\":\"r-player1\",\"power\":30}"));
             s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.RoleBaseData, DataSyn.eSynOpType.UPDATE,
-                "{\"id\":\"r-player1\",\"modeId\":1001,\"level\":10,\"starLevel\":1,\"qualityId\":\"1\"}"));
+                "{\"id\":\"r-player1\",\"careerType\":1,\"modeId\":1001,\"level\":10,\"starLevel\":1,\"qualityId\":\"1\"}"));
             s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.RoleBaseData, DataSyn.eSynOpType.UPDATE,
                 "{\"id\":\"h1\",\"modeId\":2001,\"level\":5,\"starLevel\":1,\"qualityId\":\"1\"}"));
             s.StepUntil(() => GameData.Instance.GetHeroByUUId("h1") != null && GameData.MainRole.TemplateId == "1001_1");
@@ -162,7 +169,7 @@ namespace Game.Tests
             s.StepUntil(() => GameData.Instance.GetItemCountByModelId(modelId) == count);
         }
 
-        // Job 1, heroes: the role button's list (RoleListLogic.Show) lists the main role first, then
+        // Job 1, heroes: the main view's role button (MainViewNewCommand "OnClickBtnRole") lists the main role first, then
         // the synced hero by its table name; a hero whose soul stones reach the summon number is
         // summoned with a HeroCmd request of its model id.
         [Fact]
@@ -173,7 +180,7 @@ namespace Game.Tests
                 SyncHeroes(s);
                 SyncItem(s, "i1", 704002, 10);
 
-                RoleListLogic.Show();
+                AppFacade.Instance.SendMessageCommand("MainViewNewCommand", "OnClickBtnRole");
                 s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.RoleList) && RoleListLogic.curRoleList.Count == 2);
                 Assert.Equal(new[] { "r-player1", "h1" }, RoleListLogic.curRoleList.Select(r => r.UUID));
                 Assert.Equal("Spearman", RoleListLogic.curRoleList[1].Name);
@@ -227,6 +234,204 @@ namespace Game.Tests
                 Assert.Equal(ItemBag.EItemBagEventType.eSellItem, sent.requestType);
                 Assert.Equal("i1", sent.itemUpdateData.Single().dbId);
                 Assert.Equal(2, sent.itemUpdateData.Single().count);
+            }
+        }
+
+        static FightGrowth.UserFightingGrowthSynData Growth(uint fightingRequired, bool hasNextTitle)
+        {
+            FightGrowth.UserFightingGrowthSynData growth = new FightGrowth.UserFightingGrowthSynData();
+            growth.userId = "r-player1";
+            growth.currentTitle = "1";
+            growth.titleIcon = string.Empty;
+            growth.fightingRequired = fightingRequired;
+            growth.hasNextTitle = hasNextTitle;
+            growth.currentUpKey = "1";
+            return growth;
+        }
+
+        // Job 8, fight growth: the main view's strength button (MainViewNewCommand "OnClickBtn_Strong")
+        // asks the server for the growth data and opens the growth view on its reply, which shows the
+        // role's fight power against the next title's requirement. The title upgrade (what the advance
+        // button runs once its checks pass) sends its request, and a successful reply opens the reward
+        // view.
+        [Fact]
+        public void FightGrowthOpensOnTheServersDataAndUpgradesTheTitle()
+        {
+            using (GameSession s = GameSession.InMainCity())
+            {
+                SyncHeroes(s);
+                s.Reply(MsgDef.Command.MSG_USER_FIGHTING_GROWTH_DATA, Growth(500, true));
+                FightGrowth.UpgradeFightingTitleResponse upgraded = new FightGrowth.UpgradeFightingTitleResponse();
+                upgraded.success = true;
+                upgraded.tips = string.Empty;
+                s.Reply(MsgDef.Command.MSG_UPGRADE_FIGHTING_TITLE, upgraded);
+
+                AppFacade.Instance.SendMessageCommand("MainViewNewCommand", "OnClickBtn_Strong");
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.FightUpMain));
+                UnityEngine.Transform view = UIManager.Instance.GetView(ViewID.FightUpMain).transform;
+                Assert.Equal("0/500", view.Find("offset/FightTab/PromotionCost/Progress/Num").GetComponent<UILabel>().text);
+
+                FightUpDataMgr.UIFightUpAdwardViewLogic.Show();
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.FightUpAdward));
+                Assert.Equal(1, s.Count(MsgDef.Command.MSG_UPGRADE_FIGHTING_TITLE));
+            }
+        }
+
+        static FashionService.FashionResponse FashionReply(ErrorService.ErrorType error, int wornSuit)
+        {
+            FashionService.FashionResponse reply = new FashionService.FashionResponse();
+            reply.eventType = FashionService.FashionEventType.BUY;
+            reply.error = error;
+            if (wornSuit != 0)
+            {
+                reply.fashionCommon = new FashionService.FashionCommon();
+                reply.fashionCommon.usedFashion = new FashionService.FashionUsed();
+                reply.fashionCommon.usedFashion.SuitId = wornSuit;
+            }
+            return reply;
+        }
+
+        /// <summary>
+        /// GameSession.InMainCity with the server's answer to the fashion data the game asks for as it logs in
+        /// (FASHION GET: the outfit worn, none), which the fashion view starts from.
+        /// </summary>
+        static GameSession InMainCityWearing()
+        {
+            GameSession s = GameSession.AtLoginScreen();
+            FashionService.FashionResponse worn = FashionReply(ErrorService.ErrorType.SUCCESS, 0);
+            worn.fashionCommon = new FashionService.FashionCommon();
+            worn.fashionCommon.usedFashion = new FashionService.FashionUsed();
+            s.Reply(MsgDef.Command.FASHION, worn);
+            s.LogIn("player1", "secret", 7);
+            s.AnswerGameLoginWithRole("player1", "Hero1", 10, 7);
+            s.ClickLoadGame();
+            s.StepUntilMainCity();
+            return s;
+        }
+
+        // Job 6, fashion: the main view's fashion button (MainViewNewCommand "OnClickBtnFashion", open
+        // from its level and for a role with a career) opens the fashion view; buying a suit to wear at
+        // once sends a FASHION buy request, and the reply's worn outfit reaches the fashion usage stream
+        // and its success shows the bought tip.
+        [Fact]
+        public void FashionOpensFromTheMainViewAndBuysASuitToWear()
+        {
+            using (GameSession s = InMainCityWearing())
+            {
+                SyncHeroes(s);
+                AppFacade.Instance.SendMessageCommand("MainViewNewCommand", "OnClickBtnFashion");
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.Fashion));
+
+                s.Reply(MsgDef.Command.FASHION, FashionReply(ErrorService.ErrorType.SUCCESS, 101));
+                NetMsg_Fashion.SendBuy(101, "7d", null, true);
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.MsgTips));
+
+                Assert.Equal("Bought", TipText());
+                Assert.Equal(101, NetMsg_Fashion.FashionUsage.Sample().SuitId);
+                FashionService.FashionRequest sent = s.Request<FashionService.FashionRequest>(MsgDef.Command.FASHION);
+                Assert.Equal(FashionService.FashionEventType.BUY, sent.eventType);
+                Assert.Equal(101, sent.fashionId);
+                Assert.Equal("7d", sent.buyRenewPlanId);
+                Assert.True(sent.wearNow);
+            }
+        }
+
+        // A purchase the server refuses for want of gold shows the error table's text for its code,
+        // and the outfit worn stays as it was.
+        [Fact]
+        public void FashionBuyRefusedForGoldShowsTheErrorsText()
+        {
+            using (GameSession s = InMainCityWearing())
+            {
+                SyncHeroes(s);
+                FashionService.FashionUsed worn = NetMsg_Fashion.FashionUsage.Sample();
+                s.Reply(MsgDef.Command.FASHION, FashionReply(ErrorService.ErrorType.NOT_ENOUGH_GOLD, 0));
+                NetMsg_Fashion.SendBuy(102, "7d", null);
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.MsgTips));
+
+                Assert.Equal("Not enough gold", TipText());
+                Assert.Same(worn, NetMsg_Fashion.FashionUsage.Sample());
+            }
+        }
+
+        // Experience items used on a hero the server holds at the highest level: the HeroCmd request names
+        // the hero and the item, and the refusal shows the max-level text instead of the upgrade.
+        [Fact]
+        public void ExperienceRefusedAtTheHighestLevelShowsTheMaxLevelText()
+        {
+            using (GameSession s = GameSession.InMainCity())
+            {
+                SyncHeroes(s);
+                HeroService.MsgHeroResponse refused = new HeroService.MsgHeroResponse();
+                refused.eHeroResultType = HeroService.eHeroResultType.eMaxLevel;
+                refused.eventType = HeroService.eHeroType.eHeroUseExp;
+                s.Reply(MsgDef.Command.HeroCmd, refused);
+                HeroService.TagUseItem pill = new HeroService.TagUseItem();
+                pill.soltId = 3;
+                pill.number = 2;
+                NetMsg_Hero.UseExp("h1", pill);
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.MsgTips));
+
+                Assert.Equal("The hero is at the highest level", TipText());
+                HeroService.MsgHeroRequest sent = s.Request<HeroService.MsgHeroRequest>(MsgDef.Command.HeroCmd);
+                Assert.Equal(HeroService.eHeroType.eHeroUseExp, sent.heroType);
+                Assert.Equal("h1", sent.heroId);
+                Assert.Equal(3, sent.tagUseItem.Single().soltId);
+                Assert.Equal(2, sent.tagUseItem.Single().number);
+            }
+        }
+
+        // Job 7, sprite attach: the strengthen way's view (SpriteAttachMainLogic.ShowView, as GotoUtil's
+        // TO_STRENGTHEN and the role view open it) opens on the main role and its first sprite; a sprite the
+        // server has not synced as unlocked shows level 1 against its cost table row and its unlock
+        // conditions (the role's level and quality against the sprite's, met in green). The unlock the
+        // sprite's display raises sends the SpriteAttachRequest of the role's model and the sprite.
+        [Fact]
+        public void SpriteAttachShowsALockedSpritesConditionsAndSendsItsUnlock()
+        {
+            using (GameSession s = GameSession.InMainCity())
+            {
+                SyncHeroes(s);
+                SpriteAttachMainLogic.Instance.ShowView(null);
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UI_SpriteAttach));
+                UILabel[] labels = UIManager.Instance.GetView(ViewID.UI_SpriteAttach).GetComponentsInChildren<UILabel>(true);
+                Assert.Equal("0/120", labels.First(label => label.name == "num" && label.transform.parent.name == "Progress").text);
+                Assert.Equal(new[] { "1: [25ae00]Role level 1[-]", "2: [25ae00]Quality White[-]" },
+                    labels.Where(label => label.name == "Att" && label.gameObject.activeInHierarchy).Select(label => label.text));
+
+                SpriteAttach.SpriteAttachResponse unlocked = new SpriteAttach.SpriteAttachResponse();
+                unlocked.reslutType = SpriteAttach.eSpriteAttachResultType.Success;
+                s.Reply(MsgDef.Command.SpriteAttachRequest, unlocked);
+                UIEventSystem.UIEventMgr.Raise(SpriteAttachToLogicEvent.SendUnlock.ToString(), 1);
+                s.StepUntil(() => s.Count(MsgDef.Command.SpriteAttachRequest) == 1);
+                SpriteAttach.SpriteAttachRequest sent = s.Request<SpriteAttach.SpriteAttachRequest>(MsgDef.Command.SpriteAttachRequest);
+                Assert.Equal(SpriteAttach.eSpriteAttachRequestType.Unlock, sent.requestType);
+                Assert.Equal(1001, sent.heroModelId);
+                Assert.Equal(1, sent.spriteAttachId);
+            }
+        }
+
+        // Job 4, equipment (the rule its wear rests on): wearing the equipment of a hero's slot sends the
+        // EQUIP wear request of the hero and the slot; a wear the server refuses for want of gold shows the
+        // error table's text for its code.
+        [Fact]
+        public void EquipmentWearRefusedForGoldShowsTheErrorsText()
+        {
+            using (GameSession s = GameSession.InMainCity())
+            {
+                SyncHeroes(s);
+                EquipService.EquipResponse refused = new EquipService.EquipResponse();
+                refused.eventType = EquipService.EquipEventType.WEAR;
+                refused.error = ErrorService.ErrorType.NOT_ENOUGH_GOLD;
+                s.Reply(MsgDef.Command.EQUIP, refused);
+                NetMsg_Equip.SendWearEquipment("h1", 2);
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.MsgTips));
+
+                Assert.Equal("Not enough gold", TipText());
+                EquipService.EquipRequest sent = s.Request<EquipService.EquipRequest>(MsgDef.Command.EQUIP);
+                Assert.Equal(EquipService.EquipEventType.WEAR, sent.eventType);
+                Assert.Equal("h1", sent.roleId);
+                Assert.Equal(2, sent.equipIndex);
             }
         }
     }
