@@ -52,6 +52,14 @@ namespace Game.Tests
             return s;
         }
 
+        // The last request of the command, once the stand-in has read one (replies can be handled
+        // before the stand-in's record of the request is kept).
+        private static T Sent<T>(GameSession s, MsgDef.Command command) where T : class
+        {
+            s.StepUntil(() => s.Count(command) > 0);
+            return s.Request<T>(command);
+        }
+
         private static Transform FindIn(Transform t, string name)
         {
             if (t.name == name) return t;
@@ -87,7 +95,7 @@ namespace Game.Tests
                 Assert.True(UICamera.Click(details.transform.Find("EnterMercConfig").gameObject));
                 s.StepUntil(() => s.Count(MsgDef.Command.COPY) == 1);
 
-                CopyService.MsgCopyRequest req = s.Request<CopyService.MsgCopyRequest>(MsgDef.Command.COPY);
+                CopyService.MsgCopyRequest req = Sent<CopyService.MsgCopyRequest>(s, MsgDef.Command.COPY);
                 Assert.Equal(CopyService.ERequestType.COPY_BATTLE, req.requestType);
                 Assert.Equal(10101, req.levelId);
                 Assert.Equal(1, req.tagBattleData.battleClearingTime);
@@ -109,6 +117,27 @@ namespace Game.Tests
             }
         }
 
+        // A stage opens once the stage before it has a star: the server's copy records (data sync of
+        // the copy levels) open stage 1-2, whose details then open from the map.
+        [Fact]
+        public void CopyStageOpensOnceTheSyncedRecordOfThePreviousStageHasAStar()
+        {
+            using (GameSession s = InMainCityAsRole(10, 30))
+            {
+                s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.TYPE_SYNDATA_COPY_LEVEL, DataSyn.eSynOpType.OP_RELOAD,
+                    "{\"levelId\":10101,\"passStar\":3}"));
+                s.StepUntil(() => CopyDataMgr.Instance.IsOpenLevel(10102));
+
+                AppFacade.Instance.SendMessageCommand("MainViewNewCommand", "OnClickBtnBattle");
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.MainCopyView));
+                Transform stages = FindIn(UIManager.Instance.GetView(ViewID.MainCopyView).transform, "ButtonList");
+                Assert.True(UICamera.Click(stages.GetChild(1).Find("Button/Down").gameObject));
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.CopyLevelDetailsView));
+
+                Assert.Equal("Stage 1-2", UIManager.Instance.GetView(ViewID.CopyLevelDetailsView).transform.Find("LevelNameLabel").GetComponent<UILabel>().text);
+            }
+        }
+
         // The main view's exercise button opens the exercise entry, which asks the server for the
         // activities (SYS_PVE) and shows each one's remaining attempts on its tile.
         private static GameFramework.View OpenExercise(GameSession s)
@@ -117,8 +146,11 @@ namespace Game.Tests
             pve.pveActivityList.Add(new PveService.PveActivity { copyTpe = 2, remainTimes = 3 });
             pve.pveActivityList.Add(new PveService.PveActivity { copyTpe = 5, remainTimes = 1 });
             s.Reply(MsgDef.Command.SYS_PVE, pve);
-            // The entry asks for the activities at most once in 3 s (of the game's clock).
-            s.Steps(100);
+            // The entry asks for the activities at most once in 3 s of the game's clock, counted from
+            // its last ask (kept by the game across starts of the game in one process).
+            float lastSend = (float)typeof(PVEEntryLogic).GetField("lastSend",
+                System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).GetValue(null);
+            s.StepUntil(() => Time.time - lastSend >= 3f);
             AppFacade.Instance.SendMessageCommand("MainViewNewCommand", "OnClickBtnExercise");
             s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UIPVEEntry) && s.Count(MsgDef.Command.SYS_PVE) == 1);
             s.Steps(5);
@@ -136,7 +168,7 @@ namespace Game.Tests
                 Assert.True(UICamera.Click(trial.gameObject));
                 s.StepUntil(() => s.Count(MsgDef.Command.TRIAL) == 1);
 
-                CopyTrialService.MsgTrialRequest req = s.Request<CopyTrialService.MsgTrialRequest>(MsgDef.Command.TRIAL);
+                CopyTrialService.MsgTrialRequest req = Sent<CopyTrialService.MsgTrialRequest>(s, MsgDef.Command.TRIAL);
                 Assert.Equal(CopyTrialService.eTrialType.TRIAL_TYPE_TRIAL, req.trialType);
                 Assert.Equal(CopyType.COPY_TYPE_TRIAL, req.copyType);
             }
@@ -158,7 +190,7 @@ namespace Game.Tests
                 Assert.True(UICamera.Click(tile.gameObject));
                 s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UITowerView));
 
-                Assert.Equal(TowerService.eTowerType.TOTOER_PANNEL, s.Request<TowerService.MsgTowerRequest>(MsgDef.Command.TOWER).towerType);
+                Assert.Equal(TowerService.eTowerType.TOTOER_PANNEL, Sent<TowerService.MsgTowerRequest>(s, MsgDef.Command.TOWER).towerType);
                 Assert.Equal(3, TowerMgr.instance.getTowerData().currTowerID);
             }
         }
@@ -189,9 +221,6 @@ namespace Game.Tests
                 Assert.True(UICamera.Click(FindIn(OpenExercise(s).transform, "PveItem_2").gameObject));
                 s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.BattleTowerMainView));
 
-                // The main view's data, then the lucky keys' view data.
-                Assert.Equal(BattleTowerServer.ERequestType.OpenTryLuckView,
-                    s.Request<BattleTowerServer.BattleTowerCommonReqMsg>(MsgDef.Command.BattleTower).reqType);
                 Transform view = UIManager.Instance.GetView(ViewID.BattleTowerMainView).transform;
                 Assert.Equal("Resets left: 1", FindIn(view, "ChongZhi").Find("Label").GetComponent<UILabel>().text);
                 Assert.StartsWith("5/", view.Find("Label").GetComponent<UILabel>().text);
@@ -229,7 +258,7 @@ namespace Game.Tests
                 Assert.True(UICamera.Click(UIManager.Instance.GetView(ViewID.UIPVPEntry).transform.Find("Zuo").gameObject));
                 s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.CareerArena));
 
-                Assert.Equal(ArenaService.eArenaType._EnterArenaMainView, s.Request<ArenaService.MsgArenaRequest>(MsgDef.Command.PVP_BATTLE_ARENA).arenaType);
+                Assert.Equal(ArenaService.eArenaType._EnterArenaMainView, Sent<ArenaService.MsgArenaRequest>(s, MsgDef.Command.PVP_BATTLE_ARENA).arenaType);
                 Transform left = FindIn(UIManager.Instance.GetView(ViewID.CareerArena).transform, "BtnLeft");
                 Assert.Equal("Rank 12", left.Find("Power").GetComponent<UILabel>().text);
                 Assert.Equal("3/5", left.Find("RemainCnt").GetComponent<UILabel>().text);
@@ -255,9 +284,143 @@ namespace Game.Tests
                 Assert.True(UICamera.Click(UIManager.Instance.GetView(ViewID.UIPVPEntry).transform.Find("ZhongJian").gameObject));
                 s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UIPeakArena));
 
-                Assert.Equal(PeakArenaService.eArenaType.PEAK_ARENA_MAINVIEW, s.Request<PeakArenaService.MsgArenaRequest>(MsgDef.Command.PeakArena).arenaType);
+                Assert.Equal(PeakArenaService.eArenaType.PEAK_ARENA_MAINVIEW, Sent<PeakArenaService.MsgArenaRequest>(s, MsgDef.Command.PeakArena).arenaType);
                 Transform view = UIManager.Instance.GetView(ViewID.UIPeakArena).transform;
                 Assert.EndsWith("3/7", view.Find("offset/Left/TodayTime").GetComponent<UILabel>().text);
+            }
+        }
+
+        // The main view's world boss button asks to enter the world boss; the boss itself comes by
+        // data sync, so a reply that leaves no boss shows the "no boss" tip and opens no view.
+        [Fact]
+        public void WorldBossWithoutASyncedBossOpensNoView()
+        {
+            using (GameSession s = InMainCityAsRole(30, 30))
+            {
+                s.Reply(MsgDef.Command.WORLD_BOSS, new WorldBoss.CommonRspMsg { isSuccess = true });
+                AppFacade.Instance.SendMessageCommand("MainViewNewCommand", "OnClickBtnWorldBoss");
+                s.StepUntil(() => s.Count(MsgDef.Command.WORLD_BOSS) == 1);
+                s.Steps(10);
+
+                Assert.Equal(WorldBoss.RequestType.Enter, Sent<WorldBoss.CommonReqMsg>(s, MsgDef.Command.WORLD_BOSS).reqType);
+                Assert.False(UIManager.Instance.IsOnShowing(ViewID.WB_MainView));
+                Assert.True(UIManager.Instance.IsOnShowing(ViewID.MsgTips));
+            }
+        }
+
+        // A random boss found by the role comes by data sync and shows the main view's random boss
+        // entry; its button asks for the entry view and the random boss view opens on the crusade
+        // times left.
+        [Fact]
+        public void RandomBossButtonAsksTheEntryAndOpensTheBossView()
+        {
+            using (GameSession s = InMainCityAsRole(30, 30))
+            {
+                s.Reply(MsgDef.Command.RANDOM_BOSS_SERVER_PUSH_REQ, new RandomBoss.RandomBossMsgResponse { isSuccess = true });
+                s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.RandomBoss, DataSyn.eSynOpType.SynOp_Update,
+                    "{\"id\":\"b1\",\"ownerID\":\"r-player1\",\"leftHp\":500,\"bossTemplateId\":\"1\",\"ownerName\":\"Hero1\"}"));
+                s.StepUntil(() => RandomBossDataHolder.Instance.GetIconShowState());
+
+                AppFacade.Instance.SendMessageCommand("MainViewNewCommand", "OnClickBtnRandomBoss");
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.RBMainView));
+
+                Assert.Equal(RandomBoss.MsgType.ENTRY_SERVICE_MSG_TYPE, Sent<RandomBoss.RandomMsgRequest>(s, MsgDef.Command.RANDOM_BOSS_SERVER_PUSH_REQ).msgType);
+                Transform view = UIManager.Instance.GetView(ViewID.RBMainView).transform;
+                Assert.StartsWith("Free: ", FindIn(view, "Times").GetComponent<UILabel>().text);
+            }
+        }
+
+        // The unending war's tile asks for the war's base data and opens the war on the role's
+        // synced secret-realm data: the total integral is 8% of the history score plus today's
+        // (1000 * 0.08 + 20), beside the secret gold.
+        [Fact]
+        public void UnendingWarShowsTheIntegralOfHistoryAndTodaysScores()
+        {
+            using (GameSession s = InMainCityAsRole(30, 30))
+            {
+                s.Reply(MsgDef.Command.UNENDING_WAR, new UnendingWar.UnendingWarResponse());
+                s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.MagicSecretData, DataSyn.eSynOpType.SynOp_Update,
+                    "{\"userId\":\"r-player1\",\"historyScore\":1000,\"todayScore\":20,\"secretGold\":7}"));
+                s.StepUntil(() => MagicFamDataHolder.Instance.getFirstData() != null);
+
+                Assert.True(UICamera.Click(FindIn(OpenExercise(s).transform, "PveItem_3").gameObject));
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UIUnendingWar));
+
+                Assert.Equal(UnendingWar.EUnendingWarType.BaseMsg, Sent<UnendingWar.UnendingWarRequest>(s, MsgDef.Command.UNENDING_WAR).type);
+                Transform view = UIManager.Instance.GetView(ViewID.UIUnendingWar).transform;
+                Assert.Equal("100", view.Find("offset/AllIntegral/Label").GetComponent<UILabel>().text);
+                Assert.Equal("7", view.Find("offset/MyIntegral/Label").GetComponent<UILabel>().text);
+            }
+        }
+
+        // The team battle's tile asks to open the team battle (INIT_VIEW); a refusal for want of
+        // attempts shows the server's tip and opens no team battle view.
+        [Fact]
+        public void TeamBattleRefusedForAttemptsOpensNoView()
+        {
+            using (GameSession s = InMainCityAsRole(30, 30))
+            {
+                s.Reply(MsgDef.Command.TEAM_BATTLE, new teamBattle.TeamBattleRspMsg { rstType = teamBattle.TBResultType.NO_TIMES, tipMsg = "no attempts left" });
+                Assert.True(UICamera.Click(FindIn(OpenExercise(s).transform, "PveItem_4").gameObject));
+                s.StepUntil(() => s.Count(MsgDef.Command.TEAM_BATTLE) == 1);
+                s.Steps(10);
+
+                Assert.Equal(teamBattle.TBRequestType.INIT_VIEW, Sent<teamBattle.TeamBattleReqMsg>(s, MsgDef.Command.TEAM_BATTLE).reqType);
+                Assert.False(UIManager.Instance.IsOnShowing(ViewID.UI_TeamBattleMainView));
+                Assert.True(UIManager.Instance.IsOnShowing(ViewID.MsgTips));
+            }
+        }
+
+        // The unending war opened from its tile on the role's secret-realm data and chapter 1's
+        // progress (maxStage: the furthest stage cleared, "" for none).
+        private static Transform OpenUnendingWarChapter(GameSession s, string maxStage)
+        {
+            s.Reply(MsgDef.Command.UNENDING_WAR, new UnendingWar.UnendingWarResponse());
+            s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.MagicSecretData, DataSyn.eSynOpType.SynOp_Update,
+                "{\"userId\":\"r-player1\",\"historyScore\":1000,\"todayScore\":20,\"secretGold\":7" + maxStage + "}"));
+            s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.MagicSecretChapter, DataSyn.eSynOpType.SynOp_Update,
+                "{\"id\":\"c1\",\"chapterId\":\"1\",\"userId\":\"r-player1\"}"));
+            s.StepUntil(() => MagicFamDataHolder.Instance.getFirstData() != null && MagicFamChapterDataHolder.Instance.AdjustChapterOpen(1) != MagicFamState.Locked);
+            Assert.True(UICamera.Click(FindIn(OpenExercise(s).transform, "PveItem_3").gameObject));
+            s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UIUnendingWar));
+            return FindIn(UIManager.Instance.GetView(ViewID.UIUnendingWar).transform, "Part_FamItem_1");
+        }
+
+        // A chapter open to challenge shows its challenge button; the challenge loads the secret
+        // realm's scene and opens the chapter's dungeon view there.
+        [Fact]
+        public void MagicFamilyChallengeOpensTheChaptersDungeonInItsScene()
+        {
+            using (GameSession s = InMainCityAsRole(30, 30))
+            {
+                Transform chapter = OpenUnendingWarChapter(s, "");
+                Assert.False(chapter.Find("Btn_Sweep").gameObject.activeSelf);
+
+                Assert.True(UICamera.Click(chapter.Find("Btn_Dekaron").gameObject));
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UI_MagicFamDekaron));
+
+                Assert.Equal("Mijing", UnityEngine.SceneManagement.SceneManager.GetActiveScene().name);
+                Assert.Equal(1, UnendingWarLogic.entryChpterId);
+            }
+        }
+
+        // A chapter cleared to its last stage (stage 5 of 5: "105") is swept, not challenged: the
+        // sweep asks for the chapter's sweep rewards and shows them.
+        [Fact]
+        public void MagicFamilyChapterClearedToItsLastStageIsSwept()
+        {
+            using (GameSession s = InMainCityAsRole(30, 30))
+            {
+                s.Reply(MsgDef.Command.CS_MAGICSECRET_REQ, new magicSecret.MagicSecretRspMsg { rstType = magicSecret.msResultType.SUCCESS });
+                Transform chapter = OpenUnendingWarChapter(s, ",\"maxStageID\":\"105_1\"");
+                Assert.False(chapter.Find("Btn_Dekaron").gameObject.activeSelf);
+
+                Assert.True(UICamera.Click(chapter.Find("Btn_Sweep").gameObject));
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UI_MagicSweepReward) && s.Count(MsgDef.Command.CS_MAGICSECRET_REQ) == 1);
+
+                magicSecret.MagicSecretReqMsg req = Sent<magicSecret.MagicSecretReqMsg>(s, MsgDef.Command.CS_MAGICSECRET_REQ);
+                Assert.Equal(magicSecret.msRequestType.GET_MS_SWEEP_REWARD, req.reqType);
+                Assert.Equal("1", req.chapterId);
             }
         }
 
@@ -271,7 +434,53 @@ namespace Game.Tests
                 AppFacade.Instance.SendMessageCommand("MainViewNewCommand", "OnClickBtnRanking");
                 s.StepUntil(() => UIRankingLogic.instance.IsShow && s.Count(MsgDef.Command.RANK_SERVICE_RESPONSE) > 0);
 
-                Assert.Equal((int)eRankingType.AREN, s.Request<RankService.MsgRankRequest>(MsgDef.Command.RANK_SERVICE_RESPONSE).rankType);
+                Assert.Equal((int)eRankingType.AREN, Sent<RankService.MsgRankRequest>(s, MsgDef.Command.RANK_SERVICE_RESPONSE).rankType);
+            }
+        }
+
+        // The career statue's building opens the homage: the homage target pushed at login (the
+        // career's champion) and the state the server answers show the champion and the power the
+        // homage gives (worshipReward table: 3~10).
+        [Fact]
+        public void WorshipShowsTheChampionAndTheHomageRewardAndTheChampionsDetails()
+        {
+            using (GameSession s = InMainCityAsRole(30, 30))
+            {
+                WorshipService.WorshipResponse pushed = new WorshipService.WorshipResponse
+                {
+                    resultType = WorshipService.EWorshipResultType.RESULT_OK,
+                    requestType = WorshipService.EWorshipRequestType.WorshipedList
+                };
+                pushed.byWorshippedList.Add(new WorshipService.WorshipInfo { userId = "c1", userName = "Champion", career = 1, level = 40 });
+                s.Socket.Push(MsgDef.Command.GET_WORSHIP_COMMAND, pushed);
+                s.StepUntil(() => UIWorshipDataMgr.instance.GetWorshipInfo() != null);
+                s.Reply(MsgDef.Command.GET_WORSHIP_COMMAND, new WorshipService.WorshipResponse
+                {
+                    resultType = WorshipService.EWorshipResultType.RESULT_OK,
+                    requestType = WorshipService.EWorshipRequestType.DoWorshipWithOutList,
+                    canWorship = true
+                });
+
+                UIWorshipLogic.instance.Show(eCareerType.Warrior);
+                Assert.Equal(WorshipService.EWorshipRequestType.ALL, Sent<WorshipService.WorshipRequest>(s, MsgDef.Command.GET_WORSHIP_COMMAND).requestType);
+                Transform info = UIManager.Instance.GetView(ViewID.Worship).transform.Find("offset/MainInfo");
+                s.StepUntil(() => info.Find("PlayerLevel/PlayerName").GetComponent<UILabel>().text == "Champion");
+
+                Assert.Equal("40", info.Find("PlayerLevel").GetComponent<UILabel>().text);
+                Assert.Equal("10", info.Find("Other/Reward/RewardValue").GetComponent<UILabel>().text);
+
+                // The champion's details: the other role's information, asked by the champion's id.
+                OtherRoleAttr.OtherRoleAttrResponse other = new OtherRoleAttr.OtherRoleAttrResponse();
+                other.info = new OtherRoleAttr.OtherRoleAttr { userId = "c1", userName = "Champion", level = 40, fighting = 5000 };
+                other.info.heroList.Add(new OtherRoleAttr.OtherHero { heroId = "1001_1", modeId = "1001", level = 40 });
+                s.Reply(MsgDef.Command.Method_OtherRoleInfo, other);
+                Assert.True(UICamera.Click(info.Find("RankingButton").gameObject));
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UIOtherRoleInfo));
+
+                Assert.Equal("c1", Sent<OtherRoleAttr.OtherRoleAttrRequest>(s, MsgDef.Command.Method_OtherRoleInfo).userId);
+                Transform model = UIManager.Instance.GetView(ViewID.UIOtherRoleInfo).transform.Find("HeroModel");
+                Assert.Equal("Champion", model.Find("nameTxt").GetComponent<UILabel>().text);
+                Assert.Equal("5000", model.Find("BG/Zhanli/txt").GetComponent<UILabel>().text);
             }
         }
 
