@@ -261,33 +261,57 @@ namespace Game.Tests
             return true;
         }
 
+        const System.Reflection.BindingFlags StaticField = System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic;
+        static readonly System.Reflection.FieldInfo PumpRoutine = typeof(MultiTasks.UIThreadEventMgr).GetField("cor", StaticField);
+        static readonly System.Reflection.FieldInfo PumpOwner = typeof(MultiTasks.UIThreadEventMgr).GetField("initDelegate", StaticField);
+        static object s_SavedRoutine, s_SavedOwner;
+
         /// <summary>
-        /// The UI-thread pump starts once a process, on the first scene root that asks (Main or a test scene);
-        /// a scene started in a process that already ran another gets it afresh, and gives it back to Main's.
+        /// A test scene starts by itself, as the engine starts it: a fresh frame loop and UI pump, and no role logged
+        /// in (the game's own data reset, as at a new login, drops what an earlier test's login left).
         /// </summary>
-        static void FreshUIThreadPump()
+        static void StartScene()
         {
-            System.Type pump = typeof(MultiTasks.UIThreadEventMgr);
-            const System.Reflection.BindingFlags flags = System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic;
-            pump.GetField("cor", flags).SetValue(null, null);
-            pump.GetField("initDelegate", flags).SetValue(null, pump.GetField("defaultDelegate", flags).GetValue(null));
+            FrameLoop.Reset();
+            // The UI-thread pump starts once a process, on the first root that asks (Main or a test scene): the
+            // scene gets it afresh, and what an earlier start left is put back when the scene ends.
+            s_SavedRoutine = PumpRoutine.GetValue(null);
+            s_SavedOwner = PumpOwner.GetValue(null);
+            PumpRoutine.SetValue(null, null);
+            NSGameData.GameData.Instance.ResetData();
         }
 
-        /// <summary>The test scene's managers (asset, view) and its UI pump end with it, as a quit ends them.</summary>
+        /// <summary>
+        /// The test scene's battle ends as the game ends one (the BattleEnd event: the mode's clean-up), and its
+        /// managers (asset, view) and UI pump end with it, as a quit ends them.
+        /// </summary>
         static void EndScene()
         {
-            GameObject managers = GameObject.Find("GameManager");
-            if (managers) Object.DestroyImmediate(managers);
-            FreshUIThreadPump();
+            UIEventSystem.UIEventMgr.Raise(BattleEnums.eBattleStatus.BattleEnd.ToString(), null);
+            Component views = GameFramework.AppFacade.Instance.GetManager<GameFramework.UIManager>("ViewManager");
+            if (views) Object.DestroyImmediate(views.gameObject);
+            PumpRoutine.SetValue(null, s_SavedRoutine);
+            PumpOwner.SetValue(null, s_SavedOwner);
         }
 
         [Fact]
         public void ThePveTestScenePlaysTheLevelsWavesToAWin()
         {
-            FrameLoop.Reset();
-            FreshUIThreadPump();
+            StartScene();
             object settled = null;
-            System.Action stop = UIEventSystem.UIEventMgr.Register(BattleEnums.eBattleStatus.Settle.ToString(), (type, status) => settled = status);
+            string scene = null;
+            int round = 0, monsters = -1;
+            bool next = true;
+            int[] heroes = null;
+            System.Action stop = UIEventSystem.UIEventMgr.Register(BattleEnums.eBattleStatus.Settle.ToString(), (type, status) =>
+            {
+                settled = status;
+                scene = UnityEngine.SceneManagement.SceneManager.GetActiveScene().name;
+                round = BattleInfo.Instance.CurrentRound;
+                next = BattleMonsterControl.Instance.HasNextRound();
+                monsters = PlayerMgr.Instance.GetMonsterList().Count;
+                heroes = PlayerMgr.Instance.GetPlayerList().ConvertAll(u => u.ModelId).ToArray();
+            });
             bool engaged = false;
             try
             {
@@ -307,13 +331,54 @@ namespace Game.Tests
             // The copy's battle scene (copy 110000: scene 200101); the two heroes from the role table met the
             // level's first wave (two wolves of monster 200101), fought it under their AI, then the second wave
             // (the wolf king), and the battle settled as a win with both waves dead.
-            Assert.Equal("200101", UnityEngine.SceneManagement.SceneManager.GetActiveScene().name);
+            Assert.Equal("200101", scene);
             Assert.True(engaged);
             Assert.Equal(BattleEnums.eBattleStatus.Win, settled);
-            Assert.Equal(2, BattleInfo.Instance.CurrentRound);
-            Assert.False(BattleMonsterControl.Instance.HasNextRound());
-            Assert.Empty(PlayerMgr.Instance.GetMonsterList());
-            Assert.Equal(new[] { 1101, 1102 }, PlayerMgr.Instance.GetPlayerList().ConvertAll(u => u.ModelId).ToArray());
+            Assert.Equal(2, round);
+            Assert.False(next);
+            Assert.Equal(0, monsters);
+            Assert.Equal(new[] { 1101, 1102 }, heroes);
+        }
+
+        static bool Hit(List<Character> side)
+        {
+            return side.Exists(u => u && u.fightForceControl != null && u.fightForceControl.Data.curLife < u.fightForceControl.Data.life);
+        }
+
+        [Fact]
+        public void ThePvpTestSceneFightsTheTwoArmiesUntilOneSideIsWipedOut()
+        {
+            StartScene();
+            object settled = null;
+            bool oursHit = false, theirsHit = false;
+            int ours = 0, theirs = 0;
+            System.Action stop = UIEventSystem.UIEventMgr.Register(BattleEnums.eBattleStatus.Settle.ToString(), (type, status) =>
+            {
+                settled = status;
+                ours = PlayerMgr.Instance.GetPlayerList().FindAll(u => !u.IsDie()).Count;
+                theirs = PlayerMgr.Instance.GetMonsterList().FindAll(u => !u.IsDie()).Count;
+            });
+            try
+            {
+                Player.ScenePlayer.BuildScene("TestBattlePVPData");
+                for (int i = 0; i < 6000 && settled == null; i++)
+                {
+                    FrameLoop.Step();
+                    oursHit |= Hit(PlayerMgr.Instance.GetPlayerList());
+                    theirsHit |= Hit(PlayerMgr.Instance.GetMonsterList());
+                }
+            }
+            finally
+            {
+                stop();
+                EndScene();
+            }
+
+            // The arena copy (190001, a PVP level) fought our hero 1101 against the enemy army's 1102, both built
+            // from the role table; each side hit the other, and the fight settled with one side wiped out.
+            Assert.True(oursHit && theirsHit);
+            Assert.NotNull(settled);
+            Assert.True(settled.Equals(BattleEnums.eBattleStatus.Win) ? ours > 0 && theirs == 0 : ours == 0 && theirs > 0);
         }
 }
 }
