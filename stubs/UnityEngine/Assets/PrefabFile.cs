@@ -1,7 +1,7 @@
 // Part of the Unity engine stand-in (the Unity engine is not on this machine): reads a prefab that the project
 // holds in its plainest form, a Unity YAML file whose documents name the root object's components
 // (`--- !u!95 &2` then `Animator:`); the prefab loads as a blank object carrying those components (a collider's
-// m_IsTrigger, a box's m_Size and m_Center are read).
+// m_IsTrigger, a box's m_Size and m_Center are read); later GameObject documents are the root's children, by name.
 using System;
 using System.Text;
 using System.Text.RegularExpressions;
@@ -18,16 +18,28 @@ namespace UnityEngine
             GameObject go = AssetStore.AsAsset(GameObject.CreatePlaceholder(name));
             string text = Encoding.UTF8.GetString(data);
             MatchCollection docs = s_Document.Matches(text);
+            bool rootSeen = false;
             for (int i = 0; i < docs.Count; i++)
             {
                 Match m = docs[i];
                 string typeName = m.Groups[1].Value;
-                if (typeName == "GameObject" || typeName == "Transform" || typeName == "Prefab") continue;
+                string body = text.Substring(m.Index + m.Length, (i + 1 < docs.Count ? docs[i + 1].Index : text.Length) - m.Index - m.Length);
+                if (typeName == "GameObject")
+                {
+                    // The first object is the root; each later one a child of the root, by its m_Name.
+                    if (rootSeen)
+                    {
+                        Match childName = Regex.Match(body, @"m_Name:\s*(.+)");
+                        if (childName.Success) new GameObject(childName.Groups[1].Value.Trim()).transform.SetParent(go.transform, false);
+                    }
+                    rootSeen = true;
+                    continue;
+                }
+                if (typeName == "Transform" || typeName == "Prefab") continue;
                 Type type = FindComponent(typeName);
                 if (type == null) throw new ArgumentException("Prefab " + name + ": no component " + typeName);
                 Component c = go.GetComponent(type) ?? go.AddComponent(type);
                 // The collider's trigger flag and a box's size and centre, as the document gives them.
-                string body = text.Substring(m.Index + m.Length, (i + 1 < docs.Count ? docs[i + 1].Index : text.Length) - m.Index - m.Length);
                 Collider col = c as Collider;
                 if (col != null && Regex.IsMatch(body, @"m_IsTrigger:\s*1")) col.isTrigger = true;
                 BoxCollider box = c as BoxCollider;

@@ -32,8 +32,14 @@ namespace UnityEngine
         {
             Time.Advance(deltaTime);
             RunOperations();
-            foreach (MonoBehaviour mb in s_Behaviours.ToArray())
-                if (Runs(mb) && !mb.m_Started) { mb.m_Started = true; CallMessage(mb, "Start"); }
+            // As in the engine, a behaviour added during another's Start gets its Start before this frame's Update.
+            for (int pass = 0; pass < 16; pass++)
+            {
+                bool started = false;
+                foreach (MonoBehaviour mb in s_Behaviours.ToArray())
+                    if (Runs(mb) && !mb.m_Started) { mb.m_Started = true; CallMessage(mb, "Start"); started = true; }
+                if (!started) break;
+            }
             TriggerPass.Step();
             foreach (MonoBehaviour mb in s_Behaviours.ToArray())
                 if (Runs(mb) && mb.m_Started) CallMessage(mb, "Update");
