@@ -12,14 +12,15 @@ namespace Player
     {
         /// <summary>
         /// The root classes that the game's scenes hold in the engine (the scenes themselves are not written): a
-        /// scene of this name, once loaded, gets a root object of its name with these classes added in order. The
-        /// scene's contents are missing art: the root is a blank placeholder, whose children are made blank as
-        /// they are looked up.
+        /// scene of this name, once loaded, gets a root object of its name with these classes added in order; a name
+        /// that is no class is another root object of the scene, which the game finds by name. The scene's contents
+        /// are missing art: each root is a blank placeholder, whose children are made blank as they are looked up.
         /// </summary>
         public static readonly Dictionary<string, string[]> SceneRoots = new Dictionary<string, string[]>
         {
             { "MainCitynew", new[] { "MainScene", "MainCity" } },
             { "xuzhang", new[] { "PrologueSceneMgr" } },
+            { "xuanren", new[] { "CreateRole", "ScenesBuilding" } },
             // The battle scene that the copy table's battleSceneID names (the game's code adds BattleMgr to it).
             { "200101", new[] { "Scene_Battle", "BattleCamera=battle.CameraMgr", "BattleCamera/MainCamera=UnityEngine.Camera" } },
         };
@@ -33,11 +34,16 @@ namespace Player
             GameObject root = GameObject.CreatePlaceholder(scene.name);
             foreach (string entry in classes)
             {
-                // "Class" goes on the root of the scene's name; "Object/Child=Class" on that object of the scene,
-                // made as needed.
+                // "Class" goes on the root of the scene's name (a name that is no class is a blank object of the
+                // scene); "Object/Child=Class" on that object of the scene, made as needed.
                 int eq = entry.IndexOf('=');
                 string name = eq < 0 ? entry : entry.Substring(eq + 1);
                 Type type = FindType(name);
+                if (type == null && eq < 0)
+                {
+                    GameObject.CreatePlaceholder(name);
+                    continue;
+                }
                 if (type == null) throw new ArgumentException("No class " + name + " in the game.");
                 GameObject target = eq < 0 ? root : SceneObject(entry.Substring(0, eq));
                 target.AddComponent(type);
@@ -72,7 +78,8 @@ namespace Player
             Type type = FindType(className);
             if (type == null) throw new ArgumentException("No class " + className + " in the game.");
             if (!s_Hooked) { s_Hooked = true; SceneManager.sceneLoaded += OnSceneLoaded; }
-            GameObject root = new GameObject(className);
+            // The first scene's object holding Main is GameMain: the game finds it by that name (UnScaleUIThreadTimer).
+            GameObject root = new GameObject(className == "Main" ? "GameMain" : className);
             GameObject child = new GameObject("UI Root");
             child.transform.SetParent(root.transform, false);
             foreach (string part in new[] { "UIPanel", "UnityEngine.Rigidbody" })
