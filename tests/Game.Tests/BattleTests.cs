@@ -264,7 +264,17 @@ namespace Game.Tests
         const System.Reflection.BindingFlags StaticField = System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic;
         static readonly System.Reflection.FieldInfo PumpRoutine = typeof(MultiTasks.UIThreadEventMgr).GetField("cor", StaticField);
         static readonly System.Reflection.FieldInfo PumpOwner = typeof(MultiTasks.UIThreadEventMgr).GetField("initDelegate", StaticField);
-        static object s_SavedRoutine, s_SavedOwner;
+        static readonly System.Reflection.FieldInfo PoolsInstance = typeof(GameFramework.Pools).GetField("_instance", StaticField);
+        static object s_SavedRoutine, s_SavedOwner, s_SavedPools;
+
+        /// <summary>The framework's managers (view, asset) that a start made, with their object, as a quit ends them.</summary>
+        static void EndManagers()
+        {
+            Component views = GameFramework.AppFacade.Instance.GetManager<GameFramework.UIManager>("ViewManager");
+            if (views) Object.DestroyImmediate(views.gameObject);
+            Component assets = GameFramework.AppFacade.Instance.GetManager<AssetManager>("AssetManager");
+            if (assets) Object.DestroyImmediate(assets.gameObject);
+        }
 
         /// <summary>
         /// A test scene starts by itself, as the engine starts it: a fresh frame loop and UI pump, and no role logged
@@ -274,10 +284,13 @@ namespace Game.Tests
         {
             FrameLoop.Reset();
             // The UI-thread pump starts once a process, on the first root that asks (Main or a test scene): the
-            // scene gets it afresh, and what an earlier start left is put back when the scene ends.
+            // scene gets it afresh, and what an earlier start left is put back when the scene ends (so the pools).
             s_SavedRoutine = PumpRoutine.GetValue(null);
             s_SavedOwner = PumpOwner.GetValue(null);
             PumpRoutine.SetValue(null, null);
+            // The spawn pools are made once a process, with their objects: the scene gets its own.
+            s_SavedPools = PoolsInstance.GetValue(null);
+            PoolsInstance.SetValue(null, System.Activator.CreateInstance(typeof(GameFramework.Pools), true));
             NSGameData.GameData.Instance.ResetData();
         }
 
@@ -288,10 +301,10 @@ namespace Game.Tests
         static void EndScene()
         {
             UIEventSystem.UIEventMgr.Raise(BattleEnums.eBattleStatus.BattleEnd.ToString(), null);
-            Component views = GameFramework.AppFacade.Instance.GetManager<GameFramework.UIManager>("ViewManager");
-            if (views) Object.DestroyImmediate(views.gameObject);
+            EndManagers();
             PumpRoutine.SetValue(null, s_SavedRoutine);
             PumpOwner.SetValue(null, s_SavedOwner);
+            PoolsInstance.SetValue(null, s_SavedPools);
         }
 
         [Fact]
