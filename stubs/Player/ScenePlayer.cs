@@ -23,6 +23,7 @@ namespace Player
             { "xuanren", new[] { "CreateRole", "ScenesBuilding" } },
             // The battle scene that the copy table's battleSceneID names (the game's code adds BattleMgr to it).
             { "200101", new[] { "Scene_Battle", "BattleCamera=battle.CameraMgr", "BattleCamera/MainCamera=UnityEngine.Camera" } },
+            { "Mijing", new[] { "MagicFam" } },
         };
 
         static bool s_Hooked;
