@@ -434,5 +434,37 @@ namespace Game.Tests
                 Assert.Equal(2, sent.equipIndex);
             }
         }
+
+        // Job 2, fetters: the server syncs the role's magic/equip fetters (MagicEquipFetters), first as it
+        // logs in and then with a newly activated fetter id, and pushes the activation
+        // (ADVENTURER_MAGICEQUIP_FETTER, HeroFetterNotify); the activation popup lists the fetter by its
+        // table name and level, its bonus and the full-level text, and marks it shown.
+        [Fact]
+        public void FetterActivationPushShowsTheActivatedFetter()
+        {
+            using (GameSession s = GameSession.InMainCity())
+            {
+                SyncHeroes(s);
+                s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.MagicEquipFetters, DataSyn.eSynOpType.UPDATE,
+                    "{\"id\":\"r-player1\",\"fetterIDs\":[]}"));
+                s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.MagicEquipFetters, DataSyn.eSynOpType.UPDATE,
+                    "{\"id\":\"r-player1\",\"fetterIDs\":[301]}"));
+                s.StepUntil(() => FetterIdChangeMgr.Instance.IsFirstActiveFetter(301));
+
+                HeroFetter.HeroFetterNotify notify = new HeroFetter.HeroFetterNotify();
+                notify.fetterInfo.Add(new HeroFetter.HeroFetterInfo { fetterId = 301, type = HeroFetter.HeroFetterType.HERO_FETTER_TYPE_HERO_MAGIC });
+                s.Socket.Push((MsgDef.Command)MagicEquipFetterService.ADVENTURER_MAGICEQUIP_FETTER, notify);
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UI_FetterActive));
+                UnityEngine.Transform grid = UIManager.Instance.GetView(ViewID.UI_FetterActive).transform.Find("Scroll View/Grid");
+                s.StepUntil(() => grid.childCount == 1);
+
+                UnityEngine.Transform row = grid.GetChild(0);
+                Assert.Equal("Sword Bond Lv.1", row.Find("Label").GetComponent<UILabel>().text);
+                Assert.Equal("[FF7200]Attack +10[-]", row.Find("Bg/table/Label1").GetComponent<UILabel>().text);
+                Assert.Equal("[898989]Full level[-]", row.Find("Bg/table/Label2").GetComponent<UILabel>().text);
+                Assert.True(new FetterHeroAndMagic(301).IsActive());
+                Assert.False(FetterIdChangeMgr.Instance.GetChangeInfo().Single().CanShowInActiveView());
+            }
+        }
     }
 }
