@@ -395,3 +395,71 @@ namespace Game.Tests
         }
 }
 }
+
+namespace Game.Tests
+{
+    /// <summary>
+    /// Embattle in the running game, from the main city: the main view's formation button opens the
+    /// lineup editor, a hero's head puts the hero in the formation, and the OK button saves it through
+    /// the battle common request; the server stand-in syncs the saved lineup back as the game server does.
+    /// </summary>
+    [Collection("Game")]
+    public class EmbattleGameTests
+    {
+        static UnityEngine.Transform Find(UnityEngine.Transform root, string name)
+        {
+            if (root.name == name) return root;
+            for (int i = 0; i < root.childCount; i++)
+            {
+                UnityEngine.Transform found = Find(root.GetChild(i), name);
+                if (found != null) return found;
+            }
+            return null;
+        }
+
+        // Job 4, embattle: MainViewNew's BtnFormation (MainViewEmbattleLogic.ShowView) shows the main role
+        // and the synced hero; clicking the hero's head places it in slot 1, OK sends a BattleCommonReqMsg
+        // SavePositionType of the "copy" lineup, and the synced reply is the lineup MainCityNew reads.
+        [Fact]
+        public void FormationSavesTheChosenHeroAndKeepsTheSyncedLineup()
+        {
+            using (GameSession s = GameSession.InMainCity())
+            {
+                s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.RoleBaseData, DataSyn.eSynOpType.UPDATE,
+                    "{\"id\":\"r-player1\",\"careerType\":1,\"modeId\":1001,\"level\":10,\"starLevel\":1,\"qualityId\":\"1\"}"));
+                s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.RoleBaseData, DataSyn.eSynOpType.UPDATE,
+                    "{\"id\":\"h1\",\"modeId\":2001,\"level\":5,\"starLevel\":1,\"qualityId\":\"1\"}"));
+                s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.MagicData, DataSyn.eSynOpType.E_SYN_UPDATE,
+                    "{\"id\":\"m-player1\",\"modelId\":602001,\"allExtendAttr\":{\"27\":\"1\"}}"));
+                foreach (string hero in new[] { "{\"heroId\":\"r-player1\",\"fighting\":1200}", "{\"heroId\":\"h1\",\"fighting\":800}" })
+                    s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.RoleAttrData, DataSyn.eSynOpType.UpdateSingle, hero));
+                s.StepUntil(() => NSGameData.GameData.Instance.GetHeroByUUId("h1") != null && NSGameData.GameData.GetAttrDatabyDataHolder("h1") != null
+                    && NSGameData.GameData.MainRole.GetMagic().getExtendAttr(ItemBag.EItemAttributeType.MAGIC_NUM) == "1");
+                s.Socket.SetReply(MsgDef.Command.BATTLE_COMMON_REQ_CMD, req =>
+                {
+                    s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.EmbattlePosData, DataSyn.eSynOpType.UPDATE_SINGLE,
+                        "{\"type\":5,\"posInfo\":[{\"key\":\"copy\",\"pos\":[{\"id\":\"r-player1\",\"pos\":0},{\"id\":\"h1\",\"pos\":1}]}]}"));
+                    return new BattleCommon.BattleCommonRspMsg();
+                });
+
+                UnityEngine.Transform main = GameFramework.UIManager.Instance.GetView(ViewID.UI_MainViewNew).transform;
+                UICamera.Click(Find(main, "BtnFormation").gameObject);
+                s.StepUntil(() => GameFramework.UIManager.Instance.IsOnShowing(ViewID.EmbattleView));
+                UnityEngine.Transform view = GameFramework.UIManager.Instance.GetView(ViewID.EmbattleView).transform;
+                UILabel power = view.Find("YingXiong/Power/Label").GetComponent<UILabel>();
+                Assert.Equal("1200", power.text);
+                UICamera.Click(Find(view, "Hero_2001").gameObject);
+                Assert.Equal("2000", power.text);
+                UICamera.Click(Find(view, "FuncKey").gameObject);
+                s.StepUntil(() => NSGameData.GameData.Instance.GetEmbattlePositionInfo(5, "copy") != null);
+
+                BattleCommon.BattleCommonReqMsg sent = s.Request<BattleCommon.BattleCommonReqMsg>(MsgDef.Command.BATTLE_COMMON_REQ_CMD);
+                Assert.Equal(BattleCommon.RequestType.SavePositionType, sent.reqType);
+                Assert.Equal("copy", sent.recordkey);
+                Assert.Equal(new[] { "r-player1:0", "h1:1" }, System.Linq.Enumerable.Select(sent.battleHeroPosition, p => p.heroId + ":" + p.pos));
+                Assert.Equal(1, NSGameData.GameData.Instance.GetEmbattlePositionInfo(5, "copy").GetHeroPosition("h1"));
+                s.StepUntil(() => !GameFramework.UIManager.Instance.IsOnShowing(ViewID.EmbattleView));
+            }
+        }
+    }
+}
