@@ -462,4 +462,49 @@ namespace Game.Tests
             }
         }
     }
+
+    /// <summary>
+    /// Plot in the running game: a role with no prologue played logs in, the game loads the prologue
+    /// scene, whose PrologueSceneMgr plays the "prologue" story from its table step by step to its end.
+    /// </summary>
+    [Collection("Game")]
+    public class PlotGameTests
+    {
+        // Job 5, plot: the game login reply carries no plot progress, so NetMsg_Login loads "xuzhang";
+        // PrologueSceneMgr starts PlotPlayMgr on plot/prologue.json (an EmptyTime step of 0.1 s, then
+        // EndPlot), the steps' handlers run in stepId order, and the plot ends: EndPlot is raised once
+        // and the prologue is recorded as finished.
+        [Fact]
+        public void TheProloguePlaysItsStepsAndEnds()
+        {
+            using (GameSession s = GameSession.AtLoginScreen())
+            {
+                s.LogIn("player3", "secret", 7);
+                GameLogin.GameLoginResponse login = GameSession.MainCityLogin();
+                login.plot = null;
+                s.Socket.SetReply(MsgDef.Command.LOGIN_GAME, req =>
+                {
+                    s.Socket.Push(MsgDef.Command.SyncData, GameSession.RoleData("r-player3", "Hero3", 1, 7));
+                    return login;
+                });
+                int ended = 0;
+                System.Action cancel = UIEventSystem.UIEventMgr.Register(PlotPlayMgrEnum.EndPlot.ToString(), (typ, arg) => ended++);
+                try
+                {
+                    s.ClickLoadGame();
+                    s.StepUntil(() => UnityEngine.SceneManagement.SceneManager.GetActiveScene().name == "xuzhang");
+                    s.StepUntil(() => PlotPlayMgr.instance.CurrentPlot == "prologue");
+                    Assert.False(PlotPlayMgr.instance.IsPlotComplete("prologue"));
+                    s.StepUntil(() => ended > 0);
+                }
+                finally
+                {
+                    cancel();
+                }
+                Assert.Equal(1, ended);
+                Assert.True(PlotPlayMgr.instance.IsPlotComplete("prologue"));
+                Assert.Null(PlotPlayMgr.instance.CurrentPlot);
+            }
+        }
+    }
 }
