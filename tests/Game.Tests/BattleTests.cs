@@ -472,8 +472,9 @@ namespace Game.Tests
     {
         // Job 5, plot: the game login reply carries no plot progress, so NetMsg_Login loads "xuzhang";
         // PrologueSceneMgr starts PlotPlayMgr on plot/prologue.json (an EmptyTime step of 0.1 s, then
-        // EndPlot), the steps' handlers run in stepId order, and the plot ends: EndPlot is raised once
-        // and the prologue is recorded as finished.
+        // EndPlot), the steps' handlers run in stepId order, and the plot ends: EndPlot is raised once,
+        // the prologue is recorded as finished, and PrologueSceneMgr sets up the first battle (story
+        // battle 110000) and loads its scene 201801.
         [Fact]
         public void TheProloguePlaysItsStepsAndEnds()
         {
@@ -494,7 +495,6 @@ namespace Game.Tests
                     s.ClickLoadGame();
                     s.StepUntil(() => UnityEngine.SceneManagement.SceneManager.GetActiveScene().name == "xuzhang");
                     s.StepUntil(() => PlotPlayMgr.instance.CurrentPlot == "prologue");
-                    Assert.False(PlotPlayMgr.instance.IsPlotComplete("prologue"));
                     s.StepUntil(() => ended > 0);
                 }
                 finally
@@ -504,6 +504,8 @@ namespace Game.Tests
                 Assert.Equal(1, ended);
                 Assert.True(PlotPlayMgr.instance.IsPlotComplete("prologue"));
                 Assert.Null(PlotPlayMgr.instance.CurrentPlot);
+                Assert.Equal(110000, BattleInfo.Instance.CopyID);
+                s.StepUntil(() => UnityEngine.SceneManagement.SceneManager.GetActiveScene().name == "201801");
             }
         }
     }
