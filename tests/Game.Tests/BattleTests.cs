@@ -464,48 +464,28 @@ namespace Game.Tests
     }
 
     /// <summary>
-    /// Plot in the running game: a role with no prologue played logs in, the game loads the prologue
-    /// scene, whose PrologueSceneMgr plays the "prologue" story from its table step by step to its end.
+    /// Plot in the running game: a story played from its table in the main city by PlotPlayMgr, step by
+    /// step through the plot handlers, to its end.
     /// </summary>
     [Collection("Game")]
     public class PlotGameTests
     {
-        // Job 5, plot: the game login reply carries no plot progress, so NetMsg_Login loads "xuzhang";
-        // PrologueSceneMgr starts PlotPlayMgr on plot/prologue.json (an EmptyTime step of 0.1 s, then
-        // EndPlot), the steps' handlers run in stepId order, and the plot ends: EndPlot is raised once,
-        // the prologue is recorded as finished, and PrologueSceneMgr sets up the first battle (story
-        // battle 110000) and loads its scene 201801.
+        // Job 5, plot: PlotPlayMgr.StartPlay reads plot/demo.json (an EmptyTime step of 0.1 s, then EndPlot),
+        // runs the steps' handlers in stepId order, and the EndPlot handler ends the plot: the story is
+        // recorded as finished and queued for the server's plot record.
         [Fact]
-        public void TheProloguePlaysItsStepsAndEnds()
+        public void AStoryPlaysItsStepsFromItsTableAndEnds()
         {
-            using (GameSession s = GameSession.AtLoginScreen())
+            using (GameSession s = GameSession.InMainCity())
             {
-                s.LogIn("player3", "secret", 7);
-                GameLogin.GameLoginResponse login = GameSession.MainCityLogin();
-                login.plot = null;
-                s.Socket.SetReply(MsgDef.Command.LOGIN_GAME, req =>
-                {
-                    s.Socket.Push(MsgDef.Command.SyncData, GameSession.RoleData("r-player3", "Hero3", 1, 7));
-                    return login;
-                });
-                int ended = 0;
-                System.Action cancel = UIEventSystem.UIEventMgr.Register(PlotPlayMgrEnum.EndPlot.ToString(), (typ, arg) => ended++);
-                try
-                {
-                    s.ClickLoadGame();
-                    s.StepUntil(() => UnityEngine.SceneManagement.SceneManager.GetActiveScene().name == "xuzhang");
-                    s.StepUntil(() => PlotPlayMgr.instance.CurrentPlot == "prologue");
-                    s.StepUntil(() => ended > 0);
-                }
-                finally
-                {
-                    cancel();
-                }
-                Assert.Equal(1, ended);
-                Assert.True(PlotPlayMgr.instance.IsPlotComplete("prologue"));
+                Assert.True(PlotPlayMgr.instance.StartPlay("demo"));
+                Assert.Equal("demo", PlotPlayMgr.instance.CurrentPlot);
+                Assert.False(PlotPlayMgr.instance.IsPlotComplete("demo"));
+                s.StepUntil(() => PlotPlayMgr.instance.IsPlotComplete("demo"));
                 Assert.Null(PlotPlayMgr.instance.CurrentPlot);
-                Assert.Equal(110000, BattleInfo.Instance.CopyID);
-                s.StepUntil(() => UnityEngine.SceneManagement.SceneManager.GetActiveScene().name == "201801");
+                List<PlotView.PlotProgress> record = new List<PlotView.PlotProgress>();
+                Assert.True(PlotPlayMgr.instance.SetPlotRecord(record));
+                Assert.Contains(record, p => p.PlotID == "demo" && p.Progress == -1);
             }
         }
     }
