@@ -1,0 +1,61 @@
+using GameFramework;
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests
+{
+    [Collection("Game")]
+    public class MainCityTests
+    {
+        // The main city's buildings (MainCityBuildingMgr, made by MainCity on the scene's MainCity root) open their
+        // screens on a tap: the arena building opens the PVP entry; the shop building opens the general store once the
+        // server has synced it (its cityPostion row has walk 0, so the screen opens at once, without the hero walking).
+        [Fact]
+        public void TappingTheCitysBuildingsOpensTheirScreens()
+        {
+            using (GameSession s = GameSession.InMainCity())
+            {
+                MainCity city = Object.FindObjectOfType<MainCity>();
+                GameObject arena = city.GetGameObjectByCityType(eCityType.Arena);
+                Assert.Equal("Arena_Building", arena.name);
+                Assert.True(UICamera.Click(arena));
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UIPVPEntry));
+            }
+            using (GameSession s = GameSession.InMainCity())
+            {
+                s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.STORE_DATASYN, DataSyn.eSynOpType.eSynOpTypeUpdateSingle,
+                    "{\"id\":\"s1\",\"type\":0,\"refreshNum\":1,\"existType\":0,\"commodity\":[{\"id\":1001,\"count\":10,\"solt\":1}]}"));
+                s.StepUntil(() => NSGameData.GameData.Instance.getStoreByType(eStoreType.General) != null);
+                GameObject shop = Object.FindObjectOfType<MainCity>().GetGameObjectByCityType(eCityType.Shop);
+                Assert.Equal("Shop_Building", shop.name);
+                Assert.True(UICamera.Click(shop));
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UIStoreView));
+                Assert.False(UIManager.Instance.IsOnShowing(ViewID.MsgTips));
+            }
+        }
+
+        // The main view's top bar (FixLayerView's PART_ToolsBar, shown for the main view by its PrefabMap row) shows the
+        // role's coin and diamonds (RoleMajorData sync) and its stamina against the level's maximum (roleUpgrade).
+        [Fact]
+        public void TheTopBarShowsTheRolesCoinDiamondsAndStamina()
+        {
+            using (GameSession s = GameSession.InMainCity(level: 10))
+            {
+                s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.RoleMajorData, DataSyn.eSynOpType.SynOp_Update,
+                    "{\"coin\":1500,\"gold\":300}"));
+                s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.RoleGameData, DataSyn.eSynOpType.SynOp_Update,
+                    "{\"userId\":\"r-player1\",\"power\":50}"));
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.FixLayerView)
+                    && UIManager.Instance.GetView(ViewID.FixLayerView).transform.Find("PART_ToolsBar").gameObject.activeInHierarchy);
+                Transform bar = UIManager.Instance.GetView(ViewID.FixLayerView).transform.Find("PART_ToolsBar");
+                UILabel coin = bar.Find("AddCoin/money/mount").GetComponent<UILabel>();
+                s.StepUntil(() => coin.text == "1,500" && NSGameData.GameData.MainRole.Power == 50, 5, false);
+                s.Steps(5);
+                Assert.Equal("1,500", coin.text);
+                Assert.Equal("300", bar.Find("AddDiamond/diamond/mount").GetComponent<UILabel>().text);
+                Assert.Equal("50", bar.Find("AddPower/chicken/Prisent_mount").GetComponent<UILabel>().text);
+                Assert.Equal("/80", bar.Find("AddPower/chicken/Largest_mount").GetComponent<UILabel>().text);
+            }
+        }
+    }
+}
