@@ -463,3 +463,74 @@ namespace Game.Tests
         }
     }
 }
+
+namespace Game.Tests
+{
+    /// <summary>
+    /// An arena (PVP) battle in the running game, from the main city: the challenge's prepare and start
+    /// requests, the battle server's reply with the two armies, and the battle scene built from them.
+    /// </summary>
+    [Collection("Game")]
+    public class ArenaBattleGameTests
+    {
+        static UnityEngine.Transform Find(UnityEngine.Transform root, string name)
+        {
+            if (root.name == name) return root;
+            for (int i = 0; i < root.childCount; i++)
+            {
+                UnityEngine.Transform found = Find(root.GetChild(i), name);
+                if (found != null) return found;
+            }
+            return null;
+        }
+
+        static string Army(string id, int model, int life, params string[] skills)
+        {
+            string list = "";
+            for (int i = 0; i < skills.Length; i++)
+                list += (i > 0 ? "," : "") + "{\"id\":\"" + skills[i] + "\",\"ownerId\":\"" + id + "\",\"skillId\":\"" + skills[i] + "\",\"level\":1,\"order\":" + i + "}";
+            return "{\"player\":{\"roleBaseInfo\":{\"id\":\"" + id + "\",\"modeId\":" + model + ",\"level\":1,\"starLevel\":1,\"qualityId\":\"1\"},"
+                + "\"attrData\":{\"life\":" + life + ",\"energy\":1000,\"physiqueAttack\":300,\"attackSpeed\":1000},\"position\":0,\"skillList\":[" + list + "]},\"heroList\":[],"
+                + "\"armyMagic\":{\"id\":\"m-" + id + "\",\"modelId\":602001,\"level\":1}}";
+        }
+
+        // Job 2, PVP: the enemy item's challenge (ArenaMgr.ReqMsgArenaFightPrepare) shows the attack lineup;
+        // its start button sends Arena_Type_Start_Attack, then asks the battle server for arena copy 190001,
+        // whose reply carries our army (1101) and the enemy's (1102) as the game's army JSON; the battle
+        // loads scene 200101 in PVP mode and spawns both armies from those strings.
+        [Fact]
+        public void ArenaChallengeEntersTheBattleWithTheServersTwoArmies()
+        {
+            using (GameSession s = GameSession.InMainCity())
+            {
+                s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.RoleAttrData, DataSyn.eSynOpType.UpdateSingle, "{\"heroId\":\"r-player1\",\"fighting\":1200}"));
+                s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.MagicData, DataSyn.eSynOpType.E_SYN_UPDATE,
+                    "{\"id\":\"m-player1\",\"modelId\":602001,\"allExtendAttr\":{\"27\":\"1\"}}"));
+                s.StepUntil(() => NSGameData.GameData.GetAttrDatabyDataHolder("r-player1") != null && NSGameData.GameData.MainRole.GetMagic() != null);
+                ArenaService.MsgArenaResponse prepare = new ArenaService.MsgArenaResponse();
+                prepare.arenaData = new ArenaService.ArenaData { userId = "enemy1" };
+                s.Reply(MsgDef.Command.PVP_BATTLE_ARENA, prepare);
+                // The arena's command (117) starts the attack and, as the lineup closes, saves it as the defence team.
+                s.Reply(MsgDef.Command.REQ_ARENA, new ArenaService.MsgArenaResponse { arenaResultType = ArenaService.eArenaResultType.Arena_Result_Success,
+                    arenaData = new ArenaService.ArenaData { userId = "r-player1" } });
+                BattleServer.BattleServerResponse armies = new BattleServer.BattleServerResponse { resultType = BattleServer.EBattleServerResultType.RESULT_SUCC };
+                armies.myArmyInfo.Add(Army("r-player1", 1101, 1000, "100101", "100102"));
+                armies.enemyArmyInfo.Add(Army("enemy1", 1102, 800, "100201"));
+                s.Reply(MsgDef.Command.BATTLE_SVR_REQ, armies);
+
+                ArenaMgr.instance.ReqMsgArenaFightPrepare("enemy1", null);
+                s.StepUntil(() => GameFramework.UIManager.Instance.IsOnShowing(ViewID.EmbattleView));
+                UICamera.Click(Find(GameFramework.UIManager.Instance.GetView(ViewID.EmbattleView).transform, "FuncKey").gameObject);
+                s.StepUntil(() => PlayerMgr.Instance.GetPlayerList().Count > 0 && PlayerMgr.Instance.GetMonsterList().Count > 0);
+
+                Assert.Equal("200101", UnityEngine.SceneManagement.SceneManager.GetActiveScene().name);
+                Assert.Equal(eBattleMode.PVP, BattleInfo.Instance.battleMode);
+                Assert.Equal(new[] { 1101 }, PlayerMgr.Instance.GetPlayerList().ConvertAll(u => u.ModelId).ToArray());
+                Assert.Equal(new[] { 1102 }, PlayerMgr.Instance.GetMonsterList().ConvertAll(u => u.ModelId).ToArray());
+                Assert.Equal(800, PlayerMgr.Instance.GetMonsterList()[0].fightForceControl.Data.life);
+                Assert.Equal(190001, s.Request<BattleServer.BattleServerRequest>(MsgDef.Command.BATTLE_SVR_REQ).paraForCopy.copyId);
+                Assert.Equal("enemy1", s.Request<BattleServer.BattleServerRequest>(MsgDef.Command.BATTLE_SVR_REQ).paraForCopy.enemyUserId);
+            }
+        }
+    }
+}
