@@ -235,12 +235,18 @@ namespace Game.Tests
         }
 
         /// <summary>Runs frames until the condition holds (the test fails after the time, if check).</summary>
-        public void StepUntil(Func<bool> done, double seconds = 30, bool check = true)
+        public void StepUntil(Func<bool> done, double seconds = 30, bool check = true, bool realTime = true)
         {
             Stopwatch clock = Stopwatch.StartNew();
+            double last = 0;
             while (!done() && clock.Elapsed.TotalSeconds < seconds)
             {
-                FrameLoop.Step();
+                // The game's time keeps pace with real time (a frame at most a frame's time), so that its network
+                // timers (a request's ten seconds) do not run out while the stand-in answers on a busy machine;
+                // realTime false runs whole frames, for waits on the game's own clock.
+                double now = clock.Elapsed.TotalSeconds;
+                FrameLoop.Step(realTime ? (float)Math.Min(now - last, FrameLoop.FrameTime) : FrameLoop.FrameTime);
+                last = now;
                 System.Threading.Thread.Sleep(1);
             }
             if (check) Assert.True(done(), "the game did not get there in " + seconds + " s");

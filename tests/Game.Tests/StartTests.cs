@@ -145,10 +145,10 @@ namespace Game.Tests
             using (GameSession s = GameSession.InMainCity())
             {
                 int before = s.Count(MsgDef.Command.HEART_BEAT);
-                s.StepUntil(() => s.Count(MsgDef.Command.HEART_BEAT) > before, 60, false);
+                s.StepUntil(() => s.Count(MsgDef.Command.HEART_BEAT) > before, 60, false, false);
                 Assert.True(s.Count(MsgDef.Command.HEART_BEAT) > before, "no heart beat; connected: " + NetworkManager.Instance.IsConnect());
                 float first = Time.realtimeSinceStartup;
-                s.StepUntil(() => s.Count(MsgDef.Command.HEART_BEAT) > before + 1, 60);
+                s.StepUntil(() => s.Count(MsgDef.Command.HEART_BEAT) > before + 1, 60, true, false);
                 Assert.InRange(Time.realtimeSinceStartup - first, 29.5f, 31f);
             }
         }
@@ -167,7 +167,7 @@ namespace Game.Tests
                 s.Socket.DropConnections();
                 s.Steps(5);
                 NetMsg_DailyGif.getInfoRequest();
-                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UIMsgBox), 60);
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UIMsgBox), 60, true, false);
                 Assert.False(NetworkManager.Instance.IsConnect());
 
                 UIMsgBox box = (UIMsgBox)UIManager.Instance.GetView(ViewID.UIMsgBox);
