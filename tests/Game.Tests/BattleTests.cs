@@ -463,3 +463,94 @@ namespace Game.Tests
         }
     }
 }
+
+namespace Game.Tests
+{
+    /// <summary>
+    /// A PVE battle in the running game, from a copy stage's challenge: the copy battle request, the
+    /// battle server request whose reply carries our army, the battle scene, the fight under the AI,
+    /// and the battle result request.
+    /// </summary>
+    [Collection("Game")]
+    public class PveBattleGameTests
+    {
+        static UnityEngine.Transform Find(UnityEngine.Transform root, string name)
+        {
+            if (root.name == name) return root;
+            for (int i = 0; i < root.childCount; i++)
+            {
+                UnityEngine.Transform found = Find(root.GetChild(i), name);
+                if (found != null) return found;
+            }
+            return null;
+        }
+
+        // A hero of our army as the battle server sends it: base data, attribute totals and its skills.
+        static string Hero(string id, int modeId, int attack, params string[] skills)
+        {
+            string skillList = string.Join(",", System.Array.ConvertAll(skills, k => "{\"id\":\"" + k + "\",\"ownerId\":\"" + id
+                + "\",\"skillId\":\"" + k + "\",\"level\":1,\"order\":" + System.Array.IndexOf(skills, k) + ",\"skillRate\":1,\"skillListeners\":[]}"));
+            return "{\"roleBaseInfo\":{\"id\":\"" + id + "\",\"modeId\":" + modeId + ",\"careerType\":1,\"level\":10,\"starLevel\":1,\"qualityId\":\"1\"},"
+                + "\"attrData\":{\"life\":1000,\"energy\":1000,\"attackSpeed\":1000,\"attackEnergy\":50,\"struckEnergy\":20,\"physiqueAttack\":" + attack + ",\"spiritAttack\":" + attack + ",\"physiqueDef\":20,\"spiritDef\":20},"
+                + "\"skillList\":[" + skillList + "],\"positionOffset\":{\"x\":0,\"y\":0,\"z\":0}}";
+        }
+
+        // Job 1, PVE: stage 1-1's challenge (COPY_BATTLE) is answered with the battle's start; the battle
+        // server request's reply carries our army (heroes 1101 and 1102) as ArmyInfo JSON; the battle scene
+        // 200101 loads, the heroes fight the level's wave (two wolves, battle.csv 10101_1) under their AI,
+        // and the win is sent as the copy's battle result.
+        [Fact]
+        public void CopyStageChallengePlaysTheBattleAndSendsItsResult()
+        {
+            using (GameSession s = GameSession.InMainCity())
+            {
+                s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.RoleGameData, DataSyn.eSynOpType.SynOp_Update,
+                    "{\"userId\":\"r-player1\",\"power\":30}"));
+                s.StepUntil(() => NSGameData.GameData.MainRole.Power == 30);
+                s.Reply(MsgDef.Command.COPY, new CopyService.MsgCopyResponse { eResultType = CopyService.EResultType.COPY_BATTLE_SUCCESS });
+                var army = new BattleServer.BattleServerResponse { resultType = BattleServer.EBattleServerResultType.RESULT_SUCC };
+                army.myArmyInfo.Add("{\"heroList\":[" + Hero("h1", 1101, 300, "100101", "100102") + "," + Hero("h2", 1102, 200, "100201") + "]}");
+                s.Reply(MsgDef.Command.BATTLE_SVR_REQ, army);
+                s.Reply(MsgDef.Command.Copy_Result_REQ, new CopyService.MsgCopyResponse { eResultType = CopyService.EResultType.tagBattleClearingResult,
+                    tagBattleClearingResult = new CopyService.TagBattleClearingResult() });
+                object settled = null;
+                int monsters = 0;
+                int[] heroes = null;
+                System.Action stop = UIEventSystem.UIEventMgr.Register(BattleEnums.eBattleStatus.Settle.ToString(), (type, status) => settled = status);
+                try
+                {
+                    GameFramework.AppFacade.Instance.SendMessageCommand("MainViewNewCommand", "OnClickBtnBattle");
+                    s.StepUntil(() => GameFramework.UIManager.Instance.IsOnShowing(ViewID.MainCopyView));
+                    UnityEngine.Transform stages = Find(GameFramework.UIManager.Instance.GetView(ViewID.MainCopyView).transform, "ButtonList");
+                    UICamera.Click(stages.GetChild(0).Find("Button/Down").gameObject);
+                    s.StepUntil(() => GameFramework.UIManager.Instance.IsOnShowing(ViewID.CopyLevelDetailsView));
+                    UICamera.Click(GameFramework.UIManager.Instance.GetView(ViewID.CopyLevelDetailsView).transform.Find("EnterMercConfig").gameObject);
+
+                    s.StepUntil(() => UnityEngine.SceneManagement.SceneManager.GetActiveScene().name == "200101");
+                    Assert.Equal(10101, battle.BattleInfo.Instance.CopyID);
+                    s.StepUntil(() =>
+                    {
+                        monsters = System.Math.Max(monsters, battle.PlayerMgr.Instance.GetMonsterList().Count);
+                        if (heroes == null && battle.PlayerMgr.Instance.GetPlayerList().Count > 0)
+                            heroes = battle.PlayerMgr.Instance.GetPlayerList().ConvertAll(u => u.ModelId).ToArray();
+                        return settled != null;
+                    }, 120);
+                    s.StepUntil(() => s.Count(MsgDef.Command.Copy_Result_REQ) == 1);
+                }
+                finally
+                {
+                    stop();
+                }
+
+                Assert.Equal(BattleEnums.eBattleStatus.Win, settled);
+                Assert.Equal(new[] { 1101, 1102 }, heroes);
+                Assert.Equal(2, monsters);
+                CopyService.MsgCopyRequest result = s.Request<CopyService.MsgCopyRequest>(MsgDef.Command.Copy_Result_REQ);
+                Assert.Equal(CopyService.ERequestType.battle_result, result.requestType);
+                Assert.Equal(10101, result.tagBattleData.levelId);
+                Assert.Equal(CopyService.EBattleStatus.win, result.tagBattleData.battleStatus);
+                Assert.Equal(new[] { "h1", "h2" }, result.tagBattleData.heroId);
+            }
+        }
+    }
+}
