@@ -58,7 +58,7 @@ namespace Game.Tests
         /// What a logout and the end of the process would clear: the requests the last start left waiting and its connection;
         /// the UI-thread pump, which initialises once and keeps the first Main's coroutine; the SDK's init, done
         /// once, which the login waits for; the login server's address, resolved once from the first version
-        /// reply; and the role's data.
+        /// reply; the role's data; and the engine's time scale.
         /// </summary>
         static void FreshProcess()
         {
@@ -77,6 +77,7 @@ namespace Game.Tests
                 .SetValue(SDKMgr.GetInstance(), (byte)0);
             LoginServerAddressInfo.GetInstance().Host = string.Empty;
             NSGameData.GameData.Instance.ResetData();
+            Time.timeScale = 1f;
         }
 
 
