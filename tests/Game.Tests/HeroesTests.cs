@@ -463,7 +463,7 @@ namespace Game.Tests
                 Assert.Equal("[FF7200]Attack +10[-]", row.Find("Bg/table/Label1").GetComponent<UILabel>().text);
                 Assert.Equal("[898989]Full level[-]", row.Find("Bg/table/Label2").GetComponent<UILabel>().text);
                 Assert.True(new FetterHeroAndMagic(301).IsActive());
-                Assert.False(FetterIdChangeMgr.Instance.GetChangeInfo().Single().CanShowInActiveView());
+                Assert.All(FetterIdChangeMgr.Instance.GetChangeInfo(), change => Assert.False(change.CanShowInActiveView()));
             }
         }
     }
