@@ -494,13 +494,31 @@ namespace Game.Tests
 namespace Game.Tests
 {
     /// <summary>
-    /// An arena (PVP) battle in the running game, from the main city: the challenge's prepare and start
-    /// requests, the battle server's reply with the two armies, and the battle scene built from them.
+    /// What a battle in the running game needs from the process around it, and how a player leaves it.
     /// </summary>
-    [Collection("Game")]
-    public class ArenaBattleGameTests
+    internal static class BattleRun
     {
-        static UnityEngine.Transform Find(UnityEngine.Transform root, string name)
+        /// <summary>
+        /// What the game makes once a process and a test's fresh start (the frame loop's reset) does not remake: the
+        /// spawn pools, whose objects the game keeps across scenes but the reset destroys (the pools an earlier start
+        /// made would hand out destroyed models), and the time the result view was last set up, on the game's clock
+        /// that the reset starts again (a result within a second of it is taken for a repeat and not shown).
+        /// </summary>
+        public static void FreshStart()
+        {
+            const System.Reflection.BindingFlags statics = System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic;
+            typeof(GameFramework.Pools).GetField("_instance", statics).SetValue(null, System.Activator.CreateInstance(typeof(GameFramework.Pools), true));
+            typeof(CopyBattleResultLogic).GetField("timeCache", statics).SetValue(null, 0f);
+        }
+
+        /// <summary>The result view's continue, as a player leaves a battle: the battle ends and the main city loads.</summary>
+        public static void Leave(GameSession s)
+        {
+            MainCityOpenWindow.BackMainSceen(null);
+            s.StepUntil(() => UnityEngine.SceneManagement.SceneManager.GetActiveScene().name == "MainCitynew" && PlayerMgr.Instance.GetAllUnitList().Count == 0);
+        }
+
+        public static UnityEngine.Transform Find(UnityEngine.Transform root, string name)
         {
             if (root.name == name) return root;
             for (int i = 0; i < root.childCount; i++)
@@ -510,12 +528,21 @@ namespace Game.Tests
             }
             return null;
         }
+    }
 
+    /// <summary>
+    /// An arena (PVP) battle in the running game, from the main city: the challenge's prepare and start
+    /// requests, the battle server's reply with the two armies, the fight under the PVP AI, the result
+    /// and the arena's finish request.
+    /// </summary>
+    [Collection("Game")]
+    public class ArenaBattleGameTests
+    {
         static string Army(string id, int model, int life, params string[] skills)
         {
             string list = "";
             for (int i = 0; i < skills.Length; i++)
-                list += (i > 0 ? "," : "") + "{\"id\":\"" + skills[i] + "\",\"ownerId\":\"" + id + "\",\"skillId\":\"" + skills[i] + "\",\"level\":1,\"order\":" + i + "}";
+                list += (i > 0 ? "," : "") + "{\"id\":\"" + skills[i] + "\",\"ownerId\":\"" + id + "\",\"skillId\":\"" + skills[i] + "\",\"level\":1,\"order\":" + i + ",\"skillRate\":1}";
             return "{\"player\":{\"roleBaseInfo\":{\"id\":\"" + id + "\",\"modeId\":" + model + ",\"level\":1,\"starLevel\":1,\"qualityId\":\"1\"},"
                 + "\"attrData\":{\"life\":" + life + ",\"energy\":1000,\"physiqueAttack\":300,\"attackSpeed\":1000},\"position\":0,\"skillList\":[" + list + "]},\"heroList\":[],"
                 + "\"armyMagic\":{\"id\":\"m-" + id + "\",\"modelId\":602001,\"level\":1}}";
@@ -524,12 +551,16 @@ namespace Game.Tests
         // Job 2, PVP: the enemy item's challenge (ArenaMgr.ReqMsgArenaFightPrepare) shows the attack lineup;
         // its start button sends Arena_Type_Start_Attack, then asks the battle server for arena copy 190001,
         // whose reply carries our army (1101) and the enemy's (1102) as the game's army JSON; the battle
-        // loads scene 200101 in PVP mode and spawns both armies from those strings.
+        // loads scene 200101 in PVP mode, spawns both armies from those strings, and the two fight under
+        // the PVP AI until the enemy falls. The arena result (level type 21) sends the copy's result and the
+        // arena's finish (Arena_Type_End_Attack on command 117, with the win and both sides' hurt values),
+        // and shows the result view.
         [Fact]
-        public void ArenaChallengeEntersTheBattleWithTheServersTwoArmies()
+        public void ArenaChallengeFightsTheServersTwoArmiesAndSendsTheFinish()
         {
             using (GameSession s = GameSession.InMainCity())
             {
+                BattleRun.FreshStart();
                 s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.RoleAttrData, DataSyn.eSynOpType.UpdateSingle, "{\"heroId\":\"r-player1\",\"fighting\":1200}"));
                 s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.MagicData, DataSyn.eSynOpType.E_SYN_UPDATE,
                     "{\"id\":\"m-player1\",\"modelId\":602001,\"allExtendAttr\":{\"27\":\"1\"}}"));
@@ -544,19 +575,53 @@ namespace Game.Tests
                 armies.myArmyInfo.Add(Army("r-player1", 1101, 1000, "100101", "100102"));
                 armies.enemyArmyInfo.Add(Army("enemy1", 1102, 800, "100201"));
                 s.Reply(MsgDef.Command.BATTLE_SVR_REQ, armies);
+                s.Reply(MsgDef.Command.Copy_Result_REQ, new CopyService.MsgCopyResponse { eResultType = CopyService.EResultType.tagBattleClearingResult,
+                    tagBattleClearingResult = new CopyService.TagBattleClearingResult() });
+                object settled = null;
+                bool theirsHit = false;
+                System.Action stop = UIEventSystem.UIEventMgr.Register(BattleEnums.eBattleStatus.Settle.ToString(), (type, status) => settled = status);
+                try
+                {
+                    ArenaMgr.instance.ReqMsgArenaFightPrepare("enemy1", null);
+                    s.StepUntil(() => GameFramework.UIManager.Instance.IsOnShowing(ViewID.EmbattleView));
+                    UICamera.Click(BattleRun.Find(GameFramework.UIManager.Instance.GetView(ViewID.EmbattleView).transform, "FuncKey").gameObject);
+                    s.StepUntil(() => PlayerMgr.Instance.GetPlayerList().Count > 0 && PlayerMgr.Instance.GetMonsterList().Count > 0);
 
-                ArenaMgr.instance.ReqMsgArenaFightPrepare("enemy1", null);
-                s.StepUntil(() => GameFramework.UIManager.Instance.IsOnShowing(ViewID.EmbattleView));
-                UICamera.Click(Find(GameFramework.UIManager.Instance.GetView(ViewID.EmbattleView).transform, "FuncKey").gameObject);
-                s.StepUntil(() => PlayerMgr.Instance.GetPlayerList().Count > 0 && PlayerMgr.Instance.GetMonsterList().Count > 0);
+                    Assert.Equal("200101", UnityEngine.SceneManagement.SceneManager.GetActiveScene().name);
+                    Assert.Equal(eBattleMode.PVP, BattleInfo.Instance.battleMode);
+                    Assert.Equal(new[] { 1101 }, PlayerMgr.Instance.GetPlayerList().ConvertAll(u => u.ModelId).ToArray());
+                    Assert.Equal(new[] { 1102 }, PlayerMgr.Instance.GetMonsterList().ConvertAll(u => u.ModelId).ToArray());
+                    Character theirs = PlayerMgr.Instance.GetMonsterList()[0];
+                    Assert.Equal(800, theirs.fightForceControl.Data.life);
+                    Assert.Equal(190001, s.Request<BattleServer.BattleServerRequest>(MsgDef.Command.BATTLE_SVR_REQ).paraForCopy.copyId);
+                    Assert.Equal("enemy1", s.Request<BattleServer.BattleServerRequest>(MsgDef.Command.BATTLE_SVR_REQ).paraForCopy.enemyUserId);
 
-                Assert.Equal("200101", UnityEngine.SceneManagement.SceneManager.GetActiveScene().name);
-                Assert.Equal(eBattleMode.PVP, BattleInfo.Instance.battleMode);
-                Assert.Equal(new[] { 1101 }, PlayerMgr.Instance.GetPlayerList().ConvertAll(u => u.ModelId).ToArray());
-                Assert.Equal(new[] { 1102 }, PlayerMgr.Instance.GetMonsterList().ConvertAll(u => u.ModelId).ToArray());
-                Assert.Equal(800, PlayerMgr.Instance.GetMonsterList()[0].fightForceControl.Data.life);
-                Assert.Equal(190001, s.Request<BattleServer.BattleServerRequest>(MsgDef.Command.BATTLE_SVR_REQ).paraForCopy.copyId);
-                Assert.Equal("enemy1", s.Request<BattleServer.BattleServerRequest>(MsgDef.Command.BATTLE_SVR_REQ).paraForCopy.enemyUserId);
+                    s.StepUntil(() =>
+                    {
+                        theirsHit |= theirs.fightForceControl.Data.curLife < 800;
+                        return settled != null;
+                    }, 120, true, false);
+                    s.StepUntil(() => GameFramework.UIManager.Instance.IsOnShowing(ViewID.BattleResultView));
+                }
+                finally
+                {
+                    stop();
+                }
+
+                Assert.True(theirsHit);
+                Assert.Equal(BattleEnums.eBattleStatus.Win, settled);
+                Assert.Equal(0, PlayerMgr.Instance.GetMonsterList().FindAll(u => !u.IsDie()).Count);
+                ArenaService.MsgArenaRequest finish = s.Request<ArenaService.MsgArenaRequest>(MsgDef.Command.REQ_ARENA);
+                Assert.Equal(ArenaService.eArenaType.Arena_Type_End_Attack, finish.arenaType);
+                Assert.Equal("enemy1", finish.userId);
+                Assert.Equal(1, finish.win);
+                // Both sides' hurt values, by the roles' template ids (model and star): the enemy's is dead.
+                Assert.Equal(new[] { "1101_1:False", "1102_1:True" }, System.Linq.Enumerable.ToArray(System.Linq.Enumerable.OrderBy(
+                    finish.hurtValue.ConvertAll(h => h.heroId + ":" + h.isDead), h => h)));
+                CopyService.MsgCopyRequest result = s.Request<CopyService.MsgCopyRequest>(MsgDef.Command.Copy_Result_REQ);
+                Assert.Equal(190001, result.tagBattleData.levelId);
+                Assert.Equal(CopyService.EBattleStatus.win, result.tagBattleData.battleStatus);
+                BattleRun.Leave(s);
             }
         }
     }
@@ -597,14 +662,12 @@ namespace Game.Tests
         // server request's reply carries our army (heroes 1101 and 1102) as ArmyInfo JSON; the battle scene
         // 200101 loads, the heroes fight the level's wave (two wolves, battle.csv 10101_1) under their AI,
         // and the win is sent as the copy's battle result.
-        [Fact(Skip = "Passes alone; after the battle test scenes (BattleTests) in the same process the units do not fight")]
+        [Fact]
         public void CopyStageChallengePlaysTheBattleAndSendsItsResult()
         {
-            // A fresh battle: no units or armies left from a test scene that ran before in this process.
-            battle.PlayerMgr.Instance.Reset();
-            battle.BattleRoleControl.Instance.Clean();
             using (GameSession s = GameSession.InMainCity())
             {
+                BattleRun.FreshStart();
                 s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.RoleGameData, DataSyn.eSynOpType.SynOp_Update,
                     "{\"userId\":\"r-player1\",\"power\":30}"));
                 s.StepUntil(() => NSGameData.GameData.MainRole.Power == 30);
@@ -651,6 +714,7 @@ namespace Game.Tests
                 Assert.Equal(10101, result.tagBattleData.levelId);
                 Assert.Equal(CopyService.EBattleStatus.win, result.tagBattleData.battleStatus);
                 Assert.Equal(new[] { "h1", "h2" }, result.tagBattleData.heroId);
+                BattleRun.Leave(s);
             }
         }
     }

@@ -316,9 +316,9 @@ namespace Arena
                     if (arg3 != null)
                     {
                         ArenaMgr.instance.refreshArenaViews(arg3.arenaData.heros);
-                        // Close runs again on a response; by then it goes through the same check
-                        // of the saved attack team.
-                        Close();
+                        // The lineup closes without saving the defence team again: its own Close
+                        // would send this request once more on every response.
+                        base.Close();
                         UIManager.Instance.CloseView(ViewID.EmbattleView);
                     }
                 };
