@@ -660,8 +660,9 @@ namespace Game.Tests
 
         // Job 1, PVE: stage 1-1's challenge (COPY_BATTLE) is answered with the battle's start; the battle
         // server request's reply carries our army (heroes 1101 and 1102) as ArmyInfo JSON; the battle scene
-        // 200101 loads, the heroes fight the level's wave (two wolves, battle.csv 10101_1) under their AI,
-        // and the win is sent as the copy's battle result.
+        // 200101 loads, the level's opening plot (its storyLevel names one at point 0) plays, the heroes
+        // fight the level's wave (two wolves, battle.csv 10101_1) under their AI, and the win is sent as
+        // the copy's battle result.
         [Fact]
         public void CopyStageChallengePlaysTheBattleAndSendsItsResult()
         {
@@ -680,6 +681,7 @@ namespace Game.Tests
                 object settled = null;
                 int monsters = 0;
                 int[] heroes = null;
+                bool plotInBattle = false;
                 System.Action stop = UIEventSystem.UIEventMgr.Register(BattleEnums.eBattleStatus.Settle.ToString(), (type, status) => settled = status);
                 try
                 {
@@ -692,8 +694,10 @@ namespace Game.Tests
 
                     s.StepUntil(() => UnityEngine.SceneManagement.SceneManager.GetActiveScene().name == "200101");
                     Assert.Equal(10101, battle.BattleInfo.Instance.CopyID);
+                    Assert.False(PlotPlayMgr.instance.IsPlotComplete("10101_0"));
                     s.StepUntil(() =>
                     {
+                        plotInBattle |= PlotPlayMgr.instance.CurrentPlot == "10101_0";
                         monsters = System.Math.Max(monsters, battle.PlayerMgr.Instance.GetMonsterList().Count);
                         if (heroes == null && battle.PlayerMgr.Instance.GetPlayerList().Count > 0)
                             heroes = battle.PlayerMgr.Instance.GetPlayerList().ConvertAll(u => u.ModelId).ToArray();
@@ -706,6 +710,9 @@ namespace Game.Tests
                     stop();
                 }
 
+                // The level names a strong plot at its start ("1,0": point 0, plot 10101_0): it played in the battle, to its end.
+                Assert.True(plotInBattle);
+                Assert.True(PlotPlayMgr.instance.IsPlotComplete("10101_0"));
                 Assert.Equal(BattleEnums.eBattleStatus.Win, settled);
                 Assert.Equal(new[] { 1101, 1102 }, heroes);
                 Assert.Equal(2, monsters);
