@@ -12,7 +12,8 @@ namespace Game.Tests
     /// manager's calculate control (each live buff of a type adds its handler; a hit runs them
     /// all in order; an expired buff's remover takes its handler out) and the lifetime count
     /// that decides when a buff expires; the health-rule agent's behaviour tree; damage and its
-    /// critical roll; a skill's cooldown; and the PVP/PVE win/loss checkers.
+    /// critical roll; a skill's cooldown; energy and the unique skill; the AI's target choice; and
+    /// the PVP/PVE win/loss checkers.
     /// </summary>
     public class BattleTests
     {
@@ -214,6 +215,71 @@ namespace Game.Tests
             skill.ChangeCdTimePercent(10000f); // twice the speed: 2 s
             box.UpdateCD(2.1f);
             Assert.True(box.IsANormalActive());
+        }
+
+        // ---- energy ----
+        [Fact]
+        public void EnergyFillsUpToItsMaximumAndOnlyAFullBarReleasesTheUniqueSkill()
+        {
+            FrameLoop.Reset();
+            PlayerMgr.Instance.Reset();
+            Character unit = Unit(1000, 1000);
+            unit.m_playerCamp = BattleCommon.ePlayerCamp.BEATTACKED; // the enemy side casts by itself
+            unit.fightForceControl.Data.energy = 1000;
+            unit.fightForceControl.Data.curEnergy = 990;
+            unit.fightForceControl.UpdateSp(0);
+            unit.skillControl.GetSkillBox().AddUnique(new SkillCfgWraper(new skillEffect(null, null, 0f, 0f, 0, 2f)));
+            Assert.False(CharacterUtil.CanAutoReleaseUniqueSkill(unit));
+
+            EnergyUtil.OnRecoverSp(unit, 50);
+            Assert.Equal(1000, unit.fightForceControl.Data.curEnergy); // capped at the maximum
+            Assert.True(CharacterUtil.CanAutoReleaseUniqueSkill(unit));
+
+            unit.fightForceControl.UpdateSp(-5000);
+            Assert.Equal(0, unit.fightForceControl.Data.curEnergy); // never below empty
+            unit.fightForceControl.Data.curLife = 0;
+            EnergyUtil.OnRecoverSp(unit, 100); // the dead gain nothing
+            Assert.Equal(0, unit.fightForceControl.Data.curEnergy);
+            PlayerMgr.Instance.Reset();
+        }
+
+        // ---- the AI's target choice ----
+        static Character At(float x, float z, BattleCommon.ePlayerCamp camp)
+        {
+            Character unit = Unit(1000, 1000);
+            unit.transform.position = new Vector3(x, 0f, z);
+            unit.m_playerCamp = camp;
+            CharacterStatusPool.Instance.SetAttackable(unit, true);
+            if (camp == BattleCommon.ePlayerCamp.PLAYER) PlayerMgr.Instance.addMePlayer(unit);
+            else PlayerMgr.Instance.addMonster(unit);
+            return unit;
+        }
+
+        [Fact]
+        public void TheAiTargetsTheNearestAttackableLivingEnemyAndBreaksAColumnTieByDepth()
+        {
+            FrameLoop.Reset();
+            PlayerMgr.Instance.Reset();
+            CharacterStatusPool.Instance.Reset();
+            Character me = At(0f, 0f, BattleCommon.ePlayerCamp.PLAYER);
+            Character far = At(10f, 0f, BattleCommon.ePlayerCamp.BEATTACKED);
+            Character columnBack = At(5f, 3f, BattleCommon.ePlayerCamp.BEATTACKED);
+            Character columnFront = At(5.5f, 1f, BattleCommon.ePlayerCamp.BEATTACKED); // within 1 of x: the same column
+
+            Assert.Same(columnFront, UnitTargetSelector.FindLaughedBuffTarget(me));
+            CharacterStatusPool.Instance.SetAttackable(columnFront, false); // e.g. still entering
+            Assert.Same(columnBack, UnitTargetSelector.FindLaughedBuffTarget(me));
+            columnBack.fightForceControl.Data.curLife = 0;
+            Assert.Same(far, UnitTargetSelector.FindLaughedBuffTarget(me));
+            Assert.True(UnitTargetSelector.HasMoreEnemy(me));
+            me.statusControl.AddStatus(RoleStatusEnum.LAUGHED); // a laughing unit targets itself
+            Assert.Same(me, UnitTargetSelector.FindLaughedBuffTarget(me));
+            far.fightForceControl.Data.curLife = 0;
+            Assert.True(UnitTargetSelector.HasMoreEnemy(me)); // one not attackable is still alive
+            columnFront.fightForceControl.Data.curLife = 0;
+            Assert.False(UnitTargetSelector.HasMoreEnemy(me));
+            PlayerMgr.Instance.Reset();
+            CharacterStatusPool.Instance.Reset();
         }
 
         // ---- win/loss ----
