@@ -144,7 +144,7 @@ public class MagicUtil
     {
         tagMagicData tData = GameData.Instance.GetMagicByItemID(magicId);
         List<tagItemData> list = new List<tagItemData>();
-        var magics = GameData.Instance.GetItemDataByType(EItemTypeDef.E_MAGIC);
+        var magics = GameData.Instance.GetItemDataByType(EItemTypeDef.ITEM_TYPE_MAGIC);
         for (int i = 0; i < magics.Count; i++)
         {
             if (null == magics[i])
@@ -228,7 +228,7 @@ public class MagicUtil
         {
             list.Add(data);
         }
-        var magics = GameData.Instance.GetItemDataByType(EItemTypeDef.E_MAGIC);
+        var magics = GameData.Instance.GetItemDataByType(EItemTypeDef.ITEM_TYPE_MAGIC);
         for (int i = 0; i < magics.Count; i++)
         {
             if (null == magics[i])
@@ -417,7 +417,7 @@ public class MagicUtil
         {
             return GameData.MainRole.GetMagic();
         }
-        var magics = GameData.Instance.GetItemDataByType(EItemTypeDef.E_MAGIC);
+        var magics = GameData.Instance.GetItemDataByType(EItemTypeDef.ITEM_TYPE_MAGIC);
         for (int i = 0; i < magics.Count; i++)
         {
             if (magics[i].id == id)
@@ -555,7 +555,7 @@ public class MagicUtil
     public static string GetNewMagic(int modelId)
     {
         string resultId = string.Empty;
-        var magics = GameData.Instance.GetItemDataByType(EItemTypeDef.E_MAGIC);
+        var magics = GameData.Instance.GetItemDataByType(EItemTypeDef.ITEM_TYPE_MAGIC);
         for (int i = 0; i < magics.Count; i++)
         {
             if (magics[i].modelId == modelId)
@@ -710,7 +710,7 @@ public class MagicUtil
                 });
                 if (array2.Length == 2)
                 {
-                    TagItemInfo item = default(TagItemInfo);
+                    TagItemInfo item = new TagItemInfo();
                     item.itemID = int.Parse(array2[0]);
                     item.itemNum = int.Parse(array2[1]);
                     list.Add(item);
@@ -741,7 +741,7 @@ public class MagicUtil
                 });
                 if (array2.Length == 2)
                 {
-                    TagItemInfo item = default(TagItemInfo);
+                    TagItemInfo item = new TagItemInfo();
                     item.itemID = int.Parse(array2[0]);
                     item.itemNum = int.Parse(array2[1]);
                     list.Add(item);
@@ -765,7 +765,7 @@ public class MagicUtil
         MagicCfg cfg = ItemCfgHelper.instance.GetConfig(data.modelId) as MagicCfg;
         list.Add(data);
 
-        var magics = GameData.Instance.GetItemDataByType(EItemTypeDef.E_MAGIC);
+        var magics = GameData.Instance.GetItemDataByType(EItemTypeDef.ITEM_TYPE_MAGIC);
         for (int i = 0; i < magics.Count; i++)
         {
             if (null == magics[i])

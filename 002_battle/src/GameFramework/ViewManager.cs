@@ -180,16 +180,23 @@ namespace GameFramework
         }
 
         /// <summary>
-        /// Shows the view, loading it first if needed; returns null when it cannot be loaded.
+        /// Shows the view, loading it first if needed; returns null when it cannot be loaded. The
+        /// caller initialises the view it gets back, so its recover event is kept for the view's
+        /// later recovery (back sequence, scene return, pop-up queue) and not run here.
         /// </summary>
         public View ShowView(ViewID viewId, string prefabPath, GameObject root, ViewData viewData, UIActiveEvent recoverEvent)
+        {
+            return ShowView(viewId, prefabPath, root, viewData, recoverEvent, false);
+        }
+
+        private View ShowView(ViewID viewId, string prefabPath, GameObject root, ViewData viewData, UIActiveEvent recoverEvent, bool recover)
         {
             View view = PrepareView(viewId, prefabPath, root, viewData, recoverEvent);
             if (view == null)
             {
                 return null;
             }
-            ShowPreparedView(view, true);
+            ShowPreparedView(view, true, recover);
             return view;
         }
 
@@ -218,15 +225,15 @@ namespace GameFramework
             {
                 view.RecoverEvent = recoverEvent;
             }
+            view.DoInitData(viewData);
             if (viewData != null && viewData.forceResetView)
             {
                 view.DoResetView();
             }
-            view.DoInitData(viewData);
             return view;
         }
 
-        private void ShowPreparedView(View view, bool recordBack)
+        private void ShowPreparedView(View view, bool recordBack, bool recover = true)
         {
             if (view.MutexViewList != null)
             {
@@ -254,7 +261,10 @@ namespace GameFramework
             {
                 m_CurrentViewId = view.ID;
             }
-            view.DoRecoverEvent();
+            if (recover)
+            {
+                view.DoRecoverEvent();
+            }
         }
 
         /// <summary>
@@ -355,7 +365,7 @@ namespace GameFramework
             {
                 return;
             }
-            ShowView(data.targetViewId, string.Empty, null, null, data.targetViewRecoverEvent);
+            ShowView(data.targetViewId, string.Empty, null, null, data.targetViewRecoverEvent, true);
         }
 
         #endregion

@@ -1,0 +1,118 @@
+using System;
+using System.Linq;
+using GameFramework;
+using NSGameData;
+using Xunit;
+
+namespace Game.Tests
+{
+    /// <summary>
+    /// The magic-weapon, Taoist-magic, sprite-attach and attribute-sync jobs in the running game, from the
+    /// main city: each screen opened as the main view's button opens it, the role's data pushed as the server
+    /// syncs it, and the requests answered by the server stand-in.
+    /// </summary>
+    [Collection("Game")]
+    public class MagicGameTests
+    {
+        static UnityEngine.Transform ViewChild(ViewID id, string path)
+        {
+            return UIManager.Instance.GetView(id).transform.Find(path);
+        }
+
+        static string Label(ViewID id, string path)
+        {
+            return ViewChild(id, path).GetComponent<UILabel>().text;
+        }
+
+        // Job 5, magic weapons: the main view's magic button (MainViewNewCommand "OnClickBtnMagic") opens the
+        // magic view on the weapon the role carries: its type on the left with the carried weapon (marked in
+        // battle) and the one in the bag, its power on the right from the fighting tables. The smelt tab
+        // shows the smelting cost of its aptitude against the role's coin; smelting sends a MAGIC_WEAPON
+        // DESTORY request of its id, and the reply's success plays the smelt effect, which ends on the fail
+        // sign when the aptitude did not rise.
+        [Fact]
+        public void MagicViewListsTheSyncedWeaponsAndSmeltsTheCarriedOne()
+        {
+            using (GameSession s = GameSession.InMainCity())
+            {
+                s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.RoleMajorData, DataSyn.eSynOpType.SynOp_Update,
+                    "{\"id\":\"r-player1\",\"coin\":5000,\"gold\":0}"));
+                s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.ItemBagData, DataSyn.eSynOpType.UPDATE,
+                    "{\"id\":\"m2\",\"modelId\":602002,\"count\":1}"));
+                s.StepUntil(() => GameData.MainRole.Coin == 5000 && GameData.Instance.GetItemCountByModelId(602002) == 1);
+
+                AppFacade.Instance.SendMessageCommand("MainViewNewCommand", "OnClickBtnMagic");
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UI_MagicNew));
+                UnityEngine.Transform type = ViewChild(ViewID.UI_MagicNew, "offset/LeftButtonList/Scroll View/Table/Part_MagicButton_0");
+                Assert.Equal("Sword", type.Find("Button/Label").GetComponent<UILabel>().text);
+                UnityEngine.Transform grid = type.Find("Grid");
+                Assert.Equal(2, grid.Cast<UnityEngine.Transform>().Count(t => t.gameObject.activeSelf));
+                Assert.True(grid.Find("Part_MagicButton_0/info/Fight").gameObject.activeSelf);
+                Assert.False(grid.Find("Part_MagicButton_1/info/Fight").gameObject.activeSelf);
+                Assert.Equal("Power:400", Label(ViewID.UI_MagicNew, "offset/RightViewRoot/Upgrade/RightPanel/MagicInfo/Fighting"));
+
+                s.Steps(2);
+                Assert.True(UICamera.Click(ViewChild(ViewID.UI_MagicNew, "offset/TopButtonList/BtnMelting").gameObject));
+                // The cost row counts the bag only (coin is checked against the purse on the click).
+                Assert.Equal("0/1000", Label(ViewID.UI_MagicNew, "offset/RightViewRoot/Melting/BottemPanel/Table/item_0/Num"));
+
+                MagicService.MsgMagicResponse smelted = new MagicService.MsgMagicResponse();
+                smelted.eMagicResultType = MagicService.eMagicResultType.RESULT_SUCCEED;
+                s.Reply(MsgDef.Command.MAGIC_WEAPON, smelted);
+                Assert.True(UICamera.Click(ViewChild(ViewID.UI_MagicNew, "offset/RightViewRoot/Melting/BottemPanel/BtnMelting").gameObject));
+                s.StepUntil(() => s.Count(MsgDef.Command.MAGIC_WEAPON) == 1);
+                MagicService.MsgMagicRequest sent = s.Request<MagicService.MsgMagicRequest>(MsgDef.Command.MAGIC_WEAPON);
+                Assert.Equal(MagicService.eMagicType.DESTORY, sent.MagicType);
+                Assert.Equal("m-player1", sent.id);
+
+                UnityEngine.Transform sign = ViewChild(ViewID.UI_MagicNew, "offset").Cast<UnityEngine.Transform>()
+                    .Single(t => t.name.StartsWith("part_magicsuccess", StringComparison.OrdinalIgnoreCase)).Find("Sign");
+                s.StepUntil(() => sign.gameObject.activeInHierarchy, 30, true, false);
+                Assert.Equal("MagicMeltingFail", sign.GetComponent<UISprite>().spriteName);
+            }
+        }
+
+        static TaoistMagic.TaoistResponse TaoistReply(int level)
+        {
+            TaoistMagic.TaoistResponse reply = new TaoistMagic.TaoistResponse();
+            reply.taoistInfoList.Add(TaoistMagic.TaoistInfo.Create(1, level));
+            return reply;
+        }
+
+        // Taoist magic: the main view's Taoist button (MainViewNewCommand "OnClickBtnTaoist", for a role with a
+        // career) asks the server for the skill levels and opens the Taoist view on the first page's first
+        // skill at the server's level, capped by the role's level and the consume table, with the next
+        // level's coin cost. The practice button levels it up one step and sends a Taoist update request of
+        // the skill and the step count; the reply's level is what the view shows.
+        [Fact]
+        public void TaoistViewShowsTheServersLevelAndPracticesOneStep()
+        {
+            using (GameSession s = GameSession.InMainCity())
+            {
+                s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.RoleBaseData, DataSyn.eSynOpType.UPDATE,
+                    "{\"id\":\"r-player1\",\"careerType\":1,\"modeId\":1001,\"level\":10,\"starLevel\":1,\"qualityId\":\"1\"}"));
+                s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.RoleMajorData, DataSyn.eSynOpType.SynOp_Update,
+                    "{\"id\":\"r-player1\",\"coin\":5000,\"gold\":0}"));
+                s.StepUntil(() => GameData.MainRole.Coin == 5000 && GameData.MainRole.Career != 0);
+
+                s.Reply(MsgDef.Command.Taoist, TaoistReply(2));
+                AppFacade.Instance.SendMessageCommand("MainViewNewCommand", "OnClickBtnTaoist");
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.TaosistView));
+                Assert.Equal(TaoistMagic.TaoistRequestType.TaoistType_GetList, s.Request<TaoistMagic.TaoistRequest>(MsgDef.Command.Taoist).reqType);
+                Assert.Equal("Sharp Edge", Label(ViewID.TaosistView, "offset/bg_details/Label_Explain"));
+                Assert.Equal("2", Label(ViewID.TaosistView, "offset/PracticeLevel/Level2"));
+                Assert.Equal("5", Label(ViewID.TaosistView, "offset/LevelCap/Level1"));
+                Assert.Equal("200", Label(ViewID.TaosistView, "offset/PracticeCost/moneyLabel"));
+
+                s.Reply(MsgDef.Command.Taoist, TaoistReply(3));
+                Assert.True(UICamera.Click(ViewChild(ViewID.TaosistView, "offset/Btn_Practice").gameObject));
+                s.StepUntil(() => s.Count(MsgDef.Command.Taoist) == 2);
+                TaoistMagic.TaoistRequest sent = s.Request<TaoistMagic.TaoistRequest>(MsgDef.Command.Taoist);
+                Assert.Equal(TaoistMagic.TaoistRequestType.TaoistType_UpdateTaoist, sent.reqType);
+                Assert.Equal(1, sent.taoistId);
+                Assert.Equal(1, sent.upgradeCount);
+                s.StepUntil(() => Label(ViewID.TaosistView, "offset/PracticeLevel/Level2") == "3" && Label(ViewID.TaosistView, "offset/PracticeCost/moneyLabel") == "300");
+            }
+        }
+    }
+}
