@@ -114,5 +114,70 @@ namespace Game.Tests
                 s.StepUntil(() => Label(ViewID.TaosistView, "offset/PracticeLevel/Level2") == "3" && Label(ViewID.TaosistView, "offset/PracticeCost/moneyLabel") == "300");
             }
         }
+
+        static void SyncSprite(GameSession s, int level, int exp)
+        {
+            s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.SPIRITS_ATTACH, DataSyn.eSynOpType.UPDATE,
+                "{\"ownerId\":\"r-player1\",\"items\":[{\"spriteAttachId\":1,\"level\":" + level + ",\"exp\":" + exp + "}]}"));
+            s.StepUntil(() => SpriteAttachHolder.Instance.HasSpriteAttachItemUnlock("r-player1", 1) && SpriteAttachHolder.Instance.GetSpriteAttachItem("r-player1", 1).Level == level);
+        }
+
+        // Job 7, sprite attach: a sprite the server has synced as unlocked (SPIRITS_ATTACH) shows in the
+        // strengthen view at its level, with its level's attributes from the indexed attribute table and its
+        // experience against the level's cost row. Its upgrade button opens the upgrade view over the bag's
+        // experience items; one attach stone (100 exp) costs its experience at each level's coin rate, and the
+        // confirmed upgrade sends a SpriteAttach upgrade request of the role's model, the sprite and the
+        // material. The reply with the server's new level shows the next level's attributes.
+        [Fact]
+        public void UnlockedSpriteShowsItsAttributesAndUpgradesWithAStone()
+        {
+            using (GameSession s = GameSession.InMainCity())
+            {
+                s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.RoleMajorData, DataSyn.eSynOpType.SynOp_Update,
+                    "{\"id\":\"r-player1\",\"coin\":5000,\"gold\":0}"));
+                s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.ItemBagData, DataSyn.eSynOpType.UPDATE,
+                    "{\"id\":\"i9\",\"modelId\":801101,\"count\":3}"));
+                s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.RoleBaseData, DataSyn.eSynOpType.UPDATE,
+                    "{\"id\":\"r-player1\",\"careerType\":1,\"modeId\":1001,\"level\":10,\"starLevel\":1,\"qualityId\":\"1\"}"));
+                s.StepUntil(() => GameData.MainRole.Coin == 5000 && GameData.Instance.GetItemCountByModelId(801101) == 3 && GameData.MainRole.QualityId == "1");
+                SyncSprite(s, 1, 30);
+
+                SpriteAttachMainLogic.Instance.ShowView(null);
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UI_SpriteAttach));
+                UILabel[] labels = UIManager.Instance.GetView(ViewID.UI_SpriteAttach).GetComponentsInChildren<UILabel>(true);
+                Assert.Equal("30/120", labels.First(label => label.name == "num" && label.transform.parent.name == "Progress").text);
+                Assert.Equal(new[] { "Attack [25ae00]+10[-]" },
+                    labels.Where(label => label.name == "Att" && label.gameObject.activeInHierarchy).Select(label => label.text));
+
+                UnityEngine.Transform full = labels.First(label => label.name == "num" && label.transform.parent.name == "Progress").transform.parent.parent.parent;
+                Assert.True(UICamera.Click(full.Find("BtnSpiritOf").gameObject));
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UI_SpriteAttachUpgrade));
+                UIEventSystem.UIEventMgr.Raise(SpriteAttachToLogicEvent.AddOne.ToString(), 801101);
+                // 90 exp to finish level 1 at 10 coin each, the other 10 at level 2's 20.
+                Assert.Equal("1100", Label(ViewID.UI_SpriteAttachUpgrade, "offset/Spend/num"));
+
+                SpriteAttach.SpriteAttachResponse upgraded = new SpriteAttach.SpriteAttachResponse();
+                upgraded.reslutType = SpriteAttach.eSpriteAttachResultType.Success;
+                s.Socket.SetReply(MsgDef.Command.SpriteAttach, req =>
+                {
+                    s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.SPIRITS_ATTACH, DataSyn.eSynOpType.UPDATE,
+                        "{\"ownerId\":\"r-player1\",\"items\":[{\"spriteAttachId\":1,\"level\":2,\"exp\":10}]}"));
+                    return upgraded;
+                });
+                Assert.True(UICamera.Click(ViewChild(ViewID.UI_SpriteAttachUpgrade, "offset/Button/BtnSpiritOf").gameObject));
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UIMsgBox));
+                Assert.True(UICamera.Click(ViewChild(ViewID.UIMsgBox, "offset/RightButton").gameObject));
+                s.StepUntil(() => s.Count(MsgDef.Command.SpriteAttach) == 1);
+                SpriteAttach.SpriteAttachRequest sent = s.Request<SpriteAttach.SpriteAttachRequest>(MsgDef.Command.SpriteAttach);
+                Assert.Equal(SpriteAttach.eSpriteAttachRequestType.Upgrade, sent.requestType);
+                Assert.Equal(1001, sent.heroModelId);
+                Assert.Equal(1, sent.spriteAttachId);
+                Assert.Equal(801101, sent.materials.Single().itemModelId);
+                Assert.Equal(1, sent.materials.Single().count);
+
+                s.StepUntil(() => labels.Where(label => label.name == "Att" && label.gameObject.activeInHierarchy).Select(label => label.text)
+                    .SequenceEqual(new[] { "Attack [25ae00]+25[-]" }));
+            }
+        }
     }
 }
