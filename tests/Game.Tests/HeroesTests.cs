@@ -435,6 +435,80 @@ namespace Game.Tests
             }
         }
 
+        /// <summary>
+        /// The team's totals the game server syncs as the role logs in (Comm_USER_FIGHT_INFO), which the role screen reads.
+        /// </summary>
+        static void SyncTeamTotals(GameSession s)
+        {
+            s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.Comm_USER_FIGHT_INFO, DataSyn.eSynOpType.SOT_UpdateSingle,
+                "{\"fightingTeam\":300,\"fightingAll\":300,\"startAll\":2,\"openCardEvaluation\":false}"));
+            foreach (string hero in new[] { "r-player1", "h1" })
+                s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.RoleAttrData, DataSyn.eSynOpType.UpdateSingle,
+                    "{\"heroId\":\"" + hero + "\",\"fighting\":150,\"roleBaseTotalData\":{\"life\":1000},\"totalData\":{\"life\":1000}}"));
+            s.StepUntil(() => FSUserHeroGlobalDataHolder.Instance.Get() != null && GameData.GetAttrDatabyDataHolder("h1") != null);
+        }
+
+        static HeroService.MsgHeroResponse HeroReply(HeroService.eHeroType type, HeroService.eHeroResultType result)
+        {
+            HeroService.MsgHeroResponse reply = new HeroService.MsgHeroResponse();
+            reply.eventType = type;
+            reply.eHeroResultType = result;
+            return reply;
+        }
+
+        // Job 1, heroes, experience: the hero menu (GotoUtil TO_HERO) opens the role screen on the main role, its
+        // next button turns to the hero, and its exp button opens the fast upgrade on that hero; a click on the exp
+        // pill sends the HeroCmd use-exp request of the hero and one pill, and the success reply shows the level and
+        // exp the server has synced. The one-key upgrade asks HERO_C for the experience all the pills give.
+        [Fact]
+        public void ExperiencePillsRaiseTheHerosLevelOnTheFastUpgrade()
+        {
+            using (GameSession s = GameSession.InMainCity())
+            {
+                SyncHeroes(s);
+                SyncTeamTotals(s);
+                SyncItem(s, "i1", 801001, 5);
+                GotoUtil.GoToView(GoToType.TO_HERO);
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.Role));
+                UnityEngine.Transform role = UIManager.Instance.GetView(ViewID.Role).transform;
+                UICamera.Click(role.Find("offset/NextBtn").gameObject);
+                s.StepUntil(() => role.Find("offset/name/MercName/Label").GetComponent<UILabel>().text.Contains("Spearman"));
+                UICamera.Click(role.Find("offset/name/exp/Button").gameObject);
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.FastUpgrade));
+                FastUpgradeView view = (FastUpgradeView)UIManager.Instance.GetView(ViewID.FastUpgrade);
+                Assert.Equal("h1", view.selectedRoleItem.role.UUID);
+
+                s.Socket.SetReply(MsgDef.Command.HeroCmd, request =>
+                {
+                    s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.RoleBaseData, DataSyn.eSynOpType.UPDATE,
+                        "{\"id\":\"h1\",\"modeId\":2001,\"level\":6,\"exp\":100,\"starLevel\":1,\"qualityId\":\"1\"}"));
+                    HeroService.MsgHeroResponse used = HeroReply(HeroService.eHeroType.eHeroUseExp, HeroService.eHeroResultType.eSucceed);
+                    used.moderId = "h1";
+                    return used;
+                });
+                UICamera.Click(view.transform.Find("offset/Baoshi").GetChild(0).Find("bg").gameObject);
+                s.StepUntil(() => GameData.Instance.GetHeroByUUId("h1").Level == 6 && s.Count(MsgDef.Command.HeroCmd) == 1);
+                s.Steps(2);
+
+                HeroService.MsgHeroRequest sent = s.Request<HeroService.MsgHeroRequest>(MsgDef.Command.HeroCmd);
+                Assert.Equal(HeroService.eHeroType.eHeroUseExp, sent.heroType);
+                Assert.Equal("h1", sent.heroId);
+                Assert.Equal(801001, sent.tagUseItem.Single().soltId);
+                Assert.Equal(1, sent.tagUseItem.Single().number);
+                UnityEngine.Transform row = view.selectedRoleItem.transform;
+                Assert.Equal("6", row.Find("bg/Lv_bg/99").GetComponent<UILabel>().text);
+                Assert.Equal("100/480", row.Find("Jindutiao/Label").GetComponent<UILabel>().text);
+
+                HeroService.MsgHeroResponse all = HeroReply(HeroService.eHeroType.GET_EXP, HeroService.eHeroResultType.RESULT_SUCCESS);
+                all.maxUseExp = new HeroService.MaxUseExpRes { level = 8, incrExp = 50, costNum = 4 };
+                s.Reply(MsgDef.Command.HERO_C, all);
+                UICamera.Click(view.transform.Find("offset/Btn_OneKeyGrowUp").gameObject);
+                s.StepUntil(() => s.Count(MsgDef.Command.HERO_C) == 1);
+                Assert.Equal(HeroService.eHeroType.GET_EXP, s.Request<HeroService.MsgHeroRequest>(MsgDef.Command.HERO_C).heroType);
+                Assert.Equal("h1", s.Request<HeroService.MsgHeroRequest>(MsgDef.Command.HERO_C).heroId);
+            }
+        }
+
         // Job 2, fetters: the server syncs the role's magic/equip fetters (MagicEquipFetters), first as it
         // logs in and then with a newly activated fetter id, and pushes the activation
         // (ADVENTURER_MAGICEQUIP_FETTER, HeroFetterNotify); the activation popup lists the fetter by its
