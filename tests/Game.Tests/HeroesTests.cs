@@ -448,6 +448,22 @@ namespace Game.Tests
             s.StepUntil(() => FSUserHeroGlobalDataHolder.Instance.Get() != null && GameData.GetAttrDatabyDataHolder("h1") != null);
         }
 
+        /// <summary>
+        /// The hero menu's way to a hero (GotoUtil TO_HERO opens the role screen on the main role, its next button
+        /// turns to the next hero of the list): the role screen showing the synced hero h1.
+        /// </summary>
+        static UnityEngine.Transform RoleScreenOnTheHero(GameSession s)
+        {
+            SyncHeroes(s);
+            SyncTeamTotals(s);
+            GotoUtil.GoToView(GoToType.TO_HERO);
+            s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.Role));
+            UnityEngine.Transform role = UIManager.Instance.GetView(ViewID.Role).transform;
+            UICamera.Click(role.Find("offset/NextBtn").gameObject);
+            s.StepUntil(() => role.Find("offset/name/MercName/Label").GetComponent<UILabel>().text.Contains("Spearman"));
+            return role;
+        }
+
         static HeroService.MsgHeroResponse HeroReply(HeroService.eHeroType type, HeroService.eHeroResultType result)
         {
             HeroService.MsgHeroResponse reply = new HeroService.MsgHeroResponse();
@@ -465,14 +481,8 @@ namespace Game.Tests
         {
             using (GameSession s = GameSession.InMainCity())
             {
-                SyncHeroes(s);
-                SyncTeamTotals(s);
                 SyncItem(s, "i1", 801001, 5);
-                GotoUtil.GoToView(GoToType.TO_HERO);
-                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.Role));
-                UnityEngine.Transform role = UIManager.Instance.GetView(ViewID.Role).transform;
-                UICamera.Click(role.Find("offset/NextBtn").gameObject);
-                s.StepUntil(() => role.Find("offset/name/MercName/Label").GetComponent<UILabel>().text.Contains("Spearman"));
+                UnityEngine.Transform role = RoleScreenOnTheHero(s);
                 UICamera.Click(role.Find("offset/name/exp/Button").gameObject);
                 s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.FastUpgrade));
                 FastUpgradeView view = (FastUpgradeView)UIManager.Instance.GetView(ViewID.FastUpgrade);
@@ -506,6 +516,48 @@ namespace Game.Tests
                 s.StepUntil(() => s.Count(MsgDef.Command.HERO_C) == 1);
                 Assert.Equal(HeroService.eHeroType.GET_EXP, s.Request<HeroService.MsgHeroRequest>(MsgDef.Command.HERO_C).heroType);
                 Assert.Equal("h1", s.Request<HeroService.MsgHeroRequest>(MsgDef.Command.HERO_C).heroId);
+            }
+        }
+
+        static void SyncHeroAttributes(GameSession s, string hero, int fighting, int life)
+        {
+            s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.RoleAttrData, DataSyn.eSynOpType.UpdateSingle,
+                string.Format("{{\"heroId\":\"{0}\",\"fighting\":{1},\"roleBaseTotalData\":{{\"life\":{2}}},\"totalData\":{{\"life\":{2}}}}}", hero, fighting, life)));
+        }
+
+        // Job 1, heroes, advance: a hero wearing the six pieces of its quality advances from the role screen's advance
+        // button with an EQUIP advance request; on its success (the server has synced the next quality and the new
+        // attributes) the pieces fly off and the advance result shows life and fight power before and after.
+        [Fact]
+        public void AHeroWearingItsSixPiecesAdvancesAndTheResultShowsItsGain()
+        {
+            using (GameSession s = GameSession.InMainCity())
+            {
+                UnityEngine.Transform role = RoleScreenOnTheHero(s);
+                string[] worn = Enumerable.Range(0, 6).Select(i => string.Format(
+                    "{{\"id\":\"e{0}\",\"ownerId\":\"h1\",\"modelId\":{1},\"level\":1}}", i, 700001 + i)).ToArray();
+                s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.EquipData, DataSyn.eSynOpType.UPDATE_LIST, worn));
+                s.StepUntil(() => GameData.Instance.GetHeroByUUId("h1").GetEquipNum() == 6);
+
+                s.Socket.SetReply(MsgDef.Command.EQUIP, request =>
+                {
+                    s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.RoleBaseData, DataSyn.eSynOpType.UPDATE,
+                        "{\"id\":\"h1\",\"modeId\":2001,\"level\":5,\"starLevel\":1,\"qualityId\":\"2\"}"));
+                    SyncHeroAttributes(s, "h1", 200, 1400);
+                    EquipService.EquipResponse advanced = new EquipService.EquipResponse();
+                    advanced.eventType = EquipService.EquipEventType.ADVANCE;
+                    advanced.error = ErrorService.ErrorType.SUCCESS;
+                    return advanced;
+                });
+                UICamera.Click(role.Find("offset/tabEquip/SmeltingBtn").gameObject);
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UI_AdvancedSuccess));
+
+                EquipService.EquipRequest sent = s.Request<EquipService.EquipRequest>(MsgDef.Command.EQUIP);
+                Assert.Equal(EquipService.EquipEventType.ADVANCE, sent.eventType);
+                Assert.Equal("h1", sent.roleId);
+                UnityEngine.Transform grid = UIManager.Instance.GetView(ViewID.UI_AdvancedSuccess).transform.Find("offset/table/Grid");
+                Assert.Equal(new[] { "1000>1400", "150>200" }, Enumerable.Range(0, grid.childCount).Select(i => grid.GetChild(i))
+                    .Select(row => row.Find("BeforeAttri").GetComponent<UILabel>().text + ">" + row.Find("AfterAttri").GetComponent<UILabel>().text));
             }
         }
 
