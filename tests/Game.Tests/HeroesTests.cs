@@ -561,6 +561,56 @@ namespace Game.Tests
             }
         }
 
+        static SkillService.SkillResponse SkillPoints(SkillService.SkillEventType type, int points)
+        {
+            SkillService.SkillResponse reply = new SkillService.SkillResponse();
+            reply.eventType = type;
+            reply.remainSkillPoints = points;
+            reply.remainSeconds = 60;
+            reply.recoverSkillPoints = 1;
+            return reply;
+        }
+
+        // Job 1, heroes, skills: the role screen asks for the skill points as it opens (SKILL_GENERAL_REQUEST query,
+        // capped by the hero privileges the server pushes); on the skill tab the upgrade button of the hero's synced
+        // skill spends the last point, which sends the SKILL_GENERAL_REQUEST add of the hero and the skill at once, and
+        // the row shows the skill a level up and the next level's fee from its table.
+        [Fact]
+        public void ASkillUpgradeSpendsThePointAndSendsTheUpgrade()
+        {
+            using (GameSession s = GameSession.InMainCity())
+            {
+                s.Reply(MsgDef.Command.SKILL_GENERAL_REQUEST, SkillPoints(SkillService.SkillEventType.QUERY, 1));
+                Privilege.AllPrivilege privileges = new Privilege.AllPrivilege();
+                privileges.hero = new Privilege.PrivilegeProperty();
+                privileges.hero.kv.Add(new Privilege.PrivilegeValue { name = "SKILL_POINT_MAX", value = "10" });
+                s.Socket.Push(MsgDef.Command.SYS_PRIVILEGE, privileges);
+                s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.RoleMajorData, DataSyn.eSynOpType.SynOp_Update,
+                    "{\"id\":\"r-player1\",\"coin\":5000,\"gold\":100}"));
+                s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.ItemSkillData, DataSyn.eSynOpType.SynList,
+                    "{\"id\":\"s1\",\"ownerId\":\"h1\",\"skillId\":\"200201\",\"level\":1,\"order\":0}"));
+                UnityEngine.Transform role = RoleScreenOnTheHero(s);
+                UILabel points = role.Find("offset/tabSkill/SkillPointInfo/SkillPoint").GetComponent<UILabel>();
+                PartSkillCell cell = role.Find("offset/tabSkill/ScrollView/SkillList").GetChild(0).GetComponent<PartSkillCell>();
+                s.StepUntil(() => points.text == "1" && cell.skill != null && cell.skill.OwnerId == "h1");
+
+                Assert.True(UICamera.Click(role.Find("offset/skillBtn").gameObject));
+                s.StepUntil(() => role.Find("offset/tabSkill").gameObject.activeInHierarchy);
+                s.Reply(MsgDef.Command.SKILL_GENERAL_REQUEST, SkillPoints(SkillService.SkillEventType.ADD, 0));
+                Assert.True(UICamera.Click(cell.transform.Find("upgradeHeroBtn").gameObject));
+                s.StepUntil(() => s.Request<SkillService.SkillRequest>(MsgDef.Command.SKILL_GENERAL_REQUEST).eventType == SkillService.SkillEventType.ADD);
+
+                SkillService.SkillRequest sent = s.Request<SkillService.SkillRequest>(MsgDef.Command.SKILL_GENERAL_REQUEST);
+                Assert.Equal(SkillService.SkillEventType.ADD, sent.eventType);
+                Assert.Equal("h1", sent.heroId);
+                Assert.Equal(200201, sent.updateSkillList.Single().skillId);
+                Assert.Equal(1, sent.updateSkillList.Single().additiveLevel);
+                Assert.Equal("Lv.2", cell.transform.Find("skillLevel").GetComponent<UILabel>().text);
+                Assert.Equal("0", points.text);
+                Assert.Equal("200", cell.transform.Find("Label").GetComponent<UILabel>().text);
+            }
+        }
+
         // Job 2, fetters: the server syncs the role's magic/equip fetters (MagicEquipFetters), first as it
         // logs in and then with a newly activated fetter id, and pushes the activation
         // (ADVENTURER_MAGICEQUIP_FETTER, HeroFetterNotify); the activation popup lists the fetter by its
