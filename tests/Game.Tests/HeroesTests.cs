@@ -435,6 +435,182 @@ namespace Game.Tests
             }
         }
 
+        /// <summary>
+        /// The team's totals the game server syncs as the role logs in (Comm_USER_FIGHT_INFO), which the role screen reads.
+        /// </summary>
+        static void SyncTeamTotals(GameSession s)
+        {
+            s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.Comm_USER_FIGHT_INFO, DataSyn.eSynOpType.SOT_UpdateSingle,
+                "{\"fightingTeam\":300,\"fightingAll\":300,\"startAll\":2,\"openCardEvaluation\":false}"));
+            foreach (string hero in new[] { "r-player1", "h1" })
+                s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.RoleAttrData, DataSyn.eSynOpType.UpdateSingle,
+                    "{\"heroId\":\"" + hero + "\",\"fighting\":150,\"roleBaseTotalData\":{\"life\":1000},\"totalData\":{\"life\":1000}}"));
+            s.StepUntil(() => FSUserHeroGlobalDataHolder.Instance.Get() != null && GameData.GetAttrDatabyDataHolder("h1") != null);
+        }
+
+        /// <summary>
+        /// The hero menu's way to a hero (GotoUtil TO_HERO opens the role screen on the main role, its next button
+        /// turns to the next hero of the list): the role screen showing the synced hero h1.
+        /// </summary>
+        static UnityEngine.Transform RoleScreenOnTheHero(GameSession s)
+        {
+            SyncHeroes(s);
+            SyncTeamTotals(s);
+            GotoUtil.GoToView(GoToType.TO_HERO);
+            s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.Role));
+            UnityEngine.Transform role = UIManager.Instance.GetView(ViewID.Role).transform;
+            UICamera.Click(role.Find("offset/NextBtn").gameObject);
+            s.StepUntil(() => role.Find("offset/name/MercName/Label").GetComponent<UILabel>().text.Contains("Spearman"));
+            return role;
+        }
+
+        static HeroService.MsgHeroResponse HeroReply(HeroService.eHeroType type, HeroService.eHeroResultType result)
+        {
+            HeroService.MsgHeroResponse reply = new HeroService.MsgHeroResponse();
+            reply.eventType = type;
+            reply.eHeroResultType = result;
+            return reply;
+        }
+
+        // Job 1, heroes, experience: the hero menu (GotoUtil TO_HERO) opens the role screen on the main role, its
+        // next button turns to the hero, and its exp button opens the fast upgrade on that hero; a click on the exp
+        // pill sends the HeroCmd use-exp request of the hero and one pill, and the success reply shows the level and
+        // exp the server has synced. The one-key upgrade asks HERO_C for the experience all the pills give.
+        [Fact]
+        public void ExperiencePillsRaiseTheHerosLevelOnTheFastUpgrade()
+        {
+            using (GameSession s = GameSession.InMainCity())
+            {
+                SyncItem(s, "i1", 801001, 5);
+                UnityEngine.Transform role = RoleScreenOnTheHero(s);
+                UICamera.Click(role.Find("offset/name/exp/Button").gameObject);
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.FastUpgrade));
+                FastUpgradeView view = (FastUpgradeView)UIManager.Instance.GetView(ViewID.FastUpgrade);
+                Assert.Equal("h1", view.selectedRoleItem.role.UUID);
+
+                s.Socket.SetReply(MsgDef.Command.HeroCmd, request =>
+                {
+                    s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.RoleBaseData, DataSyn.eSynOpType.UPDATE,
+                        "{\"id\":\"h1\",\"modeId\":2001,\"level\":6,\"exp\":100,\"starLevel\":1,\"qualityId\":\"1\"}"));
+                    HeroService.MsgHeroResponse used = HeroReply(HeroService.eHeroType.eHeroUseExp, HeroService.eHeroResultType.eSucceed);
+                    used.moderId = "h1";
+                    return used;
+                });
+                UICamera.Click(view.transform.Find("offset/Baoshi").GetChild(0).Find("bg").gameObject);
+                s.StepUntil(() => GameData.Instance.GetHeroByUUId("h1").Level == 6 && s.Count(MsgDef.Command.HeroCmd) == 1);
+                s.Steps(2);
+
+                HeroService.MsgHeroRequest sent = s.Request<HeroService.MsgHeroRequest>(MsgDef.Command.HeroCmd);
+                Assert.Equal(HeroService.eHeroType.eHeroUseExp, sent.heroType);
+                Assert.Equal("h1", sent.heroId);
+                Assert.Equal(801001, sent.tagUseItem.Single().soltId);
+                Assert.Equal(1, sent.tagUseItem.Single().number);
+                UnityEngine.Transform row = view.selectedRoleItem.transform;
+                Assert.Equal("6", row.Find("bg/Lv_bg/99").GetComponent<UILabel>().text);
+                Assert.Equal("100/480", row.Find("Jindutiao/Label").GetComponent<UILabel>().text);
+
+                HeroService.MsgHeroResponse all = HeroReply(HeroService.eHeroType.GET_EXP, HeroService.eHeroResultType.RESULT_SUCCESS);
+                all.maxUseExp = new HeroService.MaxUseExpRes { level = 8, incrExp = 50, costNum = 4 };
+                s.Reply(MsgDef.Command.HERO_C, all);
+                UICamera.Click(view.transform.Find("offset/Btn_OneKeyGrowUp").gameObject);
+                s.StepUntil(() => s.Count(MsgDef.Command.HERO_C) == 1);
+                Assert.Equal(HeroService.eHeroType.GET_EXP, s.Request<HeroService.MsgHeroRequest>(MsgDef.Command.HERO_C).heroType);
+                Assert.Equal("h1", s.Request<HeroService.MsgHeroRequest>(MsgDef.Command.HERO_C).heroId);
+            }
+        }
+
+        static void SyncHeroAttributes(GameSession s, string hero, int fighting, int life)
+        {
+            s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.RoleAttrData, DataSyn.eSynOpType.UpdateSingle,
+                string.Format("{{\"heroId\":\"{0}\",\"fighting\":{1},\"roleBaseTotalData\":{{\"life\":{2}}},\"totalData\":{{\"life\":{2}}}}}", hero, fighting, life)));
+        }
+
+        // Job 1, heroes, advance: a hero wearing the six pieces of its quality advances from the role screen's advance
+        // button with an EQUIP advance request; on its success (the server has synced the next quality and the new
+        // attributes) the pieces fly off and the advance result shows life and fight power before and after.
+        [Fact]
+        public void AHeroWearingItsSixPiecesAdvancesAndTheResultShowsItsGain()
+        {
+            using (GameSession s = GameSession.InMainCity())
+            {
+                UnityEngine.Transform role = RoleScreenOnTheHero(s);
+                string[] worn = Enumerable.Range(0, 6).Select(i => string.Format(
+                    "{{\"id\":\"e{0}\",\"ownerId\":\"h1\",\"modelId\":{1},\"level\":1}}", i, 700001 + i)).ToArray();
+                s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.EquipData, DataSyn.eSynOpType.UPDATE_LIST, worn));
+                s.StepUntil(() => GameData.Instance.GetHeroByUUId("h1").GetEquipNum() == 6);
+
+                s.Socket.SetReply(MsgDef.Command.EQUIP, request =>
+                {
+                    s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.RoleBaseData, DataSyn.eSynOpType.UPDATE,
+                        "{\"id\":\"h1\",\"modeId\":2001,\"level\":5,\"starLevel\":1,\"qualityId\":\"2\"}"));
+                    SyncHeroAttributes(s, "h1", 200, 1400);
+                    EquipService.EquipResponse advanced = new EquipService.EquipResponse();
+                    advanced.eventType = EquipService.EquipEventType.ADVANCE;
+                    advanced.error = ErrorService.ErrorType.SUCCESS;
+                    return advanced;
+                });
+                UICamera.Click(role.Find("offset/tabEquip/SmeltingBtn").gameObject);
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UI_AdvancedSuccess));
+
+                EquipService.EquipRequest sent = s.Request<EquipService.EquipRequest>(MsgDef.Command.EQUIP);
+                Assert.Equal(EquipService.EquipEventType.ADVANCE, sent.eventType);
+                Assert.Equal("h1", sent.roleId);
+                UnityEngine.Transform grid = UIManager.Instance.GetView(ViewID.UI_AdvancedSuccess).transform.Find("offset/table/Grid");
+                Assert.Equal(new[] { "1000>1400", "150>200" }, Enumerable.Range(0, grid.childCount).Select(i => grid.GetChild(i))
+                    .Select(row => row.Find("BeforeAttri").GetComponent<UILabel>().text + ">" + row.Find("AfterAttri").GetComponent<UILabel>().text));
+            }
+        }
+
+        static SkillService.SkillResponse SkillPoints(SkillService.SkillEventType type, int points)
+        {
+            SkillService.SkillResponse reply = new SkillService.SkillResponse();
+            reply.eventType = type;
+            reply.remainSkillPoints = points;
+            reply.remainSeconds = 60;
+            reply.recoverSkillPoints = 1;
+            return reply;
+        }
+
+        // Job 1, heroes, skills: the role screen asks for the skill points as it opens (SKILL_GENERAL_REQUEST query,
+        // capped by the hero privileges the server pushes); on the skill tab the upgrade button of the hero's synced
+        // skill spends the last point, which sends the SKILL_GENERAL_REQUEST add of the hero and the skill at once, and
+        // the row shows the skill a level up and the next level's fee from its table.
+        [Fact]
+        public void ASkillUpgradeSpendsThePointAndSendsTheUpgrade()
+        {
+            using (GameSession s = GameSession.InMainCity())
+            {
+                s.Reply(MsgDef.Command.SKILL_GENERAL_REQUEST, SkillPoints(SkillService.SkillEventType.QUERY, 1));
+                Privilege.AllPrivilege privileges = new Privilege.AllPrivilege();
+                privileges.hero = new Privilege.PrivilegeProperty();
+                privileges.hero.kv.Add(new Privilege.PrivilegeValue { name = "SKILL_POINT_MAX", value = "10" });
+                s.Socket.Push(MsgDef.Command.SYS_PRIVILEGE, privileges);
+                s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.RoleMajorData, DataSyn.eSynOpType.SynOp_Update,
+                    "{\"id\":\"r-player1\",\"coin\":5000,\"gold\":100}"));
+                s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.ItemSkillData, DataSyn.eSynOpType.SynList,
+                    "{\"id\":\"s1\",\"ownerId\":\"h1\",\"skillId\":\"200201\",\"level\":1,\"order\":0}"));
+                UnityEngine.Transform role = RoleScreenOnTheHero(s);
+                UILabel points = role.Find("offset/tabSkill/SkillPointInfo/SkillPoint").GetComponent<UILabel>();
+                PartSkillCell cell = role.Find("offset/tabSkill/ScrollView/SkillList").GetChild(0).GetComponent<PartSkillCell>();
+                s.StepUntil(() => points.text == "1" && cell.skill != null && cell.skill.OwnerId == "h1");
+
+                Assert.True(UICamera.Click(role.Find("offset/skillBtn").gameObject));
+                s.StepUntil(() => role.Find("offset/tabSkill").gameObject.activeInHierarchy);
+                s.Reply(MsgDef.Command.SKILL_GENERAL_REQUEST, SkillPoints(SkillService.SkillEventType.ADD, 0));
+                Assert.True(UICamera.Click(cell.transform.Find("upgradeHeroBtn").gameObject));
+                s.StepUntil(() => s.Request<SkillService.SkillRequest>(MsgDef.Command.SKILL_GENERAL_REQUEST).eventType == SkillService.SkillEventType.ADD);
+
+                SkillService.SkillRequest sent = s.Request<SkillService.SkillRequest>(MsgDef.Command.SKILL_GENERAL_REQUEST);
+                Assert.Equal(SkillService.SkillEventType.ADD, sent.eventType);
+                Assert.Equal("h1", sent.heroId);
+                Assert.Equal(200201, sent.updateSkillList.Single().skillId);
+                Assert.Equal(1, sent.updateSkillList.Single().additiveLevel);
+                Assert.Equal("Lv.2", cell.transform.Find("skillLevel").GetComponent<UILabel>().text);
+                Assert.Equal("0", points.text);
+                Assert.Equal("200", cell.transform.Find("Label").GetComponent<UILabel>().text);
+            }
+        }
+
         // Job 2, fetters: the server syncs the role's magic/equip fetters (MagicEquipFetters), first as it
         // logs in and then with a newly activated fetter id, and pushes the activation
         // (ADVENTURER_MAGICEQUIP_FETTER, HeroFetterNotify); the activation popup lists the fetter by its
