@@ -230,6 +230,7 @@ namespace Game.Tests
                 s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.MsgTips));
 
                 Assert.Equal("Sold", TipText());
+                CloseTheBag(s);
                 ItemBag.MsgItemBagRequest sent = s.Request<ItemBag.MsgItemBagRequest>(MsgDef.Command.ItemBagCmd);
                 Assert.Equal(ItemBag.EItemBagEventType.eSellItem, sent.requestType);
                 Assert.Equal("i1", sent.itemUpdateData.Single().dbId);
@@ -488,25 +489,25 @@ namespace Game.Tests
                 FastUpgradeView view = (FastUpgradeView)UIManager.Instance.GetView(ViewID.FastUpgrade);
                 Assert.Equal("h1", view.selectedRoleItem.role.UUID);
 
+                // The server syncs the hero's new level and experience, and answers once the sync is in.
                 s.Socket.SetReply(MsgDef.Command.HeroCmd, request =>
                 {
                     s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.RoleBaseData, DataSyn.eSynOpType.UPDATE,
                         "{\"id\":\"h1\",\"modeId\":2001,\"level\":6,\"exp\":100,\"starLevel\":1,\"qualityId\":\"1\"}"));
+                    System.Threading.SpinWait.SpinUntil(() => GameData.Instance.GetHeroByUUId("h1").Level == 6, 5000);
                     HeroService.MsgHeroResponse used = HeroReply(HeroService.eHeroType.eHeroUseExp, HeroService.eHeroResultType.eSucceed);
                     used.moderId = "h1";
                     return used;
                 });
                 UICamera.Click(view.transform.Find("offset/Baoshi").GetChild(0).Find("bg").gameObject);
-                s.StepUntil(() => GameData.Instance.GetHeroByUUId("h1").Level == 6 && s.Count(MsgDef.Command.HeroCmd) == 1);
-                s.Steps(2);
+                UnityEngine.Transform row = view.selectedRoleItem.transform;
+                s.StepUntil(() => s.Count(MsgDef.Command.HeroCmd) == 1 && row.Find("bg/Lv_bg/99").GetComponent<UILabel>().text == "6");
 
                 HeroService.MsgHeroRequest sent = s.Request<HeroService.MsgHeroRequest>(MsgDef.Command.HeroCmd);
                 Assert.Equal(HeroService.eHeroType.eHeroUseExp, sent.heroType);
                 Assert.Equal("h1", sent.heroId);
                 Assert.Equal(801001, sent.tagUseItem.Single().soltId);
                 Assert.Equal(1, sent.tagUseItem.Single().number);
-                UnityEngine.Transform row = view.selectedRoleItem.transform;
-                Assert.Equal("6", row.Find("bg/Lv_bg/99").GetComponent<UILabel>().text);
                 Assert.Equal("100/480", row.Find("Jindutiao/Label").GetComponent<UILabel>().text);
 
                 HeroService.MsgHeroResponse all = HeroReply(HeroService.eHeroType.GET_EXP, HeroService.eHeroResultType.RESULT_SUCCESS);
@@ -608,6 +609,53 @@ namespace Game.Tests
                 Assert.Equal("Lv.2", cell.transform.Find("skillLevel").GetComponent<UILabel>().text);
                 Assert.Equal("0", points.text);
                 Assert.Equal("200", cell.transform.Find("Label").GetComponent<UILabel>().text);
+            }
+        }
+
+        /// <summary>
+        /// The bag's close button, as a player leaves the bag: the bag drops what it listens to (item use and sale
+        /// events), which a later game in this process would otherwise still call.
+        /// </summary>
+        static void CloseTheBag(GameSession s)
+        {
+            Assert.True(UICamera.Click(UIManager.Instance.GetView(ViewID.UIItemBag).transform.Find("offset/FanHui").gameObject));
+            s.StepUntil(() => !UIManager.Instance.IsOnShowing(ViewID.UIItemBag));
+        }
+
+        static UnityEngine.GameObject BagButton(string name)
+        {
+            return UIManager.Instance.GetView(ViewID.UIItemBag).GetComponentsInChildren<UIButton>(true).First(b => b.name == name).gameObject;
+        }
+
+        // Job 3, items, use: the bag opens on its one item, a gift pack, selected; its use button (the detail button a
+        // usable pack labels) sends the ItemBagCmd use request of the pack's slot and one pack, and the pack the server
+        // then syncs as spent leaves the bag.
+        [Fact]
+        public void AGiftPackIsUsedFromTheBag()
+        {
+            using (GameSession s = GameSession.InMainCity())
+            {
+                SyncHeroes(s);
+                SyncItem(s, "g1", 801002, 2);
+                AppFacade.Instance.SendMessageCommand("MainViewNewCommand", "OnClickBtnBackPack");
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UIItemBag));
+
+                s.Socket.SetReply(MsgDef.Command.ItemBagCmd, request =>
+                {
+                    s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.ItemBagData, DataSyn.eSynOpType.UPDATE,
+                        "{\"id\":\"g1\",\"modelId\":801002,\"count\":1}"));
+                    ItemBag.MsgItemBagResponse used = new ItemBag.MsgItemBagResponse();
+                    used.eventType = ItemBag.EItemBagEventType.e_eUseItem;
+                    return used;
+                });
+                Assert.True(UICamera.Click(BagButton("EquipDetailComposeBtn")));
+                s.StepUntil(() => s.Count(MsgDef.Command.ItemBagCmd) == 1 && GameData.Instance.GetItemCountByModelId(801002) == 1);
+
+                ItemBag.MsgItemBagRequest sent = s.Request<ItemBag.MsgItemBagRequest>(MsgDef.Command.ItemBagCmd);
+                Assert.Equal(ItemBag.EItemBagEventType.e_eUseItem, sent.requestType);
+                Assert.Equal("g1", sent.useItemInfo.dbId);
+                Assert.Equal(1, sent.useItemInfo.count);
+                CloseTheBag(s);
             }
         }
 

@@ -243,26 +243,21 @@ namespace ItemBag
 			Currency = 15,
 			[global::ProtoBuf.ProtoEnum(Name=@"EIT_Book", Value=16)]
 			EIT_Book = 16,
-			[global::ProtoBuf.ProtoEnum(Name=@"EIT_CONSUME", Value=17)]
-			EIT_CONSUME = 17,
-			[global::ProtoBuf.ProtoEnum(Name=@"EIT_EQUIP", Value=18)]
-			EIT_EQUIP = 18,
+			EIT_CONSUME = ITEM_TYPE_CONSUMABLE,
+			EIT_EQUIP = ITEM_TYPE_EQUIP,
 			[global::ProtoBuf.ProtoEnum(Name=@"EIT_ESSENTIAL", Value=19)]
 			EIT_ESSENTIAL = 19,
 			[global::ProtoBuf.ProtoEnum(Name=@"EIT_Equip", Value=20)]
 			EIT_Equip = 20,
 			[global::ProtoBuf.ProtoEnum(Name=@"EIT_FuseMaterial", Value=21)]
 			EIT_FuseMaterial = 21,
-			[global::ProtoBuf.ProtoEnum(Name=@"EIT_HEROPIECE", Value=22)]
-			EIT_HEROPIECE = 22,
+			EIT_HEROPIECE = ITEM_TYPE_PIECE,
 			[global::ProtoBuf.ProtoEnum(Name=@"EIT_INVALID", Value=23)]
 			EIT_INVALID = 23,
-			[global::ProtoBuf.ProtoEnum(Name=@"EIT_MAGIC", Value=24)]
-			EIT_MAGIC = 24,
+			EIT_MAGIC = ITEM_TYPE_MAGIC,
 			[global::ProtoBuf.ProtoEnum(Name=@"EIT_MAGICPIECE", Value=25)]
 			EIT_MAGICPIECE = 25,
-			[global::ProtoBuf.ProtoEnum(Name=@"EIT_STONE", Value=26)]
-			EIT_STONE = 26,
+			EIT_STONE = ITEM_TYPE_STONE,
 			[global::ProtoBuf.ProtoEnum(Name=@"EItemType_INLAYMENT", Value=27)]
 			EItemType_INLAYMENT = 27,
 			[global::ProtoBuf.ProtoEnum(Name=@"EMagic", Value=28)]
