@@ -659,6 +659,41 @@ namespace Game.Tests
             }
         }
 
+        // Job 3, items, compose: the bag opens on its one item, an attack gem, whose detail button composes; the compose
+        // view shows what three gems make and its coin cost, and its compose button sends the ItemBagCmd compose
+        // request of one compose from that gem; the success closes the view with the composed tip.
+        [Fact]
+        public void ThreeGemsComposeIntoTheNextFromTheBag()
+        {
+            using (GameSession s = GameSession.InMainCity())
+            {
+                SyncHeroes(s);
+                s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.RoleMajorData, DataSyn.eSynOpType.SynOp_Update,
+                    "{\"id\":\"r-player1\",\"coin\":5000,\"gold\":100}"));
+                SyncItem(s, "m1", 800001, 3);
+                AppFacade.Instance.SendMessageCommand("MainViewNewCommand", "OnClickBtnBackPack");
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UIItemBag));
+
+                Assert.True(UICamera.Click(BagButton("EquipDetailComposeBtn")));
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UIItemCompose));
+                UnityEngine.Transform compose = UIManager.Instance.GetView(ViewID.UIItemCompose).transform;
+                Assert.Equal("100", compose.Find("offset/Cost").GetComponent<UILabel>().text);
+
+                ItemBag.MsgItemBagResponse composed = new ItemBag.MsgItemBagResponse();
+                composed.eventType = ItemBag.EItemBagEventType.EIBET_COMPOSE;
+                s.Reply(MsgDef.Command.ItemBagCmd, composed);
+                Assert.True(UICamera.Click(compose.Find("offset/ComposeBtn").gameObject));
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.MsgTips) && !UIManager.Instance.IsOnShowing(ViewID.UIItemCompose));
+
+                Assert.Equal("Compose item success", TipText());
+                ItemBag.MsgItemBagRequest sent = s.Request<ItemBag.MsgItemBagRequest>(MsgDef.Command.ItemBagCmd);
+                Assert.Equal(ItemBag.EItemBagEventType.EIBET_COMPOSE, sent.requestType);
+                Assert.Equal(800001, sent.compose.Single().mateId);
+                Assert.Equal(1, sent.compose.Single().composeCount);
+                CloseTheBag(s);
+            }
+        }
+
         // Job 2, fetters: the server syncs the role's magic/equip fetters (MagicEquipFetters), first as it
         // logs in and then with a newly activated fetter id, and pushes the activation
         // (ADVENTURER_MAGICEQUIP_FETTER, HeroFetterNotify); the activation popup lists the fetter by its

@@ -327,8 +327,7 @@ namespace ItemBag
 			VIRTUAL = 60,
 			[global::ProtoBuf.ProtoEnum(Name=@"eCommon", Value=61)]
 			eCommon = 61,
-			[global::ProtoBuf.ProtoEnum(Name=@"eGem", Value=62)]
-			eGem = 62,
+			eGem = ITEM_TYPE_STONE,
 			[global::ProtoBuf.ProtoEnum(Name=@"eItemTypeHeroSoul", Value=63)]
 			eItemTypeHeroSoul = 63,
 			[global::ProtoBuf.ProtoEnum(Name=@"eItemTypeMagic", Value=64)]
@@ -339,12 +338,10 @@ namespace ItemBag
 			eItem_GEM = 66,
 			[global::ProtoBuf.ProtoEnum(Name=@"eItem_STUFF", Value=67)]
 			eItem_STUFF = 67,
-			[global::ProtoBuf.ProtoEnum(Name=@"eMagic", Value=68)]
-			eMagic = 68,
+			eMagic = ITEM_TYPE_MAGIC,
 			[global::ProtoBuf.ProtoEnum(Name=@"eMagicStone", Value=69)]
 			eMagicStone = 69,
-			[global::ProtoBuf.ProtoEnum(Name=@"ePiece", Value=70)]
-			ePiece = 70,
+			ePiece = ITEM_TYPE_PIECE,
 			[global::ProtoBuf.ProtoEnum(Name=@"price", Value=71)]
 			price = 71,
 		}
