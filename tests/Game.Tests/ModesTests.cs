@@ -138,6 +138,59 @@ namespace Game.Tests
             }
         }
 
+        // A hero of our army as the battle server sends it (as the PVE battle test gives it).
+        private static string ArmyHero(string id, int modeId)
+        {
+            return "{\"roleBaseInfo\":{\"id\":\"" + id + "\",\"modeId\":" + modeId + ",\"careerType\":1,\"level\":10,\"starLevel\":1,\"qualityId\":\"1\"},"
+                + "\"attrData\":{\"life\":1000,\"energy\":1000,\"attackSpeed\":1000,\"attackEnergy\":50,\"struckEnergy\":20,\"physiqueAttack\":300,\"spiritAttack\":300,\"physiqueDef\":20,\"spiritDef\":20},"
+                + "\"skillList\":[],\"positionOffset\":{\"x\":0,\"y\":0,\"z\":0}}";
+        }
+
+        // Job 1, a stage's result: the challenge's reply carries the stage's drops and the exp and
+        // coin it gives; the battle ends at once in a win (the battle's immediate settle); the result
+        // goes to the server with the stars won, and its reply opens the win view with the stars,
+        // the exp, the coin and the drops; the server's record sync then opens the next stage.
+        [Fact]
+        public void CopyWinSendsTheResultAndShowsTheStarsAndRewards()
+        {
+            battle.PlayerMgr.Instance.Reset();
+            battle.BattleRoleControl.Instance.Clean();
+            using (GameSession s = InMainCityAsRole(10, 30))
+            {
+                CopyService.MsgCopyResponse challenge = new CopyService.MsgCopyResponse { eResultType = CopyService.EResultType.COPY_BATTLE_SUCCESS,
+                    eSpecialItemIdList = "{\"playerExp\":60,\"coin\":150}" };
+                challenge.tagItemList.Add("801001,2");
+                s.Reply(MsgDef.Command.COPY, challenge);
+                BattleServer.BattleServerResponse army = new BattleServer.BattleServerResponse { resultType = BattleServer.EBattleServerResultType.RESULT_SUCC };
+                army.myArmyInfo.Add("{\"heroList\":[" + ArmyHero("h1", 1101) + "]}");
+                s.Reply(MsgDef.Command.BATTLE_SVR_REQ, army);
+                s.Reply(MsgDef.Command.Copy_Result_REQ, new CopyService.MsgCopyResponse { eResultType = CopyService.EResultType.tagBattleClearingResult,
+                    tagBattleClearingResult = new CopyService.TagBattleClearingResult() });
+
+                Assert.True(UICamera.Click(OpenFirstStage(s).transform.Find("EnterMercConfig").gameObject));
+                s.StepUntil(() => UnityEngine.SceneManagement.SceneManager.GetActiveScene().name == "200101" && battle.PlayerMgr.Instance.GetPlayerList().Count > 0);
+                // The result view takes no second result within 1 s of the game's clock (counted
+                // from 0): a battle lasts longer than that.
+                s.StepUntil(() => Time.time > 1f);
+                UIEventSystem.UIEventMgr.Raise(battle.BattleEnums.eBattleStatus.ImmedSettle.ToString(), battle.BattleEnums.eBattleStatus.Win);
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.BattleResultView));
+
+                CopyService.MsgCopyRequest result = Sent<CopyService.MsgCopyRequest>(s, MsgDef.Command.Copy_Result_REQ);
+                Assert.Equal(CopyService.ERequestType.battle_result, result.requestType);
+                Assert.Equal(10101, result.tagBattleData.levelId);
+                Assert.Equal(3, result.tagBattleData.starLevel);
+                Transform win = UIManager.Instance.GetView(ViewID.BattleResultView).transform.Find("Win");
+                Assert.True(win.Find("ZhuangShi/Stars/star3").gameObject.activeSelf);
+                Assert.Equal("+60", win.Find("UserInfo/Exp/ExpNum").GetComponent<UILabel>().text);
+                Assert.Equal("+150", win.Find("UserInfo/Coin/CoinNum").GetComponent<UILabel>().text);
+                Assert.Equal(1, win.Find("ScrollViewCenter/ItemListCenter").childCount);
+
+                s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.TYPE_SYNDATA_COPY_LEVEL, DataSyn.eSynOpType.OP_INSERT,
+                    "{\"levelId\":10101,\"passStar\":3}"));
+                s.StepUntil(() => CopyDataMgr.Instance.IsOpenLevel(10102));
+            }
+        }
+
         // The main view's exercise button opens the exercise entry, which asks the server for the
         // activities (SYS_PVE) and shows each one's remaining attempts on its tile.
         private static GameFramework.View OpenExercise(GameSession s)
