@@ -191,6 +191,41 @@ namespace Game.Tests
             }
         }
 
+        // Job 1, sweep: a stage with 3 stars shows its sweep panel; one sweep (a sweep ticket held)
+        // asks the server for one clearing and the sweep view lists the reply's rewards by run.
+        [Fact]
+        public void CopySweepOfAThreeStarStageShowsTheRewardsOfEachRun()
+        {
+            using (GameSession s = InMainCityAsRole(10, 30))
+            {
+                s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.TYPE_SYNDATA_COPY_LEVEL, DataSyn.eSynOpType.OP_RELOAD,
+                    "{\"levelId\":10101,\"passStar\":3}"));
+                s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.ItemBagData, DataSyn.eSynOpType.UPDATE,
+                    "{\"id\":\"t1\",\"modelId\":806001,\"count\":2}"));
+                s.StepUntil(() => CopyDataMgr.Instance.IsOpenLevel(10102) && NSGameData.GameData.Instance.GetItemCountByModelId(806001) == 2);
+                CopyService.MsgCopyResponse sweep = new CopyService.MsgCopyResponse { eResultType = CopyService.EResultType.COPY_BATTLE_END, levelId = 10101,
+                    eSpecialItemIdList = "{\"playerExp\":40,\"coin\":90}" };
+                CopyService.TagSweepInfo run = new CopyService.TagSweepInfo { times = 1 };
+                run.tagItemList.Add("801001,3");
+                sweep.tagSweepInfoList.Add(run);
+                s.Reply(MsgDef.Command.COPY, sweep);
+
+                Transform panel = OpenFirstStage(s).transform.Find("SweepPanel");
+                Assert.True(panel.gameObject.activeSelf);
+                Assert.True(UICamera.Click(panel.Find("Sweep_Once").gameObject));
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.CopySweepView));
+
+                CopyService.MsgCopyRequest req = Sent<CopyService.MsgCopyRequest>(s, MsgDef.Command.COPY);
+                Assert.Equal(CopyService.ERequestType.COPY_SWEEP, req.requestType);
+                Assert.Equal(10101, req.levelId);
+                Assert.Equal(1, req.tagBattleData.battleClearingTime);
+                Transform first = UIManager.Instance.GetView(ViewID.CopySweepView).transform.Find("offset/SweepBox/Scroll View/SweepGrid").GetChild(0);
+                Assert.Equal("+40", first.Find("ExpLabel").GetComponent<UILabel>().text);
+                Assert.Equal("+90", first.Find("GoldLabel").GetComponent<UILabel>().text);
+                Assert.Equal(1, first.Find("PART_ItemList/Scroll View/ItemGrid").childCount);
+            }
+        }
+
         // The main view's exercise button opens the exercise entry, which asks the server for the
         // activities (SYS_PVE) and shows each one's remaining attempts on its tile.
         private static GameFramework.View OpenExercise(GameSession s)
