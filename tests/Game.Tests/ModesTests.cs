@@ -226,6 +226,42 @@ namespace Game.Tests
             }
         }
 
+        // Job 1, chapter boxes and map gifts: chapter 1's boxes open at 2, 4 and 6 stars (stars of its
+        // boss stage 1-2 count: 3). The chapter's box on the map opens its boxes; the first is taken
+        // (ReqMapGift of box 1) and its rewards show; the second, short of stars, is refused: it
+        // shows its gift and asks nothing.
+        [Fact]
+        public void ChapterBoxIsTakenWhenItsStarsSufficeAndOnlyShownOtherwise()
+        {
+            using (GameSession s = InMainCityAsRole(10, 30))
+            {
+                s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.TYPE_SYNDATA_COPY_LEVEL, DataSyn.eSynOpType.OP_RELOAD,
+                    "{\"levelId\":10101,\"passStar\":3}", "{\"levelId\":10102,\"passStar\":3}"));
+                s.StepUntil(() => CopyDataMgr.Instance.GetCopyLevelRecordByLevelID(10102).passStar == 3);
+                s.Reply(MsgDef.Command.Copy, new CopyService.MsgCopyResponse { eResultType = CopyService.EResultType.ReqMapGiftSuccess });
+                AppFacade.Instance.SendMessageCommand("MainViewNewCommand", "OnClickBtnBattle");
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.MainCopyView));
+                Transform chapter = FindIn(UIManager.Instance.GetView(ViewID.MainCopyView).transform, "Part_StageSelect_0");
+                // The chapter's tile shows its box once its opening animation (3 s) has played.
+                s.StepUntil(() => chapter.Find("reward/box").gameObject.activeInHierarchy, 30, true, false);
+                Assert.True(UICamera.Click(chapter.Find("reward/box").gameObject));
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UI_CopyRewardBox));
+                Transform boxes = FindIn(UIManager.Instance.GetView(ViewID.UI_CopyRewardBox).transform, "PART_MapGift_3");
+                Assert.Equal("4/6", FindIn(UIManager.Instance.GetView(ViewID.UI_CopyRewardBox).transform, "next").GetComponent<UILabel>().text);
+
+                Assert.True(UICamera.Click(boxes.Find("Button1").gameObject));
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UIRewardInfo));
+                CopyService.MsgCopyRequest req = Sent<CopyService.MsgCopyRequest>(s, MsgDef.Command.Copy);
+                Assert.Equal(CopyService.ERequestType.ReqMapGift, req.requestType);
+                Assert.Equal(101, req.mapGiftRequest.mapId);
+                Assert.Equal(1, req.mapGiftRequest.index);
+
+                Assert.True(UICamera.Click(boxes.Find("Button2").gameObject));
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.MapGiftView));
+                Assert.Equal(1, s.Count(MsgDef.Command.Copy));
+            }
+        }
+
         // The main view's exercise button opens the exercise entry, which asks the server for the
         // activities (SYS_PVE) and shows each one's remaining attempts on its tile.
         private static GameFramework.View OpenExercise(GameSession s)
