@@ -608,6 +608,70 @@ namespace Game.Tests
             }
         }
 
+        // Job 12, praise: a visitor of the homage list opens its role card, which asks for the
+        // visitor's praise count (GET_PRAISE) and shows it; the like button praises the visitor
+        // (PRAISE_SOMEONE) and the card counts one more; a second like the same day asks nothing.
+        [Fact]
+        public void PraiseOfAVisitorCountsOneMoreAndOnlyOnce()
+        {
+            using (GameSession s = InMainCityAsRole(30, 30))
+            {
+                WorshipService.WorshipResponse visitors = new WorshipService.WorshipResponse
+                {
+                    resultType = WorshipService.EWorshipResultType.RESULT_OK,
+                    requestType = WorshipService.EWorshipRequestType.WorshipsList,
+                    worshipCareer = 1
+                };
+                visitors.worshipList.Add(new WorshipService.WorshipInfo { userId = "v1", userName = "Visitor", career = 1, level = 20 });
+                s.Socket.Push(MsgDef.Command.GET_WORSHIP_COMMAND, visitors);
+                WorshipService.WorshipResponse pushed = new WorshipService.WorshipResponse
+                {
+                    resultType = WorshipService.EWorshipResultType.RESULT_OK,
+                    requestType = WorshipService.EWorshipRequestType.WorshipedList
+                };
+                pushed.byWorshippedList.Add(new WorshipService.WorshipInfo { userId = "c1", userName = "Champion", career = 1, level = 40 });
+                s.Socket.Push(MsgDef.Command.GET_WORSHIP_COMMAND, pushed);
+                s.StepUntil(() => UIWorshipDataMgr.instance.GetWorshipInfo() != null && UIWorshipDataMgr.instance.GetWroshipperdList(eCareerType.Warrior).Count == 1);
+                s.Reply(MsgDef.Command.GET_WORSHIP_COMMAND, new WorshipService.WorshipResponse
+                {
+                    resultType = WorshipService.EWorshipResultType.RESULT_OK,
+                    requestType = WorshipService.EWorshipRequestType.DoWorshipWithOutList,
+                    canWorship = true
+                });
+                s.Socket.SetReply(MsgDef.Command.SYS_PRAISE, r =>
+                {
+                    PraiseService.PraiseCommonReqMsg req = ProtoBuf.Serializer.Deserialize<PraiseService.PraiseCommonReqMsg>(
+                        new System.IO.MemoryStream(r.body.serialized_content));
+                    PraiseService.PraiseCommonRspMsg rsp = new PraiseService.PraiseCommonRspMsg { isSuccess = true };
+                    if (req.reqType == PraiseService.PraiseReqType.GET_PRAISE)
+                        rsp.getPraiseRspMsg = new PraiseService.GetPraiseRspMsg { praiseNum = 5 };
+                    return rsp;
+                });
+
+                UIWorshipLogic.instance.Show(eCareerType.Warrior);
+                Transform worship = UIManager.Instance.GetView(ViewID.Worship).transform;
+                s.StepUntil(() => FindIn(worship, "nameLabel") != null);
+                // The visitors' list opens under its button.
+                Assert.True(UICamera.Click(worship.Find("offset/MainInfo/WorshipInfoButton").gameObject));
+                Transform row = FindIn(worship, "nameLabel");
+                Assert.True(UICamera.Click(row.gameObject));
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UIChatRoleInfo));
+                Transform card = UIManager.Instance.GetView(ViewID.UIChatRoleInfo).transform;
+                s.StepUntil(() => card.Find("offset/Likes/Num").GetComponent<UILabel>().text == "5");
+                Assert.Equal("v1", Sent<PraiseService.PraiseCommonReqMsg>(s, MsgDef.Command.SYS_PRAISE).getPraiseReqMsg.userId);
+
+                Assert.True(UICamera.Click(card.Find("offset/Likes").gameObject));
+                s.StepUntil(() => card.Find("offset/Likes/Num").GetComponent<UILabel>().text == "6");
+                PraiseService.PraiseCommonReqMsg praise = s.Request<PraiseService.PraiseCommonReqMsg>(MsgDef.Command.SYS_PRAISE);
+                Assert.Equal(PraiseService.PraiseReqType.PRAISE_SOMEONE, praise.reqType);
+                Assert.Equal("v1", praise.praiseSomeoneReqMsg.userId);
+
+                Assert.True(UICamera.Click(card.Find("offset/Likes").gameObject));
+                s.Steps(10);
+                Assert.Equal(2, s.Count(MsgDef.Command.SYS_PRAISE));
+            }
+        }
+
         [Fact]
         public void RankingTreeGroupsSecondLevelRowsUnderTheirParent()
         {
