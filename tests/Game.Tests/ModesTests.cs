@@ -672,6 +672,25 @@ namespace Game.Tests
             }
         }
 
+        // Entry checks of the exercise copies: a trial difficulty opens at its level's open level
+        // (trial of stars: 1, 20, 40) and past the last difficulty nothing opens; the tower opens
+        // at its function's minimum level; copy types without a check get none.
+        [Fact]
+        public void EntryChecksOpenATrialDifficultyAtItsLevelAndTheTowerAtItsFunctionLevel()
+        {
+            using (GameSession s = InMainCityAsRole(30, 30))
+            {
+                IPVEEntryCheck trial = PVEEntryCheckFactory.GetInstance(CopyType.COPY_TYPE_TRIAL);
+                Assert.True(trial.IsOpen(CopyType.COPY_TYPE_TRIAL, 1, 0));
+                Assert.True(trial.IsOpen(CopyType.COPY_TYPE_TRIAL, 2, 0));
+                Assert.False(trial.IsOpen(CopyType.COPY_TYPE_TRIAL, 3, 0));
+                Assert.False(trial.IsOpen(CopyType.COPY_TYPE_TRIAL, 4, 0));
+
+                Assert.True(PVEEntryCheckFactory.GetInstance(CopyType.COPY_TYPE_TOWER).IsOpen(CopyType.COPY_TYPE_TOWER, 1, 0));
+                Assert.Null(PVEEntryCheckFactory.GetInstance(CopyType.COPY_TYPE_NORMAL));
+            }
+        }
+
         [Fact]
         public void RankingTreeGroupsSecondLevelRowsUnderTheirParent()
         {
