@@ -298,6 +298,30 @@ namespace Game.Tests
             }
         }
 
+        // Job 2, trial: the trial's reply gives each trial copy's attempts; the trial view shows the
+        // trial of stars' attempts left and its table's time and prize texts.
+        [Fact]
+        public void TrialViewShowsTheAttemptsOfTheServersTrialData()
+        {
+            using (GameSession s = InMainCityAsRole(30, 30))
+            {
+                CopyTrialService.MsgTrialResponse trials = new CopyTrialService.MsgTrialResponse
+                {
+                    trialType = CopyTrialService.eTrialType.TRIAL_TYPE_TRIAL,
+                    trialResultType = CopyTrialService.eTrialResultType.SUCCESS
+                };
+                trials.trialData.Add(new CopyTrialService.TrialData { infoId = 201, copyCount = 2, resetCount = 0 });
+                s.Reply(MsgDef.Command.TRIAL, trials);
+                Assert.True(UICamera.Click(FindIn(OpenExercise(s).transform, "PveItem_0").gameObject));
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UIPVETrial2));
+
+                Transform offset = UIManager.Instance.GetView(ViewID.UIPVETrial2).transform.Find("offset");
+                Assert.Equal("2", offset.Find("LblCount").GetComponent<UILabel>().text);
+                Assert.Equal("Open all day", offset.Find("LblTime").GetComponent<UILabel>().text);
+                Assert.Equal("Hero soul stones", offset.Find("LblPrize").GetComponent<UILabel>().text);
+            }
+        }
+
         // The tower's tile asks for the tower's panel; the reply's tower data is kept and the tower
         // view opens on it.
         [Fact]

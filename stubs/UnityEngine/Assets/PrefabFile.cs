@@ -1,7 +1,8 @@
 // Part of the Unity engine stand-in (the Unity engine is not on this machine): reads a prefab that the project
 // holds in its plainest form, a Unity YAML file whose documents name the root object's components
 // (`--- !u!95 &2` then `Animator:`); the prefab loads as a blank object carrying those components (a collider's
-// m_IsTrigger, a box's m_Size and m_Center are read); later GameObject documents are the root's children, by name.
+// m_IsTrigger, a box's m_Size and m_Center are read); later GameObject documents are the root's children, by name
+// or path, and the component documents after one are that child's (an array of asset references gets blank assets).
 using System;
 using System.Text;
 using System.Text.RegularExpressions;
@@ -19,6 +20,7 @@ namespace UnityEngine
             string text = Encoding.UTF8.GetString(data);
             MatchCollection docs = s_Document.Matches(text);
             bool rootSeen = false;
+            GameObject target = go;
             for (int i = 0; i < docs.Count; i++)
             {
                 Match m = docs[i];
@@ -30,7 +32,7 @@ namespace UnityEngine
                     if (rootSeen)
                     {
                         Match childName = Regex.Match(body, @"m_Name:\s*(.+)");
-                        if (childName.Success) new GameObject(childName.Groups[1].Value.Trim()).transform.SetParent(go.transform, false);
+                        if (childName.Success) target = Child(go, childName.Groups[1].Value.Trim());
                     }
                     rootSeen = true;
                     continue;
@@ -38,7 +40,8 @@ namespace UnityEngine
                 if (typeName == "Transform" || typeName == "Prefab") continue;
                 Type type = FindComponent(typeName);
                 if (type == null) throw new ArgumentException("Prefab " + name + ": no component " + typeName);
-                Component c = go.GetComponent(type) ?? go.AddComponent(type);
+                Component c = target.GetComponent(type) ?? target.AddComponent(type);
+                ReadObjectArrays(c, body);
                 // The collider's trigger flag and a box's size and centre, as the document gives them.
                 Collider col = c as Collider;
                 if (col != null && Regex.IsMatch(body, @"m_IsTrigger:\s*1")) col.isTrigger = true;
@@ -51,6 +54,36 @@ namespace UnityEngine
                 }
             }
             return go;
+        }
+
+        /// <summary>The child at a path under the root ("a/b/c"), made where missing.</summary>
+        static GameObject Child(GameObject root, string path)
+        {
+            Transform t = root.transform;
+            foreach (string part in path.Split('/'))
+            {
+                Transform next = t.Find(part);
+                if (next == null) { next = new GameObject(part).transform; next.SetParent(t, false); }
+                t = next;
+            }
+            return t.gameObject;
+        }
+
+        /// <summary>
+        /// A component's array of asset references (`frames:` then `- {fileID: ...}` lines): as many
+        /// blank assets of the array's element type, as for an asset the project does not hold.
+        /// </summary>
+        static void ReadObjectArrays(Component c, string body)
+        {
+            foreach (Match m in Regex.Matches(body, @"^\s*(\w+):\s*\r?\n((?:\s*-\s*\{fileID:[^}]*\}\s*\r?\n?)+)", RegexOptions.Multiline))
+            {
+                System.Reflection.FieldInfo f = c.GetType().GetField(m.Groups[1].Value);
+                if (f == null || !f.FieldType.IsArray || !typeof(Object).IsAssignableFrom(f.FieldType.GetElementType())) continue;
+                int n = Regex.Matches(m.Groups[2].Value, @"\{fileID:").Count;
+                Array items = Array.CreateInstance(f.FieldType.GetElementType(), n);
+                for (int i = 0; i < n; i++) items.SetValue(AssetStore.Placeholder(f.Name + i, f.FieldType.GetElementType()), i);
+                f.SetValue(c, items);
+            }
         }
 
         static bool ReadVector(string body, string key, out Vector3 v)
