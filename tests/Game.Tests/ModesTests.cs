@@ -299,9 +299,10 @@ namespace Game.Tests
         }
 
         // Job 2, trial: the trial's reply gives each trial copy's attempts; the trial view shows the
-        // trial of stars' attempts left and its table's time and prize texts.
+        // trial of stars' attempts left and its table's time and prize texts; its easy card's stage
+        // is entered through the trial embattle, whose battle button asks for the stage's battle.
         [Fact]
-        public void TrialViewShowsTheAttemptsOfTheServersTrialData()
+        public void TrialViewShowsTheServersAttemptsAndItsEmbattleAsksForTheStageBattle()
         {
             using (GameSession s = InMainCityAsRole(30, 30))
             {
@@ -311,6 +312,14 @@ namespace Game.Tests
                     trialResultType = CopyTrialService.eTrialResultType.SUCCESS
                 };
                 trials.trialData.Add(new CopyTrialService.TrialData { infoId = 201, copyCount = 2, resetCount = 0 });
+                s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.RoleAttrData, DataSyn.eSynOpType.UpdateSingle,
+                    "{\"heroId\":\"r-player1\",\"fighting\":1200}"));
+                s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.RoleBaseData, DataSyn.eSynOpType.UPDATE,
+                    "{\"id\":\"r-player1\",\"careerType\":1,\"modeId\":1001,\"level\":30,\"starLevel\":1,\"qualityId\":\"1\"}"));
+                s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.MagicData, DataSyn.eSynOpType.E_SYN_UPDATE,
+                    "{\"id\":\"m-player1\",\"modelId\":602001,\"allExtendAttr\":{\"27\":\"1\"}}"));
+                s.StepUntil(() => NSGameData.GameData.GetAttrDatabyDataHolder("r-player1") != null && NSGameData.GameData.MainRole.TemplateId == "1001_1"
+                    && NSGameData.GameData.MainRole.GetMagic().getExtendAttr(ItemBag.EItemAttributeType.MAGIC_NUM) == "1");
                 s.Reply(MsgDef.Command.TRIAL, trials);
                 Assert.True(UICamera.Click(FindIn(OpenExercise(s).transform, "PveItem_0").gameObject));
                 s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UIPVETrial2));
@@ -319,6 +328,17 @@ namespace Game.Tests
                 Assert.Equal("2", offset.Find("LblCount").GetComponent<UILabel>().text);
                 Assert.Equal("Open all day", offset.Find("LblTime").GetComponent<UILabel>().text);
                 Assert.Equal("Hero soul stones", offset.Find("LblPrize").GetComponent<UILabel>().text);
+
+                // The easy card opens its stage's intro; entering sets up the team (trial embattle),
+                // whose battle button asks for the trial stage's battle.
+                Assert.True(UICamera.Click(offset.Find("Scroll View/NanDu/PART_Degree1").gameObject));
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UIPVETrialIntro));
+                Assert.True(UICamera.Click(UIManager.Instance.GetView(ViewID.UIPVETrialIntro).transform.Find("offset/BtnEnter").gameObject));
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.EmbattleView));
+                Assert.True(UICamera.Click(FindIn(UIManager.Instance.GetView(ViewID.EmbattleView).transform, "FuncKey").gameObject));
+                CopyService.MsgCopyRequest battle = Sent<CopyService.MsgCopyRequest>(s, MsgDef.Command.Copy_Request_Cmd);
+                Assert.Equal(CopyService.ERequestType.Team, battle.requestType);
+                Assert.Equal(20101, battle.levelId);
             }
         }
 
