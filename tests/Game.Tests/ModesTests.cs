@@ -138,6 +138,130 @@ namespace Game.Tests
             }
         }
 
+        // A hero of our army as the battle server sends it (as the PVE battle test gives it).
+        private static string ArmyHero(string id, int modeId)
+        {
+            return "{\"roleBaseInfo\":{\"id\":\"" + id + "\",\"modeId\":" + modeId + ",\"careerType\":1,\"level\":10,\"starLevel\":1,\"qualityId\":\"1\"},"
+                + "\"attrData\":{\"life\":1000,\"energy\":1000,\"attackSpeed\":1000,\"attackEnergy\":50,\"struckEnergy\":20,\"physiqueAttack\":300,\"spiritAttack\":300,\"physiqueDef\":20,\"spiritDef\":20},"
+                + "\"skillList\":[],\"positionOffset\":{\"x\":0,\"y\":0,\"z\":0}}";
+        }
+
+        // Job 1, a stage's result: the challenge's reply carries the stage's drops and the exp and
+        // coin it gives; the battle ends at once in a win (the battle's immediate settle); the result
+        // goes to the server with the stars won, and its reply opens the win view with the stars,
+        // the exp, the coin and the drops; the server's record sync then opens the next stage.
+        [Fact]
+        public void CopyWinSendsTheResultAndShowsTheStarsAndRewards()
+        {
+            battle.PlayerMgr.Instance.Reset();
+            battle.BattleRoleControl.Instance.Clean();
+            using (GameSession s = InMainCityAsRole(10, 30))
+            {
+                CopyService.MsgCopyResponse challenge = new CopyService.MsgCopyResponse { eResultType = CopyService.EResultType.COPY_BATTLE_SUCCESS,
+                    eSpecialItemIdList = "{\"playerExp\":60,\"coin\":150}" };
+                challenge.tagItemList.Add("801001,2");
+                s.Reply(MsgDef.Command.COPY, challenge);
+                BattleServer.BattleServerResponse army = new BattleServer.BattleServerResponse { resultType = BattleServer.EBattleServerResultType.RESULT_SUCC };
+                army.myArmyInfo.Add("{\"heroList\":[" + ArmyHero("h1", 1101) + "]}");
+                s.Reply(MsgDef.Command.BATTLE_SVR_REQ, army);
+                s.Reply(MsgDef.Command.Copy_Result_REQ, new CopyService.MsgCopyResponse { eResultType = CopyService.EResultType.tagBattleClearingResult,
+                    tagBattleClearingResult = new CopyService.TagBattleClearingResult() });
+
+                Assert.True(UICamera.Click(OpenFirstStage(s).transform.Find("EnterMercConfig").gameObject));
+                s.StepUntil(() => UnityEngine.SceneManagement.SceneManager.GetActiveScene().name == "200101" && battle.PlayerMgr.Instance.GetPlayerList().Count > 0);
+                // The result view takes no second result within 1 s of the game's clock (counted
+                // from 0): a battle lasts longer than that.
+                s.StepUntil(() => Time.time > 1f);
+                UIEventSystem.UIEventMgr.Raise(battle.BattleEnums.eBattleStatus.ImmedSettle.ToString(), battle.BattleEnums.eBattleStatus.Win);
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.BattleResultView));
+
+                CopyService.MsgCopyRequest result = Sent<CopyService.MsgCopyRequest>(s, MsgDef.Command.Copy_Result_REQ);
+                Assert.Equal(CopyService.ERequestType.battle_result, result.requestType);
+                Assert.Equal(10101, result.tagBattleData.levelId);
+                Assert.Equal(3, result.tagBattleData.starLevel);
+                Transform win = UIManager.Instance.GetView(ViewID.BattleResultView).transform.Find("Win");
+                Assert.True(win.Find("ZhuangShi/Stars/star3").gameObject.activeSelf);
+                Assert.Equal("+60", win.Find("UserInfo/Exp/ExpNum").GetComponent<UILabel>().text);
+                Assert.Equal("+150", win.Find("UserInfo/Coin/CoinNum").GetComponent<UILabel>().text);
+                Assert.Equal(1, win.Find("ScrollViewCenter/ItemListCenter").childCount);
+
+                s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.TYPE_SYNDATA_COPY_LEVEL, DataSyn.eSynOpType.OP_INSERT,
+                    "{\"levelId\":10101,\"passStar\":3}"));
+                s.StepUntil(() => CopyDataMgr.Instance.IsOpenLevel(10102));
+            }
+        }
+
+        // Job 1, sweep: a stage with 3 stars shows its sweep panel; one sweep (a sweep ticket held)
+        // asks the server for one clearing and the sweep view lists the reply's rewards by run.
+        [Fact]
+        public void CopySweepOfAThreeStarStageShowsTheRewardsOfEachRun()
+        {
+            using (GameSession s = InMainCityAsRole(10, 30))
+            {
+                s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.TYPE_SYNDATA_COPY_LEVEL, DataSyn.eSynOpType.OP_RELOAD,
+                    "{\"levelId\":10101,\"passStar\":3}"));
+                s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.ItemBagData, DataSyn.eSynOpType.UPDATE,
+                    "{\"id\":\"t1\",\"modelId\":806001,\"count\":2}"));
+                s.StepUntil(() => CopyDataMgr.Instance.IsOpenLevel(10102) && NSGameData.GameData.Instance.GetItemCountByModelId(806001) == 2);
+                CopyService.MsgCopyResponse sweep = new CopyService.MsgCopyResponse { eResultType = CopyService.EResultType.COPY_BATTLE_END, levelId = 10101,
+                    eSpecialItemIdList = "{\"playerExp\":40,\"coin\":90}" };
+                CopyService.TagSweepInfo run = new CopyService.TagSweepInfo { times = 1 };
+                run.tagItemList.Add("801001,3");
+                sweep.tagSweepInfoList.Add(run);
+                s.Reply(MsgDef.Command.COPY, sweep);
+
+                Transform panel = OpenFirstStage(s).transform.Find("SweepPanel");
+                Assert.True(panel.gameObject.activeSelf);
+                Assert.True(UICamera.Click(panel.Find("Sweep_Once").gameObject));
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.CopySweepView));
+
+                CopyService.MsgCopyRequest req = Sent<CopyService.MsgCopyRequest>(s, MsgDef.Command.COPY);
+                Assert.Equal(CopyService.ERequestType.COPY_SWEEP, req.requestType);
+                Assert.Equal(10101, req.levelId);
+                Assert.Equal(1, req.tagBattleData.battleClearingTime);
+                Transform first = UIManager.Instance.GetView(ViewID.CopySweepView).transform.Find("offset/SweepBox/Scroll View/SweepGrid").GetChild(0);
+                Assert.Equal("+40", first.Find("ExpLabel").GetComponent<UILabel>().text);
+                Assert.Equal("+90", first.Find("GoldLabel").GetComponent<UILabel>().text);
+                Assert.Equal(1, first.Find("PART_ItemList/Scroll View/ItemGrid").childCount);
+            }
+        }
+
+        // Job 1, chapter boxes and map gifts: chapter 1's boxes open at 2, 4 and 6 stars (stars of its
+        // boss stage 1-2 count: 3). The chapter's box on the map opens its boxes; the first is taken
+        // (ReqMapGift of box 1) and its rewards show; the second, short of stars, is refused: it
+        // shows its gift and asks nothing.
+        [Fact]
+        public void ChapterBoxIsTakenWhenItsStarsSufficeAndOnlyShownOtherwise()
+        {
+            using (GameSession s = InMainCityAsRole(10, 30))
+            {
+                s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.TYPE_SYNDATA_COPY_LEVEL, DataSyn.eSynOpType.OP_RELOAD,
+                    "{\"levelId\":10101,\"passStar\":3}", "{\"levelId\":10102,\"passStar\":3}"));
+                s.StepUntil(() => CopyDataMgr.Instance.GetCopyLevelRecordByLevelID(10102).passStar == 3);
+                s.Reply(MsgDef.Command.Copy, new CopyService.MsgCopyResponse { eResultType = CopyService.EResultType.ReqMapGiftSuccess });
+                AppFacade.Instance.SendMessageCommand("MainViewNewCommand", "OnClickBtnBattle");
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.MainCopyView));
+                Transform chapter = FindIn(UIManager.Instance.GetView(ViewID.MainCopyView).transform, "Part_StageSelect_0");
+                // The chapter's tile shows its box once its opening animation (3 s) has played.
+                s.StepUntil(() => chapter.Find("reward/box").gameObject.activeInHierarchy, 30, true, false);
+                Assert.True(UICamera.Click(chapter.Find("reward/box").gameObject));
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UI_CopyRewardBox));
+                Transform boxes = FindIn(UIManager.Instance.GetView(ViewID.UI_CopyRewardBox).transform, "PART_MapGift_3");
+                Assert.Equal("4/6", FindIn(UIManager.Instance.GetView(ViewID.UI_CopyRewardBox).transform, "next").GetComponent<UILabel>().text);
+
+                Assert.True(UICamera.Click(boxes.Find("Button1").gameObject));
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UIRewardInfo));
+                CopyService.MsgCopyRequest req = Sent<CopyService.MsgCopyRequest>(s, MsgDef.Command.Copy);
+                Assert.Equal(CopyService.ERequestType.ReqMapGift, req.requestType);
+                Assert.Equal(101, req.mapGiftRequest.mapId);
+                Assert.Equal(1, req.mapGiftRequest.index);
+
+                Assert.True(UICamera.Click(boxes.Find("Button2").gameObject));
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.MapGiftView));
+                Assert.Equal(1, s.Count(MsgDef.Command.Copy));
+            }
+        }
+
         // The main view's exercise button opens the exercise entry, which asks the server for the
         // activities (SYS_PVE) and shows each one's remaining attempts on its tile.
         private static GameFramework.View OpenExercise(GameSession s)
@@ -171,6 +295,50 @@ namespace Game.Tests
                 CopyTrialService.MsgTrialRequest req = Sent<CopyTrialService.MsgTrialRequest>(s, MsgDef.Command.TRIAL);
                 Assert.Equal(CopyTrialService.eTrialType.TRIAL_TYPE_TRIAL, req.trialType);
                 Assert.Equal(CopyType.COPY_TYPE_TRIAL, req.copyType);
+            }
+        }
+
+        // Job 2, trial: the trial's reply gives each trial copy's attempts; the trial view shows the
+        // trial of stars' attempts left and its table's time and prize texts; its easy card's stage
+        // is entered through the trial embattle, whose battle button asks for the stage's battle.
+        [Fact]
+        public void TrialViewShowsTheServersAttemptsAndItsEmbattleAsksForTheStageBattle()
+        {
+            using (GameSession s = InMainCityAsRole(30, 30))
+            {
+                CopyTrialService.MsgTrialResponse trials = new CopyTrialService.MsgTrialResponse
+                {
+                    trialType = CopyTrialService.eTrialType.TRIAL_TYPE_TRIAL,
+                    trialResultType = CopyTrialService.eTrialResultType.SUCCESS
+                };
+                trials.trialData.Add(new CopyTrialService.TrialData { infoId = 201, copyCount = 2, resetCount = 0 });
+                s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.RoleAttrData, DataSyn.eSynOpType.UpdateSingle,
+                    "{\"heroId\":\"r-player1\",\"fighting\":1200}"));
+                s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.RoleBaseData, DataSyn.eSynOpType.UPDATE,
+                    "{\"id\":\"r-player1\",\"careerType\":1,\"modeId\":1001,\"level\":30,\"starLevel\":1,\"qualityId\":\"1\"}"));
+                s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.MagicData, DataSyn.eSynOpType.E_SYN_UPDATE,
+                    "{\"id\":\"m-player1\",\"modelId\":602001,\"allExtendAttr\":{\"27\":\"1\"}}"));
+                s.StepUntil(() => NSGameData.GameData.GetAttrDatabyDataHolder("r-player1") != null && NSGameData.GameData.MainRole.TemplateId == "1001_1"
+                    && NSGameData.GameData.MainRole.GetMagic().getExtendAttr(ItemBag.EItemAttributeType.MAGIC_NUM) == "1");
+                s.Reply(MsgDef.Command.TRIAL, trials);
+                Assert.True(UICamera.Click(FindIn(OpenExercise(s).transform, "PveItem_0").gameObject));
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UIPVETrial2));
+
+                Transform offset = UIManager.Instance.GetView(ViewID.UIPVETrial2).transform.Find("offset");
+                Assert.Equal("2", offset.Find("LblCount").GetComponent<UILabel>().text);
+                Assert.Equal("Open all day", offset.Find("LblTime").GetComponent<UILabel>().text);
+                Assert.Equal("Hero soul stones", offset.Find("LblPrize").GetComponent<UILabel>().text);
+
+                // The easy card opens its stage's intro; entering sets up the team (trial embattle),
+                // whose battle button asks for the trial stage's battle.
+                Assert.True(UICamera.Click(offset.Find("Scroll View/NanDu/PART_Degree1").gameObject));
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UIPVETrialIntro));
+                Assert.True(UICamera.Click(UIManager.Instance.GetView(ViewID.UIPVETrialIntro).transform.Find("offset/BtnEnter").gameObject));
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.EmbattleView));
+                Assert.True(UICamera.Click(FindIn(UIManager.Instance.GetView(ViewID.EmbattleView).transform, "FuncKey").gameObject));
+                CopyService.MsgCopyRequest battle = Sent<CopyService.MsgCopyRequest>(s, MsgDef.Command.Copy_Request_Cmd);
+                Assert.Equal(CopyService.ERequestType.Team, battle.requestType);
+                Assert.Equal(20101, battle.levelId);
             }
         }
 
@@ -481,6 +649,89 @@ namespace Game.Tests
                 Transform model = UIManager.Instance.GetView(ViewID.UIOtherRoleInfo).transform.Find("HeroModel");
                 Assert.Equal("Champion", model.Find("nameTxt").GetComponent<UILabel>().text);
                 Assert.Equal("5000", model.Find("BG/Zhanli/txt").GetComponent<UILabel>().text);
+            }
+        }
+
+        // Job 12, praise: a visitor of the homage list opens its role card, which asks for the
+        // visitor's praise count (GET_PRAISE) and shows it; the like button praises the visitor
+        // (PRAISE_SOMEONE) and the card counts one more; a second like the same day asks nothing.
+        [Fact]
+        public void PraiseOfAVisitorCountsOneMoreAndOnlyOnce()
+        {
+            using (GameSession s = InMainCityAsRole(30, 30))
+            {
+                WorshipService.WorshipResponse visitors = new WorshipService.WorshipResponse
+                {
+                    resultType = WorshipService.EWorshipResultType.RESULT_OK,
+                    requestType = WorshipService.EWorshipRequestType.WorshipsList,
+                    worshipCareer = 1
+                };
+                visitors.worshipList.Add(new WorshipService.WorshipInfo { userId = "v1", userName = "Visitor", career = 1, level = 20 });
+                s.Socket.Push(MsgDef.Command.GET_WORSHIP_COMMAND, visitors);
+                WorshipService.WorshipResponse pushed = new WorshipService.WorshipResponse
+                {
+                    resultType = WorshipService.EWorshipResultType.RESULT_OK,
+                    requestType = WorshipService.EWorshipRequestType.WorshipedList
+                };
+                pushed.byWorshippedList.Add(new WorshipService.WorshipInfo { userId = "c1", userName = "Champion", career = 1, level = 40 });
+                s.Socket.Push(MsgDef.Command.GET_WORSHIP_COMMAND, pushed);
+                s.StepUntil(() => UIWorshipDataMgr.instance.GetWorshipInfo() != null && UIWorshipDataMgr.instance.GetWroshipperdList(eCareerType.Warrior).Count == 1);
+                s.Reply(MsgDef.Command.GET_WORSHIP_COMMAND, new WorshipService.WorshipResponse
+                {
+                    resultType = WorshipService.EWorshipResultType.RESULT_OK,
+                    requestType = WorshipService.EWorshipRequestType.DoWorshipWithOutList,
+                    canWorship = true
+                });
+                s.Socket.SetReply(MsgDef.Command.SYS_PRAISE, r =>
+                {
+                    PraiseService.PraiseCommonReqMsg req = ProtoBuf.Serializer.Deserialize<PraiseService.PraiseCommonReqMsg>(
+                        new System.IO.MemoryStream(r.body.serialized_content));
+                    PraiseService.PraiseCommonRspMsg rsp = new PraiseService.PraiseCommonRspMsg { isSuccess = true };
+                    if (req.reqType == PraiseService.PraiseReqType.GET_PRAISE)
+                        rsp.getPraiseRspMsg = new PraiseService.GetPraiseRspMsg { praiseNum = 5 };
+                    return rsp;
+                });
+
+                UIWorshipLogic.instance.Show(eCareerType.Warrior);
+                Transform worship = UIManager.Instance.GetView(ViewID.Worship).transform;
+                s.StepUntil(() => FindIn(worship, "nameLabel") != null);
+                // The visitors' list opens under its button.
+                Assert.True(UICamera.Click(worship.Find("offset/MainInfo/WorshipInfoButton").gameObject));
+                Transform row = FindIn(worship, "nameLabel");
+                Assert.True(UICamera.Click(row.gameObject));
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UIChatRoleInfo));
+                Transform card = UIManager.Instance.GetView(ViewID.UIChatRoleInfo).transform;
+                s.StepUntil(() => card.Find("offset/Likes/Num").GetComponent<UILabel>().text == "5");
+                Assert.Equal("v1", Sent<PraiseService.PraiseCommonReqMsg>(s, MsgDef.Command.SYS_PRAISE).getPraiseReqMsg.userId);
+
+                Assert.True(UICamera.Click(card.Find("offset/Likes").gameObject));
+                s.StepUntil(() => card.Find("offset/Likes/Num").GetComponent<UILabel>().text == "6");
+                PraiseService.PraiseCommonReqMsg praise = s.Request<PraiseService.PraiseCommonReqMsg>(MsgDef.Command.SYS_PRAISE);
+                Assert.Equal(PraiseService.PraiseReqType.PRAISE_SOMEONE, praise.reqType);
+                Assert.Equal("v1", praise.praiseSomeoneReqMsg.userId);
+
+                Assert.True(UICamera.Click(card.Find("offset/Likes").gameObject));
+                s.Steps(10);
+                Assert.Equal(2, s.Count(MsgDef.Command.SYS_PRAISE));
+            }
+        }
+
+        // Entry checks of the exercise copies: a trial difficulty opens at its level's open level
+        // (trial of stars: 1, 20, 40) and past the last difficulty nothing opens; the tower opens
+        // at its function's minimum level; copy types without a check get none.
+        [Fact]
+        public void EntryChecksOpenATrialDifficultyAtItsLevelAndTheTowerAtItsFunctionLevel()
+        {
+            using (GameSession s = InMainCityAsRole(30, 30))
+            {
+                IPVEEntryCheck trial = PVEEntryCheckFactory.GetInstance(CopyType.COPY_TYPE_TRIAL);
+                Assert.True(trial.IsOpen(CopyType.COPY_TYPE_TRIAL, 1, 0));
+                Assert.True(trial.IsOpen(CopyType.COPY_TYPE_TRIAL, 2, 0));
+                Assert.False(trial.IsOpen(CopyType.COPY_TYPE_TRIAL, 3, 0));
+                Assert.False(trial.IsOpen(CopyType.COPY_TYPE_TRIAL, 4, 0));
+
+                Assert.True(PVEEntryCheckFactory.GetInstance(CopyType.COPY_TYPE_TOWER).IsOpen(CopyType.COPY_TYPE_TOWER, 1, 0));
+                Assert.Null(PVEEntryCheckFactory.GetInstance(CopyType.COPY_TYPE_NORMAL));
             }
         }
 
