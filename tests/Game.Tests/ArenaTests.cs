@@ -188,5 +188,201 @@ namespace Game.Tests
                 Assert.DoesNotContain("Peak", text);
             }
         }
+
+        // The role as the game server syncs it: its career and level (the peak arena asks for a
+        // career) and its gold.
+        private static GameSession InMainCityWithGold(int gold)
+        {
+            GameSession s = GameSession.InMainCity("player1", "Hero1", 30);
+            s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.RoleBaseData, DataSyn.eSynOpType.SynOp_Update,
+                "{\"id\":\"r-player1\",\"careerType\":1,\"level\":30}"));
+            s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.RoleMajorData, DataSyn.eSynOpType.SynOp_Update,
+                "{\"coin\":100,\"gold\":" + gold + "}"));
+            s.StepUntil(() => NSGameData.GameData.MainRole.Level == 30 && NSGameData.GameData.MainRole.Gold == gold);
+            return s;
+        }
+
+        // The peak arena server, by request type; the main view: 5 daily attempts, all used unless
+        // the test says, a challenge for 20 gold, a cooldown of cd seconds whose reset costs 30.
+        private static void PeakReplies(GameSession s, int used, int cd, Func<PeakArenaService.MsgArenaRequest, PeakArenaService.MsgArenaResponse> other)
+        {
+            s.Socket.SetReply(MsgDef.Command.PeakArena, r =>
+            {
+                PeakArenaService.MsgArenaRequest req = Body<PeakArenaService.MsgArenaRequest>(r);
+                PeakArenaService.MsgArenaResponse rsp = other(req) ?? new PeakArenaService.MsgArenaResponse();
+                rsp.arenaType = req.arenaType;
+                rsp.arenaResultType = PeakArenaService.eArenaResultType.SUCCESS;
+                if (req.arenaType == PeakArenaService.eArenaType.PEAK_ARENA_MAINVIEW)
+                {
+                    rsp.maxChallengeCount = 5;
+                    rsp.buyCount = 0;
+                    rsp.challengeCount = used;
+                    rsp.currentBuyCost = 20;
+                    rsp.cdTime = cd;
+                    rsp.resetCost = 30;
+                }
+                return rsp;
+            });
+        }
+
+        // The role's VIP privileges as the server pushes them: it may buy two peak arena attempts
+        // a day and reset the cooldown.
+        private static Transform OpenPeakArena(GameSession s)
+        {
+            Privilege.PrivilegeProperty peak = new Privilege.PrivilegeProperty();
+            peak.kv.Add(new Privilege.PrivilegeValue { name = "BuyArenaCount", value = "2" });
+            peak.kv.Add(new Privilege.PrivilegeValue { name = "ResetArenaCountDown", value = "1" });
+            s.Socket.Push(MsgDef.Command.SYS_PRIVILEGE, new Privilege.AllPrivilege { peakArena = peak });
+            AppFacade.Instance.SendMessageCommand("MainViewNewCommand", "OnClickBtnArena");
+            s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UIPVPEntry));
+            Assert.True(UICamera.Click(View(ViewID.UIPVPEntry).Find("ZhongJian").gameObject));
+            s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UIPeakArena));
+            return View(ViewID.UIPeakArena);
+        }
+
+        private static UIMsgBox MsgBox(GameSession s)
+        {
+            s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UIMsgBox));
+            return (UIMsgBox)UIManager.Instance.GetView(ViewID.UIMsgBox);
+        }
+
+        private static PeakArenaService.MsgArenaRequest PeakSent(GameSession s)
+        {
+            return s.Request<PeakArenaService.MsgArenaRequest>(MsgDef.Command.PeakArena);
+        }
+
+        // The peak arena's battlefield lists the server's fight records newest first; its score
+        // rewards show the role's score against the table's tiers, and a tier reached and not yet
+        // taken is taken from the server.
+        [Fact]
+        public void PeakArenaShowsTheBattlefieldAndTakesAScoreReward()
+        {
+            using (GameSession s = InMainCityWithGold(100))
+            {
+                PeakReplies(s, 0, 0, req =>
+                {
+                    PeakArenaService.MsgArenaResponse rsp = new PeakArenaService.MsgArenaResponse();
+                    long now = (long)(DateTime.UtcNow - new DateTime(1970, 1, 1)).TotalMilliseconds;
+                    if (req.arenaType == PeakArenaService.eArenaType.PEAK_GET_FIGHT_RECORD)
+                    {
+                        rsp.listRecord.Add(new PeakArenaService.ArenaRecord { recordId = 1, userId = "r-a", name = "Older", level = 20, placeUp = 2, win = true, headImage = "h1", time = now - 7200000L });
+                        rsp.listRecord.Add(new PeakArenaService.ArenaRecord { recordId = 2, userId = "r-b", name = "Newer", level = 25, placeUp = -1, win = false, headImage = "h1", time = now - 600000L });
+                    }
+                    else if (req.arenaType == PeakArenaService.eArenaType.PEAK_SCORE_DATA)
+                    {
+                        rsp.currentScore = 350;
+                        rsp.alreadyGetRewardId.Add(1);
+                    }
+                    else if (req.arenaType == PeakArenaService.eArenaType.PEAK_SCORE_REWARD)
+                        rsp.alreadyGetRewardId.AddRange(new uint[] { 1, 2 });
+                    return rsp;
+                });
+                Transform view = OpenPeakArena(s);
+
+                Assert.True(UICamera.Click(view.Find("offset/Top/BtnRecord").gameObject));
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.PeakArenaBattlefield));
+                Transform records = View(ViewID.PeakArenaBattlefield).Find("offset/Scroll View/Grid");
+                Assert.Equal(PeakArenaService.eArenaType.PEAK_GET_FIGHT_RECORD, PeakSent(s).arenaType);
+                Assert.Equal("Newer", Label(records.Find("PART_Record_0"), "PlayerName"));
+                Assert.Equal("ect_MiJing_Bai", records.Find("PART_Record_0/Result").GetComponent<UISprite>().spriteName);
+                Assert.Equal("ect_down", records.Find("PART_Record_0/IconUp").GetComponent<UISprite>().spriteName);
+                Assert.Equal("Older", Label(records.Find("PART_Record_1"), "PlayerName"));
+                Assert.Equal("2", Label(records.Find("PART_Record_1"), "PlaceUp"));
+                UIManager.Instance.CloseView(ViewID.PeakArenaBattlefield);
+
+                Assert.True(UICamera.Click(view.Find("offset/Top/JiFen").gameObject));
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.PeakArenaScoreReward));
+                Transform rewards = View(ViewID.PeakArenaScoreReward);
+                Transform grid = rewards.Find("offset/Scroll View/Grid");
+                Assert.Equal("350", Label(rewards, "offset/Jifen/Jifen"));
+                Assert.True(grid.Find("Item_0/Yiwancheng").gameObject.activeSelf);
+                Assert.True(grid.Find("Item_2/Shanweidaoda").gameObject.activeSelf);
+                Transform second = grid.Find("Item_1");
+                Assert.Equal("300", Label(second, "Number/Label"));
+                Assert.True(second.Find("BtnReward").gameObject.activeSelf);
+
+                Assert.True(UICamera.Click(second.Find("BtnReward").gameObject));
+                s.StepUntil(() => second.Find("Yiwancheng").gameObject.activeSelf);
+                Assert.Equal(PeakArenaService.eArenaType.PEAK_SCORE_REWARD, PeakSent(s).arenaType);
+                Assert.Equal(2u, PeakSent(s).scoreRewardId);
+                Assert.False(second.Find("BtnReward").gameObject.activeSelf);
+            }
+        }
+
+        // With every attempt used the peak arena's button buys one more for the server's price,
+        // once the player agrees; the attempts then count the bought one.
+        [Fact]
+        public void PeakArenaBuysAnAttemptWhenAllAreUsed()
+        {
+            using (GameSession s = InMainCityWithGold(100))
+            {
+                PeakReplies(s, 5, 0, req => req.arenaType != PeakArenaService.eArenaType.BUY_ARENA_COUNT ? null
+                    : new PeakArenaService.MsgArenaResponse { buyCount = 1, currentBuyCost = 40 });
+                Transform view = OpenPeakArena(s);
+                Assert.EndsWith("0/5", Label(view, "offset/Left/TodayTime"));
+                Assert.Equal("20", Label(view, "offset/Left/Speed/number"));
+
+                Assert.True(UICamera.Click(FindIn(view, "Btn_Buy").gameObject));
+                UIMsgBox box = MsgBox(s);
+                Assert.Equal("Buy a challenge for 20 gold?", Label(box.transform, "offset/content"));
+                Assert.True(UICamera.Click(box.transform.Find("offset/RightButton").gameObject));
+                s.StepUntil(() => Label(view, "offset/Left/TodayTime").EndsWith("1/6"));
+
+                Assert.Equal(PeakArenaService.eArenaType.BUY_ARENA_COUNT, PeakSent(s).arenaType);
+                Assert.NotNull(FindIn(view, "Btn_Dekaron"));
+            }
+        }
+
+        // The button's cost and refusals: without the gold a bought attempt costs, the game offers
+        // a top-up and asks nothing; while a cooldown runs (attempts left) the button resets it
+        // for the reset cost once agreed.
+        [Fact]
+        public void PeakArenaAttemptsAndCooldownCostGold()
+        {
+            using (GameSession s = InMainCityWithGold(10))
+            {
+                PeakReplies(s, 5, 0, req => null);
+                Transform view = OpenPeakArena(s);
+                int asked = s.Count(MsgDef.Command.PeakArena);
+                Assert.True(UICamera.Click(FindIn(view, "Btn_Buy").gameObject));
+                Assert.Equal("Not enough gold. Top up?", Label(MsgBox(s).transform, "offset/content"));
+                s.Steps(5);
+                Assert.Equal(asked, s.Count(MsgDef.Command.PeakArena));
+            }
+            using (GameSession s = InMainCityWithGold(100))
+            {
+                // Both attempts the privilege allows are bought: no third.
+                PeakReplies(s, 7, 0, req => req.arenaType == PeakArenaService.eArenaType.PEAK_ARENA_MAINVIEW
+                    ? new PeakArenaService.MsgArenaResponse() : null);
+                s.Socket.SetReply(MsgDef.Command.PeakArena, r =>
+                {
+                    PeakArenaService.MsgArenaRequest req = Body<PeakArenaService.MsgArenaRequest>(r);
+                    return new PeakArenaService.MsgArenaResponse { arenaType = req.arenaType, arenaResultType = PeakArenaService.eArenaResultType.SUCCESS,
+                        maxChallengeCount = 5, buyCount = 2, challengeCount = 7, currentBuyCost = 20 };
+                });
+                Transform view = OpenPeakArena(s);
+                int asked = s.Count(MsgDef.Command.PeakArena);
+                Assert.True(UICamera.Click(FindIn(view, "Btn_Buy").gameObject));
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.MsgTips));
+                Assert.Equal("No more attempts to buy today", Label(View(ViewID.MsgTips), "LblContent"));
+                s.Steps(5);
+                Assert.Equal(asked, s.Count(MsgDef.Command.PeakArena));
+                Assert.False(UIManager.Instance.IsOnShowing(ViewID.UIMsgBox));
+            }
+            using (GameSession s = InMainCityWithGold(100))
+            {
+                PeakReplies(s, 2, 600, req => req.arenaType != PeakArenaService.eArenaType.RESET_ARENA_COUNTDOWN ? null
+                    : new PeakArenaService.MsgArenaResponse { cdTime = 0 });
+                Transform view = OpenPeakArena(s);
+                Assert.Equal("30", Label(view, "offset/Left/Speed/number"));
+
+                Assert.True(UICamera.Click(FindIn(view, "Btn_Reset").gameObject));
+                UIMsgBox box = MsgBox(s);
+                Assert.Equal("Reset the cooldown for 30 gold?", Label(box.transform, "offset/content"));
+                Assert.True(UICamera.Click(box.transform.Find("offset/RightButton").gameObject));
+                s.StepUntil(() => PeakSent(s).arenaType == PeakArenaService.eArenaType.RESET_ARENA_COUNTDOWN);
+                s.StepUntil(() => FindIn(view, "Btn_Dekaron") != null);
+            }
+        }
     }
 }
