@@ -384,5 +384,38 @@ namespace Game.Tests
                 s.StepUntil(() => FindIn(view, "Btn_Dekaron") != null);
             }
         }
+
+        // The world boss synced in its fight: the main view's button asks to enter it and shows
+        // the boss's life and the fight button; its rules and its rewards by damage rank open
+        // from it (no place of the role's yet: no reward of its own shows).
+        [Fact]
+        public void WorldBossShowsTheBossInItsFightWithItsRulesAndRankRewards()
+        {
+            using (GameSession s = GameSession.InMainCity("player1", "Hero1", 30))
+            {
+                s.Reply(MsgDef.Command.WORLD_BOSS, new WorldBoss.CommonRspMsg { isSuccess = true });
+                s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.WorldBossData, DataSyn.eSynOpType.SynOp_Update,
+                    "{\"id\":\"wb1\",\"wbcfgId\":\"1\",\"monsterCfgId\":\"200101\",\"curLife\":250000,\"maxLife\":500000,\"state\":2}"));
+                s.StepUntil(() => WBDataHolder.Instance.Get() != null && WBDataHolder.Instance.Get().State == WBState.FightStart);
+
+                AppFacade.Instance.SendMessageCommand("MainViewNewCommand", "OnClickBtnWorldBoss");
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.WB_MainView));
+                Assert.Equal(WorldBoss.RequestType.Enter, s.Request<WorldBoss.CommonReqMsg>(MsgDef.Command.WORLD_BOSS).reqType);
+                Transform view = View(ViewID.WB_MainView);
+                Assert.Equal("25万/50万", Label(view, "offset/BossInfo/Rate"));
+                Assert.Equal(0.5f, view.Find("offset/BossInfo/Progress").GetComponent<UISlider>().value);
+                Assert.True(view.Find("offset/Fight").gameObject.activeSelf);
+                Assert.False(view.Find("offset/LastFight").gameObject.activeSelf);
+
+                Assert.True(UICamera.Click(view.Find("offset/Rule").gameObject));
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.WB_RuleView));
+                Assert.StartsWith("Hit the boss while it lives", Label(View(ViewID.WB_RuleView), "offset/Scroll View/Label"));
+                UIManager.Instance.CloseView(ViewID.WB_RuleView);
+
+                Assert.True(UICamera.Click(view.Find("offset/RewardIntro").gameObject));
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.WB_RewardRuleView));
+                Assert.False(FindIn(View(ViewID.WB_RewardRuleView), "CurrentRank").gameObject.activeSelf);
+            }
+        }
     }
 }
