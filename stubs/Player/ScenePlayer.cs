@@ -24,6 +24,8 @@ namespace Player
             // The battle scene that the copy table's battleSceneID names (the game's code adds BattleMgr to it).
             { "200101", new[] { "Scene_Battle", "BattleCamera=battle.CameraMgr", "BattleCamera/MainCamera=UnityEngine.Camera" } },
             { "Mijing", new[] { "MagicFam" } },
+            // The world boss's ready zone (WBMainViewLogic loads it once the saloon lets the role in).
+            { "WorldBoss", new[] { "SceneObj", "PlaneCollider", "Units", "Boss", "MainCamera=UnityEngine.Camera", "BattleCamera/MainCamera=UnityEngine.Camera", "WBReadyStartMono" } },
         };
 
         static bool s_Hooked;

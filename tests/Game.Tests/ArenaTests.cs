@@ -417,5 +417,80 @@ namespace Game.Tests
                 Assert.False(FindIn(View(ViewID.WB_RewardRuleView), "CurrentRank").gameObject.activeSelf);
             }
         }
+
+        // The world boss in its fight (boss version 3) and the role's own boss data, synced; the
+        // main view's button opens the world boss.
+        private static Transform OpenWorldBoss(GameSession s, string user)
+        {
+            s.Reply(MsgDef.Command.WORLD_BOSS, new WorldBoss.CommonRspMsg { isSuccess = true });
+            s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.WorldBossData, DataSyn.eSynOpType.SynOp_Update,
+                "{\"id\":\"wb1\",\"wbcfgId\":\"1\",\"monsterCfgId\":\"200101\",\"curLife\":250000,\"maxLife\":500000,\"state\":2,\"version\":3}"));
+            s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.WorldBossUserData, DataSyn.eSynOpType.SynOp_Update, user));
+            s.StepUntil(() => WBDataHolder.Instance.Get() != null && WBDataHolder.Instance.Get().State == WBState.FightStart
+                && WBUserDataHolder.Instance.Get() != null);
+            AppFacade.Instance.SendMessageCommand("MainViewNewCommand", "OnClickBtnWorldBoss");
+            s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.WB_MainView));
+            return View(ViewID.WB_MainView);
+        }
+
+        // The fight button: the boss's saloon lets the role in and the ready zone's scene loads
+        // with its ready view.
+        private static Transform EnterReadyZone(GameSession s, Transform main)
+        {
+            s.Reply(MsgDef.Command.SALOON_SERVICE, new saloonService.CommonRspMsg { success = true });
+            Assert.True(UICamera.Click(main.Find("offset/Fight").gameObject));
+            s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.WB_BattleView));
+            Assert.Equal(saloonService.RequestType.Enter, s.Request<saloonService.CommonReqMsg>(MsgDef.Command.SALOON_SERVICE).reqType);
+            Assert.Equal("WorldBoss", UnityEngine.SceneManagement.SceneManager.GetActiveScene().name);
+            return View(ViewID.WB_BattleView);
+        }
+
+        // In the ready zone the inspire shows the role's buff and inspires left (one of five
+        // bought, +10%); the gold inspire asks the server for the gold buff (WBBuyBuffCfg row 2).
+        [Fact]
+        public void WorldBossReadyZoneInspiresForGold()
+        {
+            using (GameSession s = InMainCityWithGold(100))
+            {
+                Transform ready = EnterReadyZone(s, OpenWorldBoss(s, "{\"userId\":\"r-player1\",\"bossVersion\":3,\"buffCfgIdList\":[\"1\"]}"));
+
+                Assert.True(UICamera.Click(ready.Find("offset/Inspire").gameObject));
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.WB_InspireView));
+                Transform inspire = View(ViewID.WB_InspireView);
+                Assert.Equal("Inspires 4/5", Label(inspire, "offset/InspireLabel"));
+                Assert.Equal("Damage +10%", Label(inspire, "offset/BuffLabel").Replace(" ", ""). Replace("+", " +"));
+
+                Assert.True(UICamera.Click(inspire.Find("offset/Gold/Buy").gameObject));
+                s.StepUntil(() => s.Request<WorldBoss.CommonReqMsg>(MsgDef.Command.WORLD_BOSS).reqType == WorldBoss.RequestType.BuyBuff);
+                Assert.Equal("2", s.Request<WorldBoss.CommonReqMsg>(MsgDef.Command.WORLD_BOSS).buyBuffParam.cfgId);
+            }
+        }
+
+        // A role still waiting to revive (its fight cooldown ends in a minute) gets the revive
+        // view in the ready zone; reviving costs the cooldown price of its next buy (10;20;40:
+        // one bought, so 20) and, agreed, asks the server and closes the revive view.
+        [Fact]
+        public void WorldBossRevivesForTheNextCooldownPrice()
+        {
+            using (GameSession s = InMainCityWithGold(100))
+            {
+                long cd = TimeUtil.GetServerTime() + 60000;
+                Transform main = OpenWorldBoss(s, "{\"userId\":\"r-player1\",\"bossVersion\":3,\"cdBuyCount\":1,\"fightCdTime\":" + cd + "}");
+                EnterReadyZone(s, main);
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.WB_ReAliveView));
+                Transform revive = View(ViewID.WB_ReAliveView);
+                Assert.InRange(int.Parse(Label(revive, "Time")), 55, 60);
+                Assert.False(WBReAliveLogic.Instance.IsAlive());
+
+                Assert.True(UICamera.Click(revive.Find("BtnReAlive").gameObject));
+                UIMsgBox box = MsgBox(s);
+                Assert.Equal("Revive for 20 gold? (bought 1)", Label(box.transform, "offset/content"));
+                Assert.True(UICamera.Click(box.transform.Find("offset/RightButton").gameObject));
+                s.StepUntil(() => WBReAliveLogic.Instance.IsAlive());
+
+                Assert.Equal(WorldBoss.RequestType.BuyCD, s.Request<WorldBoss.CommonReqMsg>(MsgDef.Command.WORLD_BOSS).reqType);
+                Assert.False(UIManager.Instance.IsOnShowing(ViewID.WB_ReAliveView));
+            }
+        }
     }
 }
