@@ -189,13 +189,14 @@ namespace Game.Tests
             }
         }
 
-        // The role as the game server syncs it: its career and level (the peak arena asks for a
-        // career) and its gold.
-        private static GameSession InMainCityWithGold(int gold)
+        // The role as the game server syncs it: its gold and, if asked, its career (the peak arena
+        // asks for a career).
+        private static GameSession InMainCityWithGold(int gold, bool career = true)
         {
             GameSession s = GameSession.InMainCity("player1", "Hero1", 30);
-            s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.RoleBaseData, DataSyn.eSynOpType.SynOp_Update,
-                "{\"id\":\"r-player1\",\"careerType\":1,\"level\":30}"));
+            if (career)
+                s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.RoleBaseData, DataSyn.eSynOpType.SynOp_Update,
+                    "{\"id\":\"r-player1\",\"careerType\":1,\"level\":30}"));
             s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.RoleMajorData, DataSyn.eSynOpType.SynOp_Update,
                 "{\"coin\":100,\"gold\":" + gold + "}"));
             s.StepUntil(() => NSGameData.GameData.MainRole.Level == 30 && NSGameData.GameData.MainRole.Gold == gold);
@@ -446,12 +447,18 @@ namespace Game.Tests
         }
 
         // In the ready zone the inspire shows the role's buff and inspires left (one of five
-        // bought, +10%); the gold inspire asks the server for the gold buff (WBBuyBuffCfg row 2).
+        // bought, +10%); the gold inspire asks the server for the gold buff (WBBuyBuffCfg row 2);
+        // the boss, clicked in its fight, opens the embattle.
         [Fact]
-        public void WorldBossReadyZoneInspiresForGold()
+        public void WorldBossReadyZoneInspiresAndTheBossOpensTheEmbattle()
         {
-            using (GameSession s = InMainCityWithGold(100))
+            using (GameSession s = InMainCityWithGold(100, false))
             {
+                // The role's own attributes and magic weapon, which its lineup shows.
+                s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.RoleAttrData, DataSyn.eSynOpType.UpdateSingle, "{\"heroId\":\"r-player1\",\"fighting\":1200}"));
+                s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.MagicData, DataSyn.eSynOpType.E_SYN_UPDATE,
+                    "{\"id\":\"m-player1\",\"modelId\":602001,\"allExtendAttr\":{\"27\":\"1\"}}"));
+                s.StepUntil(() => NSGameData.GameData.GetAttrDatabyDataHolder("r-player1") != null && NSGameData.GameData.MainRole.GetMagic() != null);
                 Transform ready = EnterReadyZone(s, OpenWorldBoss(s, "{\"userId\":\"r-player1\",\"bossVersion\":3,\"buffCfgIdList\":[\"1\"]}"));
 
                 Assert.True(UICamera.Click(ready.Find("offset/Inspire").gameObject));
@@ -463,6 +470,11 @@ namespace Game.Tests
                 Assert.True(UICamera.Click(inspire.Find("offset/Gold/Buy").gameObject));
                 s.StepUntil(() => s.Request<WorldBoss.CommonReqMsg>(MsgDef.Command.WORLD_BOSS).reqType == WorldBoss.RequestType.BuyBuff);
                 Assert.Equal("2", s.Request<WorldBoss.CommonReqMsg>(MsgDef.Command.WORLD_BOSS).buyBuffParam.cfgId);
+                UIManager.Instance.CloseView(ViewID.WB_InspireView);
+
+                UIEventListener boss = GameObject.Find("Boss").GetComponentsInChildren<UIEventListener>(true)[0];
+                Assert.True(UICamera.Click(boss.gameObject));
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.EmbattleView));
             }
         }
 
@@ -472,7 +484,7 @@ namespace Game.Tests
         [Fact]
         public void WorldBossRevivesForTheNextCooldownPrice()
         {
-            using (GameSession s = InMainCityWithGold(100))
+            using (GameSession s = InMainCityWithGold(100, false))
             {
                 long cd = TimeUtil.GetServerTime() + 60000;
                 Transform main = OpenWorldBoss(s, "{\"userId\":\"r-player1\",\"bossVersion\":3,\"cdBuyCount\":1,\"fightCdTime\":" + cd + "}");
