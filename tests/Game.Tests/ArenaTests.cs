@@ -448,7 +448,7 @@ namespace Game.Tests
 
         // In the ready zone the inspire shows the role's buff and inspires left (one of five
         // bought, +10%); the gold inspire asks the server for the gold buff (WBBuyBuffCfg row 2);
-        // the boss, clicked in its fight, opens the embattle.
+        // the boss, clicked in its fight, opens the embattle, whose battle button begins the fight.
         [Fact]
         public void WorldBossReadyZoneInspiresAndTheBossOpensTheEmbattle()
         {
@@ -475,6 +475,10 @@ namespace Game.Tests
                 UIEventListener boss = GameObject.Find("Boss").GetComponentsInChildren<UIEventListener>(true)[0];
                 Assert.True(UICamera.Click(boss.gameObject));
                 s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.EmbattleView));
+
+                // The lineup's battle button asks the server to begin the boss fight.
+                Assert.True(UICamera.Click(FindIn(View(ViewID.EmbattleView), "FuncKey").gameObject));
+                s.StepUntil(() => s.Request<WorldBoss.CommonReqMsg>(MsgDef.Command.WORLD_BOSS).reqType == WorldBoss.RequestType.FightBegin);
             }
         }
 
