@@ -1,0 +1,512 @@
+using System;
+using System.Collections.Generic;
+using GameFramework;
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests
+{
+    /// <summary>
+    /// The arena, the peak arena, the world boss and the team battle, opened from the main city as a
+    /// player opens them, against the server stand-in.
+    /// </summary>
+    [Collection("Game")]
+    public class ArenaGameTests
+    {
+        private static T Body<T>(request.Request r) where T : class
+        {
+            return ProtoBuf.Serializer.Deserialize<T>(new System.IO.MemoryStream(r.body.serialized_content ?? new byte[0]));
+        }
+
+        private static Transform FindIn(Transform t, string name)
+        {
+            if (t.name == name) return t;
+            for (int i = 0; i < t.childCount; i++)
+            {
+                Transform found = FindIn(t.GetChild(i), name);
+                if (found != null) return found;
+            }
+            return null;
+        }
+
+        private static Transform View(ViewID id)
+        {
+            return UIManager.Instance.GetView(id).transform;
+        }
+
+        private static string Label(Transform t, string path)
+        {
+            return t.Find(path).GetComponent<UILabel>().text;
+        }
+
+        // The arena server: each request answered by its type (the arena's entry gives place 12,
+        // best place 5, 3 challenges left).
+        private static void ArenaReplies(GameSession s, Func<ArenaService.MsgArenaRequest, ArenaService.MsgArenaResponse> other)
+        {
+            s.Socket.SetReply(MsgDef.Command.PVP_BATTLE_ARENA, r =>
+            {
+                ArenaService.MsgArenaRequest req = Body<ArenaService.MsgArenaRequest>(r);
+                ArenaService.MsgArenaResponse rsp = other(req);
+                if (rsp == null)
+                {
+                    rsp = new ArenaService.MsgArenaResponse { arenaType = req.arenaType };
+                    rsp.arenaData = new ArenaService.ArenaData { userId = "r-player1", place = 12, maxPlace = 5, remainCount = 3 };
+                }
+                return rsp;
+            });
+        }
+
+        // The main view's arena button, the versus entry's arena slot: the arena's main view.
+        private static Transform OpenArena(GameSession s)
+        {
+            AppFacade.Instance.SendMessageCommand("MainViewNewCommand", "OnClickBtnArena");
+            s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UIPVPEntry));
+            Assert.True(UICamera.Click(View(ViewID.UIPVPEntry).Find("Zuo").gameObject));
+            s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.CareerArena));
+            return FindIn(View(ViewID.CareerArena), "BtnLeft");
+        }
+
+        private static ArenaService.MsgArenaResponse History(params int[] gained)
+        {
+            ArenaService.MsgArenaResponse rsp = new ArenaService.MsgArenaResponse();
+            rsp.arenaData = new ArenaService.ArenaData { userId = "r-player1", place = 12, maxPlace = 5, remainCount = 3 };
+            rsp.historyReward = new ArenaService.ArenaHistoryResponse();
+            for (int id = 1; id <= 3; id++)
+                rsp.historyReward.rewardView.Add(new ArenaService.ArenaHisRewardView { rewardId = id, gainReward = Array.IndexOf(gained, id) >= 0 });
+            rsp.historyReward.rewardSum.Add(new ArenaService.ArenaHistoryRewardSum { itemId = 801001, num = 10 });
+            return rsp;
+        }
+
+        // The rank reward view's stage (arenaRank table: stage 1 for place 1, stage 2 for places
+        // 2~10, stage 3 for places 11~50).
+        private static ArenaRankRewardItem Stage(int stageId)
+        {
+            foreach (ArenaRankRewardItem item in View(ViewID.ArenaHistoryRankReward).GetComponentsInChildren<ArenaRankRewardItem>(true))
+                if (item.StageId == stageId) return item;
+            return null;
+        }
+
+        // The records button asks for the arena's records and lists them newest first: the
+        // opponent, the places won or lost, how long ago and the result.
+        [Fact(Skip = "needs GameFramework/ViewManager.PrepareView to give the view its data (InitData) before a forced ResetView: UIArenaRecord.ResetView builds its rows from that data")]
+        public void ArenaRecordsListTheServersRecordsNewestFirst()
+        {
+            using (GameSession s = GameSession.InMainCity("player1", "Hero1", 30))
+            {
+                ArenaReplies(s, req =>
+                {
+                    if (req.arenaType != ArenaService.eArenaType._ArenaBattleRecord) return null;
+                    long now = (long)(DateTime.UtcNow - new DateTime(1970, 1, 1)).TotalMilliseconds;
+                    ArenaService.MsgArenaResponse rsp = new ArenaService.MsgArenaResponse();
+                    rsp.listRecord.Add(new ArenaService.ArenaRecord { recordId = 1, userId = "r-a", name = "Older", level = 20, placeUp = 3, win = 1, time = now - 3 * 86400000L });
+                    rsp.listRecord.Add(new ArenaService.ArenaRecord { recordId = 2, userId = "r-b", name = "Newer", level = 25, placeUp = -4, win = 0, time = now - 2 * 3600000L - 60000 });
+                    return rsp;
+                });
+                Assert.True(UICamera.Click(OpenArena(s).Find("btns/BtnRecord").gameObject));
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UIArenaRecord));
+
+                Assert.Equal(ArenaService.eArenaType._ArenaBattleRecord, s.Request<ArenaService.MsgArenaRequest>(MsgDef.Command.PVP_BATTLE_ARENA).arenaType);
+                Transform grid = View(ViewID.UIArenaRecord).Find("offset/Scroll View/Grid");
+                Assert.Equal(2, grid.childCount);
+                Assert.Equal("Newer", Label(grid.GetChild(0), "PlayerName"));
+                Assert.Equal("4", Label(grid.GetChild(0), "PlaceUp"));
+                Assert.Equal("2h ago", Label(grid.GetChild(0), "Time"));
+                Assert.Equal("ect_MiJing_Bai", grid.GetChild(0).Find("Result").GetComponent<UISprite>().spriteName);
+                Assert.Equal("Older", Label(grid.GetChild(1), "PlayerName"));
+                Assert.Equal("3d ago", Label(grid.GetChild(1), "Time"));
+                Assert.Equal("ect_up", grid.GetChild(1).Find("IconUp").GetComponent<UISprite>().spriteName);
+            }
+        }
+
+        // The best place button shows the rank rewards by stage for the best place (5); a stage
+        // it reaches is taken from the server, which marks it taken, and the reward shows.
+        [Fact]
+        public void ArenaTakesTheRankRewardOfAStageTheBestPlaceReaches()
+        {
+            using (GameSession s = GameSession.InMainCity("player1", "Hero1", 30))
+            {
+                ArenaReplies(s, req =>
+                {
+                    if (req.arenaType == ArenaService.eArenaType._ShowArenaHistoryReward) return History(3);
+                    if (req.arenaType != ArenaService.eArenaType._ArenaGetHistoryReward) return null;
+                    ArenaService.MsgArenaResponse rsp = History(2, 3);
+                    rsp.gainRewardResult = ArenaService.eArenaResultType._ArenaSucc;
+                    return rsp;
+                });
+                Assert.True(UICamera.Click(OpenArena(s).Find("btns/Jianli").gameObject));
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.ArenaHistoryRankReward));
+                Assert.Equal("5", Label(View(ViewID.ArenaHistoryRankReward), "offset/BG/RankInfo/Rank"));
+                Assert.Equal("10", Label(Stage(2).transform, "Sprite/Label"));
+                Assert.True(Stage(2).transform.Find("fx_liu").gameObject.activeSelf);
+                Assert.False(Stage(1).transform.Find("fx_liu").gameObject.activeSelf);
+                Assert.True(Stage(3).Gained);
+
+                Assert.True(UICamera.Click(Stage(2).gameObject));
+                s.StepUntil(() => Stage(2).Gained && UIManager.Instance.IsOnShowing(ViewID.UIRewardInfo));
+
+                ArenaService.MsgArenaRequest gain = s.Request<ArenaService.MsgArenaRequest>(MsgDef.Command.PVP_BATTLE_ARENA);
+                Assert.Equal(ArenaService.eArenaType._ArenaGetHistoryReward, gain.arenaType);
+                Assert.Equal(2, gain.historyRewardId);
+                Assert.True(Stage(2).transform.Find("GainedSprite").gameObject.activeSelf);
+            }
+        }
+
+        // Rank rewards by rank: a stage the best place does not reach, or one already taken, only
+        // says so and asks the server nothing; the rules show the prizes of the current place's
+        // band (arenaPrize: places 11~50) and the arena's rules, not the peak arena's.
+        [Fact]
+        public void ArenaRankRewardsFollowThePlace()
+        {
+            using (GameSession s = GameSession.InMainCity("player1", "Hero1", 30))
+            {
+                ArenaReplies(s, req => req.arenaType == ArenaService.eArenaType._ShowArenaHistoryReward ? History(3) : null);
+                Transform left = OpenArena(s);
+                Assert.True(UICamera.Click(left.Find("btns/Jianli").gameObject));
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.ArenaHistoryRankReward));
+                int asked = s.Count(MsgDef.Command.PVP_BATTLE_ARENA);
+
+                Assert.True(UICamera.Click(Stage(1).gameObject));
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.MsgTips));
+                Assert.Equal("Place not reached yet", Label(View(ViewID.MsgTips), "LblContent"));
+                Assert.True(UICamera.Click(Stage(3).gameObject));
+                s.StepUntil(() => Label(View(ViewID.MsgTips), "LblContent") == "Already taken");
+                s.Steps(5);
+                Assert.Equal(asked, s.Count(MsgDef.Command.PVP_BATTLE_ARENA));
+                UIManager.Instance.CloseView(ViewID.ArenaHistoryRankReward);
+
+                Assert.True(UICamera.Click(left.Find("btns/BtnRule").gameObject));
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UIArenaRules));
+                Transform rules = View(ViewID.UIArenaRules);
+                Transform prizes = rules.Find("offset/Grid/Prize");
+                Assert.Equal(2, prizes.childCount);
+                Assert.Equal("10", Label(prizes.GetChild(0), "Num"));
+                Assert.Equal("1", Label(prizes.GetChild(1), "Num"));
+                Assert.Equal("5", Label(rules, "offset/Grid/History/historyPlace"));
+                string text = Label(rules, "offset/Scroll View/Rule");
+                Assert.Contains("Beat a higher place to take it.\n", text);
+                Assert.Contains("Rewards are mailed by place every day.\n", text);
+                Assert.DoesNotContain("Peak", text);
+            }
+        }
+
+        // The role as the game server syncs it: its gold and, if asked, its career (the peak arena
+        // asks for a career).
+        private static GameSession InMainCityWithGold(int gold, bool career = true)
+        {
+            GameSession s = GameSession.InMainCity("player1", "Hero1", 30);
+            if (career)
+                s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.RoleBaseData, DataSyn.eSynOpType.SynOp_Update,
+                    "{\"id\":\"r-player1\",\"careerType\":1,\"level\":30}"));
+            s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.RoleMajorData, DataSyn.eSynOpType.SynOp_Update,
+                "{\"coin\":100,\"gold\":" + gold + "}"));
+            s.StepUntil(() => NSGameData.GameData.MainRole.Level == 30 && NSGameData.GameData.MainRole.Gold == gold);
+            return s;
+        }
+
+        // The peak arena server, by request type; the main view: 5 daily attempts, all used unless
+        // the test says, a challenge for 20 gold, a cooldown of cd seconds whose reset costs 30.
+        private static void PeakReplies(GameSession s, int used, int cd, Func<PeakArenaService.MsgArenaRequest, PeakArenaService.MsgArenaResponse> other)
+        {
+            s.Socket.SetReply(MsgDef.Command.PeakArena, r =>
+            {
+                PeakArenaService.MsgArenaRequest req = Body<PeakArenaService.MsgArenaRequest>(r);
+                PeakArenaService.MsgArenaResponse rsp = other(req) ?? new PeakArenaService.MsgArenaResponse();
+                rsp.arenaType = req.arenaType;
+                rsp.arenaResultType = PeakArenaService.eArenaResultType.SUCCESS;
+                if (req.arenaType == PeakArenaService.eArenaType.PEAK_ARENA_MAINVIEW)
+                {
+                    rsp.maxChallengeCount = 5;
+                    rsp.buyCount = 0;
+                    rsp.challengeCount = used;
+                    rsp.currentBuyCost = 20;
+                    rsp.cdTime = cd;
+                    rsp.resetCost = 30;
+                }
+                return rsp;
+            });
+        }
+
+        // The role's VIP privileges as the server pushes them: it may buy two peak arena attempts
+        // a day and reset the cooldown.
+        private static Transform OpenPeakArena(GameSession s)
+        {
+            Privilege.PrivilegeProperty peak = new Privilege.PrivilegeProperty();
+            peak.kv.Add(new Privilege.PrivilegeValue { name = "BuyArenaCount", value = "2" });
+            peak.kv.Add(new Privilege.PrivilegeValue { name = "ResetArenaCountDown", value = "1" });
+            s.Socket.Push(MsgDef.Command.SYS_PRIVILEGE, new Privilege.AllPrivilege { peakArena = peak });
+            AppFacade.Instance.SendMessageCommand("MainViewNewCommand", "OnClickBtnArena");
+            s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UIPVPEntry));
+            Assert.True(UICamera.Click(View(ViewID.UIPVPEntry).Find("ZhongJian").gameObject));
+            s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UIPeakArena));
+            return View(ViewID.UIPeakArena);
+        }
+
+        private static UIMsgBox MsgBox(GameSession s)
+        {
+            s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UIMsgBox));
+            return (UIMsgBox)UIManager.Instance.GetView(ViewID.UIMsgBox);
+        }
+
+        private static PeakArenaService.MsgArenaRequest PeakSent(GameSession s)
+        {
+            return s.Request<PeakArenaService.MsgArenaRequest>(MsgDef.Command.PeakArena);
+        }
+
+        // The peak arena's battlefield lists the server's fight records newest first; its score
+        // rewards show the role's score against the table's tiers, and a tier reached and not yet
+        // taken is taken from the server.
+        [Fact]
+        public void PeakArenaShowsTheBattlefieldAndTakesAScoreReward()
+        {
+            using (GameSession s = InMainCityWithGold(100))
+            {
+                PeakReplies(s, 0, 0, req =>
+                {
+                    PeakArenaService.MsgArenaResponse rsp = new PeakArenaService.MsgArenaResponse();
+                    long now = (long)(DateTime.UtcNow - new DateTime(1970, 1, 1)).TotalMilliseconds;
+                    if (req.arenaType == PeakArenaService.eArenaType.PEAK_GET_FIGHT_RECORD)
+                    {
+                        rsp.listRecord.Add(new PeakArenaService.ArenaRecord { recordId = 1, userId = "r-a", name = "Older", level = 20, placeUp = 2, win = true, headImage = "h1", time = now - 7200000L });
+                        rsp.listRecord.Add(new PeakArenaService.ArenaRecord { recordId = 2, userId = "r-b", name = "Newer", level = 25, placeUp = -1, win = false, headImage = "h1", time = now - 600000L });
+                    }
+                    else if (req.arenaType == PeakArenaService.eArenaType.PEAK_SCORE_DATA)
+                    {
+                        rsp.currentScore = 350;
+                        rsp.alreadyGetRewardId.Add(1);
+                    }
+                    else if (req.arenaType == PeakArenaService.eArenaType.PEAK_SCORE_REWARD)
+                        rsp.alreadyGetRewardId.AddRange(new uint[] { 1, 2 });
+                    return rsp;
+                });
+                Transform view = OpenPeakArena(s);
+
+                Assert.True(UICamera.Click(view.Find("offset/Top/BtnRecord").gameObject));
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.PeakArenaBattlefield));
+                Transform records = View(ViewID.PeakArenaBattlefield).Find("offset/Scroll View/Grid");
+                Assert.Equal(PeakArenaService.eArenaType.PEAK_GET_FIGHT_RECORD, PeakSent(s).arenaType);
+                Assert.Equal("Newer", Label(records.Find("PART_Record_0"), "PlayerName"));
+                Assert.Equal("ect_MiJing_Bai", records.Find("PART_Record_0/Result").GetComponent<UISprite>().spriteName);
+                Assert.Equal("ect_down", records.Find("PART_Record_0/IconUp").GetComponent<UISprite>().spriteName);
+                Assert.Equal("Older", Label(records.Find("PART_Record_1"), "PlayerName"));
+                Assert.Equal("2", Label(records.Find("PART_Record_1"), "PlaceUp"));
+                UIManager.Instance.CloseView(ViewID.PeakArenaBattlefield);
+
+                Assert.True(UICamera.Click(view.Find("offset/Top/JiFen").gameObject));
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.PeakArenaScoreReward));
+                Transform rewards = View(ViewID.PeakArenaScoreReward);
+                Transform grid = rewards.Find("offset/Scroll View/Grid");
+                Assert.Equal("350", Label(rewards, "offset/Jifen/Jifen"));
+                Assert.True(grid.Find("Item_0/Yiwancheng").gameObject.activeSelf);
+                Assert.True(grid.Find("Item_2/Shanweidaoda").gameObject.activeSelf);
+                Transform second = grid.Find("Item_1");
+                Assert.Equal("300", Label(second, "Number/Label"));
+                Assert.True(second.Find("BtnReward").gameObject.activeSelf);
+
+                Assert.True(UICamera.Click(second.Find("BtnReward").gameObject));
+                s.StepUntil(() => second.Find("Yiwancheng").gameObject.activeSelf);
+                Assert.Equal(PeakArenaService.eArenaType.PEAK_SCORE_REWARD, PeakSent(s).arenaType);
+                Assert.Equal(2u, PeakSent(s).scoreRewardId);
+                Assert.False(second.Find("BtnReward").gameObject.activeSelf);
+            }
+        }
+
+        // With every attempt used the peak arena's button buys one more for the server's price,
+        // once the player agrees; the attempts then count the bought one.
+        [Fact]
+        public void PeakArenaBuysAnAttemptWhenAllAreUsed()
+        {
+            using (GameSession s = InMainCityWithGold(100))
+            {
+                PeakReplies(s, 5, 0, req => req.arenaType != PeakArenaService.eArenaType.BUY_ARENA_COUNT ? null
+                    : new PeakArenaService.MsgArenaResponse { buyCount = 1, currentBuyCost = 40 });
+                Transform view = OpenPeakArena(s);
+                Assert.EndsWith("0/5", Label(view, "offset/Left/TodayTime"));
+                Assert.Equal("20", Label(view, "offset/Left/Speed/number"));
+
+                Assert.True(UICamera.Click(FindIn(view, "Btn_Buy").gameObject));
+                UIMsgBox box = MsgBox(s);
+                Assert.Equal("Buy a challenge for 20 gold?", Label(box.transform, "offset/content"));
+                Assert.True(UICamera.Click(box.transform.Find("offset/RightButton").gameObject));
+                s.StepUntil(() => Label(view, "offset/Left/TodayTime").EndsWith("1/6"));
+
+                Assert.Equal(PeakArenaService.eArenaType.BUY_ARENA_COUNT, PeakSent(s).arenaType);
+                Assert.NotNull(FindIn(view, "Btn_Dekaron"));
+            }
+        }
+
+        // The button's cost and refusals: without the gold a bought attempt costs, the game offers
+        // a top-up and asks nothing; while a cooldown runs (attempts left) the button resets it
+        // for the reset cost once agreed.
+        [Fact]
+        public void PeakArenaAttemptsAndCooldownCostGold()
+        {
+            using (GameSession s = InMainCityWithGold(10))
+            {
+                PeakReplies(s, 5, 0, req => null);
+                Transform view = OpenPeakArena(s);
+                int asked = s.Count(MsgDef.Command.PeakArena);
+                Assert.True(UICamera.Click(FindIn(view, "Btn_Buy").gameObject));
+                Assert.Equal("Not enough gold. Top up?", Label(MsgBox(s).transform, "offset/content"));
+                s.Steps(5);
+                Assert.Equal(asked, s.Count(MsgDef.Command.PeakArena));
+            }
+            using (GameSession s = InMainCityWithGold(100))
+            {
+                // Both attempts the privilege allows are bought: no third.
+                PeakReplies(s, 7, 0, req => req.arenaType == PeakArenaService.eArenaType.PEAK_ARENA_MAINVIEW
+                    ? new PeakArenaService.MsgArenaResponse() : null);
+                s.Socket.SetReply(MsgDef.Command.PeakArena, r =>
+                {
+                    PeakArenaService.MsgArenaRequest req = Body<PeakArenaService.MsgArenaRequest>(r);
+                    return new PeakArenaService.MsgArenaResponse { arenaType = req.arenaType, arenaResultType = PeakArenaService.eArenaResultType.SUCCESS,
+                        maxChallengeCount = 5, buyCount = 2, challengeCount = 7, currentBuyCost = 20 };
+                });
+                Transform view = OpenPeakArena(s);
+                int asked = s.Count(MsgDef.Command.PeakArena);
+                Assert.True(UICamera.Click(FindIn(view, "Btn_Buy").gameObject));
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.MsgTips));
+                Assert.Equal("No more attempts to buy today", Label(View(ViewID.MsgTips), "LblContent"));
+                s.Steps(5);
+                Assert.Equal(asked, s.Count(MsgDef.Command.PeakArena));
+                Assert.False(UIManager.Instance.IsOnShowing(ViewID.UIMsgBox));
+            }
+            using (GameSession s = InMainCityWithGold(100))
+            {
+                PeakReplies(s, 2, 600, req => req.arenaType != PeakArenaService.eArenaType.RESET_ARENA_COUNTDOWN ? null
+                    : new PeakArenaService.MsgArenaResponse { cdTime = 0 });
+                Transform view = OpenPeakArena(s);
+                Assert.Equal("30", Label(view, "offset/Left/Speed/number"));
+
+                Assert.True(UICamera.Click(FindIn(view, "Btn_Reset").gameObject));
+                UIMsgBox box = MsgBox(s);
+                Assert.Equal("Reset the cooldown for 30 gold?", Label(box.transform, "offset/content"));
+                Assert.True(UICamera.Click(box.transform.Find("offset/RightButton").gameObject));
+                s.StepUntil(() => PeakSent(s).arenaType == PeakArenaService.eArenaType.RESET_ARENA_COUNTDOWN);
+                s.StepUntil(() => FindIn(view, "Btn_Dekaron") != null);
+            }
+        }
+
+        // The world boss synced in its fight: the main view's button asks to enter it and shows
+        // the boss's life and the fight button; its rules and its rewards by damage rank open
+        // from it (no place of the role's yet: no reward of its own shows).
+        [Fact]
+        public void WorldBossShowsTheBossInItsFightWithItsRulesAndRankRewards()
+        {
+            using (GameSession s = GameSession.InMainCity("player1", "Hero1", 30))
+            {
+                s.Reply(MsgDef.Command.WORLD_BOSS, new WorldBoss.CommonRspMsg { isSuccess = true });
+                s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.WorldBossData, DataSyn.eSynOpType.SynOp_Update,
+                    "{\"id\":\"wb1\",\"wbcfgId\":\"1\",\"monsterCfgId\":\"200101\",\"curLife\":250000,\"maxLife\":500000,\"state\":2}"));
+                s.StepUntil(() => WBDataHolder.Instance.Get() != null && WBDataHolder.Instance.Get().State == WBState.FightStart);
+
+                AppFacade.Instance.SendMessageCommand("MainViewNewCommand", "OnClickBtnWorldBoss");
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.WB_MainView));
+                Assert.Equal(WorldBoss.RequestType.Enter, s.Request<WorldBoss.CommonReqMsg>(MsgDef.Command.WORLD_BOSS).reqType);
+                Transform view = View(ViewID.WB_MainView);
+                Assert.Equal("25万/50万", Label(view, "offset/BossInfo/Rate"));
+                Assert.Equal(0.5f, view.Find("offset/BossInfo/Progress").GetComponent<UISlider>().value);
+                Assert.True(view.Find("offset/Fight").gameObject.activeSelf);
+                Assert.False(view.Find("offset/LastFight").gameObject.activeSelf);
+
+                Assert.True(UICamera.Click(view.Find("offset/Rule").gameObject));
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.WB_RuleView));
+                Assert.StartsWith("Hit the boss while it lives", Label(View(ViewID.WB_RuleView), "offset/Scroll View/Label"));
+                UIManager.Instance.CloseView(ViewID.WB_RuleView);
+
+                Assert.True(UICamera.Click(view.Find("offset/RewardIntro").gameObject));
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.WB_RewardRuleView));
+                Assert.False(FindIn(View(ViewID.WB_RewardRuleView), "CurrentRank").gameObject.activeSelf);
+            }
+        }
+
+        // The world boss in its fight (boss version 3) and the role's own boss data, synced; the
+        // main view's button opens the world boss.
+        private static Transform OpenWorldBoss(GameSession s, string user)
+        {
+            s.Reply(MsgDef.Command.WORLD_BOSS, new WorldBoss.CommonRspMsg { isSuccess = true });
+            s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.WorldBossData, DataSyn.eSynOpType.SynOp_Update,
+                "{\"id\":\"wb1\",\"wbcfgId\":\"1\",\"monsterCfgId\":\"200101\",\"curLife\":250000,\"maxLife\":500000,\"state\":2,\"version\":3}"));
+            s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.WorldBossUserData, DataSyn.eSynOpType.SynOp_Update, user));
+            s.StepUntil(() => WBDataHolder.Instance.Get() != null && WBDataHolder.Instance.Get().State == WBState.FightStart
+                && WBUserDataHolder.Instance.Get() != null);
+            AppFacade.Instance.SendMessageCommand("MainViewNewCommand", "OnClickBtnWorldBoss");
+            s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.WB_MainView));
+            return View(ViewID.WB_MainView);
+        }
+
+        // The fight button: the boss's saloon lets the role in and the ready zone's scene loads
+        // with its ready view.
+        private static Transform EnterReadyZone(GameSession s, Transform main)
+        {
+            s.Reply(MsgDef.Command.SALOON_SERVICE, new saloonService.CommonRspMsg { success = true });
+            Assert.True(UICamera.Click(main.Find("offset/Fight").gameObject));
+            s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.WB_BattleView));
+            Assert.Equal(saloonService.RequestType.Enter, s.Request<saloonService.CommonReqMsg>(MsgDef.Command.SALOON_SERVICE).reqType);
+            Assert.Equal("WorldBoss", UnityEngine.SceneManagement.SceneManager.GetActiveScene().name);
+            return View(ViewID.WB_BattleView);
+        }
+
+        // In the ready zone the inspire shows the role's buff and inspires left (one of five
+        // bought, +10%); the gold inspire asks the server for the gold buff (WBBuyBuffCfg row 2);
+        // the boss, clicked in its fight, opens the embattle, whose battle button begins the fight.
+        [Fact]
+        public void WorldBossReadyZoneInspiresAndTheBossOpensTheEmbattle()
+        {
+            using (GameSession s = InMainCityWithGold(100, false))
+            {
+                // The role's own attributes and magic weapon, which its lineup shows.
+                s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.RoleAttrData, DataSyn.eSynOpType.UpdateSingle, "{\"heroId\":\"r-player1\",\"fighting\":1200}"));
+                s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.MagicData, DataSyn.eSynOpType.E_SYN_UPDATE,
+                    "{\"id\":\"m-player1\",\"modelId\":602001,\"allExtendAttr\":{\"27\":\"1\"}}"));
+                s.StepUntil(() => NSGameData.GameData.GetAttrDatabyDataHolder("r-player1") != null && NSGameData.GameData.MainRole.GetMagic() != null);
+                Transform ready = EnterReadyZone(s, OpenWorldBoss(s, "{\"userId\":\"r-player1\",\"bossVersion\":3,\"buffCfgIdList\":[\"1\"]}"));
+
+                Assert.True(UICamera.Click(ready.Find("offset/Inspire").gameObject));
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.WB_InspireView));
+                Transform inspire = View(ViewID.WB_InspireView);
+                Assert.Equal("Inspires 4/5", Label(inspire, "offset/InspireLabel"));
+                Assert.Equal("Damage +10%", Label(inspire, "offset/BuffLabel").Replace(" ", ""). Replace("+", " +"));
+
+                Assert.True(UICamera.Click(inspire.Find("offset/Gold/Buy").gameObject));
+                s.StepUntil(() => s.Request<WorldBoss.CommonReqMsg>(MsgDef.Command.WORLD_BOSS).reqType == WorldBoss.RequestType.BuyBuff);
+                Assert.Equal("2", s.Request<WorldBoss.CommonReqMsg>(MsgDef.Command.WORLD_BOSS).buyBuffParam.cfgId);
+                UIManager.Instance.CloseView(ViewID.WB_InspireView);
+
+                UIEventListener boss = GameObject.Find("Boss").GetComponentsInChildren<UIEventListener>(true)[0];
+                Assert.True(UICamera.Click(boss.gameObject));
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.EmbattleView));
+
+                // The lineup's battle button asks the server to begin the boss fight.
+                Assert.True(UICamera.Click(FindIn(View(ViewID.EmbattleView), "FuncKey").gameObject));
+                s.StepUntil(() => s.Request<WorldBoss.CommonReqMsg>(MsgDef.Command.WORLD_BOSS).reqType == WorldBoss.RequestType.FightBegin);
+            }
+        }
+
+        // A role still waiting to revive (its fight cooldown ends in a minute) gets the revive
+        // view in the ready zone; reviving costs the cooldown price of its next buy (10;20;40:
+        // one bought, so 20) and, agreed, asks the server and closes the revive view.
+        [Fact]
+        public void WorldBossRevivesForTheNextCooldownPrice()
+        {
+            using (GameSession s = InMainCityWithGold(100, false))
+            {
+                long cd = TimeUtil.GetServerTime() + 60000;
+                Transform main = OpenWorldBoss(s, "{\"userId\":\"r-player1\",\"bossVersion\":3,\"cdBuyCount\":1,\"fightCdTime\":" + cd + "}");
+                EnterReadyZone(s, main);
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.WB_ReAliveView));
+                Transform revive = View(ViewID.WB_ReAliveView);
+                Assert.InRange(int.Parse(Label(revive, "Time")), 55, 60);
+                Assert.False(WBReAliveLogic.Instance.IsAlive());
+
+                Assert.True(UICamera.Click(revive.Find("BtnReAlive").gameObject));
+                UIMsgBox box = MsgBox(s);
+                Assert.Equal("Revive for 20 gold? (bought 1)", Label(box.transform, "offset/content"));
+                Assert.True(UICamera.Click(box.transform.Find("offset/RightButton").gameObject));
+                s.StepUntil(() => WBReAliveLogic.Instance.IsAlive());
+
+                Assert.Equal(WorldBoss.RequestType.BuyCD, s.Request<WorldBoss.CommonReqMsg>(MsgDef.Command.WORLD_BOSS).reqType);
+                Assert.False(UIManager.Instance.IsOnShowing(ViewID.WB_ReAliveView));
+            }
+        }
+    }
+}
