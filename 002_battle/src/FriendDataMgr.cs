@@ -102,21 +102,21 @@ public class FriendDataMgr
 	public void addUpdateList(FriendService.EFriendRequestType requestType, List<FriendService.FriendInfo> list){
 		List<FriendService.FriendInfo> curList = null;
 		switch(requestType){
-		case FriendService.EFriendRequestType.GetFriendList:
+		case FriendService.EFriendRequestType.FRIEND_LIST:
 		case FriendService.EFriendRequestType.FriendOnline:
 		case FriendService.EFriendRequestType.FriendOffline:
 		case FriendService.EFriendRequestType.UpdateFriendInfo:
-		case FriendService.EFriendRequestType.PassFriend:
+		case FriendService.EFriendRequestType.CONSENT_ADD_FRIEND:
 		case FriendService.EFriendRequestType.SyncFriend:
 			curList = friendList;
 			break;
-		case FriendService.EFriendRequestType.AddFriend:
+		case FriendService.EFriendRequestType.REQUEST_ADD_FRIEND:
 			curList = requestList;
 			break;
-		case FriendService.EFriendRequestType.AddBlack:
+		case FriendService.EFriendRequestType.ADD_BLACK:
 			curList = blackList;
 			break;			
-		case FriendService.EFriendRequestType.PassAllFriend:
+		case FriendService.EFriendRequestType.CONSENT_ADD_FRIEND_ALL:
 			curList = friendList;
 
 			// Accepting all requests removes every matching request entry before the accepted
@@ -131,7 +131,7 @@ public class FriendDataMgr
 
 			}
 			break;			
-		case FriendService.EFriendRequestType.RefuseAllFriend:
+		case FriendService.EFriendRequestType.REFUSED_ADD_FRIEND_ALL:
 			// Refusing all leaves curList null, so nothing is merged, but the view still
 			// refreshes.
 			this._requestList = new List<FriendService.FriendInfo>();
@@ -168,13 +168,13 @@ public class FriendDataMgr
 
 	public void removeUser(FriendService.EFriendRequestType requestType, string userId){
 		switch(requestType){
-		case FriendService.EFriendRequestType.AddFriend:
+		case FriendService.EFriendRequestType.REQUEST_ADD_FRIEND:
 			removeListUser(blackList, userId);
 			break;
-		case FriendService.EFriendRequestType.DeleteFriend:
+		case FriendService.EFriendRequestType.REMOVE_FRIEND:
 			removeListUser(friendList, userId);
 			break;
-		case FriendService.EFriendRequestType.AddBlack:
+		case FriendService.EFriendRequestType.ADD_BLACK:
 			// Blocking removes the user from whichever list is currently displayed; the block list
 			// view removes nothing.
 			switch(currentListType){
@@ -189,14 +189,14 @@ public class FriendDataMgr
 				break;
 			}
 			break;
-		case FriendService.EFriendRequestType.DeleteBlack:
+		case FriendService.EFriendRequestType.REMOVE_BLACK:
 			removeListUser(blackList, userId);
 			break;
-		case FriendService.EFriendRequestType.PassFriend:
+		case FriendService.EFriendRequestType.CONSENT_ADD_FRIEND:
 			removeListUser(requestList, userId);
 			removeListUser(blackList, userId);
 			break;
-		case FriendService.EFriendRequestType.RefuseFriend:
+		case FriendService.EFriendRequestType.REFUSED_ADD_FRIEND:
 			removeListUser(requestList, userId);
 			break;
 		}
@@ -370,14 +370,14 @@ public class FriendRequestMgr{
 	}
 	
 	public void AddFriend(string userId){
-		NetMsg_Friend.sendFriendMsg(FriendService.EFriendRequestType.AddFriend, userId, string.Empty,null);
+		NetMsg_Friend.sendFriendMsg(FriendService.EFriendRequestType.REQUEST_ADD_FRIEND, userId, string.Empty,null);
 	}
 	
 	public void AddBlack(string userId){
-		NetMsg_Friend.sendFriendMsg(FriendService.EFriendRequestType.AddBlack, userId, string.Empty,null);
+		NetMsg_Friend.sendFriendMsg(FriendService.EFriendRequestType.ADD_BLACK, userId, string.Empty,null);
 	}
 	
 	public void RemoveFriend(string userId){
-		NetMsg_Friend.sendFriendMsg(FriendService.EFriendRequestType.DeleteFriend, userId, string.Empty,null);
+		NetMsg_Friend.sendFriendMsg(FriendService.EFriendRequestType.REMOVE_FRIEND, userId, string.Empty,null);
 	}
 }

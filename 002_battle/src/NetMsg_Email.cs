@@ -37,10 +37,10 @@ public class NetMsg_Email
                 // push path, which also ignores them.
                 switch (requestType)
                 {
-                    case EmailRequestType.EREQ_QUERYLIST:
+                    case EmailRequestType.Email_List:
                         EmailDataMgr.instance.UpdateEmailList(rsp.emailList);
                         break;
-                    case EmailRequestType.EREQ_ATTACH:
+                    case EmailRequestType.Email_GetAttachment:
                         break;
                     case EmailRequestType.EREQ_DELETE:
                         if (rsp.resultType == EmailResultType.SUCCESS)
@@ -73,10 +73,10 @@ public class NetMsg_Email
                 {
                     switch (msgEmailResp.requestType)
                     {
-                        case EmailRequestType.EREQ_QUERYLIST:
+                        case EmailRequestType.Email_List:
                             EmailDataMgr.instance.UpdateEmailList(msgEmailResp.emailList);
                             break;
-                        case EmailRequestType.EREQ_ATTACH:
+                        case EmailRequestType.Email_GetAttachment:
                             break;
                         case EmailRequestType.EREQ_DELETE:
                             UIMsgTips.Show(ICfgHelper<CodeChineseHelper, CodeChineseCfg>.instance.GetCfg("82").Text);

@@ -89,37 +89,37 @@ public class NetMsg_Friend
                     friendDataMgr.curRequestType = recvMsg.requestType;
                     switch (recvMsg.requestType)
                     {
-                        case FriendService.EFriendRequestType.EFRT_NEW_PAGE:
+                        case FriendService.EFriendRequestType.ALL_LIST:
                             {
                                 friendDataMgr.UpdateAllList(recvMsg.allList);
                             }
                             break;
-                        case FriendService.EFriendRequestType.EFRT_FRIENDLIST:
+                        case FriendService.EFriendRequestType.FRIEND_LIST:
                             {
                                 friendDataMgr.UpdateFriendList(recvMsg.list);
                             }
                             break;
-                        case FriendService.EFriendRequestType.EFRT_BLACKLIST:
+                        case FriendService.EFriendRequestType.BLACK_LIST:
                             {
                                 friendDataMgr.UpdateBlackList(recvMsg.list);
                             }
                             break;
-                        case FriendService.EFriendRequestType.EFRT_REQUESTLIST:
+                        case FriendService.EFriendRequestType.REQUEST_LIST:
                             {
                                 friendDataMgr.UpdateRequestList(recvMsg.list);
                             }
                             break;
-                        case FriendService.EFriendRequestType.EFRT_SEARCHLIST:
+                        case FriendService.EFriendRequestType.SEARCH_FRIEND:
                             {
                                 friendDataMgr.UpdateSearchList(recvMsg.list,recvMsg.isSearchValue);                            
                             }
                             break;
-                        case FriendService.EFriendRequestType.EFRT_REQUESTFRIEND:
+                        case FriendService.EFriendRequestType.REQUEST_ADD_FRIEND:
                             {
                                 friendDataMgr.addUpdateList(recvMsg.requestType, recvMsg.updateList);
                             }
                             break;
-                        case FriendService.EFriendRequestType.EFRT_ACCEPTFRIEND:
+                        case FriendService.EFriendRequestType.CONSENT_ADD_FRIEND:
                             {
                                 friendDataMgr.addUpdateList(recvMsg.requestType, recvMsg.updateList);
                             }
@@ -129,7 +129,7 @@ public class NetMsg_Friend
                                 friendDataMgr.addUpdateList(recvMsg.requestType, recvMsg.updateList);
                             }
                             break;
-                        case FriendService.EFriendRequestType.EFRT_DELETEFRIEND:
+                        case FriendService.EFriendRequestType.REMOVE_FRIEND:
                             {
                                 friendDataMgr.addUpdateList(recvMsg.requestType, recvMsg.updateList);
                             }
@@ -139,33 +139,33 @@ public class NetMsg_Friend
                                 friendDataMgr.addUpdateList(recvMsg.requestType, recvMsg.updateList);
                             }
                             break;
-                        case FriendService.EFriendRequestType.EFRT_MOVETOBLACKLIST:
+                        case FriendService.EFriendRequestType.ADD_BLACK:
                             {
                                 friendDataMgr.removeUser(recvMsg.requestType, recvMsg.otherUserId);
                             }
                             break;
                         // Removing someone from the blacklist drops the user by id and also merges
                         // the returned update list.
-                        case FriendService.EFriendRequestType.EFRT_REMOVEBLACKLIST:
+                        case FriendService.EFriendRequestType.REMOVE_BLACK:
                             {
                                 friendDataMgr.removeUser(recvMsg.requestType, recvMsg.otherUserId);
                                 friendDataMgr.addUpdateList(recvMsg.requestType, recvMsg.updateList);
                             }
                             break;
-                        case FriendService.EFriendRequestType.EFRT_DELETEREQFRIEND:
+                        case FriendService.EFriendRequestType.REFUSED_ADD_FRIEND:
                             {
                                 friendDataMgr.removeUser(recvMsg.requestType, recvMsg.otherUserId);
                             }
                             break;
                         // Accept-all removes the request entry by otherUserId and then adds the
                         // returned friends.
-                        case FriendService.EFriendRequestType.EFRT_ACCEPTALLFRIEND:
+                        case FriendService.EFriendRequestType.CONSENT_ADD_FRIEND_ALL:
                             {
                                 friendDataMgr.removeUser(recvMsg.requestType, recvMsg.otherUserId);
                                 friendDataMgr.addUpdateList(recvMsg.requestType, recvMsg.updateList);
                             }
                             break;
-                        case FriendService.EFriendRequestType.EFRT_DELETEALLREQ:
+                        case FriendService.EFriendRequestType.REFUSED_ADD_FRIEND_ALL:
                             {
                                 friendDataMgr.removeUser(recvMsg.requestType, recvMsg.otherUserId);
                             }

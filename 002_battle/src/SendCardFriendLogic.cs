@@ -27,7 +27,7 @@ public class SendCardFriendLogic
         // buttons read it back later to find the charge type.
         Instance().m_CurData = item;
         FriendService.FriendRequest request = new FriendService.FriendRequest();
-        request.requestType = FriendService.EFriendRequestType.FriendList;
+        request.requestType = FriendService.EFriendRequestType.FRIEND_LIST;
         // Two steps: the friend list response first, then the gift card info sync. The view opens
         // only after both, so the max flags are up to date when the buttons render.
         Action<int, int, FriendService.FriendResponse> action = delegate(int arg1, int arg2, FriendService.FriendResponse recvMsg)

@@ -126,7 +126,7 @@ public class UIEmailContentLogic
             {
                 // The flag is set before the request is sent.
                 NetMsg_Email.bGetAttachment = true;
-                NetMsg_Email.SendEmailMsg(EmailProtos.EmailRequestType.EREQ_ATTACH, view.emailInfo.emailId, OnSuccessShowReward);
+                NetMsg_Email.SendEmailMsg(EmailProtos.EmailRequestType.Email_GetAttachment, view.emailInfo.emailId, OnSuccessShowReward);
             }
             else
             {

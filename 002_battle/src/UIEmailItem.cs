@@ -35,7 +35,7 @@ public class UIEmailItem : MonoBehaviour
     {
         // Sends the read request, opens the letter, then marks it read locally. That re-sorts the
         // list and refreshes it.
-        NetMsg_Email.SendEmailMsg(EmailProtos.EmailRequestType.EREQUST_READ_EMAIL, emailInfo.emailId);
+        NetMsg_Email.SendEmailMsg(EmailProtos.EmailRequestType.Email_Check, emailInfo.emailId);
         UIEmailContentLogic.instance.Show(emailInfo);
         EmailDataMgr.instance.CheckEmail(emailInfo);
     }

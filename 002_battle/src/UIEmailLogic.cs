@@ -40,7 +40,7 @@ public class UIEmailLogic
         {
             // Only requests the list. The view opens later, when UpdateEmailList runs from the
             // data sort.
-            NetMsg_Email.SendEmailMsg(EmailProtos.EmailRequestType.EREQ_QUERYLIST, string.Empty);
+            NetMsg_Email.SendEmailMsg(EmailProtos.EmailRequestType.Email_List, string.Empty);
         }
 
     }

@@ -233,17 +233,17 @@ public class UIFriendItem : MonoBehaviour
 
     private void OnGiveButtonClick(GameObject go)
     {
-        NetMsg_Friend.sendFriendMsg(FriendService.EFriendRequestType.give, friendInfo.userId);
+        NetMsg_Friend.sendFriendMsg(FriendService.EFriendRequestType.GIVE_POWER, friendInfo.userId);
     }
 
     private void OnReceiveButtonClick(GameObject go)
     {
-        NetMsg_Friend.sendFriendMsg(FriendService.EFriendRequestType.receive, friendInfo.userId);
+        NetMsg_Friend.sendFriendMsg(FriendService.EFriendRequestType.RECEIVE_POWER, friendInfo.userId);
     }
 
     private void OnAddFriendButtonClick(GameObject go)
     {
-        NetMsg_Friend.sendFriendMsg(FriendService.EFriendRequestType.requestAdd, friendInfo.userId);
+        NetMsg_Friend.sendFriendMsg(FriendService.EFriendRequestType.REQUEST_ADD_FRIEND, friendInfo.userId);
         // Recorded locally before any server reply, so the add button in the recommend list
         // disappears at once on the next refresh.
         FriendDataMgr.instance.SearchListAfterRequestAdd.Add(friendInfo);
@@ -251,22 +251,22 @@ public class UIFriendItem : MonoBehaviour
 
     private void OnRemoveBlackButtonClick(GameObject go)
     {
-        NetMsg_Friend.sendFriendMsg(FriendService.EFriendRequestType.removeBlackList, friendInfo.userId);
+        NetMsg_Friend.sendFriendMsg(FriendService.EFriendRequestType.REMOVE_BLACK, friendInfo.userId);
     }
 
     private void OnAddBlackButtonClick(GameObject go)
     {
-        NetMsg_Friend.sendFriendMsg(FriendService.EFriendRequestType.addBlackList, friendInfo.userId);
+        NetMsg_Friend.sendFriendMsg(FriendService.EFriendRequestType.ADD_BLACK, friendInfo.userId);
     }
 
     private void OnRefusendButtonClick(GameObject go)
     {
-        NetMsg_Friend.sendFriendMsg(FriendService.EFriendRequestType.refusedFriend, friendInfo.userId);
+        NetMsg_Friend.sendFriendMsg(FriendService.EFriendRequestType.REFUSED_ADD_FRIEND, friendInfo.userId);
     }
 
     private void OnConsentButtonClick(GameObject go)
     {
-        NetMsg_Friend.sendFriendMsg(FriendService.EFriendRequestType.consentFriend, friendInfo.userId);
+        NetMsg_Friend.sendFriendMsg(FriendService.EFriendRequestType.CONSENT_ADD_FRIEND, friendInfo.userId);
     }
 
     private void OnShowFriendPopup(GameObject go)

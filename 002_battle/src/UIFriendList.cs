@@ -50,18 +50,18 @@ public class UIFriendList : ListViewInterface
             // After give, receive, their bulk forms, or an add request, the scroll position is
             // kept so the player stays where they clicked; any other reply scrolls back to the
             // top.
-            case FriendService.EFriendRequestType.give:
-            case FriendService.EFriendRequestType.receive:
-            case FriendService.EFriendRequestType.giveAll:
-            case FriendService.EFriendRequestType.receiveAll:
-            case FriendService.EFriendRequestType.requestAdd:
+            case FriendService.EFriendRequestType.GIVE_POWER:
+            case FriendService.EFriendRequestType.RECEIVE_POWER:
+            case FriendService.EFriendRequestType.GIVE_POWER_ALL:
+            case FriendService.EFriendRequestType.RECEIVE_POWER_ALL:
+            case FriendService.EFriendRequestType.REQUEST_ADD_FRIEND:
                 break;
             default:
                 listView.ResetPosition();
                 break;
         }
         // Cleared after each update so a later refresh is not treated as the same kind of reply.
-        FriendDataMgr.instance.curRequestType = FriendService.EFriendRequestType.none;
+        FriendDataMgr.instance.curRequestType = FriendService.EFriendRequestType.NONE;
     }
 
     public Cell CellForRow(ListView listView, int row)

@@ -46,7 +46,7 @@ public class UIFriendLogic
         // InitShow, presumably when the reply arrives.
         if (!instance.IsShow)
         {
-            NetMsg_Friend.sendFriendMsg(FriendService.EFriendRequestType.openList);
+            NetMsg_Friend.sendFriendMsg(FriendService.EFriendRequestType.ALL_LIST);
         }
     }
 

@@ -143,24 +143,24 @@ public class UIFriendOperation
 
     private void OnGiveAllButtonClick(GameObject go)
     {
-        NetMsg_Friend.sendFriendMsg(FriendService.EFriendRequestType.giveAll);
+        NetMsg_Friend.sendFriendMsg(FriendService.EFriendRequestType.GIVE_POWER_ALL);
     }
 
     private void OnReceiveAllButtonClick(GameObject go)
     {
-        NetMsg_Friend.sendFriendMsg(FriendService.EFriendRequestType.receiveAll);
+        NetMsg_Friend.sendFriendMsg(FriendService.EFriendRequestType.RECEIVE_POWER_ALL);
     }
 
     private void OnRefreshButtonClick(GameObject go)
     {
-        NetMsg_Friend.sendFriendMsg(FriendService.EFriendRequestType.list);
+        NetMsg_Friend.sendFriendMsg(FriendService.EFriendRequestType.FRIEND_LIST);
     }
 
     private void OnSearchButtonClick(GameObject go)
     {
         string name = operationGo.transform.Find("search/Input").GetComponent<UIInput>().value.Trim();
         // An empty user id with a name searches by name; a blank input still sends a search.
-        NetMsg_Friend.sendFriendMsg(FriendService.EFriendRequestType.search, "", name);
+        NetMsg_Friend.sendFriendMsg(FriendService.EFriendRequestType.SEARCH_FRIEND, "", name);
     }
 
     private void OnSearchButtonClickR(GameObject go)
@@ -172,7 +172,7 @@ public class UIFriendOperation
         operationGo.transform.Find("search/Input").GetComponent<UIInput>().value = name;
         operationGo.transform.Find("request/Input").GetComponent<UIInput>().value = string.Empty;
 
-        NetMsg_Friend.sendFriendMsg(FriendService.EFriendRequestType.search, "", name);
+        NetMsg_Friend.sendFriendMsg(FriendService.EFriendRequestType.SEARCH_FRIEND, "", name);
     }
 
     private void OnBackSearchClick(GameObject go)
@@ -184,12 +184,12 @@ public class UIFriendOperation
 
     private void OnRefusedAllButtonClick(GameObject go)
     {
-        NetMsg_Friend.sendFriendMsg(FriendService.EFriendRequestType.refusedAll);
+        NetMsg_Friend.sendFriendMsg(FriendService.EFriendRequestType.REFUSED_ADD_FRIEND_ALL);
     }
 
     private void OnConsentAllButtonClick(GameObject go)
     {
-        NetMsg_Friend.sendFriendMsg(FriendService.EFriendRequestType.consentAll);
+        NetMsg_Friend.sendFriendMsg(FriendService.EFriendRequestType.CONSENT_ADD_FRIEND_ALL);
     }
 
     private void OnRequestAddAllRecommendFriend(GameObject go)
@@ -209,13 +209,13 @@ public class UIFriendOperation
             // without waiting for a reply.
             FriendDataMgr.instance.SearchListAfterRequestAdd.Add(list[i]);
         }
-        NetMsg_Friend.sendFriendMsg(FriendService.EFriendRequestType.requestAddAll, "", "", userIdList);
+        NetMsg_Friend.sendFriendMsg(FriendService.EFriendRequestType.REQUEST_ADD_MUTI_FRIEND, "", "", userIdList);
     }
 
     private void OnRequestNewRecommendFriend(GameObject go)
     {
         // A search with no name is used to ask for a new batch of recommendations.
-        NetMsg_Friend.sendFriendMsg(FriendService.EFriendRequestType.search);
+        NetMsg_Friend.sendFriendMsg(FriendService.EFriendRequestType.SEARCH_FRIEND);
     }
     #endregion
 

@@ -102,7 +102,7 @@ namespace Game.Tests
             using (GameSession s = InMainCityAtLevel(20))
             {
                 FriendService.FriendResponse page = new FriendService.FriendResponse();
-                page.requestType = FriendService.EFriendRequestType.EFRT_NEW_PAGE;
+                page.requestType = FriendService.EFriendRequestType.ALL_LIST;
                 page.resultType = FriendService.EFriendResultType.EFRT_SUCEED;
                 page.allList = new FriendService.AllList();
                 for (int i = 0; i < 12; i++) page.allList.friendList.Add(Friend("f" + i, "Friend" + i));
@@ -113,7 +113,7 @@ namespace Game.Tests
                 UIFriendView view = null;
                 s.StepUntil(() => (view = UIManager.Instance.GetView(ViewID.Friend) as UIFriendView) != null && view.currentList != null);
 
-                Assert.Equal(FriendService.EFriendRequestType.openList, s.Request<FriendService.FriendRequest>(MsgDef.Command.MSG_FRIEND_DATA).requestType);
+                Assert.Equal(FriendService.EFriendRequestType.ALL_LIST, s.Request<FriendService.FriendRequest>(MsgDef.Command.MSG_FRIEND_DATA).requestType);
                 Assert.True(view.friendToggle.value);
                 Assert.Equal(12, view.currentList.Count);
                 Assert.True(view.pageGo.activeSelf);
@@ -138,7 +138,7 @@ namespace Game.Tests
                 ClickMainView("BtnEmail");
                 s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.Email));
 
-                Assert.Equal(EmailProtos.EmailRequestType.EREQ_QUERYLIST, s.Request<EmailProtos.EmailRequest>(MsgDef.Command.EmailMessage).requestType);
+                Assert.Equal(EmailProtos.EmailRequestType.Email_List, s.Request<EmailProtos.EmailRequest>(MsgDef.Command.EmailMessage).requestType);
                 Assert.Equal("Gift", EmailDataMgr.instance.emailList[0].title);
                 UIEmailItem[] rows = UIManager.Instance.GetView(ViewID.Email).GetComponentsInChildren<UIEmailItem>();
                 Assert.Equal(2, rows.Length);
@@ -148,7 +148,7 @@ namespace Game.Tests
                 Assert.True(UICamera.Click(gift.gameObject));
                 s.StepUntil(() => s.Count(MsgDef.Command.EmailMessage) == 2);
                 EmailProtos.EmailRequest read = s.Request<EmailProtos.EmailRequest>(MsgDef.Command.EmailMessage);
-                Assert.Equal(EmailProtos.EmailRequestType.EREQUST_READ_EMAIL, read.requestType);
+                Assert.Equal(EmailProtos.EmailRequestType.Email_Check, read.requestType);
                 Assert.Equal("m2", read.emailId);
                 Assert.True(UIManager.Instance.IsOnShowing(ViewID.EmailContent));
                 Assert.True(EmailDataMgr.instance.emailList.TrueForAll(m => m.isChecked));

@@ -31,56 +31,37 @@ namespace ChatService
     CHANNEL_TEAM = 9,
     [global::ProtoBuf.ProtoEnum(Name=@"CHANNEL_INTER_CHAT", Value=10)]
     CHANNEL_INTER_CHAT = 10,
-    [global::ProtoBuf.ProtoEnum(Name=@"ChatType_Person", Value=11)]
-    ChatType_Person = 11,
-    [global::ProtoBuf.ProtoEnum(Name=@"ChatType_World", Value=12)]
-    ChatType_World = 12,
-    [global::ProtoBuf.ProtoEnum(Name=@"Cross", Value=13)]
-    Cross = 13,
+    // The names the client's files give the channels above, each with the number of the channel it stands for.
+    ChatType_Person = CHANNEL_PERSON,
+    ChatType_World = CHANNEL_WORLD,
+    Cross = CHANNEL_INTER_CHAT,
     [global::ProtoBuf.ProtoEnum(Name=@"F", Value=14)]
     F = 14,
-    [global::ProtoBuf.ProtoEnum(Name=@"Faction", Value=15)]
-    Faction = 15,
-    [global::ProtoBuf.ProtoEnum(Name=@"Group", Value=16)]
-    Group = 16,
-    [global::ProtoBuf.ProtoEnum(Name=@"Inter", Value=17)]
-    Inter = 17,
-    [global::ProtoBuf.ProtoEnum(Name=@"Interact", Value=18)]
-    Interact = 18,
-    [global::ProtoBuf.ProtoEnum(Name=@"Interaction", Value=19)]
-    Interaction = 19,
+    Faction = CHANNEL_GROUP,
+    Group = CHANNEL_GROUP,
+    Inter = CHANNEL_INTER_CHAT,
+    Interact = InteractionChat,
+    Interaction = InteractionChat,
     [global::ProtoBuf.ProtoEnum(Name=@"InteractionChat", Value=20)]
     InteractionChat = 20,
-    [global::ProtoBuf.ProtoEnum(Name=@"Personal", Value=21)]
-    Personal = 21,
-    [global::ProtoBuf.ProtoEnum(Name=@"PersonalChat", Value=22)]
-    PersonalChat = 22,
-    [global::ProtoBuf.ProtoEnum(Name=@"Private", Value=23)]
-    Private = 23,
-    [global::ProtoBuf.ProtoEnum(Name=@"Public", Value=24)]
-    Public = 24,
+    Personal = CHANNEL_PERSON,
+    PersonalChat = CHANNEL_PERSON,
+    Private = CHANNEL_PERSON,
+    Public = CHANNEL_SYSTEM,
     [global::ProtoBuf.ProtoEnum(Name=@"Suona", Value=25)]
     Suona = 25,
-    [global::ProtoBuf.ProtoEnum(Name=@"System", Value=26)]
-    System = 26,
-    [global::ProtoBuf.ProtoEnum(Name=@"SystemMsg", Value=27)]
-    SystemMsg = 27,
-    [global::ProtoBuf.ProtoEnum(Name=@"Team", Value=28)]
-    Team = 28,
-    [global::ProtoBuf.ProtoEnum(Name=@"TeamChat", Value=29)]
-    TeamChat = 29,
-    [global::ProtoBuf.ProtoEnum(Name=@"TeamRecruit", Value=30)]
-    TeamRecruit = 30,
+    System = CHANNEL_SYSTEM,
+    SystemMsg = CHANNEL_SYSTEM,
+    Team = CHANNEL_TEAM,
+    TeamChat = CHANNEL_TEAM,
+    TeamRecruit = CHANNEL_TEAM,
     [global::ProtoBuf.ProtoEnum(Name=@"Top", Value=31)]
     Top = 31,
     [global::ProtoBuf.ProtoEnum(Name=@"TopUp", Value=32)]
     TopUp = 32,
-    [global::ProtoBuf.ProtoEnum(Name=@"World", Value=33)]
-    World = 33,
-    [global::ProtoBuf.ProtoEnum(Name=@"WorldChat", Value=34)]
-    WorldChat = 34,
-    [global::ProtoBuf.ProtoEnum(Name=@"ePrivateChannel", Value=35)]
-    ePrivateChannel = 35,
+    World = CHANNEL_WORLD,
+    WorldChat = CHANNEL_WORLD,
+    ePrivateChannel = CHANNEL_PERSON,
   }
   
   /// <summary>
