@@ -25,7 +25,7 @@ using GameFramework;
 
 			// The close stream is derived from the close button clicks and must be set after those
 			// streams exist.
-			_CloseEvt = closeBtnEvt.AdhereStream();
+			dip = _CloseEvt = closeBtnEvt.AdhereStream();
 		}
 
 		protected override void UpdateDataAndUI (GroupCountViewData data)

@@ -79,7 +79,7 @@ public class GroupCreationView : FRP.BaseView<GroupCreationView, IGuildCreationV
 
         // OnClose is derived from the close button stream, so closing by button and closing the
         // view share one event source.
-        _CloseEvt = closeEvt.AdhereStream<UIButton>();
+        dip = _CloseEvt = closeEvt.AdhereStream<UIButton>();
     }
 
     string GetName(UIButton btn)

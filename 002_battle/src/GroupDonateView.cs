@@ -325,7 +325,7 @@ public sealed class GroupDonateView : BaseView<GroupDonateView, IGroupDonateView
     {
         // The close stream is derived from the close button clicks, so it must run after
         // InitReactiveEvents has created closeBtnEvt.
-        this._CloseEvt = this.closeBtnEvt.AdhereStream();
+        this.dip = this._CloseEvt = this.closeBtnEvt.AdhereStream();
     }
 
     protected override void LateBindElements()

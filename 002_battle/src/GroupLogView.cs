@@ -46,7 +46,7 @@ public sealed class GroupLogView : BaseView<GroupLogView, IGroupLogView, GroupLo
     protected override void LateInitReactiveEvents()
     {
         base.LateInitReactiveEvents();
-        this._CloseEvt = this.closeBtnEvt.AdhereStream();
+        this.dip = this._CloseEvt = this.closeBtnEvt.AdhereStream();
     }
 
 

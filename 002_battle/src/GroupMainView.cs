@@ -389,7 +389,7 @@ public sealed class GroupMainView :
 	{
 		// Leaders and assistant leaders see the manage button and cannot leave here; other posts
 		// see only the leave button.
-		if (post == (int) GroupPost.GP_LEADER || post == (int) GroupPost.GP_ASSIST_LEADER)
+		if (post == (int) GroupPost.LEADER || post == (int) GroupPost.ASSISTANT_LEADER)
 		{
 			leaveBtn.gameObject.SetActive(false);
 			managerBtn.gameObject.SetActive(true);

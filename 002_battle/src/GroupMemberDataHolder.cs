@@ -36,12 +36,12 @@ public class GroupMemberDataHolder
     /// </summary>
     public bool isLeader()
     {
-        return getSelf() != null && getSelf().Post == (int)groupproto.GroupPost.Leader;
+        return getSelf() != null && getSelf().Post == (int)groupproto.GroupPost.LEADER;
     }
 
     public bool isAssistantLeader()
     {
-        return getSelf() != null && getSelf().Post == (int)groupproto.GroupPost.AssistantLeader;
+        return getSelf() != null && getSelf().Post == (int)groupproto.GroupPost.ASSISTANT_LEADER;
     }
 
     /// <summary>

@@ -37,7 +37,7 @@ public sealed class GroupModifyIconView
         base.LateInitReactiveEvents();
 
         iconClickEvt = EventStream<string>.Create(1, null, null);
-        _CloseEvt = closeBtnEvt.AdhereStream();
+        dip = _CloseEvt = closeBtnEvt.AdhereStream();
     }
 
     protected override void LateClearReactiveEvents() {

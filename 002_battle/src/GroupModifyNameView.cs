@@ -55,7 +55,7 @@ public sealed class GroupModifyNameView
             return this.nameInput.value;
         });
 
-        _CloseEvt = closeBtnEvt.AdhereStream();
+        dip = _CloseEvt = closeBtnEvt.AdhereStream();
     }
 
     protected override void LateClearReactiveEvents()

@@ -240,7 +240,7 @@ public class GroupSettingLogic
         var msgBox = UIMsgBox.Show(str, null, eMsgBoxType.MB_YESNO, null, null);
         msgBox.SetRightBtnClickedDelegate(delegate (GameObject go)
         {
-            ReqNominate(memberInfo, GroupPost.GP_SUB_LEADER);
+            ReqNominate(memberInfo, GroupPost.ASSISTANT_LEADER);
         });
     }
 
@@ -250,7 +250,7 @@ public class GroupSettingLogic
         var msgBox = UIMsgBox.Show(str, null, eMsgBoxType.MB_YESNO, null, null);
         msgBox.SetRightBtnClickedDelegate(delegate (GameObject go)
         {
-            ReqNominate(memberInfo, GroupPost.GP_DEPUTY_SUB_LEADER);
+            ReqNominate(memberInfo, GroupPost.OFFICEHOLDER);
         });
     }
 

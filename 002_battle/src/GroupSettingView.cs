@@ -136,7 +136,7 @@ public sealed class GroupSettingView :
         this.acceptPlayerEvt = EventStream<string>.Create(1, null, null);
         this.rejectPlayerEvt = EventStream<string>.Create(1, null, null);
         
-        this._CloseEvt = this.closeBtnEvt.AdhereStream();
+        this.dip = this._CloseEvt = this.closeBtnEvt.AdhereStream();
         m_DissolveBtn = go.FindCom("offset/settingGO/Dissolution");
     }
 
@@ -318,7 +318,7 @@ public sealed class GroupSettingView :
     private void SetDissolveBtnState(int post)
     {
         // Only the leader sees the dissolve button. Every other post hides it.
-        if (post == (int)GroupPost.Leader)
+        if (post == (int)GroupPost.LEADER)
         {
             m_DissolveBtn.SetActive(true);
         }

@@ -37,8 +37,8 @@ namespace Game.Tests
         public void OnlyThePostsListedInTheGuildTableHoldManagerFunctions()
         {
             NetMsg_Config.ServerConfigDic["GroupBaseConfigCfg.csv"] =
-                "key,Remarks,cfgId,groupValidateTypeInfo,groupApplyLevelLimit,managerFunPost,groupEmailCoolingTime\r\n" +
-                "1,,1,1_open;2_check,\"10,20,30\",\"1,2\",600\r\n";
+                "key,Remarks,cfgId,groupValidateTypeInfo,groupApplyLevelLimit,managerFunPost,groupEmailCoolingTime,createGroupPrice\r\n" +
+                "1,,1,1_open;2_check,\"10,20,30\",\"1,2\",600,2_200\r\n";
             GroupBaseCfgHelper helper = GroupBaseCfgHelper.instance;
             helper.ReLoad();
 
@@ -188,6 +188,65 @@ namespace Game.Tests
                 Assert.Equal("Join", rows[1].transform.Find("JiaRu/Label").GetComponent<UILabel>().text);
                 // Members against the limit of the guild's level (level 2: 25).
                 Assert.Equal("12/25", rows[1].transform.Find("Label3").GetComponent<UILabel>().text);
+            }
+        }
+
+        // Job 4, guild: a role with no guild opens the creation screen, types a name on the create tab and clicks create: the creation
+        // request carries the name and the default icon; the server makes the guild (its data synced) and the guild's main screen
+        // opens on its information: name, level, members against the level's limit, and the role's post, a leader's (manage, no leave).
+        [Fact]
+        public void GuildCreatedOnTheCreateTabOpensItsMainScreenAsItsLeader()
+        {
+            using (GameSession s = InMainCityAtLevel(20))
+            {
+                s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.SYN_PLAYER_SIMPLE_GROUP_INFO,
+                    DataSyn.eSynOpType.SOT_UpdateSingle, "{\"groupId\":\"\"}"));
+                s.StepUntil(() => UserGroupDataHolder.Instance.get() != null);
+                groupproto.GroupPersonalCommonRspMsg info = new groupproto.GroupPersonalCommonRspMsg();
+                info.isSuccess = true;
+                info.groupRecommentRsp = new groupproto.GroupRecommentRspMsg();
+                info.getGroupInfoRsp = new groupproto.GetGroupInfoRspMsg();
+                info.getGroupInfoRsp.rankIndex = 7;
+                s.Reply(MsgDef.Command.GroupPersonalCmd, info);
+                string self = NSGameData.GameData.MainRole.UserId;
+                // Creation costs 200 gold (the guild table's price); the role holds 500.
+                s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.RoleMajorData, DataSyn.eSynOpType.SOT_UpdateSingle,
+                    "{\"id\":\"" + self + "\",\"gold\":500}"));
+                s.StepUntil(() => NSGameData.GameData.MainRole.Gold == 500);
+                s.Socket.SetReply(MsgDef.Command.BACK_TO_ROOT_COMMAND_GROUP_BASE_MGR, request =>
+                {
+                    // The server syncs the new guild before it answers.
+                    s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.SYN_PLAYER_SIMPLE_GROUP_INFO,
+                        DataSyn.eSynOpType.SOT_UpdateSingle, "{\"groupId\":\"g9\",\"groupName\":\"Ravens\"}"));
+                    s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.SYN_GROUP_BASE_INFO,
+                        DataSyn.eSynOpType.SOT_UpdateSingle, "{\"id\":\"g9\",\"groupName\":\"Ravens\",\"groupLevel\":1,\"groupExp\":40,\"iconId\":\"1\"}"));
+                    s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.SYN_GROUP_MEMBER_LIST,
+                        DataSyn.eSynOpType.SOT_AddList, "{\"id\":\"m1\",\"userId\":\"" + self + "\",\"post\":1,\"name\":\"Hero1\",\"level\":20}"));
+                    return new groupproto.GroupBaseMgrCommonRspMsg { isSuccess = true };
+                });
+
+                ClickMainView("BtnGroup");
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.GuildCreation));
+                View creation = UIManager.Instance.GetView(ViewID.GuildCreation);
+                s.Steps(2);
+                Assert.True(UICamera.Click(creation.transform.Find("offset/AnNiu/chuanzjian").gameObject));
+                s.StepUntil(() => creation.transform.Find("offset/BangPai_2").gameObject.activeInHierarchy);
+                creation.transform.Find("offset/BangPai_2/Label1/input/inputName").GetComponent<UILabel>().text = "Ravens";
+                Assert.True(UICamera.Click(creation.transform.Find("offset/BangPai_2/Label3/ChuangJian").gameObject));
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.GroupMainView));
+
+                groupproto.GroupBaseMgrCommonReqMsg create = s.Request<groupproto.GroupBaseMgrCommonReqMsg>(MsgDef.Command.BACK_TO_ROOT_COMMAND_GROUP_BASE_MGR);
+                Assert.Equal(groupproto.RequestType.CREATE_GROUP_TYPE, create.reqType);
+                Assert.Equal("Ravens", create.createGroupReq.groupName);
+                Assert.Equal("1", create.createGroupReq.icon);
+                Assert.Equal(groupproto.RequestType.getGroupInfo, s.Request<groupproto.GroupPersonalCommonReqMsg>(MsgDef.Command.GroupPersonalCmd).reqType);
+                Transform left = UIManager.Instance.GetView(ViewID.GroupMainView).transform.Find("offset/LeftPanel");
+                Assert.Equal("Ravens", left.Find("GroupHead/Name").GetComponent<UILabel>().text);
+                Assert.Equal("1", left.Find("GroupDetails/Grade").GetComponent<UILabel>().text);
+                Assert.Equal("40/100", left.Find("GroupDetails/ExpProgress/Num").GetComponent<UILabel>().text);
+                Assert.Equal("1/20", left.Find("GroupDetails/Member").GetComponent<UILabel>().text);
+                Assert.True(left.Find("BtnManage").gameObject.activeSelf);
+                Assert.False(left.Find("BtnSignOut").gameObject.activeSelf);
             }
         }
 
