@@ -250,6 +250,69 @@ namespace Game.Tests
             }
         }
 
+        // Job 4, guild: a role with no guild finds a guild by its id on the search tab and applies from the result row; the server
+        // takes the role in (its guild synced) and the guild's main screen opens in place of the creation screen, with the role's
+        // post, a member's: the leave button, no manage button.
+        [Fact]
+        public void GuildFoundByItsIdIsJoinedAndOpensAsAMember()
+        {
+            using (GameSession s = InMainCityAtLevel(20))
+            {
+                s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.SYN_PLAYER_SIMPLE_GROUP_INFO,
+                    DataSyn.eSynOpType.SOT_UpdateSingle, "{\"groupId\":\"\"}"));
+                s.StepUntil(() => UserGroupDataHolder.Instance.get() != null);
+                string self = NSGameData.GameData.MainRole.UserId;
+                groupproto.GroupPersonalCommonRspMsg reply = new groupproto.GroupPersonalCommonRspMsg();
+                reply.isSuccess = true;
+                reply.groupRecommentRsp = new groupproto.GroupRecommentRspMsg();
+                reply.findGroupRsp = new groupproto.FindGroupRspMsg();
+                reply.findGroupRsp.groupSimpleInfo = Guild("g2", "Wolves", 1);
+                reply.getGroupInfoRsp = new groupproto.GetGroupInfoRspMsg();
+                System.Collections.Concurrent.ConcurrentQueue<groupproto.GroupPersonalCommonReqMsg> asked = new System.Collections.Concurrent.ConcurrentQueue<groupproto.GroupPersonalCommonReqMsg>();
+                s.Socket.SetReply(MsgDef.Command.GroupPersonalCmd, request =>
+                {
+                    asked.Enqueue(Body<groupproto.GroupPersonalCommonReqMsg>(request));
+                    if (Body<groupproto.GroupPersonalCommonReqMsg>(request).reqType == groupproto.RequestType.APPLY_JOIN_GROUP_TYPE)
+                    {
+                        // The guild takes the role in at once: the server syncs the guild before it answers.
+                        s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.SYN_PLAYER_SIMPLE_GROUP_INFO,
+                            DataSyn.eSynOpType.SOT_UpdateSingle, "{\"groupId\":\"g2\",\"groupName\":\"Wolves\"}"));
+                        s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.SYN_GROUP_BASE_INFO,
+                            DataSyn.eSynOpType.SOT_UpdateSingle, "{\"id\":\"g2\",\"groupName\":\"Wolves\",\"groupLevel\":2}"));
+                        s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.SYN_GROUP_MEMBER_LIST, DataSyn.eSynOpType.SOT_AddList,
+                            "{\"id\":\"m1\",\"userId\":\"leader\",\"post\":1,\"name\":\"Boss\"}",
+                            "{\"id\":\"m2\",\"userId\":\"" + self + "\",\"post\":4,\"name\":\"Hero1\"}"));
+                    }
+                    return reply;
+                });
+
+                ClickMainView("BtnGroup");
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.GuildCreation));
+                Transform creation = UIManager.Instance.GetView(ViewID.GuildCreation).transform;
+                s.Steps(2);
+                Assert.True(UICamera.Click(creation.Find("offset/AnNiu/chazhao").gameObject));
+                s.StepUntil(() => creation.Find("offset/BangPai_3").gameObject.activeInHierarchy);
+                creation.Find("offset/BangPai_3/GulidIdLabel").GetComponent<UIInput>().value = "g2";
+                Assert.True(UICamera.Click(creation.Find("offset/BangPai_3/ChuangJian").gameObject));
+                GroupJoinGuildItem found = null;
+                s.StepUntil(() => (found = creation.Find("offset/BangPai_3").GetComponentInChildren<GroupJoinGuildItem>()) != null);
+                Assert.Equal("Wolves", found.transform.Find("Label1").GetComponent<UILabel>().text);
+                Assert.True(UICamera.Click(found.transform.Find("JiaRu").gameObject));
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.GroupMainView) && !UIManager.Instance.IsOnShowing(ViewID.GuildCreation));
+
+                groupproto.GroupPersonalCommonReqMsg find = System.Array.Find(asked.ToArray(), r => r.reqType == groupproto.RequestType.FIND_GROUP_TYPE);
+                Assert.Equal("g2", find.findGroupReq.groupId);
+                groupproto.GroupPersonalCommonReqMsg apply = System.Array.Find(asked.ToArray(), r => r.reqType == groupproto.RequestType.APPLY_JOIN_GROUP_TYPE);
+                Assert.Equal("g2", apply.applyJoinGroupReq.groupId);
+                Transform left = UIManager.Instance.GetView(ViewID.GroupMainView).transform.Find("offset/LeftPanel");
+                Assert.Equal("Wolves", left.Find("GroupHead/Name").GetComponent<UILabel>().text);
+                Assert.Equal("2/25", left.Find("GroupDetails/Member").GetComponent<UILabel>().text);
+                Assert.Equal("Member", left.Find("GroupDetails/Position").GetComponent<UILabel>().text);
+                Assert.True(left.Find("BtnSignOut").gameObject.activeSelf);
+                Assert.False(left.Find("BtnManage").gameObject.activeSelf);
+            }
+        }
+
         // Job 5, guild copy: the guild's copy button asks the copy service for its information and opens the
         // copy's main (script) screen on the reply.
         [Fact]
@@ -329,6 +392,12 @@ namespace Game.Tests
                 Assert.Equal("Update", Field<UILabel>(view, "m_TabTitle").text);
                 Assert.Equal("The game was updated", Field<UILabel>(view, "m_TabContent").text);
             }
+        }
+
+        // A request's message as the stand-in read it.
+        static T Body<T>(request.Request request)
+        {
+            return ProtoBuf.Serializer.Deserialize<T>(new System.IO.MemoryStream(request.body.serialized_content ?? new byte[0]));
         }
 
         static NoticeMsg.tagNoticeInfo Notice(int id, int sort, string title, string content)
