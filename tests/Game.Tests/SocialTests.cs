@@ -167,7 +167,7 @@ namespace Game.Tests
                 // The role's guild data: no guild, one application already made (to g1).
                 s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.SYN_PLAYER_SIMPLE_GROUP_INFO,
                     DataSyn.eSynOpType.SOT_UpdateSingle, "{\"groupId\":\"\",\"applyGroupIdList\":[\"g1\"]}"));
-                s.StepUntil(() => UserGroupDataHolder.Instance.get() != null);
+                s.StepUntil(() => UserGroupDataHolder.Instance.get() != null && !UserGroupDataHolder.Instance.hasGroup());
                 groupproto.GroupPersonalCommonRspMsg recommended = new groupproto.GroupPersonalCommonRspMsg();
                 recommended.isSuccess = true;
                 recommended.groupRecommentRsp = new groupproto.GroupRecommentRspMsg();
@@ -201,7 +201,7 @@ namespace Game.Tests
             {
                 s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.SYN_PLAYER_SIMPLE_GROUP_INFO,
                     DataSyn.eSynOpType.SOT_UpdateSingle, "{\"groupId\":\"\"}"));
-                s.StepUntil(() => UserGroupDataHolder.Instance.get() != null);
+                s.StepUntil(() => UserGroupDataHolder.Instance.get() != null && !UserGroupDataHolder.Instance.hasGroup());
                 groupproto.GroupPersonalCommonRspMsg info = new groupproto.GroupPersonalCommonRspMsg();
                 info.isSuccess = true;
                 info.groupRecommentRsp = new groupproto.GroupRecommentRspMsg();
@@ -260,7 +260,7 @@ namespace Game.Tests
             {
                 s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.SYN_PLAYER_SIMPLE_GROUP_INFO,
                     DataSyn.eSynOpType.SOT_UpdateSingle, "{\"groupId\":\"\"}"));
-                s.StepUntil(() => UserGroupDataHolder.Instance.get() != null);
+                s.StepUntil(() => UserGroupDataHolder.Instance.get() != null && !UserGroupDataHolder.Instance.hasGroup());
                 string self = NSGameData.GameData.MainRole.UserId;
                 groupproto.GroupPersonalCommonRspMsg reply = new groupproto.GroupPersonalCommonRspMsg();
                 reply.isSuccess = true;
@@ -310,6 +310,43 @@ namespace Game.Tests
                 Assert.Equal("Member", left.Find("GroupDetails/Position").GetComponent<UILabel>().text);
                 Assert.True(left.Find("BtnSignOut").gameObject.activeSelf);
                 Assert.False(left.Find("BtnManage").gameObject.activeSelf);
+            }
+        }
+
+        // Job 4, guild: a member's donate button asks which donations are open and opens the donate screen on the answer; its gold
+        // donation row sends the donation (the role holds the gold it costs), and the server's reply counts the donation made and
+        // the role's new contribution on the screen.
+        [Fact]
+        public void GuildDonationOfGoldIsSentAndCounted()
+        {
+            using (GameSession s = InMainCityAtLevel(20))
+            {
+                Transform main = OpenGuildAs(s, 4, request =>
+                {
+                    groupproto.GroupPersonalCommonRspMsg reply = new groupproto.GroupPersonalCommonRspMsg { isSuccess = true, getGroupInfoRsp = new groupproto.GetGroupInfoRspMsg() };
+                    groupproto.GroupPersonalCommonReqMsg asked = Body<groupproto.GroupPersonalCommonReqMsg>(request);
+                    if (asked.reqType == groupproto.RequestType.GROUP_OPEN_DONATE_VIEW_REQ)
+                    {
+                        reply.openDonateViewRsp = new groupproto.OpenDonateViewRspMsg { leftDonateTimes = 1, totalDonateTimes = 1, privateContribution = 5 };
+                        reply.openDonateViewRsp.openDonateId.Add(1);
+                    }
+                    if (asked.reqType == groupproto.RequestType.GROUP_DONATE_REQ)
+                        reply.groupDonateRsp = new groupproto.GroupDonateRspMsg { leftDonateTimes = 0, totalDonateTimes = 1, privateContribution = 15 };
+                    return reply;
+                });
+
+                Assert.True(UICamera.Click(main.Find("offset/RightPanel/BtnList/BtnDonate").gameObject));
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.GuildDonateView));
+                Transform donate = UIManager.Instance.GetView(ViewID.GuildDonateView).transform;
+                Assert.Equal("Donations 0/1", donate.Find("offset/DonateTimes").GetComponent<UILabel>().text);
+                GroupDonateItemScript row = donate.GetComponentInChildren<GroupDonateItemScript>();
+                Assert.True(UICamera.Click(row.transform.Find("JiaRu").gameObject));
+                s.StepUntil(() => donate.Find("offset/MyContribution").GetComponent<UILabel>().text == "My contribution 15");
+
+                groupproto.GroupPersonalCommonReqMsg sent = s.Request<groupproto.GroupPersonalCommonReqMsg>(MsgDef.Command.GroupPersonalCmd);
+                Assert.Equal(groupproto.RequestType.GROUP_DONATE_REQ, sent.reqType);
+                Assert.Equal(1, sent.groupDonateReq.donateId);
+                Assert.Equal("Donations 1/1", donate.Find("offset/DonateTimes").GetComponent<UILabel>().text);
             }
         }
 
@@ -392,6 +429,28 @@ namespace Game.Tests
                 Assert.Equal("Update", Field<UILabel>(view, "m_TabTitle").text);
                 Assert.Equal("The game was updated", Field<UILabel>(view, "m_TabContent").text);
             }
+        }
+
+        // The role, 500 gold in hand, in the guild g2 (level 2) at the post, with the guild's main screen opened from the main
+        // view's guild button; the guild's personal requests are answered by the function.
+        static Transform OpenGuildAs(GameSession s, int post, Func<request.Request, ProtoBuf.IExtensible> personal)
+        {
+            string self = NSGameData.GameData.MainRole.UserId;
+            s.Socket.SetReply(MsgDef.Command.GroupPersonalCmd, personal);
+            s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.RoleMajorData, DataSyn.eSynOpType.SOT_UpdateSingle,
+                "{\"id\":\"" + self + "\",\"gold\":500}"));
+            s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.SYN_PLAYER_SIMPLE_GROUP_INFO,
+                DataSyn.eSynOpType.SOT_UpdateSingle, "{\"groupId\":\"g2\",\"groupName\":\"Wolves\"}"));
+            s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.SYN_GROUP_BASE_INFO,
+                DataSyn.eSynOpType.SOT_UpdateSingle, "{\"id\":\"g2\",\"groupName\":\"Wolves\",\"groupLevel\":2,\"groupExp\":40}"));
+            s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.SYN_GROUP_MEMBER_LIST, DataSyn.eSynOpType.SOT_AddList,
+                "{\"id\":\"m1\",\"userId\":\"leader\",\"post\":1,\"name\":\"Boss\"}",
+                "{\"id\":\"m2\",\"userId\":\"" + self + "\",\"post\":" + post + ",\"name\":\"Hero1\"}"));
+            s.StepUntil(() => NSGameData.GameData.MainRole.Gold == 500 && UserGroupDataHolder.Instance.hasGroup() && GroupMemberDataHolder.Instance.getSelf() != null);
+            ClickMainView("BtnGroup");
+            s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.GroupMainView));
+            s.Steps(2);
+            return UIManager.Instance.GetView(ViewID.GroupMainView).transform;
         }
 
         // A request's message as the stand-in read it.
