@@ -37,8 +37,8 @@ namespace Game.Tests
         public void OnlyThePostsListedInTheGuildTableHoldManagerFunctions()
         {
             NetMsg_Config.ServerConfigDic["GroupBaseConfigCfg.csv"] =
-                "key,Remarks,cfgId,groupValidateTypeInfo,groupApplyLevelLimit,managerFunPost,groupEmailCoolingTime\r\n" +
-                "1,,1,1_open;2_check,\"10,20,30\",\"1,2\",600\r\n";
+                "key,Remarks,cfgId,groupValidateTypeInfo,groupApplyLevelLimit,managerFunPost,groupEmailCoolingTime,createGroupPrice\r\n" +
+                "1,,1,1_open;2_check,\"10,20,30\",\"1,2\",600,2_200\r\n";
             GroupBaseCfgHelper helper = GroupBaseCfgHelper.instance;
             helper.ReLoad();
 
@@ -102,7 +102,7 @@ namespace Game.Tests
             using (GameSession s = InMainCityAtLevel(20))
             {
                 FriendService.FriendResponse page = new FriendService.FriendResponse();
-                page.requestType = FriendService.EFriendRequestType.EFRT_NEW_PAGE;
+                page.requestType = FriendService.EFriendRequestType.ALL_LIST;
                 page.resultType = FriendService.EFriendResultType.EFRT_SUCEED;
                 page.allList = new FriendService.AllList();
                 for (int i = 0; i < 12; i++) page.allList.friendList.Add(Friend("f" + i, "Friend" + i));
@@ -113,7 +113,7 @@ namespace Game.Tests
                 UIFriendView view = null;
                 s.StepUntil(() => (view = UIManager.Instance.GetView(ViewID.Friend) as UIFriendView) != null && view.currentList != null);
 
-                Assert.Equal(FriendService.EFriendRequestType.openList, s.Request<FriendService.FriendRequest>(MsgDef.Command.MSG_FRIEND_DATA).requestType);
+                Assert.Equal(FriendService.EFriendRequestType.ALL_LIST, s.Request<FriendService.FriendRequest>(MsgDef.Command.MSG_FRIEND_DATA).requestType);
                 Assert.True(view.friendToggle.value);
                 Assert.Equal(12, view.currentList.Count);
                 Assert.True(view.pageGo.activeSelf);
@@ -138,7 +138,7 @@ namespace Game.Tests
                 ClickMainView("BtnEmail");
                 s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.Email));
 
-                Assert.Equal(EmailProtos.EmailRequestType.EREQ_QUERYLIST, s.Request<EmailProtos.EmailRequest>(MsgDef.Command.EmailMessage).requestType);
+                Assert.Equal(EmailProtos.EmailRequestType.Email_List, s.Request<EmailProtos.EmailRequest>(MsgDef.Command.EmailMessage).requestType);
                 Assert.Equal("Gift", EmailDataMgr.instance.emailList[0].title);
                 UIEmailItem[] rows = UIManager.Instance.GetView(ViewID.Email).GetComponentsInChildren<UIEmailItem>();
                 Assert.Equal(2, rows.Length);
@@ -148,7 +148,7 @@ namespace Game.Tests
                 Assert.True(UICamera.Click(gift.gameObject));
                 s.StepUntil(() => s.Count(MsgDef.Command.EmailMessage) == 2);
                 EmailProtos.EmailRequest read = s.Request<EmailProtos.EmailRequest>(MsgDef.Command.EmailMessage);
-                Assert.Equal(EmailProtos.EmailRequestType.EREQUST_READ_EMAIL, read.requestType);
+                Assert.Equal(EmailProtos.EmailRequestType.Email_Check, read.requestType);
                 Assert.Equal("m2", read.emailId);
                 Assert.True(UIManager.Instance.IsOnShowing(ViewID.EmailContent));
                 Assert.True(EmailDataMgr.instance.emailList.TrueForAll(m => m.isChecked));
@@ -167,7 +167,7 @@ namespace Game.Tests
                 // The role's guild data: no guild, one application already made (to g1).
                 s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.SYN_PLAYER_SIMPLE_GROUP_INFO,
                     DataSyn.eSynOpType.SOT_UpdateSingle, "{\"groupId\":\"\",\"applyGroupIdList\":[\"g1\"]}"));
-                s.StepUntil(() => UserGroupDataHolder.Instance.get() != null);
+                s.StepUntil(() => UserGroupDataHolder.Instance.get() != null && !UserGroupDataHolder.Instance.hasGroup());
                 groupproto.GroupPersonalCommonRspMsg recommended = new groupproto.GroupPersonalCommonRspMsg();
                 recommended.isSuccess = true;
                 recommended.groupRecommentRsp = new groupproto.GroupRecommentRspMsg();
@@ -188,6 +188,165 @@ namespace Game.Tests
                 Assert.Equal("Join", rows[1].transform.Find("JiaRu/Label").GetComponent<UILabel>().text);
                 // Members against the limit of the guild's level (level 2: 25).
                 Assert.Equal("12/25", rows[1].transform.Find("Label3").GetComponent<UILabel>().text);
+            }
+        }
+
+        // Job 4, guild: a role with no guild opens the creation screen, types a name on the create tab and clicks create: the creation
+        // request carries the name and the default icon; the server makes the guild (its data synced) and the guild's main screen
+        // opens on its information: name, level, members against the level's limit, and the role's post, a leader's (manage, no leave).
+        [Fact]
+        public void GuildCreatedOnTheCreateTabOpensItsMainScreenAsItsLeader()
+        {
+            using (GameSession s = InMainCityAtLevel(20))
+            {
+                s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.SYN_PLAYER_SIMPLE_GROUP_INFO,
+                    DataSyn.eSynOpType.SOT_UpdateSingle, "{\"groupId\":\"\"}"));
+                s.StepUntil(() => UserGroupDataHolder.Instance.get() != null && !UserGroupDataHolder.Instance.hasGroup());
+                groupproto.GroupPersonalCommonRspMsg info = new groupproto.GroupPersonalCommonRspMsg();
+                info.isSuccess = true;
+                info.groupRecommentRsp = new groupproto.GroupRecommentRspMsg();
+                info.getGroupInfoRsp = new groupproto.GetGroupInfoRspMsg();
+                info.getGroupInfoRsp.rankIndex = 7;
+                s.Reply(MsgDef.Command.GroupPersonalCmd, info);
+                string self = NSGameData.GameData.MainRole.UserId;
+                // Creation costs 200 gold (the guild table's price); the role holds 500.
+                s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.RoleMajorData, DataSyn.eSynOpType.SOT_UpdateSingle,
+                    "{\"id\":\"" + self + "\",\"gold\":500}"));
+                s.StepUntil(() => NSGameData.GameData.MainRole.Gold == 500);
+                s.Socket.SetReply(MsgDef.Command.BACK_TO_ROOT_COMMAND_GROUP_BASE_MGR, request =>
+                {
+                    // The server syncs the new guild before it answers.
+                    s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.SYN_PLAYER_SIMPLE_GROUP_INFO,
+                        DataSyn.eSynOpType.SOT_UpdateSingle, "{\"groupId\":\"g9\",\"groupName\":\"Ravens\"}"));
+                    s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.SYN_GROUP_BASE_INFO,
+                        DataSyn.eSynOpType.SOT_UpdateSingle, "{\"id\":\"g9\",\"groupName\":\"Ravens\",\"groupLevel\":1,\"groupExp\":40,\"iconId\":\"1\"}"));
+                    s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.SYN_GROUP_MEMBER_LIST,
+                        DataSyn.eSynOpType.SOT_AddList, "{\"id\":\"m1\",\"userId\":\"" + self + "\",\"post\":1,\"name\":\"Hero1\",\"level\":20}"));
+                    return new groupproto.GroupBaseMgrCommonRspMsg { isSuccess = true };
+                });
+
+                ClickMainView("BtnGroup");
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.GuildCreation));
+                View creation = UIManager.Instance.GetView(ViewID.GuildCreation);
+                s.Steps(2);
+                Assert.True(UICamera.Click(creation.transform.Find("offset/AnNiu/chuanzjian").gameObject));
+                s.StepUntil(() => creation.transform.Find("offset/BangPai_2").gameObject.activeInHierarchy);
+                creation.transform.Find("offset/BangPai_2/Label1/input/inputName").GetComponent<UILabel>().text = "Ravens";
+                Assert.True(UICamera.Click(creation.transform.Find("offset/BangPai_2/Label3/ChuangJian").gameObject));
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.GroupMainView));
+
+                groupproto.GroupBaseMgrCommonReqMsg create = s.Request<groupproto.GroupBaseMgrCommonReqMsg>(MsgDef.Command.BACK_TO_ROOT_COMMAND_GROUP_BASE_MGR);
+                Assert.Equal(groupproto.RequestType.CREATE_GROUP_TYPE, create.reqType);
+                Assert.Equal("Ravens", create.createGroupReq.groupName);
+                Assert.Equal("1", create.createGroupReq.icon);
+                Assert.Equal(groupproto.RequestType.getGroupInfo, s.Request<groupproto.GroupPersonalCommonReqMsg>(MsgDef.Command.GroupPersonalCmd).reqType);
+                Transform left = UIManager.Instance.GetView(ViewID.GroupMainView).transform.Find("offset/LeftPanel");
+                Assert.Equal("Ravens", left.Find("GroupHead/Name").GetComponent<UILabel>().text);
+                Assert.Equal("1", left.Find("GroupDetails/Grade").GetComponent<UILabel>().text);
+                Assert.Equal("40/100", left.Find("GroupDetails/ExpProgress/Num").GetComponent<UILabel>().text);
+                Assert.Equal("1/20", left.Find("GroupDetails/Member").GetComponent<UILabel>().text);
+                Assert.True(left.Find("BtnManage").gameObject.activeSelf);
+                Assert.False(left.Find("BtnSignOut").gameObject.activeSelf);
+            }
+        }
+
+        // Job 4, guild: a role with no guild finds a guild by its id on the search tab and applies from the result row; the server
+        // takes the role in (its guild synced) and the guild's main screen opens in place of the creation screen, with the role's
+        // post, a member's: the leave button, no manage button.
+        [Fact]
+        public void GuildFoundByItsIdIsJoinedAndOpensAsAMember()
+        {
+            using (GameSession s = InMainCityAtLevel(20))
+            {
+                s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.SYN_PLAYER_SIMPLE_GROUP_INFO,
+                    DataSyn.eSynOpType.SOT_UpdateSingle, "{\"groupId\":\"\"}"));
+                s.StepUntil(() => UserGroupDataHolder.Instance.get() != null && !UserGroupDataHolder.Instance.hasGroup());
+                string self = NSGameData.GameData.MainRole.UserId;
+                groupproto.GroupPersonalCommonRspMsg reply = new groupproto.GroupPersonalCommonRspMsg();
+                reply.isSuccess = true;
+                reply.groupRecommentRsp = new groupproto.GroupRecommentRspMsg();
+                reply.findGroupRsp = new groupproto.FindGroupRspMsg();
+                reply.findGroupRsp.groupSimpleInfo = Guild("g2", "Wolves", 1);
+                reply.getGroupInfoRsp = new groupproto.GetGroupInfoRspMsg();
+                System.Collections.Concurrent.ConcurrentQueue<groupproto.GroupPersonalCommonReqMsg> asked = new System.Collections.Concurrent.ConcurrentQueue<groupproto.GroupPersonalCommonReqMsg>();
+                s.Socket.SetReply(MsgDef.Command.GroupPersonalCmd, request =>
+                {
+                    asked.Enqueue(Body<groupproto.GroupPersonalCommonReqMsg>(request));
+                    if (Body<groupproto.GroupPersonalCommonReqMsg>(request).reqType == groupproto.RequestType.APPLY_JOIN_GROUP_TYPE)
+                    {
+                        // The guild takes the role in at once: the server syncs the guild before it answers.
+                        s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.SYN_PLAYER_SIMPLE_GROUP_INFO,
+                            DataSyn.eSynOpType.SOT_UpdateSingle, "{\"groupId\":\"g2\",\"groupName\":\"Wolves\"}"));
+                        s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.SYN_GROUP_BASE_INFO,
+                            DataSyn.eSynOpType.SOT_UpdateSingle, "{\"id\":\"g2\",\"groupName\":\"Wolves\",\"groupLevel\":2}"));
+                        s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.SYN_GROUP_MEMBER_LIST, DataSyn.eSynOpType.SOT_AddList,
+                            "{\"id\":\"m1\",\"userId\":\"leader\",\"post\":1,\"name\":\"Boss\"}",
+                            "{\"id\":\"m2\",\"userId\":\"" + self + "\",\"post\":4,\"name\":\"Hero1\"}"));
+                    }
+                    return reply;
+                });
+
+                ClickMainView("BtnGroup");
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.GuildCreation));
+                Transform creation = UIManager.Instance.GetView(ViewID.GuildCreation).transform;
+                s.Steps(2);
+                Assert.True(UICamera.Click(creation.Find("offset/AnNiu/chazhao").gameObject));
+                s.StepUntil(() => creation.Find("offset/BangPai_3").gameObject.activeInHierarchy);
+                creation.Find("offset/BangPai_3/GulidIdLabel").GetComponent<UIInput>().value = "g2";
+                Assert.True(UICamera.Click(creation.Find("offset/BangPai_3/ChuangJian").gameObject));
+                GroupJoinGuildItem found = null;
+                s.StepUntil(() => (found = creation.Find("offset/BangPai_3").GetComponentInChildren<GroupJoinGuildItem>()) != null);
+                Assert.Equal("Wolves", found.transform.Find("Label1").GetComponent<UILabel>().text);
+                Assert.True(UICamera.Click(found.transform.Find("JiaRu").gameObject));
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.GroupMainView) && !UIManager.Instance.IsOnShowing(ViewID.GuildCreation));
+
+                groupproto.GroupPersonalCommonReqMsg find = System.Array.Find(asked.ToArray(), r => r.reqType == groupproto.RequestType.FIND_GROUP_TYPE);
+                Assert.Equal("g2", find.findGroupReq.groupId);
+                groupproto.GroupPersonalCommonReqMsg apply = System.Array.Find(asked.ToArray(), r => r.reqType == groupproto.RequestType.APPLY_JOIN_GROUP_TYPE);
+                Assert.Equal("g2", apply.applyJoinGroupReq.groupId);
+                Transform left = UIManager.Instance.GetView(ViewID.GroupMainView).transform.Find("offset/LeftPanel");
+                Assert.Equal("Wolves", left.Find("GroupHead/Name").GetComponent<UILabel>().text);
+                Assert.Equal("2/25", left.Find("GroupDetails/Member").GetComponent<UILabel>().text);
+                Assert.Equal("Member", left.Find("GroupDetails/Position").GetComponent<UILabel>().text);
+                Assert.True(left.Find("BtnSignOut").gameObject.activeSelf);
+                Assert.False(left.Find("BtnManage").gameObject.activeSelf);
+            }
+        }
+
+        // Job 4, guild: a member's donate button asks which donations are open and opens the donate screen on the answer; its gold
+        // donation row sends the donation (the role holds the gold it costs), and the server's reply counts the donation made and
+        // the role's new contribution on the screen.
+        [Fact]
+        public void GuildDonationOfGoldIsSentAndCounted()
+        {
+            using (GameSession s = InMainCityAtLevel(20))
+            {
+                Transform main = OpenGuildAs(s, 4, request =>
+                {
+                    groupproto.GroupPersonalCommonRspMsg reply = new groupproto.GroupPersonalCommonRspMsg { isSuccess = true, getGroupInfoRsp = new groupproto.GetGroupInfoRspMsg() };
+                    groupproto.GroupPersonalCommonReqMsg asked = Body<groupproto.GroupPersonalCommonReqMsg>(request);
+                    if (asked.reqType == groupproto.RequestType.GROUP_OPEN_DONATE_VIEW_REQ)
+                    {
+                        reply.openDonateViewRsp = new groupproto.OpenDonateViewRspMsg { leftDonateTimes = 1, totalDonateTimes = 1, privateContribution = 5 };
+                        reply.openDonateViewRsp.openDonateId.Add(1);
+                    }
+                    if (asked.reqType == groupproto.RequestType.GROUP_DONATE_REQ)
+                        reply.groupDonateRsp = new groupproto.GroupDonateRspMsg { leftDonateTimes = 0, totalDonateTimes = 1, privateContribution = 15 };
+                    return reply;
+                });
+
+                Assert.True(UICamera.Click(main.Find("offset/RightPanel/BtnList/BtnDonate").gameObject));
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.GuildDonateView));
+                Transform donate = UIManager.Instance.GetView(ViewID.GuildDonateView).transform;
+                Assert.Equal("Donations 0/1", donate.Find("offset/DonateTimes").GetComponent<UILabel>().text);
+                GroupDonateItemScript row = donate.GetComponentInChildren<GroupDonateItemScript>();
+                Assert.True(UICamera.Click(row.transform.Find("JiaRu").gameObject));
+                s.StepUntil(() => donate.Find("offset/MyContribution").GetComponent<UILabel>().text == "My contribution 15");
+
+                groupproto.GroupPersonalCommonReqMsg sent = s.Request<groupproto.GroupPersonalCommonReqMsg>(MsgDef.Command.GroupPersonalCmd);
+                Assert.Equal(groupproto.RequestType.GROUP_DONATE_REQ, sent.reqType);
+                Assert.Equal(1, sent.groupDonateReq.donateId);
+                Assert.Equal("Donations 1/1", donate.Find("offset/DonateTimes").GetComponent<UILabel>().text);
             }
         }
 
@@ -270,6 +429,34 @@ namespace Game.Tests
                 Assert.Equal("Update", Field<UILabel>(view, "m_TabTitle").text);
                 Assert.Equal("The game was updated", Field<UILabel>(view, "m_TabContent").text);
             }
+        }
+
+        // The role, 500 gold in hand, in the guild g2 (level 2) at the post, with the guild's main screen opened from the main
+        // view's guild button; the guild's personal requests are answered by the function.
+        static Transform OpenGuildAs(GameSession s, int post, Func<request.Request, ProtoBuf.IExtensible> personal)
+        {
+            string self = NSGameData.GameData.MainRole.UserId;
+            s.Socket.SetReply(MsgDef.Command.GroupPersonalCmd, personal);
+            s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.RoleMajorData, DataSyn.eSynOpType.SOT_UpdateSingle,
+                "{\"id\":\"" + self + "\",\"gold\":500}"));
+            s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.SYN_PLAYER_SIMPLE_GROUP_INFO,
+                DataSyn.eSynOpType.SOT_UpdateSingle, "{\"groupId\":\"g2\",\"groupName\":\"Wolves\"}"));
+            s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.SYN_GROUP_BASE_INFO,
+                DataSyn.eSynOpType.SOT_UpdateSingle, "{\"id\":\"g2\",\"groupName\":\"Wolves\",\"groupLevel\":2,\"groupExp\":40}"));
+            s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.SYN_GROUP_MEMBER_LIST, DataSyn.eSynOpType.SOT_AddList,
+                "{\"id\":\"m1\",\"userId\":\"leader\",\"post\":1,\"name\":\"Boss\"}",
+                "{\"id\":\"m2\",\"userId\":\"" + self + "\",\"post\":" + post + ",\"name\":\"Hero1\"}"));
+            s.StepUntil(() => NSGameData.GameData.MainRole.Gold == 500 && UserGroupDataHolder.Instance.hasGroup() && GroupMemberDataHolder.Instance.getSelf() != null);
+            ClickMainView("BtnGroup");
+            s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.GroupMainView));
+            s.Steps(2);
+            return UIManager.Instance.GetView(ViewID.GroupMainView).transform;
+        }
+
+        // A request's message as the stand-in read it.
+        static T Body<T>(request.Request request)
+        {
+            return ProtoBuf.Serializer.Deserialize<T>(new System.IO.MemoryStream(request.body.serialized_content ?? new byte[0]));
         }
 
         static NoticeMsg.tagNoticeInfo Notice(int id, int sort, string title, string content)
