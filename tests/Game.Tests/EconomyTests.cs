@@ -334,6 +334,76 @@ namespace Game.Tests
             }
         }
 
+        /// <summary>The shown rows' or titles' labels of that name (the views of other kinds stay hidden under the same nodes).</summary>
+        static List<string> Shown(Transform root, string name)
+        {
+            return Named(root, name).FindAll(t => t.gameObject.activeInHierarchy).ConvertAll(t => t.GetComponent<UILabel>().text);
+        }
+
+        /// <summary>A daily-tasks and a daily-recharge activity synced in one push (two pushes in a row arrive here as the first twice).</summary>
+        static void PushDailyAndDailyCharge(GameSession s, int charged)
+        {
+            DataSyn.MsgDataSynList both = GameSession.Syn(DataSyn.eSynType.K_ACTIVITY_DAILY_TYPE, DataSyn.eSynOpType.SOT_AddSingle,
+                "{\"id\":\"d1\",\"cfgid\":\"201\",\"subItemList\":[{\"cfgId\":2011,\"count\":1,\"taken\":false}]}");
+            both.msgDataSyn.AddRange(GameSession.Syn(DataSyn.eSynType.K_ACTIVITY_DAILY_RECHARGE, DataSyn.eSynOpType.SOT_AddSingle,
+                "{\"id\":\"c1\",\"cfgId\":\"301\",\"finishCount\":" + charged + ",\"closed\":false,\"subItemList\":[{\"cfgId\":\"3011\",\"isGet\":false}]}").msgDataSyn);
+            s.Socket.Push(MsgDef.Command.SyncData, both);
+            s.StepUntil(() => ActivityOpenItems.GetOpenItems().Count == 2);
+        }
+
+        [Fact]
+        public void ActivitiesOfEachKindOpenInTheirOwnViewInTheSortTablesOrder()
+        {
+            using (GameSession s = GameSession.InMainCity())
+            {
+                PushDailyAndDailyCharge(s, 20);
+                PressMainButton("BtnLoginReward");
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.ActivityMain));
+                Transform view = UIManager.Instance.GetView(ViewID.ActivityMain).transform;
+
+                // The sort table puts the daily recharge first (the daily tasks, synced first, second); it shows first.
+                Assert.Equal(new[] { "301", "201" }, ActivityOpenItems.GetOpenItems().ConvertAll(a => a.CfgId));
+                // Its own view shows its title and its milestone: 20 of 60 gold charged.
+                Assert.IsType<ActivityDailyChargeTypeItemView>(ActivityViewFactory.Instance.GetView(ActivityMainType.DAILYRECHARGE));
+                Assert.Equal(new[] { "Daily recharge" }, Shown(view, "Title"));
+                Assert.Equal(new[] { "Charge 60 gold" }, Shown(view, "Label_Details"));
+                Assert.Equal(new[] { "[FFFFFF]20/60[-]" }, Shown(view, "finish_counts"));
+
+                // Closed, then opened at the daily tasks by their id (as an activity's own entry opens it): one of two battles won.
+                Assert.True(UICamera.Click(view.Find("offset/BtnBack").gameObject));
+                s.StepUntil(() => !UIManager.Instance.IsOnShowing(ViewID.ActivityMain));
+                ActivityMainLogic.Instance.Show("201");
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.ActivityMain));
+                view = UIManager.Instance.GetView(ViewID.ActivityMain).transform;
+                s.StepUntil(() => ActivityMainLogic.Instance.CurActiId == "201");
+                Assert.IsType<ActivityDailyTypeItemView>(ActivityViewFactory.Instance.GetView(ActivityMainType.DAILY_TYPE));
+                Assert.Equal(new[] { "Daily tasks" }, Shown(view, "Title"));
+                Assert.Equal(new[] { "Win 2 battles" }, Shown(view, "Label_Details"));
+                Assert.Equal(new[] { "1/2" }, Shown(view, "finish_counts"));
+            }
+        }
+
+        [Fact]
+        public void DailyRechargeReachedIsClaimedWithItsOwnRequest()
+        {
+            using (GameSession s = GameSession.InMainCity())
+            {
+                PushDailyAndDailyCharge(s, 60);
+                ActivityMainLogic.Instance.Show("301");
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.ActivityMain));
+                Transform view = UIManager.Instance.GetView(ViewID.ActivityMain).transform;
+                Assert.Equal(new[] { "[00FF00]60/60[-]" }, Shown(view, "finish_counts"));
+
+                Transform claim = Named(view, "btn_duihuan").Find(t => t.gameObject.activeInHierarchy);
+                Assert.True(UICamera.Click(claim.gameObject));
+                s.StepUntil(() => s.Count(MsgDef.Command.REQ_ACTIVITY_DAILY_RECHARGE) == 1);
+                activityDailyRecharge.ActivityCommonReqMsg sent = s.Request<activityDailyRecharge.ActivityCommonReqMsg>(MsgDef.Command.REQ_ACTIVITY_DAILY_RECHARGE);
+                Assert.Equal(activityDailyRecharge.RequestType.TAKE_GIFT, sent.reqType);
+                Assert.Equal("301", sent.activityId);
+                Assert.Equal("3011", sent.subItemId);
+            }
+        }
+
         [Fact]
         public void PreferentialButtonShowsThePointsTheServerPushed()
         {
