@@ -340,6 +340,15 @@ namespace Game.Tests
             return Named(root, name).FindAll(t => t.gameObject.activeInHierarchy).ConvertAll(t => t.GetComponent<UILabel>().text);
         }
 
+        /// <summary>The list view's shown rows from the top down (its cells are reused, so their order as children is not the rows' order).</summary>
+        static List<Transform> LeftRows(Transform list)
+        {
+            List<Transform> rows = new List<Transform>();
+            foreach (Transform row in list) if (row.gameObject.activeSelf) rows.Add(row);
+            rows.Sort((a, b) => b.localPosition.y.CompareTo(a.localPosition.y));
+            return rows;
+        }
+
         /// <summary>A daily-tasks and a daily-recharge activity synced in one push (two pushes in a row arrive here as the first twice).</summary>
         static void PushDailyAndDailyCharge(GameSession s, int charged)
         {
@@ -352,7 +361,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void ActivitiesOfEachKindOpenInTheirOwnViewInTheSortTablesOrder()
+        public void ActivitiesOfEachKindOpenInTheirOwnViewFromTheLeftListInTheSortTablesOrder()
         {
             using (GameSession s = GameSession.InMainCity())
             {
@@ -362,19 +371,17 @@ namespace Game.Tests
                 Transform view = UIManager.Instance.GetView(ViewID.ActivityMain).transform;
 
                 // The sort table puts the daily recharge first (the daily tasks, synced first, second); it shows first.
-                Assert.Equal(new[] { "301", "201" }, ActivityOpenItems.GetOpenItems().ConvertAll(a => a.CfgId));
+                Transform list = view.Find("offset/PanelLeft/ListView");
+                Assert.Equal(new[] { "Daily recharge", "Daily tasks" }, LeftRows(list).ConvertAll(r => r.Find("Label").GetComponent<UILabel>().text));
                 // Its own view shows its title and its milestone: 20 of 60 gold charged.
                 Assert.IsType<ActivityDailyChargeTypeItemView>(ActivityViewFactory.Instance.GetView(ActivityMainType.DAILYRECHARGE));
                 Assert.Equal(new[] { "Daily recharge" }, Shown(view, "Title"));
                 Assert.Equal(new[] { "Charge 60 gold" }, Shown(view, "Label_Details"));
                 Assert.Equal(new[] { "[FFFFFF]20/60[-]" }, Shown(view, "finish_counts"));
 
-                // Closed, then opened at the daily tasks by their id (as an activity's own entry opens it): one of two battles won.
-                Assert.True(UICamera.Click(view.Find("offset/BtnBack").gameObject));
-                s.StepUntil(() => !UIManager.Instance.IsOnShowing(ViewID.ActivityMain));
-                ActivityMainLogic.Instance.Show("201");
-                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.ActivityMain));
-                view = UIManager.Instance.GetView(ViewID.ActivityMain).transform;
+                // The daily tasks' row in the left list opens the daily kind's view: one of two battles won.
+                Assert.True(UICamera.Click(LeftRows(list)[1].gameObject));
+                s.StepUntil(() => ActivityMainLogic.Instance.CurActiId == "201");
                 s.StepUntil(() => ActivityMainLogic.Instance.CurActiId == "201");
                 Assert.IsType<ActivityDailyTypeItemView>(ActivityViewFactory.Instance.GetView(ActivityMainType.DAILY_TYPE));
                 Assert.Equal(new[] { "Daily tasks" }, Shown(view, "Title"));
