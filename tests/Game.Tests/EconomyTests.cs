@@ -59,6 +59,85 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void ResignDayAsksForTheNextResignsDiamondsAndSignsItOnYes()
+        {
+            using (GameSession s = GameSession.InMainCity())
+            {
+                SignService.MsgSignResponse month = SignMonth(SignService.EResultType.ERT_SIGN_FINISH);
+                month.reSignCount = 1;
+                s.Reply(MsgDef.Command.PLAYER_SIGN, month);
+                // The role's VIP level allows re-signing (the general privilege the server pushes).
+                Privilege.AllPrivilege privileges = new Privilege.AllPrivilege();
+                privileges.general = new Privilege.PrivilegeProperty();
+                Privilege.PrivilegeValue replenish = new Privilege.PrivilegeValue();
+                replenish.name = "isAllowReplenish";
+                replenish.value = "1";
+                privileges.general.kv.Add(replenish);
+                s.Socket.Push(MsgDef.Command.SYS_PRIVILEGE, privileges);
+                s.StepUntil(() => Privilege.PrivilegeDataMgr.CheckIsEnable(Privilege.GeneralPrivilegeNames.isAllowReplenish, false));
+                PressMainButton("BtnSign");
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UISign));
+                Transform days = UIManager.Instance.GetView(ViewID.UISign).transform.Find("offset/ScrollView/Grid");
+
+                // Day 13 is to re-sign; one re-sign was made this month, so the second's cost (20) is asked.
+                Assert.True(UICamera.Click(days.GetChild(12).gameObject));
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UIMsgBox));
+                Transform box = UIManager.Instance.GetView(ViewID.UIMsgBox).transform;
+                Assert.Equal("Re-signed 1 times this month. This re-sign costs 20 diamonds", box.Find("offset/content").GetComponent<UILabel>().text);
+
+                SignService.MsgSignResponse signed = new SignService.MsgSignResponse();
+                signed.resultype = SignService.EResultType.ERT_SIGN_DIAMOND_SIGN;
+                signed.reSignCount = 2;
+                signed.tagSignData.Add("2023_11_13,0,0");
+                s.Reply(MsgDef.Command.PLAYER_SIGN, signed);
+                Assert.True(UICamera.Click(box.Find("offset/RightButton").gameObject));
+                s.StepUntil(() => SignDataMgr.GetMyself().reSignCount == 2);
+                SignService.MsgSignRequest sent = s.Request<SignService.MsgSignRequest>(MsgDef.Command.PLAYER_SIGN);
+                Assert.Equal(SignService.ERequestType.MSG_SIGN, sent.requestType);
+                Assert.Equal("2023_11_13", sent.signId);
+                Assert.Equal(EBtnStatus.SIGN_YET, SignDataMgr.GetMyself().signRecords["2023_11_13"]);
+
+                // A re-sign the server refuses for want of diamonds offers the recharge instead.
+                SignService.MsgSignResponse poor = new SignService.MsgSignResponse();
+                poor.resultype = SignService.EResultType.ERT_SIGN_DIAMOND_NOT_ENOUGH;
+                s.Reply(MsgDef.Command.PLAYER_SIGN, poor);
+                NetMsg_Sign.sendSignMsg(SignService.ERequestType.MSG_SIGN, "2023_11_13");
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UIMsgBox)
+                    && UIManager.Instance.GetView(ViewID.UIMsgBox).transform.Find("offset/content").GetComponent<UILabel>().text == "Not enough diamonds. Recharge?");
+            }
+        }
+
+        [Fact]
+        public void SignStatisticsShowTheMonthsCountAgainstTheNextRewardAndTakeIt()
+        {
+            using (GameSession s = GameSession.InMainCity())
+            {
+                s.Reply(MsgDef.Command.PLAYER_SIGN, SignMonth(SignService.EResultType.ERT_SIGN_FINISH));
+                PressMainButton("BtnSign");
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UISign));
+                Transform view = UIManager.Instance.GetView(ViewID.UISign).transform;
+
+                // Twelve days signed against the five of reward 1 (500 gold and 20 of item 3).
+                Assert.Equal("12/5", view.Find("offset/SignInfo/AccumulateReward/count").GetComponent<UILabel>().text);
+                List<string> cells = new List<string>();
+                foreach (Transform cell in view.Find("offset/SignInfo/AccumulateReward/Scroll View/Grid")) if (cell.gameObject.activeSelf) cells.Add(cell.name);
+                Assert.Equal(new[] { "Cell_2", "Cell_3" }, cells);
+
+                // Taking it asks for the sum award; the reply moves on to reward 2 (ten days).
+                SignService.MsgSignResponse taken = new SignService.MsgSignResponse();
+                taken.resultype = SignService.EResultType.ERT_SIGN_REWARD_REQUEST;
+                taken.signNum = 12;
+                taken.requireSignNum = 10;
+                taken.currentSignRewardId = "2";
+                s.Reply(MsgDef.Command.PLAYER_SIGN, taken);
+                Assert.True(UICamera.Click(view.Find("offset/SignInfo/ReciveButton").gameObject));
+                s.StepUntil(() => SignDataMgr.GetMyself().currentSignRewardId == "2");
+                Assert.Equal(SignService.ERequestType.MSG_DELIVER_SIGN_SUM_AWARD, s.Request<SignService.MsgSignRequest>(MsgDef.Command.PLAYER_SIGN).requestType);
+                s.StepUntil(() => view.Find("offset/SignInfo/AccumulateReward/count").GetComponent<UILabel>().text == "12/10");
+            }
+        }
+
+        [Fact]
         public void SevenDaysButtonAsksForTheGiftsAndPutsTheClaimedOnesLast()
         {
             using (GameSession s = GameSession.InMainCity())
@@ -331,7 +410,18 @@ namespace Game.Tests
                 Assert.Equal(activity.RequestType.TAKE_GIFT, claim.reqType);
                 Assert.Equal("101", claim.activityId);
                 Assert.Equal("1012", claim.subItemId);
+                CloseActivities(s, view);
             }
+        }
+
+        /// <summary>
+        /// The activity view closed with its back button, as a player leaves it: its hiding lets go of its handlers
+        /// of the activity selection, which a fresh start of the game in this process would otherwise still call.
+        /// </summary>
+        static void CloseActivities(GameSession s, Transform view)
+        {
+            Assert.True(UICamera.Click(view.Find("offset/BtnBack").gameObject));
+            s.StepUntil(() => !UIManager.Instance.IsOnShowing(ViewID.ActivityMain));
         }
 
         /// <summary>The shown rows' or titles' labels of that name (the views of other kinds stay hidden under the same nodes).</summary>
@@ -387,6 +477,7 @@ namespace Game.Tests
                 Assert.Equal(new[] { "Daily tasks" }, Shown(view, "Title"));
                 Assert.Equal(new[] { "Win 2 battles" }, Shown(view, "Label_Details"));
                 Assert.Equal(new[] { "1/2" }, Shown(view, "finish_counts"));
+                CloseActivities(s, view);
             }
         }
 
@@ -408,6 +499,7 @@ namespace Game.Tests
                 Assert.Equal(activityDailyRecharge.RequestType.TAKE_GIFT, sent.reqType);
                 Assert.Equal("301", sent.activityId);
                 Assert.Equal("3011", sent.subItemId);
+                CloseActivities(s, view);
             }
         }
 
