@@ -504,6 +504,38 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void ShenGongBaoShowsTheChargeToTheNextTierAndClaimsAReachedOne()
+        {
+            using (GameSession s = GameSession.InMainCity())
+            {
+                s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.EVIL_BAO_HAS_ARRIV, DataSyn.eSynOpType.SOT_AddSingle,
+                    "{\"id\":\"e1\",\"cfgId\":\"401\",\"finishCount\":100,\"hasViewed\":true,\"subItemList\":[{\"cfgId\":\"4012\",\"isGet\":false},{\"cfgId\":\"4011\",\"isGet\":false}]}"));
+                s.StepUntil(() => ShenGongBaoLogic.CheckIsOpen());
+                PressMainButton("BtnShenGongBao");
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UI_ShenGongBao));
+                Transform view = UIManager.Instance.GetView(ViewID.UI_ShenGongBao).transform;
+
+                // 100 gold charged: the 60 tier is reached, 200 more reach the 300 tier.
+                Assert.Equal("200", view.Find("offset/TopPanel/Num").GetComponent<UILabel>().text);
+                Assert.Equal("100 / 300", view.Find("offset/TopPanel/Progress/Num").GetComponent<UILabel>().text);
+                Transform table = view.Find("offset/Scroll View/Table");
+                Assert.Equal(2, table.childCount);
+                Transform reached = table.GetChild(0), next = table.GetChild(1);
+                Assert.Equal("60 gold", reached.Find("Price/Num").GetComponent<UILabel>().text);
+                Assert.True(reached.Find("Receive").gameObject.activeSelf);
+                Assert.False(next.Find("Receive").gameObject.activeSelf);
+                Assert.True(next.Find("Price").gameObject.activeSelf);
+
+                Assert.True(UICamera.Click(reached.Find("Receive").gameObject));
+                s.StepUntil(() => s.Count(MsgDef.Command.EVIL_BAO_HAS_ARRIVAL) == 1);
+                activityEvilBaoArrive.ActivityCommonReqMsg claim = s.Request<activityEvilBaoArrive.ActivityCommonReqMsg>(MsgDef.Command.EVIL_BAO_HAS_ARRIVAL);
+                Assert.Equal(activityEvilBaoArrive.RequestType.REQ_GET_REWARD, claim.reqType);
+                Assert.Equal("401", claim.activityId);
+                Assert.Equal("4011", claim.subItemId);
+            }
+        }
+
+        [Fact]
         public void PreferentialButtonShowsThePointsTheServerPushed()
         {
             using (GameSession s = GameSession.InMainCity())
