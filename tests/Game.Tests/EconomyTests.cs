@@ -536,6 +536,39 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void SaloonEnterSendsASpawnPointOnItsFloorAndGoesOnOnlyWhenTheServerLetsIn()
+        {
+            using (GameSession s = GameSession.InMainCity())
+            {
+                // As the world boss's ready zone enters its saloon (WBMainViewLogic.EnterReadyZone).
+                saloonService.CommonRspMsg full = new saloonService.CommonRspMsg();
+                full.reqType = saloonService.RequestType.Enter;
+                full.success = false;
+                full.tipMsg = "The saloon is full";
+                s.Reply(MsgDef.Command.SALOON_SERVICE, full);
+                bool entered = false;
+                SaloonMgr.NewSaloon(saloonService.SaloonType.WorldBoss);
+                SaloonMgr.Enter(() => entered = true);
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.MsgTips)
+                    && UIManager.Instance.GetView(ViewID.MsgTips).transform.Find("LblContent").GetComponent<UILabel>().text == "The saloon is full");
+                Assert.False(entered);
+                saloonService.CommonReqMsg enter = s.Request<saloonService.CommonReqMsg>(MsgDef.Command.SALOON_SERVICE);
+                Assert.Equal(saloonService.RequestType.Enter, enter.reqType);
+                Assert.Equal(saloonService.SaloonType.WorldBoss, enter.saloonType);
+                Assert.InRange(enter.position.x, 38f, 45f);
+                Assert.InRange(enter.position.y, -10f, 8f);
+
+                full.success = true;
+                s.Reply(MsgDef.Command.SALOON_SERVICE, full);
+                SaloonMgr.Enter(() => entered = true);
+                s.StepUntil(() => entered);
+                SaloonMgr.Leave();
+                s.StepUntil(() => s.Count(MsgDef.Command.SALOON_SERVICE) == 3);
+                Assert.Equal(saloonService.RequestType.Leave, s.Request<saloonService.CommonReqMsg>(MsgDef.Command.SALOON_SERVICE).reqType);
+            }
+        }
+
+        [Fact]
         public void PreferentialButtonShowsThePointsTheServerPushed()
         {
             using (GameSession s = GameSession.InMainCity())
