@@ -131,6 +131,7 @@ public class NetMsg_DailyActivity
             }
         }
         TaskView.UpdateView(Task.OneKeyRewardType.GENERALBUTTON, true);
+        DailyActivityLogic.ShowTaskList();
     }
 
     //*******************************************3. 任务完成服务器回应*************************************

@@ -192,6 +192,36 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void DailyOneKeyClaimIsSentForTheDailyTasksAndTheServersRefusalShowsItsReason()
+        {
+            // The one-key claim opens at level 20 (public data 22).
+            using (GameSession s = GameSession.InMainCity("player1", "Hero1", 20))
+            {
+                s.Reply(MsgDef.Command.taskMessage, TaskList(101, 0, 103, 1));
+                DailyActivityLogic.RequestAndShow();
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UIDailyView) && DailyActivityMgr.instance.AllTask.Count == 2);
+                Transform view = UIManager.Instance.GetView(ViewID.UIDailyView).transform;
+
+                Task.OneKeyGetRewardResponse refused = new Task.OneKeyGetRewardResponse();
+                refused.result = Task.OneKeyResultType.OKRT_NOT_ENOUGH_DAILYEVENT;
+                s.Reply(MsgDef.Command.MethodId_OneKeyGetReward, refused);
+                Assert.True(UICamera.Click(view.Find("BtnFastGet").gameObject));
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.MsgTips)
+                    && UIManager.Instance.GetView(ViewID.MsgTips).transform.Find("LblContent").GetComponent<UILabel>().text == "Finish more daily tasks first");
+                Assert.Equal(Task.OneKeyRewardType.Type_Daily, s.Request<Task.OneKeyGetRewardRequest>(MsgDef.Command.MethodId_OneKeyGetReward).oneKeyType);
+
+                // Taken: the rewards the server names show in the reward view.
+                Task.OneKeyGetRewardResponse taken = new Task.OneKeyGetRewardResponse();
+                taken.result = Task.OneKeyResultType.OKRT_SUCCESS;
+                taken.rewardItems.Add("{\"itemID\":2,\"itemNum\":150}");
+                s.Reply(MsgDef.Command.MethodId_OneKeyGetReward, taken);
+                Assert.True(UICamera.Click(view.Find("BtnFastGet").gameObject));
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UIRewardInfo));
+                Assert.Equal(2, s.Count(MsgDef.Command.MethodId_OneKeyGetReward));
+            }
+        }
+
+        [Fact]
         public void TaskButtonOpensTheTaskViewAndFetchesTheList()
         {
             using (GameSession s = GameSession.InMainCity())
