@@ -512,6 +512,33 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void ChargeBonusActivitiesShowOnlyWithinTheirDatesAndFromTheirLevel()
+        {
+            using (GameSession s = GameSession.InMainCity())
+            {
+                // The table as the server pushes it: the server's clock is at 14 November 2023, the role at level 10.
+                const string row = ",1,,,{1},{0},,,Charge bonus,,,0,1,{2},{3},{2},{3},,,,,,,,\r\n";
+                NetMsg_Config.ServerConfigDic["ActivityRateTypeCfg.csv"] =
+                    "key,Remarks,version,bg,bgTitle,levelLimit,id,icon,icon2,title,titleBG,subTitle,goToType,sort,adStartTimeStr,adEndTimeStr,startTimeStr,endTimeStr,timeStr,iconZt,zt1,zt2,desc,timeDesc,openDesc,closeDesc\r\n"
+                    + "501,open" + string.Format(row, 501, 1, "202311010000", "202312010000")
+                    + "502,not yet" + string.Format(row, 502, 1, "202401010000", "202402010000")
+                    + "503,ended" + string.Format(row, 503, 1, "202310010000", "202311140000")
+                    + "504,from level 50" + string.Format(row, 504, 50, "202311010000", "202312010000")
+                    + "505,from level 10" + string.Format(row, 505, 10, "202311010000", "202312010000");
+                try
+                {
+                    ActivityRateTypeCfgHelper.instance.ReLoad();
+                    Assert.Equal(new[] { "501", "505" }, ActivityOpenItems.GetOpenItems().ConvertAll(a => a.CfgId));
+                }
+                finally
+                {
+                    NetMsg_Config.ServerConfigDic.Remove("ActivityRateTypeCfg.csv");
+                    ActivityRateTypeCfgHelper.instance.ReLoad();
+                }
+            }
+        }
+
+        [Fact]
         public void DailyRechargeReachedIsClaimedWithItsOwnRequest()
         {
             using (GameSession s = GameSession.InMainCity())
