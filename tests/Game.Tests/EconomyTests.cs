@@ -59,6 +59,85 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void ResignDayAsksForTheNextResignsDiamondsAndSignsItOnYes()
+        {
+            using (GameSession s = GameSession.InMainCity())
+            {
+                SignService.MsgSignResponse month = SignMonth(SignService.EResultType.ERT_SIGN_FINISH);
+                month.reSignCount = 1;
+                s.Reply(MsgDef.Command.PLAYER_SIGN, month);
+                // The role's VIP level allows re-signing (the general privilege the server pushes).
+                Privilege.AllPrivilege privileges = new Privilege.AllPrivilege();
+                privileges.general = new Privilege.PrivilegeProperty();
+                Privilege.PrivilegeValue replenish = new Privilege.PrivilegeValue();
+                replenish.name = "isAllowReplenish";
+                replenish.value = "1";
+                privileges.general.kv.Add(replenish);
+                s.Socket.Push(MsgDef.Command.SYS_PRIVILEGE, privileges);
+                s.StepUntil(() => Privilege.PrivilegeDataMgr.CheckIsEnable(Privilege.GeneralPrivilegeNames.isAllowReplenish, false));
+                PressMainButton("BtnSign");
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UISign));
+                Transform days = UIManager.Instance.GetView(ViewID.UISign).transform.Find("offset/ScrollView/Grid");
+
+                // Day 13 is to re-sign; one re-sign was made this month, so the second's cost (20) is asked.
+                Assert.True(UICamera.Click(days.GetChild(12).gameObject));
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UIMsgBox));
+                Transform box = UIManager.Instance.GetView(ViewID.UIMsgBox).transform;
+                Assert.Equal("Re-signed 1 times this month. This re-sign costs 20 diamonds", box.Find("offset/content").GetComponent<UILabel>().text);
+
+                SignService.MsgSignResponse signed = new SignService.MsgSignResponse();
+                signed.resultype = SignService.EResultType.ERT_SIGN_DIAMOND_SIGN;
+                signed.reSignCount = 2;
+                signed.tagSignData.Add("2023_11_13,0,0");
+                s.Reply(MsgDef.Command.PLAYER_SIGN, signed);
+                Assert.True(UICamera.Click(box.Find("offset/RightButton").gameObject));
+                s.StepUntil(() => SignDataMgr.GetMyself().reSignCount == 2);
+                SignService.MsgSignRequest sent = s.Request<SignService.MsgSignRequest>(MsgDef.Command.PLAYER_SIGN);
+                Assert.Equal(SignService.ERequestType.MSG_SIGN, sent.requestType);
+                Assert.Equal("2023_11_13", sent.signId);
+                Assert.Equal(EBtnStatus.SIGN_YET, SignDataMgr.GetMyself().signRecords["2023_11_13"]);
+
+                // A re-sign the server refuses for want of diamonds offers the recharge instead.
+                SignService.MsgSignResponse poor = new SignService.MsgSignResponse();
+                poor.resultype = SignService.EResultType.ERT_SIGN_DIAMOND_NOT_ENOUGH;
+                s.Reply(MsgDef.Command.PLAYER_SIGN, poor);
+                NetMsg_Sign.sendSignMsg(SignService.ERequestType.MSG_SIGN, "2023_11_13");
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UIMsgBox)
+                    && UIManager.Instance.GetView(ViewID.UIMsgBox).transform.Find("offset/content").GetComponent<UILabel>().text == "Not enough diamonds. Recharge?");
+            }
+        }
+
+        [Fact]
+        public void SignStatisticsShowTheMonthsCountAgainstTheNextRewardAndTakeIt()
+        {
+            using (GameSession s = GameSession.InMainCity())
+            {
+                s.Reply(MsgDef.Command.PLAYER_SIGN, SignMonth(SignService.EResultType.ERT_SIGN_FINISH));
+                PressMainButton("BtnSign");
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UISign));
+                Transform view = UIManager.Instance.GetView(ViewID.UISign).transform;
+
+                // Twelve days signed against the five of reward 1 (500 gold and 20 of item 3).
+                Assert.Equal("12/5", view.Find("offset/SignInfo/AccumulateReward/count").GetComponent<UILabel>().text);
+                List<string> cells = new List<string>();
+                foreach (Transform cell in view.Find("offset/SignInfo/AccumulateReward/Scroll View/Grid")) if (cell.gameObject.activeSelf) cells.Add(cell.name);
+                Assert.Equal(new[] { "Cell_2", "Cell_3" }, cells);
+
+                // Taking it asks for the sum award; the reply moves on to reward 2 (ten days).
+                SignService.MsgSignResponse taken = new SignService.MsgSignResponse();
+                taken.resultype = SignService.EResultType.ERT_SIGN_REWARD_REQUEST;
+                taken.signNum = 12;
+                taken.requireSignNum = 10;
+                taken.currentSignRewardId = "2";
+                s.Reply(MsgDef.Command.PLAYER_SIGN, taken);
+                Assert.True(UICamera.Click(view.Find("offset/SignInfo/ReciveButton").gameObject));
+                s.StepUntil(() => SignDataMgr.GetMyself().currentSignRewardId == "2");
+                Assert.Equal(SignService.ERequestType.MSG_DELIVER_SIGN_SUM_AWARD, s.Request<SignService.MsgSignRequest>(MsgDef.Command.PLAYER_SIGN).requestType);
+                s.StepUntil(() => view.Find("offset/SignInfo/AccumulateReward/count").GetComponent<UILabel>().text == "12/10");
+            }
+        }
+
+        [Fact]
         public void SevenDaysButtonAsksForTheGiftsAndPutsTheClaimedOnesLast()
         {
             using (GameSession s = GameSession.InMainCity())
@@ -109,6 +188,36 @@ namespace Game.Tests
                 Assert.Equal(TaskService.ETaskRequestType.eTQT_FETCH_TASK_LIST, s.Request<TaskService.MsgTaskRequest>(MsgDef.Command.taskMessage).requestType);
                 // 102 and 103 can be claimed (102 sorts first in the table), 101 cannot.
                 Assert.Equal(new[] { 102, 103, 101 }, DailyActivityMgr.instance.AllTask.ConvertAll(t => t.taskId));
+            }
+        }
+
+        [Fact]
+        public void DailyOneKeyClaimIsSentForTheDailyTasksAndTheServersRefusalShowsItsReason()
+        {
+            // The one-key claim opens at level 20 (public data 22).
+            using (GameSession s = GameSession.InMainCity("player1", "Hero1", 20))
+            {
+                s.Reply(MsgDef.Command.taskMessage, TaskList(101, 0, 103, 1));
+                DailyActivityLogic.RequestAndShow();
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UIDailyView) && DailyActivityMgr.instance.AllTask.Count == 2);
+                Transform view = UIManager.Instance.GetView(ViewID.UIDailyView).transform;
+
+                Task.OneKeyGetRewardResponse refused = new Task.OneKeyGetRewardResponse();
+                refused.result = Task.OneKeyResultType.OKRT_NOT_ENOUGH_DAILYEVENT;
+                s.Reply(MsgDef.Command.MethodId_OneKeyGetReward, refused);
+                Assert.True(UICamera.Click(view.Find("BtnFastGet").gameObject));
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.MsgTips)
+                    && UIManager.Instance.GetView(ViewID.MsgTips).transform.Find("LblContent").GetComponent<UILabel>().text == "Finish more daily tasks first");
+                Assert.Equal(Task.OneKeyRewardType.Type_Daily, s.Request<Task.OneKeyGetRewardRequest>(MsgDef.Command.MethodId_OneKeyGetReward).oneKeyType);
+
+                // Taken: the rewards the server names show in the reward view.
+                Task.OneKeyGetRewardResponse taken = new Task.OneKeyGetRewardResponse();
+                taken.result = Task.OneKeyResultType.OKRT_SUCCESS;
+                taken.rewardItems.Add("{\"itemID\":2,\"itemNum\":150}");
+                s.Reply(MsgDef.Command.MethodId_OneKeyGetReward, taken);
+                Assert.True(UICamera.Click(view.Find("BtnFastGet").gameObject));
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UIRewardInfo));
+                Assert.Equal(2, s.Count(MsgDef.Command.MethodId_OneKeyGetReward));
             }
         }
 
@@ -331,6 +440,188 @@ namespace Game.Tests
                 Assert.Equal(activity.RequestType.TAKE_GIFT, claim.reqType);
                 Assert.Equal("101", claim.activityId);
                 Assert.Equal("1012", claim.subItemId);
+                CloseActivities(s, view);
+            }
+        }
+
+        /// <summary>
+        /// The activity view closed with its back button, as a player leaves it: its hiding lets go of its handlers
+        /// of the activity selection, which a fresh start of the game in this process would otherwise still call.
+        /// </summary>
+        static void CloseActivities(GameSession s, Transform view)
+        {
+            Assert.True(UICamera.Click(view.Find("offset/BtnBack").gameObject));
+            s.StepUntil(() => !UIManager.Instance.IsOnShowing(ViewID.ActivityMain));
+        }
+
+        /// <summary>The shown rows' or titles' labels of that name (the views of other kinds stay hidden under the same nodes).</summary>
+        static List<string> Shown(Transform root, string name)
+        {
+            return Named(root, name).FindAll(t => t.gameObject.activeInHierarchy).ConvertAll(t => t.GetComponent<UILabel>().text);
+        }
+
+        /// <summary>The list view's shown rows from the top down (its cells are reused, so their order as children is not the rows' order).</summary>
+        static List<Transform> LeftRows(Transform list)
+        {
+            List<Transform> rows = new List<Transform>();
+            foreach (Transform row in list) if (row.gameObject.activeSelf) rows.Add(row);
+            rows.Sort((a, b) => b.localPosition.y.CompareTo(a.localPosition.y));
+            return rows;
+        }
+
+        /// <summary>A daily-tasks and a daily-recharge activity synced in one push (two pushes in a row arrive here as the first twice).</summary>
+        static void PushDailyAndDailyCharge(GameSession s, int charged)
+        {
+            DataSyn.MsgDataSynList both = GameSession.Syn(DataSyn.eSynType.K_ACTIVITY_DAILY_TYPE, DataSyn.eSynOpType.SOT_AddSingle,
+                "{\"id\":\"d1\",\"cfgid\":\"201\",\"subItemList\":[{\"cfgId\":2011,\"count\":1,\"taken\":false}]}");
+            both.msgDataSyn.AddRange(GameSession.Syn(DataSyn.eSynType.K_ACTIVITY_DAILY_RECHARGE, DataSyn.eSynOpType.SOT_AddSingle,
+                "{\"id\":\"c1\",\"cfgId\":\"301\",\"finishCount\":" + charged + ",\"closed\":false,\"subItemList\":[{\"cfgId\":\"3011\",\"isGet\":false}]}").msgDataSyn);
+            s.Socket.Push(MsgDef.Command.SyncData, both);
+            s.StepUntil(() => ActivityOpenItems.GetOpenItems().Count == 2);
+        }
+
+        [Fact]
+        public void ActivitiesOfEachKindOpenInTheirOwnViewFromTheLeftListInTheSortTablesOrder()
+        {
+            using (GameSession s = GameSession.InMainCity())
+            {
+                PushDailyAndDailyCharge(s, 20);
+                PressMainButton("BtnLoginReward");
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.ActivityMain));
+                Transform view = UIManager.Instance.GetView(ViewID.ActivityMain).transform;
+
+                // The sort table puts the daily recharge first (the daily tasks, synced first, second); it shows first.
+                Transform list = view.Find("offset/PanelLeft/ListView");
+                Assert.Equal(new[] { "Daily recharge", "Daily tasks" }, LeftRows(list).ConvertAll(r => r.Find("Label").GetComponent<UILabel>().text));
+                // Its own view shows its title and its milestone: 20 of 60 gold charged.
+                Assert.IsType<ActivityDailyChargeTypeItemView>(ActivityViewFactory.Instance.GetView(ActivityMainType.DAILYRECHARGE));
+                Assert.Equal(new[] { "Daily recharge" }, Shown(view, "Title"));
+                Assert.Equal(new[] { "Charge 60 gold" }, Shown(view, "Label_Details"));
+                Assert.Equal(new[] { "[FFFFFF]20/60[-]" }, Shown(view, "finish_counts"));
+
+                // The daily tasks' row in the left list opens the daily kind's view: one of two battles won.
+                Assert.True(UICamera.Click(LeftRows(list)[1].gameObject));
+                s.StepUntil(() => ActivityMainLogic.Instance.CurActiId == "201");
+                s.StepUntil(() => ActivityMainLogic.Instance.CurActiId == "201");
+                Assert.IsType<ActivityDailyTypeItemView>(ActivityViewFactory.Instance.GetView(ActivityMainType.DAILY_TYPE));
+                Assert.Equal(new[] { "Daily tasks" }, Shown(view, "Title"));
+                Assert.Equal(new[] { "Win 2 battles" }, Shown(view, "Label_Details"));
+                Assert.Equal(new[] { "1/2" }, Shown(view, "finish_counts"));
+                CloseActivities(s, view);
+            }
+        }
+
+        [Fact]
+        public void ChargeBonusActivitiesShowOnlyWithinTheirDatesAndFromTheirLevel()
+        {
+            using (GameSession s = GameSession.InMainCity())
+            {
+                // The table as the server pushes it: the server's clock is at 14 November 2023, the role at level 10.
+                const string row = ",1,,,{1},{0},,,Charge bonus,,,0,1,{2},{3},{2},{3},,,,,,,,\r\n";
+                NetMsg_Config.ServerConfigDic["ActivityRateTypeCfg.csv"] =
+                    "key,Remarks,version,bg,bgTitle,levelLimit,id,icon,icon2,title,titleBG,subTitle,goToType,sort,adStartTimeStr,adEndTimeStr,startTimeStr,endTimeStr,timeStr,iconZt,zt1,zt2,desc,timeDesc,openDesc,closeDesc\r\n"
+                    + "501,open" + string.Format(row, 501, 1, "202311010000", "202312010000")
+                    + "502,not yet" + string.Format(row, 502, 1, "202401010000", "202402010000")
+                    + "503,ended" + string.Format(row, 503, 1, "202310010000", "202311140000")
+                    + "504,from level 50" + string.Format(row, 504, 50, "202311010000", "202312010000")
+                    + "505,from level 10" + string.Format(row, 505, 10, "202311010000", "202312010000");
+                try
+                {
+                    ActivityRateTypeCfgHelper.instance.ReLoad();
+                    Assert.Equal(new[] { "501", "505" }, ActivityOpenItems.GetOpenItems().ConvertAll(a => a.CfgId));
+                }
+                finally
+                {
+                    NetMsg_Config.ServerConfigDic.Remove("ActivityRateTypeCfg.csv");
+                    ActivityRateTypeCfgHelper.instance.ReLoad();
+                }
+            }
+        }
+
+        [Fact]
+        public void DailyRechargeReachedIsClaimedWithItsOwnRequest()
+        {
+            using (GameSession s = GameSession.InMainCity())
+            {
+                PushDailyAndDailyCharge(s, 60);
+                ActivityMainLogic.Instance.Show("301");
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.ActivityMain));
+                Transform view = UIManager.Instance.GetView(ViewID.ActivityMain).transform;
+                Assert.Equal(new[] { "[00FF00]60/60[-]" }, Shown(view, "finish_counts"));
+
+                Transform claim = Named(view, "btn_duihuan").Find(t => t.gameObject.activeInHierarchy);
+                Assert.True(UICamera.Click(claim.gameObject));
+                s.StepUntil(() => s.Count(MsgDef.Command.REQ_ACTIVITY_DAILY_RECHARGE) == 1);
+                activityDailyRecharge.ActivityCommonReqMsg sent = s.Request<activityDailyRecharge.ActivityCommonReqMsg>(MsgDef.Command.REQ_ACTIVITY_DAILY_RECHARGE);
+                Assert.Equal(activityDailyRecharge.RequestType.TAKE_GIFT, sent.reqType);
+                Assert.Equal("301", sent.activityId);
+                Assert.Equal("3011", sent.subItemId);
+                CloseActivities(s, view);
+            }
+        }
+
+        [Fact]
+        public void ShenGongBaoShowsTheChargeToTheNextTierAndClaimsAReachedOne()
+        {
+            using (GameSession s = GameSession.InMainCity())
+            {
+                s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.EVIL_BAO_HAS_ARRIV, DataSyn.eSynOpType.SOT_AddSingle,
+                    "{\"id\":\"e1\",\"cfgId\":\"401\",\"finishCount\":100,\"hasViewed\":true,\"subItemList\":[{\"cfgId\":\"4012\",\"isGet\":false},{\"cfgId\":\"4011\",\"isGet\":false}]}"));
+                s.StepUntil(() => ShenGongBaoLogic.CheckIsOpen());
+                PressMainButton("BtnShenGongBao");
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UI_ShenGongBao));
+                Transform view = UIManager.Instance.GetView(ViewID.UI_ShenGongBao).transform;
+
+                // 100 gold charged: the 60 tier is reached, 200 more reach the 300 tier.
+                Assert.Equal("200", view.Find("offset/TopPanel/Num").GetComponent<UILabel>().text);
+                Assert.Equal("100 / 300", view.Find("offset/TopPanel/Progress/Num").GetComponent<UILabel>().text);
+                Transform table = view.Find("offset/Scroll View/Table");
+                Assert.Equal(2, table.childCount);
+                Transform reached = table.GetChild(0), next = table.GetChild(1);
+                Assert.Equal("60 gold", reached.Find("Price/Num").GetComponent<UILabel>().text);
+                Assert.True(reached.Find("Receive").gameObject.activeSelf);
+                Assert.False(next.Find("Receive").gameObject.activeSelf);
+                Assert.True(next.Find("Price").gameObject.activeSelf);
+
+                Assert.True(UICamera.Click(reached.Find("Receive").gameObject));
+                s.StepUntil(() => s.Count(MsgDef.Command.EVIL_BAO_HAS_ARRIVAL) == 1);
+                activityEvilBaoArrive.ActivityCommonReqMsg claim = s.Request<activityEvilBaoArrive.ActivityCommonReqMsg>(MsgDef.Command.EVIL_BAO_HAS_ARRIVAL);
+                Assert.Equal(activityEvilBaoArrive.RequestType.REQ_GET_REWARD, claim.reqType);
+                Assert.Equal("401", claim.activityId);
+                Assert.Equal("4011", claim.subItemId);
+            }
+        }
+
+        [Fact]
+        public void SaloonEnterSendsASpawnPointOnItsFloorAndGoesOnOnlyWhenTheServerLetsIn()
+        {
+            using (GameSession s = GameSession.InMainCity())
+            {
+                // As the world boss's ready zone enters its saloon (WBMainViewLogic.EnterReadyZone).
+                saloonService.CommonRspMsg full = new saloonService.CommonRspMsg();
+                full.reqType = saloonService.RequestType.Enter;
+                full.success = false;
+                full.tipMsg = "The saloon is full";
+                s.Reply(MsgDef.Command.SALOON_SERVICE, full);
+                bool entered = false;
+                SaloonMgr.NewSaloon(saloonService.SaloonType.WorldBoss);
+                SaloonMgr.Enter(() => entered = true);
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.MsgTips)
+                    && UIManager.Instance.GetView(ViewID.MsgTips).transform.Find("LblContent").GetComponent<UILabel>().text == "The saloon is full");
+                Assert.False(entered);
+                saloonService.CommonReqMsg enter = s.Request<saloonService.CommonReqMsg>(MsgDef.Command.SALOON_SERVICE);
+                Assert.Equal(saloonService.RequestType.Enter, enter.reqType);
+                Assert.Equal(saloonService.SaloonType.WorldBoss, enter.saloonType);
+                Assert.InRange(enter.position.x, 38f, 45f);
+                Assert.InRange(enter.position.y, -10f, 8f);
+
+                full.success = true;
+                s.Reply(MsgDef.Command.SALOON_SERVICE, full);
+                SaloonMgr.Enter(() => entered = true);
+                s.StepUntil(() => entered);
+                SaloonMgr.Leave();
+                s.StepUntil(() => s.Count(MsgDef.Command.SALOON_SERVICE) == 3);
+                Assert.Equal(saloonService.RequestType.Leave, s.Request<saloonService.CommonReqMsg>(MsgDef.Command.SALOON_SERVICE).reqType);
             }
         }
 
