@@ -126,6 +126,7 @@ namespace FixLayer
         {
             if (slideMenuObj == null) return;
             slideMenuObj.SetVisible(isShow);
+            UIMainSlideMenu.ShowWithState(isShow, slideMenuObj);
         }
 
         protected override void OnBindViewElements()
@@ -136,6 +137,7 @@ namespace FixLayer
             chatViewObj = this.gameObject.FindCom("MinChatView");
 
             UIMainTopBar.UpdateWithObj(topbarObj);
+            UIMainSlideMenu.UpdateWithObj(slideMenuObj);
             MinChatLogic.InitChatView(chatViewObj);
 
             GameDebug.LogWithFormat(GameDebug.Color.red, "FixLayerView OnBindViewElements");
