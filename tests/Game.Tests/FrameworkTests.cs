@@ -329,6 +329,25 @@ namespace Game.Tests
             }
         }
 
+        // Job 5: a button's sound after a scene change. The sound manager's pool of sources, made at the start on
+        // the kept GameManager object, outlives the main city's scene load; a tap on a city building plays UI_click
+        // on one of them as an effect sound (SoundPriority row 1).
+        [Fact]
+        public void ABuildingsTapPlaysItsClickSoundAfterTheSceneChange()
+        {
+            using (GameSession s = GameSession.InMainCity())
+            {
+                Assert.Equal("MainCitynew", UnityEngine.SceneManagement.SceneManager.GetActiveScene().name);
+                GameObject arena = UnityEngine.Object.FindObjectOfType<MainCity>().GetGameObjectByCityType(eCityType.Arena);
+                Assert.True(UICamera.Click(arena));
+
+                AudioSource click = Assert.Single(UnityEngine.Object.FindObjectsOfType<AudioSource>(), a => a.clip != null && a.clip.name.Equals("UI_click", StringComparison.OrdinalIgnoreCase));
+                Assert.True(click.isPlaying);
+                Assert.Same(SoundManager.Instance.transform, click.transform.root);
+                Assert.Equal(1, click.GetComponent<SoundProperty>().Priority);
+            }
+        }
+
         // Job 6: the settings view shows the role (name, level); its FAQ button opens the FAQ view
         // with the hot questions of the FAQ table; the user agreement button shows the agreement.
         [Fact]

@@ -475,8 +475,8 @@ namespace GameFramework
         private void InitSoundPool() {
             soundPool = new GameObject("SoundPool").transform;
             // Transform.FindChild returns null when there is no "UI Root" child, and the pool then
-            // sits at the scene root.
-            soundPool.parent = transform.FindChild("UI Root");
+            // sits under the manager's own object, which is kept across scene loads.
+            soundPool.parent = transform.FindChild("UI Root") ?? transform;
             soundPool.localPosition = Vector3.zero;
             soundPool.localScale = Vector3.one;
             soundPool.localRotation=Quaternion.identity;
