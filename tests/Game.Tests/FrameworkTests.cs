@@ -60,6 +60,84 @@ namespace Game.Tests
     }
 
     /// <summary>
+    /// The FRP event streams the views and data holders talk through: a subscription gets each fire until its
+    /// cancel runs; Hold keeps a value without telling anyone; closing a stream tells its subscribers once, ends
+    /// the streams made from it, and refuses new subscribers.
+    /// </summary>
+    public class FrpStreamTests
+    {
+        [Fact]
+        public void SubscriberGetsFiresUntilCancelledAndHeldValuesWaitForTheNextFire()
+        {
+            FRP.EventStreamPower<int> stream = FRP.EventStream.Create<int>();
+            var seen = new System.Collections.Generic.List<int>();
+            Action cancel = stream.NoCloseSubscribe(seen.Add);
+
+            stream.Fire(1);
+            stream.Hold(2);
+            Assert.Equal(new[] { 1 }, seen);
+            stream.Fire();
+            cancel();
+            stream.Fire(3);
+            Assert.Equal(new[] { 1, 2 }, seen);
+            Assert.Equal(3, stream.Sample());
+
+            int now = 0;
+            stream.NoCloseSubscribeAndFire(v => now = v);
+            Assert.Equal(3, now);
+        }
+
+        [Fact]
+        public void FireFromInsideItsOwnSubscriberIsDroppedAndAThrowingSubscriberDoesNotStopTheOthers()
+        {
+            FRP.EventStreamPower<int> stream = FRP.EventStream.Create<int>();
+            var seen = new System.Collections.Generic.List<int>();
+            stream.NoCloseSubscribe(v => { if (v == 1) stream.Fire(99); });
+            stream.NoCloseSubscribe(v => { throw new InvalidOperationException("subscriber fault"); });
+            stream.NoCloseSubscribe(seen.Add);
+
+            stream.Fire(1);
+            stream.Fire(2);
+            Assert.Equal(new[] { 1, 2 }, seen);
+            Assert.False(stream.isFiring());
+        }
+
+        [Fact]
+        public void ClosingAStreamTellsItsSubscribersOnceAndEndsTheStreamsMadeFromIt()
+        {
+            FRP.EventStreamPower<int> a = FRP.EventStream.Create<int>();
+            FRP.EventStreamPower<int> b = FRP.EventStream.Create<int>();
+            int closes = 0, closedWith = 0;
+            a.Subscribe((v, isClose) => { if (isClose) { closes++; closedWith = v; } });
+            FRP.EventStreamPower<string> mapped = FRP.EventStreamExt.Map(a, v => "#" + v);
+            FRP.IEventStream<int> merged = a.Merge(b);
+            string lastMapped = null;
+            var fromMerge = new System.Collections.Generic.List<int>();
+            mapped.NoCloseSubscribe(v => lastMapped = v);
+            merged.NoCloseSubscribe(fromMerge.Add);
+
+            a.Fire(7);
+            b.Fire(8);
+            Assert.Equal("#7", lastMapped);
+            Assert.Equal(new[] { 7, 8 }, fromMerge);
+
+            a.Dispose();
+            a.Dispose();
+            Assert.Equal(1, closes);
+            Assert.Equal(7, closedWith);
+            Assert.False(mapped.isOpen());
+            Assert.Throws<Exception>(() => a.Subscribe((v, c) => { }));
+            Assert.Throws<Exception>(() => a.Hold(1));
+            // The merge lives on while one of its sources is open, and closes with the last.
+            b.Fire(9);
+            Assert.Equal(new[] { 7, 8, 9 }, fromMerge);
+            Assert.True(merged.isOpen());
+            b.Dispose();
+            Assert.False(merged.isOpen());
+        }
+    }
+
+    /// <summary>
     /// The guide expression language: condition text goes through the game's scanner and LALR
     /// parser (ExpParser) into a tree, and the interpreter evaluates it against a context of named
     /// values and functions, as the guide table's conditions are.
@@ -345,6 +423,41 @@ namespace Game.Tests
                 Assert.True(click.isPlaying);
                 Assert.Same(SoundManager.Instance.transform, click.transform.root);
                 Assert.Equal(1, click.GetComponent<SoundProperty>().Priority);
+            }
+        }
+
+        // The view stack: the bag opened from the main view, the arena entry over it; the arena's back button
+        // closes it and shows the bag again, the bag's back button shows the main view. The slide menu's screens
+        // (role list, bag, friends, tasks) replace each other instead: the role list opened over the bag closes
+        // it, and its back leads to the main view.
+        [Fact]
+        public void BackClosesTheTopScreenAndShowsTheOneBelow()
+        {
+            using (GameSession s = GameSession.InMainCity())
+            {
+                Transform main = UIManager.Instance.GetView(ViewID.UI_MainViewNew).transform;
+                Assert.True(UICamera.Click(main.Find("BtnBackPack").gameObject));
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UIItemBag));
+                Assert.False(UIManager.Instance.IsOnShowing(ViewID.UI_MainViewNew));
+
+                AppFacade.Instance.SendMessageCommand("MainViewNewCommand", "OnClickBtnArena");
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UIPVPEntry));
+                Assert.False(UIManager.Instance.IsOnShowing(ViewID.UIItemBag));
+                Assert.True(UICamera.Click(Child(UIManager.Instance.GetView(ViewID.UIPVPEntry), "FanHui")));
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UIItemBag));
+                Assert.False(UIManager.Instance.IsOnShowing(ViewID.UIPVPEntry));
+
+                Assert.True(UICamera.Click(Child(UIManager.Instance.GetView(ViewID.UIItemBag), "offset/FanHui")));
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UI_MainViewNew));
+                Assert.False(UIManager.Instance.IsOnShowing(ViewID.UIItemBag));
+
+                Assert.True(UICamera.Click(main.Find("BtnBackPack").gameObject));
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UIItemBag));
+                RoleListLogic.Show();
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.RoleList));
+                Assert.True(UICamera.Click(Child(UIManager.Instance.GetView(ViewID.RoleList), "Hero_BackBt")));
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UI_MainViewNew));
+                Assert.False(UIManager.Instance.IsOnShowing(ViewID.UIItemBag));
             }
         }
 
