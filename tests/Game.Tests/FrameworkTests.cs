@@ -60,6 +60,84 @@ namespace Game.Tests
     }
 
     /// <summary>
+    /// The FRP event streams the views and data holders talk through: a subscription gets each fire until its
+    /// cancel runs; Hold keeps a value without telling anyone; closing a stream tells its subscribers once, ends
+    /// the streams made from it, and refuses new subscribers.
+    /// </summary>
+    public class FrpStreamTests
+    {
+        [Fact]
+        public void SubscriberGetsFiresUntilCancelledAndHeldValuesWaitForTheNextFire()
+        {
+            FRP.EventStreamPower<int> stream = FRP.EventStream.Create<int>();
+            var seen = new System.Collections.Generic.List<int>();
+            Action cancel = stream.NoCloseSubscribe(seen.Add);
+
+            stream.Fire(1);
+            stream.Hold(2);
+            Assert.Equal(new[] { 1 }, seen);
+            stream.Fire();
+            cancel();
+            stream.Fire(3);
+            Assert.Equal(new[] { 1, 2 }, seen);
+            Assert.Equal(3, stream.Sample());
+
+            int now = 0;
+            stream.NoCloseSubscribeAndFire(v => now = v);
+            Assert.Equal(3, now);
+        }
+
+        [Fact]
+        public void FireFromInsideItsOwnSubscriberIsDroppedAndAThrowingSubscriberDoesNotStopTheOthers()
+        {
+            FRP.EventStreamPower<int> stream = FRP.EventStream.Create<int>();
+            var seen = new System.Collections.Generic.List<int>();
+            stream.NoCloseSubscribe(v => { if (v == 1) stream.Fire(99); });
+            stream.NoCloseSubscribe(v => { throw new InvalidOperationException("subscriber fault"); });
+            stream.NoCloseSubscribe(seen.Add);
+
+            stream.Fire(1);
+            stream.Fire(2);
+            Assert.Equal(new[] { 1, 2 }, seen);
+            Assert.False(stream.isFiring());
+        }
+
+        [Fact]
+        public void ClosingAStreamTellsItsSubscribersOnceAndEndsTheStreamsMadeFromIt()
+        {
+            FRP.EventStreamPower<int> a = FRP.EventStream.Create<int>();
+            FRP.EventStreamPower<int> b = FRP.EventStream.Create<int>();
+            int closes = 0, closedWith = 0;
+            a.Subscribe((v, isClose) => { if (isClose) { closes++; closedWith = v; } });
+            FRP.EventStreamPower<string> mapped = FRP.EventStreamExt.Map(a, v => "#" + v);
+            FRP.IEventStream<int> merged = a.Merge(b);
+            string lastMapped = null;
+            var fromMerge = new System.Collections.Generic.List<int>();
+            mapped.NoCloseSubscribe(v => lastMapped = v);
+            merged.NoCloseSubscribe(fromMerge.Add);
+
+            a.Fire(7);
+            b.Fire(8);
+            Assert.Equal("#7", lastMapped);
+            Assert.Equal(new[] { 7, 8 }, fromMerge);
+
+            a.Dispose();
+            a.Dispose();
+            Assert.Equal(1, closes);
+            Assert.Equal(7, closedWith);
+            Assert.False(mapped.isOpen());
+            Assert.Throws<Exception>(() => a.Subscribe((v, c) => { }));
+            Assert.Throws<Exception>(() => a.Hold(1));
+            // The merge lives on while one of its sources is open, and closes with the last.
+            b.Fire(9);
+            Assert.Equal(new[] { 7, 8, 9 }, fromMerge);
+            Assert.True(merged.isOpen());
+            b.Dispose();
+            Assert.False(merged.isOpen());
+        }
+    }
+
+    /// <summary>
     /// The guide expression language: condition text goes through the game's scanner and LALR
     /// parser (ExpParser) into a tree, and the interpreter evaluates it against a context of named
     /// values and functions, as the guide table's conditions are.
@@ -180,6 +258,55 @@ namespace Game.Tests
             return view.transform.Find(path).gameObject;
         }
 
+        // Job 1: the main view in the main city. The role model: the city's first slot holds the main role, its label
+        // shows name and level. The slide menu (FixLayerView's PART_SlideMenu, shown for the main view by its PrefabMap
+        // row) starts folded, its pull-down opens it, its role button opens the role list and folds it. The switch
+        // swaps the big and small button grids. The activity icon shows once the server syncs a new-player task
+        // ready to claim, and its click opens the activity view.
+        [Fact]
+        public void MainViewShowsTheRoleModelSlideMenuAndTheActivityIconBySync()
+        {
+            using (GameSession s = GameSession.InMainCity())
+            {
+                Transform main = UIManager.Instance.GetView(ViewID.UI_MainViewNew).transform;
+                MainViewRoleModel model = main.Find("TitleContainer").GetChild(0).GetComponent<MainViewRoleModel>();
+                Assert.True(model.gameObject.activeSelf);
+                Assert.Equal("Hero1", model.Name.text);
+                Assert.Equal("Lv.10", model.Level.text);
+                Assert.Equal("r-player1", UnityEngine.Object.FindObjectOfType<MainCityNew>().dicHeroId[0]);
+
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.FixLayerView));
+                Transform menu = UIManager.Instance.GetView(ViewID.FixLayerView).transform.Find("PART_SlideMenu");
+                Assert.True(menu.gameObject.activeInHierarchy);
+                Transform menuBg = menu.Find("RightMainMenu/RightMainMenuBg");
+                Assert.Equal(-1f, menuBg.localScale.y);
+                Assert.True(UICamera.Click(menu.Find("PullDown/pulldown").gameObject));
+                s.Steps(30);
+                Assert.Equal(1f, menuBg.localScale.y);
+                Assert.True(UICamera.Click(menu.Find("RightMainMenu/role").gameObject));
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.RoleList));
+                Assert.Equal(-1f, menuBg.localScale.y);
+                UIManager.Instance.CloseView(ViewID.RoleList);
+                s.StepUntil(() => main.gameObject.activeInHierarchy);
+
+                Assert.True(UICamera.Click(main.Find("BtnSwitch").gameObject));
+                s.Steps(30);
+                Assert.False(main.Find("BigGrid").gameObject.activeSelf);
+                Assert.True(main.Find("SmallGridContainer").gameObject.activeSelf);
+
+                GameObject activity = main.Find("BtnActivity").gameObject;
+                Assert.False(activity.activeSelf);
+                // One task a tab of the activity view (FresherActivityCfg rows 1-6); the first is done and not yet claimed.
+                int[] types = { 0, 5, 6, 7, 12, 10 };
+                s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.SYNC_NEW_PALYER_ACTIVITY, DataSyn.eSynOpType.LIST,
+                    Enumerable.Range(0, 6).Select(i => "{\"id\":\"a" + (i + 1) + "\",\"ownerId\":\"r-player1\",\"type\":" + types[i]
+                        + ",\"cfgId\":" + (i + 1) + ",\"startTime\":0,\"endTime\":0,\"status\":" + (i == 0 ? 1 : 0) + "}").ToArray()));
+                s.StepUntil(() => activity.activeSelf);
+                Assert.True(UICamera.Click(activity));
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.FrshAct));
+            }
+        }
+
         // Job 2: the server's red point push (command 165) lights the feedback view's reply button
         // (GM_FEEDBACK, id 37 in the red point table) and its modification clears it.
         [Fact]
@@ -277,6 +404,60 @@ namespace Game.Tests
                 Assert.True(UICamera.Click(musicSwitch));
                 Assert.True(SoundManager.Instance.IsEnableBgSound);
                 Assert.Equal(ClickStatus.CLICK_OPEN, LocalDataMgr.GetInt(NSGameData.GameData.AccountId + "GameMusic", -1));
+            }
+        }
+
+        // Job 5: a button's sound after a scene change. The sound manager's pool of sources, made at the start on
+        // the kept GameManager object, outlives the main city's scene load; a tap on a city building plays UI_click
+        // on one of them as an effect sound (SoundPriority row 1).
+        [Fact]
+        public void ABuildingsTapPlaysItsClickSoundAfterTheSceneChange()
+        {
+            using (GameSession s = GameSession.InMainCity())
+            {
+                Assert.Equal("MainCitynew", UnityEngine.SceneManagement.SceneManager.GetActiveScene().name);
+                GameObject arena = UnityEngine.Object.FindObjectOfType<MainCity>().GetGameObjectByCityType(eCityType.Arena);
+                Assert.True(UICamera.Click(arena));
+
+                AudioSource click = Assert.Single(UnityEngine.Object.FindObjectsOfType<AudioSource>(), a => a.clip != null && a.clip.name.Equals("UI_click", StringComparison.OrdinalIgnoreCase));
+                Assert.True(click.isPlaying);
+                Assert.Same(SoundManager.Instance.transform, click.transform.root);
+                Assert.Equal(1, click.GetComponent<SoundProperty>().Priority);
+            }
+        }
+
+        // The view stack: the bag opened from the main view, the arena entry over it; the arena's back button
+        // closes it and shows the bag again, the bag's back button shows the main view. The slide menu's screens
+        // (role list, bag, friends, tasks) replace each other instead: the role list opened over the bag closes
+        // it, and its back leads to the main view.
+        [Fact]
+        public void BackClosesTheTopScreenAndShowsTheOneBelow()
+        {
+            using (GameSession s = GameSession.InMainCity())
+            {
+                Transform main = UIManager.Instance.GetView(ViewID.UI_MainViewNew).transform;
+                Assert.True(UICamera.Click(main.Find("BtnBackPack").gameObject));
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UIItemBag));
+                Assert.False(UIManager.Instance.IsOnShowing(ViewID.UI_MainViewNew));
+
+                AppFacade.Instance.SendMessageCommand("MainViewNewCommand", "OnClickBtnArena");
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UIPVPEntry));
+                Assert.False(UIManager.Instance.IsOnShowing(ViewID.UIItemBag));
+                Assert.True(UICamera.Click(Child(UIManager.Instance.GetView(ViewID.UIPVPEntry), "FanHui")));
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UIItemBag));
+                Assert.False(UIManager.Instance.IsOnShowing(ViewID.UIPVPEntry));
+
+                Assert.True(UICamera.Click(Child(UIManager.Instance.GetView(ViewID.UIItemBag), "offset/FanHui")));
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UI_MainViewNew));
+                Assert.False(UIManager.Instance.IsOnShowing(ViewID.UIItemBag));
+
+                Assert.True(UICamera.Click(main.Find("BtnBackPack").gameObject));
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UIItemBag));
+                RoleListLogic.Show();
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.RoleList));
+                Assert.True(UICamera.Click(Child(UIManager.Instance.GetView(ViewID.RoleList), "Hero_BackBt")));
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UI_MainViewNew));
+                Assert.False(UIManager.Instance.IsOnShowing(ViewID.UIItemBag));
             }
         }
 
