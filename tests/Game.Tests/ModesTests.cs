@@ -262,6 +262,40 @@ namespace Game.Tests
             }
         }
 
+        // Job 1, copy box: stage 1-1's box (its gift 5001) is only shown while the stage has no star:
+        // its button asks nothing; once the stage has its stars the box is taken (ReqCopyBox of the
+        // stage) and its rewards show.
+        [Fact]
+        public void CopyBoxIsTakenOnceItsStageHasStars()
+        {
+            using (GameSession s = InMainCityAsRole(10, 30))
+            {
+                s.Reply(MsgDef.Command.Copy, new CopyService.MsgCopyResponse { eResultType = CopyService.EResultType.ReqCopyBoxSuccess });
+                AppFacade.Instance.SendMessageCommand("MainViewNewCommand", "OnClickBtnBattle");
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.MainCopyView));
+                Transform box = FindIn(UIManager.Instance.GetView(ViewID.MainCopyView).transform, "ChestParent_10101");
+
+                Assert.True(UICamera.Click(box.gameObject));
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UI_CopyBoxReward));
+                Assert.True(UICamera.Click(UIManager.Instance.GetView(ViewID.UI_CopyBoxReward).transform.Find("offset/BtnReceive").gameObject));
+                s.StepUntil(() => !UIManager.Instance.IsOnShowing(ViewID.UI_CopyBoxReward));
+                Assert.Equal(0, s.Count(MsgDef.Command.Copy));
+
+                s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.TYPE_SYNDATA_COPY_LEVEL, DataSyn.eSynOpType.OP_RELOAD,
+                    "{\"levelId\":10101,\"passStar\":3}"));
+                s.StepUntil(() => CopyDataMgr.Instance.IsOpenLevel(10102));
+                Assert.True(UICamera.Click(box.gameObject));
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UI_CopyBoxReward));
+                Assert.True(UICamera.Click(UIManager.Instance.GetView(ViewID.UI_CopyBoxReward).transform.Find("offset/BtnReceive").gameObject));
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UIRewardInfo));
+
+                CopyService.MsgCopyRequest req = Sent<CopyService.MsgCopyRequest>(s, MsgDef.Command.Copy);
+                Assert.Equal(CopyService.ERequestType.ReqCopyBox, req.requestType);
+                Assert.Equal(101, req.mapGiftRequest.mapId);
+                Assert.Equal(10101, req.mapGiftRequest.index);
+            }
+        }
+
         // The main view's exercise button opens the exercise entry, which asks the server for the
         // activities (SYS_PVE) and shows each one's remaining attempts on its tile.
         private static GameFramework.View OpenExercise(GameSession s)
