@@ -78,7 +78,8 @@ namespace Game.Tests
             AppFacade.Instance.SendMessageCommand("MainViewNewCommand", "OnClickBtnBattle");
             s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.MainCopyView));
             Transform stages = FindIn(UIManager.Instance.GetView(ViewID.MainCopyView).transform, "ButtonList");
-            Assert.Equal(2, stages.childCount);
+            // The chapter's two stages, then stage 1-1's box.
+            Assert.Equal(3, stages.childCount);
             Assert.True(UICamera.Click(stages.GetChild(0).Find("Button/Down").gameObject));
             s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.CopyLevelDetailsView));
             return UIManager.Instance.GetView(ViewID.CopyLevelDetailsView);
@@ -293,6 +294,28 @@ namespace Game.Tests
                 Assert.Equal(CopyService.ERequestType.ReqCopyBox, req.requestType);
                 Assert.Equal(101, req.mapGiftRequest.mapId);
                 Assert.Equal(10101, req.mapGiftRequest.index);
+            }
+        }
+
+        // Sweep rules: only a stage with 3 stars can be swept; a sweep costs the stage's power (6) a
+        // run, and with less the game offers to buy power and asks no sweep.
+        [Fact]
+        public void SweepNeedsThreeStarsAndThePowerOfItsRun()
+        {
+            using (GameSession s = InMainCityAsRole(10, 5))
+            {
+                s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.TYPE_SYNDATA_COPY_LEVEL, DataSyn.eSynOpType.OP_RELOAD,
+                    "{\"levelId\":10101,\"passStar\":3}"));
+                s.StepUntil(() => CopyDataMgr.Instance.IsOpenLevel(10102));
+                Assert.True(CopyDataMgr.Instance.IsCanSweep(CopyDataMgr.Instance.GetCopyLevelRecordByLevelID(10101), CopyCfgHelper.Instance.GetCopyCfg(10101)));
+                Assert.False(CopyDataMgr.Instance.IsCanSweep(CopyDataMgr.Instance.GetCopyLevelRecordByLevelID(10102), CopyCfgHelper.Instance.GetCopyCfg(10102)));
+
+                Transform panel = OpenFirstStage(s).transform.Find("SweepPanel");
+                Assert.True(UICamera.Click(panel.Find("Sweep_Once").gameObject));
+                s.Steps(10);
+
+                Assert.True(UIManager.Instance.IsOnShowing(ViewID.UIMsgBox));
+                Assert.Equal(0, s.Count(MsgDef.Command.COPY));
             }
         }
 
