@@ -78,7 +78,8 @@ namespace Game.Tests
             AppFacade.Instance.SendMessageCommand("MainViewNewCommand", "OnClickBtnBattle");
             s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.MainCopyView));
             Transform stages = FindIn(UIManager.Instance.GetView(ViewID.MainCopyView).transform, "ButtonList");
-            Assert.Equal(2, stages.childCount);
+            // The chapter's two stages, then stage 1-1's box.
+            Assert.Equal(3, stages.childCount);
             Assert.True(UICamera.Click(stages.GetChild(0).Find("Button/Down").gameObject));
             s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.CopyLevelDetailsView));
             return UIManager.Instance.GetView(ViewID.CopyLevelDetailsView);
@@ -262,6 +263,62 @@ namespace Game.Tests
             }
         }
 
+        // Job 1, copy box: stage 1-1's box (its gift 5001) is only shown while the stage has no star:
+        // its button asks nothing; once the stage has its stars the box is taken (ReqCopyBox of the
+        // stage) and its rewards show.
+        [Fact]
+        public void CopyBoxIsTakenOnceItsStageHasStars()
+        {
+            using (GameSession s = InMainCityAsRole(10, 30))
+            {
+                s.Reply(MsgDef.Command.Copy, new CopyService.MsgCopyResponse { eResultType = CopyService.EResultType.ReqCopyBoxSuccess });
+                AppFacade.Instance.SendMessageCommand("MainViewNewCommand", "OnClickBtnBattle");
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.MainCopyView));
+                Transform box = FindIn(UIManager.Instance.GetView(ViewID.MainCopyView).transform, "ChestParent_10101");
+
+                Assert.True(UICamera.Click(box.gameObject));
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UI_CopyBoxReward));
+                Assert.True(UICamera.Click(UIManager.Instance.GetView(ViewID.UI_CopyBoxReward).transform.Find("offset/BtnReceive").gameObject));
+                s.StepUntil(() => !UIManager.Instance.IsOnShowing(ViewID.UI_CopyBoxReward));
+                Assert.Equal(0, s.Count(MsgDef.Command.Copy));
+
+                s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.TYPE_SYNDATA_COPY_LEVEL, DataSyn.eSynOpType.OP_RELOAD,
+                    "{\"levelId\":10101,\"passStar\":3}"));
+                s.StepUntil(() => CopyDataMgr.Instance.IsOpenLevel(10102));
+                Assert.True(UICamera.Click(box.gameObject));
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UI_CopyBoxReward));
+                Assert.True(UICamera.Click(UIManager.Instance.GetView(ViewID.UI_CopyBoxReward).transform.Find("offset/BtnReceive").gameObject));
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UIRewardInfo));
+
+                CopyService.MsgCopyRequest req = Sent<CopyService.MsgCopyRequest>(s, MsgDef.Command.Copy);
+                Assert.Equal(CopyService.ERequestType.ReqCopyBox, req.requestType);
+                Assert.Equal(101, req.mapGiftRequest.mapId);
+                Assert.Equal(10101, req.mapGiftRequest.index);
+            }
+        }
+
+        // Sweep rules: only a stage with 3 stars can be swept; a sweep costs the stage's power (6) a
+        // run, and with less the game offers to buy power and asks no sweep.
+        [Fact]
+        public void SweepNeedsThreeStarsAndThePowerOfItsRun()
+        {
+            using (GameSession s = InMainCityAsRole(10, 5))
+            {
+                s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.TYPE_SYNDATA_COPY_LEVEL, DataSyn.eSynOpType.OP_RELOAD,
+                    "{\"levelId\":10101,\"passStar\":3}"));
+                s.StepUntil(() => CopyDataMgr.Instance.IsOpenLevel(10102));
+                Assert.True(CopyDataMgr.Instance.IsCanSweep(CopyDataMgr.Instance.GetCopyLevelRecordByLevelID(10101), CopyCfgHelper.Instance.GetCopyCfg(10101)));
+                Assert.False(CopyDataMgr.Instance.IsCanSweep(CopyDataMgr.Instance.GetCopyLevelRecordByLevelID(10102), CopyCfgHelper.Instance.GetCopyCfg(10102)));
+
+                Transform panel = OpenFirstStage(s).transform.Find("SweepPanel");
+                Assert.True(UICamera.Click(panel.Find("Sweep_Once").gameObject));
+                s.Steps(10);
+
+                Assert.True(UIManager.Instance.IsOnShowing(ViewID.UIMsgBox));
+                Assert.Equal(0, s.Count(MsgDef.Command.COPY));
+            }
+        }
+
         // The main view's exercise button opens the exercise entry, which asks the server for the
         // activities (SYS_PVE) and shows each one's remaining attempts on its tile.
         private static GameFramework.View OpenExercise(GameSession s)
@@ -272,8 +329,12 @@ namespace Game.Tests
             s.Reply(MsgDef.Command.SYS_PVE, pve);
             // The entry asks for the activities at most once in 3 s of the game's clock, counted from
             // its last ask (kept by the game across starts of the game in one process).
-            float lastSend = (float)typeof(PVEEntryLogic).GetField("lastSend",
-                System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).GetValue(null);
+            // A last ask later than the game's clock is one of an earlier start in this process (a
+            // game's clock only runs on): it is put back to its value at a fresh start.
+            System.Reflection.FieldInfo lastSendField = typeof(PVEEntryLogic).GetField("lastSend",
+                System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static);
+            if ((float)lastSendField.GetValue(null) > Time.time) lastSendField.SetValue(null, 0f);
+            float lastSend = (float)lastSendField.GetValue(null);
             s.StepUntil(() => Time.time - lastSend >= 3f);
             AppFacade.Instance.SendMessageCommand("MainViewNewCommand", "OnClickBtnExercise");
             s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UIPVEEntry) && s.Count(MsgDef.Command.SYS_PVE) == 1);
