@@ -261,8 +261,8 @@ namespace Game.Tests
         // Job 1: the main view in the main city. The role model: the city's first slot holds the main role, its label
         // shows name and level. The slide menu (FixLayerView's PART_SlideMenu, shown for the main view by its PrefabMap
         // row) starts folded, its pull-down opens it, its role button opens the role list and folds it. The switch
-        // swaps the big and small button grids. The activity icon shows once the server syncs a new-player task
-        // ready to claim, and its click opens the activity view.
+        // swaps the big and small button grids. The activity icon shows once the server has synced a new-player task
+        // ready to claim (the main view sets its icons as it shows), and its click opens the activity view.
         [Fact]
         public void MainViewShowsTheRoleModelSlideMenuAndTheActivityIconBySync()
         {
@@ -275,33 +275,37 @@ namespace Game.Tests
                 Assert.Equal("Lv.10", model.Level.text);
                 Assert.Equal("r-player1", UnityEngine.Object.FindObjectOfType<MainCityNew>().dicHeroId[0]);
 
+                // One task a tab of the activity view (FresherActivityCfg rows 1-6); the first is done and not yet claimed.
+                // The main view shows the activity icon when it shows again (back from the role list below).
+                GameObject activity = main.Find("BtnActivity").gameObject;
+                Assert.False(activity.activeSelf);
+                int[] types = { 0, 5, 6, 7, 12, 10 };
+                s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.SYNC_NEW_PALYER_ACTIVITY, DataSyn.eSynOpType.LIST,
+                    Enumerable.Range(0, 6).Select(i => "{\"id\":\"a" + (i + 1) + "\",\"ownerId\":\"r-player1\",\"type\":" + types[i]
+                        + ",\"cfgId\":" + (i + 1) + ",\"startTime\":0,\"endTime\":0,\"status\":" + (i == 0 ? 1 : 0) + "}").ToArray()));
+                s.StepUntil(() => NSGameData.GameData.Instance.FresherActivityHolder.FresherActivityMap.Count == 6);
+
                 s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.FixLayerView));
                 Transform menu = UIManager.Instance.GetView(ViewID.FixLayerView).transform.Find("PART_SlideMenu");
                 Assert.True(menu.gameObject.activeInHierarchy);
-                Transform menuBg = menu.Find("RightMainMenu/RightMainMenuBg");
-                Assert.Equal(-1f, menuBg.localScale.y);
+                // The pull-down's lace points the way the menu will move: flipped horizontally while folded.
+                UISprite lace = menu.Find("PullDown/pulldown/PullDown_Lace").GetComponent<UISprite>();
+                Assert.Equal(UIBasicSprite.Flip.Horizontally, lace.flip);
                 Assert.True(UICamera.Click(menu.Find("PullDown/pulldown").gameObject));
+                Assert.Equal(UIBasicSprite.Flip.Vertically, lace.flip);
                 s.Steps(30);
-                Assert.Equal(1f, menuBg.localScale.y);
                 Assert.True(UICamera.Click(menu.Find("RightMainMenu/role").gameObject));
                 s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.RoleList));
-                Assert.Equal(-1f, menuBg.localScale.y);
+                Assert.Equal(UIBasicSprite.Flip.Horizontally, lace.flip);
                 UIManager.Instance.CloseView(ViewID.RoleList);
                 s.StepUntil(() => main.gameObject.activeInHierarchy);
+                Assert.True(activity.activeSelf);
 
                 Assert.True(UICamera.Click(main.Find("BtnSwitch").gameObject));
                 s.Steps(30);
                 Assert.False(main.Find("BigGrid").gameObject.activeSelf);
                 Assert.True(main.Find("SmallGridContainer").gameObject.activeSelf);
 
-                GameObject activity = main.Find("BtnActivity").gameObject;
-                Assert.False(activity.activeSelf);
-                // One task a tab of the activity view (FresherActivityCfg rows 1-6); the first is done and not yet claimed.
-                int[] types = { 0, 5, 6, 7, 12, 10 };
-                s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.SYNC_NEW_PALYER_ACTIVITY, DataSyn.eSynOpType.LIST,
-                    Enumerable.Range(0, 6).Select(i => "{\"id\":\"a" + (i + 1) + "\",\"ownerId\":\"r-player1\",\"type\":" + types[i]
-                        + ",\"cfgId\":" + (i + 1) + ",\"startTime\":0,\"endTime\":0,\"status\":" + (i == 0 ? 1 : 0) + "}").ToArray()));
-                s.StepUntil(() => activity.activeSelf);
                 Assert.True(UICamera.Click(activity));
                 s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.FrshAct));
             }
