@@ -694,6 +694,28 @@ namespace Game.Tests
             }
         }
 
+        // Job 3, items, gain ways: the bag opens on its one item, ore that is not for use, whose detail button opens the
+        // item's gain ways: its name and, with no copy, trial or shop to list, the gain text of its table row.
+        [Fact]
+        public void AnItemNotForUseShowsItsGainWaysFromTheBag()
+        {
+            using (GameSession s = GameSession.InMainCity())
+            {
+                SyncHeroes(s);
+                SyncItem(s, "o1", 801003, 4);
+                AppFacade.Instance.SendMessageCommand("MainViewNewCommand", "OnClickBtnBackPack");
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UIItemBag));
+
+                Assert.True(UICamera.Click(BagButton("EquipDetailComposeBtn")));
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UIItemGainWithIcon));
+                UnityEngine.Transform part = UIManager.Instance.GetView(ViewID.UIItemGainWithIcon).transform.Find("offset/part");
+                Assert.EndsWith("Iron Ore: where to get it", part.Find("TxtName").GetComponent<UILabel>().text);
+                Assert.Equal("Mined in the hills", part.Find("Label_Gain").GetComponent<UILabel>().text);
+                UIManager.Instance.CloseView(ViewID.UIItemGainWithIcon);
+                CloseTheBag(s);
+            }
+        }
+
         // Job 2, fetters: the server syncs the role's magic/equip fetters (MagicEquipFetters), first as it
         // logs in and then with a newly activated fetter id, and pushes the activation
         // (ADVENTURER_MAGICEQUIP_FETTER, HeroFetterNotify); the activation popup lists the fetter by its
