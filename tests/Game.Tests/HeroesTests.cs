@@ -716,6 +716,40 @@ namespace Game.Tests
             }
         }
 
+        // Job 3, items, treasure box: the bag opens on its chests, and the silver keys the server then syncs decide how
+        // many the treasure box view offers to open at once (one key a chest, by the item use table); that button
+        // sends the ItemBagCmd use request of the chests' slot and that count.
+        [Fact]
+        public void ChestsOpenAsManyAsTheKeysAllow()
+        {
+            using (GameSession s = GameSession.InMainCity())
+            {
+                SyncHeroes(s);
+                SyncItem(s, "c1", 801004, 3);
+                AppFacade.Instance.SendMessageCommand("MainViewNewCommand", "OnClickBtnBackPack");
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UIItemBag));
+                SyncItem(s, "k1", 801005, 2);
+
+                Assert.True(UICamera.Click(BagButton("EquipDetailComposeBtn")));
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UI_UseTreasureBox));
+                UnityEngine.Transform box = UIManager.Instance.GetView(ViewID.UI_UseTreasureBox).transform;
+                Assert.Equal("Open 2", box.Find("offset/Btn_OneKey/Label").GetComponent<UILabel>().text);
+
+                ItemBag.MsgItemBagResponse opened = new ItemBag.MsgItemBagResponse();
+                opened.eventType = ItemBag.EItemBagEventType.e_eUseItem;
+                s.Reply(MsgDef.Command.ItemBagCmd, opened);
+                Assert.True(UICamera.Click(box.Find("offset/Btn_OneKey").gameObject));
+                s.StepUntil(() => s.Count(MsgDef.Command.ItemBagCmd) == 1);
+
+                ItemBag.MsgItemBagRequest sent = s.Request<ItemBag.MsgItemBagRequest>(MsgDef.Command.ItemBagCmd);
+                Assert.Equal(ItemBag.EItemBagEventType.e_eUseItem, sent.requestType);
+                Assert.Equal("c1", sent.useItemInfo.dbId);
+                Assert.Equal(2, sent.useItemInfo.count);
+                UIManager.Instance.CloseView(ViewID.UI_UseTreasureBox);
+                CloseTheBag(s);
+            }
+        }
+
         // Job 2, fetters: the server syncs the role's magic/equip fetters (MagicEquipFetters), first as it
         // logs in and then with a newly activated fetter id, and pushes the activation
         // (ADVENTURER_MAGICEQUIP_FETTER, HeroFetterNotify); the activation popup lists the fetter by its
