@@ -750,6 +750,33 @@ namespace Game.Tests
             }
         }
 
+        // Job 4, equipment, inlay: the role screen's gem button opens the hero's inlay view on the bag's first gem; its
+        // inlay button sends the InlayCmd inlay-one request of the hero and that gem, and the success shows the gem
+        // inlaid with its bonus.
+        [Fact]
+        public void AGemIsInlaidOnTheHeroFromTheRoleScreen()
+        {
+            using (GameSession s = GameSession.InMainCity())
+            {
+                SyncItem(s, "m1", 800001, 2);
+                UnityEngine.Transform role = RoleScreenOnTheHero(s);
+                Assert.True(UICamera.Click(role.Find("offset/tabEquip/BaoShi").gameObject));
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UIInlay));
+
+                Inlay.MsgInlayResponse inlaid = new Inlay.MsgInlayResponse();
+                inlaid.result = Inlay.InlayResult.Success;
+                s.Reply(MsgDef.Command.InlayCmd, inlaid);
+                Assert.True(UICamera.Click(UIManager.Instance.GetView(ViewID.UIInlay).transform.Find("offset/ShuXing/XiangQian").gameObject));
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.MsgTips));
+
+                Assert.Equal("Inlaid Attack Gem\n[00ff00]Attack +10[-]", TipText());
+                Inlay.MsgInlayRequest sent = s.Request<Inlay.MsgInlayRequest>(MsgDef.Command.InlayCmd);
+                Assert.Equal(Inlay.EInlayType.Inlay_One, sent.type);
+                Assert.Equal("h1", sent.roleId);
+                Assert.Equal(800001, sent.GemId);
+            }
+        }
+
         // Job 2, fetters: the server syncs the role's magic/equip fetters (MagicEquipFetters), first as it
         // logs in and then with a newly activated fetter id, and pushes the activation
         // (ADVENTURER_MAGICEQUIP_FETTER, HeroFetterNotify); the activation popup lists the fetter by its

@@ -258,8 +258,7 @@ namespace ItemBag
 			[global::ProtoBuf.ProtoEnum(Name=@"EIT_MAGICPIECE", Value=25)]
 			EIT_MAGICPIECE = 25,
 			EIT_STONE = ITEM_TYPE_STONE,
-			[global::ProtoBuf.ProtoEnum(Name=@"EItemType_INLAYMENT", Value=27)]
-			EItemType_INLAYMENT = 27,
+			EItemType_INLAYMENT = ITEM_TYPE_STONE,
 			[global::ProtoBuf.ProtoEnum(Name=@"EMagic", Value=28)]
 			EMagic = 28,
 			[global::ProtoBuf.ProtoEnum(Name=@"EQUIP", Value=29)]
