@@ -777,6 +777,67 @@ namespace Game.Tests
             }
         }
 
+        // Items, the rules their use and compose rest on: a chest with no key offers to find the key instead of
+        // opening (the item use table asks one key a chest), and two gems where the recipe asks three are refused
+        // with the materials tip and the compose view closes; neither asks the server.
+        [Fact]
+        public void ChestsWantTheirKeyAndACompositionItsMaterials()
+        {
+            using (GameSession s = GameSession.InMainCity())
+            {
+                SyncHeroes(s);
+                s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.RoleMajorData, DataSyn.eSynOpType.SynOp_Update,
+                    "{\"id\":\"r-player1\",\"coin\":5000,\"gold\":100}"));
+                SyncItem(s, "c1", 801004, 3);
+                AppFacade.Instance.SendMessageCommand("MainViewNewCommand", "OnClickBtnBackPack");
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UIItemBag));
+                Assert.True(UICamera.Click(BagButton("EquipDetailComposeBtn")));
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UI_UseTreasureBox));
+                Assert.True(UICamera.Click(UIManager.Instance.GetView(ViewID.UI_UseTreasureBox).transform.Find("offset/Btn_Open").gameObject));
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UIMsgBox));
+                Assert.Contains(UIManager.Instance.GetView(ViewID.UIMsgBox).GetComponentsInChildren<UILabel>(true), l => l.text == "You have no Silver Key. Find one?");
+                UIManager.Instance.CloseView(ViewID.UIMsgBox);
+                UIManager.Instance.CloseView(ViewID.UI_UseTreasureBox);
+                CloseTheBag(s);
+
+                s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.ItemBagData, DataSyn.eSynOpType.UPDATE,
+                    "{\"id\":\"c1\",\"modelId\":801004,\"count\":0}"));
+                SyncItem(s, "m1", 800001, 2);
+                s.StepUntil(() => GameData.Instance.GetItemCountByModelId(801004) == 0);
+                AppFacade.Instance.SendMessageCommand("MainViewNewCommand", "OnClickBtnBackPack");
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UIItemBag));
+                Assert.True(UICamera.Click(BagButton("EquipDetailComposeBtn")));
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UIItemCompose));
+                Assert.True(UICamera.Click(UIManager.Instance.GetView(ViewID.UIItemCompose).transform.Find("offset/ComposeBtn").gameObject));
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.MsgTips) && !UIManager.Instance.IsOnShowing(ViewID.UIItemCompose));
+                Assert.Equal("Not enough materials to compose", TipText());
+                Assert.Equal(0, s.Count(MsgDef.Command.ItemBagCmd));
+                CloseTheBag(s);
+            }
+        }
+
+        // Heroes, the level cap the fast upgrade rests on: a hero at the player's level is refused the one-key upgrade
+        // with its tip, and the server is not asked.
+        [Fact]
+        public void AHeroAtThePlayersLevelIsRefusedTheFastUpgrade()
+        {
+            using (GameSession s = GameSession.InMainCity())
+            {
+                SyncItem(s, "i1", 801001, 5);
+                UnityEngine.Transform role = RoleScreenOnTheHero(s);
+                s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.RoleBaseData, DataSyn.eSynOpType.UPDATE,
+                    "{\"id\":\"h1\",\"modeId\":2001,\"level\":10,\"exp\":0,\"starLevel\":1,\"qualityId\":\"1\"}"));
+                s.StepUntil(() => GameData.Instance.GetHeroByUUId("h1").Level == 10);
+                UICamera.Click(role.Find("offset/name/exp/Button").gameObject);
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.FastUpgrade));
+
+                UICamera.Click(UIManager.Instance.GetView(ViewID.FastUpgrade).transform.Find("offset/Btn_OneKeyGrowUp").gameObject);
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.MsgTips));
+                Assert.Equal("The hero is at the player's level", TipText());
+                Assert.Equal(0, s.Count(MsgDef.Command.HERO_C));
+            }
+        }
+
         // Job 2, fetters: the server syncs the role's magic/equip fetters (MagicEquipFetters), first as it
         // logs in and then with a newly activated fetter id, and pushes the activation
         // (ADVENTURER_MAGICEQUIP_FETTER, HeroFetterNotify); the activation popup lists the fetter by its
