@@ -489,12 +489,11 @@ namespace Game.Tests
                 FastUpgradeView view = (FastUpgradeView)UIManager.Instance.GetView(ViewID.FastUpgrade);
                 Assert.Equal("h1", view.selectedRoleItem.role.UUID);
 
-                // The server syncs the hero's new level and experience, and answers once the sync is in.
+                // The server syncs the hero's new level and experience, then answers.
                 s.Socket.SetReply(MsgDef.Command.HeroCmd, request =>
                 {
                     s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.RoleBaseData, DataSyn.eSynOpType.UPDATE,
                         "{\"id\":\"h1\",\"modeId\":2001,\"level\":6,\"exp\":100,\"starLevel\":1,\"qualityId\":\"1\"}"));
-                    System.Threading.SpinWait.SpinUntil(() => GameData.Instance.GetHeroByUUId("h1").Level == 6, 5000);
                     HeroService.MsgHeroResponse used = HeroReply(HeroService.eHeroType.eHeroUseExp, HeroService.eHeroResultType.eSucceed);
                     used.moderId = "h1";
                     return used;
@@ -835,6 +834,35 @@ namespace Game.Tests
                 s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.MsgTips));
                 Assert.Equal("The hero is at the player's level", TipText());
                 Assert.Equal(0, s.Count(MsgDef.Command.HERO_C));
+            }
+        }
+
+        // Job 4, equipment, compose: the hero's first slot wants a sword it does not wear, and the bag holds the five
+        // pieces its recipe asks; the slot opens the equipment info on the compose panel, whose compose button sends
+        // the EQUIP compose request of the sword.
+        [Fact]
+        public void ASwordIsComposedFromItsPiecesForTheHerosSlot()
+        {
+            using (GameSession s = GameSession.InMainCity())
+            {
+                s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.RoleMajorData, DataSyn.eSynOpType.SynOp_Update,
+                    "{\"id\":\"r-player1\",\"coin\":5000,\"gold\":100}"));
+                SyncItem(s, "p1", 702001, 5);
+                UnityEngine.Transform role = RoleScreenOnTheHero(s);
+                Assert.True(UICamera.Click(role.Find("offset/tabEquip/Equip").GetChild(0).gameObject));
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.EquipInfo));
+
+                EquipService.EquipResponse composed = new EquipService.EquipResponse();
+                composed.eventType = EquipService.EquipEventType.COMPOSE;
+                composed.error = ErrorService.ErrorType.SUCCESS;
+                s.Reply(MsgDef.Command.EQUIP, composed);
+                UnityEngine.GameObject compose = UIManager.Instance.GetView(ViewID.EquipInfo).GetComponentsInChildren<UIButton>(true).First(b => b.name == "BtnCompose").gameObject;
+                Assert.True(UICamera.Click(compose));
+                s.StepUntil(() => s.Count(MsgDef.Command.EQUIP) == 1);
+
+                EquipService.EquipRequest sent = s.Request<EquipService.EquipRequest>(MsgDef.Command.EQUIP);
+                Assert.Equal(EquipService.EquipEventType.COMPOSE, sent.eventType);
+                Assert.Equal(700001, sent.equipId);
             }
         }
 
