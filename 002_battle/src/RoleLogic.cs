@@ -60,7 +60,7 @@ class RoleLogic
             if (arg1.Equals(Main.GameMainEvent.OnLogout.ToString()))
             {
                 cancel = cancel.DoOnceNull();
-                logic.Clear();
+                if (_ins != null) _ins.Clear();
                 _ins = null;
             }
         });
