@@ -866,6 +866,29 @@ namespace Game.Tests
             }
         }
 
+        // Job 4, equipment, fix-equip (the rule its opening rests on): the role screen's fix-equip button asks the
+        // server for the fix-equip data (MSG_FIX_EQUIP_REQ fetch) before the fix-equip view opens; a fetch the server
+        // refuses shows its tip and opens no view.
+        [Fact]
+        public void FixEquipOpensOnlyOnTheServersData()
+        {
+            using (GameSession s = GameSession.InMainCity())
+            {
+                UnityEngine.Transform role = RoleScreenOnTheHero(s);
+                fixEquip.CommonRspMsg refused = new fixEquip.CommonRspMsg();
+                refused.reqType = fixEquip.RequestType.FIX_EQUIP_FETCH_DATA;
+                refused.isSuccess = false;
+                refused.tipMsg = "Fix equipment is closed";
+                s.Reply(MsgDef.Command.MSG_FIX_EQUIP_REQ, refused);
+                Assert.True(UICamera.Click(role.Find("offset/tabEquip/Fixeuip").gameObject));
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.MsgTips));
+
+                Assert.Equal("Fix equipment is closed", TipText());
+                Assert.Equal(fixEquip.RequestType.FIX_EQUIP_FETCH_DATA, s.Request<fixEquip.CommonReqMsg>(MsgDef.Command.MSG_FIX_EQUIP_REQ).reqType);
+                Assert.False(UIManager.Instance.IsOnShowing(ViewID.UIFixEquip));
+            }
+        }
+
         // Job 2, fetters: the server syncs the role's magic/equip fetters (MagicEquipFetters), first as it
         // logs in and then with a newly activated fetter id, and pushes the activation
         // (ADVENTURER_MAGICEQUIP_FETTER, HeroFetterNotify); the activation popup lists the fetter by its
