@@ -489,12 +489,11 @@ namespace Game.Tests
                 FastUpgradeView view = (FastUpgradeView)UIManager.Instance.GetView(ViewID.FastUpgrade);
                 Assert.Equal("h1", view.selectedRoleItem.role.UUID);
 
-                // The server syncs the hero's new level and experience, and answers once the sync is in.
+                // The server syncs the hero's new level and experience, then answers.
                 s.Socket.SetReply(MsgDef.Command.HeroCmd, request =>
                 {
                     s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.RoleBaseData, DataSyn.eSynOpType.UPDATE,
                         "{\"id\":\"h1\",\"modeId\":2001,\"level\":6,\"exp\":100,\"starLevel\":1,\"qualityId\":\"1\"}"));
-                    System.Threading.SpinWait.SpinUntil(() => GameData.Instance.GetHeroByUUId("h1").Level == 6, 5000);
                     HeroService.MsgHeroResponse used = HeroReply(HeroService.eHeroType.eHeroUseExp, HeroService.eHeroResultType.eSucceed);
                     used.moderId = "h1";
                     return used;
@@ -691,6 +690,202 @@ namespace Game.Tests
                 Assert.Equal(800001, sent.compose.Single().mateId);
                 Assert.Equal(1, sent.compose.Single().composeCount);
                 CloseTheBag(s);
+            }
+        }
+
+        // Job 3, items, gain ways: the bag opens on its one item, ore that is not for use, whose detail button opens the
+        // item's gain ways: its name and, with no copy, trial or shop to list, the gain text of its table row.
+        [Fact]
+        public void AnItemNotForUseShowsItsGainWaysFromTheBag()
+        {
+            using (GameSession s = GameSession.InMainCity())
+            {
+                SyncHeroes(s);
+                SyncItem(s, "o1", 801003, 4);
+                AppFacade.Instance.SendMessageCommand("MainViewNewCommand", "OnClickBtnBackPack");
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UIItemBag));
+
+                Assert.True(UICamera.Click(BagButton("EquipDetailComposeBtn")));
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UIItemGainWithIcon));
+                UnityEngine.Transform part = UIManager.Instance.GetView(ViewID.UIItemGainWithIcon).transform.Find("offset/part");
+                Assert.EndsWith("Iron Ore: where to get it", part.Find("TxtName").GetComponent<UILabel>().text);
+                Assert.Equal("Mined in the hills", part.Find("Label_Gain").GetComponent<UILabel>().text);
+                UIManager.Instance.CloseView(ViewID.UIItemGainWithIcon);
+                CloseTheBag(s);
+            }
+        }
+
+        // Job 3, items, treasure box: the bag opens on its chests, and the silver keys the server then syncs decide how
+        // many the treasure box view offers to open at once (one key a chest, by the item use table); that button
+        // sends the ItemBagCmd use request of the chests' slot and that count.
+        [Fact]
+        public void ChestsOpenAsManyAsTheKeysAllow()
+        {
+            using (GameSession s = GameSession.InMainCity())
+            {
+                SyncHeroes(s);
+                SyncItem(s, "c1", 801004, 3);
+                AppFacade.Instance.SendMessageCommand("MainViewNewCommand", "OnClickBtnBackPack");
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UIItemBag));
+                SyncItem(s, "k1", 801005, 2);
+
+                Assert.True(UICamera.Click(BagButton("EquipDetailComposeBtn")));
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UI_UseTreasureBox));
+                UnityEngine.Transform box = UIManager.Instance.GetView(ViewID.UI_UseTreasureBox).transform;
+                Assert.Equal("Open 2", box.Find("offset/Btn_OneKey/Label").GetComponent<UILabel>().text);
+
+                ItemBag.MsgItemBagResponse opened = new ItemBag.MsgItemBagResponse();
+                opened.eventType = ItemBag.EItemBagEventType.e_eUseItem;
+                s.Reply(MsgDef.Command.ItemBagCmd, opened);
+                Assert.True(UICamera.Click(box.Find("offset/Btn_OneKey").gameObject));
+                s.StepUntil(() => s.Count(MsgDef.Command.ItemBagCmd) == 1);
+
+                ItemBag.MsgItemBagRequest sent = s.Request<ItemBag.MsgItemBagRequest>(MsgDef.Command.ItemBagCmd);
+                Assert.Equal(ItemBag.EItemBagEventType.e_eUseItem, sent.requestType);
+                Assert.Equal("c1", sent.useItemInfo.dbId);
+                Assert.Equal(2, sent.useItemInfo.count);
+                UIManager.Instance.CloseView(ViewID.UI_UseTreasureBox);
+                CloseTheBag(s);
+            }
+        }
+
+        // Job 4, equipment, inlay: the role screen's gem button opens the hero's inlay view on the bag's first gem; its
+        // inlay button sends the InlayCmd inlay-one request of the hero and that gem, and the success shows the gem
+        // inlaid with its bonus.
+        [Fact]
+        public void AGemIsInlaidOnTheHeroFromTheRoleScreen()
+        {
+            using (GameSession s = GameSession.InMainCity())
+            {
+                SyncItem(s, "m1", 800001, 2);
+                UnityEngine.Transform role = RoleScreenOnTheHero(s);
+                Assert.True(UICamera.Click(role.Find("offset/tabEquip/BaoShi").gameObject));
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UIInlay));
+
+                Inlay.MsgInlayResponse inlaid = new Inlay.MsgInlayResponse();
+                inlaid.result = Inlay.InlayResult.Success;
+                s.Reply(MsgDef.Command.InlayCmd, inlaid);
+                Assert.True(UICamera.Click(UIManager.Instance.GetView(ViewID.UIInlay).transform.Find("offset/ShuXing/XiangQian").gameObject));
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.MsgTips));
+
+                Assert.Equal("Inlaid Attack Gem\n[00ff00]Attack +10[-]", TipText());
+                Inlay.MsgInlayRequest sent = s.Request<Inlay.MsgInlayRequest>(MsgDef.Command.InlayCmd);
+                Assert.Equal(Inlay.EInlayType.Inlay_One, sent.type);
+                Assert.Equal("h1", sent.roleId);
+                Assert.Equal(800001, sent.GemId);
+            }
+        }
+
+        // Items, the rules their use and compose rest on: a chest with no key offers to find the key instead of
+        // opening (the item use table asks one key a chest), and two gems where the recipe asks three are refused
+        // with the materials tip and the compose view closes; neither asks the server.
+        [Fact]
+        public void ChestsWantTheirKeyAndACompositionItsMaterials()
+        {
+            using (GameSession s = GameSession.InMainCity())
+            {
+                SyncHeroes(s);
+                s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.RoleMajorData, DataSyn.eSynOpType.SynOp_Update,
+                    "{\"id\":\"r-player1\",\"coin\":5000,\"gold\":100}"));
+                SyncItem(s, "c1", 801004, 3);
+                AppFacade.Instance.SendMessageCommand("MainViewNewCommand", "OnClickBtnBackPack");
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UIItemBag));
+                Assert.True(UICamera.Click(BagButton("EquipDetailComposeBtn")));
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UI_UseTreasureBox));
+                Assert.True(UICamera.Click(UIManager.Instance.GetView(ViewID.UI_UseTreasureBox).transform.Find("offset/Btn_Open").gameObject));
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UIMsgBox));
+                Assert.Contains(UIManager.Instance.GetView(ViewID.UIMsgBox).GetComponentsInChildren<UILabel>(true), l => l.text == "You have no Silver Key. Find one?");
+                UIManager.Instance.CloseView(ViewID.UIMsgBox);
+                UIManager.Instance.CloseView(ViewID.UI_UseTreasureBox);
+                CloseTheBag(s);
+
+                s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.ItemBagData, DataSyn.eSynOpType.UPDATE,
+                    "{\"id\":\"c1\",\"modelId\":801004,\"count\":0}"));
+                SyncItem(s, "m1", 800001, 2);
+                s.StepUntil(() => GameData.Instance.GetItemCountByModelId(801004) == 0);
+                AppFacade.Instance.SendMessageCommand("MainViewNewCommand", "OnClickBtnBackPack");
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UIItemBag));
+                Assert.True(UICamera.Click(BagButton("EquipDetailComposeBtn")));
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UIItemCompose));
+                Assert.True(UICamera.Click(UIManager.Instance.GetView(ViewID.UIItemCompose).transform.Find("offset/ComposeBtn").gameObject));
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.MsgTips) && !UIManager.Instance.IsOnShowing(ViewID.UIItemCompose));
+                Assert.Equal("Not enough materials to compose", TipText());
+                Assert.Equal(0, s.Count(MsgDef.Command.ItemBagCmd));
+                CloseTheBag(s);
+            }
+        }
+
+        // Heroes, the level cap the fast upgrade rests on: a hero at the player's level is refused the one-key upgrade
+        // with its tip, and the server is not asked.
+        [Fact]
+        public void AHeroAtThePlayersLevelIsRefusedTheFastUpgrade()
+        {
+            using (GameSession s = GameSession.InMainCity())
+            {
+                SyncItem(s, "i1", 801001, 5);
+                UnityEngine.Transform role = RoleScreenOnTheHero(s);
+                s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.RoleBaseData, DataSyn.eSynOpType.UPDATE,
+                    "{\"id\":\"h1\",\"modeId\":2001,\"level\":10,\"exp\":0,\"starLevel\":1,\"qualityId\":\"1\"}"));
+                s.StepUntil(() => GameData.Instance.GetHeroByUUId("h1").Level == 10);
+                UICamera.Click(role.Find("offset/name/exp/Button").gameObject);
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.FastUpgrade));
+
+                UICamera.Click(UIManager.Instance.GetView(ViewID.FastUpgrade).transform.Find("offset/Btn_OneKeyGrowUp").gameObject);
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.MsgTips));
+                Assert.Equal("The hero is at the player's level", TipText());
+                Assert.Equal(0, s.Count(MsgDef.Command.HERO_C));
+            }
+        }
+
+        // Job 4, equipment, compose: the hero's first slot wants a sword it does not wear, and the bag holds the five
+        // pieces its recipe asks; the slot opens the equipment info on the compose panel, whose compose button sends
+        // the EQUIP compose request of the sword.
+        [Fact]
+        public void ASwordIsComposedFromItsPiecesForTheHerosSlot()
+        {
+            using (GameSession s = GameSession.InMainCity())
+            {
+                s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.RoleMajorData, DataSyn.eSynOpType.SynOp_Update,
+                    "{\"id\":\"r-player1\",\"coin\":5000,\"gold\":100}"));
+                SyncItem(s, "p1", 702001, 5);
+                UnityEngine.Transform role = RoleScreenOnTheHero(s);
+                Assert.True(UICamera.Click(role.Find("offset/tabEquip/Equip").GetChild(0).gameObject));
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.EquipInfo));
+
+                EquipService.EquipResponse composed = new EquipService.EquipResponse();
+                composed.eventType = EquipService.EquipEventType.COMPOSE;
+                composed.error = ErrorService.ErrorType.SUCCESS;
+                s.Reply(MsgDef.Command.EQUIP, composed);
+                UnityEngine.GameObject compose = UIManager.Instance.GetView(ViewID.EquipInfo).GetComponentsInChildren<UIButton>(true).First(b => b.name == "BtnCompose").gameObject;
+                Assert.True(UICamera.Click(compose));
+                s.StepUntil(() => s.Count(MsgDef.Command.EQUIP) == 1);
+
+                EquipService.EquipRequest sent = s.Request<EquipService.EquipRequest>(MsgDef.Command.EQUIP);
+                Assert.Equal(EquipService.EquipEventType.COMPOSE, sent.eventType);
+                Assert.Equal(700001, sent.equipId);
+            }
+        }
+
+        // Job 4, equipment, fix-equip (the rule its opening rests on): the role screen's fix-equip button asks the
+        // server for the fix-equip data (MSG_FIX_EQUIP_REQ fetch) before the fix-equip view opens; a fetch the server
+        // refuses shows its tip and opens no view.
+        [Fact]
+        public void FixEquipOpensOnlyOnTheServersData()
+        {
+            using (GameSession s = GameSession.InMainCity())
+            {
+                UnityEngine.Transform role = RoleScreenOnTheHero(s);
+                fixEquip.CommonRspMsg refused = new fixEquip.CommonRspMsg();
+                refused.reqType = fixEquip.RequestType.FIX_EQUIP_FETCH_DATA;
+                refused.isSuccess = false;
+                refused.tipMsg = "Fix equipment is closed";
+                s.Reply(MsgDef.Command.MSG_FIX_EQUIP_REQ, refused);
+                Assert.True(UICamera.Click(role.Find("offset/tabEquip/Fixeuip").gameObject));
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.MsgTips));
+
+                Assert.Equal("Fix equipment is closed", TipText());
+                Assert.Equal(fixEquip.RequestType.FIX_EQUIP_FETCH_DATA, s.Request<fixEquip.CommonReqMsg>(MsgDef.Command.MSG_FIX_EQUIP_REQ).reqType);
+                Assert.False(UIManager.Instance.IsOnShowing(ViewID.UIFixEquip));
             }
         }
 
