@@ -179,5 +179,54 @@ namespace Game.Tests
                     .SequenceEqual(new[] { "Attack [25ae00]+25[-]" }));
             }
         }
+
+        static void SyncAttributes(GameSession s, int baseAttack, int totalAttack, int fighting)
+        {
+            s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.RoleAttrData, DataSyn.eSynOpType.UPDATE,
+                "{\"heroId\":\"r-player1\",\"roleBaseTotalData\":{\"physiqueAttack\":" + baseAttack + "},\"totalData\":{\"physiqueAttack\":"
+                + totalAttack + "},\"fighting\":" + fighting + "}"));
+            s.StepUntil(() => GameData.MainRole.Attack == baseAttack);
+        }
+
+        // Job 8, attributes: the role's attributes as the server syncs them (RoleAttrData) are what the role
+        // view's attribute button (opened by the hero menu's way, GotoUtil TO_HERO) shows, the base value with
+        // the bonus of the total over it; after a later sync the reopened view shows the new values. The
+        // attribute push (PLAYER_SYNC, SyncAttri) for the role is taken and posts the role's update notice
+        // (its handler applies no values itself).
+        [Fact]
+        public void AttributeSyncChangesWhatTheRolesAttributesShow()
+        {
+            using (GameSession s = GameSession.InMainCity())
+            {
+                s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.RoleBaseData, DataSyn.eSynOpType.UPDATE,
+                    "{\"id\":\"r-player1\",\"careerType\":1,\"modeId\":1001,\"level\":10,\"starLevel\":1,\"qualityId\":\"1\"}"));
+                s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.Comm_USER_FIGHT_INFO, DataSyn.eSynOpType.SOT_UpdateSingle,
+                    "{\"fightingTeam\":500,\"fightingAll\":500,\"startAll\":1,\"openCardEvaluation\":false}"));
+                s.StepUntil(() => GameData.MainRole.QualityId == "1" && FSUserHeroGlobalDataHolder.Instance.Get() != null);
+                SyncAttributes(s, 120, 150, 500);
+
+                GotoUtil.GoToView(GoToType.TO_HERO);
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.Role));
+                Assert.True(UICamera.Click(ViewChild(ViewID.Role, "offset/attr/attr").gameObject));
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UI_HeroAttr));
+                UnityEngine.Transform table = ViewChild(ViewID.UI_HeroAttr, "offset/table/BaseAttr/Scroll/Table");
+                Assert.Equal(new[] { "Attack", "120 [00ff00]+30[-]" }, table.GetChild(0).GetComponentsInChildren<UILabel>(true).Select(l => l.text));
+
+                int roleUpdates = 0;
+                NotificationCenter.ObserverDelegate counted = () => roleUpdates++;
+                NotificationCenter.AddObserver(eNotification.Update_Role, counted);
+                s.Socket.Push(MsgDef.Command.PLAYER_SYNC, new SyncAttri.MsgSyncAttriResponse { roleId = "r-player1" });
+                s.StepUntil(() => roleUpdates == 1);
+                NotificationCenter.RemoveObserver(eNotification.Update_Role, counted);
+
+                SyncAttributes(s, 140, 200, 650);
+                Assert.Equal(140, GameData.MainRole.Attack);
+                Assert.True(UICamera.Click(ViewChild(ViewID.UI_HeroAttr, "offset/Btn_close").gameObject));
+                s.StepUntil(() => !UIManager.Instance.IsOnShowing(ViewID.UI_HeroAttr));
+                Assert.True(UICamera.Click(ViewChild(ViewID.Role, "offset/attr/attr").gameObject));
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UI_HeroAttr));
+                Assert.Equal(new[] { "Attack", "140 [00ff00]+60[-]" }, table.GetChild(0).GetComponentsInChildren<UILabel>(true).Select(l => l.text));
+            }
+        }
     }
 }
