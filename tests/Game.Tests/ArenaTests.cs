@@ -18,6 +18,32 @@ namespace Game.Tests
             return ProtoBuf.Serializer.Deserialize<T>(new System.IO.MemoryStream(r.body.serialized_content ?? new byte[0]));
         }
 
+        // The requests of the command that match, of those the stand-in has read. Reads
+        // GameSession's record of requests.
+        private static List<T> Matching<T>(GameSession s, MsgDef.Command command, Predicate<T> match) where T : class
+        {
+            IEnumerable<request.Request> read = (IEnumerable<request.Request>)typeof(GameSession)
+                .GetField("m_Requests", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(s);
+            List<T> found = new List<T>();
+            foreach (request.Request r in read)
+            {
+                if (r.header.command != command) continue;
+                T req = Body<T>(r);
+                if (match(req)) found.Add(req);
+            }
+            return found;
+        }
+
+        // The last request of the command that matches (the game also asks on its own clock, so
+        // the last request of a command may be a later refresh), once one is read (a reply can be
+        // handled before the stand-in's record of its request is kept).
+        private static T SentOf<T>(GameSession s, MsgDef.Command command, Predicate<T> match) where T : class
+        {
+            s.StepUntil(() => Matching(s, command, match).Count > 0);
+            List<T> found = Matching(s, command, match);
+            return found[found.Count - 1];
+        }
+
         private static Transform FindIn(Transform t, string name)
         {
             if (t.name == name) return t;
@@ -105,7 +131,7 @@ namespace Game.Tests
                 Assert.True(UICamera.Click(OpenArena(s).Find("btns/BtnRecord").gameObject));
                 s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UIArenaRecord));
 
-                Assert.Equal(ArenaService.eArenaType._ArenaBattleRecord, s.Request<ArenaService.MsgArenaRequest>(MsgDef.Command.PVP_BATTLE_ARENA).arenaType);
+                Assert.NotNull(SentOf<ArenaService.MsgArenaRequest>(s, MsgDef.Command.PVP_BATTLE_ARENA, r => r.arenaType == ArenaService.eArenaType._ArenaBattleRecord));
                 Transform grid = View(ViewID.UIArenaRecord).Find("offset/Scroll View/Grid");
                 Assert.Equal(2, grid.childCount);
                 Assert.Equal("Newer", Label(grid.GetChild(0), "PlayerName"));
@@ -144,9 +170,8 @@ namespace Game.Tests
                 Assert.True(UICamera.Click(Stage(2).gameObject));
                 s.StepUntil(() => Stage(2).Gained && UIManager.Instance.IsOnShowing(ViewID.UIRewardInfo));
 
-                ArenaService.MsgArenaRequest gain = s.Request<ArenaService.MsgArenaRequest>(MsgDef.Command.PVP_BATTLE_ARENA);
-                Assert.Equal(ArenaService.eArenaType._ArenaGetHistoryReward, gain.arenaType);
-                Assert.Equal(2, gain.historyRewardId);
+                Assert.Equal(2, SentOf<ArenaService.MsgArenaRequest>(s, MsgDef.Command.PVP_BATTLE_ARENA,
+                    r => r.arenaType == ArenaService.eArenaType._ArenaGetHistoryReward).historyRewardId);
                 Assert.True(Stage(2).transform.Find("GainedSprite").gameObject.activeSelf);
             }
         }
@@ -163,7 +188,6 @@ namespace Game.Tests
                 Transform left = OpenArena(s);
                 Assert.True(UICamera.Click(left.Find("btns/Jianli").gameObject));
                 s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.ArenaHistoryRankReward));
-                int asked = s.Count(MsgDef.Command.PVP_BATTLE_ARENA);
 
                 Assert.True(UICamera.Click(Stage(1).gameObject));
                 s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.MsgTips));
@@ -171,7 +195,7 @@ namespace Game.Tests
                 Assert.True(UICamera.Click(Stage(3).gameObject));
                 s.StepUntil(() => Label(View(ViewID.MsgTips), "LblContent") == "Already taken");
                 s.Steps(5);
-                Assert.Equal(asked, s.Count(MsgDef.Command.PVP_BATTLE_ARENA));
+                Assert.Empty(Matching<ArenaService.MsgArenaRequest>(s, MsgDef.Command.PVP_BATTLE_ARENA, r => r.arenaType == ArenaService.eArenaType._ArenaGetHistoryReward));
                 UIManager.Instance.CloseView(ViewID.ArenaHistoryRankReward);
 
                 Assert.True(UICamera.Click(left.Find("btns/BtnRule").gameObject));
@@ -247,9 +271,14 @@ namespace Game.Tests
             return (UIMsgBox)UIManager.Instance.GetView(ViewID.UIMsgBox);
         }
 
-        private static PeakArenaService.MsgArenaRequest PeakSent(GameSession s)
+        private static PeakArenaService.MsgArenaRequest PeakSent(GameSession s, PeakArenaService.eArenaType type)
         {
-            return s.Request<PeakArenaService.MsgArenaRequest>(MsgDef.Command.PeakArena);
+            return SentOf<PeakArenaService.MsgArenaRequest>(s, MsgDef.Command.PeakArena, r => r.arenaType == type);
+        }
+
+        private static WorldBoss.CommonReqMsg BossSent(GameSession s, WorldBoss.RequestType type)
+        {
+            return SentOf<WorldBoss.CommonReqMsg>(s, MsgDef.Command.WORLD_BOSS, r => r.reqType == type);
         }
 
         // The peak arena's battlefield lists the server's fight records newest first; its score
@@ -283,7 +312,7 @@ namespace Game.Tests
                 Assert.True(UICamera.Click(view.Find("offset/Top/BtnRecord").gameObject));
                 s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.PeakArenaBattlefield));
                 Transform records = View(ViewID.PeakArenaBattlefield).Find("offset/Scroll View/Grid");
-                Assert.Equal(PeakArenaService.eArenaType.PEAK_GET_FIGHT_RECORD, PeakSent(s).arenaType);
+                Assert.NotNull(PeakSent(s, PeakArenaService.eArenaType.PEAK_GET_FIGHT_RECORD));
                 Assert.Equal("Newer", Label(records.Find("PART_Record_0"), "PlayerName"));
                 Assert.Equal("ect_MiJing_Bai", records.Find("PART_Record_0/Result").GetComponent<UISprite>().spriteName);
                 Assert.Equal("ect_down", records.Find("PART_Record_0/IconUp").GetComponent<UISprite>().spriteName);
@@ -304,8 +333,7 @@ namespace Game.Tests
 
                 Assert.True(UICamera.Click(second.Find("BtnReward").gameObject));
                 s.StepUntil(() => second.Find("Yiwancheng").gameObject.activeSelf);
-                Assert.Equal(PeakArenaService.eArenaType.PEAK_SCORE_REWARD, PeakSent(s).arenaType);
-                Assert.Equal(2u, PeakSent(s).scoreRewardId);
+                Assert.Equal(2u, PeakSent(s, PeakArenaService.eArenaType.PEAK_SCORE_REWARD).scoreRewardId);
                 Assert.False(second.Find("BtnReward").gameObject.activeSelf);
             }
         }
@@ -329,7 +357,7 @@ namespace Game.Tests
                 Assert.True(UICamera.Click(box.transform.Find("offset/RightButton").gameObject));
                 s.StepUntil(() => Label(view, "offset/Left/TodayTime").EndsWith("1/6"));
 
-                Assert.Equal(PeakArenaService.eArenaType.BUY_ARENA_COUNT, PeakSent(s).arenaType);
+                Assert.NotNull(PeakSent(s, PeakArenaService.eArenaType.BUY_ARENA_COUNT));
                 Assert.NotNull(FindIn(view, "Btn_Dekaron"));
             }
         }
@@ -344,11 +372,10 @@ namespace Game.Tests
             {
                 PeakReplies(s, 5, 0, req => null);
                 Transform view = OpenPeakArena(s);
-                int asked = s.Count(MsgDef.Command.PeakArena);
                 Assert.True(UICamera.Click(FindIn(view, "Btn_Buy").gameObject));
                 Assert.Equal("Not enough gold. Top up?", Label(MsgBox(s).transform, "offset/content"));
                 s.Steps(5);
-                Assert.Equal(asked, s.Count(MsgDef.Command.PeakArena));
+                Assert.Empty(Matching<PeakArenaService.MsgArenaRequest>(s, MsgDef.Command.PeakArena, r => r.arenaType == PeakArenaService.eArenaType.BUY_ARENA_COUNT));
             }
             using (GameSession s = InMainCityWithGold(100))
             {
@@ -362,12 +389,11 @@ namespace Game.Tests
                         maxChallengeCount = 5, buyCount = 2, challengeCount = 7, currentBuyCost = 20 };
                 });
                 Transform view = OpenPeakArena(s);
-                int asked = s.Count(MsgDef.Command.PeakArena);
                 Assert.True(UICamera.Click(FindIn(view, "Btn_Buy").gameObject));
                 s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.MsgTips));
                 Assert.Equal("No more attempts to buy today", Label(View(ViewID.MsgTips), "LblContent"));
                 s.Steps(5);
-                Assert.Equal(asked, s.Count(MsgDef.Command.PeakArena));
+                Assert.Empty(Matching<PeakArenaService.MsgArenaRequest>(s, MsgDef.Command.PeakArena, r => r.arenaType == PeakArenaService.eArenaType.BUY_ARENA_COUNT));
                 Assert.False(UIManager.Instance.IsOnShowing(ViewID.UIMsgBox));
             }
             using (GameSession s = InMainCityWithGold(100))
@@ -381,7 +407,7 @@ namespace Game.Tests
                 UIMsgBox box = MsgBox(s);
                 Assert.Equal("Reset the cooldown for 30 gold?", Label(box.transform, "offset/content"));
                 Assert.True(UICamera.Click(box.transform.Find("offset/RightButton").gameObject));
-                s.StepUntil(() => PeakSent(s).arenaType == PeakArenaService.eArenaType.RESET_ARENA_COUNTDOWN);
+                Assert.NotNull(PeakSent(s, PeakArenaService.eArenaType.RESET_ARENA_COUNTDOWN));
                 s.StepUntil(() => FindIn(view, "Btn_Dekaron") != null);
             }
         }
@@ -401,7 +427,7 @@ namespace Game.Tests
 
                 AppFacade.Instance.SendMessageCommand("MainViewNewCommand", "OnClickBtnWorldBoss");
                 s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.WB_MainView));
-                Assert.Equal(WorldBoss.RequestType.Enter, s.Request<WorldBoss.CommonReqMsg>(MsgDef.Command.WORLD_BOSS).reqType);
+                Assert.NotNull(BossSent(s, WorldBoss.RequestType.Enter));
                 Transform view = View(ViewID.WB_MainView);
                 Assert.Equal("25万/50万", Label(view, "offset/BossInfo/Rate"));
                 Assert.Equal(0.5f, view.Find("offset/BossInfo/Progress").GetComponent<UISlider>().value);
@@ -468,8 +494,7 @@ namespace Game.Tests
                 Assert.Equal("Damage +10%", Label(inspire, "offset/BuffLabel").Replace(" ", ""). Replace("+", " +"));
 
                 Assert.True(UICamera.Click(inspire.Find("offset/Gold/Buy").gameObject));
-                s.StepUntil(() => s.Request<WorldBoss.CommonReqMsg>(MsgDef.Command.WORLD_BOSS).reqType == WorldBoss.RequestType.BuyBuff);
-                Assert.Equal("2", s.Request<WorldBoss.CommonReqMsg>(MsgDef.Command.WORLD_BOSS).buyBuffParam.cfgId);
+                Assert.Equal("2", BossSent(s, WorldBoss.RequestType.BuyBuff).buyBuffParam.cfgId);
                 UIManager.Instance.CloseView(ViewID.WB_InspireView);
 
                 UIEventListener boss = GameObject.Find("Boss").GetComponentsInChildren<UIEventListener>(true)[0];
@@ -478,7 +503,7 @@ namespace Game.Tests
 
                 // The lineup's battle button asks the server to begin the boss fight.
                 Assert.True(UICamera.Click(FindIn(View(ViewID.EmbattleView), "FuncKey").gameObject));
-                s.StepUntil(() => s.Request<WorldBoss.CommonReqMsg>(MsgDef.Command.WORLD_BOSS).reqType == WorldBoss.RequestType.FightBegin);
+                Assert.NotNull(BossSent(s, WorldBoss.RequestType.FightBegin));
             }
         }
 
@@ -504,7 +529,7 @@ namespace Game.Tests
                 Assert.True(UICamera.Click(box.transform.Find("offset/RightButton").gameObject));
                 s.StepUntil(() => WBReAliveLogic.Instance.IsAlive());
 
-                Assert.Equal(WorldBoss.RequestType.BuyCD, s.Request<WorldBoss.CommonReqMsg>(MsgDef.Command.WORLD_BOSS).reqType);
+                Assert.NotNull(BossSent(s, WorldBoss.RequestType.BuyCD));
                 Assert.False(UIManager.Instance.IsOnShowing(ViewID.WB_ReAliveView));
             }
         }
