@@ -533,5 +533,65 @@ namespace Game.Tests
                 Assert.False(UIManager.Instance.IsOnShowing(ViewID.WB_ReAliveView));
             }
         }
+
+        // The main view's exercise button opens the exercise entry (it asks for the activities at
+        // most once in 3 s of the game's clock, counted from its last ask), whose team battle tile
+        // asks to open the team battle.
+        private static Transform OpenTeamBattle(GameSession s)
+        {
+            s.Reply(MsgDef.Command.SYS_PVE, new PveService.PveServiceResponse());
+            float lastSend = (float)typeof(PVEEntryLogic).GetField("lastSend",
+                System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).GetValue(null);
+            s.StepUntil(() => Time.time - lastSend >= 3f);
+            AppFacade.Instance.SendMessageCommand("MainViewNewCommand", "OnClickBtnExercise");
+            s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UIPVEEntry) && s.Count(MsgDef.Command.SYS_PVE) == 1);
+            s.Steps(5);
+            Assert.True(UICamera.Click(FindIn(View(ViewID.UIPVEEntry), "PveItem_4").gameObject));
+            s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UI_TeamBattleMainView));
+            return View(ViewID.UI_TeamBattleMainView);
+        }
+
+        // The team battle on the role's synced team data (difficulty 1 against the Ogre King,
+        // model 3001): its boss asks for the teams to join and lists them; a team's join button
+        // asks to join that team; the create button opens the team's creation, whose create
+        // button asks to create a team at that difficulty.
+        [Fact]
+        public void TeamBattleListsTeamsToJoinAndCreatesATeam()
+        {
+            using (GameSession s = GameSession.InMainCity("player1", "Hero1", 30))
+            {
+                s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.USER_TEAM_BATTLE_DATA, DataSyn.eSynOpType.SynOp_Update,
+                    "{\"id\":\"r-player1\",\"enimyMap\":{\"1\":\"3001\"},\"score\":12}"));
+                s.StepUntil(() => UserTeamBattleDataHolder.Instance.get() != null && UserTeamBattleDataHolder.Instance.get().EnimyMap.Count == 1);
+                s.Socket.SetReply(MsgDef.Command.TEAM_BATTLE, r =>
+                {
+                    teamBattle.TeamBattleReqMsg req = Body<teamBattle.TeamBattleReqMsg>(r);
+                    teamBattle.TeamBattleRspMsg rsp = new teamBattle.TeamBattleRspMsg { rstType = teamBattle.TBResultType.SUCCESS };
+                    if (req.reqType == teamBattle.TBRequestType.RequestTeamList)
+                        rsp.canJoinTeams.Add(new teamBattle.TeamItem { teamID = "t9", hardID = "1" });
+                    return rsp;
+                });
+                Transform main = OpenTeamBattle(s);
+                Transform boss = FindIn(main, "Part_OragnizeTeamItem_0");
+                Assert.Equal("[FFBB00]Ogre King", Label(boss, "Details"));
+                Assert.Equal("12", Label(main, "offset/Bottem/TotalPoints/num"));
+
+                Assert.True(UICamera.Click(boss.Find("Icon").gameObject));
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UI_TeamBattleJoinView));
+                Assert.Equal("1", SentOf<teamBattle.TeamBattleReqMsg>(s, MsgDef.Command.TEAM_BATTLE, q => q.reqType == teamBattle.TBRequestType.RequestTeamList).hardID);
+                Transform team = FindIn(View(ViewID.UI_TeamBattleJoinView), "Part_JoinTeamItem_0");
+                Assert.Equal("Ogre King", Label(team, "TargetName"));
+
+                Assert.True(UICamera.Click(team.Find("BtnJoin").gameObject));
+                teamBattle.TeamBattleReqMsg join = SentOf<teamBattle.TeamBattleReqMsg>(s, MsgDef.Command.TEAM_BATTLE, q => q.reqType == teamBattle.TBRequestType.SingleTeamEntry);
+                Assert.Equal("t9", join.teamID);
+                Assert.Equal("1", join.hardID);
+
+                Assert.True(UICamera.Click(View(ViewID.UI_TeamBattleJoinView).Find("offset/BtnCreateTeam").gameObject));
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UI_TeamBattleCreateView));
+                Assert.True(UICamera.Click(View(ViewID.UI_TeamBattleCreateView).Find("offset/BtnCreate").gameObject));
+                Assert.Equal("1", SentOf<teamBattle.TeamBattleReqMsg>(s, MsgDef.Command.TEAM_BATTLE, q => q.reqType == teamBattle.TBRequestType.Create).hardID);
+            }
+        }
     }
 }
