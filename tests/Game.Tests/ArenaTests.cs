@@ -593,5 +593,47 @@ namespace Game.Tests
                 Assert.Equal("1", SentOf<teamBattle.TeamBattleReqMsg>(s, MsgDef.Command.TEAM_BATTLE, q => q.reqType == teamBattle.TBRequestType.Create).hardID);
             }
         }
+
+        // A random boss found by the role (synced) shows on the random boss view; its crusade
+        // button shows the boss's rewards, and the crusade tab asks the server for the fight's
+        // reports by the boss's id and lists them, the role's own report last.
+        [Fact]
+        public void RandomBossCrusadeListsTheFightsReportsOthersFirst()
+        {
+            using (GameSession s = GameSession.InMainCity("player1", "Hero1", 30))
+            {
+                s.Socket.SetReply(MsgDef.Command.RANDOM_BOSS_SERVER_PUSH_REQ, r =>
+                {
+                    RandomBoss.RandomMsgRequest req = Body<RandomBoss.RandomMsgRequest>(r);
+                    RandomBoss.RandomBossMsgResponse rsp = new RandomBoss.RandomBossMsgResponse { isSuccess = true };
+                    if (req.msgType == RandomBoss.MsgType.CROSS_VIEW_MSG_TYPE)
+                    {
+                        rsp.battleInfo.Add("{\"roleID\":\"r-player1\",\"damage\":100,\"finalHit\":false,\"battleTime\":1,\"playerName\":\"Hero1\"}");
+                        rsp.battleInfo.Add("{\"roleID\":\"r-x\",\"damage\":400,\"finalHit\":true,\"battleTime\":2,\"playerName\":\"Killer\"}");
+                    }
+                    return rsp;
+                });
+                s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.RandomBoss, DataSyn.eSynOpType.SynOp_Update,
+                    "{\"id\":\"b1\",\"ownerID\":\"r-player1\",\"leftHp\":500,\"bossTemplateId\":\"1\",\"ownerName\":\"Hero1\"}"));
+                s.StepUntil(() => RandomBossDataHolder.Instance.GetIconShowState());
+                AppFacade.Instance.SendMessageCommand("MainViewNewCommand", "OnClickBtnRandomBoss");
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.RBMainView));
+
+                Transform boss = FindIn(View(ViewID.RBMainView), "Part_MoShenTaoFa_0");
+                Assert.Equal("Crusades:0/3", Label(boss, "crusadeTimes"));
+                Assert.True(UICamera.Click(boss.Find("Button1").gameObject));
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.RBCrusadeView));
+                Transform crusade = View(ViewID.RBCrusadeView);
+                Assert.True(crusade.Find("offset/ScrollView_jiangli").gameObject.activeSelf);
+
+                Assert.True(UICamera.Click(crusade.Find("offset/AnNiu/Suipian").gameObject));
+                Assert.Equal("b1", SentOf<RandomBoss.RandomMsgRequest>(s, MsgDef.Command.RANDOM_BOSS_SERVER_PUSH_REQ, q => q.msgType == RandomBoss.MsgType.CROSS_VIEW_MSG_TYPE).bossID);
+                Transform reports = crusade.Find("offset/ScrollView_dongtai/Grid");
+                s.StepUntil(() => reports.Find("Part_TaoFaxiangqing_1") != null && crusade.Find("offset/ScrollView_dongtai").gameObject.activeSelf);
+                Assert.Equal("Killer dealt the final blow", Label(reports.Find("Part_TaoFaxiangqing_0"), "Name"));
+                Assert.Equal("Hero1 fought the boss", Label(reports.Find("Part_TaoFaxiangqing_1"), "Name"));
+                Assert.EndsWith("400 damage to " + battle.MonsterCfgMgr.Instance.GetById("200101").name, Label(reports.Find("Part_TaoFaxiangqing_0"), "Harm"));
+            }
+        }
     }
 }
