@@ -635,5 +635,40 @@ namespace Game.Tests
                 Assert.EndsWith("400 damage to " + battle.MonsterCfgMgr.Instance.GetById("200101").name, Label(reports.Find("Part_TaoFaxiangqing_0"), "Harm"));
             }
         }
+
+        // The role's own random boss recommends it to the role's friends: its invite button asks
+        // for the friends and lists them, all ticked, strongest first; a friend unticked is left
+        // out of the invite the send button asks for.
+        [Fact]
+        public void RandomBossInvitesTheTickedFriends()
+        {
+            using (GameSession s = GameSession.InMainCity("player1", "Hero1", 30))
+            {
+                s.Reply(MsgDef.Command.RANDOM_BOSS_SERVER_PUSH_REQ, new RandomBoss.RandomBossMsgResponse { isSuccess = true });
+                FriendService.FriendResponse friends = new FriendService.FriendResponse();
+                friends.list.Add(new FriendService.FriendInfo { userId = "f2", userName = "Weaker", level = 20 });
+                friends.list.Add(new FriendService.FriendInfo { userId = "f1", userName = "Stronger", level = 35 });
+                s.Reply(MsgDef.Command.FRIEND_MAIN, friends);
+                s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.RandomBoss, DataSyn.eSynOpType.SynOp_Update,
+                    "{\"id\":\"b1\",\"ownerID\":\"r-player1\",\"leftHp\":500,\"bossTemplateId\":\"1\",\"ownerName\":\"Hero1\"}"));
+                s.StepUntil(() => RandomBossDataHolder.Instance.GetIconShowState());
+                AppFacade.Instance.SendMessageCommand("MainViewNewCommand", "OnClickBtnRandomBoss");
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.RBMainView));
+
+                Assert.True(UICamera.Click(FindIn(View(ViewID.RBMainView), "Part_MoShenTaoFa_0").Find("Button2").gameObject));
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.RBRecommendView));
+                Transform rows = View(ViewID.RBRecommendView).Find("offset/Scroll View/Grid");
+                Assert.Equal("Stronger", Label(rows.Find("Part_YaoQingZhuZhan_0"), "Left/head/Name"));
+                Assert.True(rows.Find("Part_YaoQingZhuZhan_1/Right/Sprite").gameObject.activeSelf);
+
+                Assert.True(UICamera.Click(rows.Find("Part_YaoQingZhuZhan_1/Right").gameObject));
+                s.StepUntil(() => !rows.Find("Part_YaoQingZhuZhan_1/Right/Sprite").gameObject.activeSelf);
+                Assert.True(UICamera.Click(View(ViewID.RBRecommendView).Find("offset/Sent").gameObject));
+                RandomBoss.RandomMsgRequest invite = SentOf<RandomBoss.RandomMsgRequest>(s, MsgDef.Command.RANDOM_BOSS_SERVER_PUSH_REQ, q => q.msgType == RandomBoss.MsgType.INVITE_BATTLE_MSG_TYPE);
+                Assert.Equal("b1", invite.bossID);
+                Assert.Equal(new[] { "f1" }, invite.friends.friendID.ToArray());
+                Assert.Equal(1, invite.friends.type);
+            }
+        }
     }
 }
