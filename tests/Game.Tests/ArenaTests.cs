@@ -18,6 +18,32 @@ namespace Game.Tests
             return ProtoBuf.Serializer.Deserialize<T>(new System.IO.MemoryStream(r.body.serialized_content ?? new byte[0]));
         }
 
+        // The requests of the command that match, of those the stand-in has read. Reads
+        // GameSession's record of requests.
+        private static List<T> Matching<T>(GameSession s, MsgDef.Command command, Predicate<T> match) where T : class
+        {
+            IEnumerable<request.Request> read = (IEnumerable<request.Request>)typeof(GameSession)
+                .GetField("m_Requests", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(s);
+            List<T> found = new List<T>();
+            foreach (request.Request r in read)
+            {
+                if (r.header.command != command) continue;
+                T req = Body<T>(r);
+                if (match(req)) found.Add(req);
+            }
+            return found;
+        }
+
+        // The last request of the command that matches (the game also asks on its own clock, so
+        // the last request of a command may be a later refresh), once one is read (a reply can be
+        // handled before the stand-in's record of its request is kept).
+        private static T SentOf<T>(GameSession s, MsgDef.Command command, Predicate<T> match) where T : class
+        {
+            s.StepUntil(() => Matching(s, command, match).Count > 0);
+            List<T> found = Matching(s, command, match);
+            return found[found.Count - 1];
+        }
+
         private static Transform FindIn(Transform t, string name)
         {
             if (t.name == name) return t;
@@ -105,7 +131,7 @@ namespace Game.Tests
                 Assert.True(UICamera.Click(OpenArena(s).Find("btns/BtnRecord").gameObject));
                 s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UIArenaRecord));
 
-                Assert.Equal(ArenaService.eArenaType._ArenaBattleRecord, s.Request<ArenaService.MsgArenaRequest>(MsgDef.Command.PVP_BATTLE_ARENA).arenaType);
+                Assert.NotNull(SentOf<ArenaService.MsgArenaRequest>(s, MsgDef.Command.PVP_BATTLE_ARENA, r => r.arenaType == ArenaService.eArenaType._ArenaBattleRecord));
                 Transform grid = View(ViewID.UIArenaRecord).Find("offset/Scroll View/Grid");
                 Assert.Equal(2, grid.childCount);
                 Assert.Equal("Newer", Label(grid.GetChild(0), "PlayerName"));
@@ -144,9 +170,8 @@ namespace Game.Tests
                 Assert.True(UICamera.Click(Stage(2).gameObject));
                 s.StepUntil(() => Stage(2).Gained && UIManager.Instance.IsOnShowing(ViewID.UIRewardInfo));
 
-                ArenaService.MsgArenaRequest gain = s.Request<ArenaService.MsgArenaRequest>(MsgDef.Command.PVP_BATTLE_ARENA);
-                Assert.Equal(ArenaService.eArenaType._ArenaGetHistoryReward, gain.arenaType);
-                Assert.Equal(2, gain.historyRewardId);
+                Assert.Equal(2, SentOf<ArenaService.MsgArenaRequest>(s, MsgDef.Command.PVP_BATTLE_ARENA,
+                    r => r.arenaType == ArenaService.eArenaType._ArenaGetHistoryReward).historyRewardId);
                 Assert.True(Stage(2).transform.Find("GainedSprite").gameObject.activeSelf);
             }
         }
@@ -163,7 +188,6 @@ namespace Game.Tests
                 Transform left = OpenArena(s);
                 Assert.True(UICamera.Click(left.Find("btns/Jianli").gameObject));
                 s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.ArenaHistoryRankReward));
-                int asked = s.Count(MsgDef.Command.PVP_BATTLE_ARENA);
 
                 Assert.True(UICamera.Click(Stage(1).gameObject));
                 s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.MsgTips));
@@ -171,7 +195,7 @@ namespace Game.Tests
                 Assert.True(UICamera.Click(Stage(3).gameObject));
                 s.StepUntil(() => Label(View(ViewID.MsgTips), "LblContent") == "Already taken");
                 s.Steps(5);
-                Assert.Equal(asked, s.Count(MsgDef.Command.PVP_BATTLE_ARENA));
+                Assert.Empty(Matching<ArenaService.MsgArenaRequest>(s, MsgDef.Command.PVP_BATTLE_ARENA, r => r.arenaType == ArenaService.eArenaType._ArenaGetHistoryReward));
                 UIManager.Instance.CloseView(ViewID.ArenaHistoryRankReward);
 
                 Assert.True(UICamera.Click(left.Find("btns/BtnRule").gameObject));
@@ -247,9 +271,14 @@ namespace Game.Tests
             return (UIMsgBox)UIManager.Instance.GetView(ViewID.UIMsgBox);
         }
 
-        private static PeakArenaService.MsgArenaRequest PeakSent(GameSession s)
+        private static PeakArenaService.MsgArenaRequest PeakSent(GameSession s, PeakArenaService.eArenaType type)
         {
-            return s.Request<PeakArenaService.MsgArenaRequest>(MsgDef.Command.PeakArena);
+            return SentOf<PeakArenaService.MsgArenaRequest>(s, MsgDef.Command.PeakArena, r => r.arenaType == type);
+        }
+
+        private static WorldBoss.CommonReqMsg BossSent(GameSession s, WorldBoss.RequestType type)
+        {
+            return SentOf<WorldBoss.CommonReqMsg>(s, MsgDef.Command.WORLD_BOSS, r => r.reqType == type);
         }
 
         // The peak arena's battlefield lists the server's fight records newest first; its score
@@ -283,7 +312,7 @@ namespace Game.Tests
                 Assert.True(UICamera.Click(view.Find("offset/Top/BtnRecord").gameObject));
                 s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.PeakArenaBattlefield));
                 Transform records = View(ViewID.PeakArenaBattlefield).Find("offset/Scroll View/Grid");
-                Assert.Equal(PeakArenaService.eArenaType.PEAK_GET_FIGHT_RECORD, PeakSent(s).arenaType);
+                Assert.NotNull(PeakSent(s, PeakArenaService.eArenaType.PEAK_GET_FIGHT_RECORD));
                 Assert.Equal("Newer", Label(records.Find("PART_Record_0"), "PlayerName"));
                 Assert.Equal("ect_MiJing_Bai", records.Find("PART_Record_0/Result").GetComponent<UISprite>().spriteName);
                 Assert.Equal("ect_down", records.Find("PART_Record_0/IconUp").GetComponent<UISprite>().spriteName);
@@ -304,8 +333,7 @@ namespace Game.Tests
 
                 Assert.True(UICamera.Click(second.Find("BtnReward").gameObject));
                 s.StepUntil(() => second.Find("Yiwancheng").gameObject.activeSelf);
-                Assert.Equal(PeakArenaService.eArenaType.PEAK_SCORE_REWARD, PeakSent(s).arenaType);
-                Assert.Equal(2u, PeakSent(s).scoreRewardId);
+                Assert.Equal(2u, PeakSent(s, PeakArenaService.eArenaType.PEAK_SCORE_REWARD).scoreRewardId);
                 Assert.False(second.Find("BtnReward").gameObject.activeSelf);
             }
         }
@@ -329,7 +357,7 @@ namespace Game.Tests
                 Assert.True(UICamera.Click(box.transform.Find("offset/RightButton").gameObject));
                 s.StepUntil(() => Label(view, "offset/Left/TodayTime").EndsWith("1/6"));
 
-                Assert.Equal(PeakArenaService.eArenaType.BUY_ARENA_COUNT, PeakSent(s).arenaType);
+                Assert.NotNull(PeakSent(s, PeakArenaService.eArenaType.BUY_ARENA_COUNT));
                 Assert.NotNull(FindIn(view, "Btn_Dekaron"));
             }
         }
@@ -344,11 +372,10 @@ namespace Game.Tests
             {
                 PeakReplies(s, 5, 0, req => null);
                 Transform view = OpenPeakArena(s);
-                int asked = s.Count(MsgDef.Command.PeakArena);
                 Assert.True(UICamera.Click(FindIn(view, "Btn_Buy").gameObject));
                 Assert.Equal("Not enough gold. Top up?", Label(MsgBox(s).transform, "offset/content"));
                 s.Steps(5);
-                Assert.Equal(asked, s.Count(MsgDef.Command.PeakArena));
+                Assert.Empty(Matching<PeakArenaService.MsgArenaRequest>(s, MsgDef.Command.PeakArena, r => r.arenaType == PeakArenaService.eArenaType.BUY_ARENA_COUNT));
             }
             using (GameSession s = InMainCityWithGold(100))
             {
@@ -362,12 +389,11 @@ namespace Game.Tests
                         maxChallengeCount = 5, buyCount = 2, challengeCount = 7, currentBuyCost = 20 };
                 });
                 Transform view = OpenPeakArena(s);
-                int asked = s.Count(MsgDef.Command.PeakArena);
                 Assert.True(UICamera.Click(FindIn(view, "Btn_Buy").gameObject));
                 s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.MsgTips));
                 Assert.Equal("No more attempts to buy today", Label(View(ViewID.MsgTips), "LblContent"));
                 s.Steps(5);
-                Assert.Equal(asked, s.Count(MsgDef.Command.PeakArena));
+                Assert.Empty(Matching<PeakArenaService.MsgArenaRequest>(s, MsgDef.Command.PeakArena, r => r.arenaType == PeakArenaService.eArenaType.BUY_ARENA_COUNT));
                 Assert.False(UIManager.Instance.IsOnShowing(ViewID.UIMsgBox));
             }
             using (GameSession s = InMainCityWithGold(100))
@@ -381,7 +407,7 @@ namespace Game.Tests
                 UIMsgBox box = MsgBox(s);
                 Assert.Equal("Reset the cooldown for 30 gold?", Label(box.transform, "offset/content"));
                 Assert.True(UICamera.Click(box.transform.Find("offset/RightButton").gameObject));
-                s.StepUntil(() => PeakSent(s).arenaType == PeakArenaService.eArenaType.RESET_ARENA_COUNTDOWN);
+                Assert.NotNull(PeakSent(s, PeakArenaService.eArenaType.RESET_ARENA_COUNTDOWN));
                 s.StepUntil(() => FindIn(view, "Btn_Dekaron") != null);
             }
         }
@@ -401,7 +427,7 @@ namespace Game.Tests
 
                 AppFacade.Instance.SendMessageCommand("MainViewNewCommand", "OnClickBtnWorldBoss");
                 s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.WB_MainView));
-                Assert.Equal(WorldBoss.RequestType.Enter, s.Request<WorldBoss.CommonReqMsg>(MsgDef.Command.WORLD_BOSS).reqType);
+                Assert.NotNull(BossSent(s, WorldBoss.RequestType.Enter));
                 Transform view = View(ViewID.WB_MainView);
                 Assert.Equal("25万/50万", Label(view, "offset/BossInfo/Rate"));
                 Assert.Equal(0.5f, view.Find("offset/BossInfo/Progress").GetComponent<UISlider>().value);
@@ -468,8 +494,7 @@ namespace Game.Tests
                 Assert.Equal("Damage +10%", Label(inspire, "offset/BuffLabel").Replace(" ", ""). Replace("+", " +"));
 
                 Assert.True(UICamera.Click(inspire.Find("offset/Gold/Buy").gameObject));
-                s.StepUntil(() => s.Request<WorldBoss.CommonReqMsg>(MsgDef.Command.WORLD_BOSS).reqType == WorldBoss.RequestType.BuyBuff);
-                Assert.Equal("2", s.Request<WorldBoss.CommonReqMsg>(MsgDef.Command.WORLD_BOSS).buyBuffParam.cfgId);
+                Assert.Equal("2", BossSent(s, WorldBoss.RequestType.BuyBuff).buyBuffParam.cfgId);
                 UIManager.Instance.CloseView(ViewID.WB_InspireView);
 
                 UIEventListener boss = GameObject.Find("Boss").GetComponentsInChildren<UIEventListener>(true)[0];
@@ -478,7 +503,7 @@ namespace Game.Tests
 
                 // The lineup's battle button asks the server to begin the boss fight.
                 Assert.True(UICamera.Click(FindIn(View(ViewID.EmbattleView), "FuncKey").gameObject));
-                s.StepUntil(() => s.Request<WorldBoss.CommonReqMsg>(MsgDef.Command.WORLD_BOSS).reqType == WorldBoss.RequestType.FightBegin);
+                Assert.NotNull(BossSent(s, WorldBoss.RequestType.FightBegin));
             }
         }
 
@@ -504,8 +529,145 @@ namespace Game.Tests
                 Assert.True(UICamera.Click(box.transform.Find("offset/RightButton").gameObject));
                 s.StepUntil(() => WBReAliveLogic.Instance.IsAlive());
 
-                Assert.Equal(WorldBoss.RequestType.BuyCD, s.Request<WorldBoss.CommonReqMsg>(MsgDef.Command.WORLD_BOSS).reqType);
+                Assert.NotNull(BossSent(s, WorldBoss.RequestType.BuyCD));
                 Assert.False(UIManager.Instance.IsOnShowing(ViewID.WB_ReAliveView));
+            }
+        }
+
+        // The main view's exercise button opens the exercise entry (it asks for the activities at
+        // most once in 3 s of the game's clock, counted from its last ask), whose team battle tile
+        // asks to open the team battle.
+        private static Transform OpenTeamBattle(GameSession s)
+        {
+            s.Reply(MsgDef.Command.SYS_PVE, new PveService.PveServiceResponse());
+            float lastSend = (float)typeof(PVEEntryLogic).GetField("lastSend",
+                System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).GetValue(null);
+            s.StepUntil(() => Time.time - lastSend >= 3f);
+            AppFacade.Instance.SendMessageCommand("MainViewNewCommand", "OnClickBtnExercise");
+            s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UIPVEEntry) && s.Count(MsgDef.Command.SYS_PVE) == 1);
+            s.Steps(5);
+            Assert.True(UICamera.Click(FindIn(View(ViewID.UIPVEEntry), "PveItem_4").gameObject));
+            s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UI_TeamBattleMainView));
+            return View(ViewID.UI_TeamBattleMainView);
+        }
+
+        // The team battle on the role's synced team data (difficulty 1 against the Ogre King,
+        // model 3001): its boss asks for the teams to join and lists them; a team's join button
+        // asks to join that team; the create button opens the team's creation, whose create
+        // button asks to create a team at that difficulty.
+        [Fact]
+        public void TeamBattleListsTeamsToJoinAndCreatesATeam()
+        {
+            using (GameSession s = GameSession.InMainCity("player1", "Hero1", 30))
+            {
+                s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.USER_TEAM_BATTLE_DATA, DataSyn.eSynOpType.SynOp_Update,
+                    "{\"id\":\"r-player1\",\"enimyMap\":{\"1\":\"3001\"},\"score\":12}"));
+                s.StepUntil(() => UserTeamBattleDataHolder.Instance.get() != null && UserTeamBattleDataHolder.Instance.get().EnimyMap.Count == 1);
+                s.Socket.SetReply(MsgDef.Command.TEAM_BATTLE, r =>
+                {
+                    teamBattle.TeamBattleReqMsg req = Body<teamBattle.TeamBattleReqMsg>(r);
+                    teamBattle.TeamBattleRspMsg rsp = new teamBattle.TeamBattleRspMsg { rstType = teamBattle.TBResultType.SUCCESS };
+                    if (req.reqType == teamBattle.TBRequestType.RequestTeamList)
+                        rsp.canJoinTeams.Add(new teamBattle.TeamItem { teamID = "t9", hardID = "1" });
+                    return rsp;
+                });
+                Transform main = OpenTeamBattle(s);
+                Transform boss = FindIn(main, "Part_OragnizeTeamItem_0");
+                Assert.Equal("[FFBB00]Ogre King", Label(boss, "Details"));
+                Assert.Equal("12", Label(main, "offset/Bottem/TotalPoints/num"));
+
+                Assert.True(UICamera.Click(boss.Find("Icon").gameObject));
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UI_TeamBattleJoinView));
+                Assert.Equal("1", SentOf<teamBattle.TeamBattleReqMsg>(s, MsgDef.Command.TEAM_BATTLE, q => q.reqType == teamBattle.TBRequestType.RequestTeamList).hardID);
+                Transform team = FindIn(View(ViewID.UI_TeamBattleJoinView), "Part_JoinTeamItem_0");
+                Assert.Equal("Ogre King", Label(team, "TargetName"));
+
+                Assert.True(UICamera.Click(team.Find("BtnJoin").gameObject));
+                teamBattle.TeamBattleReqMsg join = SentOf<teamBattle.TeamBattleReqMsg>(s, MsgDef.Command.TEAM_BATTLE, q => q.reqType == teamBattle.TBRequestType.SingleTeamEntry);
+                Assert.Equal("t9", join.teamID);
+                Assert.Equal("1", join.hardID);
+
+                Assert.True(UICamera.Click(View(ViewID.UI_TeamBattleJoinView).Find("offset/BtnCreateTeam").gameObject));
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UI_TeamBattleCreateView));
+                Assert.True(UICamera.Click(View(ViewID.UI_TeamBattleCreateView).Find("offset/BtnCreate").gameObject));
+                Assert.Equal("1", SentOf<teamBattle.TeamBattleReqMsg>(s, MsgDef.Command.TEAM_BATTLE, q => q.reqType == teamBattle.TBRequestType.Create).hardID);
+            }
+        }
+
+        // A random boss found by the role (synced) shows on the random boss view; its crusade
+        // button shows the boss's rewards, and the crusade tab asks the server for the fight's
+        // reports by the boss's id and lists them, the role's own report last.
+        [Fact]
+        public void RandomBossCrusadeListsTheFightsReportsOthersFirst()
+        {
+            using (GameSession s = GameSession.InMainCity("player1", "Hero1", 30))
+            {
+                s.Socket.SetReply(MsgDef.Command.RANDOM_BOSS_SERVER_PUSH_REQ, r =>
+                {
+                    RandomBoss.RandomMsgRequest req = Body<RandomBoss.RandomMsgRequest>(r);
+                    RandomBoss.RandomBossMsgResponse rsp = new RandomBoss.RandomBossMsgResponse { isSuccess = true };
+                    if (req.msgType == RandomBoss.MsgType.CROSS_VIEW_MSG_TYPE)
+                    {
+                        rsp.battleInfo.Add("{\"roleID\":\"r-player1\",\"damage\":100,\"finalHit\":false,\"battleTime\":1,\"playerName\":\"Hero1\"}");
+                        rsp.battleInfo.Add("{\"roleID\":\"r-x\",\"damage\":400,\"finalHit\":true,\"battleTime\":2,\"playerName\":\"Killer\"}");
+                    }
+                    return rsp;
+                });
+                s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.RandomBoss, DataSyn.eSynOpType.SynOp_Update,
+                    "{\"id\":\"b1\",\"ownerID\":\"r-player1\",\"leftHp\":500,\"bossTemplateId\":\"1\",\"ownerName\":\"Hero1\"}"));
+                s.StepUntil(() => RandomBossDataHolder.Instance.GetIconShowState());
+                AppFacade.Instance.SendMessageCommand("MainViewNewCommand", "OnClickBtnRandomBoss");
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.RBMainView));
+
+                Transform boss = FindIn(View(ViewID.RBMainView), "Part_MoShenTaoFa_0");
+                Assert.Equal("Crusades:0/3", Label(boss, "crusadeTimes"));
+                Assert.True(UICamera.Click(boss.Find("Button1").gameObject));
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.RBCrusadeView));
+                Transform crusade = View(ViewID.RBCrusadeView);
+                Assert.True(crusade.Find("offset/ScrollView_jiangli").gameObject.activeSelf);
+
+                Assert.True(UICamera.Click(crusade.Find("offset/AnNiu/Suipian").gameObject));
+                Assert.Equal("b1", SentOf<RandomBoss.RandomMsgRequest>(s, MsgDef.Command.RANDOM_BOSS_SERVER_PUSH_REQ, q => q.msgType == RandomBoss.MsgType.CROSS_VIEW_MSG_TYPE).bossID);
+                Transform reports = crusade.Find("offset/ScrollView_dongtai/Grid");
+                s.StepUntil(() => reports.Find("Part_TaoFaxiangqing_1") != null && crusade.Find("offset/ScrollView_dongtai").gameObject.activeSelf);
+                Assert.Equal("Killer dealt the final blow", Label(reports.Find("Part_TaoFaxiangqing_0"), "Name"));
+                Assert.Equal("Hero1 fought the boss", Label(reports.Find("Part_TaoFaxiangqing_1"), "Name"));
+                Assert.EndsWith("400 damage to " + battle.MonsterCfgMgr.Instance.GetById("200101").name, Label(reports.Find("Part_TaoFaxiangqing_0"), "Harm"));
+            }
+        }
+
+        // The role's own random boss recommends it to the role's friends: its invite button asks
+        // for the friends and lists them, all ticked, strongest first; a friend unticked is left
+        // out of the invite the send button asks for.
+        [Fact]
+        public void RandomBossInvitesTheTickedFriends()
+        {
+            using (GameSession s = GameSession.InMainCity("player1", "Hero1", 30))
+            {
+                s.Reply(MsgDef.Command.RANDOM_BOSS_SERVER_PUSH_REQ, new RandomBoss.RandomBossMsgResponse { isSuccess = true });
+                FriendService.FriendResponse friends = new FriendService.FriendResponse();
+                friends.list.Add(new FriendService.FriendInfo { userId = "f2", userName = "Weaker", level = 20 });
+                friends.list.Add(new FriendService.FriendInfo { userId = "f1", userName = "Stronger", level = 35 });
+                s.Reply(MsgDef.Command.FRIEND_MAIN, friends);
+                s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.RandomBoss, DataSyn.eSynOpType.SynOp_Update,
+                    "{\"id\":\"b1\",\"ownerID\":\"r-player1\",\"leftHp\":500,\"bossTemplateId\":\"1\",\"ownerName\":\"Hero1\"}"));
+                s.StepUntil(() => RandomBossDataHolder.Instance.GetIconShowState());
+                AppFacade.Instance.SendMessageCommand("MainViewNewCommand", "OnClickBtnRandomBoss");
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.RBMainView));
+
+                Assert.True(UICamera.Click(FindIn(View(ViewID.RBMainView), "Part_MoShenTaoFa_0").Find("Button2").gameObject));
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.RBRecommendView));
+                Transform rows = View(ViewID.RBRecommendView).Find("offset/Scroll View/Grid");
+                Assert.Equal("Stronger", Label(rows.Find("Part_YaoQingZhuZhan_0"), "Left/head/Name"));
+                Assert.True(rows.Find("Part_YaoQingZhuZhan_1/Right/Sprite").gameObject.activeSelf);
+
+                Assert.True(UICamera.Click(rows.Find("Part_YaoQingZhuZhan_1/Right").gameObject));
+                s.StepUntil(() => !rows.Find("Part_YaoQingZhuZhan_1/Right/Sprite").gameObject.activeSelf);
+                Assert.True(UICamera.Click(View(ViewID.RBRecommendView).Find("offset/Sent").gameObject));
+                RandomBoss.RandomMsgRequest invite = SentOf<RandomBoss.RandomMsgRequest>(s, MsgDef.Command.RANDOM_BOSS_SERVER_PUSH_REQ, q => q.msgType == RandomBoss.MsgType.INVITE_BATTLE_MSG_TYPE);
+                Assert.Equal("b1", invite.bossID);
+                Assert.Equal(new[] { "f1" }, invite.friends.friendID.ToArray());
+                Assert.Equal(1, invite.friends.type);
             }
         }
     }
