@@ -539,6 +539,33 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void FresherFinalRewardIsReachedAtHalfTheTasksAndIsClaimed()
+        {
+            using (GameSession s = GameSession.InMainCity())
+            {
+                // A newcomer task in each of the six tabs (three finished) and the final reward, whose first node asks for half of them.
+                const string task = "{{\"id\":\"f{0}\",\"cfgId\":{0},\"type\":{1},\"startTime\":1699000000000,\"endTime\":1701000000000,\"status\":{2},\"currentValue\":\"\"}}";
+                s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.SYNC_NEW_PALYER_ACTIVITY, DataSyn.eSynOpType.LIST,
+                    string.Format(task, 601, 0, 1), string.Format(task, 602, 3, 1), string.Format(task, 603, 6, 1), string.Format(task, 604, 7, 0),
+                    string.Format(task, 605, 8, 0), string.Format(task, 606, 10, 0), string.Format(task, 607, 11, 0)));
+                s.StepUntil(() => FrshActDataMgr.FrshActOpen());
+                PressMainButton("BtnActivity");
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.FrshAct));
+                Transform view = UIManager.Instance.GetView(ViewID.FrshAct).transform;
+
+                Assert.True(UICamera.Click(view.Find("offset/Button2").gameObject));
+                Assert.Equal("[00ff00]50/50[-]", view.Find("offset/FinalReward/ProgressReward/ProgressNum").GetComponent<UILabel>().text);
+
+                FrshAct.FrshActResponse taken = new FrshAct.FrshActResponse();
+                taken.result = 1;
+                s.Reply(MsgDef.Command.MSG_FRSH_ACT_REQUEST, taken);
+                Assert.True(UICamera.Click(view.Find("offset/FinalReward/BtnReceive").gameObject));
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UIRewardInfo));
+                Assert.Equal(607, s.Request<FrshAct.FrshActRequest>(MsgDef.Command.MSG_FRSH_ACT_REQUEST).cfgId);
+            }
+        }
+
+        [Fact]
         public void DailyRechargeReachedIsClaimedWithItsOwnRequest()
         {
             using (GameSession s = GameSession.InMainCity())
