@@ -566,6 +566,50 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void DailyDiscountShowsItsOfferAndBuysItOnlyWithTheGoldItCosts()
+        {
+            using (GameSession s = GameSession.InMainCity())
+            {
+                s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.RoleMajorData, DataSyn.eSynOpType.SynOp_Update,
+                    "{\"id\":\"r-player1\",\"gold\":30}"));
+                s.StepUntil(() => NSGameData.GameData.MainRole.Gold == 30);
+                s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.K_ACTIVITY_DAILY_DISCOUNT, DataSyn.eSynOpType.SOT_AddSingle,
+                    "{\"id\":\"h1\",\"cfgId\":\"701\",\"closed\":false,\"subItemList\":[{\"cfgId\":7011,\"itemId\":801001,\"count\":1}]}"));
+                s.StepUntil(() => ActivityOpenItems.GetOpenItems().Count == 1);
+                PressMainButton("BtnLoginReward");
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.ActivityMain));
+                Transform view = UIManager.Instance.GetView(ViewID.ActivityMain).transform;
+
+                // Five exp pills for 50 gold instead of 100, one of two bought today.
+                Assert.IsType<ActivityDailyDiscountTypeItemView>(ActivityViewFactory.Instance.GetView(ActivityMainType.DAILY_DISCOUNT));
+                Assert.Equal(new[] { "Happy buy" }, Shown(view, "Title"));
+                Assert.Equal(new[] { "Left today: 1" }, Shown(view, "CanBuyTime"));
+                Assert.Equal(new[] { "Was 100" }, Shown(view, "CostOriginDesc"));
+                Assert.Equal(new[] { "50" }, Shown(view, "CostCur"));
+
+                // 30 gold is not enough: the recharge is offered and nothing is bought.
+                Transform buy = Named(view, "Btn_Buy").Find(t => t.gameObject.activeInHierarchy);
+                Assert.True(UICamera.Click(buy.gameObject));
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UIMsgBox));
+                Transform box = UIManager.Instance.GetView(ViewID.UIMsgBox).transform;
+                Assert.Equal("Not enough gold. Recharge?", box.Find("offset/content").GetComponent<UILabel>().text);
+                Assert.True(UICamera.Click(box.Find("offset/LeftButton").gameObject));
+                Assert.Equal(0, s.Count(MsgDef.Command.REQ_ACTIVITY_DAILY_DISCOUNT));
+
+                s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.RoleMajorData, DataSyn.eSynOpType.SynOp_Update,
+                    "{\"id\":\"r-player1\",\"gold\":80}"));
+                s.StepUntil(() => NSGameData.GameData.MainRole.Gold == 80);
+                Assert.True(UICamera.Click(buy.gameObject));
+                s.StepUntil(() => s.Count(MsgDef.Command.REQ_ACTIVITY_DAILY_DISCOUNT) == 1);
+                activityDailyDiscountType.ActivityCommonReqMsg sent = s.Request<activityDailyDiscountType.ActivityCommonReqMsg>(MsgDef.Command.REQ_ACTIVITY_DAILY_DISCOUNT);
+                Assert.Equal(activityDailyDiscountType.RequestType.BUY_ITEM, sent.reqType);
+                Assert.Equal("701", sent.activityId);
+                Assert.Equal("7011", sent.subItemId);
+                CloseActivities(s, view);
+            }
+        }
+
+        [Fact]
         public void DailyRechargeReachedIsClaimedWithItsOwnRequest()
         {
             using (GameSession s = GameSession.InMainCity())
