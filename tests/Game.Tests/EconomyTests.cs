@@ -610,6 +610,48 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void GrowthFundIsBoughtOnlyFromItsVipLevel()
+        {
+            using (GameSession s = GameSession.InMainCity())
+            {
+                s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.RoleMajorData, DataSyn.eSynOpType.SynOp_Update,
+                    "{\"id\":\"r-player1\",\"gold\":1000}"));
+                s.StepUntil(() => NSGameData.GameData.MainRole.Gold == 1000);
+                s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.K_ACTIVITY_GROWTH_FUND, DataSyn.eSynOpType.SOT_AddSingle,
+                    "{\"id\":\"g1\",\"cfgId\":\"801\",\"closed\":false,\"bought\":false,\"subItemList\":[{\"cfgId\":\"8011\",\"isGet\":false}]}"));
+                s.StepUntil(() => ActivityOpenItems.GetOpenItems().Count == 1);
+                PressMainButton("BtnLoginReward");
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.ActivityMain));
+                Transform view = UIManager.Instance.GetView(ViewID.ActivityMain).transform;
+
+                // 500 gold from VIP 2; its row gives 1000 at level 20.
+                Assert.IsType<ActivityGrowthFundView>(ActivityViewFactory.Instance.GetView(ActivityMainType.GROWTHFUND_GIFT));
+                Transform buy = Named(view, "BtnBuy")[0];
+                Assert.Equal("500", buy.parent.Find("Speed/Num").GetComponent<UILabel>().text);
+                Assert.Equal("VIP 2 can buy", buy.parent.Find("Speed/NobleNum").GetComponent<UILabel>().text);
+                Assert.Equal("Buy", buy.Find("Label").GetComponent<UILabel>().text);
+                Assert.Equal(new[] { "Reach level 20" }, Named(view, "item_0").ConvertAll(r => r.Find("Label").GetComponent<UILabel>().text));
+
+                // At VIP 0 the purchase is refused and the recharge offered.
+                Assert.True(UICamera.Click(buy.gameObject));
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UIMsgBox));
+                Transform box = UIManager.Instance.GetView(ViewID.UIMsgBox).transform;
+                Assert.Equal("VIP 2 is needed to buy. Recharge?", box.Find("offset/content").GetComponent<UILabel>().text);
+                Assert.True(UICamera.Click(box.Find("offset/LeftButton").gameObject));
+                Assert.Equal(0, s.Count(MsgDef.Command.REQ_GROWTH_FUND));
+
+                // At VIP 2 with the gold, the fund is checked out.
+                s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.RoleData, DataSyn.eSynOpType.SynOp_Update,
+                    "{\"userId\":\"r-player1\",\"userName\":\"Hero1\",\"level\":10,\"zoneId\":7,\"vip\":2}"));
+                s.StepUntil(() => NSGameData.GameData.MainRole.Vip == 2);
+                Assert.True(UICamera.Click(buy.gameObject));
+                s.StepUntil(() => s.Count(MsgDef.Command.REQ_GROWTH_FUND) == 1);
+                Assert.Equal(growthFund.EGrowthFundRequestType.eCheckout, s.Request<growthFund.GrowthFundRequest>(MsgDef.Command.REQ_GROWTH_FUND).reqType);
+                CloseActivities(s, view);
+            }
+        }
+
+        [Fact]
         public void DailyRechargeReachedIsClaimedWithItsOwnRequest()
         {
             using (GameSession s = GameSession.InMainCity())
