@@ -652,6 +652,44 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void RetrieveRewardOffersThePerfectRetrieveFromVip4AndTheNormalOneForItsCoin()
+        {
+            using (GameSession s = GameSession.InMainCity())
+            {
+                s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.RoleMajorData, DataSyn.eSynOpType.SynOp_Update,
+                    "{\"id\":\"r-player1\",\"coin\":500,\"gold\":500}"));
+                s.StepUntil(() => NSGameData.GameData.MainRole.Coin == 500);
+                s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.K_ACTIVITY_RETRIEVE_REWARD, DataSyn.eSynOpType.SOT_UpdateSingle,
+                    "{\"id\":\"rr1\",\"subList\":[{\"id\":901,\"maxCount\":1,\"count\":0,\"normalReward\":\"2:50\",\"normalType\":1,\"normalCost\":100,"
+                    + "\"perfectReward\":\"2:100\",\"perfectType\":2,\"perfectCost\":20}]}"));
+                s.StepUntil(() => ActivityOpenItems.GetOpenItems().Count == 1);
+                PressMainButton("BtnLoginReward");
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.ActivityMain));
+                Transform view = UIManager.Instance.GetView(ViewID.ActivityMain).transform;
+
+                // The perfect retrieve shows first: 20 gold for the missed arena's 100; it needs VIP 4.
+                Assert.IsType<ActivityRetrieveRewardView>(ActivityViewFactory.Instance.GetView(ActivityMainType.RETRIEVE_REWARD));
+                Transform row = Named(view, "activityItem_0")[0];
+                Assert.Equal("Arena rewards", row.Find("Title").GetComponent<UILabel>().text);
+                Assert.Equal("20", row.Find("Speed/Num").GetComponent<UILabel>().text);
+                Assert.True(UICamera.Click(row.Find("BtnRetrieve").gameObject));
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.MsgTips)
+                    && UIManager.Instance.GetView(ViewID.MsgTips).transform.Find("LblContent").GetComponent<UILabel>().text == "Perfect retrieve opens at VIP 4");
+                Assert.Equal(0, s.Count(MsgDef.Command.REQ_ACTIVITY_RETRIEVE_REWARD));
+
+                // The normal retrieve costs 100 coin, which the role has: it is checked out.
+                Assert.True(UICamera.Click(Named(view, "BtnOrdinary")[0].gameObject));
+                Assert.Equal("100", row.Find("Speed/Num").GetComponent<UILabel>().text);
+                Assert.True(UICamera.Click(row.Find("BtnRetrieve").gameObject));
+                s.StepUntil(() => s.Count(MsgDef.Command.REQ_ACTIVITY_RETRIEVE_REWARD) == 1);
+                activityRetrieveType.ActivityCommonReqMsg sent = s.Request<activityRetrieveType.ActivityCommonReqMsg>(MsgDef.Command.REQ_ACTIVITY_RETRIEVE_REWARD);
+                Assert.Equal("901", sent.activityId);
+                Assert.Equal((int)RetrieveRewardType.Normal, sent.type);
+                CloseActivities(s, view);
+            }
+        }
+
+        [Fact]
         public void DailyRechargeReachedIsClaimedWithItsOwnRequest()
         {
             using (GameSession s = GameSession.InMainCity())
