@@ -690,6 +690,36 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void FundBuyersGiftOpensEachTierOnceEnoughPlayersBoughtTheFund()
+        {
+            using (GameSession s = GameSession.InMainCity())
+            {
+                s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.K_ACTIVITY_GROWTH_FUND, DataSyn.eSynOpType.SOT_AddSingle,
+                    "{\"id\":\"g2\",\"cfgId\":\"802\",\"closed\":false,\"bought\":false,\"boughtCount\":20,"
+                    + "\"subItemList\":[{\"cfgId\":\"8021\",\"isGet\":false},{\"cfgId\":\"8022\",\"isGet\":false}]}"));
+                s.StepUntil(() => ActivityOpenItems.GetOpenItems().Count == 1);
+                PressMainButton("BtnLoginReward");
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.ActivityMain));
+                Transform view = UIManager.Instance.GetView(ViewID.ActivityMain).transform;
+
+                // Twenty players bought the fund: the ten-buyer tier can be taken, the fifty-buyer one not yet.
+                Assert.IsType<ActivityNumberPackView>(ActivityViewFactory.Instance.GetView(ActivityMainType.GROWTHFUND_REWARD));
+                Transform first = Named(view, "item_0")[0], second = Named(view, "item_1")[0];
+                Assert.Equal("10 players bought the fund", first.Find("Label_Details").GetComponent<UILabel>().text);
+                Assert.Equal("Take", first.Find("btn_duihuan/Label").GetComponent<UILabel>().text);
+                Assert.False(second.Find("btn_duihuan").gameObject.activeSelf);
+                Assert.True(second.Find("cannot").gameObject.activeSelf);
+
+                Assert.True(UICamera.Click(first.Find("btn_duihuan").gameObject));
+                s.StepUntil(() => s.Count(MsgDef.Command.REQ_GROWTH_FUND) == 1);
+                growthFund.GrowthFundRequest sent = s.Request<growthFund.GrowthFundRequest>(MsgDef.Command.REQ_GROWTH_FUND);
+                Assert.Equal(growthFund.EGrowthFundRequestType.eReward, sent.reqType);
+                Assert.Equal(8021u, sent.requestId);
+                CloseActivities(s, view);
+            }
+        }
+
+        [Fact]
         public void DailyRechargeReachedIsClaimedWithItsOwnRequest()
         {
             using (GameSession s = GameSession.InMainCity())
