@@ -720,6 +720,40 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void RedEnvelopeShowsItsSavingsAndIsTakenOnceTheSavingEnds()
+        {
+            using (GameSession s = GameSession.InMainCity())
+            {
+                // Saving ran to 14 November, taking runs to the 20th: the server's clock is in between.
+                s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.K_ACTIVITY_RED_ENVELOPE, DataSyn.eSynOpType.SOT_AddSingle,
+                    "{\"id\":\"re1\",\"cfgId\":\"1001\",\"closed\":false,\"istaken\":false,\"day\":3,\"goldCount\":60,\"subItemList\":["
+                    + "{\"cfgId\":\"3\",\"count\":30,\"day\":3},{\"cfgId\":\"1\",\"count\":10,\"day\":1},{\"cfgId\":\"2\",\"count\":20,\"day\":2},{\"cfgId\":\"4\",\"count\":0,\"day\":4}]}"));
+                s.StepUntil(() => ActivityOpenItems.GetOpenItems().Count == 1);
+                PressMainButton("BtnLoginReward");
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.ActivityMain));
+                Transform view = UIManager.Instance.GetView(ViewID.ActivityMain).transform;
+
+                Assert.IsType<ActivityRedEnvelopeTypeView>(ActivityViewFactory.Instance.GetView(ActivityMainType.RED_ENVELOPE));
+                // Day 3's discount (30%) stands in the description; the packets of days 1-3 show their gold, day 4's not.
+                Assert.Equal(new[] { "Charge to save 30% of it in gold" }, Shown(view, "Label_explain2"));
+                Transform packets = Named(view, "RedPacket")[0];
+                Assert.Equal("20", packets.Find("Item_1/Label").GetComponent<UILabel>().text);
+                Assert.Equal("", packets.Find("Item_3/Label").GetComponent<UILabel>().text);
+                Assert.True(packets.Find("Item_3/TimeNotTo").gameObject.activeSelf);
+                Transform bottom = Named(view, "Bottem")[0];
+                Assert.Equal("Day 3 of saving", bottom.Find("CurrentDay").GetComponent<UILabel>().text);
+                Assert.Equal("2 days left", bottom.Find("Distance").GetComponent<UILabel>().text);
+                Assert.Equal("Saved: 60 gold", bottom.Find("Accumulate").GetComponent<UILabel>().text);
+                Assert.Equal("Take", bottom.Find("Btn_Receive/Label").GetComponent<UILabel>().text);
+
+                Assert.True(UICamera.Click(bottom.Find("Btn_Receive").gameObject));
+                s.StepUntil(() => s.Count(MsgDef.Command.ACTIVITY_RED_ENVELOPE) == 1);
+                Assert.Equal(activityRedEnvelopeType.RequestType.COMM_REQ, s.Request<activityRedEnvelopeType.ActivityCommonReqMsg>(MsgDef.Command.ACTIVITY_RED_ENVELOPE).reqType);
+                CloseActivities(s, view);
+            }
+        }
+
+        [Fact]
         public void DailyRechargeReachedIsClaimedWithItsOwnRequest()
         {
             using (GameSession s = GameSession.InMainCity())
