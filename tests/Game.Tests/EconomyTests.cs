@@ -754,6 +754,47 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void ChargeRankAsksForTheRankingAndShowsTheRolesChargeAndPlace()
+        {
+            using (GameSession s = GameSession.InMainCity())
+            {
+                s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.activityChargeRank, DataSyn.eSynOpType.SOT_AddSingle,
+                    "{\"id\":1,\"cfgId\":\"1101\",\"version\":1,\"finishCount\":300,\"hasViewed\":true}"));
+                s.StepUntil(() => ActivityOpenItems.GetOpenItems().Count == 1);
+                activityChargeRank.ActivityCommonRspMsg ranking = new activityChargeRank.ActivityCommonRspMsg();
+                ranking.isSuccess = true;
+                ranking.selfRank = 2;
+                activityChargeRank.RankItem top = new activityChargeRank.RankItem();
+                top.userName = "Rich";
+                top.count = 900;
+                activityChargeRank.RankItem me = new activityChargeRank.RankItem();
+                me.userName = "Hero1";
+                me.count = 300;
+                ranking.items.Add(top);
+                ranking.items.Add(me);
+                s.Reply(MsgDef.Command.ACTIVITY_CHARGE_RANK, ranking);
+                PressMainButton("BtnLoginReward");
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.ActivityMain) && Named(UIManager.Instance.GetView(ViewID.ActivityMain).transform, "HasRecharge").Count > 0
+                    && Named(UIManager.Instance.GetView(ViewID.ActivityMain).transform, "HasRecharge")[0].GetComponent<UILabel>().text == "300");
+                Transform view = UIManager.Instance.GetView(ViewID.ActivityMain).transform;
+
+                Assert.IsType<RechargeRankView>(ActivityViewFactory.Instance.GetView(ActivityMainType.CHARGE_RANK));
+                activityChargeRank.ActivityCommonReqMsg asked = s.Request<activityChargeRank.ActivityCommonReqMsg>(MsgDef.Command.ACTIVITY_CHARGE_RANK);
+                Assert.Equal(activityChargeRank.RequestType.ChargeRank, asked.reqType);
+                Assert.Equal(1, asked.fromRank);
+                Assert.Equal(100, asked.toRank);
+                Assert.Equal("2", Named(view, "Rank")[0].GetComponent<UILabel>().text);
+                // The ranking lists the two chargers and one empty place (three rows at least).
+                List<string> names = new List<string>();
+                foreach (Transform row in Named(view, "ListView").Find(t => t.parent.name == "BottemPanel")) if (row.gameObject.activeSelf) names.Add(row.Find("Name").GetComponent<UILabel>().text);
+                names.Sort();
+                Assert.Equal(new[] { "Hero1", "Rich" }, names.FindAll(n => n != ""));
+                Assert.Equal(3, names.Count);
+                CloseActivities(s, view);
+            }
+        }
+
+        [Fact]
         public void DailyRechargeReachedIsClaimedWithItsOwnRequest()
         {
             using (GameSession s = GameSession.InMainCity())
