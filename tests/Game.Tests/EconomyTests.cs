@@ -795,6 +795,31 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void OnlineGiftIsTakenOnlyOnceItsCountdownEnds()
+        {
+            using (GameSession s = GameSession.InMainCity())
+            {
+                // 58 of the 60 seconds online are counted: two are left.
+                s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.K_ACTIVITY_TIMECOUNT_TYPE, DataSyn.eSynOpType.SOT_AddSingle,
+                    "{\"id\":\"t1\",\"cfgId\":\"401\",\"count\":58,\"subItemList\":[{\"cfgId\":\"4011\",\"taken\":false}]}"));
+                s.StepUntil(() => ActivityOnlineGiftTimer.Instance.CountDownLeft == 2);
+
+                // The main city's gift icon: not yet, so the gift's view opens instead.
+                ActivityOnlineGiftMainIcon.OnlineGiftBtnClick();
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UI_OnlineGift));
+                Assert.Equal(0, s.Count(MsgDef.Command.REQ_ACTIVITY_TIME_COUNT));
+
+                s.StepUntil(() => ActivityTimeCountTypeItemHolder.Instance.GetTimeCountItem().CanTake(), 30, true, false);
+                ActivityOnlineGiftMainIcon.OnlineGiftBtnClick();
+                s.StepUntil(() => s.Count(MsgDef.Command.REQ_ACTIVITY_TIME_COUNT) == 1);
+                activityTimeCountType.ActivityCommonReqMsg sent = s.Request<activityTimeCountType.ActivityCommonReqMsg>(MsgDef.Command.REQ_ACTIVITY_TIME_COUNT);
+                Assert.Equal(activityTimeCountType.RequestType.REQUEST_TYPE_RECEIVE, sent.reqType);
+                Assert.Equal("401", sent.activityId);
+                Assert.Equal("4011", sent.subItemId);
+            }
+        }
+
+        [Fact]
         public void DailyRechargeReachedIsClaimedWithItsOwnRequest()
         {
             using (GameSession s = GameSession.InMainCity())
