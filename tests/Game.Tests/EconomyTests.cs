@@ -820,6 +820,41 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void ExchangeUsedUpIsRefusedLocallyAndAnOpenOneIsSent()
+        {
+            using (GameSession s = GameSession.InMainCity())
+            {
+                s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.ItemBagData, DataSyn.eSynOpType.UPDATE,
+                    "{\"id\":\"i1\",\"modelId\":801001,\"count\":5}"));
+                s.StepUntil(() => NSGameData.GameData.Instance.GetItemCountByModelId(801001) == 5);
+                s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.K_ACTIVITY_EXCHANGE_TYPE, DataSyn.eSynOpType.SOT_AddSingle,
+                    "{\"id\":\"x1\",\"cfgId\":\"1201\",\"closed\":false,\"subItemList\":[{\"cfgId\":\"12011\",\"time\":3},{\"cfgId\":\"12012\",\"time\":1}]}"));
+                s.StepUntil(() => ActivityOpenItems.GetOpenItems().Count == 1);
+                PressMainButton("BtnLoginReward");
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.ActivityMain));
+                Transform view = UIManager.Instance.GetView(ViewID.ActivityMain).transform;
+
+                // Three pills for gold: the open exchange (1 of 5 used, 5 pills held) comes before the used-up one (3 of 3).
+                Assert.IsType<ActivityExchangeTypeItemView>(ActivityViewFactory.Instance.GetView(ActivityMainType.EXCHANGE_TYPE));
+                Assert.Equal(new[] { "Exchanged 1/5", "Exchanged 3/3" }, Shown(view, "finish_counts"));
+                List<Transform> buttons = Named(view, "btn_duihuan").FindAll(t => t.gameObject.activeInHierarchy);
+
+                Assert.True(UICamera.Click(buttons[1].gameObject));
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.MsgTips)
+                    && UIManager.Instance.GetView(ViewID.MsgTips).transform.Find("LblContent").GetComponent<UILabel>().text == "All exchanges used");
+                Assert.Equal(0, s.Count(MsgDef.Command.ACTIVITY_SYN_COMMON));
+
+                Assert.True(UICamera.Click(buttons[0].gameObject));
+                s.StepUntil(() => s.Count(MsgDef.Command.ACTIVITY_SYN_COMMON) == 1);
+                activityExchange.ActivityCommonReqMsg sent = s.Request<activityExchange.ActivityCommonReqMsg>(MsgDef.Command.ACTIVITY_SYN_COMMON);
+                Assert.Equal(activityExchange.RequestType.Exchange, sent.reqType);
+                Assert.Equal("1201", sent.activityId);
+                Assert.Equal("12012", sent.subItemId);
+                CloseActivities(s, view);
+            }
+        }
+
+        [Fact]
         public void DailyRechargeReachedIsClaimedWithItsOwnRequest()
         {
             using (GameSession s = GameSession.InMainCity())
