@@ -539,6 +539,322 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void FresherFinalRewardIsReachedAtHalfTheTasksAndIsClaimed()
+        {
+            using (GameSession s = GameSession.InMainCity())
+            {
+                // A newcomer task in each of the six tabs (three finished) and the final reward, whose first node asks for half of them.
+                const string task = "{{\"id\":\"f{0}\",\"cfgId\":{0},\"type\":{1},\"startTime\":1699000000000,\"endTime\":1701000000000,\"status\":{2},\"currentValue\":\"\"}}";
+                s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.SYNC_NEW_PALYER_ACTIVITY, DataSyn.eSynOpType.LIST,
+                    string.Format(task, 601, 0, 1), string.Format(task, 602, 3, 1), string.Format(task, 603, 6, 1), string.Format(task, 604, 7, 0),
+                    string.Format(task, 605, 8, 0), string.Format(task, 606, 10, 0), string.Format(task, 607, 11, 0)));
+                s.StepUntil(() => FrshActDataMgr.FrshActOpen());
+                PressMainButton("BtnActivity");
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.FrshAct));
+                Transform view = UIManager.Instance.GetView(ViewID.FrshAct).transform;
+
+                Assert.True(UICamera.Click(view.Find("offset/Button2").gameObject));
+                Assert.Equal("[00ff00]50/50[-]", view.Find("offset/FinalReward/ProgressReward/ProgressNum").GetComponent<UILabel>().text);
+
+                FrshAct.FrshActResponse taken = new FrshAct.FrshActResponse();
+                taken.result = 1;
+                s.Reply(MsgDef.Command.MSG_FRSH_ACT_REQUEST, taken);
+                Assert.True(UICamera.Click(view.Find("offset/FinalReward/BtnReceive").gameObject));
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UIRewardInfo));
+                Assert.Equal(607, s.Request<FrshAct.FrshActRequest>(MsgDef.Command.MSG_FRSH_ACT_REQUEST).cfgId);
+            }
+        }
+
+        [Fact]
+        public void DailyDiscountShowsItsOfferAndBuysItOnlyWithTheGoldItCosts()
+        {
+            using (GameSession s = GameSession.InMainCity())
+            {
+                s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.RoleMajorData, DataSyn.eSynOpType.SynOp_Update,
+                    "{\"id\":\"r-player1\",\"gold\":30}"));
+                s.StepUntil(() => NSGameData.GameData.MainRole.Gold == 30);
+                s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.K_ACTIVITY_DAILY_DISCOUNT, DataSyn.eSynOpType.SOT_AddSingle,
+                    "{\"id\":\"h1\",\"cfgId\":\"701\",\"closed\":false,\"subItemList\":[{\"cfgId\":7011,\"itemId\":801001,\"count\":1}]}"));
+                s.StepUntil(() => ActivityOpenItems.GetOpenItems().Count == 1);
+                PressMainButton("BtnLoginReward");
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.ActivityMain));
+                Transform view = UIManager.Instance.GetView(ViewID.ActivityMain).transform;
+
+                // Five exp pills for 50 gold instead of 100, one of two bought today.
+                Assert.IsType<ActivityDailyDiscountTypeItemView>(ActivityViewFactory.Instance.GetView(ActivityMainType.DAILY_DISCOUNT));
+                Assert.Equal(new[] { "Happy buy" }, Shown(view, "Title"));
+                Assert.Equal(new[] { "Left today: 1" }, Shown(view, "CanBuyTime"));
+                Assert.Equal(new[] { "Was 100" }, Shown(view, "CostOriginDesc"));
+                Assert.Equal(new[] { "50" }, Shown(view, "CostCur"));
+
+                // 30 gold is not enough: the recharge is offered and nothing is bought.
+                Transform buy = Named(view, "Btn_Buy").Find(t => t.gameObject.activeInHierarchy);
+                Assert.True(UICamera.Click(buy.gameObject));
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UIMsgBox));
+                Transform box = UIManager.Instance.GetView(ViewID.UIMsgBox).transform;
+                Assert.Equal("Not enough gold. Recharge?", box.Find("offset/content").GetComponent<UILabel>().text);
+                Assert.True(UICamera.Click(box.Find("offset/LeftButton").gameObject));
+                Assert.Equal(0, s.Count(MsgDef.Command.REQ_ACTIVITY_DAILY_DISCOUNT));
+
+                s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.RoleMajorData, DataSyn.eSynOpType.SynOp_Update,
+                    "{\"id\":\"r-player1\",\"gold\":80}"));
+                s.StepUntil(() => NSGameData.GameData.MainRole.Gold == 80);
+                Assert.True(UICamera.Click(buy.gameObject));
+                s.StepUntil(() => s.Count(MsgDef.Command.REQ_ACTIVITY_DAILY_DISCOUNT) == 1);
+                activityDailyDiscountType.ActivityCommonReqMsg sent = s.Request<activityDailyDiscountType.ActivityCommonReqMsg>(MsgDef.Command.REQ_ACTIVITY_DAILY_DISCOUNT);
+                Assert.Equal(activityDailyDiscountType.RequestType.BUY_ITEM, sent.reqType);
+                Assert.Equal("701", sent.activityId);
+                Assert.Equal("7011", sent.subItemId);
+                CloseActivities(s, view);
+            }
+        }
+
+        [Fact]
+        public void GrowthFundIsBoughtOnlyFromItsVipLevel()
+        {
+            using (GameSession s = GameSession.InMainCity())
+            {
+                s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.RoleMajorData, DataSyn.eSynOpType.SynOp_Update,
+                    "{\"id\":\"r-player1\",\"gold\":1000}"));
+                s.StepUntil(() => NSGameData.GameData.MainRole.Gold == 1000);
+                s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.K_ACTIVITY_GROWTH_FUND, DataSyn.eSynOpType.SOT_AddSingle,
+                    "{\"id\":\"g1\",\"cfgId\":\"801\",\"closed\":false,\"bought\":false,\"subItemList\":[{\"cfgId\":\"8011\",\"isGet\":false}]}"));
+                s.StepUntil(() => ActivityOpenItems.GetOpenItems().Count == 1);
+                PressMainButton("BtnLoginReward");
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.ActivityMain));
+                Transform view = UIManager.Instance.GetView(ViewID.ActivityMain).transform;
+
+                // 500 gold from VIP 2; its row gives 1000 at level 20.
+                Assert.IsType<ActivityGrowthFundView>(ActivityViewFactory.Instance.GetView(ActivityMainType.GROWTHFUND_GIFT));
+                Transform buy = Named(view, "BtnBuy")[0];
+                Assert.Equal("500", buy.parent.Find("Speed/Num").GetComponent<UILabel>().text);
+                Assert.Equal("VIP 2 can buy", buy.parent.Find("Speed/NobleNum").GetComponent<UILabel>().text);
+                Assert.Equal("Buy", buy.Find("Label").GetComponent<UILabel>().text);
+                Assert.Equal(new[] { "Reach level 20" }, Named(view, "item_0").ConvertAll(r => r.Find("Label").GetComponent<UILabel>().text));
+
+                // At VIP 0 the purchase is refused and the recharge offered.
+                Assert.True(UICamera.Click(buy.gameObject));
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UIMsgBox));
+                Transform box = UIManager.Instance.GetView(ViewID.UIMsgBox).transform;
+                Assert.Equal("VIP 2 is needed to buy. Recharge?", box.Find("offset/content").GetComponent<UILabel>().text);
+                Assert.True(UICamera.Click(box.Find("offset/LeftButton").gameObject));
+                Assert.Equal(0, s.Count(MsgDef.Command.REQ_GROWTH_FUND));
+
+                // At VIP 2 with the gold, the fund is checked out.
+                s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.RoleData, DataSyn.eSynOpType.SynOp_Update,
+                    "{\"userId\":\"r-player1\",\"userName\":\"Hero1\",\"level\":10,\"zoneId\":7,\"vip\":2}"));
+                s.StepUntil(() => NSGameData.GameData.MainRole.Vip == 2);
+                Assert.True(UICamera.Click(buy.gameObject));
+                s.StepUntil(() => s.Count(MsgDef.Command.REQ_GROWTH_FUND) == 1);
+                Assert.Equal(growthFund.EGrowthFundRequestType.eCheckout, s.Request<growthFund.GrowthFundRequest>(MsgDef.Command.REQ_GROWTH_FUND).reqType);
+                CloseActivities(s, view);
+            }
+        }
+
+        [Fact]
+        public void RetrieveRewardOffersThePerfectRetrieveFromVip4AndTheNormalOneForItsCoin()
+        {
+            using (GameSession s = GameSession.InMainCity())
+            {
+                s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.RoleMajorData, DataSyn.eSynOpType.SynOp_Update,
+                    "{\"id\":\"r-player1\",\"coin\":500,\"gold\":500}"));
+                s.StepUntil(() => NSGameData.GameData.MainRole.Coin == 500);
+                s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.K_ACTIVITY_RETRIEVE_REWARD, DataSyn.eSynOpType.SOT_UpdateSingle,
+                    "{\"id\":\"rr1\",\"subList\":[{\"id\":901,\"maxCount\":1,\"count\":0,\"normalReward\":\"2:50\",\"normalType\":1,\"normalCost\":100,"
+                    + "\"perfectReward\":\"2:100\",\"perfectType\":2,\"perfectCost\":20}]}"));
+                s.StepUntil(() => ActivityOpenItems.GetOpenItems().Count == 1);
+                PressMainButton("BtnLoginReward");
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.ActivityMain));
+                Transform view = UIManager.Instance.GetView(ViewID.ActivityMain).transform;
+
+                // The perfect retrieve shows first: 20 gold for the missed arena's 100; it needs VIP 4.
+                Assert.IsType<ActivityRetrieveRewardView>(ActivityViewFactory.Instance.GetView(ActivityMainType.RETRIEVE_REWARD));
+                Transform row = Named(view, "activityItem_0")[0];
+                Assert.Equal("Arena rewards", row.Find("Title").GetComponent<UILabel>().text);
+                Assert.Equal("20", row.Find("Speed/Num").GetComponent<UILabel>().text);
+                Assert.True(UICamera.Click(row.Find("BtnRetrieve").gameObject));
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.MsgTips)
+                    && UIManager.Instance.GetView(ViewID.MsgTips).transform.Find("LblContent").GetComponent<UILabel>().text == "Perfect retrieve opens at VIP 4");
+                Assert.Equal(0, s.Count(MsgDef.Command.REQ_ACTIVITY_RETRIEVE_REWARD));
+
+                // The normal retrieve costs 100 coin, which the role has: it is checked out.
+                Assert.True(UICamera.Click(Named(view, "BtnOrdinary")[0].gameObject));
+                Assert.Equal("100", row.Find("Speed/Num").GetComponent<UILabel>().text);
+                Assert.True(UICamera.Click(row.Find("BtnRetrieve").gameObject));
+                s.StepUntil(() => s.Count(MsgDef.Command.REQ_ACTIVITY_RETRIEVE_REWARD) == 1);
+                activityRetrieveType.ActivityCommonReqMsg sent = s.Request<activityRetrieveType.ActivityCommonReqMsg>(MsgDef.Command.REQ_ACTIVITY_RETRIEVE_REWARD);
+                Assert.Equal("901", sent.activityId);
+                Assert.Equal((int)RetrieveRewardType.Normal, sent.type);
+                CloseActivities(s, view);
+            }
+        }
+
+        [Fact]
+        public void FundBuyersGiftOpensEachTierOnceEnoughPlayersBoughtTheFund()
+        {
+            using (GameSession s = GameSession.InMainCity())
+            {
+                s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.K_ACTIVITY_GROWTH_FUND, DataSyn.eSynOpType.SOT_AddSingle,
+                    "{\"id\":\"g2\",\"cfgId\":\"802\",\"closed\":false,\"bought\":false,\"boughtCount\":20,"
+                    + "\"subItemList\":[{\"cfgId\":\"8021\",\"isGet\":false},{\"cfgId\":\"8022\",\"isGet\":false}]}"));
+                s.StepUntil(() => ActivityOpenItems.GetOpenItems().Count == 1);
+                PressMainButton("BtnLoginReward");
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.ActivityMain));
+                Transform view = UIManager.Instance.GetView(ViewID.ActivityMain).transform;
+
+                // Twenty players bought the fund: the ten-buyer tier can be taken, the fifty-buyer one not yet.
+                Assert.IsType<ActivityNumberPackView>(ActivityViewFactory.Instance.GetView(ActivityMainType.GROWTHFUND_REWARD));
+                Transform first = Named(view, "item_0")[0], second = Named(view, "item_1")[0];
+                Assert.Equal("10 players bought the fund", first.Find("Label_Details").GetComponent<UILabel>().text);
+                Assert.Equal("Take", first.Find("btn_duihuan/Label").GetComponent<UILabel>().text);
+                Assert.False(second.Find("btn_duihuan").gameObject.activeSelf);
+                Assert.True(second.Find("cannot").gameObject.activeSelf);
+
+                Assert.True(UICamera.Click(first.Find("btn_duihuan").gameObject));
+                s.StepUntil(() => s.Count(MsgDef.Command.REQ_GROWTH_FUND) == 1);
+                growthFund.GrowthFundRequest sent = s.Request<growthFund.GrowthFundRequest>(MsgDef.Command.REQ_GROWTH_FUND);
+                Assert.Equal(growthFund.EGrowthFundRequestType.eReward, sent.reqType);
+                Assert.Equal(8021u, sent.requestId);
+                CloseActivities(s, view);
+            }
+        }
+
+        [Fact]
+        public void RedEnvelopeShowsItsSavingsAndIsTakenOnceTheSavingEnds()
+        {
+            using (GameSession s = GameSession.InMainCity())
+            {
+                // Saving ran to 14 November, taking runs to the 20th: the server's clock is in between.
+                s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.K_ACTIVITY_RED_ENVELOPE, DataSyn.eSynOpType.SOT_AddSingle,
+                    "{\"id\":\"re1\",\"cfgId\":\"1001\",\"closed\":false,\"istaken\":false,\"day\":3,\"goldCount\":60,\"subItemList\":["
+                    + "{\"cfgId\":\"3\",\"count\":30,\"day\":3},{\"cfgId\":\"1\",\"count\":10,\"day\":1},{\"cfgId\":\"2\",\"count\":20,\"day\":2},{\"cfgId\":\"4\",\"count\":0,\"day\":4}]}"));
+                s.StepUntil(() => ActivityOpenItems.GetOpenItems().Count == 1);
+                PressMainButton("BtnLoginReward");
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.ActivityMain));
+                Transform view = UIManager.Instance.GetView(ViewID.ActivityMain).transform;
+
+                Assert.IsType<ActivityRedEnvelopeTypeView>(ActivityViewFactory.Instance.GetView(ActivityMainType.RED_ENVELOPE));
+                // Day 3's discount (30%) stands in the description; the packets of days 1-3 show their gold, day 4's not.
+                Assert.Equal(new[] { "Charge to save 30% of it in gold" }, Shown(view, "Label_explain2"));
+                Transform packets = Named(view, "RedPacket")[0];
+                Assert.Equal("20", packets.Find("Item_1/Label").GetComponent<UILabel>().text);
+                Assert.Equal("", packets.Find("Item_3/Label").GetComponent<UILabel>().text);
+                Assert.True(packets.Find("Item_3/TimeNotTo").gameObject.activeSelf);
+                Transform bottom = Named(view, "Bottem")[0];
+                Assert.Equal("Day 3 of saving", bottom.Find("CurrentDay").GetComponent<UILabel>().text);
+                Assert.Equal("2 days left", bottom.Find("Distance").GetComponent<UILabel>().text);
+                Assert.Equal("Saved: 60 gold", bottom.Find("Accumulate").GetComponent<UILabel>().text);
+                Assert.Equal("Take", bottom.Find("Btn_Receive/Label").GetComponent<UILabel>().text);
+
+                Assert.True(UICamera.Click(bottom.Find("Btn_Receive").gameObject));
+                s.StepUntil(() => s.Count(MsgDef.Command.ACTIVITY_RED_ENVELOPE) == 1);
+                Assert.Equal(activityRedEnvelopeType.RequestType.COMM_REQ, s.Request<activityRedEnvelopeType.ActivityCommonReqMsg>(MsgDef.Command.ACTIVITY_RED_ENVELOPE).reqType);
+                CloseActivities(s, view);
+            }
+        }
+
+        [Fact]
+        public void ChargeRankAsksForTheRankingAndShowsTheRolesChargeAndPlace()
+        {
+            using (GameSession s = GameSession.InMainCity())
+            {
+                s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.activityChargeRank, DataSyn.eSynOpType.SOT_AddSingle,
+                    "{\"id\":1,\"cfgId\":\"1101\",\"version\":1,\"finishCount\":300,\"hasViewed\":true}"));
+                s.StepUntil(() => ActivityOpenItems.GetOpenItems().Count == 1);
+                activityChargeRank.ActivityCommonRspMsg ranking = new activityChargeRank.ActivityCommonRspMsg();
+                ranking.isSuccess = true;
+                ranking.selfRank = 2;
+                activityChargeRank.RankItem top = new activityChargeRank.RankItem();
+                top.userName = "Rich";
+                top.count = 900;
+                activityChargeRank.RankItem me = new activityChargeRank.RankItem();
+                me.userName = "Hero1";
+                me.count = 300;
+                ranking.items.Add(top);
+                ranking.items.Add(me);
+                s.Reply(MsgDef.Command.ACTIVITY_CHARGE_RANK, ranking);
+                PressMainButton("BtnLoginReward");
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.ActivityMain) && Named(UIManager.Instance.GetView(ViewID.ActivityMain).transform, "HasRecharge").Count > 0
+                    && Named(UIManager.Instance.GetView(ViewID.ActivityMain).transform, "HasRecharge")[0].GetComponent<UILabel>().text == "300");
+                Transform view = UIManager.Instance.GetView(ViewID.ActivityMain).transform;
+
+                Assert.IsType<RechargeRankView>(ActivityViewFactory.Instance.GetView(ActivityMainType.CHARGE_RANK));
+                activityChargeRank.ActivityCommonReqMsg asked = s.Request<activityChargeRank.ActivityCommonReqMsg>(MsgDef.Command.ACTIVITY_CHARGE_RANK);
+                Assert.Equal(activityChargeRank.RequestType.ChargeRank, asked.reqType);
+                Assert.Equal(1, asked.fromRank);
+                Assert.Equal(100, asked.toRank);
+                Assert.Equal("2", Named(view, "Rank")[0].GetComponent<UILabel>().text);
+                // The ranking lists the two chargers and one empty place (three rows at least).
+                List<string> names = new List<string>();
+                foreach (Transform row in Named(view, "ListView").Find(t => t.parent.name == "BottemPanel")) if (row.gameObject.activeSelf) names.Add(row.Find("Name").GetComponent<UILabel>().text);
+                names.Sort();
+                Assert.Equal(new[] { "Hero1", "Rich" }, names.FindAll(n => n != ""));
+                Assert.Equal(3, names.Count);
+                CloseActivities(s, view);
+            }
+        }
+
+        [Fact]
+        public void OnlineGiftIsTakenOnlyOnceItsCountdownEnds()
+        {
+            using (GameSession s = GameSession.InMainCity())
+            {
+                // 58 of the 60 seconds online are counted: two are left.
+                s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.K_ACTIVITY_TIMECOUNT_TYPE, DataSyn.eSynOpType.SOT_AddSingle,
+                    "{\"id\":\"t1\",\"cfgId\":\"401\",\"count\":58,\"subItemList\":[{\"cfgId\":\"4011\",\"taken\":false}]}"));
+                s.StepUntil(() => ActivityOnlineGiftTimer.Instance.CountDownLeft == 2);
+
+                // The main city's gift icon: not yet, so the gift's view opens instead.
+                ActivityOnlineGiftMainIcon.OnlineGiftBtnClick();
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UI_OnlineGift));
+                Assert.Equal(0, s.Count(MsgDef.Command.REQ_ACTIVITY_TIME_COUNT));
+
+                s.StepUntil(() => ActivityTimeCountTypeItemHolder.Instance.GetTimeCountItem().CanTake(), 30, true, false);
+                ActivityOnlineGiftMainIcon.OnlineGiftBtnClick();
+                s.StepUntil(() => s.Count(MsgDef.Command.REQ_ACTIVITY_TIME_COUNT) == 1);
+                activityTimeCountType.ActivityCommonReqMsg sent = s.Request<activityTimeCountType.ActivityCommonReqMsg>(MsgDef.Command.REQ_ACTIVITY_TIME_COUNT);
+                Assert.Equal(activityTimeCountType.RequestType.REQUEST_TYPE_RECEIVE, sent.reqType);
+                Assert.Equal("401", sent.activityId);
+                Assert.Equal("4011", sent.subItemId);
+            }
+        }
+
+        [Fact]
+        public void ExchangeUsedUpIsRefusedLocallyAndAnOpenOneIsSent()
+        {
+            using (GameSession s = GameSession.InMainCity())
+            {
+                s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.ItemBagData, DataSyn.eSynOpType.UPDATE,
+                    "{\"id\":\"i1\",\"modelId\":801001,\"count\":5}"));
+                s.StepUntil(() => NSGameData.GameData.Instance.GetItemCountByModelId(801001) == 5);
+                s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.K_ACTIVITY_EXCHANGE_TYPE, DataSyn.eSynOpType.SOT_AddSingle,
+                    "{\"id\":\"x1\",\"cfgId\":\"1201\",\"closed\":false,\"subItemList\":[{\"cfgId\":\"12011\",\"time\":3},{\"cfgId\":\"12012\",\"time\":1}]}"));
+                s.StepUntil(() => ActivityOpenItems.GetOpenItems().Count == 1);
+                PressMainButton("BtnLoginReward");
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.ActivityMain));
+                Transform view = UIManager.Instance.GetView(ViewID.ActivityMain).transform;
+
+                // Three pills for gold: the open exchange (1 of 5 used, 5 pills held) comes before the used-up one (3 of 3).
+                Assert.IsType<ActivityExchangeTypeItemView>(ActivityViewFactory.Instance.GetView(ActivityMainType.EXCHANGE_TYPE));
+                Assert.Equal(new[] { "Exchanged 1/5", "Exchanged 3/3" }, Shown(view, "finish_counts"));
+                List<Transform> buttons = Named(view, "btn_duihuan").FindAll(t => t.gameObject.activeInHierarchy);
+
+                Assert.True(UICamera.Click(buttons[1].gameObject));
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.MsgTips)
+                    && UIManager.Instance.GetView(ViewID.MsgTips).transform.Find("LblContent").GetComponent<UILabel>().text == "All exchanges used");
+                Assert.Equal(0, s.Count(MsgDef.Command.ACTIVITY_SYN_COMMON));
+
+                Assert.True(UICamera.Click(buttons[0].gameObject));
+                s.StepUntil(() => s.Count(MsgDef.Command.ACTIVITY_SYN_COMMON) == 1);
+                activityExchange.ActivityCommonReqMsg sent = s.Request<activityExchange.ActivityCommonReqMsg>(MsgDef.Command.ACTIVITY_SYN_COMMON);
+                Assert.Equal(activityExchange.RequestType.Exchange, sent.reqType);
+                Assert.Equal("1201", sent.activityId);
+                Assert.Equal("12012", sent.subItemId);
+                CloseActivities(s, view);
+            }
+        }
+
+        [Fact]
         public void DailyRechargeReachedIsClaimedWithItsOwnRequest()
         {
             using (GameSession s = GameSession.InMainCity())
