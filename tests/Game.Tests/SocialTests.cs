@@ -369,6 +369,46 @@ namespace Game.Tests
             }
         }
 
+        // Job 5, guild copy: a map's damage ranking asks the copy service for the map's hurt rank and lists it, most damage first
+        // and the earlier kill first on equal damage: the top three with their rank sprites, the fourth with its number, each bar
+        // the share of the top damage.
+        [Fact]
+        public void GuildCopyHurtListRanksByDamageThenByTheEarlierKill()
+        {
+            using (GameSession s = InMainCityAtLevel(20))
+            {
+                GroupCopyCmd.GroupCopyCmdRspMsg rank = new GroupCopyCmd.GroupCopyCmdRspMsg();
+                rank.isSuccess = true;
+                rank.hurtRank = new GroupCopyCmd.HurtRankRspMsg();
+                rank.hurtRank.rankData.Add(Hurt("Ann", 500, 20));
+                rank.hurtRank.rankData.Add(Hurt("Bob", 900, 30));
+                rank.hurtRank.rankData.Add(Hurt("Cid", 500, 10));
+                rank.hurtRank.rankData.Add(Hurt("Dan", 100, 5));
+                s.Reply(MsgDef.Command.GroupCopyCmd, rank);
+
+                GroupCopyHurtListViewLogic.Show("map3");
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.GroupCopyHarmRank));
+
+                GroupCopyCmd.GroupCopyCmdReqMsg asked = s.Request<GroupCopyCmd.GroupCopyCmdReqMsg>(MsgDef.Command.GroupCopyCmd);
+                Assert.Equal(GroupCopyCmd.GroupCopyReqType.HurtRank, asked.reqType);
+                Assert.Equal("map3", asked.id);
+                GroupCopyHurtRankItem[] rows = UIManager.Instance.GetView(ViewID.GroupCopyHarmRank).GetComponentsInChildren<GroupCopyHurtRankItem>();
+                Assert.Equal(4, rows.Length);
+                Func<string, GroupCopyHurtRankItem> row = name => System.Array.Find(rows, r => r.transform.Find("Name").GetComponent<UILabel>().text.Contains(name));
+                Assert.Equal(UIRankingView.rankLevelName[0], row("Bob").transform.Find("Sprite").GetComponent<UISprite>().spriteName);
+                Assert.Equal(UIRankingView.rankLevelName[1], row("Cid").transform.Find("Sprite").GetComponent<UISprite>().spriteName);
+                Assert.Equal(UIRankingView.rankLevelName[2], row("Ann").transform.Find("Sprite").GetComponent<UISprite>().spriteName);
+                Assert.Equal("4", row("Dan").transform.Find("RankLabel").GetComponent<UILabel>().text);
+                Assert.Equal("900", row("Bob").transform.Find("Number").GetComponent<UILabel>().text);
+                Assert.Equal(500f / 900f, Field<float>(row("Ann"), "targetValue"), 3);
+            }
+        }
+
+        static GroupCopyCmd.ArmyHurtStruct Hurt(string name, long damage, long killTime)
+        {
+            return new GroupCopyCmd.ArmyHurtStruct { roleName = name, damage = damage, killTime = killTime, lv = 20 };
+        }
+
         // Job 6, guild competition: the competition's main screen (the guild main view's fight button outside
         // the audition stage, the main city icon) asks for the main view data and opens on the server's success.
         [Fact]
