@@ -404,6 +404,50 @@ namespace Game.Tests
             }
         }
 
+        // Job 5, guild copy: the reward distribution asks the copy admin for the chapters' drops and lists them, each chapter by its
+        // table name with its drops and how many members applied for each; a drop's distribute button asks for the chapter's
+        // damage list for that drop, to choose the member from.
+        [Fact]
+        public void GuildCopyRewardDistributionListsTheDropsAndAsksForTheChaptersDamageToChooseFrom()
+        {
+            using (GameSession s = InMainCityAtLevel(20))
+            {
+                GroupCopyAdmin.GroupCopyAdminComRspMsg drops = new GroupCopyAdmin.GroupCopyAdminComRspMsg();
+                drops.isSuccess = true;
+                drops.applyInfo = new GroupCopyAdmin.ApplyRewardInfo { nextTime = 5 };
+                GroupCopyAdmin.ChaterItemData chapter = new GroupCopyAdmin.ChaterItemData { chaterID = "c1" };
+                chapter.itemData.Add(new GroupCopyAdmin.ApplyItemData { itemID = 801001, applyCount = 3 });
+                drops.applyInfo.chaterData.Add(chapter);
+                s.Reply(MsgDef.Command.BACK_TO_ROOT_COMMAND_GROUP_COPY_ADMIN, drops);
+
+                GroupCopyRewardDistViewLogic.Show();
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.GroupCopyRewardDistView));
+
+                Assert.Equal(GroupCopyAdmin.RequestType.DistReward,
+                    s.Request<GroupCopyAdmin.GroupCopyAdminComReqMsg>(MsgDef.Command.BACK_TO_ROOT_COMMAND_GROUP_COPY_ADMIN).reqType);
+                Transform view = UIManager.Instance.GetView(ViewID.GroupCopyRewardDistView).transform;
+                Assert.Equal("Wolf Den", FindLabel(view, "PART_DivideLine").text);
+                ApplyPriceItem drop = view.GetComponentInChildren<ApplyPriceItem>();
+                Assert.Equal("3", drop.transform.Find("item/Item/ApplyRoleText/RoleCount").GetComponent<UILabel>().text);
+                Assert.Equal("5 hours left", drop.transform.Find("item/Item/TimeTips").GetComponent<UILabel>().text);
+
+                Assert.True(UICamera.Click(drop.transform.Find("item/Btn_Detail").gameObject));
+                s.StepUntil(() => s.Count(MsgDef.Command.BACK_TO_ROOT_COMMAND_GROUP_COPY_ADMIN) == 2);
+                GroupCopyAdmin.GroupCopyAdminComReqMsg damage = s.Request<GroupCopyAdmin.GroupCopyAdminComReqMsg>(MsgDef.Command.BACK_TO_ROOT_COMMAND_GROUP_COPY_ADMIN);
+                Assert.Equal(GroupCopyAdmin.RequestType.CHATER_DAMAGE, damage.reqType);
+                Assert.Equal("c1", damage.damageReqMsg.mapId);
+                Assert.Equal(801001, damage.damageReqMsg.itemID);
+            }
+        }
+
+        // The first label under the object of the name.
+        static UILabel FindLabel(Transform root, string name)
+        {
+            foreach (UILabel label in root.GetComponentsInChildren<UILabel>(true))
+                if (label.name == name) return label;
+            return null;
+        }
+
         static GroupCopyCmd.ArmyHurtStruct Hurt(string name, long damage, long killTime)
         {
             return new GroupCopyCmd.ArmyHurtStruct { roleName = name, damage = damage, killTime = killTime, lv = 20 };
