@@ -472,6 +472,39 @@ namespace Game.Tests
             }
         }
 
+        // Job 6, guild competition: the guild ranks ask the competition service for the score ranking and list one row a rank up to
+        // the ranking's count: the ranked guilds with their fighting and scores, the top three by sprite, and the ranks the server
+        // sent no guild for as empty rows.
+        [Fact]
+        public void GuildCompetitionRanksListEveryRankUpToTheCountWithTheGuildsSent()
+        {
+            using (GameSession s = InMainCityAtLevel(20))
+            {
+                groupCompetition.CommonGetDataRspMsg ranks = new groupCompetition.CommonGetDataRspMsg();
+                ranks.rstType = groupCompetition.GCResultType.SUCC;
+                ranks.groupScoreRankRspData = new groupCompetition.GCompGroupScoreRankRspData { totalScoreRankItemCount = 4 };
+                ranks.groupScoreRankRspData.scoreRankItem.Add(new groupCompetition.GCompGroupScoreRankItem { ranking = 2, groupName = "Ravens", fighting = 8000, currentScore = 30, totalScore = 90 });
+                ranks.groupScoreRankRspData.scoreRankItem.Add(new groupCompetition.GCompGroupScoreRankItem { ranking = 1, groupName = "Wolves", fighting = 9000, currentScore = 40, totalScore = 120 });
+                s.Reply(MsgDef.Command.GROUP_COMPETITION, ranks);
+
+                GCompGroupRankLogic.Instance.ShowView(GCompGroupRankType.RankBattle);
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.GCompGroupRank));
+
+                Assert.Equal(groupCompetition.GCRequestType._E_GC_GET_GROUPSCORE_RANK,
+                    s.Request<groupCompetition.CommonGetDataReqMsg>(MsgDef.Command.GROUP_COMPETITION).reqType);
+                Transform[] rows = System.Array.ConvertAll(UIManager.Instance.GetView(ViewID.GCompGroupRank).GetComponentsInChildren<GCompGroupRankItem>(), r => r.transform);
+                Assert.Equal(4, rows.Length);
+                Assert.Equal("Wolves", rows[0].Find("HasGroupInfo/Group/Name").GetComponent<UILabel>().text);
+                Assert.Equal("font_1st", rows[0].Find("RankSign").GetComponent<UISprite>().spriteName);
+                Assert.Equal("120", rows[0].Find("HasGroupInfo/Total").GetComponent<UILabel>().text);
+                Assert.Equal("Ravens", rows[1].Find("HasGroupInfo/Group/Name").GetComponent<UILabel>().text);
+                Assert.Equal("8000", rows[1].Find("HasGroupInfo/Fighting").GetComponent<UILabel>().text);
+                Assert.False(rows[3].Find("HasGroupInfo").gameObject.activeSelf);
+                Assert.True(rows[3].Find("RankLabel").gameObject.activeSelf);
+                Assert.Equal("4", rows[3].Find("RankLabel").GetComponent<UILabel>().text);
+            }
+        }
+
         // Job 7, guild secret: a guild member's secret area entry asks the secret service to load and opens the
         // entry screen on its success.
         [Fact]
