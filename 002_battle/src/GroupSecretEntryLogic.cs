@@ -71,7 +71,7 @@ public class GroupSecretEntryLogic
 			}
 		};
 		
-		RequestSender.SendMessage<GroupSecretCommonReqMsg, GroupSecretCommonRspMsg> (MsgDef.Command.GROUP_SECRET,req, action);
+		RequestSender.SendMessage<GroupSecretCommonReqMsg, GroupSecretCommonRspMsg> (MsgDef.Command.GROUP_SECRET_COMMON,req, action);
 	}
 
 

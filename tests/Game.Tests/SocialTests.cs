@@ -517,12 +517,50 @@ namespace Game.Tests
                 s.StepUntil(() => UserGroupDataHolder.Instance.hasGroup());
                 groupSecret.GroupSecretCommonRspMsg load = new groupSecret.GroupSecretCommonRspMsg();
                 load.isSuccess = true;
-                s.Reply(MsgDef.Command.GROUP_SECRET, load);
+                s.Reply(MsgDef.Command.GROUP_SECRET_COMMON, load);
 
                 GroupSecretEntryLogic.Show();
                 s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UI_GroupSecretEntry));
 
-                Assert.Equal(groupSecret.RequestType._load, s.Request<groupSecret.GroupSecretCommonReqMsg>(MsgDef.Command.GROUP_SECRET).reqType);
+                Assert.Equal(groupSecret.RequestType._load, s.Request<groupSecret.GroupSecretCommonReqMsg>(MsgDef.Command.GROUP_SECRET_COMMON).reqType);
+            }
+        }
+
+        // Job 7, guild secret: the synced defence records list on the record screen, each with its attacker, guild and what was
+        // robbed; a record still holding a key has its reward button, which claims that record's reward, and the server's answer
+        // opens the defence reward popup with the defences made and the keys won.
+        [Fact]
+        public void GuildSecretDefenceRecordClaimsItsRewardAndShowsTheKeysWon()
+        {
+            using (GameSession s = InMainCityAtLevel(20))
+            {
+                s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.GroupSecretDefendRecord, DataSyn.eSynOpType.SynOpTypeUpdate,
+                    "{\"id\":7,\"name\":\"Raider\",\"zoneId\":3,\"zoneName\":\"East\",\"groupName\":\"Ravens\",\"defenceTimes\":3,\"secretId\":1,"
+                    + "\"robTime\":1700000000000,\"robRes\":120,\"dropDiamond\":4,\"robGS\":6,\"robGE\":9,\"hasKey\":true}"));
+                // The record holder is internal to the game.
+                object records = Field<object>(Game("GroupSecretDefendRecordDataHolder"), "Instance");
+                s.StepUntil(() => ((System.Collections.ICollection)records.GetType().GetMethod("GetRecordList").Invoke(records, null)).Count == 1);
+                groupSecret.GroupSecretCommonRspMsg claimed = new groupSecret.GroupSecretCommonRspMsg();
+                claimed.isSuccess = true;
+                claimed.getDefendRewardRspMsg = new groupSecret.GetDefendRecordRewardRspMsg { defendTimes = 3, getDefendRewardKeyNum = 2 };
+                s.Reply(MsgDef.Command.GROUP_SECRET_COMMON, claimed);
+
+                GroupSecretRecordLogic.Instance.ShowView();
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UI_GroupSecretRecord));
+                GroupSecretRecordItem record = UIManager.Instance.GetView(ViewID.UI_GroupSecretRecord).GetComponentInChildren<GroupSecretRecordItem>();
+                Assert.Equal("Raider", record.transform.Find("PlayerName").GetComponent<UILabel>().text);
+                Assert.Equal("Zone 3 East Ravens", record.transform.Find("TheServer").GetComponent<UILabel>().text);
+                Assert.Equal("120", record.transform.Find("res/Sprite/Label").GetComponent<UILabel>().text);
+                Assert.EndsWith("at Iron Mine", record.transform.Find("time").GetComponent<UILabel>().text);
+
+                Assert.True(UICamera.Click(record.transform.Find("btn_jiangli").gameObject));
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.Part_GroupSecretReward));
+                groupSecret.GroupSecretCommonReqMsg claim = s.Request<groupSecret.GroupSecretCommonReqMsg>(MsgDef.Command.GROUP_SECRET_COMMON);
+                Assert.Equal(groupSecret.RequestType.GET_DEFEND_RECORD_REWARD, claim.reqType);
+                Assert.Equal(7, claim.getDefendRewardReqMsg.id);
+                Transform popup = UIManager.Instance.GetView(ViewID.Part_GroupSecretReward).transform;
+                Assert.Equal("Defended 3 times", popup.Find("offset/Label").GetComponent<UILabel>().text);
+                Assert.Equal("X 2", popup.Find("offset/Bg/Sprite/Sprite/Sprite/Label").GetComponent<UILabel>().text);
             }
         }
 
@@ -630,7 +668,7 @@ namespace Game.Tests
                 s.Steps(20);
 
                 Assert.Equal(0, s.Count(MsgDef.Command.ChatMessage));
-                Assert.Equal(0, s.Count(MsgDef.Command.GROUP_SECRET));
+                Assert.Equal(0, s.Count(MsgDef.Command.GROUP_SECRET_COMMON));
                 Assert.False(UIManager.Instance.IsOnShowing(ViewID.UI_GroupSecretEntry));
             }
         }
