@@ -155,6 +155,39 @@ namespace Game.Tests
             }
         }
 
+        // Job 3, mail: a letter with an attachment (100 gold) opens with its attachment shown and the take button; the take button asks the
+        // server for that letter's attachment.
+        [Fact]
+        public void MailWithAnAttachmentShowsItAndTheTakeButtonAsksForIt()
+        {
+            using (GameSession s = InMainCityAtLevel(20))
+            {
+                EmailProtos.EmailResponse list = new EmailProtos.EmailResponse();
+                list.resultType = EmailProtos.EmailResultType.SUCCESS;
+                EmailProtos.EmailInfo gift = Mail("m3", "Gift", false, 1700000000000L);
+                // 100 gold (an item attachment is left out: ItemSlot draws nothing without a show info).
+                gift.emailAttachment = "2~100";
+                list.emailList.Add(gift);
+                s.Reply(MsgDef.Command.EmailMessage, list);
+
+                ClickMainView("BtnEmail");
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.Email));
+                UIEmailItem row = UIManager.Instance.GetView(ViewID.Email).GetComponentInChildren<UIEmailItem>();
+                Assert.True(UICamera.Click(row.gameObject));
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.EmailContent));
+                Transform letter = UIManager.Instance.GetView(ViewID.EmailContent).transform;
+                Assert.True(letter.Find("offset/Scroll View/Table/attachment").gameObject.activeSelf);
+                Assert.Equal("Take", letter.Find("offset/ReceiveButton/Label").GetComponent<UILabel>().text);
+                Assert.Equal("X100", letter.Find("offset/Scroll View/Table/attachment/accessorys/accessory").GetChild(0).Find("icon/Label").GetComponent<UILabel>().text);
+
+                Assert.True(UICamera.Click(letter.Find("offset/ReceiveButton").gameObject));
+                s.StepUntil(() => s.Count(MsgDef.Command.EmailMessage) == 3);
+                EmailProtos.EmailRequest take = s.Request<EmailProtos.EmailRequest>(MsgDef.Command.EmailMessage);
+                Assert.Equal(EmailProtos.EmailRequestType.Email_GetAttachment, take.requestType);
+                Assert.Equal("m3", take.emailId);
+            }
+        }
+
         // Job 4, guild: the main view's guild button, for a role with no guild, opens the creation screen, which asks for the
         // hot recommendations and lists them on the join tab; the guild the role has applied to shows its
         // join button disabled. (The join click is not followed: FRP.BaseView does not bind a screen's
