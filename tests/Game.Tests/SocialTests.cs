@@ -122,6 +122,49 @@ namespace Game.Tests
             }
         }
 
+        // Job 2, friends: on the friend screen's recommend tab a name typed and searched goes to the server as a friend search, the
+        // players found list as rows with their add button, and a row's add button asks the server to add that player.
+        [Fact]
+        public void FriendSearchedByNameIsAskedToBeAFriend()
+        {
+            using (GameSession s = InMainCityAtLevel(20))
+            {
+                s.Socket.SetReply(MsgDef.Command.MSG_FRIEND_DATA, request =>
+                {
+                    FriendService.FriendRequest asked = Body<FriendService.FriendRequest>(request);
+                    FriendService.FriendResponse reply = new FriendService.FriendResponse();
+                    reply.requestType = asked.requestType;
+                    reply.resultType = FriendService.EFriendResultType.EFRT_SUCEED;
+                    reply.allList = new FriendService.AllList();
+                    if (asked.requestType == FriendService.EFriendRequestType.SEARCH_FRIEND && asked.searchKey == "Ann")
+                    {
+                        reply.list.Add(Friend("u-ann", "Ann"));
+                        reply.isSearchValue = true;
+                    }
+                    return reply;
+                });
+
+                ClickMainView("BtnFriend");
+                UIFriendView view = null;
+                s.StepUntil(() => (view = UIManager.Instance.GetView(ViewID.Friend) as UIFriendView) != null && view.currentList != null);
+                s.Steps(2);
+                Assert.True(UICamera.Click(view.recommendToggle.gameObject));
+                s.StepUntil(() => view.transform.Find("operationArea/recommend").gameObject.activeInHierarchy);
+                view.transform.Find("operationArea/recommend/Input").GetComponent<UIInput>().value = "Ann";
+                Assert.True(UICamera.Click(view.transform.Find("operationArea/recommend/searchButton").gameObject));
+                UIFriendItem found = null;
+                s.StepUntil(() => (found = System.Array.Find(view.GetComponentsInChildren<UIFriendItem>(),
+                    r => r.transform.Find("head/playerInfo/playerName").GetComponent<UILabel>().text == "Ann")) != null);
+                FriendService.FriendRequest search = s.Request<FriendService.FriendRequest>(MsgDef.Command.MSG_FRIEND_DATA);
+                Assert.Equal(FriendService.EFriendRequestType.SEARCH_FRIEND, search.requestType);
+                Assert.Equal("Ann", search.searchKey);
+
+                Assert.True(UICamera.Click(found.transform.Find("search/addFriendButton").gameObject));
+                s.StepUntil(() => s.Request<FriendService.FriendRequest>(MsgDef.Command.MSG_FRIEND_DATA).requestType == FriendService.EFriendRequestType.REQUEST_ADD_FRIEND);
+                Assert.Equal("u-ann", s.Request<FriendService.FriendRequest>(MsgDef.Command.MSG_FRIEND_DATA).otherUserId);
+            }
+        }
+
         // Job 3, mail: the main view's mail button asks for the list and opens the mail screen on the reply, unread mail first; clicking
         // a row sends the read request, opens the letter and marks it read.
         [Fact]
