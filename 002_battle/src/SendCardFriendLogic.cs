@@ -36,7 +36,7 @@ public class SendCardFriendLogic
                 SendCardFriendView.show(new Action<SendCardFriendView>(Instance().InitViewEvent),recvMsg.list);
             });
         };
-        RequestSender.SendMessage<FriendService.FriendRequest, FriendService.FriendResponse>(MsgDef.Command.FriendRequest, request, action, null, false);
+        RequestSender.SendMessage<FriendService.FriendRequest, FriendService.FriendResponse>(MsgDef.Command.MSG_FRIEND_DATA, request, action, null, false);
     }
     void InitViewEvent(SendCardFriendView view)
     {

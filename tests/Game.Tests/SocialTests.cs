@@ -165,6 +165,32 @@ namespace Game.Tests
             }
         }
 
+        // Job 2, friends: the month card's gift to friends asks the friend service for the friend list and the charge service for
+        // the friends' card boosts, then lists each friend to give the card to.
+        [Fact]
+        public void MonthCardGiftListsTheFriendsToGiveItTo()
+        {
+            using (GameSession s = InMainCityAtLevel(20))
+            {
+                FriendService.FriendResponse friends = new FriendService.FriendResponse();
+                friends.requestType = FriendService.EFriendRequestType.FRIEND_LIST;
+                friends.resultType = FriendService.EFriendResultType.EFRT_SUCEED;
+                friends.list.Add(Friend("u-ann", "Ann"));
+                friends.list.Add(Friend("u-bob", "Bob"));
+                s.Reply(MsgDef.Command.MSG_FRIEND_DATA, friends);
+                s.Reply(MsgDef.Command.WEB_CHARGE_SERVICE, new chargeProto.ChargeServiceCommonRspMsg { isSuccess = true });
+
+                SendCardFriendLogic.Show(new ActivityTimeCardTypeItem());
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UI_GiveMonthCard));
+
+                Assert.Equal(FriendService.EFriendRequestType.FRIEND_LIST, s.Request<FriendService.FriendRequest>(MsgDef.Command.MSG_FRIEND_DATA).requestType);
+                Assert.Equal(chargeProto.RequestType.GET_MOUNTTH_CARD_FRIEND_BOOST, s.Request<chargeProto.ChargeServiceCommonReqMsg>(MsgDef.Command.WEB_CHARGE_SERVICE).reqType);
+                SendCardFriendPartItem[] rows = UIManager.Instance.GetView(ViewID.UI_GiveMonthCard).GetComponentsInChildren<SendCardFriendPartItem>();
+                Assert.Equal(new[] { "To:Ann", "To:Bob" }, System.Array.ConvertAll(rows, r => r.transform.Find("Head/Name").GetComponent<UILabel>().text));
+                Assert.Equal("Lv.20", rows[0].transform.Find("Head/Level").GetComponent<UILabel>().text);
+            }
+        }
+
         // Job 3, mail: the main view's mail button asks for the list and opens the mail screen on the reply, unread mail first; clicking
         // a row sends the read request, opens the letter and marks it read.
         [Fact]
