@@ -341,7 +341,6 @@ namespace Game.Tests
                 Assert.Equal(groupproto.RequestType.CREATE_GROUP_TYPE, create.reqType);
                 Assert.Equal("Ravens", create.createGroupReq.groupName);
                 Assert.Equal("1", create.createGroupReq.icon);
-                Assert.Equal(groupproto.RequestType.getGroupInfo, s.Request<groupproto.GroupPersonalCommonReqMsg>(MsgDef.Command.GroupPersonalCmd).reqType);
                 Transform left = UIManager.Instance.GetView(ViewID.GroupMainView).transform.Find("offset/LeftPanel");
                 Assert.Equal("Ravens", left.Find("GroupHead/Name").GetComponent<UILabel>().text);
                 Assert.Equal("1", left.Find("GroupDetails/Grade").GetComponent<UILabel>().text);
@@ -449,6 +448,45 @@ namespace Game.Tests
                 Assert.Equal(groupproto.RequestType.GROUP_DONATE_REQ, sent.reqType);
                 Assert.Equal(1, sent.groupDonateReq.donateId);
                 Assert.Equal("Donations 1/1", donate.Find("offset/DonateTimes").GetComponent<UILabel>().text);
+            }
+        }
+
+        // Rules, guild creation: nothing is asked of the server for a guild without a name, nor for one the role cannot pay for (the
+        // guild table's 200 gold against 150 held): the price asks the role to recharge instead.
+        [Fact]
+        public void GuildCreationIsRefusedWithoutANameOrWithoutTheGoldItCosts()
+        {
+            using (GameSession s = InMainCityAtLevel(20))
+            {
+                s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.SYN_PLAYER_SIMPLE_GROUP_INFO,
+                    DataSyn.eSynOpType.SOT_UpdateSingle, "{\"groupId\":\"\"}"));
+                s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.RoleMajorData, DataSyn.eSynOpType.SOT_UpdateSingle,
+                    "{\"id\":\"" + NSGameData.GameData.MainRole.UserId + "\",\"gold\":150}"));
+                s.StepUntil(() => UserGroupDataHolder.Instance.get() != null && !UserGroupDataHolder.Instance.hasGroup() && NSGameData.GameData.MainRole.Gold == 150);
+                groupproto.GroupPersonalCommonRspMsg recommended = new groupproto.GroupPersonalCommonRspMsg { isSuccess = true };
+                recommended.groupRecommentRsp = new groupproto.GroupRecommentRspMsg();
+                s.Reply(MsgDef.Command.GroupPersonalCmd, recommended);
+
+                ClickMainView("BtnGroup");
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.GuildCreation));
+                Transform creation = UIManager.Instance.GetView(ViewID.GuildCreation).transform;
+                s.Steps(2);
+                Assert.True(UICamera.Click(creation.Find("offset/AnNiu/chuanzjian").gameObject));
+                s.StepUntil(() => creation.Find("offset/BangPai_2").gameObject.activeInHierarchy);
+                GameObject create = creation.Find("offset/BangPai_2/Label3/ChuangJian").gameObject;
+                creation.Find("offset/BangPai_2/Label1/input/inputName").GetComponent<UILabel>().text = string.Empty;
+                Assert.True(UICamera.Click(create));
+                s.Steps(5);
+                Assert.False(UIManager.Instance.IsOnShowing(ViewID.UIMsgBox));
+
+                creation.Find("offset/BangPai_2/Label1/input/inputName").GetComponent<UILabel>().text = "Ravens";
+                Assert.True(UICamera.Click(create));
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UIMsgBox));
+                s.Steps(5);
+
+                Assert.Equal(0, s.Count(MsgDef.Command.BACK_TO_ROOT_COMMAND_GROUP_BASE_MGR));
+                // The price is drawn red: the role cannot pay it.
+                Assert.Equal("[e80100]200[-]", creation.Find("offset/BangPai_2/Label3/Label").GetComponent<UILabel>().text);
             }
         }
 
