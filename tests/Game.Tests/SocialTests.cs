@@ -451,6 +451,33 @@ namespace Game.Tests
             }
         }
 
+        // Job 4, guild: the guild main screen's log button asks for the guild's log and opens the log screen, one line a synced log
+        // entry, written from the log table's text for its type (when, who, which post; the guild's level).
+        [Fact]
+        public void GuildLogWritesEachEntryFromItsTypesText()
+        {
+            using (GameSession s = InMainCityAtLevel(20))
+            {
+                Transform main = OpenGuildAs(s, 4, request => new groupproto.GroupPersonalCommonRspMsg { isSuccess = true, getGroupInfoRsp = new groupproto.GetGroupInfoRspMsg() });
+                s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.SYN_GROUP_LOGS, DataSyn.eSynOpType.SOT_AddList,
+                    "{\"id\":\"l1\",\"time\":1700000000000,\"name\":\"Ann\",\"post\":4,\"logType\":1}",
+                    "{\"id\":\"l2\",\"time\":1700000000000,\"groupLevel\":3,\"logType\":2}"));
+                s.StepUntil(() => GroupLogDataHolder.Instance.getList().Count == 2);
+                s.Reply(MsgDef.Command.BACK_TO_ROOT_COMMAND_GROUP_BASE_MGR, new groupproto.GroupBaseMgrCommonRspMsg { isSuccess = true });
+
+                Assert.True(UICamera.Click(main.Find("offset/LeftPanel/BtnLog").gameObject));
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.GuildLog));
+
+                Assert.Equal(groupproto.RequestType.REQ_GET_GROUP_LOG,
+                    s.Request<groupproto.GroupBaseMgrCommonReqMsg>(MsgDef.Command.BACK_TO_ROOT_COMMAND_GROUP_BASE_MGR).reqType);
+                string[] lines = System.Array.ConvertAll(UIManager.Instance.GetView(ViewID.GuildLog).transform.Find("offset/Scroll View/Table")
+                    .GetComponentsInChildren<UILabel>(), l => l.text);
+                Assert.Equal(2, lines.Length);
+                Assert.EndsWith(": Ann joined the guild as Member", lines[0]);
+                Assert.EndsWith(": the guild reached level 3", lines[1]);
+            }
+        }
+
         // Rules, guild creation: nothing is asked of the server for a guild without a name, nor for one the role cannot pay for (the
         // guild table's 200 gold against 150 held): the price asks the role to recharge instead.
         [Fact]
