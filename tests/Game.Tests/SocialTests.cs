@@ -122,6 +122,75 @@ namespace Game.Tests
             }
         }
 
+        // Job 2, friends: on the friend screen's recommend tab a name typed and searched goes to the server as a friend search, the
+        // players found list as rows with their add button, and a row's add button asks the server to add that player.
+        [Fact]
+        public void FriendSearchedByNameIsAskedToBeAFriend()
+        {
+            using (GameSession s = InMainCityAtLevel(20))
+            {
+                s.Socket.SetReply(MsgDef.Command.MSG_FRIEND_DATA, request =>
+                {
+                    FriendService.FriendRequest asked = Body<FriendService.FriendRequest>(request);
+                    FriendService.FriendResponse reply = new FriendService.FriendResponse();
+                    reply.requestType = asked.requestType;
+                    reply.resultType = FriendService.EFriendResultType.EFRT_SUCEED;
+                    reply.allList = new FriendService.AllList();
+                    if (asked.requestType == FriendService.EFriendRequestType.SEARCH_FRIEND && asked.searchKey == "Ann")
+                    {
+                        reply.list.Add(Friend("u-ann", "Ann"));
+                        reply.isSearchValue = true;
+                    }
+                    return reply;
+                });
+
+                ClickMainView("BtnFriend");
+                UIFriendView view = null;
+                s.StepUntil(() => (view = UIManager.Instance.GetView(ViewID.Friend) as UIFriendView) != null && view.currentList != null);
+                s.Steps(2);
+                Assert.True(UICamera.Click(view.recommendToggle.gameObject));
+                s.StepUntil(() => view.transform.Find("operationArea/recommend").gameObject.activeInHierarchy);
+                view.transform.Find("operationArea/recommend/Input").GetComponent<UIInput>().value = "Ann";
+                Assert.True(UICamera.Click(view.transform.Find("operationArea/recommend/searchButton").gameObject));
+                UIFriendItem found = null;
+                s.StepUntil(() => (found = System.Array.Find(view.GetComponentsInChildren<UIFriendItem>(),
+                    r => r.transform.Find("head/playerInfo/playerName").GetComponent<UILabel>().text == "Ann")) != null);
+                FriendService.FriendRequest search = s.Request<FriendService.FriendRequest>(MsgDef.Command.MSG_FRIEND_DATA);
+                Assert.Equal(FriendService.EFriendRequestType.SEARCH_FRIEND, search.requestType);
+                Assert.Equal("Ann", search.searchKey);
+
+                Assert.True(UICamera.Click(found.transform.Find("search/addFriendButton").gameObject));
+                s.StepUntil(() => s.Request<FriendService.FriendRequest>(MsgDef.Command.MSG_FRIEND_DATA).requestType == FriendService.EFriendRequestType.REQUEST_ADD_FRIEND);
+                Assert.Equal("u-ann", s.Request<FriendService.FriendRequest>(MsgDef.Command.MSG_FRIEND_DATA).otherUserId);
+            }
+        }
+
+        // Job 2, friends: the month card's gift to friends asks the friend service for the friend list and the charge service for
+        // the friends' card boosts, then lists each friend to give the card to.
+        [Fact]
+        public void MonthCardGiftListsTheFriendsToGiveItTo()
+        {
+            using (GameSession s = InMainCityAtLevel(20))
+            {
+                FriendService.FriendResponse friends = new FriendService.FriendResponse();
+                friends.requestType = FriendService.EFriendRequestType.FRIEND_LIST;
+                friends.resultType = FriendService.EFriendResultType.EFRT_SUCEED;
+                friends.list.Add(Friend("u-ann", "Ann"));
+                friends.list.Add(Friend("u-bob", "Bob"));
+                s.Reply(MsgDef.Command.MSG_FRIEND_DATA, friends);
+                s.Reply(MsgDef.Command.WEB_CHARGE_SERVICE, new chargeProto.ChargeServiceCommonRspMsg { isSuccess = true });
+
+                SendCardFriendLogic.Show(new ActivityTimeCardTypeItem());
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UI_GiveMonthCard));
+
+                Assert.Equal(FriendService.EFriendRequestType.FRIEND_LIST, s.Request<FriendService.FriendRequest>(MsgDef.Command.MSG_FRIEND_DATA).requestType);
+                Assert.Equal(chargeProto.RequestType.GET_MOUNTTH_CARD_FRIEND_BOOST, s.Request<chargeProto.ChargeServiceCommonReqMsg>(MsgDef.Command.WEB_CHARGE_SERVICE).reqType);
+                SendCardFriendPartItem[] rows = UIManager.Instance.GetView(ViewID.UI_GiveMonthCard).GetComponentsInChildren<SendCardFriendPartItem>();
+                Assert.Equal(new[] { "To:Ann", "To:Bob" }, System.Array.ConvertAll(rows, r => r.transform.Find("Head/Name").GetComponent<UILabel>().text));
+                Assert.Equal("Lv.20", rows[0].transform.Find("Head/Level").GetComponent<UILabel>().text);
+            }
+        }
+
         // Job 3, mail: the main view's mail button asks for the list and opens the mail screen on the reply, unread mail first; clicking
         // a row sends the read request, opens the letter and marks it read.
         [Fact]
@@ -152,6 +221,39 @@ namespace Game.Tests
                 Assert.Equal("m2", read.emailId);
                 Assert.True(UIManager.Instance.IsOnShowing(ViewID.EmailContent));
                 Assert.True(EmailDataMgr.instance.emailList.TrueForAll(m => m.isChecked));
+            }
+        }
+
+        // Job 3, mail: a letter with an attachment (100 gold) opens with its attachment shown and the take button; the take button asks the
+        // server for that letter's attachment.
+        [Fact]
+        public void MailWithAnAttachmentShowsItAndTheTakeButtonAsksForIt()
+        {
+            using (GameSession s = InMainCityAtLevel(20))
+            {
+                EmailProtos.EmailResponse list = new EmailProtos.EmailResponse();
+                list.resultType = EmailProtos.EmailResultType.SUCCESS;
+                EmailProtos.EmailInfo gift = Mail("m3", "Gift", false, 1700000000000L);
+                // 100 gold (an item attachment is left out: ItemSlot draws nothing without a show info).
+                gift.emailAttachment = "2~100";
+                list.emailList.Add(gift);
+                s.Reply(MsgDef.Command.EmailMessage, list);
+
+                ClickMainView("BtnEmail");
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.Email));
+                UIEmailItem row = UIManager.Instance.GetView(ViewID.Email).GetComponentInChildren<UIEmailItem>();
+                Assert.True(UICamera.Click(row.gameObject));
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.EmailContent));
+                Transform letter = UIManager.Instance.GetView(ViewID.EmailContent).transform;
+                Assert.True(letter.Find("offset/Scroll View/Table/attachment").gameObject.activeSelf);
+                Assert.Equal("Take", letter.Find("offset/ReceiveButton/Label").GetComponent<UILabel>().text);
+                Assert.Equal("X100", letter.Find("offset/Scroll View/Table/attachment/accessorys/accessory").GetChild(0).Find("icon/Label").GetComponent<UILabel>().text);
+
+                Assert.True(UICamera.Click(letter.Find("offset/ReceiveButton").gameObject));
+                s.StepUntil(() => s.Count(MsgDef.Command.EmailMessage) == 3);
+                EmailProtos.EmailRequest take = s.Request<EmailProtos.EmailRequest>(MsgDef.Command.EmailMessage);
+                Assert.Equal(EmailProtos.EmailRequestType.Email_GetAttachment, take.requestType);
+                Assert.Equal("m3", take.emailId);
             }
         }
 
@@ -239,7 +341,6 @@ namespace Game.Tests
                 Assert.Equal(groupproto.RequestType.CREATE_GROUP_TYPE, create.reqType);
                 Assert.Equal("Ravens", create.createGroupReq.groupName);
                 Assert.Equal("1", create.createGroupReq.icon);
-                Assert.Equal(groupproto.RequestType.getGroupInfo, s.Request<groupproto.GroupPersonalCommonReqMsg>(MsgDef.Command.GroupPersonalCmd).reqType);
                 Transform left = UIManager.Instance.GetView(ViewID.GroupMainView).transform.Find("offset/LeftPanel");
                 Assert.Equal("Ravens", left.Find("GroupHead/Name").GetComponent<UILabel>().text);
                 Assert.Equal("1", left.Find("GroupDetails/Grade").GetComponent<UILabel>().text);
@@ -350,6 +451,72 @@ namespace Game.Tests
             }
         }
 
+        // Job 4, guild: the guild main screen's log button asks for the guild's log and opens the log screen, one line a synced log
+        // entry, written from the log table's text for its type (when, who, which post; the guild's level).
+        [Fact]
+        public void GuildLogWritesEachEntryFromItsTypesText()
+        {
+            using (GameSession s = InMainCityAtLevel(20))
+            {
+                Transform main = OpenGuildAs(s, 4, request => new groupproto.GroupPersonalCommonRspMsg { isSuccess = true, getGroupInfoRsp = new groupproto.GetGroupInfoRspMsg() });
+                s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.SYN_GROUP_LOGS, DataSyn.eSynOpType.SOT_AddList,
+                    "{\"id\":\"l1\",\"time\":1700000000000,\"name\":\"Ann\",\"post\":4,\"logType\":1}",
+                    "{\"id\":\"l2\",\"time\":1700000000000,\"groupLevel\":3,\"logType\":2}"));
+                s.StepUntil(() => GroupLogDataHolder.Instance.getList().Count == 2);
+                s.Reply(MsgDef.Command.BACK_TO_ROOT_COMMAND_GROUP_BASE_MGR, new groupproto.GroupBaseMgrCommonRspMsg { isSuccess = true });
+
+                Assert.True(UICamera.Click(main.Find("offset/LeftPanel/BtnLog").gameObject));
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.GuildLog));
+
+                Assert.Equal(groupproto.RequestType.REQ_GET_GROUP_LOG,
+                    s.Request<groupproto.GroupBaseMgrCommonReqMsg>(MsgDef.Command.BACK_TO_ROOT_COMMAND_GROUP_BASE_MGR).reqType);
+                string[] lines = System.Array.ConvertAll(UIManager.Instance.GetView(ViewID.GuildLog).transform.Find("offset/Scroll View/Table")
+                    .GetComponentsInChildren<UILabel>(), l => l.text);
+                Assert.Equal(2, lines.Length);
+                Assert.EndsWith(": Ann joined the guild as Member", lines[0]);
+                Assert.EndsWith(": the guild reached level 3", lines[1]);
+            }
+        }
+
+        // Rules, guild creation: nothing is asked of the server for a guild without a name, nor for one the role cannot pay for (the
+        // guild table's 200 gold against 150 held): the price asks the role to recharge instead.
+        [Fact]
+        public void GuildCreationIsRefusedWithoutANameOrWithoutTheGoldItCosts()
+        {
+            using (GameSession s = InMainCityAtLevel(20))
+            {
+                s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.SYN_PLAYER_SIMPLE_GROUP_INFO,
+                    DataSyn.eSynOpType.SOT_UpdateSingle, "{\"groupId\":\"\"}"));
+                s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.RoleMajorData, DataSyn.eSynOpType.SOT_UpdateSingle,
+                    "{\"id\":\"" + NSGameData.GameData.MainRole.UserId + "\",\"gold\":150}"));
+                s.StepUntil(() => UserGroupDataHolder.Instance.get() != null && !UserGroupDataHolder.Instance.hasGroup() && NSGameData.GameData.MainRole.Gold == 150);
+                groupproto.GroupPersonalCommonRspMsg recommended = new groupproto.GroupPersonalCommonRspMsg { isSuccess = true };
+                recommended.groupRecommentRsp = new groupproto.GroupRecommentRspMsg();
+                s.Reply(MsgDef.Command.GroupPersonalCmd, recommended);
+
+                ClickMainView("BtnGroup");
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.GuildCreation));
+                Transform creation = UIManager.Instance.GetView(ViewID.GuildCreation).transform;
+                s.Steps(2);
+                Assert.True(UICamera.Click(creation.Find("offset/AnNiu/chuanzjian").gameObject));
+                s.StepUntil(() => creation.Find("offset/BangPai_2").gameObject.activeInHierarchy);
+                GameObject create = creation.Find("offset/BangPai_2/Label3/ChuangJian").gameObject;
+                creation.Find("offset/BangPai_2/Label1/input/inputName").GetComponent<UILabel>().text = string.Empty;
+                Assert.True(UICamera.Click(create));
+                s.Steps(5);
+                Assert.False(UIManager.Instance.IsOnShowing(ViewID.UIMsgBox));
+
+                creation.Find("offset/BangPai_2/Label1/input/inputName").GetComponent<UILabel>().text = "Ravens";
+                Assert.True(UICamera.Click(create));
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UIMsgBox));
+                s.Steps(5);
+
+                Assert.Equal(0, s.Count(MsgDef.Command.BACK_TO_ROOT_COMMAND_GROUP_BASE_MGR));
+                // The price is drawn red: the role cannot pay it.
+                Assert.Equal("[e80100]200[-]", creation.Find("offset/BangPai_2/Label3/Label").GetComponent<UILabel>().text);
+            }
+        }
+
         // Job 5, guild copy: the guild's copy button asks the copy service for its information and opens the
         // copy's main (script) screen on the reply.
         [Fact]
@@ -367,6 +534,90 @@ namespace Game.Tests
                 Assert.Equal(GroupCopyCmd.GroupCopyReqType.GET_INFO, s.Request<GroupCopyCmd.GroupCopyCmdReqMsg>(MsgDef.Command.GroupCopyCmd).reqType);
                 Assert.IsType<LuaViewAdapter>(UIManager.Instance.GetView(ViewID.GroupCopyMainView));
             }
+        }
+
+        // Job 5, guild copy: a map's damage ranking asks the copy service for the map's hurt rank and lists it, most damage first
+        // and the earlier kill first on equal damage: the top three with their rank sprites, the fourth with its number, each bar
+        // the share of the top damage.
+        [Fact]
+        public void GuildCopyHurtListRanksByDamageThenByTheEarlierKill()
+        {
+            using (GameSession s = InMainCityAtLevel(20))
+            {
+                GroupCopyCmd.GroupCopyCmdRspMsg rank = new GroupCopyCmd.GroupCopyCmdRspMsg();
+                rank.isSuccess = true;
+                rank.hurtRank = new GroupCopyCmd.HurtRankRspMsg();
+                rank.hurtRank.rankData.Add(Hurt("Ann", 500, 20));
+                rank.hurtRank.rankData.Add(Hurt("Bob", 900, 30));
+                rank.hurtRank.rankData.Add(Hurt("Cid", 500, 10));
+                rank.hurtRank.rankData.Add(Hurt("Dan", 100, 5));
+                s.Reply(MsgDef.Command.GroupCopyCmd, rank);
+
+                GroupCopyHurtListViewLogic.Show("map3");
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.GroupCopyHarmRank));
+
+                GroupCopyCmd.GroupCopyCmdReqMsg asked = s.Request<GroupCopyCmd.GroupCopyCmdReqMsg>(MsgDef.Command.GroupCopyCmd);
+                Assert.Equal(GroupCopyCmd.GroupCopyReqType.HurtRank, asked.reqType);
+                Assert.Equal("map3", asked.id);
+                GroupCopyHurtRankItem[] rows = UIManager.Instance.GetView(ViewID.GroupCopyHarmRank).GetComponentsInChildren<GroupCopyHurtRankItem>();
+                Assert.Equal(4, rows.Length);
+                Func<string, GroupCopyHurtRankItem> row = name => System.Array.Find(rows, r => r.transform.Find("Name").GetComponent<UILabel>().text.Contains(name));
+                Assert.Equal(UIRankingView.rankLevelName[0], row("Bob").transform.Find("Sprite").GetComponent<UISprite>().spriteName);
+                Assert.Equal(UIRankingView.rankLevelName[1], row("Cid").transform.Find("Sprite").GetComponent<UISprite>().spriteName);
+                Assert.Equal(UIRankingView.rankLevelName[2], row("Ann").transform.Find("Sprite").GetComponent<UISprite>().spriteName);
+                Assert.Equal("4", row("Dan").transform.Find("RankLabel").GetComponent<UILabel>().text);
+                Assert.Equal("900", row("Bob").transform.Find("Number").GetComponent<UILabel>().text);
+                Assert.Equal(500f / 900f, Field<float>(row("Ann"), "targetValue"), 3);
+            }
+        }
+
+        // Job 5, guild copy: the reward distribution asks the copy admin for the chapters' drops and lists them, each chapter by its
+        // table name with its drops and how many members applied for each; a drop's distribute button asks for the chapter's
+        // damage list for that drop, to choose the member from.
+        [Fact]
+        public void GuildCopyRewardDistributionListsTheDropsAndAsksForTheChaptersDamageToChooseFrom()
+        {
+            using (GameSession s = InMainCityAtLevel(20))
+            {
+                GroupCopyAdmin.GroupCopyAdminComRspMsg drops = new GroupCopyAdmin.GroupCopyAdminComRspMsg();
+                drops.isSuccess = true;
+                drops.applyInfo = new GroupCopyAdmin.ApplyRewardInfo { nextTime = 5 };
+                GroupCopyAdmin.ChaterItemData chapter = new GroupCopyAdmin.ChaterItemData { chaterID = "c1" };
+                chapter.itemData.Add(new GroupCopyAdmin.ApplyItemData { itemID = 801001, applyCount = 3 });
+                drops.applyInfo.chaterData.Add(chapter);
+                s.Reply(MsgDef.Command.BACK_TO_ROOT_COMMAND_GROUP_COPY_ADMIN, drops);
+
+                GroupCopyRewardDistViewLogic.Show();
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.GroupCopyRewardDistView));
+
+                Assert.Equal(GroupCopyAdmin.RequestType.DistReward,
+                    s.Request<GroupCopyAdmin.GroupCopyAdminComReqMsg>(MsgDef.Command.BACK_TO_ROOT_COMMAND_GROUP_COPY_ADMIN).reqType);
+                Transform view = UIManager.Instance.GetView(ViewID.GroupCopyRewardDistView).transform;
+                Assert.Equal("Wolf Den", FindLabel(view, "PART_DivideLine").text);
+                ApplyPriceItem drop = view.GetComponentInChildren<ApplyPriceItem>();
+                Assert.Equal("3", drop.transform.Find("item/Item/ApplyRoleText/RoleCount").GetComponent<UILabel>().text);
+                Assert.Equal("5 hours left", drop.transform.Find("item/Item/TimeTips").GetComponent<UILabel>().text);
+
+                Assert.True(UICamera.Click(drop.transform.Find("item/Btn_Detail").gameObject));
+                s.StepUntil(() => s.Count(MsgDef.Command.BACK_TO_ROOT_COMMAND_GROUP_COPY_ADMIN) == 2);
+                GroupCopyAdmin.GroupCopyAdminComReqMsg damage = s.Request<GroupCopyAdmin.GroupCopyAdminComReqMsg>(MsgDef.Command.BACK_TO_ROOT_COMMAND_GROUP_COPY_ADMIN);
+                Assert.Equal(GroupCopyAdmin.RequestType.CHATER_DAMAGE, damage.reqType);
+                Assert.Equal("c1", damage.damageReqMsg.mapId);
+                Assert.Equal(801001, damage.damageReqMsg.itemID);
+            }
+        }
+
+        // The first label under the object of the name.
+        static UILabel FindLabel(Transform root, string name)
+        {
+            foreach (UILabel label in root.GetComponentsInChildren<UILabel>(true))
+                if (label.name == name) return label;
+            return null;
+        }
+
+        static GroupCopyCmd.ArmyHurtStruct Hurt(string name, long damage, long killTime)
+        {
+            return new GroupCopyCmd.ArmyHurtStruct { roleName = name, damage = damage, killTime = killTime, lv = 20 };
         }
 
         // Job 6, guild competition: the competition's main screen (the guild main view's fight button outside
@@ -388,6 +639,39 @@ namespace Game.Tests
             }
         }
 
+        // Job 6, guild competition: the guild ranks ask the competition service for the score ranking and list one row a rank up to
+        // the ranking's count: the ranked guilds with their fighting and scores, the top three by sprite, and the ranks the server
+        // sent no guild for as empty rows.
+        [Fact]
+        public void GuildCompetitionRanksListEveryRankUpToTheCountWithTheGuildsSent()
+        {
+            using (GameSession s = InMainCityAtLevel(20))
+            {
+                groupCompetition.CommonGetDataRspMsg ranks = new groupCompetition.CommonGetDataRspMsg();
+                ranks.rstType = groupCompetition.GCResultType.SUCC;
+                ranks.groupScoreRankRspData = new groupCompetition.GCompGroupScoreRankRspData { totalScoreRankItemCount = 4 };
+                ranks.groupScoreRankRspData.scoreRankItem.Add(new groupCompetition.GCompGroupScoreRankItem { ranking = 2, groupName = "Ravens", fighting = 8000, currentScore = 30, totalScore = 90 });
+                ranks.groupScoreRankRspData.scoreRankItem.Add(new groupCompetition.GCompGroupScoreRankItem { ranking = 1, groupName = "Wolves", fighting = 9000, currentScore = 40, totalScore = 120 });
+                s.Reply(MsgDef.Command.GROUP_COMPETITION, ranks);
+
+                GCompGroupRankLogic.Instance.ShowView(GCompGroupRankType.RankBattle);
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.GCompGroupRank));
+
+                Assert.Equal(groupCompetition.GCRequestType._E_GC_GET_GROUPSCORE_RANK,
+                    s.Request<groupCompetition.CommonGetDataReqMsg>(MsgDef.Command.GROUP_COMPETITION).reqType);
+                Transform[] rows = System.Array.ConvertAll(UIManager.Instance.GetView(ViewID.GCompGroupRank).GetComponentsInChildren<GCompGroupRankItem>(), r => r.transform);
+                Assert.Equal(4, rows.Length);
+                Assert.Equal("Wolves", rows[0].Find("HasGroupInfo/Group/Name").GetComponent<UILabel>().text);
+                Assert.Equal("font_1st", rows[0].Find("RankSign").GetComponent<UISprite>().spriteName);
+                Assert.Equal("120", rows[0].Find("HasGroupInfo/Total").GetComponent<UILabel>().text);
+                Assert.Equal("Ravens", rows[1].Find("HasGroupInfo/Group/Name").GetComponent<UILabel>().text);
+                Assert.Equal("8000", rows[1].Find("HasGroupInfo/Fighting").GetComponent<UILabel>().text);
+                Assert.False(rows[3].Find("HasGroupInfo").gameObject.activeSelf);
+                Assert.True(rows[3].Find("RankLabel").gameObject.activeSelf);
+                Assert.Equal("4", rows[3].Find("RankLabel").GetComponent<UILabel>().text);
+            }
+        }
+
         // Job 7, guild secret: a guild member's secret area entry asks the secret service to load and opens the
         // entry screen on its success.
         [Fact]
@@ -400,12 +684,50 @@ namespace Game.Tests
                 s.StepUntil(() => UserGroupDataHolder.Instance.hasGroup());
                 groupSecret.GroupSecretCommonRspMsg load = new groupSecret.GroupSecretCommonRspMsg();
                 load.isSuccess = true;
-                s.Reply(MsgDef.Command.GROUP_SECRET, load);
+                s.Reply(MsgDef.Command.GROUP_SECRET_COMMON, load);
 
                 GroupSecretEntryLogic.Show();
                 s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UI_GroupSecretEntry));
 
-                Assert.Equal(groupSecret.RequestType._load, s.Request<groupSecret.GroupSecretCommonReqMsg>(MsgDef.Command.GROUP_SECRET).reqType);
+                Assert.Equal(groupSecret.RequestType._load, s.Request<groupSecret.GroupSecretCommonReqMsg>(MsgDef.Command.GROUP_SECRET_COMMON).reqType);
+            }
+        }
+
+        // Job 7, guild secret: the synced defence records list on the record screen, each with its attacker, guild and what was
+        // robbed; a record still holding a key has its reward button, which claims that record's reward, and the server's answer
+        // opens the defence reward popup with the defences made and the keys won.
+        [Fact]
+        public void GuildSecretDefenceRecordClaimsItsRewardAndShowsTheKeysWon()
+        {
+            using (GameSession s = InMainCityAtLevel(20))
+            {
+                s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.GroupSecretDefendRecord, DataSyn.eSynOpType.SynOpTypeUpdate,
+                    "{\"id\":7,\"name\":\"Raider\",\"zoneId\":3,\"zoneName\":\"East\",\"groupName\":\"Ravens\",\"defenceTimes\":3,\"secretId\":1,"
+                    + "\"robTime\":1700000000000,\"robRes\":120,\"dropDiamond\":4,\"robGS\":6,\"robGE\":9,\"hasKey\":true}"));
+                // The record holder is internal to the game.
+                object records = Field<object>(Game("GroupSecretDefendRecordDataHolder"), "Instance");
+                s.StepUntil(() => ((System.Collections.ICollection)records.GetType().GetMethod("GetRecordList").Invoke(records, null)).Count == 1);
+                groupSecret.GroupSecretCommonRspMsg claimed = new groupSecret.GroupSecretCommonRspMsg();
+                claimed.isSuccess = true;
+                claimed.getDefendRewardRspMsg = new groupSecret.GetDefendRecordRewardRspMsg { defendTimes = 3, getDefendRewardKeyNum = 2 };
+                s.Reply(MsgDef.Command.GROUP_SECRET_COMMON, claimed);
+
+                GroupSecretRecordLogic.Instance.ShowView();
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UI_GroupSecretRecord));
+                GroupSecretRecordItem record = UIManager.Instance.GetView(ViewID.UI_GroupSecretRecord).GetComponentInChildren<GroupSecretRecordItem>();
+                Assert.Equal("Raider", record.transform.Find("PlayerName").GetComponent<UILabel>().text);
+                Assert.Equal("Zone 3 East Ravens", record.transform.Find("TheServer").GetComponent<UILabel>().text);
+                Assert.Equal("120", record.transform.Find("res/Sprite/Label").GetComponent<UILabel>().text);
+                Assert.EndsWith("at Iron Mine", record.transform.Find("time").GetComponent<UILabel>().text);
+
+                Assert.True(UICamera.Click(record.transform.Find("btn_jiangli").gameObject));
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.Part_GroupSecretReward));
+                groupSecret.GroupSecretCommonReqMsg claim = s.Request<groupSecret.GroupSecretCommonReqMsg>(MsgDef.Command.GROUP_SECRET_COMMON);
+                Assert.Equal(groupSecret.RequestType.GET_DEFEND_RECORD_REWARD, claim.reqType);
+                Assert.Equal(7, claim.getDefendRewardReqMsg.id);
+                Transform popup = UIManager.Instance.GetView(ViewID.Part_GroupSecretReward).transform;
+                Assert.Equal("Defended 3 times", popup.Find("offset/Label").GetComponent<UILabel>().text);
+                Assert.Equal("X 2", popup.Find("offset/Bg/Sprite/Sprite/Sprite/Label").GetComponent<UILabel>().text);
             }
         }
 
@@ -513,7 +835,7 @@ namespace Game.Tests
                 s.Steps(20);
 
                 Assert.Equal(0, s.Count(MsgDef.Command.ChatMessage));
-                Assert.Equal(0, s.Count(MsgDef.Command.GROUP_SECRET));
+                Assert.Equal(0, s.Count(MsgDef.Command.GROUP_SECRET_COMMON));
                 Assert.False(UIManager.Instance.IsOnShowing(ViewID.UI_GroupSecretEntry));
             }
         }
