@@ -275,14 +275,14 @@ namespace Game.Tests
                 Assert.Equal("Lv.10", model.Level.text);
                 Assert.Equal("r-player1", UnityEngine.Object.FindObjectOfType<MainCityNew>().dicHeroId[0]);
 
-                // One task a tab of the activity view (FresherActivityCfg rows 1-6); the first is done and not yet claimed.
+                // One task a tab of the activity view (FresherActivityCfg rows 601-606); the first is done and not yet claimed.
                 // The main view shows the activity icon when it shows again (back from the role list below).
                 GameObject activity = main.Find("BtnActivity").gameObject;
                 Assert.False(activity.activeSelf);
-                int[] types = { 0, 5, 6, 7, 12, 10 };
+                int[] types = { 0, 3, 6, 7, 8, 10 };
                 s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.SYNC_NEW_PALYER_ACTIVITY, DataSyn.eSynOpType.LIST,
                     Enumerable.Range(0, 6).Select(i => "{\"id\":\"a" + (i + 1) + "\",\"ownerId\":\"r-player1\",\"type\":" + types[i]
-                        + ",\"cfgId\":" + (i + 1) + ",\"startTime\":0,\"endTime\":0,\"status\":" + (i == 0 ? 1 : 0) + "}").ToArray()));
+                        + ",\"cfgId\":" + (601 + i) + ",\"startTime\":0,\"endTime\":0,\"status\":" + (i == 0 ? 1 : 0) + "}").ToArray()));
                 s.StepUntil(() => NSGameData.GameData.Instance.FresherActivityHolder.FresherActivityMap.Count == 6);
 
                 s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.FixLayerView));
