@@ -114,7 +114,7 @@ namespace Game.Tests
 
         // The records button asks for the arena's records and lists them newest first: the
         // opponent, the places won or lost, how long ago and the result.
-        [Fact(Skip = "needs GameFramework/ViewManager.PrepareView to give the view its data (InitData) before a forced ResetView: UIArenaRecord.ResetView builds its rows from that data")]
+        [Fact]
         public void ArenaRecordsListTheServersRecordsNewestFirst()
         {
             using (GameSession s = GameSession.InMainCity("player1", "Hero1", 30))
@@ -658,7 +658,7 @@ namespace Game.Tests
                 Assert.True(UICamera.Click(FindIn(View(ViewID.RBMainView), "Part_MoShenTaoFa_0").Find("Button2").gameObject));
                 s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.RBRecommendView));
                 Transform rows = View(ViewID.RBRecommendView).Find("offset/Scroll View/Grid");
-                Assert.Equal("Stronger", Label(rows.Find("Part_YaoQingZhuZhan_0"), "Left/head/Name"));
+                Assert.Equal("To:Stronger", Label(rows.Find("Part_YaoQingZhuZhan_0"), "Left/head/Name"));
                 Assert.True(rows.Find("Part_YaoQingZhuZhan_1/Right/Sprite").gameObject.activeSelf);
 
                 Assert.True(UICamera.Click(rows.Find("Part_YaoQingZhuZhan_1/Right").gameObject));

@@ -564,31 +564,6 @@ namespace Game.Tests
     /// </summary>
     internal static class BattleRun
     {
-        /// <summary>
-        /// What the game makes once a process and a test's fresh start (the frame loop's reset) does not remake or clear: the
-        /// spawn pools, whose objects the game keeps across scenes but the reset destroys (the pools an earlier start
-        /// made would hand out destroyed models), and the time the result view was last set up, on the game's clock
-        /// that the reset starts again (a result within a second of it is taken for a repeat and not shown).
-        /// </summary>
-        public static void FreshStart()
-        {
-            const System.Reflection.BindingFlags statics = System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic;
-            typeof(GameFramework.Pools).GetField("_instance", statics).SetValue(null, System.Activator.CreateInstance(typeof(GameFramework.Pools), true));
-            typeof(CopyBattleResultLogic).GetField("timeCache", statics).SetValue(null, 0f);
-            // The game's events keep the handlers of components that the reset destroyed (a prologue left before its
-            // plot ended still waits for a plot's end, to start the first battle); a new process holds none of them.
-            var events = (Dictionary<string, System.Action<string, object>>)typeof(UIEventSystem.UIEventMgr).GetField("dicEvents", statics).GetValue(null);
-            foreach (string key in new List<string>(events.Keys))
-            {
-                if (events[key] == null) continue;
-                foreach (System.Delegate handler in events[key].GetInvocationList())
-                {
-                    UnityEngine.Object owner = handler.Target as UnityEngine.Object;
-                    if (!ReferenceEquals(owner, null) && !owner) UIEventSystem.UIEventMgr.RemoveFix(key, (System.Action<string, object>)handler);
-                }
-            }
-        }
-
         /// <summary>The result view's continue, as a player leaves a battle: the battle ends and the main city loads.</summary>
         public static void Leave(GameSession s)
         {
@@ -638,7 +613,6 @@ namespace Game.Tests
         {
             using (GameSession s = GameSession.InMainCity())
             {
-                BattleRun.FreshStart();
                 s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.RoleAttrData, DataSyn.eSynOpType.UpdateSingle, "{\"heroId\":\"r-player1\",\"fighting\":1200}"));
                 s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.MagicData, DataSyn.eSynOpType.E_SYN_UPDATE,
                     "{\"id\":\"m-player1\",\"modelId\":602001,\"allExtendAttr\":{\"27\":\"1\"}}"));
@@ -746,7 +720,6 @@ namespace Game.Tests
         {
             using (GameSession s = GameSession.InMainCity())
             {
-                BattleRun.FreshStart();
                 s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.RoleGameData, DataSyn.eSynOpType.SynOp_Update,
                     "{\"userId\":\"r-player1\",\"power\":30}"));
                 s.StepUntil(() => NSGameData.GameData.MainRole.Power == 30);

@@ -592,7 +592,7 @@ namespace Game.Tests
                 Assert.True(UICamera.Click(buy.gameObject));
                 s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UIMsgBox));
                 Transform box = UIManager.Instance.GetView(ViewID.UIMsgBox).transform;
-                Assert.Equal("Not enough gold. Recharge?", box.Find("offset/content").GetComponent<UILabel>().text);
+                Assert.Equal("Not enough gold. Top up?", box.Find("offset/content").GetComponent<UILabel>().text);
                 Assert.True(UICamera.Click(box.Find("offset/LeftButton").gameObject));
                 Assert.Equal(0, s.Count(MsgDef.Command.REQ_ACTIVITY_DAILY_DISCOUNT));
 

@@ -281,7 +281,7 @@ namespace Game.Tests
                 Assert.False(activity.activeSelf);
                 int[] types = { 0, 3, 6, 7, 8, 10 };
                 s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.SYNC_NEW_PALYER_ACTIVITY, DataSyn.eSynOpType.LIST,
-                    Enumerable.Range(0, 6).Select(i => "{\"id\":\"a" + (i + 1) + "\",\"ownerId\":\"r-player1\",\"type\":" + types[i]
+                    Enumerable.Range(0, 6).Select(i => "{\"id\":\"f" + (601 + i) + "\",\"ownerId\":\"r-player1\",\"type\":" + types[i]
                         + ",\"cfgId\":" + (601 + i) + ",\"startTime\":0,\"endTime\":0,\"status\":" + (i == 0 ? 1 : 0) + "}").ToArray()));
                 s.StepUntil(() => NSGameData.GameData.Instance.FresherActivityHolder.FresherActivityMap.Count == 6);
 
