@@ -179,5 +179,75 @@ namespace Game.Tests
                     .SequenceEqual(new[] { "Attack [25ae00]+25[-]" }));
             }
         }
+
+        static string TipText()
+        {
+            return UIManager.Instance.GetView(ViewID.MsgTips).transform.Find("LblContent").GetComponent<UILabel>().text;
+        }
+
+        static void OpenSmeltTab(GameSession s)
+        {
+            AppFacade.Instance.SendMessageCommand("MainViewNewCommand", "OnClickBtnMagic");
+            s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UI_MagicNew));
+            s.Steps(2);
+            Assert.True(UICamera.Click(ViewChild(ViewID.UI_MagicNew, "offset/TopButtonList/BtnMelting").gameObject));
+        }
+
+        // Smelting rules: with less coin than the smelt cost the click shows the materials-short text and
+        // sends nothing; a smelt the server refuses shows the server's text and plays no effect.
+        [Fact]
+        public void SmeltIsRefusedForWantOfCoinAndByTheServer()
+        {
+            using (GameSession s = GameSession.InMainCity())
+            {
+                s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.RoleMajorData, DataSyn.eSynOpType.SynOp_Update,
+                    "{\"id\":\"r-player1\",\"coin\":999,\"gold\":0}"));
+                s.StepUntil(() => GameData.MainRole.Coin == 999);
+                OpenSmeltTab(s);
+                UnityEngine.GameObject smelt = ViewChild(ViewID.UI_MagicNew, "offset/RightViewRoot/Melting/BottemPanel/BtnMelting").gameObject;
+                Assert.True(UICamera.Click(smelt));
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.MsgTips));
+                Assert.Equal("Not enough smelting materials", TipText());
+                s.Steps(2);
+                Assert.Equal(0, s.Count(MsgDef.Command.MAGIC_WEAPON));
+
+                s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.RoleMajorData, DataSyn.eSynOpType.SynOp_Update,
+                    "{\"id\":\"r-player1\",\"coin\":1000,\"gold\":0}"));
+                s.StepUntil(() => GameData.MainRole.Coin == 1000);
+                MagicService.MsgMagicResponse refused = new MagicService.MsgMagicResponse();
+                refused.eMagicResultType = MagicService.eMagicResultType.FAIL;
+                refused.resultTip = "The furnace is cold";
+                s.Reply(MsgDef.Command.MAGIC_WEAPON, refused);
+                Assert.True(UICamera.Click(smelt));
+                s.StepUntil(() => s.Count(MsgDef.Command.MAGIC_WEAPON) == 1 && UIManager.Instance.IsOnShowing(ViewID.MsgTips) && TipText() == "The furnace is cold");
+                s.Steps(5);
+                Assert.DoesNotContain(ViewChild(ViewID.UI_MagicNew, "offset").Cast<UnityEngine.Transform>(),
+                    t => t.name.StartsWith("part_magicsuccess", StringComparison.OrdinalIgnoreCase) && t.gameObject.activeSelf);
+            }
+        }
+
+        // Taoist rule: a skill at its cap (the consume table's highest level, under the role's level) is not
+        // practised: the click sends no update and the level stays.
+        [Fact]
+        public void TaoistPracticeStopsAtTheLevelCap()
+        {
+            using (GameSession s = GameSession.InMainCity())
+            {
+                s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.RoleBaseData, DataSyn.eSynOpType.UPDATE,
+                    "{\"id\":\"r-player1\",\"careerType\":1,\"modeId\":1001,\"level\":10,\"starLevel\":1,\"qualityId\":\"1\"}"));
+                s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.RoleMajorData, DataSyn.eSynOpType.SynOp_Update,
+                    "{\"id\":\"r-player1\",\"coin\":5000,\"gold\":0}"));
+                s.StepUntil(() => GameData.MainRole.Coin == 5000 && GameData.MainRole.Career != 0);
+                s.Reply(MsgDef.Command.Taoist, TaoistReply(5));
+                AppFacade.Instance.SendMessageCommand("MainViewNewCommand", "OnClickBtnTaoist");
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.TaosistView));
+                Assert.Equal("5", Label(ViewID.TaosistView, "offset/PracticeLevel/Level2"));
+
+                Assert.True(UICamera.Click(ViewChild(ViewID.TaosistView, "offset/Btn_Practice").gameObject));
+                s.Steps(10);
+                Assert.Equal(1, s.Count(MsgDef.Command.Taoist));
+                Assert.Equal("5", Label(ViewID.TaosistView, "offset/PracticeLevel/Level2"));
+            }
+        }
     }
 }
