@@ -548,7 +548,7 @@ namespace Game.Tests
                 s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.SYNC_NEW_PALYER_ACTIVITY, DataSyn.eSynOpType.LIST,
                     string.Format(task, 601, 0, 1), string.Format(task, 602, 3, 1), string.Format(task, 603, 6, 1), string.Format(task, 604, 7, 0),
                     string.Format(task, 605, 8, 0), string.Format(task, 606, 10, 0), string.Format(task, 607, 11, 0)));
-                s.StepUntil(() => FrshActDataMgr.FrshActOpen());
+                s.StepUntil(() => NSGameData.GameData.Instance.FresherActivityHolder.FresherActivityMap.Count == 7 && FrshActDataMgr.FrshActOpen());
                 PressMainButton("BtnActivity");
                 s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.FrshAct));
                 Transform view = UIManager.Instance.GetView(ViewID.FrshAct).transform;

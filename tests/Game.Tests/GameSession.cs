@@ -47,6 +47,7 @@ namespace Game.Tests
             s_Game.Socket.ForgetReplies();
             FreshProcess();
             FrameLoop.Reset();
+            ForgetDestroyed();
             request.Request ignored;
             while (s_Game.m_Requests.TryDequeue(out ignored)) { }
             Player.ScenePlayer.BuildScene("Main");
@@ -55,15 +56,46 @@ namespace Game.Tests
         }
 
         /// <summary>
-        /// What a logout and the end of the process would clear: the handlers of destroyed components, the requests the last start left waiting and its connection;
+        /// What a logout and the end of the process would clear: the requests the last start left waiting and its connection;
         /// the UI-thread pump, which initialises once and keeps the first Main's coroutine; the SDK's init, done
         /// once, which the login waits for; the login server's address, resolved once from the first version
-        /// reply; the role's data; the spawn pools and the result view's last time; and the engine's time scale.
+        /// reply; the role's data; the stories played; and the engine's time scale.
         /// </summary>
         static void FreshProcess()
         {
             const System.Reflection.BindingFlags statics = System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic;
-            // The game's events keep the handlers of components that the last reset destroyed (a new process holds
+            // First what the game's own logout clears (GameController.Reset: views' stack, OnLogout, handlers,
+            // synced data), where a game is running.
+            if (Main.Instance && UIManager.Instance)
+                typeof(GameController).GetMethod("Reset", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+                    .Invoke(GameController.Instance(), null);
+            NetworkTaskMgr.Instance.CleanTaskList();
+            if (AppFacade.Instance.GetManager<NetworkManager>("NetworkManager") != null) NetworkManager.Instance.CloseConnnect();
+            Type pump = typeof(MultiTasks.UIThreadEventMgr);
+            pump.GetField("cor", statics).SetValue(null, null);
+            pump.GetField("initDelegate", statics).SetValue(null, pump.GetField("defaultDelegate", statics).GetValue(null));
+            typeof(SDKMgr).GetField("initSDKStatus", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+                .SetValue(SDKMgr.GetInstance(), (byte)0);
+            LoginServerAddressInfo.GetInstance().Host = string.Empty;
+            NSGameData.GameData.Instance.ResetData();
+            // The stories played, kept by the plot player for the process (its logout listener lives only while a story plays).
+            foreach (string set in new[] { "finishedSet", "changedSet", "plotTriggers" })
+            {
+                object held = typeof(PlotPlayMgr).GetField(set, statics).GetValue(null);
+                held.GetType().GetMethod("Clear").Invoke(held, null);
+            }
+            Time.timeScale = 1f;
+        }
+
+
+        /// <summary>
+        /// What the game made once a process and the frame loop's reset destroyed: the handlers of destroyed components, the
+        /// spawn pools and the result view's last time.
+        /// </summary>
+        static void ForgetDestroyed()
+        {
+            const System.Reflection.BindingFlags statics = System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic;
+            // The game's events keep the handlers of components that the reset destroyed (a new process holds
             // none of them); the first of those would throw and keep the rest of an event's handlers from hearing it.
             var events = (System.Collections.Generic.Dictionary<string, Action<string, object>>)typeof(UIEventSystem.UIEventMgr).GetField("dicEvents", statics).GetValue(null);
             foreach (string key in new System.Collections.Generic.List<string>(events.Keys))
@@ -75,27 +107,11 @@ namespace Game.Tests
                     if (!ReferenceEquals(owner, null) && !owner) UIEventSystem.UIEventMgr.RemoveFix(key, (Action<string, object>)handler);
                 }
             }
-            // First what the game's own logout clears (GameController.Reset: views' stack, OnLogout, handlers,
-            // synced data), where a game is running.
-            if (Main.Instance && UIManager.Instance)
-                typeof(GameController).GetMethod("Reset", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
-                    .Invoke(GameController.Instance(), null);
-            NetworkTaskMgr.Instance.CleanTaskList();
-            if (AppFacade.Instance.GetManager<NetworkManager>("NetworkManager") != null) NetworkManager.Instance.CloseConnnect();
             // The spawn pools, whose objects the game keeps across scenes but the frame loop's reset destroys, and the
             // time the result view was last set up, on the game's clock that the reset starts again.
             typeof(GameFramework.Pools).GetField("_instance", statics).SetValue(null, Activator.CreateInstance(typeof(GameFramework.Pools), true));
             typeof(CopyBattleResultLogic).GetField("timeCache", statics).SetValue(null, 0f);
-            Type pump = typeof(MultiTasks.UIThreadEventMgr);
-            pump.GetField("cor", statics).SetValue(null, null);
-            pump.GetField("initDelegate", statics).SetValue(null, pump.GetField("defaultDelegate", statics).GetValue(null));
-            typeof(SDKMgr).GetField("initSDKStatus", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
-                .SetValue(SDKMgr.GetInstance(), (byte)0);
-            LoginServerAddressInfo.GetInstance().Host = string.Empty;
-            NSGameData.GameData.Instance.ResetData();
-            Time.timeScale = 1f;
         }
-
 
         /// <summary>
         /// The account and password typed into the login view and its confirm button's click (the view hides the
