@@ -74,9 +74,9 @@ namespace Game.Tests
             }
         }
 
-        // Secret base: the synced key count and the guild's privilege of secret challenges show on the secret entry screen,
-        // the keys against the table's recovery limit.
-        [Fact(Skip = "wip")]
+        // Secret base: the synced key count shows on the secret entry screen against the table's recovery limit, and the guild
+        // privilege's secret challenges (synced as the server does) open that many slots.
+        [Fact]
         public void SecretEntryShowsTheSyncedKeysAgainstTheRecoveryLimit()
         {
             using (GameSession s = InGuild(20))
@@ -93,6 +93,9 @@ namespace Game.Tests
 
                 Transform view = UIManager.Instance.GetView(ViewID.UI_GroupSecretEntry).transform;
                 Assert.Equal("3/10", view.Find("offset/Base/icon_fire/Label").GetComponent<UILabel>().text);
+                // The privilege's two challenges open two slots to search; the others wait for the privilege's vip level.
+                Assert.Equal("Click to search", view.Find("offset/MainTable/Part_InvitationItems1/Scroll View/Tips").GetComponent<UILabel>().text);
+                Assert.Equal("Opens at 3", view.Find("offset/MainTable/Part_InvitationItems2/Scroll View/Tips").GetComponent<UILabel>().text);
             }
         }
 
