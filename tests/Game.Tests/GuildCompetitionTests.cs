@@ -74,6 +74,41 @@ namespace Game.Tests
             }
         }
 
+        // Competition guess: a bettable match synced with its two guilds opens the guess screen on the chosen guild with its odds;
+        // choosing a stake shows what it may win, and the confirm button bets it on that guild of that match.
+        [Fact]
+        public void GuessBetsTheChosenStakeOnTheChosenGuildOfTheMatch()
+        {
+            using (GameSession s = InGuild(20))
+            {
+                s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.RoleMajorData, DataSyn.eSynOpType.SynOp_Update,
+                    "{\"id\":\"" + NSGameData.GameData.MainRole.UserId + "\",\"coin\":500}"));
+                s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.SYN_GROUP_COMPETITION_GUESS_CAN_SELECT_ITEM_LIST, DataSyn.eSynOpType.SOT_AddList,
+                    "{\"id\":\"m5\",\"matchId\":5,\"sessionId\":2,\"fightNum\":3,\"eventsType\":\"final\","
+                    + "\"groupA\":{\"groupId\":\"g1\",\"groupName\":\"Dragons\",\"rate\":1.5,\"totalPlayer\":4},"
+                    + "\"groupB\":{\"groupId\":\"g2\",\"groupName\":\"Wolves\",\"rate\":2.5,\"totalPlayer\":9}}"));
+                s.StepUntil(() => NSGameData.GameData.MainRole.Coin == 500 && GCompCanGuessItemHoder.Instance.GetGurrentGuessByMatchId(5) != null);
+                s.Reply(MsgDef.Command.GC_GUESS, new groupCompetition.RsqNewGuess { rstType = groupCompetition.GCResultType.SUCC });
+
+                GCompGuessCreationLogic.Instance.ShowView(5, "g2");
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.GCompMatchGuessCreate));
+                Transform view = UIManager.Instance.GetView(ViewID.GCompMatchGuessCreate).transform;
+                Assert.Equal("Wolves", view.Find("offset/Message/GroupHead/Name").GetComponent<UILabel>().text);
+                Assert.Equal("2.5", view.Find("offset/Message/Speed/Odds").GetComponent<UILabel>().text);
+
+                view.Find("offset/bg_XiaLA/MenuMenu").GetComponent<UIPopupList>().value = "200";
+                Assert.Equal("500", view.Find("offset/Message/MabeyGet/Num").GetComponent<UILabel>().text);
+                Assert.True(UICamera.Click(view.Find("offset/Btndetermine").gameObject));
+                s.StepUntil(() => !UIManager.Instance.IsOnShowing(ViewID.GCompMatchGuessCreate));
+
+                groupCompetition.ReqNewGuess bet = s.Request<groupCompetition.ReqNewGuess>(MsgDef.Command.GC_GUESS);
+                Assert.Equal(groupCompetition.GCRequestType.NEW_GUESS, bet.reqType);
+                Assert.Equal(5, bet.matchId);
+                Assert.Equal("g2", bet.groupId);
+                Assert.Equal(200, bet.coin);
+            }
+        }
+
         // Secret base: the synced key count shows on the secret entry screen against the table's recovery limit, and the guild
         // privilege's secret challenges (synced as the server does) open that many slots.
         [Fact]
