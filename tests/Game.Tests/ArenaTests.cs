@@ -670,5 +670,36 @@ namespace Game.Tests
                 Assert.Equal(1, invite.friends.type);
             }
         }
-    }
+    
+        // The unending war (as its exercise tile opens it, on the role's synced secret-realm
+        // data): its integral ranking button asks for the ranking and lists the rows the server
+        // sends in their order, with the player's own rank.
+        [Fact]
+        public void MagicFamilyIntegralRankingListsTheRanksAndTheOwnRank()
+        {
+            using (GameSession s = GameSession.InMainCity("player1", "Hero1", 30))
+            {
+                s.Reply(MsgDef.Command.UNENDING_WAR, new UnendingWar.UnendingWarResponse());
+                s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.MagicSecretData, DataSyn.eSynOpType.SynOp_Update,
+                    "{\"userId\":\"r-player1\",\"historyScore\":1000,\"todayScore\":20,\"secretGold\":7}"));
+                s.StepUntil(() => MagicFamDataHolder.Instance.getFirstData() != null);
+                magicSecret.MagicSecretRspMsg rank = new magicSecret.MagicSecretRspMsg { rstType = magicSecret.msResultType.SUCCESS, selfRank = 2 };
+                rank.msRankData.Add(new magicSecret.MSScoreRankItem { userId = "r-other", userName = "Other", totalScore = 300, job = 2 });
+                rank.msRankData.Add(new magicSecret.MSScoreRankItem { userId = "r-player1", userName = "Hero1", totalScore = 100, job = 1 });
+                s.Reply(MsgDef.Command.CS_MAGICSECRET_REQ, rank);
+
+                NetMsg_UnendingWar.getInfoRequest();
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UIUnendingWar));
+                Assert.True(UICamera.Click(View(ViewID.UIUnendingWar).Find("offset/Btn_IntegralRank").gameObject));
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UI_MagicRank));
+
+                Assert.Equal(magicSecret.msRequestType.GET_MS_RANK, SentOf<magicSecret.MagicSecretReqMsg>(s, MsgDef.Command.CS_MAGICSECRET_REQ, q => q.reqType == magicSecret.msRequestType.GET_MS_RANK).reqType);
+                Transform table = View(ViewID.UI_MagicRank).Find("offset/Scroll View/Table");
+                Assert.Equal("Other", Label(table, "Part_RankItems_0/name"));
+                Assert.Equal("300", Label(table, "Part_RankItems_0/MyIntegral"));
+                Assert.Equal("2", Label(table, "Part_RankItems_1/Label"));
+                Assert.EndsWith("2", Label(View(ViewID.UI_MagicRank), "offset/MyRank"));
+            }
+        }
+}
 }
