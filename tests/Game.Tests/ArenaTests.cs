@@ -701,5 +701,36 @@ namespace Game.Tests
                 Assert.EndsWith("2", Label(View(ViewID.UI_MagicRank), "offset/MyRank"));
             }
         }
+        // The team of the role (its team and the team's lineup synced): the boss it fights opens the
+        // team view on the synced lineup, the role's own slot first with its name and level and the
+        // captain's mark; an empty slot's invite asks the server for the friends to invite and
+        // opens the invite view.
+        [Fact]
+        public void TeamBattleTeamViewShowsTheSyncedLineupAndInvitesFriends()
+        {
+            using (GameSession s = GameSession.InMainCity("player1", "Hero1", 30))
+            {
+                s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.USER_TEAM_BATTLE_DATA, DataSyn.eSynOpType.SynOp_Update,
+                    "{\"id\":\"r-player1\",\"enimyMap\":{\"1\":\"3001\"},\"teamID\":\"t9\",\"score\":12}"));
+                s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.TB_TEAM_ITEM, DataSyn.eSynOpType.SynOp_Update,
+                    "{\"teamID\":\"t9\",\"hardID\":\"1\",\"leaderID\":\"r-player1\",\"teamMembers\":[{\"userID\":\"r-player1\"," +
+                    "\"userStaticTeam\":{\"playerName\":\"Hero1\",\"player\":{\"id\":\"h1\",\"modeId\":1,\"level\":30,\"starLevel\":2}}}]}"));
+                s.StepUntil(() => UserTeamBattleDataHolder.Instance.get() != null && UserTeamBattleDataHolder.Instance.get().TeamID == "t9"
+                    && TBTeamItemHolder.Instance.get() != null);
+                s.Reply(MsgDef.Command.TEAM_BATTLE, new teamBattle.TeamBattleRspMsg { rstType = teamBattle.TBResultType.SUCCESS });
+                Transform boss = FindIn(OpenTeamBattle(s), "Part_OragnizeTeamItem_0");
+                Assert.True(UICamera.Click(boss.Find("Icon").gameObject));
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UI_TeamBattleTeamView));
+
+                Transform team = View(ViewID.UI_TeamBattleTeamView).Find("offset/Table");
+                Assert.Equal("Hero1", Label(team, "Item0/PlayerInfo/Name"));
+                Assert.True(team.Find("Item0/Captain").gameObject.activeSelf);
+                Assert.True(team.Find("Item1/Invitation").gameObject.activeSelf);
+
+                Assert.True(UICamera.Click(team.Find("Item1/Invitation").gameObject));
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UI_TeamBattleInviteFirendView));
+                Assert.Equal(FriendService.EFriendRequestType.LIST, s.Request<FriendService.FriendRequest>(MsgDef.Command.FRIEND_LOGIC).requestType);
+            }
+        }
 }
 }
