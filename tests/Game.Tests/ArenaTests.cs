@@ -670,5 +670,67 @@ namespace Game.Tests
                 Assert.Equal(1, invite.friends.type);
             }
         }
-    }
+    
+        // The unending war (as its exercise tile opens it, on the role's synced secret-realm
+        // data): its integral ranking button asks for the ranking and lists the rows the server
+        // sends in their order, with the player's own rank.
+        [Fact]
+        public void MagicFamilyIntegralRankingListsTheRanksAndTheOwnRank()
+        {
+            using (GameSession s = GameSession.InMainCity("player1", "Hero1", 30))
+            {
+                s.Reply(MsgDef.Command.UNENDING_WAR, new UnendingWar.UnendingWarResponse());
+                s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.MagicSecretData, DataSyn.eSynOpType.SynOp_Update,
+                    "{\"userId\":\"r-player1\",\"historyScore\":1000,\"todayScore\":20,\"secretGold\":7}"));
+                s.StepUntil(() => MagicFamDataHolder.Instance.getFirstData() != null);
+                magicSecret.MagicSecretRspMsg rank = new magicSecret.MagicSecretRspMsg { rstType = magicSecret.msResultType.SUCCESS, selfRank = 2 };
+                rank.msRankData.Add(new magicSecret.MSScoreRankItem { userId = "r-other", userName = "Other", totalScore = 300, job = 2 });
+                rank.msRankData.Add(new magicSecret.MSScoreRankItem { userId = "r-player1", userName = "Hero1", totalScore = 100, job = 1 });
+                s.Reply(MsgDef.Command.CS_MAGICSECRET_REQ, rank);
+
+                NetMsg_UnendingWar.getInfoRequest();
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UIUnendingWar));
+                Assert.True(UICamera.Click(View(ViewID.UIUnendingWar).Find("offset/Btn_IntegralRank").gameObject));
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UI_MagicRank));
+
+                Assert.Equal(magicSecret.msRequestType.GET_MS_RANK, SentOf<magicSecret.MagicSecretReqMsg>(s, MsgDef.Command.CS_MAGICSECRET_REQ, q => q.reqType == magicSecret.msRequestType.GET_MS_RANK).reqType);
+                Transform table = View(ViewID.UI_MagicRank).Find("offset/Scroll View/Table");
+                Assert.Equal("Other", Label(table, "Part_RankItems_0/name"));
+                Assert.Equal("300", Label(table, "Part_RankItems_0/MyIntegral"));
+                Assert.Equal("2", Label(table, "Part_RankItems_1/Label"));
+                Assert.EndsWith("2", Label(View(ViewID.UI_MagicRank), "offset/MyRank"));
+            }
+        }
+        // The team of the role (its team and the team's lineup synced): the boss it fights opens the
+        // team view on the synced lineup, the role's own slot first with its name and level and the
+        // captain's mark; an empty slot's invite asks the server for the friends to invite and
+        // opens the invite view.
+        [Fact]
+        public void TeamBattleTeamViewShowsTheSyncedLineupAndInvitesFriends()
+        {
+            using (GameSession s = GameSession.InMainCity("player1", "Hero1", 30))
+            {
+                s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.USER_TEAM_BATTLE_DATA, DataSyn.eSynOpType.SynOp_Update,
+                    "{\"id\":\"r-player1\",\"enimyMap\":{\"1\":\"3001\"},\"teamID\":\"t9\",\"score\":12}"));
+                s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.TB_TEAM_ITEM, DataSyn.eSynOpType.SynOp_Update,
+                    "{\"teamID\":\"t9\",\"hardID\":\"1\",\"leaderID\":\"r-player1\",\"teamMembers\":[{\"userID\":\"r-player1\"," +
+                    "\"userStaticTeam\":{\"playerName\":\"Hero1\",\"player\":{\"id\":\"h1\",\"modeId\":1,\"level\":30,\"starLevel\":2}}}]}"));
+                s.StepUntil(() => UserTeamBattleDataHolder.Instance.get() != null && UserTeamBattleDataHolder.Instance.get().TeamID == "t9"
+                    && TBTeamItemHolder.Instance.get() != null);
+                s.Reply(MsgDef.Command.TEAM_BATTLE, new teamBattle.TeamBattleRspMsg { rstType = teamBattle.TBResultType.SUCCESS });
+                Transform boss = FindIn(OpenTeamBattle(s), "Part_OragnizeTeamItem_0");
+                Assert.True(UICamera.Click(boss.Find("Icon").gameObject));
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UI_TeamBattleTeamView));
+
+                Transform team = View(ViewID.UI_TeamBattleTeamView).Find("offset/Table");
+                Assert.Equal("Hero1", Label(team, "Item0/PlayerInfo/Name"));
+                Assert.True(team.Find("Item0/Captain").gameObject.activeSelf);
+                Assert.True(team.Find("Item1/Invitation").gameObject.activeSelf);
+
+                Assert.True(UICamera.Click(team.Find("Item1/Invitation").gameObject));
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UI_TeamBattleInviteFirendView));
+                Assert.Equal(FriendService.EFriendRequestType.LIST, s.Request<FriendService.FriendRequest>(MsgDef.Command.FRIEND_LOGIC).requestType);
+            }
+        }
+}
 }
