@@ -478,6 +478,43 @@ namespace Game.Tests
             }
         }
 
+        // Job 4, guild settings: the leader's manage button opens the settings screen on the guild's name; its rename button opens the
+        // rename screen priced from the guild table (100), and the typed name goes to the server; on success the screen closes and
+        // the settings show the new name.
+        [Fact]
+        public void GuildRenamedFromItsSettingsIsSentAndShown()
+        {
+            using (GameSession s = InMainCityAtLevel(20))
+            {
+                Transform main = OpenGuildAs(s, 1, request => new groupproto.GroupPersonalCommonRspMsg { isSuccess = true, getGroupInfoRsp = new groupproto.GetGroupInfoRspMsg() });
+                s.Socket.SetReply(MsgDef.Command.BACK_TO_ROOT_COMMAND_GROUP_BASE_MGR, request =>
+                {
+                    s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.SYN_GROUP_BASE_INFO,
+                        DataSyn.eSynOpType.SOT_UpdateSingle, "{\"id\":\"g2\",\"groupName\":\"Hawks\"}"));
+                    return new groupproto.GroupBaseMgrCommonRspMsg { isSuccess = true };
+                });
+
+                Assert.True(UICamera.Click(main.Find("offset/LeftPanel/BtnManage").gameObject));
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.GuildSettingView));
+                Transform setting = UIManager.Instance.GetView(ViewID.GuildSettingView).transform;
+                s.Steps(2);
+                Assert.Equal("Wolves", setting.Find("offset/settingGO/NameLabel/GulidLabel").GetComponent<UILabel>().text);
+                Assert.True(UICamera.Click(setting.Find("offset/settingGO/Icon/nameModifyBtn").gameObject));
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.GuildModifyName));
+                Transform rename = UIManager.Instance.GetView(ViewID.GuildModifyName).transform;
+                s.Steps(2);
+                Assert.Contains("100", rename.Find("offset/Label1").GetComponent<UILabel>().text);
+                rename.Find("offset/NeiRong").GetComponent<UIInput>().value = "Hawks";
+                Assert.True(UICamera.Click(rename.Find("offset/QueDing").gameObject));
+                s.StepUntil(() => !UIManager.Instance.IsOnShowing(ViewID.GuildModifyName));
+
+                groupproto.GroupBaseMgrCommonReqMsg sent = s.Request<groupproto.GroupBaseMgrCommonReqMsg>(MsgDef.Command.BACK_TO_ROOT_COMMAND_GROUP_BASE_MGR);
+                Assert.Equal(groupproto.RequestType.Modify_Group_Name, sent.reqType);
+                Assert.Equal("Hawks", sent.modifyGroupNameReq.groupName);
+                s.StepUntil(() => setting.Find("offset/settingGO/NameLabel/GulidLabel").GetComponent<UILabel>().text == "Hawks");
+            }
+        }
+
         // Rules, guild creation: nothing is asked of the server for a guild without a name, nor for one the role cannot pay for (the
         // guild table's 200 gold against 150 held): the price asks the role to recharge instead.
         [Fact]
