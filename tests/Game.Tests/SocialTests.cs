@@ -515,6 +515,41 @@ namespace Game.Tests
             }
         }
 
+        // Job 4, guild settings: the settings' icon button opens the icon picker, one cell an icon of the icon table; the picked icon
+        // closes the picker, and saving the settings sends only what changed: the new icon.
+        [Fact]
+        public void GuildIconPickedInItsSettingsIsSavedAlone()
+        {
+            using (GameSession s = InMainCityAtLevel(20))
+            {
+                Transform main = OpenGuildAs(s, 1, request => new groupproto.GroupPersonalCommonRspMsg { isSuccess = true, getGroupInfoRsp = new groupproto.GetGroupInfoRspMsg() });
+                s.Reply(MsgDef.Command.BACK_TO_ROOT_COMMAND_GROUP_BASE_MGR, new groupproto.GroupBaseMgrCommonRspMsg { isSuccess = true });
+                s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.SYN_GROUP_BASE_INFO,
+                    DataSyn.eSynOpType.SOT_UpdateSingle, "{\"id\":\"g2\",\"declaration\":\"We hunt\",\"iconId\":\"1\"}"));
+                s.StepUntil(() => GroupBaseDataHolder.Instance.get().Declaration == "We hunt");
+                Assert.True(UICamera.Click(main.Find("offset/LeftPanel/BtnManage").gameObject));
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.GuildSettingView));
+                Transform setting = UIManager.Instance.GetView(ViewID.GuildSettingView).transform;
+                s.Steps(2);
+
+                Assert.True(UICamera.Click(setting.Find("offset/settingGO/Icon/iconModifyBtn").gameObject));
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.GuildModifyIcon));
+                s.Steps(2);
+                Transform grid = UIManager.Instance.GetView(ViewID.GuildModifyIcon).GetComponentInChildren<UIGrid>().transform;
+                Assert.Equal(2, grid.childCount);
+                Assert.True(UICamera.Click(grid.GetChild(1).gameObject));
+                s.StepUntil(() => !UIManager.Instance.IsOnShowing(ViewID.GuildModifyIcon));
+                Assert.Equal("We hunt", setting.Find("offset/settingGO/Label1/NeiRong").GetComponent<UIInput>().value);
+                Assert.True(UICamera.Click(setting.Find("offset/settingGO/QueDing").gameObject));
+                s.StepUntil(() => s.Count(MsgDef.Command.BACK_TO_ROOT_COMMAND_GROUP_BASE_MGR) == 1);
+
+                groupproto.GroupBaseMgrCommonReqMsg sent = s.Request<groupproto.GroupBaseMgrCommonReqMsg>(MsgDef.Command.BACK_TO_ROOT_COMMAND_GROUP_BASE_MGR);
+                Assert.Equal(groupproto.RequestType.REQ_GROUP_SET, sent.reqType);
+                Assert.Equal("2", sent.groupSettingReq.groupIcon);
+                Assert.False(sent.groupSettingReq.declarationSpecified);
+            }
+        }
+
         // Rules, guild creation: nothing is asked of the server for a guild without a name, nor for one the role cannot pay for (the
         // guild table's 200 gold against 150 held): the price asks the role to recharge instead.
         [Fact]
