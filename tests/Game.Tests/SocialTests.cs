@@ -550,6 +550,43 @@ namespace Game.Tests
             }
         }
 
+        // Job 4, guild skills: the leader's research button opens the skills screen on the first attack skill, its next level's
+        // condition and supplies cost (skill level table) against the guild's supplies; the research button asks for that level, and
+        // the server's sync of the skill's new level moves the screen on to the level after.
+        [Fact]
+        public void GuildSkillResearchAsksForTheNextLevelAndShowsItsCost()
+        {
+            using (GameSession s = InMainCityAtLevel(20))
+            {
+                Transform main = OpenGuildAs(s, 1, request => new groupproto.GroupPersonalCommonRspMsg { isSuccess = true, getGroupInfoRsp = new groupproto.GetGroupInfoRspMsg() });
+                s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.SYN_GROUP_BASE_INFO,
+                    DataSyn.eSynOpType.SOT_UpdateSingle, "{\"id\":\"g2\",\"supplies\":150}"));
+                s.StepUntil(() => GroupBaseDataHolder.Instance.get().Supplies == 150);
+                s.Socket.SetReply(MsgDef.Command.GROUP_SKILL_COMMON, request =>
+                {
+                    s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.SkillTreeData, DataSyn.eSynOpType.SOT_AddList, "{\"id\":\"1\",\"level\":1}"));
+                    s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.SYN_GROUP_BASE_INFO,
+                        DataSyn.eSynOpType.SOT_UpdateSingle, "{\"id\":\"g2\",\"supplies\":50}"));
+                    return new groupproto.GroupSkillCommonRspMsg { isSuccess = true };
+                });
+
+                Assert.True(UICamera.Click(main.Find("offset/RightPanel/BtnList/BtnDelevelop").gameObject));
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.GroupSkillView));
+                Transform right = UIManager.Instance.GetView(ViewID.GroupSkillView).transform.Find("offset/rightPanel");
+                s.Steps(2);
+                Assert.Equal("Guild level 1", right.Find("condition/conditionDesc").GetComponent<UILabel>().text);
+                Assert.Equal("150/100", right.Find("consumeNumLabel").GetComponent<UILabel>().text);
+                Assert.True(UICamera.Click(right.Find("Button").gameObject));
+                s.StepUntil(() => right.Find("consumeNumLabel").GetComponent<UILabel>().text == "50/200");
+
+                groupproto.GroupSkillCommonReqMsg sent = s.Request<groupproto.GroupSkillCommonReqMsg>(MsgDef.Command.GROUP_SKILL_COMMON);
+                Assert.Equal(groupproto.RequestType.reqResearchSkill, sent.reqType);
+                Assert.Equal(1, sent.skillId);
+                Assert.Equal(1, sent.skillLevel);
+                Assert.Equal("Guild level 2", right.Find("condition/conditionDesc").GetComponent<UILabel>().text);
+            }
+        }
+
         // Rules, guild creation: nothing is asked of the server for a guild without a name, nor for one the role cannot pay for (the
         // guild table's 200 gold against 150 held): the price asks the role to recharge instead.
         [Fact]
