@@ -32,7 +32,7 @@ public sealed class GroupRankView
     protected override void LateInitReactiveEvents() {
         base.LateInitReactiveEvents();
         
-        _CloseEvt = closeBtnEvt.AdhereStream();
+        dip = _CloseEvt = closeBtnEvt.AdhereStream();
     }
 
     protected override void LateBindElements() {

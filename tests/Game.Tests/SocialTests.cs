@@ -587,6 +587,37 @@ namespace Game.Tests
             }
         }
 
+        // Job 4, guild rank: the rank screen asks for the guild list and lists each ranked guild from the answer, with the guild's own
+        // place, level and members; its close button closes it.
+        [Fact]
+        public void GuildRankListsTheRankedGuildsAndTheGuildsPlace()
+        {
+            using (GameSession s = InMainCityAtLevel(20))
+            {
+                OpenGuildAs(s, 4, request =>
+                {
+                    groupproto.GroupPersonalCommonRspMsg reply = new groupproto.GroupPersonalCommonRspMsg { isSuccess = true, getGroupInfoRsp = new groupproto.GetGroupInfoRspMsg() };
+                    reply.getGroupRankRsp = new groupproto.GetGroupRankRspMsg { rankIndex = 2 };
+                    reply.getGroupRankRsp.groupRankEntryInfo.Add(new groupproto.GroupRankEntryInfo { rankIndex = 1, groupName = "Bears" });
+                    reply.getGroupRankRsp.groupRankEntryInfo.Add(new groupproto.GroupRankEntryInfo { rankIndex = 2, groupName = "Wolves" });
+                    return reply;
+                });
+
+                GroupRankLogic.ShowGroupRank();
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.GroupRankView));
+                Transform rank = UIManager.Instance.GetView(ViewID.GroupRankView).transform;
+                s.Steps(2);
+
+                Assert.Equal(groupproto.RequestType.Get_GroupList, s.Request<groupproto.GroupPersonalCommonReqMsg>(MsgDef.Command.GroupPersonalCmd).reqType);
+                Assert.Equal("2", rank.Find("offset/Label3/Label").GetComponent<UILabel>().text);
+                Assert.Equal("2/25", rank.Find("offset/Label2/Label").GetComponent<UILabel>().text);
+                GroupRankItem[] rows = rank.GetComponentsInChildren<GroupRankItem>();
+                Assert.Equal(new[] { "Bears", "Wolves" }, System.Array.ConvertAll(rows, r => r.transform.Find("Label").GetComponent<UILabel>().text));
+                Assert.True(UICamera.Click(rank.Find("offset/BtnClose").gameObject));
+                s.StepUntil(() => !UIManager.Instance.IsOnShowing(ViewID.GroupRankView));
+            }
+        }
+
         // Rules, guild creation: nothing is asked of the server for a guild without a name, nor for one the role cannot pay for (the
         // guild table's 200 gold against 150 held): the price asks the role to recharge instead.
         [Fact]
