@@ -478,6 +478,146 @@ namespace Game.Tests
             }
         }
 
+        // Job 4, guild settings: the leader's manage button opens the settings screen on the guild's name; its rename button opens the
+        // rename screen priced from the guild table (100), and the typed name goes to the server; on success the screen closes and
+        // the settings show the new name.
+        [Fact]
+        public void GuildRenamedFromItsSettingsIsSentAndShown()
+        {
+            using (GameSession s = InMainCityAtLevel(20))
+            {
+                Transform main = OpenGuildAs(s, 1, request => new groupproto.GroupPersonalCommonRspMsg { isSuccess = true, getGroupInfoRsp = new groupproto.GetGroupInfoRspMsg() });
+                s.Socket.SetReply(MsgDef.Command.BACK_TO_ROOT_COMMAND_GROUP_BASE_MGR, request =>
+                {
+                    s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.SYN_GROUP_BASE_INFO,
+                        DataSyn.eSynOpType.SOT_UpdateSingle, "{\"id\":\"g2\",\"groupName\":\"Hawks\"}"));
+                    return new groupproto.GroupBaseMgrCommonRspMsg { isSuccess = true };
+                });
+
+                Assert.True(UICamera.Click(main.Find("offset/LeftPanel/BtnManage").gameObject));
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.GuildSettingView));
+                Transform setting = UIManager.Instance.GetView(ViewID.GuildSettingView).transform;
+                s.Steps(2);
+                Assert.Equal("Wolves", setting.Find("offset/settingGO/NameLabel/GulidLabel").GetComponent<UILabel>().text);
+                Assert.True(UICamera.Click(setting.Find("offset/settingGO/Icon/nameModifyBtn").gameObject));
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.GuildModifyName));
+                Transform rename = UIManager.Instance.GetView(ViewID.GuildModifyName).transform;
+                s.Steps(2);
+                Assert.Contains("100", rename.Find("offset/Label1").GetComponent<UILabel>().text);
+                rename.Find("offset/NeiRong").GetComponent<UIInput>().value = "Hawks";
+                Assert.True(UICamera.Click(rename.Find("offset/QueDing").gameObject));
+                s.StepUntil(() => !UIManager.Instance.IsOnShowing(ViewID.GuildModifyName));
+
+                groupproto.GroupBaseMgrCommonReqMsg sent = s.Request<groupproto.GroupBaseMgrCommonReqMsg>(MsgDef.Command.BACK_TO_ROOT_COMMAND_GROUP_BASE_MGR);
+                Assert.Equal(groupproto.RequestType.Modify_Group_Name, sent.reqType);
+                Assert.Equal("Hawks", sent.modifyGroupNameReq.groupName);
+                s.StepUntil(() => setting.Find("offset/settingGO/NameLabel/GulidLabel").GetComponent<UILabel>().text == "Hawks");
+            }
+        }
+
+        // Job 4, guild settings: the settings' icon button opens the icon picker, one cell an icon of the icon table; the picked icon
+        // closes the picker, and saving the settings sends only what changed: the new icon.
+        [Fact]
+        public void GuildIconPickedInItsSettingsIsSavedAlone()
+        {
+            using (GameSession s = InMainCityAtLevel(20))
+            {
+                Transform main = OpenGuildAs(s, 1, request => new groupproto.GroupPersonalCommonRspMsg { isSuccess = true, getGroupInfoRsp = new groupproto.GetGroupInfoRspMsg() });
+                s.Reply(MsgDef.Command.BACK_TO_ROOT_COMMAND_GROUP_BASE_MGR, new groupproto.GroupBaseMgrCommonRspMsg { isSuccess = true });
+                s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.SYN_GROUP_BASE_INFO,
+                    DataSyn.eSynOpType.SOT_UpdateSingle, "{\"id\":\"g2\",\"declaration\":\"We hunt\",\"iconId\":\"1\"}"));
+                s.StepUntil(() => GroupBaseDataHolder.Instance.get().Declaration == "We hunt");
+                Assert.True(UICamera.Click(main.Find("offset/LeftPanel/BtnManage").gameObject));
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.GuildSettingView));
+                Transform setting = UIManager.Instance.GetView(ViewID.GuildSettingView).transform;
+                s.Steps(2);
+
+                Assert.True(UICamera.Click(setting.Find("offset/settingGO/Icon/iconModifyBtn").gameObject));
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.GuildModifyIcon));
+                s.Steps(2);
+                Transform grid = UIManager.Instance.GetView(ViewID.GuildModifyIcon).GetComponentInChildren<UIGrid>().transform;
+                Assert.Equal(2, grid.childCount);
+                Assert.True(UICamera.Click(grid.GetChild(1).gameObject));
+                s.StepUntil(() => !UIManager.Instance.IsOnShowing(ViewID.GuildModifyIcon));
+                Assert.Equal("We hunt", setting.Find("offset/settingGO/Label1/NeiRong").GetComponent<UIInput>().value);
+                Assert.True(UICamera.Click(setting.Find("offset/settingGO/QueDing").gameObject));
+                s.StepUntil(() => s.Count(MsgDef.Command.BACK_TO_ROOT_COMMAND_GROUP_BASE_MGR) == 1);
+
+                groupproto.GroupBaseMgrCommonReqMsg sent = s.Request<groupproto.GroupBaseMgrCommonReqMsg>(MsgDef.Command.BACK_TO_ROOT_COMMAND_GROUP_BASE_MGR);
+                Assert.Equal(groupproto.RequestType.REQ_GROUP_SET, sent.reqType);
+                Assert.Equal("2", sent.groupSettingReq.groupIcon);
+                Assert.False(sent.groupSettingReq.declarationSpecified);
+            }
+        }
+
+        // Job 4, guild skills: the leader's research button opens the skills screen on the first attack skill, its next level's
+        // condition and supplies cost (skill level table) against the guild's supplies; the research button asks for that level, and
+        // the server's sync of the skill's new level moves the screen on to the level after.
+        [Fact]
+        public void GuildSkillResearchAsksForTheNextLevelAndShowsItsCost()
+        {
+            using (GameSession s = InMainCityAtLevel(20))
+            {
+                Transform main = OpenGuildAs(s, 1, request => new groupproto.GroupPersonalCommonRspMsg { isSuccess = true, getGroupInfoRsp = new groupproto.GetGroupInfoRspMsg() });
+                s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.SYN_GROUP_BASE_INFO,
+                    DataSyn.eSynOpType.SOT_UpdateSingle, "{\"id\":\"g2\",\"supplies\":150}"));
+                s.StepUntil(() => GroupBaseDataHolder.Instance.get().Supplies == 150);
+                s.Socket.SetReply(MsgDef.Command.GROUP_SKILL_COMMON, request =>
+                {
+                    s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.SkillTreeData, DataSyn.eSynOpType.SOT_AddList, "{\"id\":\"1\",\"level\":1}"));
+                    s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.SYN_GROUP_BASE_INFO,
+                        DataSyn.eSynOpType.SOT_UpdateSingle, "{\"id\":\"g2\",\"supplies\":50}"));
+                    return new groupproto.GroupSkillCommonRspMsg { isSuccess = true };
+                });
+
+                Assert.True(UICamera.Click(main.Find("offset/RightPanel/BtnList/BtnDelevelop").gameObject));
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.GroupSkillView));
+                Transform right = UIManager.Instance.GetView(ViewID.GroupSkillView).transform.Find("offset/rightPanel");
+                s.Steps(2);
+                Assert.Equal("Guild level 1", right.Find("condition/conditionDesc").GetComponent<UILabel>().text);
+                Assert.Equal("150/100", right.Find("consumeNumLabel").GetComponent<UILabel>().text);
+                Assert.True(UICamera.Click(right.Find("Button").gameObject));
+                s.StepUntil(() => right.Find("consumeNumLabel").GetComponent<UILabel>().text == "50/200");
+
+                groupproto.GroupSkillCommonReqMsg sent = s.Request<groupproto.GroupSkillCommonReqMsg>(MsgDef.Command.GROUP_SKILL_COMMON);
+                Assert.Equal(groupproto.RequestType.reqResearchSkill, sent.reqType);
+                Assert.Equal(1, sent.skillId);
+                Assert.Equal(1, sent.skillLevel);
+                Assert.Equal("Guild level 2", right.Find("condition/conditionDesc").GetComponent<UILabel>().text);
+            }
+        }
+
+        // Job 4, guild rank: the rank screen asks for the guild list and lists each ranked guild from the answer, with the guild's own
+        // place, level and members; its close button closes it.
+        [Fact]
+        public void GuildRankListsTheRankedGuildsAndTheGuildsPlace()
+        {
+            using (GameSession s = InMainCityAtLevel(20))
+            {
+                OpenGuildAs(s, 4, request =>
+                {
+                    groupproto.GroupPersonalCommonRspMsg reply = new groupproto.GroupPersonalCommonRspMsg { isSuccess = true, getGroupInfoRsp = new groupproto.GetGroupInfoRspMsg() };
+                    reply.getGroupRankRsp = new groupproto.GetGroupRankRspMsg { rankIndex = 2 };
+                    reply.getGroupRankRsp.groupRankEntryInfo.Add(new groupproto.GroupRankEntryInfo { rankIndex = 1, groupName = "Bears" });
+                    reply.getGroupRankRsp.groupRankEntryInfo.Add(new groupproto.GroupRankEntryInfo { rankIndex = 2, groupName = "Wolves" });
+                    return reply;
+                });
+
+                GroupRankLogic.ShowGroupRank();
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.GroupRankView));
+                Transform rank = UIManager.Instance.GetView(ViewID.GroupRankView).transform;
+                s.Steps(2);
+
+                Assert.Equal(groupproto.RequestType.Get_GroupList, s.Request<groupproto.GroupPersonalCommonReqMsg>(MsgDef.Command.GroupPersonalCmd).reqType);
+                Assert.Equal("2", rank.Find("offset/Label3/Label").GetComponent<UILabel>().text);
+                Assert.Equal("2/25", rank.Find("offset/Label2/Label").GetComponent<UILabel>().text);
+                GroupRankItem[] rows = rank.GetComponentsInChildren<GroupRankItem>();
+                Assert.Equal(new[] { "Bears", "Wolves" }, System.Array.ConvertAll(rows, r => r.transform.Find("Label").GetComponent<UILabel>().text));
+                Assert.True(UICamera.Click(rank.Find("offset/BtnClose").gameObject));
+                s.StepUntil(() => !UIManager.Instance.IsOnShowing(ViewID.GroupRankView));
+            }
+        }
+
         // Rules, guild creation: nothing is asked of the server for a guild without a name, nor for one the role cannot pay for (the
         // guild table's 200 gold against 150 held): the price asks the role to recharge instead.
         [Fact]
