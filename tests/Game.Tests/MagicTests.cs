@@ -298,5 +298,31 @@ namespace Game.Tests
                 Assert.Equal("5", Label(ViewID.TaosistView, "offset/PracticeLevel/Level2"));
             }
         }
-    }
+    
+        // Job 5, magic weapon handbook: the magic view's picture button (BtnPicture) opens the handbook on the
+        // sword type: its type tabs on the left with the sword one lit, and every sword weapon of the item
+        // table on the right by name, marked collected when the role holds one.
+        [Fact]
+        public void HandbookOpensFromTheMagicViewOnTheSwordsWithTheCollectedMark()
+        {
+            using (GameSession s = GameSession.InMainCity())
+            {
+                AppFacade.Instance.SendMessageCommand("MainViewNewCommand", "OnClickBtnMagic");
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UI_MagicNew));
+                s.Steps(2);
+                Assert.True(UICamera.Click(ViewChild(ViewID.UI_MagicNew, "offset/BtnPicture").gameObject));
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UI_MagicHandbook));
+
+                UnityEngine.Transform tab = ViewChild(ViewID.UI_MagicHandbook, "offset/LeftTabel/Part_MagicItem_0");
+                Assert.Equal("Sword", tab.Find("Label").GetComponent<UILabel>().text);
+                Assert.True(tab.Find("Light").gameObject.activeSelf);
+                UnityEngine.Transform card = ViewChild(ViewID.UI_MagicHandbook, "offset/RightPanel/Scroll View/Grid/Part_MagicItem_0");
+                Assert.Equal("Sword", card.Find("MagicInfo/MagicName").GetComponent<UILabel>().text);
+                Assert.Equal("MagicColl", card.Find("MagicInfo/Collect").GetComponent<UISprite>().spriteName);
+                card = ViewChild(ViewID.UI_MagicHandbook, "offset/RightPanel/Scroll View/Grid/Part_MagicItem_1");
+                Assert.Equal("Fan", card.Find("MagicInfo/MagicName").GetComponent<UILabel>().text);
+                Assert.Equal("MagicUnColl", card.Find("MagicInfo/Collect").GetComponent<UISprite>().spriteName);
+            }
+        }
+}
 }
