@@ -324,5 +324,50 @@ namespace Game.Tests
                 Assert.Equal("MagicUnColl", card.Find("MagicInfo/Collect").GetComponent<UISprite>().spriteName);
             }
         }
+
+        // Job 5, magic weapon inherit: the magic view's inherit tab on the carried weapon (level 2); its add
+        // button opens the inherit select view on the role's lower-level weapons; picking one shows it as the
+        // target, raised to the level the source's experience buys, at that level's coin cost. The inherit
+        // button sends a MAGIC_WEAPON INHERIT request of the source and the target.
+        [Fact]
+        public void InheritPicksALowerWeaponAndSendsTheInheritRequest()
+        {
+            using (GameSession s = GameSession.InMainCity())
+            {
+                s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.RoleMajorData, DataSyn.eSynOpType.SynOp_Update,
+                    "{\"id\":\"r-player1\",\"coin\":5000,\"gold\":0}"));
+                s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.MagicData, DataSyn.eSynOpType.E_SYN_UPDATE,
+                    "{\"id\":\"m-player1\",\"modelId\":602001,\"allExtendAttr\":{\"24\":\"2\"}}"));
+                s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.ItemBagData, DataSyn.eSynOpType.UPDATE,
+                    "{\"id\":\"m2\",\"modelId\":602002,\"count\":1,\"allExtendAttr\":{\"24\":\"1\"}}"));
+                s.StepUntil(() => GameData.MainRole.Coin == 5000 && GameData.Instance.GetItemCountByModelId(602002) == 1
+                    && GameData.MainRole.GetMagic().GetLevel() == 2);
+
+                AppFacade.Instance.SendMessageCommand("MainViewNewCommand", "OnClickBtnMagic");
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UI_MagicNew));
+                s.Steps(2);
+                Assert.True(UICamera.Click(ViewChild(ViewID.UI_MagicNew, "offset/TopButtonList/BtnInherit").gameObject));
+                s.Steps(1);
+                Assert.True(UICamera.Click(ViewChild(ViewID.UI_MagicNew, "offset/RightViewRoot/Inherit/After/Add").gameObject));
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UI_MagicInheritSelect));
+                UnityEngine.Transform row = ViewChild(ViewID.UI_MagicInheritSelect, "offset/Scroll View/Table/Part_MagicItem_0");
+                Assert.Equal("Lv.1", row.Find("Level").GetComponent<UILabel>().text);
+                Assert.True(UICamera.Click(row.gameObject));
+                s.StepUntil(() => !UIManager.Instance.IsOnShowing(ViewID.UI_MagicInheritSelect));
+                Assert.Equal("Fan", Label(ViewID.UI_MagicNew, "offset/RightViewRoot/Inherit/After/Info/Name"));
+                Assert.Equal("2", Label(ViewID.UI_MagicNew, "offset/RightViewRoot/Inherit/After/Info/LevelPanel/AfterLevel"));
+                Assert.Equal("[FFBB00]200", Label(ViewID.UI_MagicNew, "offset/RightViewRoot/Inherit/Speed/number"));
+
+                MagicService.MsgMagicResponse done = new MagicService.MsgMagicResponse();
+                done.eMagicResultType = MagicService.eMagicResultType.RESULT_SUCCEED;
+                s.Reply(MsgDef.Command.MAGIC_WEAPON, done);
+                Assert.True(UICamera.Click(ViewChild(ViewID.UI_MagicNew, "offset/RightViewRoot/Inherit/Speed/BtnInherit").gameObject));
+                s.StepUntil(() => s.Count(MsgDef.Command.MAGIC_WEAPON) == 1);
+                MagicService.MsgMagicRequest sent = s.Request<MagicService.MsgMagicRequest>(MsgDef.Command.MAGIC_WEAPON);
+                Assert.Equal(MagicService.eMagicType.INHERIT, sent.MagicType);
+                Assert.Equal("m-player1", sent.inheritReqMsg.id);
+                Assert.Equal("m2", sent.inheritReqMsg.toId);
+            }
+        }
 }
 }
