@@ -369,5 +369,39 @@ namespace Game.Tests
                 Assert.Equal("m2", sent.inheritReqMsg.toId);
             }
         }
+
+        // Job 5, magic weapon forge: in the new magic view a weapon picked from the left list is forged
+        // (strengthened) on its upgrade tab: the cost row shows its level's materials from the MagicExp table; with the role above
+        // the weapon's level and the coin in the purse, the strengthen button sends a MAGIC_WEAPON EVOLUTION
+        // request of its id, and the reply's success plays the strengthen effect.
+        [Fact]
+        public void ForgeStrengthensTheBagWeaponAtItsLevelsCost()
+        {
+            using (GameSession s = GameSession.InMainCity())
+            {
+                s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.RoleMajorData, DataSyn.eSynOpType.SynOp_Update,
+                    "{\"id\":\"r-player1\",\"coin\":5000,\"gold\":0}"));
+                s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.ItemBagData, DataSyn.eSynOpType.UPDATE,
+                    "{\"id\":\"m2\",\"modelId\":602002,\"count\":1,\"allExtendAttr\":{\"24\":\"1\",\"18\":\"10\"}}"));
+                s.StepUntil(() => GameData.MainRole.Coin == 5000 && GameData.Instance.GetItemCountByModelId(602002) == 1);
+
+                AppFacade.Instance.SendMessageCommand("MainViewNewCommand", "OnClickBtnMagic");
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UI_MagicNew));
+                s.Steps(2);
+                Assert.True(UICamera.Click(ViewChild(ViewID.UI_MagicNew, "offset/LeftButtonList/Scroll View/Table/Part_MagicButton_0/Grid/Part_MagicButton_1/info/Bg").gameObject));
+                s.Steps(1);
+                Assert.Equal("0/100", Label(ViewID.UI_MagicNew, "offset/RightViewRoot/Upgrade/RightPanel/Goods/Scroll View/Grid/GoodsHead_0/Label"));
+
+                MagicService.MsgMagicResponse done = new MagicService.MsgMagicResponse();
+                done.eMagicResultType = MagicService.eMagicResultType.RESULT_SUCCEED;
+                s.Reply(MsgDef.Command.MAGIC_WEAPON, done);
+                Assert.True(UICamera.Click(ViewChild(ViewID.UI_MagicNew, "offset/RightViewRoot/Upgrade/RightPanel/Goods/BtnStrong").gameObject));
+                s.StepUntil(() => s.Count(MsgDef.Command.MAGIC_WEAPON) == 1);
+                MagicService.MsgMagicRequest sent = s.Request<MagicService.MsgMagicRequest>(MsgDef.Command.MAGIC_WEAPON);
+                Assert.Equal(MagicService.eMagicType.EVOLUTION, sent.MagicType);
+                Assert.Equal("m2", sent.id);
+                s.StepUntil(() => ViewChild(ViewID.UI_MagicNew, "offset/RightViewRoot/Upgrade/CenterPanel/fx_qianghua_01").gameObject.activeSelf);
+            }
+        }
 }
 }
