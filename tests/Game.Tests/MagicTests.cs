@@ -328,7 +328,7 @@ namespace Game.Tests
         // Job 5, magic weapon inherit: the magic view's inherit tab on the carried weapon (level 2); its add
         // button opens the inherit select view on the role's lower-level weapons; picking one shows it as the
         // target, raised to the level the source's experience buys, at that level's coin cost. The inherit
-        // button sends a MAGIC_WEAPON INHERIT request of the source and the target.
+        // button sends a MAGIC_WEAPON INHERIT request of the source and the target; its success ends on the inherit sign.
         [Fact]
         public void InheritPicksALowerWeaponAndSendsTheInheritRequest()
         {
@@ -367,13 +367,17 @@ namespace Game.Tests
                 Assert.Equal(MagicService.eMagicType.INHERIT, sent.MagicType);
                 Assert.Equal("m-player1", sent.inheritReqMsg.id);
                 Assert.Equal("m2", sent.inheritReqMsg.toId);
+                UnityEngine.Transform sign = ViewChild(ViewID.UI_MagicNew, "offset").Cast<UnityEngine.Transform>()
+                    .Single(t => t.name.StartsWith("part_magicsuccess", StringComparison.OrdinalIgnoreCase)).Find("Sign");
+                s.StepUntil(() => sign.gameObject.activeInHierarchy, 30, true, false);
+                Assert.Equal("MagicInheritSucc", sign.GetComponent<UISprite>().spriteName);
             }
         }
 
         // Job 5, magic weapon forge: in the new magic view a weapon picked from the left list is forged
         // (strengthened) on its upgrade tab: the cost row shows its level's materials from the MagicExp table; with the role above
         // the weapon's level and the coin in the purse, the strengthen button sends a MAGIC_WEAPON EVOLUTION
-        // request of its id, and the reply's success plays the strengthen effect.
+        // request of its id, and the reply's success plays the strengthen effect, which ends on the upgrade sign.
         [Fact]
         public void ForgeStrengthensTheBagWeaponAtItsLevelsCost()
         {
@@ -401,6 +405,10 @@ namespace Game.Tests
                 Assert.Equal(MagicService.eMagicType.EVOLUTION, sent.MagicType);
                 Assert.Equal("m2", sent.id);
                 s.StepUntil(() => ViewChild(ViewID.UI_MagicNew, "offset/RightViewRoot/Upgrade/CenterPanel/fx_qianghua_01").gameObject.activeSelf);
+                UnityEngine.Transform sign = ViewChild(ViewID.UI_MagicNew, "offset").Cast<UnityEngine.Transform>()
+                    .Single(t => t.name.StartsWith("part_magicsuccess", StringComparison.OrdinalIgnoreCase)).Find("Sign");
+                s.StepUntil(() => sign.gameObject.activeInHierarchy, 30, true, false);
+                Assert.Equal("MagicUpdateSucc", sign.GetComponent<UISprite>().spriteName);
             }
         }
 }
