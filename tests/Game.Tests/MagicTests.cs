@@ -298,5 +298,118 @@ namespace Game.Tests
                 Assert.Equal("5", Label(ViewID.TaosistView, "offset/PracticeLevel/Level2"));
             }
         }
-    }
+    
+        // Job 5, magic weapon handbook: the magic view's picture button (BtnPicture) opens the handbook on the
+        // sword type: its type tabs on the left with the sword one lit, and every sword weapon of the item
+        // table on the right by name, marked collected when the role holds one.
+        [Fact]
+        public void HandbookOpensFromTheMagicViewOnTheSwordsWithTheCollectedMark()
+        {
+            using (GameSession s = GameSession.InMainCity())
+            {
+                AppFacade.Instance.SendMessageCommand("MainViewNewCommand", "OnClickBtnMagic");
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UI_MagicNew));
+                s.Steps(2);
+                Assert.True(UICamera.Click(ViewChild(ViewID.UI_MagicNew, "offset/BtnPicture").gameObject));
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UI_MagicHandbook));
+
+                UnityEngine.Transform tab = ViewChild(ViewID.UI_MagicHandbook, "offset/LeftTabel/Part_MagicItem_0");
+                Assert.Equal("Sword", tab.Find("Label").GetComponent<UILabel>().text);
+                Assert.True(tab.Find("Light").gameObject.activeSelf);
+                UnityEngine.Transform card = ViewChild(ViewID.UI_MagicHandbook, "offset/RightPanel/Scroll View/Grid/Part_MagicItem_0");
+                Assert.Equal("Sword", card.Find("MagicInfo/MagicName").GetComponent<UILabel>().text);
+                Assert.Equal("MagicColl", card.Find("MagicInfo/Collect").GetComponent<UISprite>().spriteName);
+                card = ViewChild(ViewID.UI_MagicHandbook, "offset/RightPanel/Scroll View/Grid/Part_MagicItem_1");
+                Assert.Equal("Fan", card.Find("MagicInfo/MagicName").GetComponent<UILabel>().text);
+                Assert.Equal("MagicUnColl", card.Find("MagicInfo/Collect").GetComponent<UISprite>().spriteName);
+            }
+        }
+
+        // Job 5, magic weapon inherit: the magic view's inherit tab on the carried weapon (level 2); its add
+        // button opens the inherit select view on the role's lower-level weapons; picking one shows it as the
+        // target, raised to the level the source's experience buys, at that level's coin cost. The inherit
+        // button sends a MAGIC_WEAPON INHERIT request of the source and the target; its success ends on the inherit sign.
+        [Fact]
+        public void InheritPicksALowerWeaponAndSendsTheInheritRequest()
+        {
+            using (GameSession s = GameSession.InMainCity())
+            {
+                s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.RoleMajorData, DataSyn.eSynOpType.SynOp_Update,
+                    "{\"id\":\"r-player1\",\"coin\":5000,\"gold\":0}"));
+                s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.MagicData, DataSyn.eSynOpType.E_SYN_UPDATE,
+                    "{\"id\":\"m-player1\",\"modelId\":602001,\"allExtendAttr\":{\"24\":\"2\"}}"));
+                s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.ItemBagData, DataSyn.eSynOpType.UPDATE,
+                    "{\"id\":\"m2\",\"modelId\":602002,\"count\":1,\"allExtendAttr\":{\"24\":\"1\"}}"));
+                s.StepUntil(() => GameData.MainRole.Coin == 5000 && GameData.Instance.GetItemCountByModelId(602002) == 1
+                    && GameData.MainRole.GetMagic().GetLevel() == 2);
+
+                AppFacade.Instance.SendMessageCommand("MainViewNewCommand", "OnClickBtnMagic");
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UI_MagicNew));
+                s.Steps(2);
+                Assert.True(UICamera.Click(ViewChild(ViewID.UI_MagicNew, "offset/TopButtonList/BtnInherit").gameObject));
+                s.Steps(1);
+                Assert.True(UICamera.Click(ViewChild(ViewID.UI_MagicNew, "offset/RightViewRoot/Inherit/After/Add").gameObject));
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UI_MagicInheritSelect));
+                UnityEngine.Transform row = ViewChild(ViewID.UI_MagicInheritSelect, "offset/Scroll View/Table/Part_MagicItem_0");
+                Assert.Equal("Lv.1", row.Find("Level").GetComponent<UILabel>().text);
+                Assert.True(UICamera.Click(row.gameObject));
+                s.StepUntil(() => !UIManager.Instance.IsOnShowing(ViewID.UI_MagicInheritSelect));
+                Assert.Equal("Fan", Label(ViewID.UI_MagicNew, "offset/RightViewRoot/Inherit/After/Info/Name"));
+                Assert.Equal("2", Label(ViewID.UI_MagicNew, "offset/RightViewRoot/Inherit/After/Info/LevelPanel/AfterLevel"));
+                Assert.Equal("[FFBB00]200", Label(ViewID.UI_MagicNew, "offset/RightViewRoot/Inherit/Speed/number"));
+
+                MagicService.MsgMagicResponse done = new MagicService.MsgMagicResponse();
+                done.eMagicResultType = MagicService.eMagicResultType.RESULT_SUCCEED;
+                s.Reply(MsgDef.Command.MAGIC_WEAPON, done);
+                Assert.True(UICamera.Click(ViewChild(ViewID.UI_MagicNew, "offset/RightViewRoot/Inherit/Speed/BtnInherit").gameObject));
+                s.StepUntil(() => s.Count(MsgDef.Command.MAGIC_WEAPON) == 1);
+                MagicService.MsgMagicRequest sent = s.Request<MagicService.MsgMagicRequest>(MsgDef.Command.MAGIC_WEAPON);
+                Assert.Equal(MagicService.eMagicType.INHERIT, sent.MagicType);
+                Assert.Equal("m-player1", sent.inheritReqMsg.id);
+                Assert.Equal("m2", sent.inheritReqMsg.toId);
+                UnityEngine.Transform sign = ViewChild(ViewID.UI_MagicNew, "offset").Cast<UnityEngine.Transform>()
+                    .Single(t => t.name.StartsWith("part_magicsuccess", StringComparison.OrdinalIgnoreCase)).Find("Sign");
+                s.StepUntil(() => sign.gameObject.activeInHierarchy, 30, true, false);
+                Assert.Equal("MagicInheritSucc", sign.GetComponent<UISprite>().spriteName);
+            }
+        }
+
+        // Job 5, magic weapon forge: in the new magic view a weapon picked from the left list is forged
+        // (strengthened) on its upgrade tab: the cost row shows its level's materials from the MagicExp table; with the role above
+        // the weapon's level and the coin in the purse, the strengthen button sends a MAGIC_WEAPON EVOLUTION
+        // request of its id, and the reply's success plays the strengthen effect, which ends on the upgrade sign.
+        [Fact]
+        public void ForgeStrengthensTheBagWeaponAtItsLevelsCost()
+        {
+            using (GameSession s = GameSession.InMainCity())
+            {
+                s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.RoleMajorData, DataSyn.eSynOpType.SynOp_Update,
+                    "{\"id\":\"r-player1\",\"coin\":5000,\"gold\":0}"));
+                s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.ItemBagData, DataSyn.eSynOpType.UPDATE,
+                    "{\"id\":\"m2\",\"modelId\":602002,\"count\":1,\"allExtendAttr\":{\"24\":\"1\",\"18\":\"10\"}}"));
+                s.StepUntil(() => GameData.MainRole.Coin == 5000 && GameData.Instance.GetItemCountByModelId(602002) == 1);
+
+                AppFacade.Instance.SendMessageCommand("MainViewNewCommand", "OnClickBtnMagic");
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UI_MagicNew));
+                s.Steps(2);
+                Assert.True(UICamera.Click(ViewChild(ViewID.UI_MagicNew, "offset/LeftButtonList/Scroll View/Table/Part_MagicButton_0/Grid/Part_MagicButton_1/info/Bg").gameObject));
+                s.Steps(1);
+                Assert.Equal("0/100", Label(ViewID.UI_MagicNew, "offset/RightViewRoot/Upgrade/RightPanel/Goods/Scroll View/Grid/GoodsHead_0/Label"));
+
+                MagicService.MsgMagicResponse done = new MagicService.MsgMagicResponse();
+                done.eMagicResultType = MagicService.eMagicResultType.RESULT_SUCCEED;
+                s.Reply(MsgDef.Command.MAGIC_WEAPON, done);
+                Assert.True(UICamera.Click(ViewChild(ViewID.UI_MagicNew, "offset/RightViewRoot/Upgrade/RightPanel/Goods/BtnStrong").gameObject));
+                s.StepUntil(() => s.Count(MsgDef.Command.MAGIC_WEAPON) == 1);
+                MagicService.MsgMagicRequest sent = s.Request<MagicService.MsgMagicRequest>(MsgDef.Command.MAGIC_WEAPON);
+                Assert.Equal(MagicService.eMagicType.EVOLUTION, sent.MagicType);
+                Assert.Equal("m2", sent.id);
+                s.StepUntil(() => ViewChild(ViewID.UI_MagicNew, "offset/RightViewRoot/Upgrade/CenterPanel/fx_qianghua_01").gameObject.activeSelf);
+                UnityEngine.Transform sign = ViewChild(ViewID.UI_MagicNew, "offset").Cast<UnityEngine.Transform>()
+                    .Single(t => t.name.StartsWith("part_magicsuccess", StringComparison.OrdinalIgnoreCase)).Find("Sign");
+                s.StepUntil(() => sign.gameObject.activeInHierarchy, 30, true, false);
+                Assert.Equal("MagicUpdateSucc", sign.GetComponent<UISprite>().spriteName);
+            }
+        }
+}
 }
