@@ -987,6 +987,33 @@ namespace Game.Tests
                 Assert.Equal("Privileges", UIManager.Instance.GetView(ViewID.Vip).transform.Find("offset/BtnOption/Label").GetComponent<UILabel>().text);
             }
         }
+
+        [Fact]
+        public void VitalityTaskReachedShowsCappedAndIsClaimedWithItsOwnRequest()
+        {
+            using (GameSession s = GameSession.InMainCity())
+            {
+                // 12 stamina spent: the 10-stamina task is reached (shown 10/10) and the 50-stamina one not.
+                s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.K_ACTIVITY_VITALITY_TYPE, DataSyn.eSynOpType.SOT_AddSingle,
+                    "{\"id\":\"v1\",\"cfgId\":\"701\",\"activeCount\":12,\"isCanGetReward\":false,\"subItemList\":[{\"cfgId\":7012,\"count\":12,\"taken\":false},{\"cfgId\":7011,\"count\":12,\"taken\":false}]}"));
+                s.StepUntil(() => ActivityOpenItems.GetOpenItems().Count == 1);
+                ActivityMainLogic.Instance.Show("701");
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.ActivityMain));
+                Transform view = UIManager.Instance.GetView(ViewID.ActivityMain).transform;
+                Assert.IsType<ActivityVitalityTypeItemView>(ActivityViewFactory.Instance.GetView(ActivityMainType.VITALITY_TYPE));
+                Assert.Equal(new[] { "Spend 10 stamina", "Spend 50 stamina" }, Shown(view, "Label_Details"));
+                Assert.Equal(new[] { "10/10", "12/50" }, Shown(view, "finish_counts"));
+
+                Transform claim = Named(view, "btn_duihuan").Find(t => t.gameObject.activeInHierarchy);
+                Assert.True(UICamera.Click(claim.gameObject));
+                s.StepUntil(() => s.Count(MsgDef.Command.REQ_ACTIVITY_VITALITY) == 1);
+                activityVitalityType.ActivityCommonReqMsg sent = s.Request<activityVitalityType.ActivityCommonReqMsg>(MsgDef.Command.REQ_ACTIVITY_VITALITY);
+                Assert.Equal(activityVitalityType.RequestType.REQ_GAIN, sent.reqType);
+                Assert.Equal("701", sent.activityId);
+                Assert.Equal("7011", sent.subItemId);
+                CloseActivities(s, view);
+            }
+        }
     }
 
     /// <summary>
