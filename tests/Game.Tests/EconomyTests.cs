@@ -1053,6 +1053,32 @@ namespace Game.Tests
                 Assert.Equal(limitHeroType.GambleType.SINGLE, draw.gambleType);
             }
         }
+
+        [Fact]
+        public void MonthCardShowsItsDaysLeftAndItsBuyButtonAsksForTheCharges()
+        {
+            // The month cards' row is open from level 40 (above the other tests' roles, whose activity lists it stays out of).
+            using (GameSession s = GameSession.InMainCity("player1", "Hero1", 40))
+            {
+                s.StepUntil(() => NSGameData.GameData.MainRole.Level == 40);
+                s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.K_ACTIVITY_TIMECARD_TYPE, DataSyn.eSynOpType.SOT_AddSingle,
+                    "{\"id\":\"t1\",\"cfgId\":\"901\",\"subItemList\":[{\"id\":\"9011\",\"dayLeft\":12,\"timeCardType\":1},{\"id\":\"9012\",\"dayLeft\":0,\"timeCardType\":2}]}"));
+                s.StepUntil(() => ActivityTimecardTypeItemHolder.Instance.GetItemList().Exists(c => c.GetNormalItem() != null));
+                ActivityMainLogic.Instance.Show("901");
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.ActivityMain));
+                Transform view = UIManager.Instance.GetView(ViewID.ActivityMain).transform;
+                Assert.IsType<ActivityTimeCardTypeItemView>(ActivityViewFactory.Instance.GetView(ActivityMainType.TIME_CARD));
+                Transform normal = Named(view, "bg_monthcard1").Find(t => t.gameObject.activeInHierarchy);
+                Assert.Equal("100", normal.Find("DayReceive/number").GetComponent<UILabel>().text);
+                Assert.Equal("12 days left", normal.Find("ResidualTime1").GetComponent<UILabel>().text);
+                Assert.Equal("Renew", normal.Find("btn_buy1/Label").GetComponent<UILabel>().text);
+
+                Assert.True(UICamera.Click(normal.Find("btn_buy1").gameObject));
+                s.StepUntil(() => s.Count(MsgDef.Command.CHARGE_SERVICE_COMMON) == 1);
+                Assert.Equal(chargeProto.RequestType.GET_ALL_CONFIG, s.Request<chargeProto.ChargeServiceCommonReqMsg>(MsgDef.Command.CHARGE_SERVICE_COMMON).reqType);
+                CloseActivities(s, view);
+            }
+        }
     }
 
     /// <summary>
