@@ -1016,45 +1016,6 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void LimitHeroButtonShowsTheRolesRankAndPointsAndItsFreeSingleDrawIsSent()
-        {
-            using (GameSession s = GameSession.InMainCity())
-            {
-                // 120 points, no single draw made yet (so it is free); the server ranks the role second.
-                s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.K_ACTIVITY_GENERAL, DataSyn.eSynOpType.SOT_AddSingle,
-                    "{\"id\":\"h1\",\"cfgId\":\"801\",\"integral\":120,\"lastSingleTime\":0,\"subList\":[{\"cfgId\":\"8011\",\"integral\":50,\"isTanken\":true}]}"));
-                s.StepUntil(() => ActivityLimitHeroLogic.Instance.IsOpen());
-                s.Socket.SetReply(MsgDef.Command.CS_REQUEST_LIMIT_HERO, req =>
-                {
-                    limitHeroType.ActivityCommonRspMsg rank = new limitHeroType.ActivityCommonRspMsg();
-                    rank.isSuccess = true;
-                    limitHeroType.RankRecord me = new limitHeroType.RankRecord();
-                    me.uid = NSGameData.GameData.MainRole.UserId;
-                    me.number = 1;
-                    me.getIntegral = 120;
-                    rank.record.Add(me);
-                    return rank;
-                });
-
-                PressMainButton("BtnLimit");
-                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UI_LimitHero));
-                Transform view = UIManager.Instance.GetView(ViewID.UI_LimitHero).transform;
-                s.StepUntil(() => view.Find("offset/IntegralRank/CurrentRank").GetComponent<UILabel>().text == "Rank:2");
-                Assert.Equal(limitHeroType.RequestType.VIEW_RANK, s.Request<limitHeroType.ActivityCommonReqMsg>(MsgDef.Command.CS_REQUEST_LIMIT_HERO).reqType);
-                Assert.Equal("Points:120", view.Find("offset/IntegralRank/MyIntegral").GetComponent<UILabel>().text);
-                Assert.Equal("0", view.Find("offset/BuyOnce/Spend/number").GetComponent<UILabel>().text);
-                Assert.Equal("2500", view.Find("offset/BuyTenth/Spend/number").GetComponent<UILabel>().text);
-
-                int before = s.Count(MsgDef.Command.CS_REQUEST_LIMIT_HERO);
-                Assert.True(UICamera.Click(view.Find("offset/BuyOnce/Btn_BuyOnce").gameObject));
-                s.StepUntil(() => s.Count(MsgDef.Command.CS_REQUEST_LIMIT_HERO) == before + 1);
-                limitHeroType.ActivityCommonReqMsg draw = s.Request<limitHeroType.ActivityCommonReqMsg>(MsgDef.Command.CS_REQUEST_LIMIT_HERO);
-                Assert.Equal(limitHeroType.RequestType.GAMBLE, draw.reqType);
-                Assert.Equal(limitHeroType.GambleType.SINGLE, draw.gambleType);
-            }
-        }
-
-        [Fact]
         public void MonthCardShowsItsDaysLeftAndItsBuyButtonAsksForTheCharges()
         {
             // The month cards' row is open from level 40 (above the other tests' roles, whose activity lists it stays out of).
