@@ -987,6 +987,59 @@ namespace Game.Tests
                 Assert.Equal("Privileges", UIManager.Instance.GetView(ViewID.Vip).transform.Find("offset/BtnOption/Label").GetComponent<UILabel>().text);
             }
         }
+
+        [Fact]
+        public void VitalityTaskReachedShowsCappedAndIsClaimedWithItsOwnRequest()
+        {
+            using (GameSession s = GameSession.InMainCity())
+            {
+                // 12 stamina spent: the 10-stamina task is reached (shown 10/10) and the 50-stamina one not.
+                s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.K_ACTIVITY_VITALITY_TYPE, DataSyn.eSynOpType.SOT_AddSingle,
+                    "{\"id\":\"v1\",\"cfgId\":\"701\",\"activeCount\":12,\"isCanGetReward\":false,\"subItemList\":[{\"cfgId\":7012,\"count\":12,\"taken\":false},{\"cfgId\":7011,\"count\":12,\"taken\":false}]}"));
+                s.StepUntil(() => ActivityOpenItems.GetOpenItems().Count == 1);
+                ActivityMainLogic.Instance.Show("701");
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.ActivityMain));
+                Transform view = UIManager.Instance.GetView(ViewID.ActivityMain).transform;
+                Assert.IsType<ActivityVitalityTypeItemView>(ActivityViewFactory.Instance.GetView(ActivityMainType.VITALITY_TYPE));
+                Assert.Equal(new[] { "Spend 10 stamina", "Spend 50 stamina" }, Shown(view, "Label_Details"));
+                Assert.Equal(new[] { "10/10", "12/50" }, Shown(view, "finish_counts"));
+
+                Transform claim = Named(view, "btn_duihuan").Find(t => t.gameObject.activeInHierarchy);
+                Assert.True(UICamera.Click(claim.gameObject));
+                s.StepUntil(() => s.Count(MsgDef.Command.REQ_ACTIVITY_VITALITY) == 1);
+                activityVitalityType.ActivityCommonReqMsg sent = s.Request<activityVitalityType.ActivityCommonReqMsg>(MsgDef.Command.REQ_ACTIVITY_VITALITY);
+                Assert.Equal(activityVitalityType.RequestType.REQ_GAIN, sent.reqType);
+                Assert.Equal("701", sent.activityId);
+                Assert.Equal("7011", sent.subItemId);
+                CloseActivities(s, view);
+            }
+        }
+
+        [Fact]
+        public void MonthCardShowsItsDaysLeftAndItsBuyButtonAsksForTheCharges()
+        {
+            // The month cards' row is open from level 40 (above the other tests' roles, whose activity lists it stays out of).
+            using (GameSession s = GameSession.InMainCity("player1", "Hero1", 40))
+            {
+                s.StepUntil(() => NSGameData.GameData.MainRole.Level == 40);
+                s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.K_ACTIVITY_TIMECARD_TYPE, DataSyn.eSynOpType.SOT_AddSingle,
+                    "{\"id\":\"t1\",\"cfgId\":\"901\",\"subItemList\":[{\"id\":\"9011\",\"dayLeft\":12,\"timeCardType\":1},{\"id\":\"9012\",\"dayLeft\":0,\"timeCardType\":2}]}"));
+                s.StepUntil(() => ActivityTimecardTypeItemHolder.Instance.GetItemList().Exists(c => c.GetNormalItem() != null));
+                ActivityMainLogic.Instance.Show("901");
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.ActivityMain));
+                Transform view = UIManager.Instance.GetView(ViewID.ActivityMain).transform;
+                Assert.IsType<ActivityTimeCardTypeItemView>(ActivityViewFactory.Instance.GetView(ActivityMainType.TIME_CARD));
+                Transform normal = Named(view, "bg_monthcard1").Find(t => t.gameObject.activeInHierarchy);
+                Assert.Equal("100", normal.Find("DayReceive/number").GetComponent<UILabel>().text);
+                Assert.Equal("12 days left", normal.Find("ResidualTime1").GetComponent<UILabel>().text);
+                Assert.Equal("Renew", normal.Find("btn_buy1/Label").GetComponent<UILabel>().text);
+
+                Assert.True(UICamera.Click(normal.Find("btn_buy1").gameObject));
+                s.StepUntil(() => s.Count(MsgDef.Command.CHARGE_SERVICE_COMMON) == 1);
+                Assert.Equal(chargeProto.RequestType.GET_ALL_CONFIG, s.Request<chargeProto.ChargeServiceCommonReqMsg>(MsgDef.Command.CHARGE_SERVICE_COMMON).reqType);
+                CloseActivities(s, view);
+            }
+        }
     }
 
     /// <summary>
