@@ -44,6 +44,6 @@ public class PlotMain : MonoBehaviour
         AppFacade.Instance.AddManager<ResourceManager>("ResourceManager");
         UIThreadEventMgr.InitInUIThread(() => this);
         UnScaleUIThreadTimer.Init(base.gameObject);
-        ConfigMgr.instance.ReLoadAll(null);
+        ConfigMgr.instance.ReLoadAll(delegate { });
     }
 }

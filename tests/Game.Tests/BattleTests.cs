@@ -419,6 +419,35 @@ namespace Game.Tests
             Assert.Equal(new[] { 1101, 1102 }, heroes);
         }
 
+        // Job 5, plot's scene root: nothing in the game adds PlotMain (the prologue scene's root is
+        // PrologueSceneMgr, which plays its story through PlotPlayMgr); it is the first root of its own scene,
+        // started by class name as the engine starts a scene. It registers the framework's managers, takes the
+        // UI pump and reloads the configs; a story then plays from its table in that scene to its end.
+        [Fact]
+        public void PlotMainStartsItsSceneAndAStoryPlaysInIt()
+        {
+            StartScene();
+            int errors = Debug.ErrorCount;
+            try
+            {
+                GameObject root = Player.ScenePlayer.BuildScene("PlotMain");
+                FrameLoop.Step();
+                FrameLoop.Step();
+                Assert.NotNull(GameFramework.AppFacade.Instance.GetManager<GameFramework.ThreadManager>("ThreadManager"));
+                Assert.NotNull(GameFramework.AppFacade.Instance.GetManager<GameFramework.UIManager>("ViewManager"));
+                Assert.Same(root.GetComponent<PlotMain>(), ((System.Func<MonoBehaviour>)PumpOwner.GetValue(null))());
+                Assert.True(PlotPlayMgr.instance.StartPlay("demo"));
+                for (int i = 0; i < 600 && !PlotPlayMgr.instance.IsPlotComplete("demo"); i++) FrameLoop.Step();
+                Assert.True(PlotPlayMgr.instance.IsPlotComplete("demo"));
+                // The only error logged is the empty-time step's own log line: the config reload ran clean.
+                Assert.Equal(errors + 1, Debug.ErrorCount);
+            }
+            finally
+            {
+                EndScene();
+            }
+        }
+
         static bool Hit(List<Character> side)
         {
             return side.Exists(u => u && u.fightForceControl != null && u.fightForceControl.Data.curLife < u.fightForceControl.Data.life);
