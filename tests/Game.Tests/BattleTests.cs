@@ -428,9 +428,10 @@ namespace Game.Tests
         {
             StartScene();
             int errors = Debug.ErrorCount;
+            GameObject root = null;
             try
             {
-                GameObject root = Player.ScenePlayer.BuildScene("PlotMain");
+                root = Player.ScenePlayer.BuildScene("PlotMain");
                 FrameLoop.Step();
                 FrameLoop.Step();
                 Assert.NotNull(GameFramework.AppFacade.Instance.GetManager<GameFramework.ThreadManager>("ThreadManager"));
@@ -444,6 +445,8 @@ namespace Game.Tests
             }
             finally
             {
+                // The scene ends as a quit ends it: its root (with its NGUI camera) goes with its managers.
+                if (root) Object.DestroyImmediate(root);
                 EndScene();
             }
         }
