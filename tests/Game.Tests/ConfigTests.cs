@@ -55,6 +55,8 @@ namespace Game.Tests
                 "3,level not a number,3,3,\"1,2,3\",abc\r\n";
 
             GroupFunctionCfgHelper functions = GroupFunctionCfgHelper.instance;
+            // The table is read again, as the server's configuration push makes the game read it.
+            functions.ReLoad();
 
             // The second row keyed "2" throws on Add and is skipped: the first one stays.
             Assert.Equal(3, functions.GetAllCfg().Count);
@@ -68,6 +70,8 @@ namespace Game.Tests
             Assert.False(functions.HasFuncPower(GroupPost.ASSISTANT_LEADER, 1));
             // No row for the function: open by default.
             Assert.True(functions.HasFuncPower(GroupPost.MEMBER, 42));
+            NetMsg_Config.ServerConfigDic.Remove("FunctionCfg.csv");
+            functions.ReLoad();
         }
     }
 }
