@@ -54,9 +54,11 @@ namespace Game.Tests
                 "2,same key again,2,2,4,9\r\n" +
                 "3,level not a number,3,3,\"1,2,3\",abc\r\n";
 
+            // The helper is made afresh, as in a new process, so it reads the table above.
+            System.Reflection.FieldInfo made = typeof(ICfgHelper<GroupFunctionCfgHelper, GroupFunctionCfg>)
+                .GetField("m_Instance", System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic);
+            made.SetValue(null, null);
             GroupFunctionCfgHelper functions = GroupFunctionCfgHelper.instance;
-            // The table is read again, as the server's configuration push makes the game read it.
-            functions.ReLoad();
 
             // The second row keyed "2" throws on Add and is skipped: the first one stays.
             Assert.Equal(3, functions.GetAllCfg().Count);
@@ -71,7 +73,7 @@ namespace Game.Tests
             // No row for the function: open by default.
             Assert.True(functions.HasFuncPower(GroupPost.MEMBER, 42));
             NetMsg_Config.ServerConfigDic.Remove("FunctionCfg.csv");
-            functions.ReLoad();
+            made.SetValue(null, null);
         }
     }
 }
