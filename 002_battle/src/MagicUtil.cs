@@ -144,7 +144,7 @@ public class MagicUtil
     {
         tagMagicData tData = GameData.Instance.GetMagicByItemID(magicId);
         List<tagItemData> list = new List<tagItemData>();
-        var magics = GameData.Instance.GetItemDataByType(EItemTypeDef.ITEM_TYPE_MAGIC);
+        var magics = GameData.Instance.GetItemDataByType(EItemTypeDef.E_MAGIC);
         for (int i = 0; i < magics.Count; i++)
         {
             if (null == magics[i])
@@ -228,7 +228,7 @@ public class MagicUtil
         {
             list.Add(data);
         }
-        var magics = GameData.Instance.GetItemDataByType(EItemTypeDef.ITEM_TYPE_MAGIC);
+        var magics = GameData.Instance.GetItemDataByType(EItemTypeDef.E_MAGIC);
         for (int i = 0; i < magics.Count; i++)
         {
             if (null == magics[i])
@@ -417,7 +417,7 @@ public class MagicUtil
         {
             return GameData.MainRole.GetMagic();
         }
-        var magics = GameData.Instance.GetItemDataByType(EItemTypeDef.ITEM_TYPE_MAGIC);
+        var magics = GameData.Instance.GetItemDataByType(EItemTypeDef.E_MAGIC);
         for (int i = 0; i < magics.Count; i++)
         {
             if (magics[i].id == id)
@@ -555,7 +555,7 @@ public class MagicUtil
     public static string GetNewMagic(int modelId)
     {
         string resultId = string.Empty;
-        var magics = GameData.Instance.GetItemDataByType(EItemTypeDef.ITEM_TYPE_MAGIC);
+        var magics = GameData.Instance.GetItemDataByType(EItemTypeDef.E_MAGIC);
         for (int i = 0; i < magics.Count; i++)
         {
             if (magics[i].modelId == modelId)
@@ -765,7 +765,7 @@ public class MagicUtil
         MagicCfg cfg = ItemCfgHelper.instance.GetConfig(data.modelId) as MagicCfg;
         list.Add(data);
 
-        var magics = GameData.Instance.GetItemDataByType(EItemTypeDef.ITEM_TYPE_MAGIC);
+        var magics = GameData.Instance.GetItemDataByType(EItemTypeDef.E_MAGIC);
         for (int i = 0; i < magics.Count; i++)
         {
             if (null == magics[i])

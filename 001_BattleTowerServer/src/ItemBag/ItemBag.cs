@@ -263,8 +263,7 @@ namespace ItemBag
 			EMagic = 28,
 			[global::ProtoBuf.ProtoEnum(Name=@"EQUIP", Value=29)]
 			EQUIP = 29,
-			[global::ProtoBuf.ProtoEnum(Name=@"E_MAGIC", Value=30)]
-			E_MAGIC = 30,
+			E_MAGIC = ITEM_TYPE_MAGIC,
 			[global::ProtoBuf.ProtoEnum(Name=@"Equip", Value=31)]
 			Equip = 31,
 			[global::ProtoBuf.ProtoEnum(Name=@"Error", Value=32)]
