@@ -18,20 +18,10 @@ namespace Game.Tests
             return ProtoBuf.Serializer.Deserialize<T>(new System.IO.MemoryStream(r.body.serialized_content ?? new byte[0]));
         }
 
-        // The requests of the command that match, of those the stand-in has read. Reads
-        // GameSession's record of requests.
+        // The requests of the command that match, of those the stand-in has read.
         private static List<T> Matching<T>(GameSession s, MsgDef.Command command, Predicate<T> match) where T : class
         {
-            IEnumerable<request.Request> read = (IEnumerable<request.Request>)typeof(GameSession)
-                .GetField("m_Requests", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(s);
-            List<T> found = new List<T>();
-            foreach (request.Request r in read)
-            {
-                if (r.header.command != command) continue;
-                T req = Body<T>(r);
-                if (match(req)) found.Add(req);
-            }
-            return found;
+            return s.Requests<T>(command).FindAll(match);
         }
 
         // The last request of the command that matches (the game also asks on its own clock, so

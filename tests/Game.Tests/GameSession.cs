@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Concurrent;
+using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using GameFramework;
@@ -97,8 +98,8 @@ namespace Game.Tests
             const System.Reflection.BindingFlags statics = System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic;
             // The game's events keep the handlers of components that the reset destroyed (a new process holds
             // none of them); the first of those would throw and keep the rest of an event's handlers from hearing it.
-            var events = (System.Collections.Generic.Dictionary<string, Action<string, object>>)typeof(UIEventSystem.UIEventMgr).GetField("dicEvents", statics).GetValue(null);
-            foreach (string key in new System.Collections.Generic.List<string>(events.Keys))
+            var events = (Dictionary<string, Action<string, object>>)typeof(UIEventSystem.UIEventMgr).GetField("dicEvents", statics).GetValue(null);
+            foreach (string key in new List<string>(events.Keys))
             {
                 if (events[key] == null) continue;
                 foreach (Delegate handler in events[key].GetInvocationList())
@@ -255,13 +256,20 @@ namespace Game.Tests
         /// <summary>The last request of the command that the stand-in read, as the client sent it; null if none.</summary>
         public T Request<T>(MsgDef.Command command) where T : class
         {
-            T found = null;
+            List<T> read = Requests<T>(command);
+            return read.Count > 0 ? read[read.Count - 1] : null;
+        }
+
+        /// <summary>Every request of the command that the stand-in read, in the order sent, as the client sent them.</summary>
+        public List<T> Requests<T>(MsgDef.Command command) where T : class
+        {
+            List<T> read = new List<T>();
             foreach (request.Request req in m_Requests.ToArray())
             {
                 if (req.header.command == command)
-                    found = Serializer.Deserialize<T>(new MemoryStream(req.body.serialized_content ?? new byte[0]));
+                    read.Add(Serializer.Deserialize<T>(new MemoryStream(req.body.serialized_content ?? new byte[0])));
             }
-            return found;
+            return read;
         }
 
         /// <summary>How many requests of the command the stand-in has read.</summary>
