@@ -26,6 +26,9 @@ namespace Player
             { "Mijing", new[] { "MagicFam" } },
             // The world boss's ready zone (WBMainViewLogic loads it once the saloon lets the role in).
             { "WorldBoss", new[] { "SceneObj", "PlaneCollider", "Units", "Boss", "MainCamera=UnityEngine.Camera", "BattleCamera/MainCamera=UnityEngine.Camera", "WBReadyStartMono" } },
+            // The plot animation editor's scene, started by its root class (BuildScene): the canvas's UIRoot and UITop
+            // under the root, the editor's UI camera, the scene's main camera and the SceneCtrl that plays a plot's animation.
+            { "PlotAnimationSystemInit", new[] { "PlotAnimationSystemInit/UIRoot=UnityEngine.RectTransform", "PlotAnimationSystemInit/UITop=UnityEngine.RectTransform", "CameraPlotAnimation=UnityEngine.Camera", "Main Camera=UnityEngine.Camera", "SceneCtrl", "PlotMain=PlotMain" } },
         };
 
         static bool s_Hooked;
@@ -101,6 +104,9 @@ namespace Player
             // The scene's saved root object (what the engine deserializes from the scene before Awake):
             // Assets/Scenes/<class>.json, each member a component class of the root, in order, with the values of
             // its public fields.
+            // The scene's other objects that SceneRoots names for the class, there before the root's Awake.
+            string[] objects;
+            if (SceneRoots.TryGetValue(className, out objects)) foreach (string entry in objects) FirstSceneObject(entry);
             string saved = System.IO.Path.Combine(Application.dataPath, "Scenes", type.Name + ".json");
             if (!System.IO.File.Exists(saved))
             {
@@ -123,6 +129,21 @@ namespace Player
             }
             root.SetActive(true);
             return root;
+        }
+
+        /// <summary>
+        /// An object of the first scene: "Object/Child=Class" that object with the class, any other name a blank object;
+        /// a camera named "Main Camera" is tagged MainCamera, as the engine's default scene camera is.
+        /// </summary>
+        static void FirstSceneObject(string entry)
+        {
+            int eq = entry.IndexOf('=');
+            if (eq < 0) { GameObject.CreatePlaceholder(entry); return; }
+            Type type = FindType(entry.Substring(eq + 1));
+            if (type == null) throw new ArgumentException("No class " + entry.Substring(eq + 1) + " in the game.");
+            GameObject target = SceneObject(entry.Substring(0, eq));
+            target.AddComponent(type);
+            if (target.name == "Main Camera" && type == typeof(Camera)) target.tag = "MainCamera";
         }
 
         public static Type FindType(string name)

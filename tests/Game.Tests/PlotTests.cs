@@ -1,0 +1,90 @@
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests
+{
+    /// <summary>
+    /// The plot animation editor's scene, started by its root class as the engine starts a scene
+    /// (PlotAnimationSystemInit: the editor view and its test slider; the scene's PlotMain gives the
+    /// managers and tables), and a story played in it from its plot table: an Animation step plays a
+    /// timeline file through the scene's SceneCtrl, the timeline's end event ends the animation, and
+    /// the plot goes on to its end.
+    /// </summary>
+    [Collection("Game")]
+    public class PlotTests
+    {
+        const System.Reflection.BindingFlags StaticField = System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic;
+        static readonly System.Reflection.FieldInfo PumpRoutine = typeof(MultiTasks.UIThreadEventMgr).GetField("cor", StaticField);
+        static readonly System.Reflection.FieldInfo PumpOwner = typeof(MultiTasks.UIThreadEventMgr).GetField("initDelegate", StaticField);
+        static readonly System.Reflection.FieldInfo PoolsInstance = typeof(GameFramework.Pools).GetField("_instance", StaticField);
+
+        /// <summary>
+        /// Runs the body in the editor's scene, started afresh (frame loop, UI pump, pools, the editor's
+        /// cached panels), and ends the scene as a quit ends it, putting back what a start before it left.
+        /// </summary>
+        static void InEditorScene(System.Action<GameObject> body)
+        {
+            FrameLoop.Reset();
+            object routine = PumpRoutine.GetValue(null), owner = PumpOwner.GetValue(null), pools = PoolsInstance.GetValue(null);
+            PumpRoutine.SetValue(null, null);
+            PoolsInstance.SetValue(null, System.Activator.CreateInstance(typeof(GameFramework.Pools), true));
+            typeof(UIBaseUGUIManager).GetField("m_Instance", StaticField).SetValue(null, null);
+            try
+            {
+                body(Player.ScenePlayer.BuildScene("PlotAnimationSystemInit"));
+            }
+            finally
+            {
+                FrameLoop.Reset();
+                // The editor's singletons (its timeline, play mode, cameras) end with the process.
+                typeof(PlotAnimationManager).GetField("m_Instance", StaticField).SetValue(null, null);
+                typeof(PlotAnimationCameraManager).GetField("m_Instance", StaticField).SetValue(null, null);
+                typeof(UIBaseUGUIManager).GetField("m_Instance", StaticField).SetValue(null, null);
+                PumpRoutine.SetValue(null, routine);
+                PumpOwner.SetValue(null, owner);
+                PoolsInstance.SetValue(null, pools);
+            }
+        }
+
+        // Job 5, PlotAnimationSystemInit: its scene opens the editor view and the hidden test slider with no
+        // error of its own (the two lines logged are ShowUI's own trace of each panel's path); the story
+        // animation_demo then plays from its table: step 1 plays the timeline file (1 s: the actor 1001
+        // added at 0.2, the end event at 0.9), the end event ends the animation (its actor put away, the
+        // editor paused) and the plot goes on to step 2, EndPlot: the story is recorded as finished.
+        [Fact]
+        public void TheAnimationEditorsSceneOpensAndAStoryPlaysItsTimelineToTheEnd()
+        {
+            int errors = Debug.ErrorCount;
+            InEditorScene(root =>
+            {
+                FrameLoop.Step();
+                UIViewPlotAnimation editor = UIBaseUGUIManager.Instance.GetUI("UIPlotAnimationEditor") as UIViewPlotAnimation;
+                UISliderForTest slider = UIBaseUGUIManager.Instance.GetUI("UISliderForTest") as UISliderForTest;
+                Assert.NotNull(editor);
+                Assert.Same(slider, PlotAnimationManager.Instance.uiSliderForTest);
+                Assert.False(slider.gameObject.activeSelf);
+
+                Assert.True(PlotPlayMgr.instance.StartPlay("animation_demo"));
+                PlotAnimationLoader loader = GameObject.Find("SceneCtrl").GetComponent<PlotAnimationLoader>();
+                Assert.NotNull(loader);
+                GameObject actor = null;
+                for (int i = 0; i < 600 && !PlotPlayMgr.instance.IsPlotComplete("animation_demo"); i++)
+                {
+                    FrameLoop.Step();
+                    if (actor == null) actor = GameObject.Find("1001");
+                }
+                Assert.True(PlotPlayMgr.instance.IsPlotComplete("animation_demo"));
+                Assert.Null(PlotPlayMgr.instance.CurrentPlot);
+                // The actor the timeline added stood where the event put it, and the animation's end put it away.
+                Assert.NotNull(actor);
+                Assert.Equal(new Vector3(1, 0, 2), actor.transform.position);
+                Assert.False(actor.activeSelf);
+                Assert.Equal(PlotEventAnchorState.Finished, PlotAnimationManager.Instance.timeLine.listPlotEventAnchor[1].anchorState);
+                // The editor heard the end: paused, its button's label the play text again.
+                Transform label = editor.transform.Find("ButtonStartAndPause/Text");
+                Assert.Equal(CodeChineseHelper.instance.GetCfg("66").Text, label.GetComponent<UnityEngine.UI.Text>().text);
+                Assert.Equal(errors + 2, Debug.ErrorCount);
+            });
+        }
+    }
+}
