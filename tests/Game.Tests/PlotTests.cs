@@ -29,6 +29,9 @@ namespace Game.Tests
             PumpRoutine.SetValue(null, null);
             PoolsInstance.SetValue(null, System.Activator.CreateInstance(typeof(GameFramework.Pools), true));
             typeof(UIBaseUGUIManager).GetField("m_Instance", StaticField).SetValue(null, null);
+            // The stories played, kept by the plot player for the process.
+            foreach (string set in new[] { "finishedSet", "changedSet" })
+                ((System.Collections.Generic.HashSet<string>)typeof(PlotPlayMgr).GetField(set, StaticField).GetValue(null)).Clear();
             try
             {
                 body(Player.ScenePlayer.BuildScene("PlotAnimationSystemInit"));
@@ -84,6 +87,36 @@ namespace Game.Tests
                 Transform label = editor.transform.Find("ButtonStartAndPause/Text");
                 Assert.Equal(CodeChineseHelper.instance.GetCfg("66").Text, label.GetComponent<UnityEngine.UI.Text>().text);
                 Assert.Equal(errors + 2, Debug.ErrorCount);
+            });
+        }
+
+        // Skip: the skip button that shows once the story's first step has run ends the story at once, in the
+        // middle of its animation: the animation stops where it was (its end event never runs, its actor is put
+        // away) and the steps left are dropped, the story recorded as finished.
+        [Fact]
+        public void TheSkipButtonEndsTheStoryAndItsAnimationAtOnce()
+        {
+            InEditorScene(root =>
+            {
+                FrameLoop.Step();
+                Assert.True(PlotPlayMgr.instance.StartPlay("animation_demo"));
+                GameObject actor = null;
+                for (int i = 0; i < 600 && actor == null; i++)
+                {
+                    FrameLoop.Step();
+                    actor = GameObject.Find("1001");
+                }
+                Assert.NotNull(actor);
+                Assert.False(PlotPlayMgr.instance.IsPlotComplete("animation_demo"));
+                GameObject skip = (GameObject)typeof(UIPlotSkipLogic).GetField("skipBtn", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(UIPlotSkipLogic.Instance);
+                Assert.True(skip.activeInHierarchy);
+                UICamera.Click(skip.transform.Find("SkipBtn").gameObject);
+                Assert.True(PlotPlayMgr.instance.IsPlotComplete("animation_demo"));
+                Assert.False(actor.activeSelf);
+                Assert.False(skip.activeSelf);
+                for (int i = 0; i < 60; i++) FrameLoop.Step();
+                PlotEventAnchor end = PlotAnimationManager.Instance.timeLine.listPlotEventAnchor[1];
+                Assert.Equal(PlotEventAnchorState.beforeRun, end.anchorState);
             });
         }
     }
