@@ -59,6 +59,8 @@ public class PlotAnimationLoader : MonoBehaviour
         if (!isPause)
         {
             timeCal += Time.deltaTime;
+            // The frame that passes the end plays the end itself, as the editor's player does, so an event at progress 1 runs.
+            if (timeCal > totalTime && timeCal - Time.deltaTime < totalTime) timeCal = totalTime;
             // Once elapsed time passes totalTime, ticking stops, so progress never goes above 1;
             // the cleanup itself is triggered by the end event.
             if (timeCal <= totalTime)

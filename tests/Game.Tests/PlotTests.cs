@@ -51,9 +51,10 @@ namespace Game.Tests
 
         // Job 5, PlotAnimationSystemInit: its scene opens the editor view and the hidden test slider with no
         // error of its own (the two lines logged are ShowUI's own trace of each panel's path); the story
-        // animation_demo then plays from its table: step 1 plays the timeline file (1 s: the actor 1001
-        // added at 0.2, the end event at 0.9), the end event ends the animation (its actor put away, the
-        // editor paused) and the plot goes on to step 2, EndPlot: the story is recorded as finished.
+        // animation_demo then plays from its table in stepId order: step 1 plays the timeline file (1 s: the
+        // actor 1001 added at 0.2, the end event at the timeline's end, 1) while the story waits, the end event
+        // ends the animation (its actor put away, the editor paused) and the plot goes on to step 2, EndPlot:
+        // the story is recorded as finished.
         [Fact]
         public void TheAnimationEditorsSceneOpensAndAStoryPlaysItsTimelineToTheEnd()
         {
@@ -71,11 +72,15 @@ namespace Game.Tests
                 PlotAnimationLoader loader = GameObject.Find("SceneCtrl").GetComponent<PlotAnimationLoader>();
                 Assert.NotNull(loader);
                 GameObject actor = null;
+                bool waited = false;
                 for (int i = 0; i < 600 && !PlotPlayMgr.instance.IsPlotComplete("animation_demo"); i++)
                 {
                     FrameLoop.Step();
                     if (actor == null) actor = GameObject.Find("1001");
+                    // While the actor stands the animation plays and the story waits on it (EndPlot, listed first, runs second).
+                    waited |= actor != null && actor.activeSelf && PlotPlayMgr.instance.CurrentPlot == "animation_demo";
                 }
+                Assert.True(waited);
                 Assert.True(PlotPlayMgr.instance.IsPlotComplete("animation_demo"));
                 Assert.Null(PlotPlayMgr.instance.CurrentPlot);
                 // The actor the timeline added stood where the event put it, and the animation's end put it away.
@@ -92,7 +97,7 @@ namespace Game.Tests
 
         // Skip: the skip button that shows once the story's first step has run ends the story at once, in the
         // middle of its animation: the animation stops where it was (its end event never runs, its actor is put
-        // away) and the steps left are dropped, the story recorded as finished.
+        // away, the button hidden) and the story is recorded as finished.
         [Fact]
         public void TheSkipButtonEndsTheStoryAndItsAnimationAtOnce()
         {
