@@ -140,6 +140,9 @@ public class GroupMainLogic
 		cancelBtnEvt += GameUtil.SetReactiveHandler(
 			view.OnLogBtnClick, LogHandler);
 
+		cancelBtnEvt += GameUtil.SetReactiveHandler(
+			view.OnRankBtnClick, RankBtnHandler);
+
 		// 捐献按键处理
 		cancelBtnEvt += GameUtil.SetReactiveHandler(
 			view.OnDonateBtnClick, DonateHandler);

@@ -51,10 +51,7 @@ public sealed class GroupMainView :
 	private UIButton guildCopyBtn;
 	private UIButton guildSecretBtn;
 
-	/// <summary>
-	/// rankEvt is never bound in LateInitReactiveEvents, so OnRankBtnClick stays null unless it is
-	/// assigned elsewhere.
-	/// </summary>
+	private UIButton rankBtn;
 	private EventStreamPower<UIButton> rankEvt;
 	private EventStreamPower<UIButton> cancelInputEvt;
 	private EventStreamPower<string> confirmInputEvt;
@@ -196,6 +193,8 @@ public sealed class GroupMainView :
 		// 公告取消事件处理
 		cancelInputEvt = cancelInputBtn.BindClickEvt();
 
+		rankEvt = rankBtn.BindClickEvt();
+
 		// 捐献按键事件处理
 		donateEvt = donateBtn.BindClickEvt();
 
@@ -299,6 +298,8 @@ public sealed class GroupMainView :
 		storeBtn = operationGO.FindThenScript<UIButton>("BtnStore");
 
 		logBtn = offsetGO.FindThenScript<UIButton>("LeftPanel/BtnLog");
+
+		rankBtn = offsetGO.FindThenScript<UIButton>("LeftPanel/BtnRank");
 
 		managerBtn = offsetGO.FindThenScript<UIButton>("LeftPanel/BtnManage");
 
