@@ -77,7 +77,7 @@ namespace Game.Tests
         static string Member(string userId, string name, bool leader)
         {
             return "{\"userId\":\"" + userId + "\",\"isLeader\":" + (leader ? "true" : "false") + ",\"isReady\":true"
-                + ",\"armyInfo\":{\"playerName\":\"" + name + "\",\"teamFighting\":1000,\"armyMagic\":{\"id\":\"m-" + userId + "\",\"modelId\":602001,\"level\":1}}}";
+                + ",\"armyInfo\":{\"playerName\":\"" + name + "\",\"teamFighting\":1000,\"player\":{\"id\":\"h-" + userId + "\",\"modeId\":1001,\"level\":20,\"starLevel\":1,\"qualityId\":\"1\"},\"armyMagic\":{\"id\":\"m-" + userId + "\",\"modelId\":602001,\"level\":1}}}";
         }
 
         // The role, 500 gold in hand, in the guild g2 (level 2) at the post, with the guild's main screen opened from the main
