@@ -74,6 +74,162 @@ namespace Game.Tests
             }
         }
 
+        // Job 7, guild secret, enemy and team: the secret entry's plunder button (the search paid in coin) asks the match service for
+        // an enemy mine; the server syncs the mine found and its defending team and answers, and the enemy screen opens with the
+        // one defender in the middle slot; the defender's click opens the defending team, its player, guild and fighting.
+        [Fact]
+        public void GuildSecretSearchFindsAnEnemyWhoseDefenderOpensItsTeam()
+        {
+            using (GameSession s = InGuild(20))
+            {
+                string self = NSGameData.GameData.MainRole.UserId;
+                s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.RoleMajorData, DataSyn.eSynOpType.SynOp_Update,
+                    "{\"id\":\"" + self + "\",\"coin\":500,\"gold\":500}"));
+                s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.GroupSecretBase, DataSyn.eSynOpType.INIT,
+                    "{\"userId\":\"" + self + "\",\"keyCount\":3,\"matchSecretId\":\"e1\"}"));
+                s.StepUntil(() => NSGameData.GameData.MainRole.Coin == 500 && NSGameData.GameData.MainRole.Gold == 500);
+                SyncGroupPrivilege(s, 2);
+                s.Reply(MsgDef.Command.GROUP_SECRET_COMMON, new groupSecret.GroupSecretCommonRspMsg { isSuccess = true });
+                s.Socket.SetReply(MsgDef.Command.GROUP_SECRET_MATCH, request =>
+                {
+                    s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.GroupSecretBaseInfo, DataSyn.eSynOpType.SynOpTypeUpdate,
+                        "{\"id\":\"e1\",\"cfgId\":1,\"myIndex\":0,\"creatTime\":0}"));
+                    s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.GroupSecretTeamInfo, DataSyn.eSynOpType.UPDATE,
+                        "{\"id\":\"e1\",\"map\":{\"1\":{\"index\":1,\"isBeat\":false,\"teamInfo\":{\"userId\":\"u9\",\"name\":\"Raider\",\"headImageId\":\"h1\",\"heroBaseInfo\":[{\"id\":\"r-Raider\",\"headImageId\":\"h1\",\"qualityId\":\"1\",\"starLevel\":1,\"level\":30,\"isMainRole\":true,\"pos\":1}],"
+                        + "\"groupName\":\"Ravens\",\"level\":30,\"defendFighting\":5000}}}}"));
+                    return new groupSecret.GroupSecretMatchCommonRspMsg { isSuccess = true, searchingRspMsg = new groupSecret.SearchingRspMsg() };
+                });
+
+                GroupSecretEntryLogic.Show();
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UI_GroupSecretEntry));
+                s.Steps(2);
+                Assert.True(UICamera.Click(UIManager.Instance.GetView(ViewID.UI_GroupSecretEntry).transform.Find("offset/bottom/btn_plunder").gameObject));
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UI_GroupSecretEnermy));
+                s.Steps(2);
+
+                Assert.Equal(groupSecret.MatchRequestType._match, s.Request<groupSecret.GroupSecretMatchCommonReqMsg>(MsgDef.Command.GROUP_SECRET_MATCH).reqType);
+                Transform enemy = UIManager.Instance.GetView(ViewID.UI_GroupSecretEnermy).transform.Find("offset/TagViews/TagEnemy");
+                Transform middle = enemy.Find("MidPoint").GetChild(0);
+                Assert.True(middle.gameObject.activeSelf);
+                Assert.False(enemy.Find("LeftPoint").GetChild(0).gameObject.activeSelf);
+                Assert.True(UICamera.Click(middle.gameObject));
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UI_GroupSecretTeam));
+                Transform team = UIManager.Instance.GetView(ViewID.UI_GroupSecretTeam).transform.Find("offset");
+                Assert.Equal("Raider", team.Find("top/HeadInfo/PlayerName").GetComponent<UILabel>().text);
+                Assert.Contains("Ravens", team.Find("top/HeadInfo/GroupInfo").GetComponent<UILabel>().text);
+                Assert.Contains("5000", team.Find("zhandouli").GetComponent<UILabel>().text);
+                // The matched enemy's defender, not yet beaten, may be challenged.
+                Assert.Equal("Enemy defender", team.Find("Title/Label").GetComponent<UILabel>().text);
+                Assert.True(team.Find("top/BtnBattle").gameObject.activeSelf);
+            }
+        }
+
+        // Job 7, guild secret, invite: the invitation to the role's mine (opened from the mine's empty defender slot) names the mine
+        // and all the other members, chosen at its opening; its confirm button sends the typed message to each of them.
+        [Fact]
+        public void GuildSecretInviteAsksEveryOtherMemberToTheMine()
+        {
+            using (GameSession s = InMainCityAtLevel(20))
+            {
+                string self = SyncGuildWithMembers(s);
+                s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.GroupSecretBaseInfo, DataSyn.eSynOpType.SynOpTypeUpdate,
+                    "{\"id\":\"s1\",\"cfgId\":1,\"myIndex\":1}"));
+                s.StepUntil(() => SecretBaseInfoSynDataHolder("s1") != null);
+                s.Reply(MsgDef.Command.GROUP_SECRET_COMMON, new groupSecret.GroupSecretCommonRspMsg { isSuccess = true });
+
+                GroupSecretInviteLogic.Instance.ShowView("s1");
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UI_GroupSecretInvite));
+                s.Steps(2);
+                Transform invite = UIManager.Instance.GetView(ViewID.UI_GroupSecretInvite).transform.Find("offset");
+                Assert.Equal("【Iron Mine】", invite.Find("SecretName").GetComponent<UILabel>().text);
+                Assert.Equal("All guild members", invite.Find("InviteMembers").GetComponent<UILabel>().text);
+                invite.Find("input/Label").GetComponent<UILabel>().text = "Help me hold it";
+                Assert.True(UICamera.Click(invite.Find("btn_queding").gameObject));
+                s.StepUntil(() => s.Count(MsgDef.Command.GROUP_SECRET_COMMON) == 1 && !UIManager.Instance.IsOnShowing(ViewID.UI_GroupSecretInvite));
+
+                groupSecret.GroupSecretCommonReqMsg sent = s.Request<groupSecret.GroupSecretCommonReqMsg>(MsgDef.Command.GROUP_SECRET_COMMON);
+                Assert.Equal(groupSecret.RequestType.RT_INVITE_GROUP_MEMBER, sent.reqType);
+                Assert.Equal("s1", sent.inviteReqMsg.id);
+                Assert.Equal("Help me hold it", sent.inviteReqMsg.message);
+                Assert.Equal(new[] { "leader", "u-ann" }, sent.inviteReqMsg.memberId.ToArray());
+            }
+        }
+
+        // Job 7, guild secret, accept: the invitation's chat link (its handler, with the secret and the invitation's time) asks to join
+        // that secret; on the server's answer the accept screen opens on the inviter's mine, its one defender in the middle and the
+        // side slots free to join; the defender's click opens that defender's team.
+        [Fact]
+        public void GuildSecretInvitationLinkOpensTheMineToJoinWithItsDefender()
+        {
+            using (GameSession s = InMainCityAtLevel(20))
+            {
+                string self = SyncGuildWithMembers(s);
+                s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.GroupSecretBase, DataSyn.eSynOpType.INIT,
+                    "{\"userId\":\"" + self + "\",\"keyCount\":3}"));
+                s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.GroupSecretBaseInfo, DataSyn.eSynOpType.SynOpTypeUpdate,
+                    "{\"id\":\"s2\",\"cfgId\":1,\"myIndex\":2,\"creatTime\":0}"));
+                s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.GroupSecretTeamInfo, DataSyn.eSynOpType.UPDATE,
+                    "{\"id\":\"s2\",\"map\":{\"1\":{\"index\":1,\"isBeat\":false,\"teamInfo\":{\"userId\":\"leader\",\"name\":\"Boss\",\"headImageId\":\"h1\",\"heroBaseInfo\":[{\"id\":\"r-Boss\",\"headImageId\":\"h1\",\"qualityId\":\"1\",\"starLevel\":1,\"level\":30,\"isMainRole\":true,\"pos\":1}],"
+                    + "\"groupName\":\"Wolves\",\"level\":40,\"defendFighting\":7000}}}}"));
+                s.StepUntil(() => SecretBaseInfoSynDataHolder("s2") != null);
+                groupSecret.GroupSecretCommonRspMsg joined = new groupSecret.GroupSecretCommonRspMsg { isSuccess = true };
+                joined.inviteSecretInfoRspMsg = new groupSecret.GetInviteSecretInfoRspMsg { id = "s2" };
+                s.Reply(MsgDef.Command.SMALL_MAP, joined);
+
+                // The chat's link handler for a secret (HyperLinkEvent hands a clicked link to it).
+                object link = Game("HyperLinkFactory").GetMethod("GetHyperLinkHandler").Invoke(Game("HyperLinkFactory").GetProperty("Instance").GetValue(null),
+                    new object[] { ChatService.eAttachItemType.eAttachItem_GroupSecret });
+                link.GetType().GetMethod("OnClickHandler").Invoke(link, new object[] { "s2", "1:1700000000000" });
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UI_GroupSecretAcceptInvite));
+                s.Steps(2);
+
+                groupSecret.GroupSecretCommonReqMsg asked = s.Request<groupSecret.GroupSecretCommonReqMsg>(MsgDef.Command.SMALL_MAP);
+                Assert.Equal(groupSecret.RequestType.requestJoin, asked.reqType);
+                Assert.Equal("s2", asked.inviteSecretInfoReqMsg.id);
+                Assert.Equal(1700000000000L, asked.inviteSecretInfoReqMsg.time);
+                Transform slots = UIManager.Instance.GetView(ViewID.UI_GroupSecretAcceptInvite).transform.Find("offset/TagDefen");
+                Transform middle = slots.Find("MidPoint").GetChild(0);
+                Assert.True(middle.Find("SpriteBack/PointMid").gameObject.activeSelf);
+                Assert.True(slots.Find("LeftPoint").GetChild(0).Find("Arrow").gameObject.activeSelf);
+                Assert.True(UICamera.Click(middle.gameObject));
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UI_GroupSecretTeam));
+                Transform team = UIManager.Instance.GetView(ViewID.UI_GroupSecretTeam).transform.Find("offset");
+                Assert.Equal("Boss", team.Find("top/HeadInfo/PlayerName").GetComponent<UILabel>().text);
+                Assert.False(team.Find("top/BtnBattle").gameObject.activeSelf);
+            }
+        }
+
+        // The role in the guild g2 with the leader "Boss" (leader) and "Ann" (u-ann) beside it, as the server syncs them.
+        static string SyncGuildWithMembers(GameSession s)
+        {
+            string self = NSGameData.GameData.MainRole.UserId;
+            s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.SYN_PLAYER_SIMPLE_GROUP_INFO,
+                DataSyn.eSynOpType.SOT_UpdateSingle, "{\"groupId\":\"g2\",\"groupName\":\"Wolves\"}"));
+            s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.SYN_GROUP_BASE_INFO,
+                DataSyn.eSynOpType.SOT_UpdateSingle, "{\"id\":\"g2\",\"groupName\":\"Wolves\",\"groupLevel\":2}"));
+            s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.SYN_GROUP_MEMBER_LIST, DataSyn.eSynOpType.SOT_AddList,
+                "{\"id\":\"m1\",\"userId\":\"leader\",\"post\":1,\"name\":\"Boss\"}",
+                "{\"id\":\"m2\",\"userId\":\"" + self + "\",\"post\":4,\"name\":\"Hero1\"}",
+                "{\"id\":\"m3\",\"userId\":\"u-ann\",\"post\":4,\"name\":\"Ann\"}"));
+            s.StepUntil(() => UserGroupDataHolder.Instance.hasGroup() && GroupMemberDataHolder.Instance.getList().Count == 3);
+            return self;
+        }
+
+        static object SecretBaseInfoSynDataHolder(string id)
+        {
+            object holder = Game("SecretBaseInfoSynDataHolder").GetProperty("Instance").GetValue(null);
+            return holder.GetType().GetMethod("GetSecretBaseInfoData").Invoke(holder, new object[] { id });
+        }
+
+        // The guild privileges, as the server pushes them: the secret challenges the guild's members have.
+        static void SyncGroupPrivilege(GameSession s, int challenges)
+        {
+            Privilege.AllPrivilege all = new Privilege.AllPrivilege { group = new Privilege.PrivilegeProperty() };
+            all.group.kv.Add(new Privilege.PrivilegeValue { name = "mysteryChallengeCount", value = challenges.ToString(), chargeType = "vip3" });
+            s.Socket.Push(MsgDef.Command.SYS_PRIVILEGE, all);
+            s.StepUntil(() => Privilege.PrivilegeDataMgr.groupData.Sample() != null);
+        }
+
         static string Member(string userId, string name, bool leader)
         {
             return "{\"userId\":\"" + userId + "\",\"isLeader\":" + (leader ? "true" : "false") + ",\"isReady\":true"

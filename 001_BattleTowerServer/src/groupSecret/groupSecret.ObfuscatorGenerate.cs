@@ -20,18 +20,18 @@ namespace groupSecret
       RIGHT = 3,
       [global::ProtoBuf.ProtoEnum(Name=@"INVALID", Value=4)]
       INVALID = 4,
-      [global::ProtoBuf.ProtoEnum(Name=@"_left", Value=5)]
-      _left = 5,
-      [global::ProtoBuf.ProtoEnum(Name=@"_mid", Value=6)]
-      _mid = 6,
-      [global::ProtoBuf.ProtoEnum(Name=@"_right", Value=7)]
-      _right = 7,
-      [global::ProtoBuf.ProtoEnum(Name=@"left", Value=8)]
-      left = 8,
-      [global::ProtoBuf.ProtoEnum(Name=@"middle", Value=9)]
-      middle = 9,
-      [global::ProtoBuf.ProtoEnum(Name=@"right", Value=10)]
-      right = 10,
+      [global::ProtoBuf.ProtoEnum(Name=@"_left", Value=2)]
+      _left = 2,
+      [global::ProtoBuf.ProtoEnum(Name=@"_mid", Value=1)]
+      _mid = 1,
+      [global::ProtoBuf.ProtoEnum(Name=@"_right", Value=3)]
+      _right = 3,
+      [global::ProtoBuf.ProtoEnum(Name=@"left", Value=2)]
+      left = 2,
+      [global::ProtoBuf.ProtoEnum(Name=@"middle", Value=1)]
+      middle = 1,
+      [global::ProtoBuf.ProtoEnum(Name=@"right", Value=3)]
+      right = 3,
     }
     
     /// <summary>
