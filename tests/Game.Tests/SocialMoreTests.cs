@@ -13,6 +13,77 @@ namespace Game.Tests
     [Collection("Game")]
     public class SocialMoreTests
     {
+        // Job 5, guild copy: the guild's leader opens a chapter not yet started (the open call of the copy's chapter list, a Lua
+        // screen): the confirmation names the cost against the guild's supplies, and its yes sends the admin's open request; on
+        // the server's success the chapter's effect and the list's refresh run. A stage's details (the chapter map's stage click)
+        // enter the embattle once the battle service lets the role in, and its battle button asks the battle service to open the
+        // fight of that stage; on the reply the game asks the battle server for the stage's battle.
+        [Fact]
+        public void GuildCopyChapterIsOpenedThenAStageEmbattledAndItsBattleAsked()
+        {
+            using (GameSession s = InMainCityAtLevel(20))
+            {
+                string self = NSGameData.GameData.MainRole.UserId;
+                s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.SYN_PLAYER_SIMPLE_GROUP_INFO,
+                    DataSyn.eSynOpType.SOT_UpdateSingle, "{\"groupId\":\"g2\",\"groupName\":\"Wolves\"}"));
+                s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.SYN_GROUP_BASE_INFO,
+                    DataSyn.eSynOpType.SOT_UpdateSingle, "{\"id\":\"g2\",\"groupName\":\"Wolves\",\"groupLevel\":2,\"supplies\":500}"));
+                s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.SYN_GROUP_MEMBER_LIST, DataSyn.eSynOpType.SOT_AddList,
+                    "{\"id\":\"m1\",\"userId\":\"" + self + "\",\"post\":1,\"name\":\"Hero1\"}"));
+                s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.GroupCommonCopyMap, DataSyn.eSynOpType.SOT_AddList,
+                    "{\"id\":\"c1\",\"chaterID\":\"c1\",\"status\":1,\"curLevelID\":\"130001\"}"));
+                // The role's own attributes and magic weapon, which its lineup shows.
+                s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.RoleAttrData, DataSyn.eSynOpType.UpdateSingle, "{\"heroId\":\"r-player1\",\"fighting\":1200}"));
+                s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.MagicData, DataSyn.eSynOpType.E_SYN_UPDATE,
+                    "{\"id\":\"m-player1\",\"modelId\":602001,\"allExtendAttr\":{\"27\":\"1\"}}"));
+                s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.GroupCommonCopyLevel, DataSyn.eSynOpType.SOT_AddList,
+                    "{\"id\":\"130001\",\"levelID\":\"130001\"}"));
+                s.StepUntil(() => GroupMemberDataHolder.Instance.isLeader() && GroupBaseDataHolder.Instance.get().Supplies == 500
+                    && GroupCopyMapRecordHolder.Instance.GetRecord("c1") != null && GroupCopyLevelRecordHolder.Instance.getRecord("130001") != null
+                    && NSGameData.GameData.GetAttrDatabyDataHolder("r-player1") != null && NSGameData.GameData.MainRole.GetMagic() != null);
+                s.Reply(MsgDef.Command.BACK_TO_ROOT_COMMAND_GROUP_COPY_ADMIN, new GroupCopyAdmin.GroupCopyAdminComRspMsg { isSuccess = true });
+
+                int effects = 0, refreshes = 0;
+                GroupCopyMapOpenLogic.Show(() => effects++, GroupCopyMapRecordHolder.Instance.GetRecordWithCfg("c1"), () => refreshes++);
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UIMsgBox));
+                Transform box = UIManager.Instance.GetView(ViewID.UIMsgBox).transform;
+                Assert.Equal("Open the copy for 100 supplies? The guild holds 500.", box.Find("offset/content").GetComponent<UILabel>().text);
+                Assert.True(UICamera.Click(box.Find("offset/RightButton").gameObject));
+                s.StepUntil(() => effects == 1 && refreshes == 1);
+                GroupCopyAdmin.GroupCopyAdminComReqMsg open = s.Request<GroupCopyAdmin.GroupCopyAdminComReqMsg>(MsgDef.Command.BACK_TO_ROOT_COMMAND_GROUP_COPY_ADMIN);
+                Assert.Equal(GroupCopyAdmin.RequestType.Open, open.reqType);
+                Assert.Equal("c1", open.openReqMsg.mapId);
+
+                s.Reply(MsgDef.Command.BACK_TO_ROOT_COMMAND_GROUP_COPY_BATTLE, new GroupCopyBattle.GroupCopyBattleComRspMsg { isSuccess = true,
+                    mData = new GroupCopyBattle.GroupCopyMonsterData() });
+                GroupCopyDetailsLogic.ShowView(CopyCfgHelper.Instance.GetCopyCfg(130001));
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.GroupCopyDetailsView));
+                Assert.True(UICamera.Click(UIManager.Instance.GetView(ViewID.GroupCopyDetailsView).transform.Find("EnterMercConfig").gameObject));
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.EmbattleView));
+                GroupCopyBattle.GroupCopyBattleComReqMsg start = s.Request<GroupCopyBattle.GroupCopyBattleComReqMsg>(MsgDef.Command.BACK_TO_ROOT_COMMAND_GROUP_COPY_BATTLE);
+                Assert.Equal(GroupCopyBattle.RequestType.START, start.reqType);
+                Assert.Equal("130001", start.level);
+
+                Assert.True(UICamera.Click(FindIn(UIManager.Instance.GetView(ViewID.EmbattleView).transform, "FuncKey").gameObject));
+                s.StepUntil(() => s.Count(MsgDef.Command.BATTLE_SVR_REQ) > 0);
+                GroupCopyBattle.GroupCopyBattleComReqMsg fight = s.Request<GroupCopyBattle.GroupCopyBattleComReqMsg>(MsgDef.Command.BACK_TO_ROOT_COMMAND_GROUP_COPY_BATTLE);
+                Assert.Equal(GroupCopyBattle.RequestType.eOpenUI, fight.reqType);
+                Assert.Equal("130001", fight.level);
+                Assert.Equal(130001, s.Request<BattleServer.BattleServerRequest>(MsgDef.Command.BATTLE_SVR_REQ).paraForCopy.copyId);
+            }
+        }
+
+        static Transform FindIn(Transform t, string name)
+        {
+            if (t.name == name) return t;
+            for (int i = 0; i < t.childCount; i++)
+            {
+                Transform found = FindIn(t.GetChild(i), name);
+                if (found != null) return found;
+            }
+            return null;
+        }
+
         // Job 4, guild rank: the guild main screen's rank button asks for the guild list and opens the rank screen on it.
         [Fact]
         public void GuildMainScreensRankButtonOpensTheRankScreen()
