@@ -80,7 +80,7 @@ public class ChoseDistMemberItem : MonoBehaviour {
             }
             string itemName = ItemCfgHelper.instance.GetConfig(itemID).name;
             string tips = String.Format(ChoseDistMemberLogic.choseDistTips, itemName, data.roleName);
-            UIMsgBox msgBox = UIMsgBox.Show(tips, ICfgHelper<CodeChineseHelper, CodeChineseCfg>.instance.GetCfg("553").Text);
+            UIMsgBox msgBox = UIMsgBox.Show(tips, ICfgHelper<CodeChineseHelper, CodeChineseCfg>.instance.GetCfg("553").Text, eMsgBoxType.MB_YESNO);
             msgBox.SetRightBtnClickedDelegate((e) =>
             {
                 // Sent only after the confirm box is accepted. On any response the whole list is

@@ -73,6 +73,82 @@ namespace Game.Tests
             }
         }
 
+        // Rules, guild posts: a member may neither edit the guild's notice (the edit stays closed) nor research skills (their screen stays
+        // closed, nothing asked); once the server makes the role assistant leader, the same edit button opens the notice's input and its
+        // confirm sends the new notice.
+        [Fact]
+        public void OnlyThePostsWithTheManageFunctionEditTheNoticeAndResearch()
+        {
+            using (GameSession s = InMainCityAtLevel(20))
+            {
+                string self = NSGameData.GameData.MainRole.UserId;
+                Transform main = OpenGuildAs(s, 4, request => new groupproto.GroupPersonalCommonRspMsg { isSuccess = true, getGroupInfoRsp = new groupproto.GetGroupInfoRspMsg() });
+                Transform notice = main.Find("offset/RightPanel/Notice");
+                Assert.True(UICamera.Click(notice.Find("BtnRevise").gameObject));
+                Assert.True(UICamera.Click(main.Find("offset/RightPanel/BtnList/BtnDelevelop").gameObject));
+                s.Steps(5);
+                Assert.False(notice.Find("Input").gameObject.activeSelf);
+                Assert.False(UIManager.Instance.IsOnShowing(ViewID.GroupSkillView));
+
+                s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.SYN_GROUP_MEMBER_LIST, DataSyn.eSynOpType.SOT_UpdateSingle,
+                    "{\"id\":\"m2\",\"userId\":\"" + self + "\",\"post\":2,\"name\":\"Hero1\"}"));
+                s.StepUntil(() => GroupMemberDataHolder.Instance.isAssistantLeader());
+                s.Reply(MsgDef.Command.BACK_TO_ROOT_COMMAND_GROUP_BASE_MGR, new groupproto.GroupBaseMgrCommonRspMsg { isSuccess = true });
+                Assert.True(UICamera.Click(notice.Find("BtnRevise").gameObject));
+                s.StepUntil(() => notice.Find("Input").gameObject.activeSelf);
+                notice.Find("Input").GetComponent<UIInput>().value = "Meet at nine";
+                Assert.True(UICamera.Click(notice.Find("confirmInput").gameObject));
+                s.StepUntil(() => s.Count(MsgDef.Command.BACK_TO_ROOT_COMMAND_GROUP_BASE_MGR) == 1);
+
+                groupproto.GroupBaseMgrCommonReqMsg sent = s.Request<groupproto.GroupBaseMgrCommonReqMsg>(MsgDef.Command.BACK_TO_ROOT_COMMAND_GROUP_BASE_MGR);
+                Assert.Equal(groupproto.RequestType.modifyAnnouncement, sent.reqType);
+                Assert.Equal("Meet at nine", sent.modifyAnnouncementReq.announcement);
+                Assert.Equal(0, s.Count(MsgDef.Command.GROUP_SKILL_COMMON));
+            }
+        }
+
+        // Rules, guild copy reward distribution: a drop's chooser lists the chapter's damage of those who applied for it and of the
+        // others, each bar against its own list's top damage; a member who may not be given the drop (drawn red) refuses the click
+        // and nothing is sent; a member who may is asked about, and the yes gives the drop to that member, after which the list is
+        // asked again.
+        [Fact]
+        public void GuildCopyDropGoesOnlyToAMemberWhoMayBeGivenIt()
+        {
+            using (GameSession s = InMainCityAtLevel(20))
+            {
+                GroupCopyAdmin.GroupCopyAdminComRspMsg damage = new GroupCopyAdmin.GroupCopyAdminComRspMsg { isSuccess = true, damageInfo = new GroupCopyAdmin.MemberDamageInfo() };
+                damage.damageInfo.applyRoleList.Add(new GroupCopyAdmin.MemberInfo { useID = "u-ann", roleName = "Ann", damage = 900, canDist = true, lv = 20, headIcon = "h1" });
+                damage.damageInfo.applyRoleList.Add(new GroupCopyAdmin.MemberInfo { useID = "u-bob", roleName = "Bob", damage = 300, canDist = false, lv = 20, headIcon = "h1" });
+                damage.damageInfo.unApplyRoleList.Add(new GroupCopyAdmin.MemberInfo { useID = "u-cid", roleName = "Cid", damage = 0, canDist = true, lv = 18, headIcon = "h1" });
+                s.Reply(MsgDef.Command.BACK_TO_ROOT_COMMAND_GROUP_COPY_ADMIN, damage);
+
+                ChoseDistMemberLogic.Chose("c1", 801001);
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.GroupCopyPriceApplyView));
+                ChoseDistMemberItem[] rows = UIManager.Instance.GetView(ViewID.GroupCopyPriceApplyView).GetComponentsInChildren<ChoseDistMemberItem>();
+                Func<string, Transform> row = name => Array.Find(rows, r => r.transform.Find("item/Item/Name").GetComponent<UILabel>().text.Contains(name)).transform;
+                Assert.Equal(3, rows.Length);
+                Assert.Equal("Ann", row("Ann").Find("item/Item/Name").GetComponent<UILabel>().text);
+                Assert.Equal("[ff0000]Bob[-]", row("Bob").Find("item/Item/Name").GetComponent<UILabel>().text);
+                Assert.Equal("900", row("Ann").Find("item/Item/Tips/Damage").GetComponent<UILabel>().text);
+                Assert.Equal("0", row("Cid").Find("item/Item/Tips/Damage").GetComponent<UILabel>().text);
+
+                Assert.True(UICamera.Click(row("Bob").gameObject));
+                s.Steps(5);
+                Assert.False(UIManager.Instance.IsOnShowing(ViewID.UIMsgBox));
+                Assert.True(UICamera.Click(row("Ann").gameObject));
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UIMsgBox));
+                Assert.True(UICamera.Click(UIManager.Instance.GetView(ViewID.UIMsgBox).transform.Find("offset/RightButton").gameObject));
+                s.StepUntil(() => s.Count(MsgDef.Command.BACK_TO_ROOT_COMMAND_GROUP_COPY_ADMIN) == 3);
+
+                System.Collections.Generic.List<GroupCopyAdmin.GroupCopyAdminComReqMsg> sent = s.Requests<GroupCopyAdmin.GroupCopyAdminComReqMsg>(MsgDef.Command.BACK_TO_ROOT_COMMAND_GROUP_COPY_ADMIN);
+                Assert.Equal(GroupCopyAdmin.RequestType.CHOSE_DIST, sent[1].reqType);
+                Assert.Equal("u-ann", sent[1].choseDistReward.roleID);
+                Assert.Equal(801001, sent[1].choseDistReward.itemData.itemID);
+                Assert.Equal("c1", sent[1].choseDistReward.itemData.mapId);
+                Assert.Equal(GroupCopyAdmin.RequestType.CHATER_DAMAGE, sent[2].reqType);
+            }
+        }
+
         static Transform FindIn(Transform t, string name)
         {
             if (t.name == name) return t;
