@@ -20,7 +20,7 @@ public class NetMsg_Magic
     public static void SendMsgMagicWeaponTake(tagItemData itemData)
     {
         MagicService.MsgMagicRequest request = new MagicService.MsgMagicRequest();
-        request.MagicType = MagicService.eMagicType.TAKE_OFF;
+        request.MagicType = MagicService.eMagicType.Magic_TAKE;
 
         request.id = itemData.id;
 
@@ -36,7 +36,7 @@ public class NetMsg_Magic
             if (arg3 != null)
             {
                 //判断服务端的返回结果
-                if (arg3.eMagicResultType == MagicService.eMagicResultType.RESULT_SUCCEED)
+                if (arg3.eMagicResultType == MagicService.eMagicResultType.SUCCESS)
                 {
                     //触发视图重绘的状态
                     UIEventMgr.Raise(MagicViewEvent.NORMAL_CHANGE_MAGIC.ToString());

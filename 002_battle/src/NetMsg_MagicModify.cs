@@ -37,7 +37,7 @@ public class NetMsg_MagicModify{
         public static void SendMsgMagicAdanced(string magicId, System.Action success)
         {
             MagicService.MsgMagicRequest request = new MagicService.MsgMagicRequest();
-            request.MagicType = MagicService.eMagicType.UPGRADE_MAGIC;
+            request.MagicType = MagicService.eMagicType.Magic_Upgrade;
             request.id = magicId;
             SendMessage(request, success);
         }
@@ -48,7 +48,7 @@ public class NetMsg_MagicModify{
         public static void SendMsgMagicUpgrade(string magicId, System.Action success)
         {
             MagicService.MsgMagicRequest request = new MagicService.MsgMagicRequest();
-            request.MagicType = MagicService.eMagicType.EVOLUTION;
+            request.MagicType = MagicService.eMagicType.Magic_Evolution;
             request.id = magicId;
             SendMessage(request, success);
         }
@@ -61,7 +61,7 @@ public class NetMsg_MagicModify{
         public static void SendMsgMagicInherit(string sourceId, string targetId, System.Action success)
         {
             MagicService.MsgMagicRequest request = new MagicService.MsgMagicRequest();
-            request.MagicType = MagicService.eMagicType.INHERIT;
+            request.MagicType = MagicService.eMagicType.Magic_Inherit;
             MagicService.MagicInheritReqMsg message = new MagicService.MagicInheritReqMsg();
             message.id = sourceId;
             message.toId = targetId;
@@ -76,7 +76,7 @@ public class NetMsg_MagicModify{
         public static void SendMsgMagicSmelt(string magicId, System.Action success)
         {
             MagicService.MsgMagicRequest request = new MagicService.MsgMagicRequest();
-            request.MagicType = MagicService.eMagicType.DESTORY;
+            request.MagicType = MagicService.eMagicType.Magic_Smelt;
             request.id = magicId;
             SendMessage(request, success);
         }
@@ -88,7 +88,7 @@ public class NetMsg_MagicModify{
         public static void SendMsgMagicTake(string magicId, System.Action success)
         {
             MagicService.MsgMagicRequest request = new MagicService.MsgMagicRequest();
-            request.MagicType = MagicService.eMagicType.TAKE_OFF;
+            request.MagicType = MagicService.eMagicType.Magic_TAKE;
             request.id = magicId;
             SendMessage(request, success);
         }
@@ -102,7 +102,7 @@ public class NetMsg_MagicModify{
             {
                 GameDebug.LogWithFormat(GameDebug.Color.red, "MagicWeapon AutoForge success,cmd={0},seqID={1},response={2}", cmd, seqID, arg3);
 
-                if (arg3.eMagicResultType == MagicService.eMagicResultType.RESULT_SUCCEED)
+                if (arg3.eMagicResultType == MagicService.eMagicResultType.SUCCESS)
                 {
                     success.Invoke();
                 }

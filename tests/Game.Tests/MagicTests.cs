@@ -57,12 +57,12 @@ namespace Game.Tests
                 Assert.Equal("0/1000", Label(ViewID.UI_MagicNew, "offset/RightViewRoot/Melting/BottemPanel/Table/item_0/Num"));
 
                 MagicService.MsgMagicResponse smelted = new MagicService.MsgMagicResponse();
-                smelted.eMagicResultType = MagicService.eMagicResultType.RESULT_SUCCEED;
+                smelted.eMagicResultType = MagicService.eMagicResultType.SUCCESS;
                 s.Reply(MsgDef.Command.MAGIC_WEAPON, smelted);
                 Assert.True(UICamera.Click(ViewChild(ViewID.UI_MagicNew, "offset/RightViewRoot/Melting/BottemPanel/BtnMelting").gameObject));
                 s.StepUntil(() => s.Count(MsgDef.Command.MAGIC_WEAPON) == 1);
                 MagicService.MsgMagicRequest sent = s.Request<MagicService.MsgMagicRequest>(MsgDef.Command.MAGIC_WEAPON);
-                Assert.Equal(MagicService.eMagicType.DESTORY, sent.MagicType);
+                Assert.Equal(MagicService.eMagicType.Magic_Smelt, sent.MagicType);
                 Assert.Equal("m-player1", sent.id);
 
                 UnityEngine.Transform sign = ViewChild(ViewID.UI_MagicNew, "offset").Cast<UnityEngine.Transform>()
@@ -359,12 +359,12 @@ namespace Game.Tests
                 Assert.Equal("[FFBB00]200", Label(ViewID.UI_MagicNew, "offset/RightViewRoot/Inherit/Speed/number"));
 
                 MagicService.MsgMagicResponse done = new MagicService.MsgMagicResponse();
-                done.eMagicResultType = MagicService.eMagicResultType.RESULT_SUCCEED;
+                done.eMagicResultType = MagicService.eMagicResultType.SUCCESS;
                 s.Reply(MsgDef.Command.MAGIC_WEAPON, done);
                 Assert.True(UICamera.Click(ViewChild(ViewID.UI_MagicNew, "offset/RightViewRoot/Inherit/Speed/BtnInherit").gameObject));
                 s.StepUntil(() => s.Count(MsgDef.Command.MAGIC_WEAPON) == 1);
                 MagicService.MsgMagicRequest sent = s.Request<MagicService.MsgMagicRequest>(MsgDef.Command.MAGIC_WEAPON);
-                Assert.Equal(MagicService.eMagicType.INHERIT, sent.MagicType);
+                Assert.Equal(MagicService.eMagicType.Magic_Inherit, sent.MagicType);
                 Assert.Equal("m-player1", sent.inheritReqMsg.id);
                 Assert.Equal("m2", sent.inheritReqMsg.toId);
                 UnityEngine.Transform sign = ViewChild(ViewID.UI_MagicNew, "offset").Cast<UnityEngine.Transform>()
@@ -397,12 +397,12 @@ namespace Game.Tests
                 Assert.Equal("0/100", Label(ViewID.UI_MagicNew, "offset/RightViewRoot/Upgrade/RightPanel/Goods/Scroll View/Grid/GoodsHead_0/Label"));
 
                 MagicService.MsgMagicResponse done = new MagicService.MsgMagicResponse();
-                done.eMagicResultType = MagicService.eMagicResultType.RESULT_SUCCEED;
+                done.eMagicResultType = MagicService.eMagicResultType.SUCCESS;
                 s.Reply(MsgDef.Command.MAGIC_WEAPON, done);
                 Assert.True(UICamera.Click(ViewChild(ViewID.UI_MagicNew, "offset/RightViewRoot/Upgrade/RightPanel/Goods/BtnStrong").gameObject));
                 s.StepUntil(() => s.Count(MsgDef.Command.MAGIC_WEAPON) == 1);
                 MagicService.MsgMagicRequest sent = s.Request<MagicService.MsgMagicRequest>(MsgDef.Command.MAGIC_WEAPON);
-                Assert.Equal(MagicService.eMagicType.EVOLUTION, sent.MagicType);
+                Assert.Equal(MagicService.eMagicType.Magic_Evolution, sent.MagicType);
                 Assert.Equal("m2", sent.id);
                 s.StepUntil(() => ViewChild(ViewID.UI_MagicNew, "offset/RightViewRoot/Upgrade/CenterPanel/fx_qianghua_01").gameObject.activeSelf);
                 UnityEngine.Transform sign = ViewChild(ViewID.UI_MagicNew, "offset").Cast<UnityEngine.Transform>()

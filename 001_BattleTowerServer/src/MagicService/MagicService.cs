@@ -13,8 +13,6 @@ namespace MagicService
 			
 			[global::ProtoBuf.ProtoEnum(Name=@"FAIL", Value=2)]
 			FAIL = 2,
-			[global::ProtoBuf.ProtoEnum(Name=@"RESULT_SUCCEED", Value=3)]
-			RESULT_SUCCEED = 3,
 		}
 	
 		/// <summary>
@@ -40,15 +38,5 @@ namespace MagicService
 			
 			[global::ProtoBuf.ProtoEnum(Name=@"Magic_Inherit", Value=5)]
 			Magic_Inherit = 5,
-			[global::ProtoBuf.ProtoEnum(Name=@"DESTORY", Value=6)]
-			DESTORY = 6,
-			[global::ProtoBuf.ProtoEnum(Name=@"EVOLUTION", Value=7)]
-			EVOLUTION = 7,
-			[global::ProtoBuf.ProtoEnum(Name=@"INHERIT", Value=8)]
-			INHERIT = 8,
-			[global::ProtoBuf.ProtoEnum(Name=@"TAKE_OFF", Value=9)]
-			TAKE_OFF = 9,
-			[global::ProtoBuf.ProtoEnum(Name=@"UPGRADE_MAGIC", Value=10)]
-			UPGRADE_MAGIC = 10,
 		}
 }
