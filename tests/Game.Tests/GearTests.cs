@@ -1,0 +1,135 @@
+using System;
+using System.Linq;
+using GameFramework;
+using NSGameData;
+using Xunit;
+
+namespace Game.Tests
+{
+    /// <summary>
+    /// The gear jobs in the running game, from the main city: fix-equip upgrade and awaken, awaken piece exchange,
+    /// equipment upgrade and attach; each screen opened as the game opens it, the role's data pushed as the server
+    /// syncs it, and the requests answered by the server stand-in.
+    /// </summary>
+    [Collection("Game")]
+    public class GearGameTests
+    {
+        static void SyncHeroes(GameSession s)
+        {
+            s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.RoleGameData, DataSyn.eSynOpType.SynOp_Update,
+                "{\"userId\":\"r-player1\",\"power\":30}"));
+            s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.RoleBaseData, DataSyn.eSynOpType.UPDATE,
+                "{\"id\":\"r-player1\",\"careerType\":1,\"modeId\":1001,\"level\":10,\"starLevel\":1,\"qualityId\":\"1\"}"));
+            s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.RoleBaseData, DataSyn.eSynOpType.UPDATE,
+                "{\"id\":\"h1\",\"modeId\":2001,\"level\":5,\"starLevel\":1,\"qualityId\":\"1\"}"));
+            s.StepUntil(() => GameData.Instance.GetHeroByUUId("h1") != null && GameData.MainRole.TemplateId == "1001_1");
+        }
+
+        static void SyncPurse(GameSession s, int coin, int gold)
+        {
+            s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.RoleMajorData, DataSyn.eSynOpType.SynOp_Update,
+                "{\"id\":\"r-player1\",\"coin\":" + coin + ",\"gold\":" + gold + "}"));
+            s.StepUntil(() => GameData.MainRole.Coin == coin);
+        }
+
+        /// <summary>
+        /// The hero menu's way to a hero (GotoUtil TO_HERO opens the role screen on the main role, its next button
+        /// turns to the next hero of the list): the role screen showing the synced hero h1.
+        /// </summary>
+        static UnityEngine.Transform RoleScreenOnTheHero(GameSession s)
+        {
+            SyncHeroes(s);
+            s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.Comm_USER_FIGHT_INFO, DataSyn.eSynOpType.SOT_UpdateSingle,
+                "{\"fightingTeam\":300,\"fightingAll\":300,\"startAll\":2,\"openCardEvaluation\":false}"));
+            foreach (string hero in new[] { "r-player1", "h1" })
+                s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.RoleAttrData, DataSyn.eSynOpType.UpdateSingle,
+                    "{\"heroId\":\"" + hero + "\",\"fighting\":150,\"roleBaseTotalData\":{\"life\":1000},\"totalData\":{\"life\":1000}}"));
+            s.StepUntil(() => FSUserHeroGlobalDataHolder.Instance.Get() != null && GameData.GetAttrDatabyDataHolder("h1") != null);
+            GotoUtil.GoToView(GoToType.TO_HERO);
+            s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.Role));
+            UnityEngine.Transform role = UIManager.Instance.GetView(ViewID.Role).transform;
+            UICamera.Click(role.Find("offset/NextBtn").gameObject);
+            s.StepUntil(() => role.Find("offset/name/MercName/Label").GetComponent<UILabel>().text.Contains("Spearman"));
+            return role;
+        }
+
+        static string FixEquip(string id, int level, int quality, int star)
+        {
+            return string.Format("{{\"id\":\"{0}\",\"ownerId\":\"h1\",\"cfgId\":\"1\",\"level\":{1},\"quality\":{2},\"star\":{3},\"slot\":0}}",
+                id, level, quality, star);
+        }
+
+        static fixEquip.CommonRspMsg FixReply(fixEquip.RequestType type)
+        {
+            fixEquip.CommonRspMsg reply = new fixEquip.CommonRspMsg();
+            reply.reqType = type;
+            reply.isSuccess = true;
+            return reply;
+        }
+
+        static UnityEngine.Transform FixView(string path)
+        {
+            return UIManager.Instance.GetView(ViewID.UIFixEquip).transform.Find(path);
+        }
+
+        static string FixLabel(string path)
+        {
+            return FixView(path).GetComponent<UILabel>().text;
+        }
+
+        /// <summary>
+        /// The role screen on hero h1 with its one fix equipment (the server's SYN_FIX_NORM_EQUIP), and the screen's
+        /// fix-equip button, which fetches the fix-equip data (MSG_FIX_EQUIP_REQ) and opens the view on the hero.
+        /// </summary>
+        static void FixEquipOnTheHero(GameSession s, int level, int star)
+        {
+            UnityEngine.Transform role = RoleScreenOnTheHero(s);
+            s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.SYN_FIX_NORM_EQUIP, DataSyn.eSynOpType.FULL, FixEquip("f1", level, 1, star)));
+            s.StepUntil(() => FixNormEquipDataItemHolder.Instance.getItemList("h1").Count == 1);
+            s.Reply(MsgDef.Command.MSG_FIX_EQUIP_REQ, FixReply(fixEquip.RequestType.FIX_EQUIP_FETCH_DATA));
+            Assert.True(UICamera.Click(role.Find("offset/tabEquip/Fixeuip").gameObject));
+            s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UIFixEquip));
+        }
+
+        // Job 4, fix equipment: the role screen's fix-equip button opens the view on the hero's fix equipment, its
+        // level's coin cost and the cost to its quality's top level (3) from the indexed cost table, and its level's
+        // attack. The upgrade button sends the hero's and the equipment's FIX_NORM_EQUIP_UPGRADE; on the success (the
+        // server has synced level 2) the view shows the next level's cost and attack.
+        [Fact]
+        public void FixEquipmentUpgradesALevelFromTheRoleScreen()
+        {
+            using (GameSession s = GameSession.InMainCity())
+            {
+                FixEquipOnTheHero(s, 1, 0);
+                Assert.Equal("100", FixLabel("offset/Right/Strengthen/Intensify/OnkeyGold/number"));
+                Assert.Equal("250", FixLabel("offset/Right/Strengthen/Intensify/StrengthenGold/number"));
+
+                s.Socket.SetReply(MsgDef.Command.MSG_FIX_EQUIP_REQ, request =>
+                {
+                    s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.SYN_FIX_NORM_EQUIP, DataSyn.eSynOpType.UPDATE, FixEquip("f1", 2, 1, 0)));
+                    return FixReply(fixEquip.RequestType.FIX_NORM_EQUIP_UPGRADE);
+                });
+                Assert.True(UICamera.Click(FixView("offset/Right/Strengthen/Intensify/Btn_Strengthen").gameObject));
+                s.StepUntil(() => FixLabel("offset/Right/Strengthen/Intensify/OnkeyGold/number") == "150");
+
+                fixEquip.CommonReqMsg sent = s.Request<fixEquip.CommonReqMsg>(MsgDef.Command.MSG_FIX_EQUIP_REQ);
+                Assert.Equal(fixEquip.RequestType.FIX_NORM_EQUIP_UPGRADE, sent.reqType);
+                Assert.Equal("h1", sent.ownerId);
+                Assert.Equal("f1", sent.equipId);
+
+                // The awaken tab shows the equipment asleep and awakened, and its awaken button sends
+                // FIX_NORM_EQUIP_AWAKEN; the success shows the awaken result: attack with the first star's bonus.
+                Assert.True(UICamera.Click(FixView("offset/Right/Btn_Awaken").gameObject));
+                Assert.Equal("Dragon Blade", FixLabel("offset/Right/Awaken/ArtifactDeatils/Before/AritfactName"));
+                Assert.Equal("Waking Dragon", FixLabel("offset/Right/Awaken/ArtifactDeatils/After/AritfactName"));
+                s.Reply(MsgDef.Command.MSG_FIX_EQUIP_REQ, FixReply(fixEquip.RequestType.FIX_NORM_EQUIP_AWAKEN));
+                Assert.True(UICamera.Click(FixView("offset/Right/Awaken/AwakenSpeed/Btn_Awaken").gameObject));
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UIFixAwakenPopupView));
+                Assert.Equal(fixEquip.RequestType.FIX_NORM_EQUIP_AWAKEN, s.Request<fixEquip.CommonReqMsg>(MsgDef.Command.MSG_FIX_EQUIP_REQ).reqType);
+                UILabel[] popup = UIManager.Instance.GetView(ViewID.UIFixAwakenPopupView).GetComponentsInChildren<UILabel>(true);
+                Assert.Equal(new[] { "Dragon Blade", "Waking Dragon" }, popup.Where(l => l.name == "name").Select(l => l.text));
+                Assert.Equal(new[] { "Attack:25", "65" }, popup.Where(l => l.name == "before" || l.name == "after").Take(2).Select(l => l.text));
+            }
+        }
+    }
+}
