@@ -131,5 +131,73 @@ namespace Game.Tests
                 Assert.Equal(new[] { "Attack:25", "65" }, popup.Where(l => l.name == "before" || l.name == "after").Take(2).Select(l => l.text));
             }
         }
+            static UnityEngine.Transform ViewChild(ViewID id, string path)
+        {
+            return UIManager.Instance.GetView(id).transform.Find(path);
+        }
+
+        /// <summary>
+        /// The general store and the awaken store as the server syncs them (the awaken store: three exp pills at 30
+        /// awaken pieces each, commodity 2001), and the role's awaken pieces (RoleGameData).
+        /// </summary>
+        static void SyncAwakenStore(GameSession s, int pieces, int exchanged)
+        {
+            s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.RoleGameData, DataSyn.eSynOpType.SynOp_Update,
+                "{\"userId\":\"r-player1\",\"power\":30,\"wakenPiece\":" + pieces + "}"));
+            s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.STORE_DATASYN, DataSyn.eSynOpType.eSynOpTypeUpdateSingle,
+                "{\"id\":\"s1\",\"type\":0,\"refreshNum\":1,\"existType\":0,\"commodity\":[{\"id\":1001,\"count\":10,\"solt\":1}]}"));
+            s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.STORE_DATASYN, DataSyn.eSynOpType.eSynOpTypeUpdateSingle,
+                "{\"id\":\"s9\",\"type\":8,\"refreshNum\":1,\"existType\":0,\"commodity\":[{\"id\":2001,\"count\":1,\"solt\":1,\"exchangeCount\":" + exchanged + "}]}"));
+            s.StepUntil(() => GameData.Instance.getStoreByType(eStoreType.Waken) != null && GameData.MainRole.WakenPiece == pieces);
+        }
+
+        /// <summary>
+        /// The main view's store button opens the store; its awaken tab shows the awaken store, whose exchange button
+        /// opens the awaken piece exchange.
+        /// </summary>
+        static UnityEngine.Transform AwakenPieceExchange(GameSession s)
+        {
+            AppFacade.Instance.SendMessageCommand("MainViewNewCommand", "OnClickBtnStore");
+            s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UIStoreView));
+            UnityEngine.Transform tabs = ViewChild(ViewID.UIStoreView, "offset/Scroll View/ButtonList");
+            UnityEngine.Transform awaken = tabs.Cast<UnityEngine.Transform>().Single(t => t.GetComponent<StoreButtonItem>().GetStoreType() == eStoreType.Waken);
+            Assert.True(UICamera.Click(awaken.gameObject));
+            Assert.True(UICamera.Click(ViewChild(ViewID.UIStoreView, "offset/Awaken/Bottem/Btn_Exchange").gameObject));
+            s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.WakenPieceExchangeView));
+            return UIManager.Instance.GetView(ViewID.WakenPieceExchangeView).transform;
+        }
+
+        // Job 1, awaken pieces: from the main view's store, the awaken store's exchange button opens the piece exchange
+        // on the role's pieces and the store's goods (pills at 30 pieces, 3 exchanges left of 3); a good opens its buy
+        // view, whose buy button sends the PLAYER_STORE exchange of the good and the count, and the success shows the
+        // exchanged tip.
+        [Fact]
+        public void AwakenPiecesAreExchangedForAGoodFromTheAwakenStore()
+        {
+            using (GameSession s = GameSession.InMainCity())
+            {
+                SyncAwakenStore(s, 100, 0);
+                UnityEngine.Transform exchange = AwakenPieceExchange(s);
+                Assert.Equal("100", exchange.Find("offset/Speed/num").GetComponent<UILabel>().text);
+                UnityEngine.Transform good = exchange.Find("offset/Scroll View/Grid").GetChild(0);
+                Assert.Equal("30", good.Find("Speed/num").GetComponent<UILabel>().text);
+                Assert.EndsWith("3/3", good.Find("count").GetComponent<UILabel>().text);
+
+                Assert.True(UICamera.Click(good.gameObject));
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.FragmentBuy));
+                Assert.True(UICamera.Click(ViewChild(ViewID.FragmentBuy, "offset/ChangeNum/BtnAdd").gameObject));
+                Assert.Equal("60", ViewChild(ViewID.FragmentBuy, "offset/Buy/Cost").GetComponent<UILabel>().text);
+                Store.StoreResponse done = new Store.StoreResponse();
+                s.Reply(MsgDef.Command.PLAYER_STORE, done);
+                Assert.True(UICamera.Click(ViewChild(ViewID.FragmentBuy, "offset/BtnBuy").gameObject));
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.MsgTips) && s.Count(MsgDef.Command.PLAYER_STORE) == 1);
+
+                Store.StoreRequest sent = s.Request<Store.StoreRequest>(MsgDef.Command.PLAYER_STORE);
+                Assert.Equal(Store.eStoreRequestType.EST_EXCHANGE_COMMODITY, sent.requestType);
+                Assert.Equal(2001, sent.commodity.id);
+                Assert.Equal(2, sent.commodity.count);
+                Assert.False(UIManager.Instance.IsOnShowing(ViewID.FragmentBuy));
+            }
+        }
     }
 }
