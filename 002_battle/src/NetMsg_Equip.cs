@@ -45,7 +45,7 @@ public class NetMsg_Equip
             // it is handled only in SendOneKeyWearEquip.
             switch (response.eventType)
             {
-                case EquipService.EquipEventType.ADVANCE:
+                case EquipService.EquipEventType.Advance:
                     {
                         // Skill unlock is applied before the red-dot refresh so the refresh sees
                         // the new state.
@@ -53,22 +53,22 @@ public class NetMsg_Equip
                         RoleMgr.Instance.updateShowRed();
                         break;
                     }
-                case EquipService.EquipEventType.ATTACH:
+                case EquipService.EquipEventType.Equip_Attach:
                     {
                         EquipAttachLogic.UpdateData();
                         break;
                     }
-                case EquipService.EquipEventType.COMPOSE:
+                case EquipService.EquipEventType.Equip_Compose:
                     {
                         EquipComposeLogic.ComposeSucceed();
                         break;
                     }
-                case EquipService.EquipEventType.ONEKEY_ATTACH:
+                case EquipService.EquipEventType.Equip_OnekeyAttach:
                     {
                         EquipAttachLogic.UpdateData();
                         break;
                     }
-                case EquipService.EquipEventType.WEAR:
+                case EquipService.EquipEventType.Wear_Equip:
                     {
                         EquipInfoLogic.SucceedWear();
                         // The worn slot comes from the response, not from the index that was sent.
@@ -86,7 +86,7 @@ public class NetMsg_Equip
     public static void SendCompose(int m_nId)
     {
         var requestMsg = new EquipService.EquipRequest();
-        requestMsg.eventType = EquipService.EquipEventType.COMPOSE;
+        requestMsg.eventType = EquipService.EquipEventType.Equip_Compose;
         requestMsg.equipId = m_nId;
         // The reply's error code is not checked here; any non-null response counts as a successful
         // compose.
@@ -106,7 +106,7 @@ public class NetMsg_Equip
     public static void SendOneKeyAttach(int index,string roleId)
     {
         var requestMsg = new EquipService.EquipRequest();
-        requestMsg.eventType = EquipService.EquipEventType.ONEKEY_ATTACH;
+        requestMsg.eventType = EquipService.EquipEventType.Equip_OnekeyAttach;
         requestMsg.equipIndex = index;
         requestMsg.roleId = roleId;
         Action<int, int, EquipService.EquipResponse> successCallback = (cmd, seqID, arg3) =>
@@ -124,7 +124,7 @@ public class NetMsg_Equip
     public static void SendAttach(int index, List<EquipService.TagMate> mateList, string roleId)
     {
         var requestMsg = new EquipService.EquipRequest();
-        requestMsg.eventType = EquipService.EquipEventType.ATTACH;
+        requestMsg.eventType = EquipService.EquipEventType.Equip_Attach;
         requestMsg.equipIndex = index;
         requestMsg.roleId = roleId;
         // Throws if mateList is null; an empty list sends an attach with no materials.
@@ -147,7 +147,7 @@ public class NetMsg_Equip
     public static void SendWearEquipment(string roleId, int index)
     {
         EquipService.EquipRequest requestMsg = new EquipService.EquipRequest();
-        requestMsg.eventType = EquipService.EquipEventType.WEAR;
+        requestMsg.eventType = EquipService.EquipEventType.Wear_Equip;
         requestMsg.equipIndex = index;
         requestMsg.roleId = roleId;
         Action<int, int, EquipService.EquipResponse> successCallback = (cmd, seqID, arg3) =>
@@ -175,7 +175,7 @@ public class NetMsg_Equip
     public static void SendAdvance(string roleId)
     {
         EquipService.EquipRequest requestMsg = new EquipService.EquipRequest();
-        requestMsg.eventType = EquipService.EquipEventType.ADVANCE;
+        requestMsg.eventType = EquipService.EquipEventType.Advance;
         requestMsg.roleId = roleId;
         Action<int, int, EquipService.EquipResponse> successCallback = (cmd, seqID, arg3) =>
         {
@@ -202,7 +202,7 @@ public class NetMsg_Equip
     public static void SendOneKeyWearEquip(string roleId)
     {
         var request = new EquipService.EquipRequest();
-        request.eventType = EquipService.EquipEventType.ONEKEY_WEAR;
+        request.eventType = EquipService.EquipEventType.OneKeyWearEquip;
         request.roleId = roleId;
 
         Action<int, int, EquipService.EquipResponse> successCallback = (cmd, seqID, result) =>

@@ -422,7 +422,7 @@ namespace Game.Tests
             {
                 SyncHeroes(s);
                 EquipService.EquipResponse refused = new EquipService.EquipResponse();
-                refused.eventType = EquipService.EquipEventType.WEAR;
+                refused.eventType = EquipService.EquipEventType.Wear_Equip;
                 refused.error = ErrorService.ErrorType.NOT_ENOUGH_GOLD;
                 s.Reply(MsgDef.Command.EQUIP, refused);
                 NetMsg_Equip.SendWearEquipment("h1", 2);
@@ -430,7 +430,7 @@ namespace Game.Tests
 
                 Assert.Equal("Not enough gold", TipText());
                 EquipService.EquipRequest sent = s.Request<EquipService.EquipRequest>(MsgDef.Command.EQUIP);
-                Assert.Equal(EquipService.EquipEventType.WEAR, sent.eventType);
+                Assert.Equal(EquipService.EquipEventType.Wear_Equip, sent.eventType);
                 Assert.Equal("h1", sent.roleId);
                 Assert.Equal(2, sent.equipIndex);
             }
@@ -545,7 +545,7 @@ namespace Game.Tests
                         "{\"id\":\"h1\",\"modeId\":2001,\"level\":5,\"starLevel\":1,\"qualityId\":\"2\"}"));
                     SyncHeroAttributes(s, "h1", 200, 1400);
                     EquipService.EquipResponse advanced = new EquipService.EquipResponse();
-                    advanced.eventType = EquipService.EquipEventType.ADVANCE;
+                    advanced.eventType = EquipService.EquipEventType.Advance;
                     advanced.error = ErrorService.ErrorType.SUCCESS;
                     return advanced;
                 });
@@ -553,7 +553,7 @@ namespace Game.Tests
                 s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UI_AdvancedSuccess));
 
                 EquipService.EquipRequest sent = s.Request<EquipService.EquipRequest>(MsgDef.Command.EQUIP);
-                Assert.Equal(EquipService.EquipEventType.ADVANCE, sent.eventType);
+                Assert.Equal(EquipService.EquipEventType.Advance, sent.eventType);
                 Assert.Equal("h1", sent.roleId);
                 UnityEngine.Transform grid = UIManager.Instance.GetView(ViewID.UI_AdvancedSuccess).transform.Find("offset/table/Grid");
                 Assert.Equal(new[] { "1000>1400", "150>200" }, Enumerable.Range(0, grid.childCount).Select(i => grid.GetChild(i))
@@ -853,7 +853,7 @@ namespace Game.Tests
                 s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.EquipInfo));
 
                 EquipService.EquipResponse composed = new EquipService.EquipResponse();
-                composed.eventType = EquipService.EquipEventType.COMPOSE;
+                composed.eventType = EquipService.EquipEventType.Equip_Compose;
                 composed.error = ErrorService.ErrorType.SUCCESS;
                 s.Reply(MsgDef.Command.EQUIP, composed);
                 UnityEngine.GameObject compose = UIManager.Instance.GetView(ViewID.EquipInfo).GetComponentsInChildren<UIButton>(true).First(b => b.name == "BtnCompose").gameObject;
@@ -861,7 +861,7 @@ namespace Game.Tests
                 s.StepUntil(() => s.Count(MsgDef.Command.EQUIP) == 1);
 
                 EquipService.EquipRequest sent = s.Request<EquipService.EquipRequest>(MsgDef.Command.EQUIP);
-                Assert.Equal(EquipService.EquipEventType.COMPOSE, sent.eventType);
+                Assert.Equal(EquipService.EquipEventType.Equip_Compose, sent.eventType);
                 Assert.Equal(700001, sent.equipId);
             }
         }

@@ -27,19 +27,7 @@ namespace EquipService {
 		Equip_OnekeyAttach = 6,
 			
 		[global::ProtoBuf.ProtoEnum(Name=@"OneKeyWearEquip", Value=7)]
-		OneKeyWearEquip = 7,
-		[global::ProtoBuf.ProtoEnum(Name=@"ADVANCE", Value=8)]
-		ADVANCE = 8,
-		[global::ProtoBuf.ProtoEnum(Name=@"ATTACH", Value=9)]
-		ATTACH = 9,
-		[global::ProtoBuf.ProtoEnum(Name=@"COMPOSE", Value=10)]
-		COMPOSE = 10,
-		[global::ProtoBuf.ProtoEnum(Name=@"ONEKEY_ATTACH", Value=11)]
-		ONEKEY_ATTACH = 11,
-		[global::ProtoBuf.ProtoEnum(Name=@"ONEKEY_WEAR", Value=12)]
-		ONEKEY_WEAR = 12,
-		[global::ProtoBuf.ProtoEnum(Name=@"WEAR", Value=13)]
-		WEAR = 13,
+		OneKeyWearEquip = 7
 	}
 	
 }
