@@ -233,7 +233,7 @@ public class EquipAttachView : UIBaseView
         {
             //如果还没有加载好，那么就返回
             if (item == null) return;
-            if (ItemCfgHelper.GetItemTypeById(item.ModelId) != ItemBag.EItemTypeDef.HeroEquip)
+            if (ItemCfgHelper.GetItemTypeById(item.ModelId) != ItemBag.EItemTypeDef.ITEM_TYPE_EQUIP)
             {
                 return;
             }

@@ -199,5 +199,56 @@ namespace Game.Tests
                 Assert.False(UIManager.Instance.IsOnShowing(ViewID.FragmentBuy));
             }
         }
+    
+        // Job 4, equipment attach: the attach view (EquipAttachLogic.Show, on hero h1 wearing a green sword at attach
+        // level 1) selects the sword; one attach stone (100 exp) finishes level 1 at its coin rate (2 a point); the
+        // attach button sends the EQUIP attach request of the hero, the slot and the stone, and the reply refreshes
+        // the view on the level the server has synced.
+        [Fact]
+        public void AnAttachStoneAttachesTheHerosSword()
+        {
+            using (GameSession s = GameSession.InMainCity())
+            {
+                SyncHeroes(s);
+                SyncPurse(s, 5000, 100);
+                s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.ItemBagData, DataSyn.eSynOpType.UPDATE,
+                    "{\"id\":\"a1\",\"modelId\":801101,\"count\":3}"));
+                s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.EquipData, DataSyn.eSynOpType.UPDATE_LIST,
+                    "{\"id\":\"e0\",\"ownerId\":\"h1\",\"modelId\":700011,\"level\":1,\"exp\":0,\"equipIndex\":0}"));
+                s.StepUntil(() => GameData.Instance.GetItemCountByModelId(801101) == 3 && GameData.Instance.GetHeroByUUId("h1").GetEquipNum() == 1);
+
+                EquipAttachLogic.Show("h1");
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UIEquipAttach));
+                UnityEngine.Transform view = UIManager.Instance.GetView(ViewID.UIEquipAttach).transform;
+                Assert.True(UICamera.Click(view.Find("offset/EquipList").GetChild(0).gameObject));
+                Assert.Equal("Green Sword", view.Find("offset/EquipName").GetComponent<UILabel>().text);
+
+                // Two stones: the first finishes level 1 at 2 coin a point, the second is priced at level 2's 3.
+                UnityEngine.GameObject stone = view.Find("offset/Scroll View/Grid").GetChild(0).gameObject;
+                Assert.True(UICamera.Click(stone));
+                Assert.Equal("200", view.Find("offset/NeedCoin/Label").GetComponent<UILabel>().text);
+                Assert.True(UICamera.Click(stone));
+                Assert.Equal("500", view.Find("offset/NeedCoin/Label").GetComponent<UILabel>().text);
+
+                s.Socket.SetReply(MsgDef.Command.EQUIP, request =>
+                {
+                    s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.EquipData, DataSyn.eSynOpType.UPDATE_LIST,
+                        "{\"id\":\"e0\",\"ownerId\":\"h1\",\"modelId\":700011,\"level\":2,\"exp\":100,\"equipIndex\":0}"));
+                    EquipService.EquipResponse attached = new EquipService.EquipResponse();
+                    attached.eventType = EquipService.EquipEventType.Equip_Attach;
+                    attached.error = ErrorService.ErrorType.SUCCESS;
+                    return attached;
+                });
+                Assert.True(UICamera.Click(view.Find("offset/StrengthBtn").gameObject));
+                s.StepUntil(() => s.Count(MsgDef.Command.EQUIP) == 1 && view.Find("offset/Progress Bar/value").GetComponent<UILabel>().text == "100/200");
+
+                EquipService.EquipRequest sent = s.Request<EquipService.EquipRequest>(MsgDef.Command.EQUIP);
+                Assert.Equal(EquipService.EquipEventType.Equip_Attach, sent.eventType);
+                Assert.Equal("h1", sent.roleId);
+                Assert.Equal(0, sent.equipIndex);
+                Assert.Equal("a1", sent.mate.Single().id);
+                Assert.Equal(2, sent.mate.Single().count);
+            }
+        }
     }
 }

@@ -247,8 +247,7 @@ namespace ItemBag
 			EIT_EQUIP = ITEM_TYPE_EQUIP,
 			[global::ProtoBuf.ProtoEnum(Name=@"EIT_ESSENTIAL", Value=19)]
 			EIT_ESSENTIAL = 19,
-			[global::ProtoBuf.ProtoEnum(Name=@"EIT_Equip", Value=20)]
-			EIT_Equip = 20,
+			EIT_Equip = ITEM_TYPE_EQUIP,
 			[global::ProtoBuf.ProtoEnum(Name=@"EIT_FuseMaterial", Value=21)]
 			EIT_FuseMaterial = 21,
 			EIT_HEROPIECE = ITEM_TYPE_PIECE,
@@ -261,11 +260,9 @@ namespace ItemBag
 			EItemType_INLAYMENT = ITEM_TYPE_STONE,
 			[global::ProtoBuf.ProtoEnum(Name=@"EMagic", Value=28)]
 			EMagic = 28,
-			[global::ProtoBuf.ProtoEnum(Name=@"EQUIP", Value=29)]
-			EQUIP = 29,
+			EQUIP = ITEM_TYPE_EQUIP,
 			E_MAGIC = ITEM_TYPE_MAGIC,
-			[global::ProtoBuf.ProtoEnum(Name=@"Equip", Value=31)]
-			Equip = 31,
+			Equip = ITEM_TYPE_EQUIP,
 			[global::ProtoBuf.ProtoEnum(Name=@"Error", Value=32)]
 			Error = 32,
 			[global::ProtoBuf.ProtoEnum(Name=@"Fragment", Value=33)]
