@@ -248,6 +248,103 @@ namespace Game.Tests
                 Assert.Equal(0, sent.equipIndex);
                 Assert.Equal("a1", sent.mate.Single().id);
                 Assert.Equal(2, sent.mate.Single().count);
+                Assert.True(UICamera.Click(view.Find("offset/BackBtn").gameObject));
+                s.StepUntil(() => !UIManager.Instance.IsOnShowing(ViewID.UIEquipAttach));
+            }
+        }
+    
+        /// <summary>The attach view on hero h1's green sword (attach level 1), with three attach stones in the bag.</summary>
+        static UnityEngine.Transform AttachViewOnTheSword(GameSession s)
+        {
+            SyncHeroes(s);
+            s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.ItemBagData, DataSyn.eSynOpType.UPDATE,
+                "{\"id\":\"a1\",\"modelId\":801101,\"count\":3}"));
+            s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.EquipData, DataSyn.eSynOpType.UPDATE_LIST,
+                "{\"id\":\"e0\",\"ownerId\":\"h1\",\"modelId\":700011,\"level\":1,\"exp\":0,\"equipIndex\":0}"));
+            s.StepUntil(() => GameData.Instance.GetItemCountByModelId(801101) == 3 && GameData.Instance.GetHeroByUUId("h1").GetEquipNum() == 1);
+            EquipAttachLogic.Show("h1");
+            s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UIEquipAttach));
+            UnityEngine.Transform view = UIManager.Instance.GetView(ViewID.UIEquipAttach).transform;
+            Assert.True(UICamera.Click(view.Find("offset/EquipList").GetChild(0).gameObject));
+            return view;
+        }
+
+        // Attach rules: the attach button with no stone chosen asks for a material, and with stones whose price (500)
+        // is over the purse (300) it offers the recharge instead; neither asks the server.
+        [Fact]
+        public void AttachIsRefusedWithoutStonesAndForWantOfCoin()
+        {
+            using (GameSession s = GameSession.InMainCity())
+            {
+                SyncPurse(s, 300, 0);
+                UnityEngine.Transform view = AttachViewOnTheSword(s);
+                UnityEngine.GameObject attach = view.Find("offset/StrengthBtn").gameObject;
+                Assert.True(UICamera.Click(attach));
+                Assert.Equal("Choose fulin material", view.Find("offset/Tips").GetComponent<UILabel>().text);
+
+                UnityEngine.GameObject stone = view.Find("offset/Scroll View/Grid").GetChild(0).gameObject;
+                Assert.True(UICamera.Click(stone));
+                Assert.True(UICamera.Click(stone));
+                Assert.True(UICamera.Click(attach));
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UIMsgBox));
+                Assert.Contains(UIManager.Instance.GetView(ViewID.UIMsgBox).GetComponentsInChildren<UILabel>(true), l => l.text == "Not enough coins. Recharge?");
+                s.Steps(3);
+                Assert.Equal(0, s.Count(MsgDef.Command.EQUIP));
+            }
+        }
+
+        // Fix equipment rules: at its quality's top level (3) the equipment is advanced, not upgraded: the advance
+        // panel shows the quality row's cost (500) and its button sends FIX_NORM_EQUIP_ADVANCE, whose success shows
+        // the advance result with the next quality's attack. Under a role of level 2 the same top is out of reach: the
+        // equipment stops at the role's level with the finished mark and no advance.
+        [Fact]
+        public void FixEquipmentAdvancesAtItsQualityTopAndStopsAtTheRolesLevel()
+        {
+            using (GameSession s = GameSession.InMainCity())
+            {
+                FixEquipOnTheHero(s, 3, 0);
+                Assert.Equal("500", FixLabel("offset/Right/Strengthen/SpeciaAdvanced/SpeedGold/number"));
+                Assert.True(FixView("offset/Right/Strengthen/SpeciaAdvanced").gameObject.activeSelf);
+                Assert.False(FixView("offset/Right/Strengthen/Intensify").gameObject.activeSelf);
+                s.Reply(MsgDef.Command.MSG_FIX_EQUIP_REQ, FixReply(fixEquip.RequestType.FIX_NORM_EQUIP_ADVANCE));
+                Assert.True(UICamera.Click(FixView("offset/Right/Strengthen/SpeciaAdvanced/Btn_SpeciaAdvanced").gameObject));
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UIFixAdvancePopupView));
+                Assert.Equal(fixEquip.RequestType.FIX_NORM_EQUIP_ADVANCE, s.Request<fixEquip.CommonReqMsg>(MsgDef.Command.MSG_FIX_EQUIP_REQ).reqType);
+                UILabel[] popup = UIManager.Instance.GetView(ViewID.UIFixAdvancePopupView).GetComponentsInChildren<UILabel>(true);
+                Assert.Equal(new[] { "Attack:35", "45" }, popup.Where(l => l.name == "before" || l.name == "after").Take(2).Select(l => l.text));
+                UIManager.Instance.CloseView(ViewID.UIFixAdvancePopupView);
+                Assert.True(UICamera.Click(FixView("offset/Btn_back").gameObject));
+                s.StepUntil(() => !UIManager.Instance.IsOnShowing(ViewID.UIFixEquip));
+
+                s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.RoleBaseData, DataSyn.eSynOpType.UPDATE,
+                    "{\"id\":\"r-player1\",\"careerType\":1,\"modeId\":1001,\"level\":2,\"starLevel\":1,\"qualityId\":\"1\"}"));
+                s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.SYN_FIX_NORM_EQUIP, DataSyn.eSynOpType.UPDATE, FixEquip("f1", 2, 1, 0)));
+                s.StepUntil(() => GameData.MainRole.Level == 2 && FixNormEquipDataItemHolder.Instance.getItemList("h1")[0].Level == 2);
+                s.Reply(MsgDef.Command.MSG_FIX_EQUIP_REQ, FixReply(fixEquip.RequestType.FIX_EQUIP_FETCH_DATA));
+                Assert.True(UICamera.Click(UIManager.Instance.GetView(ViewID.Role).transform.Find("offset/tabEquip/Fixeuip").gameObject));
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UIFixEquip));
+                Assert.True(FixView("offset/Right/Strengthen/Intensify/Tips").gameObject.activeSelf);
+                Assert.False(FixView("offset/Right/Strengthen/Intensify/Btn_OneKey").gameObject.activeSelf);
+                Assert.False(FixView("offset/Right/Strengthen/SpeciaAdvanced").gameObject.activeSelf);
+            }
+        }
+
+        // Exchange limit: a good with 2 of its 3 exchanges used lets the buy view raise the count to 1 only, at one
+        // piece price.
+        [Fact]
+        public void TheExchangeCountStopsAtTheExchangesLeft()
+        {
+            using (GameSession s = GameSession.InMainCity())
+            {
+                SyncAwakenStore(s, 100, 2);
+                UnityEngine.Transform exchange = AwakenPieceExchange(s);
+                UnityEngine.Transform good = exchange.Find("offset/Scroll View/Grid").GetChild(0);
+                Assert.EndsWith("1/3", good.Find("count").GetComponent<UILabel>().text);
+                Assert.True(UICamera.Click(good.gameObject));
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.FragmentBuy));
+                Assert.True(UICamera.Click(ViewChild(ViewID.FragmentBuy, "offset/ChangeNum/BtnAdd").gameObject));
+                Assert.Equal("1", ViewChild(ViewID.FragmentBuy, "offset/ChangeNum/num").GetComponent<UILabel>().text);
+                Assert.Equal("30", ViewChild(ViewID.FragmentBuy, "offset/Buy/Cost").GetComponent<UILabel>().text);
             }
         }
     }
