@@ -357,7 +357,7 @@ public class EquipAttachView : UIBaseView
             .instance.GetCfg("708").Text + curCfg.starLevel + "/" + MaxLevel, "[393800]");
 
         // One-key cost is 0.6 gold per missing exp, rounded up: (300 - 50) * 0.6 = 150.
-        needGold = Mathf.CeilToInt((totalExp - curEquipItem.data.Exp) * 0.6f);
+        needGold = Mathf.CeilToInt((totalExp - curEquipItem.data.Exp) * 6 / 10f);
     }
 
 

@@ -202,8 +202,8 @@ namespace Game.Tests
     
         // Job 4, equipment attach: the attach view (EquipAttachLogic.Show, on hero h1 wearing a green sword at attach
         // level 1) selects the sword; one attach stone (100 exp) finishes level 1 at its coin rate (2 a point); the
-        // attach button sends the EQUIP attach request of the hero, the slot and the stone, and the reply refreshes
-        // the view on the level the server has synced.
+        // attach button sends the EQUIP attach request of the hero, the slot and the stones, and the reply refreshes
+        // the view on the level the server has synced; the one-key upgrade to the top then goes for gold.
         [Fact]
         public void AnAttachStoneAttachesTheHerosSword()
         {
@@ -211,6 +211,12 @@ namespace Game.Tests
             {
                 SyncHeroes(s);
                 SyncPurse(s, 5000, 100);
+                // The hero privileges the server pushes: attach all (the one-key panel) and one-key operations.
+                Privilege.AllPrivilege privileges = new Privilege.AllPrivilege();
+                privileges.hero = new Privilege.PrivilegeProperty();
+                privileges.hero.kv.Add(new Privilege.PrivilegeValue { name = "AttachAll", value = "1" });
+                privileges.hero.kv.Add(new Privilege.PrivilegeValue { name = "eOneKey", value = "1" });
+                s.Socket.Push(MsgDef.Command.SYS_PRIVILEGE, privileges);
                 s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.ItemBagData, DataSyn.eSynOpType.UPDATE,
                     "{\"id\":\"a1\",\"modelId\":801101,\"count\":3}"));
                 s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.EquipData, DataSyn.eSynOpType.UPDATE_LIST,
@@ -240,7 +246,10 @@ namespace Game.Tests
                     return attached;
                 });
                 Assert.True(UICamera.Click(view.Find("offset/StrengthBtn").gameObject));
-                s.StepUntil(() => s.Count(MsgDef.Command.EQUIP) == 1 && view.Find("offset/Progress Bar/value").GetComponent<UILabel>().text == "100/200");
+                UILabel oneKeyGold = view.Find("offset/oneKey/NeedGold/Label").GetComponent<UILabel>();
+                Assert.Equal("180", oneKeyGold.text);
+                s.StepUntil(() => s.Count(MsgDef.Command.EQUIP) == 1 && oneKeyGold.text == "60");
+                Assert.Equal("100/200", view.Find("offset/Progress Bar/value").GetComponent<UILabel>().text);
 
                 EquipService.EquipRequest sent = s.Request<EquipService.EquipRequest>(MsgDef.Command.EQUIP);
                 Assert.Equal(EquipService.EquipEventType.Equip_Attach, sent.eventType);
@@ -248,6 +257,16 @@ namespace Game.Tests
                 Assert.Equal(0, sent.equipIndex);
                 Assert.Equal("a1", sent.mate.Single().id);
                 Assert.Equal(2, sent.mate.Single().count);
+
+                // The one-key upgrade prices the points left to the top at 0.6 gold each (300 from level 1, 100 after the
+                // attach) and, confirmed, sends the EQUIP one-key attach of the slot.
+                s.Socket.SetReply(MsgDef.Command.EQUIP, request => new EquipService.EquipResponse { eventType = EquipService.EquipEventType.Equip_OnekeyAttach });
+                Assert.True(UICamera.Click(view.Find("offset/oneKey/OneKeyStrengthBtn").gameObject));
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UIMsgBox));
+                Assert.True(UICamera.Click(UIManager.Instance.GetView(ViewID.UIMsgBox).transform.Find("offset/RightButton").gameObject));
+                s.StepUntil(() => s.Count(MsgDef.Command.EQUIP) == 2);
+                Assert.Equal(EquipService.EquipEventType.Equip_OnekeyAttach, s.Request<EquipService.EquipRequest>(MsgDef.Command.EQUIP).eventType);
+                Assert.Equal(0, s.Request<EquipService.EquipRequest>(MsgDef.Command.EQUIP).equipIndex);
                 Assert.True(UICamera.Click(view.Find("offset/BackBtn").gameObject));
                 s.StepUntil(() => !UIManager.Instance.IsOnShowing(ViewID.UIEquipAttach));
             }
@@ -290,6 +309,9 @@ namespace Game.Tests
                 Assert.Contains(UIManager.Instance.GetView(ViewID.UIMsgBox).GetComponentsInChildren<UILabel>(true), l => l.text == "Not enough coins. Recharge?");
                 s.Steps(3);
                 Assert.Equal(0, s.Count(MsgDef.Command.EQUIP));
+                UIManager.Instance.CloseView(ViewID.UIMsgBox);
+                Assert.True(UICamera.Click(view.Find("offset/BackBtn").gameObject));
+                s.StepUntil(() => !UIManager.Instance.IsOnShowing(ViewID.UIEquipAttach));
             }
         }
 
