@@ -134,14 +134,14 @@ public class FastUpgradeLogic
                 "UseExp request success,cmd={0},seqID={1},response={2}", cmd, seqID, arg3);
             if (arg3 != null)
             {
-                if (arg3.eHeroResultType == HeroService.eHeroResultType.RESULT_SUCCESS &&
+                if (arg3.eHeroResultType == HeroService.eHeroResultType.SUCCESS &&
                     arg3.eventType == HeroService.eHeroType.GET_EXP)
                 {
                     RefreshFastUpdate(arg3.maxUseExp);
                     AdjustUpdateRoleView(view.selectedRoleItem.role.UUID);
                     return;
                 }
-                if (arg3.eHeroResultType == HeroService.eHeroResultType.RESULT_HERO_EXP_MAX)
+                if (arg3.eHeroResultType == HeroService.eHeroResultType.HERO_EXP_FULL)
                 {
                     UIMsgTips.Show(ICfgHelper<CodeChineseHelper, CodeChineseCfg>.instance.GetCfg(("769")).Text);
                     // 人物达到等级上限

@@ -40,7 +40,7 @@ public class NetMsg_Hero
     public static void SendSummonHero(string heroModeId)
     {
         MsgHeroRequest lockEquipReq = new MsgHeroRequest();
-		lockEquipReq.heroType = HeroService.eHeroType.eSummonHero;
+		lockEquipReq.heroType = HeroService.eHeroType.SUMMON_HERO;
 		lockEquipReq.heroModelId = heroModeId;
         
         Action<int, int, MsgHeroResponse> callBack = (cmd, seqID, arg3) =>
@@ -68,7 +68,7 @@ public class NetMsg_Hero
     public static void SendUpgradeStar(string heroUUId)
     {
         MsgHeroRequest lockEquipReq = new MsgHeroRequest();
-        lockEquipReq.heroType = HeroService.eHeroType.eHeroUpgradeStar;
+        lockEquipReq.heroType = HeroService.eHeroType.EVOLUTION_HERO;
         lockEquipReq.heroId = heroUUId;
         
         Action<int, int, MsgHeroResponse> callBack = (cmd, seqID, arg3) =>
@@ -115,13 +115,13 @@ public class NetMsg_Hero
 
         switch (resultType)
         {
-            case HeroService.eHeroResultType.eSucceed:
+            case HeroService.eHeroResultType.SUCCESS:
                 {
                     var type = response.eventType;
 
                     // Red-dot refresh only for equipment strengthening; every success refreshes
                     // the role list.
-                    if (type == HeroService.eHeroType.eEquipStreng)
+                    if (type == HeroService.eHeroType.EQUIP_STRENGTH)
                     {
                         RoleMgr.Instance.updateShowRed();
                     }
@@ -132,7 +132,7 @@ public class NetMsg_Hero
             case HeroService.eHeroResultType.eMaxLevel:
                 UIMsgTips.Show(ICfgHelper<CodeChineseHelper, CodeChineseCfg>.instance.GetCfg("87").Text);
                 break;
-            case HeroService.eHeroResultType.eGoldNotEnough:
+            case HeroService.eHeroResultType.NOT_ENOUGH_GOLD:
                 UIMsgTips.Show(ChineseCfgHelper.instance.GetString("VIP_NOT_ENOUGH"));
                 break;
             // eLvEnough shows no tip here, though ResultExecute shows text 91 for it.
@@ -144,7 +144,7 @@ public class NetMsg_Hero
             case HeroService.eHeroResultType.eStarMaxlimit:
                 UIMsgTips.Show(ICfgHelper<CodeChineseHelper, CodeChineseCfg>.instance.GetCfg("89").Text);
                 break;
-            case HeroService.eHeroResultType.eStoneNotEnough:
+            case HeroService.eHeroResultType.NOT_ENOUGH_SOULSTONE:
                 UIMsgTips.Show(ICfgHelper<CodeChineseHelper, CodeChineseCfg>.instance.GetCfg("90").Text);
                 break;
             default:
@@ -167,7 +167,7 @@ public class NetMsg_Hero
     public static void UseExp(string heroUUId, HeroService.TagUseItem tagUseItem, bool isAddBtn = false)
     {
         var lockEquipReq = new MsgHeroRequest{
-            heroType = HeroService.eHeroType.eHeroUseExp,
+            heroType = HeroService.eHeroType.USE_EXP,
                 heroId = heroUUId,
                 isAddBtnUse = isAddBtn};
 
@@ -177,13 +177,13 @@ public class NetMsg_Hero
             {
                 GameDebug.LogWithFormat(GameDebug.Color.red, "UseExp request success,cmd={0},seqID={1},response={2}",cmd,seqID,arg3);
                 // A null response skips this branch and reaches arg3.moderId below.
-                if(arg3 != null && arg3.eHeroResultType != HeroService.eHeroResultType.eSucceed)
+                if(arg3 != null && arg3.eHeroResultType != HeroService.eHeroResultType.SUCCESS)
                 {
                     ResultExecute(arg3.eHeroResultType);
                     return;
                 }
                 
-                // Reached on eSucceed, and also when arg3 is null.
+                // Reached on SUCCESS, and also when arg3 is null.
                 HeroExpConsumeLogic.ResponseSuccessUseExp(arg3.moderId);
                 FastUpgradeLogic.ResponseSuccessUseExp();
             };
@@ -192,14 +192,14 @@ public class NetMsg_Hero
     }
 
     /// <summary>
-    /// Maps a failed hero result to its tip text; results not listed, including eSucceed, show
+    /// Maps a failed hero result to its tip text; results not listed, including SUCCESS, show
     /// nothing.
     /// </summary>
     static void ResultExecute(HeroService.eHeroResultType resultType)
     {
         switch (resultType)
         {
-            case HeroService.eHeroResultType.eGoldNotEnough:
+            case HeroService.eHeroResultType.NOT_ENOUGH_GOLD:
                 UIMsgTips.Show(ChineseCfgHelper.instance.GetString("VIP_NOT_ENOUGH"));
                 break;
 
@@ -211,7 +211,7 @@ public class NetMsg_Hero
                 UIMsgTips.Show(ICfgHelper<CodeChineseHelper, CodeChineseCfg>.instance.GetCfg("87").Text);
                 break;
 
-            case HeroService.eHeroResultType.eStoneNotEnough:
+            case HeroService.eHeroResultType.NOT_ENOUGH_SOULSTONE:
                 UIMsgTips.Show(ICfgHelper<CodeChineseHelper, CodeChineseCfg>.instance.GetCfg("90").Text);
                 break;
 
@@ -223,7 +223,7 @@ public class NetMsg_Hero
                 UIMsgTips.Show(ICfgHelper<CodeChineseHelper, CodeChineseCfg>.instance.GetCfg("88").Text);
                 break;
 
-            case HeroService.eHeroResultType.eVipLvLimit:
+            case HeroService.eHeroResultType.LOW_VIP:
                 UIMsgTips.Show(ICfgHelper<CodeChineseHelper, CodeChineseCfg>.instance.GetCfg("92").Text);
                 break;
 

@@ -186,8 +186,8 @@ namespace Game.Tests
                 Assert.Equal("Spearman", RoleListLogic.curRoleList[1].Name);
 
                 HeroService.MsgHeroResponse reply = new HeroService.MsgHeroResponse();
-                reply.eHeroResultType = HeroService.eHeroResultType.eSucceed;
-                reply.eventType = HeroService.eHeroType.eSummonHero;
+                reply.eHeroResultType = HeroService.eHeroResultType.SUCCESS;
+                reply.eventType = HeroService.eHeroType.SUMMON_HERO;
                 reply.moderId = "2002";
                 s.Reply(MsgDef.Command.HeroCmd, reply);
                 // The summon row's click (RoleListLogic.RoleOnClick, Summon) sends what HeroSummon sends.
@@ -195,7 +195,7 @@ namespace Game.Tests
                 s.StepUntil(() => s.Count(MsgDef.Command.HeroCmd) == 1);
 
                 HeroService.MsgHeroRequest sent = s.Request<HeroService.MsgHeroRequest>(MsgDef.Command.HeroCmd);
-                Assert.Equal(HeroService.eHeroType.eSummonHero, sent.heroType);
+                Assert.Equal(HeroService.eHeroType.SUMMON_HERO, sent.heroType);
                 Assert.Equal("2002", sent.heroModelId);
             }
         }
@@ -365,7 +365,7 @@ namespace Game.Tests
                 SyncHeroes(s);
                 HeroService.MsgHeroResponse refused = new HeroService.MsgHeroResponse();
                 refused.eHeroResultType = HeroService.eHeroResultType.eMaxLevel;
-                refused.eventType = HeroService.eHeroType.eHeroUseExp;
+                refused.eventType = HeroService.eHeroType.USE_EXP;
                 s.Reply(MsgDef.Command.HeroCmd, refused);
                 HeroService.TagUseItem pill = new HeroService.TagUseItem();
                 pill.soltId = 3;
@@ -375,7 +375,7 @@ namespace Game.Tests
 
                 Assert.Equal("The hero is at the highest level", TipText());
                 HeroService.MsgHeroRequest sent = s.Request<HeroService.MsgHeroRequest>(MsgDef.Command.HeroCmd);
-                Assert.Equal(HeroService.eHeroType.eHeroUseExp, sent.heroType);
+                Assert.Equal(HeroService.eHeroType.USE_EXP, sent.heroType);
                 Assert.Equal("h1", sent.heroId);
                 Assert.Equal(3, sent.tagUseItem.Single().soltId);
                 Assert.Equal(2, sent.tagUseItem.Single().number);
@@ -494,7 +494,7 @@ namespace Game.Tests
                 {
                     s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.RoleBaseData, DataSyn.eSynOpType.UPDATE,
                         "{\"id\":\"h1\",\"modeId\":2001,\"level\":6,\"exp\":100,\"starLevel\":1,\"qualityId\":\"1\"}"));
-                    HeroService.MsgHeroResponse used = HeroReply(HeroService.eHeroType.eHeroUseExp, HeroService.eHeroResultType.eSucceed);
+                    HeroService.MsgHeroResponse used = HeroReply(HeroService.eHeroType.USE_EXP, HeroService.eHeroResultType.SUCCESS);
                     used.moderId = "h1";
                     return used;
                 });
@@ -503,13 +503,13 @@ namespace Game.Tests
                 s.StepUntil(() => s.Count(MsgDef.Command.HeroCmd) == 1 && row.Find("bg/Lv_bg/99").GetComponent<UILabel>().text == "6");
 
                 HeroService.MsgHeroRequest sent = s.Request<HeroService.MsgHeroRequest>(MsgDef.Command.HeroCmd);
-                Assert.Equal(HeroService.eHeroType.eHeroUseExp, sent.heroType);
+                Assert.Equal(HeroService.eHeroType.USE_EXP, sent.heroType);
                 Assert.Equal("h1", sent.heroId);
                 Assert.Equal(801001, sent.tagUseItem.Single().soltId);
                 Assert.Equal(1, sent.tagUseItem.Single().number);
                 Assert.Equal("100/480", row.Find("Jindutiao/Label").GetComponent<UILabel>().text);
 
-                HeroService.MsgHeroResponse all = HeroReply(HeroService.eHeroType.GET_EXP, HeroService.eHeroResultType.RESULT_SUCCESS);
+                HeroService.MsgHeroResponse all = HeroReply(HeroService.eHeroType.GET_EXP, HeroService.eHeroResultType.SUCCESS);
                 all.maxUseExp = new HeroService.MaxUseExpRes { level = 8, incrExp = 50, costNum = 4 };
                 s.Reply(MsgDef.Command.HERO_C, all);
                 UICamera.Click(view.transform.Find("offset/Btn_OneKeyGrowUp").gameObject);

@@ -56,12 +56,6 @@ namespace HeroService
 			EXP_ITEM_NOT_EXIST = 14,
 			[global::ProtoBuf.ProtoEnum(Name=@"GainEnd", Value=15)]
 			GainEnd = 15,
-			[global::ProtoBuf.ProtoEnum(Name=@"RESULT_HERO_EXP_MAX", Value=16)]
-			RESULT_HERO_EXP_MAX = 16,
-			[global::ProtoBuf.ProtoEnum(Name=@"RESULT_SUCCESS", Value=17)]
-			RESULT_SUCCESS = 17,
-			[global::ProtoBuf.ProtoEnum(Name=@"eGoldNotEnough", Value=18)]
-			eGoldNotEnough = 18,
 			[global::ProtoBuf.ProtoEnum(Name=@"eLvEnough", Value=19)]
 			eLvEnough = 19,
 			[global::ProtoBuf.ProtoEnum(Name=@"eMaxLevel", Value=20)]
@@ -76,12 +70,6 @@ namespace HeroService
 			eOtherNeedMoney = 24,
 			[global::ProtoBuf.ProtoEnum(Name=@"eStarMaxlimit", Value=25)]
 			eStarMaxlimit = 25,
-			[global::ProtoBuf.ProtoEnum(Name=@"eStoneNotEnough", Value=26)]
-			eStoneNotEnough = 26,
-			[global::ProtoBuf.ProtoEnum(Name=@"eSucceed", Value=27)]
-			eSucceed = 27,
-			[global::ProtoBuf.ProtoEnum(Name=@"eVipLvLimit", Value=28)]
-			eVipLvLimit = 28,
 		}
 	
 		/// <summary>
@@ -125,13 +113,5 @@ namespace HeroService
 			USE_EXP_MAX = 10,
 			[global::ProtoBuf.ProtoEnum(Name=@"GET_EXP", Value=11)]
 			GET_EXP = 11,
-			[global::ProtoBuf.ProtoEnum(Name=@"eEquipStreng", Value=12)]
-			eEquipStreng = 12,
-			[global::ProtoBuf.ProtoEnum(Name=@"eHeroUpgradeStar", Value=13)]
-			eHeroUpgradeStar = 13,
-			[global::ProtoBuf.ProtoEnum(Name=@"eHeroUseExp", Value=14)]
-			eHeroUseExp = 14,
-			[global::ProtoBuf.ProtoEnum(Name=@"eSummonHero", Value=15)]
-			eSummonHero = 15,
 		}
 }
