@@ -1,0 +1,63 @@
+using System.Collections.Generic;
+using GameFramework;
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests
+{
+    /// <summary>
+    /// More of the economy's jobs in the running game: the limit hero draw, the month card's sync, and the
+    /// rules they rest on.
+    /// </summary>
+    [Collection("Game")]
+    public class EconomyMoreTests
+    {
+        static void PressMainButton(string button)
+        {
+            AppFacade.Instance.SendMessageCommand("MainViewNewCommand", "OnClick" + button);
+        }
+
+        [Fact]
+        public void LimitHeroButtonShowsTheRolesRankAndPointsAndItsFreeSingleDrawIsSent()
+        {
+            using (GameSession s = GameSession.InMainCity())
+            {
+                // 120 points, no single draw made yet (so it is free); the server ranks the role second.
+                s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.K_ACTIVITY_GENERAL, DataSyn.eSynOpType.SOT_AddSingle,
+                    "{\"id\":\"h1\",\"cfgId\":\"801\",\"integral\":120,\"lastSingleTime\":0,\"subList\":[{\"cfgId\":\"8011\",\"integral\":50,\"isTanken\":true}]}"));
+                s.StepUntil(() => ActivityLimitHeroLogic.Instance.IsOpen());
+                s.Socket.SetReply(MsgDef.Command.CS_REQUEST_LIMIT_HERO, req =>
+                {
+                    limitHeroType.ActivityCommonRspMsg rsp = new limitHeroType.ActivityCommonRspMsg();
+                    rsp.isSuccess = true;
+                    limitHeroType.RankRecord me = new limitHeroType.RankRecord();
+                    me.uid = NSGameData.GameData.MainRole.UserId;
+                    me.number = 1;
+                    me.getIntegral = 120;
+                    rsp.record.Add(me);
+                    return rsp;
+                });
+
+                PressMainButton("BtnLimit");
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UI_LimitHero));
+                Transform view = UIManager.Instance.GetView(ViewID.UI_LimitHero).transform;
+                s.StepUntil(() => view.Find("offset/IntegralRank/CurrentRank").GetComponent<UILabel>().text == "Rank:2");
+                Assert.Equal(limitHeroType.RequestType.VIEW_RANK, s.Request<limitHeroType.ActivityCommonReqMsg>(MsgDef.Command.CS_REQUEST_LIMIT_HERO).reqType);
+                Assert.Equal("Points:120", view.Find("offset/IntegralRank/MyIntegral").GetComponent<UILabel>().text);
+                Assert.Equal("0", view.Find("offset/BuyOnce/Spend/number").GetComponent<UILabel>().text);
+                Assert.Equal("2500", view.Find("offset/BuyTenth/Spend/number").GetComponent<UILabel>().text);
+
+                int before = s.Count(MsgDef.Command.CS_REQUEST_LIMIT_HERO);
+                Assert.True(UICamera.Click(view.Find("offset/BuyOnce/Btn_BuyOnce").gameObject));
+                // The draw's reply hands on its reward and asks for the ranking again (the draw changed the points): the
+                // draw is the request before the last, and the test waits until its reply is handled. (Waiting for
+                // exactly one more request missed the draw whenever its reply came within the same frame.)
+                s.StepUntil(() => s.Count(MsgDef.Command.CS_REQUEST_LIMIT_HERO) == before + 2);
+                List<limitHeroType.ActivityCommonReqMsg> sent = s.Requests<limitHeroType.ActivityCommonReqMsg>(MsgDef.Command.CS_REQUEST_LIMIT_HERO);
+                Assert.Equal(limitHeroType.RequestType.GAMBLE, sent[before].reqType);
+                Assert.Equal(limitHeroType.GambleType.SINGLE, sent[before].gambleType);
+                Assert.Equal(limitHeroType.RequestType.VIEW_RANK, sent[before + 1].reqType);
+            }
+        }
+    }
+}
