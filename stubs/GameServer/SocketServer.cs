@@ -74,13 +74,18 @@ namespace GameServer
             }
         }
 
-        /// <summary>Sends the message unasked (sequence id 0) to every connected client.</summary>
+        /// <summary>
+        /// Sends the message unasked (sequence id 0) to the client's session, its latest connection: a server pushes
+        /// to the role's session only. The client keeps its earlier connection open a while after it connects anew
+        /// (NetworkManager closes it later), and a push to that one too would reach the game twice.
+        /// </summary>
         public void Push(MsgDef.Command command, IExtensible message)
         {
             byte[] frame = FrameCodec.Encode(Serialize(Reply(command, 0, string.Empty, StatusOk, null, Serialize(message))));
-            foreach (TcpClient client in Clients())
+            List<TcpClient> clients = Clients();
+            if (clients.Count > 0)
             {
-                Send(client, frame);
+                Send(clients[clients.Count - 1], frame);
             }
         }
 

@@ -59,5 +59,51 @@ namespace Game.Tests
                 Assert.Equal(limitHeroType.RequestType.VIEW_RANK, sent[before + 1].reqType);
             }
         }
+
+        /// <summary>The objects of that name under the root, depth first.</summary>
+        static List<Transform> Named(Transform root, string name)
+        {
+            List<Transform> found = new List<Transform>();
+            foreach (Transform child in root)
+            {
+                if (child.name == name) found.Add(child);
+                found.AddRange(Named(child, name));
+            }
+            return found;
+        }
+
+        /// <summary>The activity view closed with its back button, as a player leaves it (it lets go of its selection handlers).</summary>
+        static void CloseActivities(GameSession s, Transform view)
+        {
+            Assert.True(UICamera.Click(view.Find("offset/BtnBack").gameObject));
+            s.StepUntil(() => !UIManager.Instance.IsOnShowing(ViewID.ActivityMain));
+        }
+
+        [Fact]
+        public void MonthCardAddedThenUpdatedInARowShowsTheUpdatedDaysOnce()
+        {
+            // The month cards open from level 40.
+            using (GameSession s = GameSession.InMainCity("player1", "Hero1", 40))
+            {
+                s.StepUntil(() => NSGameData.GameData.MainRole.Level == 40);
+                // The card is synced, then a day later updated, in two pushes straight after each other.
+                s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.K_ACTIVITY_TIMECARD_TYPE, DataSyn.eSynOpType.SOT_AddSingle,
+                    "{\"id\":\"t1\",\"cfgId\":\"901\",\"subItemList\":[{\"id\":\"9011\",\"dayLeft\":12,\"timeCardType\":1},{\"id\":\"9012\",\"dayLeft\":0,\"timeCardType\":2}]}"));
+                s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.K_ACTIVITY_TIMECARD_TYPE, DataSyn.eSynOpType.SOT_UpdateSingle,
+                    "{\"id\":\"t1\",\"cfgId\":\"901\",\"subItemList\":[{\"id\":\"9011\",\"dayLeft\":11,\"timeCardType\":1},{\"id\":\"9012\",\"dayLeft\":0,\"timeCardType\":2}]}"));
+                s.StepUntil(() => ActivityTimecardTypeItemHolder.Instance.GetItemList().Exists(c => c.GetNormalItem() != null && c.GetNormalItem().DayLeft == 11));
+                s.Steps(10);
+                // Each push was applied once: still the one card (a second add of it would have thrown), 11 days left.
+                Assert.Equal(11, ActivityTimecardTypeItemHolder.Instance.GetItemList().Find(c => c.CfgId == "901").GetNormalItem().DayLeft);
+
+                ActivityMainLogic.Instance.Show("901");
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.ActivityMain));
+                Transform view = UIManager.Instance.GetView(ViewID.ActivityMain).transform;
+                List<Transform> cards = Named(view, "bg_monthcard1").FindAll(t => t.gameObject.activeInHierarchy);
+                Assert.Single(cards);
+                Assert.Equal("11 days left", cards[0].Find("ResidualTime1").GetComponent<UILabel>().text);
+                CloseActivities(s, view);
+            }
+        }
     }
 }
