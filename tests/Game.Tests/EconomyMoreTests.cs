@@ -105,5 +105,30 @@ namespace Game.Tests
                 CloseActivities(s, view);
             }
         }
+
+        [Fact(Skip = "The recharge rebate is listed by no one: ActivityOpenItems.GetOpenItems (heroes-gear part) lists every activity holder but ChargeRebateDataHolder; joined there (its items, filtered by Open()), this runs")]
+        public void RechargeRebateOpensFromLevel45WithinItsDatesAndShowsItsSections()
+        {
+            // Table row 150001: 14 to 21 November 2023 (the server's clock is in between), from level 45.
+            using (GameSession s = GameSession.InMainCity("player1", "Hero1", 45))
+            {
+                s.StepUntil(() => NSGameData.GameData.MainRole.Level == 45);
+                // The month cards, also open at this level, are synced (their view reads the synced cards).
+                s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.K_ACTIVITY_TIMECARD_TYPE, DataSyn.eSynOpType.SOT_AddSingle,
+                    "{\"id\":\"t1\",\"cfgId\":\"901\",\"subItemList\":[{\"id\":\"9011\",\"dayLeft\":12,\"timeCardType\":1},{\"id\":\"9012\",\"dayLeft\":0,\"timeCardType\":2}]}"));
+                s.StepUntil(() => ActivityTimecardTypeItemHolder.Instance.GetItemList().Exists(c => c.GetNormalItem() != null));
+                // As a notice's link opens an activity (UINotice.GoOtherView, "1:<activity id>").
+                ActivityMainLogic.Instance.Show("150001");
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.ActivityMain));
+                Transform view = UIManager.Instance.GetView(ViewID.ActivityMain).transform;
+                Assert.IsType<ActivityRechargeRebateView>(ActivityViewFactory.Instance.GetView(ActivityMainType.CHARGE_REBATE));
+                List<string> sections = new List<string>();
+                foreach (Transform row in Named(view, "part_betadetails(Clone)"))
+                    sections.Add(row.GetComponent<UILabel>().text + ": " + row.Find("Label").GetComponent<UILabel>().text);
+                Assert.Equal(new[] { "Time: 15 to 20 November", "Content: Charge gold and get part of it back",
+                    "Details: Rebated gold is mailed the day after the activity ends" }, sections);
+                CloseActivities(s, view);
+            }
+        }
     }
 }
