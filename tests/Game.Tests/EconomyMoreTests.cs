@@ -60,6 +60,50 @@ namespace Game.Tests
             }
         }
 
+        [Fact]
+        public void LimitHeroSingleDrawWithinItsCooldownCostsTheTablesPriceIsRefusedWithoutTheGoldAndTheServersRefusalShowsItsTip()
+        {
+            using (GameSession s = GameSession.InMainCity())
+            {
+                // The last single draw was an hour before the server's clock: a day's cooldown, so it is not free.
+                s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.K_ACTIVITY_GENERAL, DataSyn.eSynOpType.SOT_AddSingle,
+                    "{\"id\":\"h1\",\"cfgId\":\"801\",\"integral\":120,\"lastSingleTime\":1699996400000,\"subList\":[]}"));
+                s.StepUntil(() => ActivityLimitHeroLogic.Instance.IsOpen());
+                s.Socket.SetReply(MsgDef.Command.CS_REQUEST_LIMIT_HERO, req =>
+                {
+                    limitHeroType.ActivityCommonRspMsg rsp = new limitHeroType.ActivityCommonRspMsg();
+                    limitHeroType.ActivityCommonReqMsg asked = ProtobufHelper.DeSerialize<limitHeroType.ActivityCommonReqMsg>(req.body.serialized_content);
+                    rsp.isSuccess = asked.reqType == limitHeroType.RequestType.VIEW_RANK;
+                    rsp.tipMsg = "The draw is closed for now";
+                    return rsp;
+                });
+                PressMainButton("BtnLimit");
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UI_LimitHero) && s.Count(MsgDef.Command.CS_REQUEST_LIMIT_HERO) == 1);
+                Transform view = UIManager.Instance.GetView(ViewID.UI_LimitHero).transform;
+                Assert.Equal("280", view.Find("offset/BuyOnce/Spend/number").GetComponent<UILabel>().text);
+                Assert.StartsWith("Free in 23:", view.Find("offset/BuyOnce/FreeTime").GetComponent<UILabel>().text);
+
+                // No gold: the top-up question instead of a request.
+                Assert.True(UICamera.Click(view.Find("offset/BuyOnce/Btn_BuyOnce").gameObject));
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UIMsgBox));
+                Assert.Equal("Not enough gold. Top up?", UIManager.Instance.GetView(ViewID.UIMsgBox).transform.Find("offset/content").GetComponent<UILabel>().text);
+                s.Steps(10);
+                Assert.Equal(1, s.Count(MsgDef.Command.CS_REQUEST_LIMIT_HERO));
+
+                // With 300 gold it is sent; the server refuses it and its tip shows.
+                s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.RoleMajorData, DataSyn.eSynOpType.SynOp_Update,
+                    "{\"id\":\"r-player1\",\"gold\":300}"));
+                s.StepUntil(() => NSGameData.GameData.MainRole.Gold == 300);
+                Assert.True(UICamera.Click(view.Find("offset/BuyOnce/Btn_BuyOnce").gameObject));
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.MsgTips)
+                    && UIManager.Instance.GetView(ViewID.MsgTips).transform.Find("LblContent").GetComponent<UILabel>().text == "The draw is closed for now");
+                List<limitHeroType.ActivityCommonReqMsg> sent = s.Requests<limitHeroType.ActivityCommonReqMsg>(MsgDef.Command.CS_REQUEST_LIMIT_HERO);
+                Assert.Equal(2, sent.Count);
+                Assert.Equal(limitHeroType.RequestType.GAMBLE, sent[1].reqType);
+                Assert.Equal(limitHeroType.GambleType.SINGLE, sent[1].gambleType);
+            }
+        }
+
         /// <summary>The objects of that name under the root, depth first.</summary>
         static List<Transform> Named(Transform root, string name)
         {
