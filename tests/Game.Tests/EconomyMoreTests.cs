@@ -35,6 +35,10 @@ namespace Game.Tests
                     me.number = 1;
                     me.getIntegral = 120;
                     rsp.record.Add(me);
+                    limitHeroType.GamebleReward gold = new limitHeroType.GamebleReward();
+                    gold.rewardId = "2";
+                    gold.rewardNum = 100;
+                    rsp.gamebleReward.Add(gold);
                     return rsp;
                 });
 
@@ -49,10 +53,10 @@ namespace Game.Tests
 
                 int before = s.Count(MsgDef.Command.CS_REQUEST_LIMIT_HERO);
                 Assert.True(UICamera.Click(view.Find("offset/BuyOnce/Btn_BuyOnce").gameObject));
-                // The draw's reply hands on its reward and asks for the ranking again (the draw changed the points): the
+                // The draw's reply shows its reward (100 gold) and asks for the ranking again (the draw changed the points): the
                 // draw is the request before the last, and the test waits until its reply is handled. (Waiting for
                 // exactly one more request missed the draw whenever its reply came within the same frame.)
-                s.StepUntil(() => s.Count(MsgDef.Command.CS_REQUEST_LIMIT_HERO) == before + 2);
+                s.StepUntil(() => s.Count(MsgDef.Command.CS_REQUEST_LIMIT_HERO) == before + 2 && UIManager.Instance.IsOnShowing(ViewID.UIRewardInfo));
                 List<limitHeroType.ActivityCommonReqMsg> sent = s.Requests<limitHeroType.ActivityCommonReqMsg>(MsgDef.Command.CS_REQUEST_LIMIT_HERO);
                 Assert.Equal(limitHeroType.RequestType.GAMBLE, sent[before].reqType);
                 Assert.Equal(limitHeroType.GambleType.SINGLE, sent[before].gambleType);
