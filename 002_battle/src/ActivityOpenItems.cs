@@ -92,6 +92,14 @@ public class ActivityOpenItems
             items.Add(item);
         }
 
+        foreach (IActivityItem item in ChargeRebateDataHolder.Instance.GetItemList())
+        {
+            if (item.Open())
+            {
+                items.Add(item);
+            }
+        }
+
         items.Sort(SortItem);
 
         return items;

@@ -154,7 +154,7 @@ namespace Game.Tests
             }
         }
 
-        [Fact(Skip = "The recharge rebate is listed by no one: ActivityOpenItems.GetOpenItems (heroes-gear part) lists every activity holder but ChargeRebateDataHolder; joined there (its items, filtered by Open()), this runs")]
+        [Fact]
         public void RechargeRebateOpensFromLevel45WithinItsDatesAndShowsItsSections()
         {
             // Table row 150001: 14 to 21 November 2023 (the server's clock is in between), from level 45.

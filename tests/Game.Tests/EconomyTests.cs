@@ -469,7 +469,7 @@ namespace Game.Tests
             return rows;
         }
 
-        /// <summary>A daily-tasks and a daily-recharge activity synced in one push (two pushes in a row arrive here as the first twice).</summary>
+        /// <summary>A daily-tasks and a daily-recharge activity synced in one push.</summary>
         static void PushDailyAndDailyCharge(GameSession s, int charged)
         {
             DataSyn.MsgDataSynList both = GameSession.Syn(DataSyn.eSynType.K_ACTIVITY_DAILY_TYPE, DataSyn.eSynOpType.SOT_AddSingle,

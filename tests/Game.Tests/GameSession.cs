@@ -58,9 +58,9 @@ namespace Game.Tests
 
         /// <summary>
         /// What a logout and the end of the process would clear: the requests the last start left waiting and its connection;
-        /// the UI-thread pump, which initialises once and keeps the first Main's coroutine; the SDK's init, done
-        /// once, which the login waits for; the login server's address, resolved once from the first version
-        /// reply; the role's data; the stories played; and the engine's time scale.
+        /// the network events it left queued; the UI-thread pump, which initialises once and keeps the first Main's
+        /// coroutine; the SDK's init, done once, which the login waits for; the login server's address, resolved once
+        /// from the first version reply; the role's data; the stories played; and the engine's time scale.
         /// </summary>
         static void FreshProcess()
         {
@@ -72,6 +72,8 @@ namespace Game.Tests
                     .Invoke(GameController.Instance(), null);
             NetworkTaskMgr.Instance.CleanTaskList();
             if (AppFacade.Instance.GetManager<NetworkManager>("NetworkManager") != null) NetworkManager.Instance.CloseConnnect();
+            // The network events the last connection queued and no frame handed on (the queue is the process's).
+            ((System.Collections.Generic.Queue<GameFramework.NetworkEvent>)typeof(NetworkManager).GetField("sEvents", statics).GetValue(null)).Clear();
             Type pump = typeof(MultiTasks.UIThreadEventMgr);
             pump.GetField("cor", statics).SetValue(null, null);
             pump.GetField("initDelegate", statics).SetValue(null, pump.GetField("defaultDelegate", statics).GetValue(null));
