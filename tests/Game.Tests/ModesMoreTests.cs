@@ -1,0 +1,136 @@
+using System;
+using System.Collections.Generic;
+using GameFramework;
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests
+{
+    /// <summary>
+    /// The world boss's fight to its end and the magic family's chest and buff exchange, from the
+    /// main city as a player reaches them, against the server stand-in.
+    /// </summary>
+    [Collection("Game")]
+    public class ModesMoreTests
+    {
+        private static T Body<T>(request.Request r) where T : class
+        {
+            return ProtoBuf.Serializer.Deserialize<T>(new System.IO.MemoryStream(r.body.serialized_content ?? new byte[0]));
+        }
+
+        // The requests of the command that match, once one is read (a reply can be handled before
+        // the stand-in's record of its request is kept).
+        private static List<T> SentAll<T>(GameSession s, MsgDef.Command command, Predicate<T> match) where T : class
+        {
+            s.StepUntil(() => s.Requests<T>(command).FindAll(match).Count > 0);
+            return s.Requests<T>(command).FindAll(match);
+        }
+
+        private static Transform FindIn(Transform t, string name)
+        {
+            if (t.name == name) return t;
+            for (int i = 0; i < t.childCount; i++)
+            {
+                Transform found = FindIn(t.GetChild(i), name);
+                if (found != null) return found;
+            }
+            return null;
+        }
+
+        private static Transform View(ViewID id)
+        {
+            return UIManager.Instance.GetView(id).transform;
+        }
+
+        private static string Label(Transform t, string path)
+        {
+            return t.Find(path).GetComponent<UILabel>().text;
+        }
+
+        // The role at level 30 with its coin and gold, its attributes and magic weapon synced.
+        private static GameSession InMainCityWith(int coin, int gold)
+        {
+            GameSession s = GameSession.InMainCity("player1", "Hero1", 30);
+            s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.RoleMajorData, DataSyn.eSynOpType.SynOp_Update,
+                "{\"coin\":" + coin + ",\"gold\":" + gold + "}"));
+            s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.RoleAttrData, DataSyn.eSynOpType.UpdateSingle, "{\"heroId\":\"r-player1\",\"fighting\":1200}"));
+            s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.MagicData, DataSyn.eSynOpType.E_SYN_UPDATE,
+                "{\"id\":\"m-player1\",\"modelId\":602001,\"allExtendAttr\":{\"27\":\"1\"}}"));
+            s.StepUntil(() => NSGameData.GameData.MainRole.Gold == gold && NSGameData.GameData.MainRole.Coin == coin
+                && NSGameData.GameData.GetAttrDatabyDataHolder("r-player1") != null && NSGameData.GameData.MainRole.GetMagic() != null);
+            return s;
+        }
+
+        // An army as the game's servers send it: its leader (life, attack, skills; its life now full) and no heroes.
+        private static string Army(string id, int model, int life, int attack, params string[] skills)
+        {
+            string list = "";
+            for (int i = 0; i < skills.Length; i++)
+                list += (i > 0 ? "," : "") + "{\"id\":\"" + skills[i] + "\",\"ownerId\":\"" + id + "\",\"skillId\":\"" + skills[i] + "\",\"level\":1,\"order\":" + i + ",\"skillRate\":1}";
+            return "{\"player\":{\"roleBaseInfo\":{\"id\":\"" + id + "\",\"modeId\":" + model + ",\"level\":1,\"starLevel\":1,\"qualityId\":\"1\"},"
+                + "\"attrData\":{\"life\":" + life + ",\"energy\":1000,\"physiqueAttack\":" + attack + ",\"spiritAttack\":" + attack
+                + ",\"attackSpeed\":1000},\"curAttrData\":{\"id\":\"" + id + "\",\"curLife\":" + life + ",\"maxLife\":" + life + "},\"position\":0,\"skillList\":[" + list + "]},\"heroList\":[],"
+                + "\"armyMagic\":{\"id\":\"m-" + id + "\",\"modelId\":602001,\"level\":1}}";
+        }
+
+        // Job 7, the world boss's fight end: in the ready zone the boss opens the embattle, whose
+        // battle button asks to begin the fight; the reply's armies (the boss, monster 200101 in model 1102, and the role,
+        // 1101) fight in the boss's battle (copy 200001, scene 200101) until the boss kills the
+        // role; the damage dealt meanwhile goes to the server (FightUpdate), the end to the server
+        // (FightEnd), and the fight end view shows the role's boss data as the server syncs it: the
+        // total damage, this fight's damage and its coin reward.
+        [Fact]
+        public void WorldBossFightEndsWhenTheBossKillsTheRoleAndShowsItsDamageAndReward()
+        {
+            battle.PlayerMgr.Instance.Reset();
+            battle.BattleRoleControl.Instance.Clean();
+            using (GameSession s = InMainCityWith(100, 100))
+            {
+                s.Socket.SetReply(MsgDef.Command.WORLD_BOSS, r =>
+                {
+                    WorldBoss.CommonReqMsg req = Body<WorldBoss.CommonReqMsg>(r);
+                    WorldBoss.CommonRspMsg rsp = new WorldBoss.CommonRspMsg { reqType = req.reqType, isSuccess = true };
+                    if (req.reqType == WorldBoss.RequestType.FightBegin)
+                        rsp.fightBeginRep = new WorldBoss.FightBeginRep { bossArmy = Army("200101", 1102, 250000, 5000, "100201"), selfArmy = Army("r-player1", 1101, 1000, 300, "100101", "100102") };
+                    else if (req.reqType == WorldBoss.RequestType.FightEnd)
+                        s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.WorldBossUserData, DataSyn.eSynOpType.SynOp_Update,
+                            "{\"userId\":\"r-player1\",\"bossVersion\":3,\"totalHurt\":5400,\"lastHurt\":1800,\"lastAwardCoin\":90}"));
+                    return rsp;
+                });
+                s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.WorldBossData, DataSyn.eSynOpType.SynOp_Update,
+                    "{\"id\":\"wb1\",\"wbcfgId\":\"1\",\"monsterCfgId\":\"200101\",\"curLife\":250000,\"maxLife\":500000,\"state\":2,\"version\":3}"));
+                s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.WorldBossUserData, DataSyn.eSynOpType.SynOp_Update,
+                    "{\"userId\":\"r-player1\",\"bossVersion\":3,\"totalHurt\":3600}"));
+                s.StepUntil(() => WBDataHolder.Instance.Get() != null && WBDataHolder.Instance.Get().State == WBState.FightStart
+                    && WBUserDataHolder.Instance.Get() != null);
+                AppFacade.Instance.SendMessageCommand("MainViewNewCommand", "OnClickBtnWorldBoss");
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.WB_MainView));
+                s.Reply(MsgDef.Command.SALOON_SERVICE, new saloonService.CommonRspMsg { success = true });
+                Assert.True(UICamera.Click(View(ViewID.WB_MainView).Find("offset/Fight").gameObject));
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.WB_BattleView));
+                UIEventListener boss = GameObject.Find("Boss").GetComponentsInChildren<UIEventListener>(true)[0];
+                Assert.True(UICamera.Click(boss.gameObject));
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.EmbattleView));
+
+                Assert.True(UICamera.Click(FindIn(View(ViewID.EmbattleView), "FuncKey").gameObject));
+                s.StepUntil(() => battle.PlayerMgr.Instance.GetPlayerList().Count > 0 && battle.PlayerMgr.Instance.GetMonsterList().Count > 0);
+                Assert.Equal("200101", UnityEngine.SceneManagement.SceneManager.GetActiveScene().name);
+                Assert.Equal(new[] { 1102 }, battle.PlayerMgr.Instance.GetMonsterList().ConvertAll(u => u.ModelId).ToArray());
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.WB_FightEndView), 120, true, false);
+
+                Assert.True(battle.PlayerMgr.Instance.GetPlayerList().TrueForAll(u => u.IsDie()));
+                Assert.NotEmpty(SentAll<WorldBoss.CommonReqMsg>(s, MsgDef.Command.WORLD_BOSS, q => q.reqType == WorldBoss.RequestType.FightBegin));
+                long reported = 0;
+                SentAll<WorldBoss.CommonReqMsg>(s, MsgDef.Command.WORLD_BOSS, q => q.reqType == WorldBoss.RequestType.FightUpdate)
+                    .ForEach(q => reported += q.fightUpdateParam.hurt);
+                Assert.True(reported > 0);
+                Assert.Single(SentAll<WorldBoss.CommonReqMsg>(s, MsgDef.Command.WORLD_BOSS, q => q.reqType == WorldBoss.RequestType.FightEnd));
+                Transform end = View(ViewID.WB_FightEndView);
+                Assert.Equal("5400", Label(end, "Win/TotalHarm/Harm"));
+                Assert.Equal("1800", Label(end, "Win/CurHarm/Harm"));
+                Assert.Equal("90", Label(end, "Win/Reward"));
+                BattleRun.Leave(s);
+            }
+        }
+    }
+}
