@@ -132,5 +132,69 @@ namespace Game.Tests
                 BattleRun.Leave(s);
             }
         }
+            // The unending war as its tile opens it (the war's base data asked), on the role's synced
+        // secret-realm data and chapter 1's progress (json: the chapter's further fields).
+        private static Transform OpenUnendingWar(GameSession s, string chapter)
+        {
+            s.Reply(MsgDef.Command.UNENDING_WAR, new UnendingWar.UnendingWarResponse());
+            s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.MagicSecretData, DataSyn.eSynOpType.SynOp_Update,
+                "{\"userId\":\"r-player1\",\"historyScore\":1000,\"todayScore\":20,\"secretGold\":7}"));
+            s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.MagicSecretChapter, DataSyn.eSynOpType.SynOp_Update,
+                "{\"id\":\"c1\",\"chapterId\":\"1\",\"userId\":\"r-player1\"" + chapter + "}"));
+            s.StepUntil(() => MagicFamDataHolder.Instance.getFirstData() != null && MagicFamChapterDataHolder.Instance.getChapterInfo(1) != null);
+            NetMsg_UnendingWar.getInfoRequest();
+            s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UIUnendingWar));
+            return View(ViewID.UIUnendingWar);
+        }
+
+        // The secret realm's server: each request answered by its type, a success unless told.
+        private static void MagicSecretReplies(GameSession s, Func<magicSecret.MagicSecretReqMsg, magicSecret.MagicSecretRspMsg> reply)
+        {
+            s.Socket.SetReply(MsgDef.Command.CS_MAGICSECRET_REQ, r =>
+                reply(Body<magicSecret.MagicSecretReqMsg>(r)) ?? new magicSecret.MagicSecretRspMsg { rstType = magicSecret.msResultType.SUCCESS });
+        }
+
+        private static magicSecret.MagicSecretReqMsg MagicSent(GameSession s, magicSecret.msRequestType type)
+        {
+            List<magicSecret.MagicSecretReqMsg> sent = SentAll<magicSecret.MagicSecretReqMsg>(s, MsgDef.Command.CS_MAGICSECRET_REQ, q => q.reqType == type);
+            return sent[sent.Count - 1];
+        }
+
+        // Job 11, chest: a chapter swept with boxes won (3 ordinary, 1 senior) opens the chest as
+        // the unending war shows, in sweep mode: the ordinary box's price (dungeonsData 101_1:
+        // 20 coin) once and for all 3; opening all plays the box's opening, then asks the server
+        // to open the 3 ordinary boxes of chapter 1, and the boxes' rewards show.
+        [Fact]
+        public void MagicFamilyChestOpensAllOrdinaryBoxesAndShowsTheirRewards()
+        {
+            using (GameSession s = InMainCityWith(100, 100))
+            {
+                MagicSecretReplies(s, req =>
+                {
+                    if (req.reqType != magicSecret.msRequestType.OPEN_REWARD_BOX) return null;
+                    magicSecret.MagicSecretRspMsg rsp = new magicSecret.MagicSecretRspMsg { rstType = magicSecret.msResultType.SUCCESS };
+                    rsp.rewardData.Add(new magicSecret.MSItemInfo { itemID = "801001", itemCount = 2 });
+                    rsp.rewardData.Add(new magicSecret.MSItemInfo { itemID = "801001", itemCount = 1 });
+                    return rsp;
+                });
+                OpenUnendingWar(s, ",\"canOpenBoxes\":[{\"itemID\":1,\"itemNum\":3},{\"itemID\":2,\"itemNum\":1}]");
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UI_MagicChest));
+
+                Transform ordinary = View(ViewID.UI_MagicChest).Find("offset/Ordinary");
+                Assert.True(ordinary.Find("State_two").gameObject.activeSelf);
+                Assert.False(ordinary.Find("State_one").gameObject.activeSelf);
+                Assert.EndsWith("3", Label(ordinary, "State_two/Spare"));
+                Assert.Equal("20", Label(ordinary, "State_two/Spend/number"));
+                Assert.Equal("60", Label(ordinary, "State_two/SpendMany/number"));
+
+                Assert.True(UICamera.Click(ordinary.Find("State_two/Btn_OpenMany").gameObject));
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UIRewardInfo));
+
+                magicSecret.MagicSecretReqMsg open = MagicSent(s, magicSecret.msRequestType.OPEN_REWARD_BOX);
+                Assert.Equal("1", open.chapterId);
+                Assert.Equal("1", open.rwdBox.itemID);
+                Assert.Equal(3, open.rwdBox.itemCount);
+            }
+        }
     }
 }
