@@ -196,5 +196,46 @@ namespace Game.Tests
                 Assert.Equal(3, open.rwdBox.itemCount);
             }
         }
+            // Job 11, buff exchange: a chapter swept with buffs to choose (buffBonus 1, 2, 3 at 3, 1
+        // and 2 stars) opens the sweep's buff exchange as the unending war shows: the buffs by
+        // cost, cheapest first, and the chapter's 5 stars; exchanging the defence buff asks the
+        // server for it in chapter 1, and the chapter the server syncs (the buff taken, 3 stars
+        // left) shows the buff exchanged and the stars left.
+        [Fact]
+        public void MagicFamilySweepBuffExchangeAsksForTheBuffAndShowsItTaken()
+        {
+            using (GameSession s = InMainCityWith(100, 100))
+            {
+                MagicSecretReplies(s, req =>
+                {
+                    if (req.reqType == magicSecret.msRequestType.EXCHANGE_SWEEP_BUFF)
+                        s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.MagicSecretChapter, DataSyn.eSynOpType.SynOp_Update,
+                            "{\"id\":\"c1\",\"chapterId\":\"1\",\"userId\":\"r-player1\",\"starCount\":3,\"selectedBuff\":[3],\"unselectedBuff\":[1,2],"
+                            + "\"sweepBuffData\":[{\"buffList\":[1,2,0]}]}"));
+                    return null;
+                });
+                OpenUnendingWar(s, ",\"starCount\":5,\"unselectedBuff\":[1,2,3],\"sweepBuffData\":[{\"buffList\":[1,2,3]}]");
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UI_BuffExchange));
+
+                Transform exchange = View(ViewID.UI_BuffExchange).Find("offset");
+                Assert.Equal("5", Label(exchange, "Spare/number"));
+                Transform table = exchange.Find("Table");
+                Assert.Equal(new[] { "1", "2", "3" }, new[] { Label(table, "Part_BuffExchangeItem_0/spend/number"),
+                    Label(table, "Part_BuffExchangeItem_1/spend/number"), Label(table, "Part_BuffExchangeItem_2/spend/number") });
+                Transform defence = table.Find("Part_BuffExchangeItem_1");
+                Assert.Equal("8%", Label(defence, "atlas/number"));
+                Assert.Equal("Exchange", Label(defence, "BtnBuy/Label"));
+
+                Assert.True(UICamera.Click(defence.Find("BtnBuy").gameObject));
+                s.StepUntil(() => Label(exchange, "Spare/number") == "3");
+
+                magicSecret.MagicSecretReqMsg req1 = MagicSent(s, magicSecret.msRequestType.EXCHANGE_SWEEP_BUFF);
+                Assert.Equal(1, req1.exchangeReq.dungeonId);
+                Assert.Equal(3, req1.exchangeReq.buffId);
+                Assert.True(defence.Find("HasExchange").gameObject.activeSelf);
+                Assert.Equal("Exchanged", Label(defence, "BtnBuy/Label"));
+                Assert.False(table.Find("Part_BuffExchangeItem_0/HasExchange").gameObject.activeSelf);
+            }
+        }
     }
 }
