@@ -237,5 +237,38 @@ namespace Game.Tests
                 Assert.False(table.Find("Part_BuffExchangeItem_0/HasExchange").gameObject.activeSelf);
             }
         }
+            // Chest rules: ordinary boxes cost coin (3 at 20 need 60: with 50 the game offers coin
+        // and asks nothing), senior boxes gold (50: with 10 it offers a top-up and asks nothing);
+        // closing with boxes unopened asks first, and agreeing gives the chapter's boxes up.
+        [Fact]
+        public void MagicFamilyChestRefusesBoxesItsCoinOrGoldCannotPayAndGivesUpTheRestOnClose()
+        {
+            using (GameSession s = InMainCityWith(50, 10))
+            {
+                MagicSecretReplies(s, req => null);
+                OpenUnendingWar(s, ",\"canOpenBoxes\":[{\"itemID\":1,\"itemNum\":3},{\"itemID\":2,\"itemNum\":1}]");
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UI_MagicChest));
+                Transform chest = View(ViewID.UI_MagicChest).Find("offset");
+
+                Assert.True(UICamera.Click(chest.Find("Ordinary/State_two/Btn_OpenMany").gameObject));
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UIMsgBox));
+                Assert.Equal("Not enough coins. Recharge?", Label(View(ViewID.UIMsgBox), "offset/content"));
+                UIManager.Instance.CloseView(ViewID.UIMsgBox);
+                Assert.True(UICamera.Click(chest.Find("Senior/State_two/Btn_Open").gameObject));
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UIMsgBox));
+                Assert.Equal("Not enough gold. Top up?", Label(View(ViewID.UIMsgBox), "offset/content"));
+                UIManager.Instance.CloseView(ViewID.UIMsgBox);
+                s.Steps(90);
+                Assert.Empty(s.Requests<magicSecret.MagicSecretReqMsg>(MsgDef.Command.CS_MAGICSECRET_REQ).FindAll(q => q.reqType == magicSecret.msRequestType.OPEN_REWARD_BOX));
+
+                Assert.True(UICamera.Click(chest.Find("CloseBtn").gameObject));
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UIMsgBox));
+                Transform box = View(ViewID.UIMsgBox);
+                Assert.Equal("Boxes are left unopened. Give them up?", Label(box, "offset/content"));
+                Assert.True(UICamera.Click(box.Find("offset/RightButton").gameObject));
+                Assert.Equal("1", MagicSent(s, magicSecret.msRequestType.GIVE_UP_REWARD_BOX).chapterId);
+                Assert.False(UIManager.Instance.IsOnShowing(ViewID.UI_MagicChest));
+            }
+        }
     }
 }
