@@ -74,8 +74,8 @@ namespace Game.Tests
         }
 
         // Job 7, the world boss's fight end: in the ready zone the boss opens the embattle, whose
-        // battle button asks to begin the fight; the reply's armies (the boss, monster 200101 in model 1102, and the role,
-        // 1101) fight in the boss's battle (copy 200001, scene 200101) until the boss kills the
+        // battle button asks to begin the fight; the reply's armies (the boss, monster 200101 in
+        // model 1102, and the role, 1101) fight in the boss's battle (copy 200001, scene 200101) until the boss kills the
         // role; the damage dealt meanwhile goes to the server (FightUpdate), the end to the server
         // (FightEnd), and the fight end view shows the role's boss data as the server syncs it: the
         // total damage, this fight's damage and its coin reward.
@@ -129,6 +129,7 @@ namespace Game.Tests
                 Assert.Equal("5400", Label(end, "Win/TotalHarm/Harm"));
                 Assert.Equal("1800", Label(end, "Win/CurHarm/Harm"));
                 Assert.Equal("90", Label(end, "Win/Reward"));
+
                 BattleRun.Leave(s);
             }
         }
@@ -268,6 +269,36 @@ namespace Game.Tests
                 Assert.True(UICamera.Click(box.Find("offset/RightButton").gameObject));
                 Assert.Equal("1", MagicSent(s, magicSecret.msRequestType.GIVE_UP_REWARD_BOX).chapterId);
                 Assert.False(UIManager.Instance.IsOnShowing(ViewID.UI_MagicChest));
+            }
+        }
+            // Sweep buff rules: closing the exchange gives up the sweep's buffs of chapter 1 and
+        // leaves the exchange open while the server still offers a choice; once the chapter the
+        // server syncs has none left, the exchange closes.
+        [Fact]
+        public void MagicFamilySweepBuffExchangeClosesOnlyOnceNoChoiceIsLeft()
+        {
+            using (GameSession s = InMainCityWith(100, 100))
+            {
+                int giveUps = 0;
+                MagicSecretReplies(s, req =>
+                {
+                    if (req.reqType == magicSecret.msRequestType.GIVE_UP_SWEEP_BUFF && ++giveUps == 2)
+                        s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.MagicSecretChapter, DataSyn.eSynOpType.SynOp_Update,
+                            "{\"id\":\"c1\",\"chapterId\":\"1\",\"userId\":\"r-player1\",\"starCount\":5,\"sweepBuffData\":[]}"));
+                    return null;
+                });
+                OpenUnendingWar(s, ",\"starCount\":5,\"unselectedBuff\":[1,2,3],\"sweepBuffData\":[{\"buffList\":[1,2]},{\"buffList\":[2,3]}]");
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UI_BuffExchange));
+                GameObject close = View(ViewID.UI_BuffExchange).Find("offset/CloseBtn").gameObject;
+
+                Assert.True(UICamera.Click(close));
+                Assert.Equal(1, MagicSent(s, magicSecret.msRequestType.GIVE_UP_SWEEP_BUFF).giveUpReq.dungeonId);
+                s.Steps(10);
+                Assert.True(UIManager.Instance.IsOnShowing(ViewID.UI_BuffExchange));
+
+                Assert.True(UICamera.Click(close));
+                s.StepUntil(() => !UIManager.Instance.IsOnShowing(ViewID.UI_BuffExchange));
+                Assert.Equal(2, giveUps);
             }
         }
     }
