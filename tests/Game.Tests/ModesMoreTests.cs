@@ -301,31 +301,40 @@ namespace Game.Tests
                 Assert.Equal(2, giveUps);
             }
         }
-            // Job 11, challenge: the chapter's dungeon (three stages to choose, 101_1 the easy one)
-        // shows its models once the boat has come in; the easy model shows the stage's preview
-        // (the enemy team's power, the stage's score and stars: dungeonsData 101_1), whose fight
-        // sets up the team, and the team's battle button asks the server to challenge
-        // stage 101_1.
+            // Chapter 1's dungeon with three stages to choose (101_1 the easy one; selected: the
+        // index of the difficulty already chosen, -1 for none), opened from the unending war; its
+        // easy model, once the boat has come in, shows the easy stage's preview.
+        private static Transform OpenEasyStagePreview(GameSession s, int selected)
+        {
+            MagicSecretReplies(s, req => null);
+            Transform war = OpenUnendingWar(s, ",\"selectedDungeonIndex\":" + selected + ",\"selectableDungeons\":["
+                + "{\"dungeonKey\":\"101_1\",\"monsterBuff\":[1],\"enimyTeam\":{\"name\":\"Guard\",\"teamFighting\":900,\"hero\":[]}},"
+                + "{\"dungeonKey\":\"101_2\",\"monsterBuff\":[1],\"enimyTeam\":{\"teamFighting\":1500,\"hero\":[]}},"
+                + "{\"dungeonKey\":\"101_3\",\"monsterBuff\":[1],\"enimyTeam\":{\"teamFighting\":2400,\"hero\":[]}}]");
+            Assert.True(UICamera.Click(FindIn(war, "Part_FamItem_1").Find("Btn_Dekaron").gameObject));
+            s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UI_MagicFamDekaron));
+            GameObject easy = null;
+            s.StepUntil(() =>
+            {
+                GameObject root = GameObject.Find("renwu");
+                Transform found = root == null ? null : FindIn(root.transform, "jiandan");
+                easy = found == null ? null : found.gameObject;
+                return easy != null && easy.activeInHierarchy;
+            }, 30, true, false);
+            Assert.True(UICamera.Click(easy));
+            s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UI_PlayerMessage));
+            return View(ViewID.UI_PlayerMessage).Find("offset");
+        }
+
+        // Job 11, challenge: the easy stage's preview shows the enemy team's power, the stage's
+        // score and stars (dungeonsData 101_1); its fight sets up the team, and the team's battle
+        // button asks the server to challenge stage 101_1.
         [Fact]
         public void MagicFamilyChallengeOfTheEasyStageAsksForItsDungeon()
         {
             using (GameSession s = InMainCityWith(100, 100))
             {
-                MagicSecretReplies(s, req => null);
-                Transform war = OpenUnendingWar(s, ",\"selectedDungeonIndex\":-1,\"selectableDungeons\":[{\"dungeonKey\":\"101_1\",\"monsterBuff\":[1],\"enimyTeam\":{\"name\":\"Guard\",\"teamFighting\":900,\"hero\":[]}},{\"dungeonKey\":\"101_2\",\"monsterBuff\":[1]},{\"dungeonKey\":\"101_3\",\"monsterBuff\":[1]}]");
-                Assert.True(UICamera.Click(FindIn(war, "Part_FamItem_1").Find("Btn_Dekaron").gameObject));
-                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UI_MagicFamDekaron));
-                GameObject easy = null;
-                s.StepUntil(() =>
-                {
-                    GameObject root = GameObject.Find("renwu");
-                    easy = root == null ? null : FindIn(root.transform, "jiandan") == null ? null : FindIn(root.transform, "jiandan").gameObject;
-                    return easy != null && easy.activeInHierarchy;
-                }, 30, true, false);
-
-                Assert.True(UICamera.Click(easy));
-                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UI_PlayerMessage));
-                Transform preview = View(ViewID.UI_PlayerMessage).Find("offset");
+                Transform preview = OpenEasyStagePreview(s, -1);
                 Assert.EndsWith("900", Label(preview, "Information/Gang"));
                 Assert.EndsWith("10", Label(preview, "Information/Rank"));
                 Assert.Equal("1", Label(preview, "Information/star/number"));
@@ -334,6 +343,20 @@ namespace Game.Tests
                 Assert.True(UICamera.Click(FindIn(View(ViewID.EmbattleView), "FuncKey").gameObject));
 
                 Assert.Equal("101_1", MagicSent(s, magicSecret.msRequestType.msRequestType_chanllege).dungeonId);
+            }
+        }
+            // A chapter whose difficulty is chosen (the second) takes no challenge of another: the
+        // easy stage's fight shows the tip and sets up no team.
+        [Fact]
+        public void MagicFamilyChapterWithAChosenDifficultyRefusesTheOthers()
+        {
+            using (GameSession s = InMainCityWith(100, 100))
+            {
+                Assert.True(UICamera.Click(OpenEasyStagePreview(s, 1).Find("EnterMercConfig").gameObject));
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.MsgTips));
+
+                Assert.Equal("This chapter's difficulty is already chosen", Label(View(ViewID.MsgTips), "LblContent"));
+                Assert.False(UIManager.Instance.IsOnShowing(ViewID.EmbattleView));
             }
         }
     }
