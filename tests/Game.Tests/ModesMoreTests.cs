@@ -1,0 +1,363 @@
+using System;
+using System.Collections.Generic;
+using GameFramework;
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests
+{
+    /// <summary>
+    /// The world boss's fight to its end and the magic family's chest and buff exchange, from the
+    /// main city as a player reaches them, against the server stand-in.
+    /// </summary>
+    [Collection("Game")]
+    public class ModesMoreTests
+    {
+        private static T Body<T>(request.Request r) where T : class
+        {
+            return ProtoBuf.Serializer.Deserialize<T>(new System.IO.MemoryStream(r.body.serialized_content ?? new byte[0]));
+        }
+
+        // The requests of the command that match, once one is read (a reply can be handled before
+        // the stand-in's record of its request is kept).
+        private static List<T> SentAll<T>(GameSession s, MsgDef.Command command, Predicate<T> match) where T : class
+        {
+            s.StepUntil(() => s.Requests<T>(command).FindAll(match).Count > 0);
+            return s.Requests<T>(command).FindAll(match);
+        }
+
+        private static Transform FindIn(Transform t, string name)
+        {
+            if (t.name == name) return t;
+            for (int i = 0; i < t.childCount; i++)
+            {
+                Transform found = FindIn(t.GetChild(i), name);
+                if (found != null) return found;
+            }
+            return null;
+        }
+
+        private static Transform View(ViewID id)
+        {
+            return UIManager.Instance.GetView(id).transform;
+        }
+
+        private static string Label(Transform t, string path)
+        {
+            return t.Find(path).GetComponent<UILabel>().text;
+        }
+
+        // The role at level 30 with its coin and gold, its attributes and magic weapon synced.
+        private static GameSession InMainCityWith(int coin, int gold)
+        {
+            GameSession s = GameSession.InMainCity("player1", "Hero1", 30);
+            s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.RoleMajorData, DataSyn.eSynOpType.SynOp_Update,
+                "{\"coin\":" + coin + ",\"gold\":" + gold + "}"));
+            s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.RoleAttrData, DataSyn.eSynOpType.UpdateSingle, "{\"heroId\":\"r-player1\",\"fighting\":1200}"));
+            s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.MagicData, DataSyn.eSynOpType.E_SYN_UPDATE,
+                "{\"id\":\"m-player1\",\"modelId\":602001,\"allExtendAttr\":{\"27\":\"1\"}}"));
+            s.StepUntil(() => NSGameData.GameData.MainRole.Gold == gold && NSGameData.GameData.MainRole.Coin == coin
+                && NSGameData.GameData.GetAttrDatabyDataHolder("r-player1") != null && NSGameData.GameData.MainRole.GetMagic() != null);
+            return s;
+        }
+
+        // An army as the game's servers send it: its leader (life, attack, skills; its life now full) and no heroes.
+        private static string Army(string id, int model, int life, int attack, params string[] skills)
+        {
+            string list = "";
+            for (int i = 0; i < skills.Length; i++)
+                list += (i > 0 ? "," : "") + "{\"id\":\"" + skills[i] + "\",\"ownerId\":\"" + id + "\",\"skillId\":\"" + skills[i] + "\",\"level\":1,\"order\":" + i + ",\"skillRate\":1}";
+            return "{\"player\":{\"roleBaseInfo\":{\"id\":\"" + id + "\",\"modeId\":" + model + ",\"level\":1,\"starLevel\":1,\"qualityId\":\"1\"},"
+                + "\"attrData\":{\"life\":" + life + ",\"energy\":1000,\"physiqueAttack\":" + attack + ",\"spiritAttack\":" + attack
+                + ",\"attackSpeed\":1000},\"curAttrData\":{\"id\":\"" + id + "\",\"curLife\":" + life + ",\"maxLife\":" + life + "},\"position\":0,\"skillList\":[" + list + "]},\"heroList\":[],"
+                + "\"armyMagic\":{\"id\":\"m-" + id + "\",\"modelId\":602001,\"level\":1}}";
+        }
+
+        // Job 7, the world boss's fight end: in the ready zone the boss opens the embattle, whose
+        // battle button asks to begin the fight; the reply's armies (the boss, monster 200101 in
+        // model 1102, and the role, 1101) fight in the boss's battle (copy 200001, scene 200101) until the boss kills the
+        // role; the damage dealt meanwhile goes to the server (FightUpdate), the end to the server
+        // (FightEnd), and the fight end view shows the role's boss data as the server syncs it: the
+        // total damage, this fight's damage and its coin reward.
+        [Fact]
+        public void WorldBossFightEndsWhenTheBossKillsTheRoleAndShowsItsDamageAndReward()
+        {
+            battle.PlayerMgr.Instance.Reset();
+            battle.BattleRoleControl.Instance.Clean();
+            using (GameSession s = InMainCityWith(100, 100))
+            {
+                s.Socket.SetReply(MsgDef.Command.WORLD_BOSS, r =>
+                {
+                    WorldBoss.CommonReqMsg req = Body<WorldBoss.CommonReqMsg>(r);
+                    WorldBoss.CommonRspMsg rsp = new WorldBoss.CommonRspMsg { reqType = req.reqType, isSuccess = true };
+                    if (req.reqType == WorldBoss.RequestType.FightBegin)
+                        rsp.fightBeginRep = new WorldBoss.FightBeginRep { bossArmy = Army("200101", 1102, 250000, 5000, "100201"), selfArmy = Army("r-player1", 1101, 1000, 300, "100101", "100102") };
+                    else if (req.reqType == WorldBoss.RequestType.FightEnd)
+                        s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.WorldBossUserData, DataSyn.eSynOpType.SynOp_Update,
+                            "{\"userId\":\"r-player1\",\"bossVersion\":3,\"totalHurt\":5400,\"lastHurt\":1800,\"lastAwardCoin\":90}"));
+                    return rsp;
+                });
+                s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.WorldBossData, DataSyn.eSynOpType.SynOp_Update,
+                    "{\"id\":\"wb1\",\"wbcfgId\":\"1\",\"monsterCfgId\":\"200101\",\"curLife\":250000,\"maxLife\":500000,\"state\":2,\"version\":3}"));
+                s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.WorldBossUserData, DataSyn.eSynOpType.SynOp_Update,
+                    "{\"userId\":\"r-player1\",\"bossVersion\":3,\"totalHurt\":3600}"));
+                s.StepUntil(() => WBDataHolder.Instance.Get() != null && WBDataHolder.Instance.Get().State == WBState.FightStart
+                    && WBUserDataHolder.Instance.Get() != null);
+                AppFacade.Instance.SendMessageCommand("MainViewNewCommand", "OnClickBtnWorldBoss");
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.WB_MainView));
+                s.Reply(MsgDef.Command.SALOON_SERVICE, new saloonService.CommonRspMsg { success = true });
+                Assert.True(UICamera.Click(View(ViewID.WB_MainView).Find("offset/Fight").gameObject));
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.WB_BattleView));
+                UIEventListener boss = GameObject.Find("Boss").GetComponentsInChildren<UIEventListener>(true)[0];
+                Assert.True(UICamera.Click(boss.gameObject));
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.EmbattleView));
+
+                Assert.True(UICamera.Click(FindIn(View(ViewID.EmbattleView), "FuncKey").gameObject));
+                s.StepUntil(() => battle.PlayerMgr.Instance.GetPlayerList().Count > 0 && battle.PlayerMgr.Instance.GetMonsterList().Count > 0);
+                Assert.Equal("200101", UnityEngine.SceneManagement.SceneManager.GetActiveScene().name);
+                Assert.Equal(new[] { 1102 }, battle.PlayerMgr.Instance.GetMonsterList().ConvertAll(u => u.ModelId).ToArray());
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.WB_FightEndView), 120, true, false);
+
+                Assert.True(battle.PlayerMgr.Instance.GetPlayerList().TrueForAll(u => u.IsDie()));
+                Assert.NotEmpty(SentAll<WorldBoss.CommonReqMsg>(s, MsgDef.Command.WORLD_BOSS, q => q.reqType == WorldBoss.RequestType.FightBegin));
+                long reported = 0;
+                SentAll<WorldBoss.CommonReqMsg>(s, MsgDef.Command.WORLD_BOSS, q => q.reqType == WorldBoss.RequestType.FightUpdate)
+                    .ForEach(q => reported += q.fightUpdateParam.hurt);
+                Assert.True(reported > 0);
+                Assert.Single(SentAll<WorldBoss.CommonReqMsg>(s, MsgDef.Command.WORLD_BOSS, q => q.reqType == WorldBoss.RequestType.FightEnd));
+                Transform end = View(ViewID.WB_FightEndView);
+                Assert.Equal("5400", Label(end, "Win/TotalHarm/Harm"));
+                Assert.Equal("1800", Label(end, "Win/CurHarm/Harm"));
+                Assert.Equal("90", Label(end, "Win/Reward"));
+
+                BattleRun.Leave(s);
+            }
+        }
+            // The unending war as its tile opens it (the war's base data asked), on the role's synced
+        // secret-realm data and chapter 1's progress (json: the chapter's further fields).
+        private static Transform OpenUnendingWar(GameSession s, string chapter)
+        {
+            s.Reply(MsgDef.Command.UNENDING_WAR, new UnendingWar.UnendingWarResponse());
+            s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.MagicSecretData, DataSyn.eSynOpType.SynOp_Update,
+                "{\"userId\":\"r-player1\",\"historyScore\":1000,\"todayScore\":20,\"secretGold\":7}"));
+            s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.MagicSecretChapter, DataSyn.eSynOpType.SynOp_Update,
+                "{\"id\":\"c1\",\"chapterId\":\"1\",\"userId\":\"r-player1\"" + chapter + "}"));
+            s.StepUntil(() => MagicFamDataHolder.Instance.getFirstData() != null && MagicFamChapterDataHolder.Instance.getChapterInfo(1) != null);
+            NetMsg_UnendingWar.getInfoRequest();
+            s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UIUnendingWar));
+            return View(ViewID.UIUnendingWar);
+        }
+
+        // The secret realm's server: each request answered by its type, a success unless told.
+        private static void MagicSecretReplies(GameSession s, Func<magicSecret.MagicSecretReqMsg, magicSecret.MagicSecretRspMsg> reply)
+        {
+            s.Socket.SetReply(MsgDef.Command.CS_MAGICSECRET_REQ, r =>
+                reply(Body<magicSecret.MagicSecretReqMsg>(r)) ?? new magicSecret.MagicSecretRspMsg { rstType = magicSecret.msResultType.SUCCESS });
+        }
+
+        private static magicSecret.MagicSecretReqMsg MagicSent(GameSession s, magicSecret.msRequestType type)
+        {
+            List<magicSecret.MagicSecretReqMsg> sent = SentAll<magicSecret.MagicSecretReqMsg>(s, MsgDef.Command.CS_MAGICSECRET_REQ, q => q.reqType == type);
+            return sent[sent.Count - 1];
+        }
+
+        // Job 11, chest: a chapter swept with boxes won (3 ordinary, 1 senior) opens the chest as
+        // the unending war shows, in sweep mode: the ordinary box's price (dungeonsData 101_1:
+        // 20 coin) once and for all 3; opening all plays the box's opening, then asks the server
+        // to open the 3 ordinary boxes of chapter 1, and the boxes' rewards show.
+        [Fact]
+        public void MagicFamilyChestOpensAllOrdinaryBoxesAndShowsTheirRewards()
+        {
+            using (GameSession s = InMainCityWith(100, 100))
+            {
+                MagicSecretReplies(s, req =>
+                {
+                    if (req.reqType != magicSecret.msRequestType.OPEN_REWARD_BOX) return null;
+                    magicSecret.MagicSecretRspMsg rsp = new magicSecret.MagicSecretRspMsg { rstType = magicSecret.msResultType.SUCCESS };
+                    rsp.rewardData.Add(new magicSecret.MSItemInfo { itemID = "801001", itemCount = 2 });
+                    rsp.rewardData.Add(new magicSecret.MSItemInfo { itemID = "801001", itemCount = 1 });
+                    return rsp;
+                });
+                OpenUnendingWar(s, ",\"canOpenBoxes\":[{\"itemID\":1,\"itemNum\":3},{\"itemID\":2,\"itemNum\":1}]");
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UI_MagicChest));
+
+                Transform ordinary = View(ViewID.UI_MagicChest).Find("offset/Ordinary");
+                Assert.True(ordinary.Find("State_two").gameObject.activeSelf);
+                Assert.False(ordinary.Find("State_one").gameObject.activeSelf);
+                Assert.EndsWith("3", Label(ordinary, "State_two/Spare"));
+                Assert.Equal("20", Label(ordinary, "State_two/Spend/number"));
+                Assert.Equal("60", Label(ordinary, "State_two/SpendMany/number"));
+
+                Assert.True(UICamera.Click(ordinary.Find("State_two/Btn_OpenMany").gameObject));
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UIRewardInfo));
+
+                magicSecret.MagicSecretReqMsg open = MagicSent(s, magicSecret.msRequestType.OPEN_REWARD_BOX);
+                Assert.Equal("1", open.chapterId);
+                Assert.Equal("1", open.rwdBox.itemID);
+                Assert.Equal(3, open.rwdBox.itemCount);
+            }
+        }
+            // Job 11, buff exchange: a chapter swept with buffs to choose (buffBonus 1, 2, 3 at 3, 1
+        // and 2 stars) opens the sweep's buff exchange as the unending war shows: the buffs by
+        // cost, cheapest first, and the chapter's 5 stars; exchanging the defence buff asks the
+        // server for it in chapter 1, and the chapter the server syncs (the buff taken, 3 stars
+        // left) shows the buff exchanged and the stars left.
+        [Fact]
+        public void MagicFamilySweepBuffExchangeAsksForTheBuffAndShowsItTaken()
+        {
+            using (GameSession s = InMainCityWith(100, 100))
+            {
+                MagicSecretReplies(s, req =>
+                {
+                    if (req.reqType == magicSecret.msRequestType.EXCHANGE_SWEEP_BUFF)
+                        s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.MagicSecretChapter, DataSyn.eSynOpType.SynOp_Update,
+                            "{\"id\":\"c1\",\"chapterId\":\"1\",\"userId\":\"r-player1\",\"starCount\":3,\"selectedBuff\":[3],\"unselectedBuff\":[1,2],"
+                            + "\"sweepBuffData\":[{\"buffList\":[1,2,0]}]}"));
+                    return null;
+                });
+                OpenUnendingWar(s, ",\"starCount\":5,\"unselectedBuff\":[1,2,3],\"sweepBuffData\":[{\"buffList\":[1,2,3]}]");
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UI_BuffExchange));
+
+                Transform exchange = View(ViewID.UI_BuffExchange).Find("offset");
+                Assert.Equal("5", Label(exchange, "Spare/number"));
+                Transform table = exchange.Find("Table");
+                Assert.Equal(new[] { "1", "2", "3" }, new[] { Label(table, "Part_BuffExchangeItem_0/spend/number"),
+                    Label(table, "Part_BuffExchangeItem_1/spend/number"), Label(table, "Part_BuffExchangeItem_2/spend/number") });
+                Transform defence = table.Find("Part_BuffExchangeItem_1");
+                Assert.Equal("8%", Label(defence, "atlas/number"));
+                Assert.Equal("Exchange", Label(defence, "BtnBuy/Label"));
+
+                Assert.True(UICamera.Click(defence.Find("BtnBuy").gameObject));
+                s.StepUntil(() => Label(exchange, "Spare/number") == "3");
+
+                magicSecret.MagicSecretReqMsg req1 = MagicSent(s, magicSecret.msRequestType.EXCHANGE_SWEEP_BUFF);
+                Assert.Equal(1, req1.exchangeReq.dungeonId);
+                Assert.Equal(3, req1.exchangeReq.buffId);
+                Assert.True(defence.Find("HasExchange").gameObject.activeSelf);
+                Assert.Equal("Exchanged", Label(defence, "BtnBuy/Label"));
+                Assert.False(table.Find("Part_BuffExchangeItem_0/HasExchange").gameObject.activeSelf);
+            }
+        }
+            // Chest rules: ordinary boxes cost coin (3 at 20 need 60: with 50 the game offers coin
+        // and asks nothing), senior boxes gold (50: with 10 it offers a top-up and asks nothing);
+        // closing with boxes unopened asks first, and agreeing gives the chapter's boxes up.
+        [Fact]
+        public void MagicFamilyChestRefusesBoxesItsCoinOrGoldCannotPayAndGivesUpTheRestOnClose()
+        {
+            using (GameSession s = InMainCityWith(50, 10))
+            {
+                MagicSecretReplies(s, req => null);
+                OpenUnendingWar(s, ",\"canOpenBoxes\":[{\"itemID\":1,\"itemNum\":3},{\"itemID\":2,\"itemNum\":1}]");
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UI_MagicChest));
+                Transform chest = View(ViewID.UI_MagicChest).Find("offset");
+
+                Assert.True(UICamera.Click(chest.Find("Ordinary/State_two/Btn_OpenMany").gameObject));
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UIMsgBox));
+                Assert.Equal("Not enough coins. Recharge?", Label(View(ViewID.UIMsgBox), "offset/content"));
+                UIManager.Instance.CloseView(ViewID.UIMsgBox);
+                Assert.True(UICamera.Click(chest.Find("Senior/State_two/Btn_Open").gameObject));
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UIMsgBox));
+                Assert.Equal("Not enough gold. Top up?", Label(View(ViewID.UIMsgBox), "offset/content"));
+                UIManager.Instance.CloseView(ViewID.UIMsgBox);
+                s.Steps(90);
+                Assert.Empty(s.Requests<magicSecret.MagicSecretReqMsg>(MsgDef.Command.CS_MAGICSECRET_REQ).FindAll(q => q.reqType == magicSecret.msRequestType.OPEN_REWARD_BOX));
+
+                Assert.True(UICamera.Click(chest.Find("CloseBtn").gameObject));
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UIMsgBox));
+                Transform box = View(ViewID.UIMsgBox);
+                Assert.Equal("Boxes are left unopened. Give them up?", Label(box, "offset/content"));
+                Assert.True(UICamera.Click(box.Find("offset/RightButton").gameObject));
+                Assert.Equal("1", MagicSent(s, magicSecret.msRequestType.GIVE_UP_REWARD_BOX).chapterId);
+                Assert.False(UIManager.Instance.IsOnShowing(ViewID.UI_MagicChest));
+            }
+        }
+            // Sweep buff rules: closing the exchange gives up the sweep's buffs of chapter 1 and
+        // leaves the exchange open while the server still offers a choice; once the chapter the
+        // server syncs has none left, the exchange closes.
+        [Fact]
+        public void MagicFamilySweepBuffExchangeClosesOnlyOnceNoChoiceIsLeft()
+        {
+            using (GameSession s = InMainCityWith(100, 100))
+            {
+                int giveUps = 0;
+                MagicSecretReplies(s, req =>
+                {
+                    if (req.reqType == magicSecret.msRequestType.GIVE_UP_SWEEP_BUFF && ++giveUps == 2)
+                        s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.MagicSecretChapter, DataSyn.eSynOpType.SynOp_Update,
+                            "{\"id\":\"c1\",\"chapterId\":\"1\",\"userId\":\"r-player1\",\"starCount\":5,\"sweepBuffData\":[]}"));
+                    return null;
+                });
+                OpenUnendingWar(s, ",\"starCount\":5,\"unselectedBuff\":[1,2,3],\"sweepBuffData\":[{\"buffList\":[1,2]},{\"buffList\":[2,3]}]");
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UI_BuffExchange));
+                GameObject close = View(ViewID.UI_BuffExchange).Find("offset/CloseBtn").gameObject;
+
+                Assert.True(UICamera.Click(close));
+                Assert.Equal(1, MagicSent(s, magicSecret.msRequestType.GIVE_UP_SWEEP_BUFF).giveUpReq.dungeonId);
+                s.Steps(10);
+                Assert.True(UIManager.Instance.IsOnShowing(ViewID.UI_BuffExchange));
+
+                Assert.True(UICamera.Click(close));
+                s.StepUntil(() => !UIManager.Instance.IsOnShowing(ViewID.UI_BuffExchange));
+                Assert.Equal(2, giveUps);
+            }
+        }
+            // Chapter 1's dungeon with three stages to choose (101_1 the easy one; selected: the
+        // index of the difficulty already chosen, -1 for none), opened from the unending war; its
+        // easy model, once the boat has come in, shows the easy stage's preview.
+        private static Transform OpenEasyStagePreview(GameSession s, int selected)
+        {
+            MagicSecretReplies(s, req => null);
+            Transform war = OpenUnendingWar(s, ",\"selectedDungeonIndex\":" + selected + ",\"selectableDungeons\":["
+                + "{\"dungeonKey\":\"101_1\",\"monsterBuff\":[1],\"enimyTeam\":{\"name\":\"Guard\",\"teamFighting\":900,\"hero\":[]}},"
+                + "{\"dungeonKey\":\"101_2\",\"monsterBuff\":[1],\"enimyTeam\":{\"teamFighting\":1500,\"hero\":[]}},"
+                + "{\"dungeonKey\":\"101_3\",\"monsterBuff\":[1],\"enimyTeam\":{\"teamFighting\":2400,\"hero\":[]}}]");
+            Assert.True(UICamera.Click(FindIn(war, "Part_FamItem_1").Find("Btn_Dekaron").gameObject));
+            s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UI_MagicFamDekaron));
+            GameObject easy = null;
+            s.StepUntil(() =>
+            {
+                GameObject root = GameObject.Find("renwu");
+                Transform found = root == null ? null : FindIn(root.transform, "jiandan");
+                easy = found == null ? null : found.gameObject;
+                return easy != null && easy.activeInHierarchy;
+            }, 30, true, false);
+            Assert.True(UICamera.Click(easy));
+            s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UI_PlayerMessage));
+            return View(ViewID.UI_PlayerMessage).Find("offset");
+        }
+
+        // Job 11, challenge: the easy stage's preview shows the enemy team's power, the stage's
+        // score and stars (dungeonsData 101_1); its fight sets up the team, and the team's battle
+        // button asks the server to challenge stage 101_1.
+        [Fact]
+        public void MagicFamilyChallengeOfTheEasyStageAsksForItsDungeon()
+        {
+            using (GameSession s = InMainCityWith(100, 100))
+            {
+                Transform preview = OpenEasyStagePreview(s, -1);
+                Assert.EndsWith("900", Label(preview, "Information/Gang"));
+                Assert.EndsWith("10", Label(preview, "Information/Rank"));
+                Assert.Equal("1", Label(preview, "Information/star/number"));
+                Assert.True(UICamera.Click(preview.Find("EnterMercConfig").gameObject));
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.EmbattleView));
+                Assert.True(UICamera.Click(FindIn(View(ViewID.EmbattleView), "FuncKey").gameObject));
+
+                Assert.Equal("101_1", MagicSent(s, magicSecret.msRequestType.msRequestType_chanllege).dungeonId);
+            }
+        }
+            // A chapter whose difficulty is chosen (the second) takes no challenge of another: the
+        // easy stage's fight shows the tip and sets up no team.
+        [Fact]
+        public void MagicFamilyChapterWithAChosenDifficultyRefusesTheOthers()
+        {
+            using (GameSession s = InMainCityWith(100, 100))
+            {
+                Assert.True(UICamera.Click(OpenEasyStagePreview(s, 1).Find("EnterMercConfig").gameObject));
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.MsgTips));
+
+                Assert.Equal("This chapter's difficulty is already chosen", Label(View(ViewID.MsgTips), "LblContent"));
+                Assert.False(UIManager.Instance.IsOnShowing(ViewID.EmbattleView));
+            }
+        }
+    }
+}
