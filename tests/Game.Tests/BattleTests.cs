@@ -623,7 +623,7 @@ namespace Game.Tests
     [Collection("Game")]
     public class ArenaBattleGameTests
     {
-        static string Army(string id, int model, int life, params string[] skills)
+        internal static string Army(string id, int model, int life, params string[] skills)
         {
             string list = "";
             for (int i = 0; i < skills.Length; i++)
@@ -804,6 +804,74 @@ namespace Game.Tests
                 Assert.Equal(10101, result.tagBattleData.levelId);
                 Assert.Equal(CopyService.EBattleStatus.win, result.tagBattleData.battleStatus);
                 Assert.Equal(new[] { "h1", "h2" }, result.tagBattleData.heroId);
+                BattleRun.Leave(s);
+            }
+        }
+    }
+}
+
+namespace Game.Tests
+{
+    /// <summary>
+    /// A peak arena (PVP) battle in the running game: the challenge's fight start, the battle server's reply with
+    /// the two armies, the fight, and the peak arena's finish request once the best-of-three is decided.
+    /// </summary>
+    [Collection("Game")]
+    public class PeakArenaBattleGameTests
+    {
+        // Job 2, PVP (peak arena): with the series' first battle won, the challenge's start (the embattle's
+        // challenge button calls ReqArenaFightStart) sends FIGHT_START, the peak copy's check (190003), then asks the
+        // battle server for copy 190003 with the enemy's id; the reply's armies fight in PVP mode until the enemy
+        // falls, and the second win decides the series: COMPLETE_FIGHT goes out with the win.
+        [Fact]
+        public void PeakArenaChallengeFightsTheServersTwoArmiesAndSendsTheFinish()
+        {
+            using (GameSession s = GameSession.InMainCity())
+            {
+                s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.RoleAttrData, DataSyn.eSynOpType.UpdateSingle, "{\"heroId\":\"r-player1\",\"fighting\":1200}"));
+                s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.MagicData, DataSyn.eSynOpType.E_SYN_UPDATE,
+                    "{\"id\":\"m-player1\",\"modelId\":602001,\"allExtendAttr\":{\"27\":\"1\"}}"));
+                s.StepUntil(() => NSGameData.GameData.GetAttrDatabyDataHolder("r-player1") != null && NSGameData.GameData.MainRole.GetMagic() != null);
+                string enemyArmy = ArenaBattleGameTests.Army("enemy1", 1102, 800, "100201");
+                s.Socket.SetReply(MsgDef.Command.PeakArena, req =>
+                {
+                    PeakArenaService.MsgArenaResponse r = new PeakArenaService.MsgArenaResponse { arenaResultType = PeakArenaService.eArenaResultType.SUCCESS };
+                    PeakArenaService.MsgArenaRequest q = ProtoBuf.Serializer.Deserialize<PeakArenaService.MsgArenaRequest>(new System.IO.MemoryStream(req.body.serialized_content ?? new byte[0]));
+                    r.arenaData = new PeakArenaService.ArenaData { userId = q.arenaType == PeakArenaService.eArenaType.PEAK_ARENA_MAINVIEW ? "r-player1" : "enemy1" };
+                    for (int i = 0; i < 3; i++)
+                        r.arenaData.teams.Add(new PeakArenaService.TeamInfo { teamId = i + 1, armyInfo = enemyArmy });
+                    return r;
+                });
+                BattleServer.BattleServerResponse armies = new BattleServer.BattleServerResponse { resultType = BattleServer.EBattleServerResultType.RESULT_SUCC };
+                armies.myArmyInfo.Add(ArenaBattleGameTests.Army("r-player1", 1101, 1000, "100101", "100102"));
+                armies.enemyArmyInfo.Add(enemyArmy);
+                s.Reply(MsgDef.Command.BATTLE_SVR_REQ, armies);
+                object settled = null;
+                System.Action stop = UIEventSystem.UIEventMgr.Register(BattleEnums.eBattleStatus.Settle.ToString(), (type, status) => settled = status);
+                try
+                {
+                    PeakArena.PeakArenaDataMgr.NetMsg_PeakArena.SendMsgGetPeakArenaData();
+                    PeakArena.PeakArenaDataMgr.NetMsg_PeakArena.ReqChallenge("enemy1", null);
+                    s.StepUntil(() => PeakArena.PeakArenaDataMgr.Data.GetEnemy != null && PeakArena.PeakArenaDataMgr.Data.peakArenaInfo != null);
+                    PeakArena.PeakArenaDataMgr.updateBattleDataByResult(true);
+                    PeakArena.PeakArenaDataMgr.PeakArenaLogic.ReqArenaFightStart(null);
+                    s.StepUntil(() => PlayerMgr.Instance.GetPlayerList().Count > 0 && PlayerMgr.Instance.GetMonsterList().Count > 0);
+                    Assert.Equal(eBattleMode.PVP, BattleInfo.Instance.battleMode);
+                    Assert.Equal(new[] { 1102 }, PlayerMgr.Instance.GetMonsterList().ConvertAll(u => u.ModelId).ToArray());
+                    Assert.Equal(190003, s.Request<BattleServer.BattleServerRequest>(MsgDef.Command.BATTLE_SVR_REQ).paraForCopy.copyId);
+                    Assert.Equal("enemy1", s.Request<BattleServer.BattleServerRequest>(MsgDef.Command.BATTLE_SVR_REQ).paraForCopy.enemyUserId);
+                    s.StepUntil(() => settled != null, 120, true, false);
+                    s.StepUntil(() => s.Request<PeakArenaService.MsgArenaRequest>(MsgDef.Command.PeakArena).arenaType == PeakArenaService.eArenaType.COMPLETE_FIGHT);
+                }
+                finally
+                {
+                    stop();
+                }
+
+                Assert.Equal(BattleEnums.eBattleStatus.Win, settled);
+                PeakArenaService.MsgArenaRequest finish = s.Request<PeakArenaService.MsgArenaRequest>(MsgDef.Command.PeakArena);
+                Assert.Equal("enemy1", finish.userId);
+                Assert.True(finish.win);
                 BattleRun.Leave(s);
             }
         }
