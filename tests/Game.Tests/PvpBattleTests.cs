@@ -142,5 +142,87 @@ namespace Game.Tests
             Assert.Equal(BattleState.UNKNOW, state(new[] { true, false }));
             Assert.Equal(BattleState.UNKNOW, state(new bool[0]));
         }
+
+        // A team member's army as the battle server sends it: the army with its player's name and head.
+        static string Member(string army, string name)
+        {
+            return "{\"playerName\":\"" + name + "\",\"playerHeadImage\":\"h1\"," + army.Substring(1);
+        }
+
+        // The team (t9, difficulty 1 against the Ogre King, model 3001) of three members, the role its captain, as
+        // the server syncs it; the team battle opened from the exercise entry's tile, as the main view's button
+        // opens it, and the boss's icon opening the team view.
+        static Transform OpenTeamView(GameSession s)
+        {
+            string member = "{\"userID\":\"{0}\",\"userStaticTeam\":{\"playerName\":\"{1}\",\"player\":{\"id\":\"{2}\",\"modeId\":1,\"level\":30,\"starLevel\":2}}}";
+            s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.USER_TEAM_BATTLE_DATA, DataSyn.eSynOpType.SynOp_Update,
+                "{\"id\":\"r-player1\",\"enimyMap\":{\"1\":\"3001\"},\"teamID\":\"t9\",\"score\":12}"));
+            s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.TB_TEAM_ITEM, DataSyn.eSynOpType.SynOp_Update,
+                "{\"teamID\":\"t9\",\"hardID\":\"1\",\"leaderID\":\"r-player1\",\"teamMembers\":[" + string.Join(",",
+                    member.Replace("{0}", "r-player1").Replace("{1}", "Hero1").Replace("{2}", "r-player1"),
+                    member.Replace("{0}", "r-two").Replace("{1}", "Two").Replace("{2}", "r-two"),
+                    member.Replace("{0}", "r-three").Replace("{1}", "Three").Replace("{2}", "r-three")) + "]}"));
+            s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.MagicData, DataSyn.eSynOpType.E_SYN_UPDATE,
+                "{\"id\":\"m-player1\",\"modelId\":602001,\"allExtendAttr\":{\"27\":\"1\"}}"));
+            s.StepUntil(() => UserTeamBattleDataHolder.Instance.get() != null && UserTeamBattleDataHolder.Instance.get().TeamID == "t9"
+                && TBTeamItemHolder.Instance.get() != null && TBTeamItemHolder.Instance.get().TeamMembers.Count == 3 && NSGameData.GameData.MainRole.GetMagic() != null);
+            s.Reply(MsgDef.Command.SYS_PVE, new PveService.PveServiceResponse());
+            float lastSend = (float)typeof(PVEEntryLogic).GetField("lastSend", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).GetValue(null);
+            s.StepUntil(() => Time.time - lastSend >= 3f);
+            AppFacade.Instance.SendMessageCommand("MainViewNewCommand", "OnClickBtnExercise");
+            s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UIPVEEntry) && s.Count(MsgDef.Command.SYS_PVE) == 1);
+            s.Steps(5);
+            Assert.True(UICamera.Click(BattleRun.Find(UIManager.Instance.GetView(ViewID.UIPVEEntry).transform, "PveItem_4").gameObject));
+            s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UI_TeamBattleMainView));
+            Assert.True(UICamera.Click(BattleRun.Find(UIManager.Instance.GetView(ViewID.UI_TeamBattleMainView).transform, "Part_OragnizeTeamItem_0").Find("Icon").gameObject));
+            s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UI_TeamBattleTeamView));
+            return UIManager.Instance.GetView(ViewID.UI_TeamBattleTeamView).transform;
+        }
+
+        // Job 2, team battle: the team view's challenge (a full team of three) asks to go into battle (InBattle
+        // with the difficulty, the boss and its wave 1), then asks the battle server for the wave's copy
+        // (monster combination 3001_1: copy 180001, level type 8); the reply's three armies, paired with the team's
+        // members by their ids, fight the boss's army in the team battle's view until it falls. The win opens the
+        // team battle's win view and sends the battle's finish (TB_BATTLE_FINISH with the win, team, difficulty,
+        // boss and wave).
+        [Fact]
+        public void TeamBattleChallengeFightsTheTeamsArmiesAndSendsTheFinish()
+        {
+            using (GameSession s = GameSession.InMainCity("player1", "Hero1", 30))
+            {
+                s.Reply(MsgDef.Command.TEAM_BATTLE, new teamBattle.TeamBattleRspMsg { rstType = teamBattle.TBResultType.SUCCESS });
+                BattleServer.BattleServerResponse armies = new BattleServer.BattleServerResponse { resultType = BattleServer.EBattleServerResultType.RESULT_SUCC };
+                armies.myArmyInfo.Add(Member(ArenaBattleGameTests.Army("r-player1", 1101, 1000, "100101", "100102"), "Hero1"));
+                armies.myArmyInfo.Add(Member(ArenaBattleGameTests.Army("r-two", 1101, 1000, "100101"), "Two"));
+                armies.myArmyInfo.Add(Member(ArenaBattleGameTests.Army("r-three", 1101, 1000, "100101"), "Three"));
+                s.Reply(MsgDef.Command.BATTLE_SVR_REQ, armies);
+                Transform team = OpenTeamView(s);
+
+                object settled = null;
+                System.Action stop = UIEventSystem.UIEventMgr.Register(BattleEnums.eBattleStatus.Settle.ToString(), (type, status) => settled = status);
+                try
+                {
+                    Assert.True(UICamera.Click(team.Find("offset/BtnList/BtnDekaron").gameObject));
+                    s.StepUntil(() => PlayerMgr.Instance.GetPlayerList().Count > 0 && PlayerMgr.Instance.GetMonsterList().Count > 0);
+                    Assert.Equal(8, BattleInfo.Instance.LevelType);
+                    Assert.Equal(new[] { "r-player1", "r-two", "r-three" }, TeamBattleBattleViewData.Instance().GetCurData().OwnerArmy.Keys.Select(a => a.Player.RoleBaseInfo.Id).ToArray());
+                    s.StepUntil(() => settled != null, 120, true, false);
+                    s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UI_TeamBattleWinView));
+                }
+                finally
+                {
+                    stop();
+                }
+
+                Assert.Equal(BattleEnums.eBattleStatus.Win, settled);
+                teamBattle.TeamBattleReqMsg fight = s.Requests<teamBattle.TeamBattleReqMsg>(MsgDef.Command.TEAM_BATTLE).Single(q => q.reqType == teamBattle.TBRequestType.InBattle);
+                Assert.Equal(new[] { "1", "3001", "1" }, new[] { fight.hardID, fight.loopID, fight.battleTime.ToString() });
+                Assert.Equal(180001, s.Request<BattleServer.BattleServerRequest>(MsgDef.Command.BATTLE_SVR_REQ).paraForCopy.copyId);
+                teamBattle.TeamBattleReqMsg finish = s.Requests<teamBattle.TeamBattleReqMsg>(MsgDef.Command.TEAM_BATTLE).Single(q => q.reqType == teamBattle.TBRequestType.TB_BATTLE_FINISH);
+                Assert.Equal(1, finish.fightResult);
+                Assert.Equal(new[] { "1", "3001", "1" }, new[] { finish.hardID, finish.loopID, finish.battleTime.ToString() });
+                BattleRun.Leave(s);
+            }
+        }
     }
 }
