@@ -224,5 +224,33 @@ namespace Game.Tests
                 BattleRun.Leave(s);
             }
         }
+
+        // A lost round: the first round lost (our role of 50 life against an enemy of 5000 with the stronger
+        // skills) opens the peak lose view, with the series still open (one loss of the two that end it) and no
+        // finish sent; the enemy's score counts the round lost and the next round is round 2.
+        [Fact]
+        public void PeakArenaLostFirstRoundShowsTheLoseViewAndSendsNoFinish()
+        {
+            using (GameSession s = GameSession.InMainCity())
+            {
+                string theirs = ArenaBattleGameTests.Army("enemy1", 1101, 5000, "100101", "100102");
+                PeakArena(s, theirs);
+                Rounds(s, new[] { ArenaBattleGameTests.Army("r-player1", 1102, 50, "100201"), theirs });
+
+                PeakArenaDataMgr.NetMsg_PeakArena.SendMsgGetPeakArenaData();
+                PeakArenaDataMgr.NetMsg_PeakArena.ReqChallenge("enemy1", null);
+                s.StepUntil(() => PeakArenaDataMgr.Data.GetEnemy != null && PeakArenaDataMgr.Data.TeamCount == 3);
+                PeakArenaDataMgr.PeakArenaLogic.ReqArenaFightStart(null);
+                FightRound(s, BattleEnums.eBattleStatus.Lose);
+
+                Assert.Equal(new[] { false }, PeakArenaDataMgr.Data.GetResult.ToArray());
+                Assert.False(PeakArenaDataMgr.Data.IsFinal);
+                Assert.Equal(1, PeakArenaDataMgr.Data.PlayerEnemy.WinNum);
+                Assert.Equal(0, PeakArenaDataMgr.Data.PlayerSelf.WinNum);
+                Assert.Equal(2, PeakArenaDataMgr.Data.ShowBattleNum);
+                Assert.DoesNotContain(s.Requests<MsgArenaRequest>(MsgDef.Command.PeakArena), q => q.arenaType == eArenaType.COMPLETE_FIGHT);
+                BattleRun.Leave(s);
+            }
+        }
     }
 }
