@@ -28,10 +28,36 @@ namespace Game.Tests
                 MsgArenaResponse r = new MsgArenaResponse { arenaResultType = eArenaResultType.SUCCESS };
                 MsgArenaRequest q = ProtoBuf.Serializer.Deserialize<MsgArenaRequest>(new System.IO.MemoryStream(req.body.serialized_content ?? new byte[0]));
                 r.arenaData = new ArenaData { userId = q.arenaType == eArenaType.PEAK_ARENA_MAINVIEW ? "r-player1" : "enemy1", name = "Rival" };
+                r.maxChallengeCount = 5;
+                r.listInfo.Add(new ArenaInfo { userId = "enemy1", name = "Rival", place = 2 });
                 for (int i = 0; i < 3; i++)
                     r.arenaData.teams.Add(new TeamInfo { teamId = i + 1, armyInfo = enemyArmy });
                 return r;
             });
+        }
+
+        // The peak arena's challenge as a player makes it from the main city (a role of level 30 with a career):
+        // the versus entry's middle slot opens the peak arena, its challenge button the choice of enemies
+        // (CHANGE_ENEMY_LIST), the enemy's challenge button asks for the enemy (CHALLENGE) and opens the embattle,
+        // whose next-team button (twice, to the last of the three teams) shows the fight button; the fight saves
+        // the teams (CHANGE_EMBATTLE) and starts the fight (FIGHT_START).
+        static void Challenge(GameSession s)
+        {
+            s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.RoleBaseData, DataSyn.eSynOpType.SynOp_Update,
+                "{\"id\":\"r-player1\",\"careerType\":1,\"level\":30,\"modeId\":1001,\"starLevel\":1}"));
+            s.StepUntil(() => NSGameData.GameData.MainRole.Level == 30);
+            AppFacade.Instance.SendMessageCommand("MainViewNewCommand", "OnClickBtnArena");
+            s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UIPVPEntry));
+            Assert.True(UICamera.Click(UIManager.Instance.GetView(ViewID.UIPVPEntry).transform.Find("ZhongJian").gameObject));
+            s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UIPeakArena));
+            Assert.True(UICamera.Click(UIManager.Instance.GetView(ViewID.UIPeakArena).transform.Find("offset/Left/Btn_Dekaron").gameObject));
+            s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UIPeakArenaEnemys));
+            Assert.True(UICamera.Click(UIManager.Instance.GetView(ViewID.UIPeakArenaEnemys).transform.Find("offset/group/Item0/Btn_Dekaron").gameObject));
+            s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.Peak_EmbattleView));
+            Transform embattle = UIManager.Instance.GetView(ViewID.Peak_EmbattleView).transform;
+            for (int i = 0; i < 2; i++)
+                Assert.True(UICamera.Click(embattle.Find("Adapter3/SingleTeamOperate/NextTeamBtn").gameObject));
+            Assert.True(UICamera.Click(embattle.Find("Adapter3/SingleTeamOperate/ChuZhan").gameObject));
         }
 
         // The battle server's armies for each round of the series, by the round's position key ("0", "1", ...; the last for any later).
@@ -72,12 +98,13 @@ namespace Game.Tests
             return UIManager.Instance.GetView(view).transform.Find(path).GetComponent<UILabel>().text;
         }
 
-        // Job 1, peak arena: the challenge of an enemy (CHALLENGE gives the enemy's three teams), the fight start
-        // (FIGHT_START, then the peak copy 190003 of level type 22 from the battle server with the enemy's id and
-        // round key "0") fights the reply's two armies in PVP mode in the peak arena's battle view. The first win opens the peak win view with the series still open; its next button asks to
-        // continue (ARENA_CONTINUE_CHALLENGE) and fights round 2 (key "1"). The second win decides the best of
-        // three: COMPLETE_FIGHT goes out with the enemy, the win and both sides' hurt, and the win view shows the
-        // final button.
+        // Job 1, peak arena: the challenge from the main city (Challenge: the enemy chosen, the teams saved) starts the
+        // fight (FIGHT_START, then the peak copy 190003 of level type 22 from the battle server with the enemy's
+        // id and round key "0") and fights the reply's two armies in PVP mode in the peak arena's battle view. The
+        // first win opens the peak win view with the series still open; its next button asks to continue
+        // (ARENA_CONTINUE_CHALLENGE) and fights round 2 (key "1"). The second win decides the best of three:
+        // COMPLETE_FIGHT goes out with the enemy, the win and both sides' hurt of the rounds fought, and the win
+        // view shows the final button.
         [Fact]
         public void PeakArenaChallengeFightsTwoRoundsAndSendsTheFinishOfTheSeries()
         {
@@ -88,15 +115,15 @@ namespace Game.Tests
                 PeakArena(s, theirs);
                 Rounds(s, new[] { ours, theirs }, new[] { ours, theirs });
 
-                PeakArenaDataMgr.NetMsg_PeakArena.SendMsgGetPeakArenaData();
-                PeakArenaDataMgr.NetMsg_PeakArena.ReqChallenge("enemy1", null);
-                s.StepUntil(() => PeakArenaDataMgr.Data.GetEnemy != null && PeakArenaDataMgr.Data.TeamCount == 3);
-                PeakArenaDataMgr.PeakArenaLogic.ReqArenaFightStart(null);
+                Challenge(s);
                 FightRound(s, BattleEnums.eBattleStatus.Win);
                 BattleServer.BattleServerPara first = s.Request<BattleServer.BattleServerRequest>(MsgDef.Command.BATTLE_SVR_REQ).paraForCopy;
                 Assert.Equal(190003, first.copyId);
                 Assert.Equal("enemy1", first.enemyUserId);
                 Assert.Equal("0", first.posTypeKey);
+                Assert.Equal(new[] { eArenaType.PEAK_ARENA_MAINVIEW, eArenaType.CHANGE_ENEMY_LIST, eArenaType.CHALLENGE, eArenaType.CHANGE_EMBATTLE, eArenaType.FIGHT_START },
+                    s.Requests<MsgArenaRequest>(MsgDef.Command.PeakArena).Select(q => q.arenaType).ToArray());
+                Assert.Equal("enemy1", s.Requests<MsgArenaRequest>(MsgDef.Command.PeakArena)[2].userId);
                 Assert.False(PeakArenaDataMgr.Data.IsFinal);
                 Assert.DoesNotContain(s.Requests<MsgArenaRequest>(MsgDef.Command.PeakArena), q => q.arenaType == eArenaType.COMPLETE_FIGHT);
 
@@ -237,10 +264,7 @@ namespace Game.Tests
                 PeakArena(s, theirs);
                 Rounds(s, new[] { ArenaBattleGameTests.Army("r-player1", 1102, 50, "100201"), theirs });
 
-                PeakArenaDataMgr.NetMsg_PeakArena.SendMsgGetPeakArenaData();
-                PeakArenaDataMgr.NetMsg_PeakArena.ReqChallenge("enemy1", null);
-                s.StepUntil(() => PeakArenaDataMgr.Data.GetEnemy != null && PeakArenaDataMgr.Data.TeamCount == 3);
-                PeakArenaDataMgr.PeakArenaLogic.ReqArenaFightStart(null);
+                Challenge(s);
                 FightRound(s, BattleEnums.eBattleStatus.Lose);
 
                 Assert.Equal(new[] { false }, PeakArenaDataMgr.Data.GetResult.ToArray());
