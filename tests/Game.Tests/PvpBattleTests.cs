@@ -209,9 +209,10 @@ namespace Game.Tests
         // Job 2, team battle: the team view's challenge (a full team of three) asks to go into battle (InBattle
         // with the difficulty, the boss and its wave 1), then asks the battle server for the wave's copy
         // (monster combination 3001_1: copy 180001, level type 8); the reply's three armies, paired with the team's
-        // members by their ids, fight the boss's army in the team battle's view until it falls. The win opens the
-        // team battle's win view and sends the battle's finish (TB_BATTLE_FINISH with the win, team, difficulty,
-        // boss and wave).
+        // members by their ids, fight the wave's monsters (battle 180001_1) until they fall. The win opens the team
+        // battle's win view (the members and their hurt) and sends the battle's finish (TB_BATTLE_FINISH with the
+        // win, difficulty, boss and wave). The team's id goes out empty in both: the challenge view's data never
+        // sets CurTeamID (its own comments say so), left as it is.
         [Fact]
         public void TeamBattleChallengeFightsTheTeamsArmiesAndSendsTheFinish()
         {
@@ -248,6 +249,11 @@ namespace Game.Tests
                 teamBattle.TeamBattleReqMsg finish = s.Requests<teamBattle.TeamBattleReqMsg>(MsgDef.Command.TEAM_BATTLE).Single(q => q.reqType == teamBattle.TBRequestType.TB_BATTLE_FINISH);
                 Assert.Equal(1, finish.fightResult);
                 Assert.Equal(new[] { "1", "3001", "1" }, new[] { finish.hardID, finish.loopID, finish.battleTime.ToString() });
+                // The win view lists the team's members by their armies' names with the hurt each dealt: the first
+                // member's army fought the wave.
+                Transform rows = UIManager.Instance.GetView(ViewID.UI_TeamBattleWinView).transform.Find("Win/HeroList");
+                Assert.Equal(new[] { "Hero1", "Two", "Three" }, Enumerable.Range(0, rows.childCount).Select(i => rows.GetChild(i).Find("detail/name").GetComponent<UILabel>().text).ToArray());
+                Assert.True(int.Parse(rows.GetChild(0).Find("detail/hurtValue").GetComponent<UILabel>().text) > 0);
                 BattleRun.Leave(s);
             }
         }
