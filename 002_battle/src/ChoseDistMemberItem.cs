@@ -92,7 +92,7 @@ public class ChoseDistMemberItem : MonoBehaviour {
 
     void SendApplyMsg(string chaterID, int itemID, string useID, Action refreshCallBack)
     {
-        GroupCopyAdmin.GroupCopyAdminComReqMsg reqMsg = NetMsg_GroupCopyAdmin.getCommonReqMsg(GroupCopyAdmin.RequestType.CHOSE_DIST);
+        GroupCopyAdmin.GroupCopyAdminComReqMsg reqMsg = NetMsg_GroupCopyAdmin.getCommonReqMsg(GroupCopyAdmin.RequestType.CHOSE_DIST_ROLE);
         GroupCopyAdmin.ChaterDamageReqMsg itemData = new GroupCopyAdmin.ChaterDamageReqMsg();
         itemData.itemID = itemID;
         itemData.mapId = chaterID;

@@ -38,7 +38,7 @@ public class ChoseDistMemberLogic
     /// </summary>
     void ApplyMemberInfo()
     {
-        GroupCopyAdmin.GroupCopyAdminComReqMsg reqMsg = NetMsg_GroupCopyAdmin.getCommonReqMsg(GroupCopyAdmin.RequestType.CHATER_DAMAGE);
+        GroupCopyAdmin.GroupCopyAdminComReqMsg reqMsg = NetMsg_GroupCopyAdmin.getCommonReqMsg(GroupCopyAdmin.RequestType.GET_CHATER_DAMAGE);
         GroupCopyAdmin.ChaterDamageReqMsg chaterDamageReqMsg = new GroupCopyAdmin.ChaterDamageReqMsg();
         chaterDamageReqMsg.itemID = itemID;
         chaterDamageReqMsg.mapId = chaterID;
@@ -72,7 +72,7 @@ public class ChoseDistMemberLogic
             CSharpFunctionToLua.CallLuaFunction("ChoseDistMemberLogic", "refreshView", new object[0]);
             return;
         }
-        GroupCopyAdmin.GroupCopyAdminComReqMsg reqMsg = NetMsg_GroupCopyAdmin.getCommonReqMsg(GroupCopyAdmin.RequestType.CHATER_DAMAGE);
+        GroupCopyAdmin.GroupCopyAdminComReqMsg reqMsg = NetMsg_GroupCopyAdmin.getCommonReqMsg(GroupCopyAdmin.RequestType.GET_CHATER_DAMAGE);
         GroupCopyAdmin.ChaterDamageReqMsg chaterDamageReqMsg = new GroupCopyAdmin.ChaterDamageReqMsg();
         chaterDamageReqMsg.itemID = itemID;
         chaterDamageReqMsg.mapId = chaterID;

@@ -44,15 +44,15 @@ public class FetterActiveLogic
         for (var i = 0; i < activeFetters.Count; i++)
         {
             heroFetter = activeFetters[i];
-            if (heroFetter.type == HeroFetter.HeroFetterType.HERO_FETTER_TYPE_HERO_MAGIC)
+            if (heroFetter.type == HeroFetter.HeroFetterType.MagicFetter)
             {
                 fetter = new FetterHeroAndMagic((int)heroFetter.fetterId);
             }
-            else if (heroFetter.type == HeroFetter.HeroFetterType.HERO_FETTER_TYPE_HERO_HERO)
+            else if (heroFetter.type == HeroFetter.HeroFetterType.HeroFetter)
             {
                 fetter = new FetterHeroAndHero((int)heroFetter.fetterId);
             }
-            else if (heroFetter.type == HeroFetter.HeroFetterType.HERO_FETTER_TYPE_HERO_GEAR)
+            else if (heroFetter.type == HeroFetter.HeroFetterType.FixEquipFetter)
             {
                 fetter = new FetterHeroAndFixEquip((int)heroFetter.fetterId);
             }

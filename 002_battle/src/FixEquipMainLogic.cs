@@ -54,7 +54,7 @@ public class FixEquipMainLogic
 
         #endregion
 
-        var msg = NetMsg_FixEquip.getCommonReqMsg(fixEquip.RequestType.FIX_EQUIP_FETCH_DATA);
+        var msg = NetMsg_FixEquip.getCommonReqMsg(fixEquip.RequestType.Open_main_view);
         // The view opens only after the server returns fetched data, so it is initialised with
         // current data.
         System.Action<fixEquip.CommonRspMsg> _OnGetDataSuccessFunc = (resp) =>
@@ -242,7 +242,7 @@ public class FixEquipMainLogic
 
     public void SendNormEquipUpgrade(FixEquipItemData itemData)
     {
-        var msg = NetMsg_FixEquip.getCommonReqMsg(fixEquip.RequestType.FIX_NORM_EQUIP_UPGRADE);
+        var msg = NetMsg_FixEquip.getCommonReqMsg(fixEquip.RequestType.Norm_level_up);
         msg.ownerId = itemData.OwnerId;
         msg.equipId = itemData.ID;
 
@@ -257,7 +257,7 @@ public class FixEquipMainLogic
 
     public void SendNormEquipUpgradeToMax(FixEquipItemData itemData)
     {
-        var msg = NetMsg_FixEquip.getCommonReqMsg(fixEquip.RequestType.FIX_NORM_EQUIP_UPGRADE_TO_MAX);
+        var msg = NetMsg_FixEquip.getCommonReqMsg(fixEquip.RequestType.Norm_level_up_one_key);
         msg.ownerId = itemData.OwnerId;
         msg.equipId = itemData.ID;
 
@@ -271,7 +271,7 @@ public class FixEquipMainLogic
 
     public void SendExpUpgrade(FixEquipItemData itemData, List<fixEquip.SelectItem> selectItems)
     {
-        var msg = NetMsg_FixEquip.getCommonReqMsg(fixEquip.RequestType.FIX_EXP_EQUIP_UPGRADE);
+        var msg = NetMsg_FixEquip.getCommonReqMsg(fixEquip.RequestType.Exp_level_up);
         msg.ownerId = itemData.OwnerId;
         msg.equipId = itemData.ID;
         msg.expLevelUpReqParams = new fixEquip.ExpLevelUpReqParams();
@@ -288,7 +288,7 @@ public class FixEquipMainLogic
     public void SendEquipAdvance(FixEquipItemData itemData)
     {
         // Normal and exp equipment use different request types for the same action.
-        var msg = NetMsg_FixEquip.getCommonReqMsg(itemData.IsNormEquip ? fixEquip.RequestType.FIX_NORM_EQUIP_ADVANCE : fixEquip.RequestType.FIX_EXP_EQUIP_ADVANCE);
+        var msg = NetMsg_FixEquip.getCommonReqMsg(itemData.IsNormEquip ? fixEquip.RequestType.Norm_quality_up : fixEquip.RequestType.Exp_quality_up);
         msg.ownerId = itemData.OwnerId;
         msg.equipId = itemData.ID;
 
@@ -305,7 +305,7 @@ public class FixEquipMainLogic
 
     public void SendEquipAwaken(FixEquipItemData itemData)
     {
-        var msg = NetMsg_FixEquip.getCommonReqMsg(itemData.IsNormEquip ? fixEquip.RequestType.FIX_NORM_EQUIP_AWAKEN : fixEquip.RequestType.FIX_EXP_EQUIP_AWAKEN);
+        var msg = NetMsg_FixEquip.getCommonReqMsg(itemData.IsNormEquip ? fixEquip.RequestType.Norm_star_up : fixEquip.RequestType.Exp_star_up);
         msg.ownerId = itemData.OwnerId;
         msg.equipId = itemData.ID;
 
@@ -320,7 +320,7 @@ public class FixEquipMainLogic
 
     public void SendEquipStarLvDown(FixEquipItemData itemData)
     {
-        var msg = NetMsg_FixEquip.getCommonReqMsg(itemData.IsNormEquip ? fixEquip.RequestType.FIX_NORM_STAR_LEVEL_DOWN : fixEquip.RequestType.FIX_EXP_STAR_LEVEL_DOWN);
+        var msg = NetMsg_FixEquip.getCommonReqMsg(itemData.IsNormEquip ? fixEquip.RequestType.Norm_star_down : fixEquip.RequestType.Exp_star_down);
         msg.ownerId = itemData.OwnerId;
         msg.equipId = itemData.ID;
 

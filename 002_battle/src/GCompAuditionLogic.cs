@@ -98,12 +98,12 @@ public class GCompAuditionLogic
     private void ReqAuditonRank(Action ShowViewAction)
     {
         CommonGetDataReqMsg reqMessage = new CommonGetDataReqMsg();
-        reqMessage.reqType = GCRequestType.AuditionRank;
+        reqMessage.reqType = GCRequestType.GetSelectionData;
 
         Action<int, int, CommonGetDataRspMsg> responseAction = delegate(int arg1, int arg2, CommonGetDataRspMsg rsp)
         {
             // A success code without selectionData is treated as failure and shows the server tip.
-            if (rsp.rstType == GCResultType.Success && rsp.selectionData != null)
+            if (rsp.rstType == GCResultType.SUCCESS && rsp.selectionData != null)
             {
                 PushServerDataIntoViewData(rsp.selectionData);
                 ShowViewAction();

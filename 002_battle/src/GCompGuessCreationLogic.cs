@@ -68,7 +68,7 @@ public class GCompGuessCreationLogic  {
     {
 		groupCompetition.ReqNewGuess msg = new groupCompetition.ReqNewGuess ();
 
-		msg.reqType = groupCompetition.GCRequestType.NEW_GUESS;
+		msg.reqType = groupCompetition.GCRequestType.NewGuess;
 		msg.matchId = viewData.MatchId;
 		msg.groupId = viewData.GroupId;
 		msg.coin = viewData.SelectCoin;
@@ -84,7 +84,7 @@ public class GCompGuessCreationLogic  {
 		// A reply can arrive but still reject the bet; its tip text is shown and the popup stays
 		// open.
 		Action<int,int,groupCompetition.RsqNewGuess> successCB = (arg1, arg2,rsp)=>{
-			if(rsp.rstType == groupCompetition.GCResultType.SUCC)
+			if(rsp.rstType == groupCompetition.GCResultType.SUCCESS)
             {
 				UIMsgTips.Show(GCompUtil.succGuess);
 				succAction();

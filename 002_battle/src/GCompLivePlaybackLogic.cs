@@ -83,16 +83,16 @@ public class GCompLivePlaybackLogic
         // Finished matches ask for replay data; every other status asks for live data.
         if(matchData.CurStatus == GCompEventsStatus.Finish)
         {
-            req.reqType = GCRequestType.GCReqTypeMatchPlaybackData;
+            req.reqType = GCRequestType.PlaybackMsg;
         }
         else
         {
-            req.reqType = GCRequestType.GCReqTypeMatchLiveData;
+            req.reqType = GCRequestType.LiveMsg;
         }
 
         Action<int, int, CommonGetDataRspMsg> rspFunc = (arg1, arg2, rsp) =>
         {
-            if (rsp.rstType == GCResultType.GCResultTypeSuccess)
+            if (rsp.rstType == GCResultType.SUCCESS)
             {
                 Succ();
             }
@@ -108,11 +108,11 @@ public class GCompLivePlaybackLogic
     private void ReqCancelMsgSyn(Action succ)
     {
         var req = new CommonGetDataReqMsg();
-        req.reqType = GCRequestType.GCReqTypeCancelMsgSyn;
+        req.reqType = GCRequestType.LeaveLivePage;
 
         Action<int, int, CommonGetDataRspMsg> rspFunc = (arg1, arg2, rsp) =>
         {
-            if (rsp.rstType == GCResultType.GCResultTypeSuccess)
+            if (rsp.rstType == GCResultType.SUCCESS)
             {
                 succ();
             }

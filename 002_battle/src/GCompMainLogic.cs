@@ -236,11 +236,11 @@ public class GCompMainLogic
 
     void ReqMatchData(System.Action succAction) {
         CommonGetDataReqMsg req = new CommonGetDataReqMsg();
-        req.reqType = GCRequestType.ASK_GROUP_COMPETITION_MAIN_VIEW;
+        req.reqType = GCRequestType.GetMatchView;
 
         System.Action<int, int, CommonGetDataRspMsg> responseAction = (int arg1, int arg2, CommonGetDataRspMsg rsp) =>
         {
-            if (rsp.rstType == GCResultType.SUCC)
+            if (rsp.rstType == GCResultType.SUCCESS)
             {               
                 succAction();
             }

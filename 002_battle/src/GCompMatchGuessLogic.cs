@@ -88,7 +88,7 @@ public class GCompMatchGuessLogic  {
     {
 		groupCompetition.ReqAllGuessInfo msg = new groupCompetition.ReqAllGuessInfo ();
 
-		msg.reqType = groupCompetition.GCRequestType.ALL_GUESS_INFO;
+		msg.reqType = groupCompetition.GCRequestType.AllGuess;
 
 		Action<int,int,groupCompetition.RspAllGuessInfo> successCB = (arg1, arg2,rsp)=>{
 			succAction();

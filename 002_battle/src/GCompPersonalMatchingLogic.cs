@@ -87,7 +87,7 @@ public class GCompPersonalMatchingLogic
         }
 
         TeamRequest reqMessage = new TeamRequest();
-        reqMessage.reqType = GCRequestType.TeamJoin;
+        reqMessage.reqType = GCRequestType.PersonalMatching;
 
         for (int i = 0; i < embattleList.Count; i++)
         {
@@ -97,7 +97,7 @@ public class GCompPersonalMatchingLogic
 
         Action<int, int, CommonRsp> responseAction = delegate(int arg1, int arg2, CommonRsp rsp)
         {
-            if (rsp.resultType == GCResultType.Success)
+            if (rsp.resultType == GCResultType.SUCCESS)
             {
                 succ();
             }
@@ -128,7 +128,7 @@ public class GCompPersonalMatchingLogic
         }
 
         TeamRequest reqMessage = new TeamRequest();
-        reqMessage.reqType = GCRequestType.TeamLeave;
+        reqMessage.reqType = GCRequestType.PersonalCancelMatching;
 
         Action<int, int, CommonRsp> responseAction = delegate(int arg1, int arg2, CommonRsp rsp)
         {

@@ -138,12 +138,12 @@ public class GCompTeamCreationLogic
     private void ReqCancelReady()
     {
         TeamStatusRequest request = new TeamStatusRequest();
-        request.reqType = GCRequestType.GCRT_TEAM_CANCELREADY;
+        request.reqType = GCRequestType.CancelTeamReady;
         // Failure without server tips is silent; success needs no handling because the status push
         // refreshes the screen.
         System.Action<int, int, CommonRsp> recvAction = (arg1, arg2, rsp) =>
         {
-            if (rsp.resultType != GCResultType.RT_SUCC)
+            if (rsp.resultType != GCResultType.SUCCESS)
             {
                 if (!string.IsNullOrEmpty(rsp.tips))
                 {
@@ -157,10 +157,10 @@ public class GCompTeamCreationLogic
     private void ReqReady()
     {
         TeamStatusRequest request = new TeamStatusRequest();
-        request.reqType = GCRequestType.GCRT_TEAM_READY;
+        request.reqType = GCRequestType.SetTeamReady;
         System.Action<int, int, CommonRsp> recvAction = (arg1, arg2, rsp) =>
         {
-            if (rsp.resultType != GCResultType.RT_SUCC)
+            if (rsp.resultType != GCResultType.SUCCESS)
             {
                 if (!string.IsNullOrEmpty(rsp.tips))
                 {
@@ -178,7 +178,7 @@ public class GCompTeamCreationLogic
         // or not.
         box.SetRightBtnClickedDelegate((GameObject a) => {
             TeamStatusRequest request = new TeamStatusRequest();
-            request.reqType = GCRequestType.GCRT_TEAM_EXIT;
+            request.reqType = GCRequestType.LeaveTeam;
             System.Action<int, int, CommonRsp> recvAction = (arg1, arg2, rsp) =>
             {
                 UIManager.Instance.CloseView(ViewID.GCompCreateTeam);
@@ -195,7 +195,7 @@ public class GCompTeamCreationLogic
             return;
         }
         TeamRequest request = new TeamRequest();
-        request.reqType = GCRequestType.GCRT_CREATE_TEAM;
+        request.reqType = GCRequestType.CreateTeam;
         // Hero list comes from the first formation that has heroes, in the order competition,
         // copy, then default.
         EmbattlePositionInfo positionInfo = GetCreateTeamPositionInfo();
@@ -205,7 +205,7 @@ public class GCompTeamCreationLogic
         }
         System.Action<int, int, CommonRsp> recvAction = (arg1, arg2, rsp) =>
         {
-            if (rsp.resultType == GCResultType.RT_SUCC)
+            if (rsp.resultType == GCResultType.SUCCESS)
             {
                 succAction();
             }
@@ -249,11 +249,11 @@ public class GCompTeamCreationLogic
             return;
         }
         TeamMemberRequest request = new TeamMemberRequest();
-        request.reqType = GCRequestType.GCRT_INVITE;
+        request.reqType = GCRequestType.InviteMember;
         request.targetUserId = onlineMember.UserId;
         System.Action<int, int, CommonRsp> recvAction = (arg1, arg2, rsp) =>
         {
-            if (rsp.resultType == GCResultType.RT_SUCC)
+            if (rsp.resultType == GCResultType.SUCCESS)
             {
                 UIMsgTips.Show(GCompUtil.inviteSucc);
             }
@@ -295,7 +295,7 @@ public class GCompTeamCreationLogic
         }
         System.Action<int, int, CommonRspMsg> recvAction = (arg1, arg2, rsp) =>
         {
-            if(rsp.rstType == GCResultType.RT_SUCC)
+            if(rsp.rstType == GCResultType.SUCCESS)
             {
                 // On joining, ShowView sees a team and opens the screen without creating one,
                 // assuming the holder is already updated.
@@ -374,7 +374,7 @@ public class GCompTeamCreationLogic
             return;
         }
         TeamRequest request = new TeamRequest();
-        request.reqType = GCRequestType.GCRT_TEAM_EMBATTLECHANGE;
+        request.reqType = GCRequestType.AdjustTeamMember;
         for (int i = 0; i < embattleList.Count; i++)
         {
             // Sends UUIDs here, while create and join send the HeroId of each formation slot.
@@ -394,10 +394,10 @@ public class GCompTeamCreationLogic
             return;
         }
         TeamStatusRequest request = new TeamStatusRequest();
-        request.reqType = GCRequestType.GCRT_TEAM_STARTMATCH;
+        request.reqType = GCRequestType.StartMatching;
         System.Action<int, int, CommonRsp> recvAction = (arg1, arg2, rsp) =>
         {
-            if (rsp.resultType == GCResultType.RT_SUCC)
+            if (rsp.resultType == GCResultType.SUCCESS)
             {
                 succAction();
             }
@@ -421,12 +421,12 @@ public class GCompTeamCreationLogic
             return;
         }
         TeamMemberRequest request = new TeamMemberRequest();
-        request.reqType = GCRequestType.GCRT_TEAM_KICK;
+        request.reqType = GCRequestType.KickMember;
         request.targetUserId = teamInfo.UserId;
         System.Action<int, int, CommonRsp> recvAction = (arg1, arg2, rsp) =>
         {
             // Success does nothing here; the roster refresh is expected from the team status push.
-            if (rsp.resultType == GCResultType.RT_SUCC)
+            if (rsp.resultType == GCResultType.SUCCESS)
             {
                 
             }

@@ -110,17 +110,17 @@ public class GCompTeamMatchingItem : MonoBehaviour
             // win shows A as winner and B as loser, and anything else counts as a draw.
             GCBattleResult result = rspMsg.result;
             UpdatePlayerAResult(result);
-            if (result == GCBattleResult.GC_CHALLENGER_WIN)
+            if (result == GCBattleResult.WIN)
             {
-                UpdatePlayerBResult(GCBattleResult.GC_RECEIPT_WIN);
+                UpdatePlayerBResult(GCBattleResult.LOSE);
             }
-            else if (result == GCBattleResult.GC_RECEIPT_WIN)
+            else if (result == GCBattleResult.LOSE)
             {
-                UpdatePlayerBResult(GCBattleResult.GC_CHALLENGER_WIN);
+                UpdatePlayerBResult(GCBattleResult.WIN);
             }
             else
             {
-                UpdatePlayerBResult(GCBattleResult.GC_DRAW);
+                UpdatePlayerBResult(GCBattleResult.DRAW);
             }
             // A result means this slot's fight is over, so the in-progress marker is hidden.
             fightingGO.SetActive(false);
@@ -239,9 +239,9 @@ public class GCompTeamMatchingItem : MonoBehaviour
     {
         // Each marker shows only for its own value, so a result outside these three hides all of
         // them.
-        resWinA.SetActive(result == GCBattleResult.GC_CHALLENGER_WIN);
-        resLoseA.SetActive(result == GCBattleResult.GC_RECEIPT_WIN);
-        resDrawA.SetActive(result == GCBattleResult.GC_DRAW);
+        resWinA.SetActive(result == GCBattleResult.WIN);
+        resLoseA.SetActive(result == GCBattleResult.LOSE);
+        resDrawA.SetActive(result == GCBattleResult.DRAW);
 
         // While the side waits for a result, the score panel shows with placeholder text. It stays
         // hidden otherwise, even if UpdateShowScore has set scores.
@@ -368,9 +368,9 @@ public class GCompTeamMatchingItem : MonoBehaviour
     /// </summary>
     private void UpdatePlayerBResult(GCBattleResult result)
     {
-        resWinB.SetActive(result == GCBattleResult.GC_CHALLENGER_WIN);
-        resLoseB.SetActive(result == GCBattleResult.GC_RECEIPT_WIN);
-        resDrawB.SetActive(result == GCBattleResult.GC_DRAW);
+        resWinB.SetActive(result == GCBattleResult.WIN);
+        resLoseB.SetActive(result == GCBattleResult.LOSE);
+        resDrawB.SetActive(result == GCBattleResult.DRAW);
     }
 
     /// <summary>

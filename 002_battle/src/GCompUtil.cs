@@ -362,7 +362,7 @@ public class GCompUtil
         var armyMagic = new ArmyMagic(magic.modelId,magic.GetLevel());
         armyInfo.ArmyMagic = armyMagic;
 
-        var teamInfo = new GCompTeamInfo(isLeader, armyInfo, GCBattleResult.None);
+        var teamInfo = new GCompTeamInfo(isLeader, armyInfo, GCBattleResult.NONE);
         return teamInfo;
     }
 

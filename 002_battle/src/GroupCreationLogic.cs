@@ -129,7 +129,7 @@ public class GroupCreationLogic {
 		if (!btn.value) {
 			return;
 		}
-		groupCreationViewData.GroupRecommentType = GroupRecommentType.RANK;
+		groupCreationViewData.GroupRecommentType = GroupRecommentType.RANK_RECOMMENT;
 		RefreshHandler(null);
 	}
 	//点击了刷新按钮

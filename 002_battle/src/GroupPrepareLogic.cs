@@ -99,7 +99,7 @@ public class GroupPrepareLogic
 		// Set before the request goes out, so SendPosition stops at once even if the response
 		// never comes.
 		haveSendLeave = true;
-		CommonReqMsg msg = NetMsg_GroupCompPrepare.getCommonReqMsg (GCRequestType.LEAVE_SCENE);
+		CommonReqMsg msg = NetMsg_GroupCompPrepare.getCommonReqMsg (GCRequestType.LeavePrepareArea);
 		Action<CommonRspMsg> okFun = delegate(CommonRspMsg resp) {
 			QuitPrepareArea();
 		};
@@ -136,7 +136,7 @@ public class GroupPrepareLogic
 		haveSendLeave = false;
         GroupPrepaerDataMgr.Instance.isInGroupPrepareScene = true;
 
-        CommonReqMsg msg = NetMsg_GroupCompPrepare.getCommonReqMsg (GCRequestType.ENTER_SCENE);
+        CommonReqMsg msg = NetMsg_GroupCompPrepare.getCommonReqMsg (GCRequestType.EnterPrepareArea);
         msg.position = new AreaPosition();
         float xOffsetF = -0.7f;
         float xOffset = 11.5f;
@@ -179,7 +179,7 @@ public class GroupPrepareLogic
 			CSharpFunctionToLua.CallLuaFunction("GroupPrepareLogic", "SendGetPlayersBaseInfo", new object[] { listId });
 			return;
 		}
-		CommonReqMsg msg = NetMsg_GroupCompPrepare.getCommonReqMsg (GCRequestType.GET_PLAYERS_BASE_INFO);
+		CommonReqMsg msg = NetMsg_GroupCompPrepare.getCommonReqMsg (GCRequestType.GetPlayersBaseInfo);
 		msg.playersIdList.AddRange (listId);
 		Action<CommonRspMsg> okFun = delegate(CommonRspMsg resp) {
 
@@ -217,7 +217,7 @@ public class GroupPrepareLogic
         {
             return;
         }
-		CommonReqMsg msg = NetMsg_GroupCompPrepare.getCommonReqMsg (GCRequestType.MOVE);
+		CommonReqMsg msg = NetMsg_GroupCompPrepare.getCommonReqMsg (GCRequestType.InformPreparePosition);
 		AreaPosition position = new AreaPosition ();
 		position.x = x;
 		position.y = y;

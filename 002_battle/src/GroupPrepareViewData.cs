@@ -27,7 +27,7 @@ public class GroupPrepareViewData
         req.matchId = (uint)groupCompetitionMathesData.MatchId;
         Action<int, int, CommonGetDataRspMsg> onRsp = (arg1, arg2, rsp) =>
         {
-            if (rsp.rstType == GCResultType.RST_TYPE_COMMON_SUCC)
+            if (rsp.rstType == GCResultType.SUCCESS)
             {
                 // Store the scores before calling back, so GetMyGroupInfo and GetEnemyGroupInfo
                 // read the new values inside succAction.

@@ -80,7 +80,7 @@ public class GroupSecretAcceptInviteLogic
         // Both requests go through one common message; reqType tells the server which sub-message
         // to read.
         groupSecret.GroupSecretCommonReqMsg commonReq = new groupSecret.GroupSecretCommonReqMsg();
-        commonReq.reqType = groupSecret.RequestType.requestJoin;
+        commonReq.reqType = groupSecret.RequestType.GET_INVITE_SECRET_INFO;
         groupSecret.GetInviteSecretInfoReqMsg inviteInfoReq = new groupSecret.GetInviteSecretInfoReqMsg();
         inviteInfoReq.id = secretId;
         inviteInfoReq.time = time;
@@ -118,7 +118,7 @@ public class GroupSecretAcceptInviteLogic
 			return;
 		}
         groupSecret.GroupSecretCommonReqMsg commonReq = new groupSecret.GroupSecretCommonReqMsg();
-        commonReq.reqType = groupSecret.RequestType.join;
+        commonReq.reqType = groupSecret.RequestType.JOIN_SECRET_DEFEND;
         groupSecret.JoinSecretDefendReqMsg joinMsg = new groupSecret.JoinSecretDefendReqMsg();
         // Uses the secret and slot chosen earlier; SecretInfo must already be synced or this
         // throws.

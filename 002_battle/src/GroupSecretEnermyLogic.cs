@@ -154,7 +154,7 @@ public class GroupSecretEnermyLogic
         }
 
         groupSecret.GroupSecretMatchCommonReqMsg req = new groupSecret.GroupSecretMatchCommonReqMsg();
-        req.reqType = groupSecret.MatchRequestType.FindEnemy;
+        req.reqType = groupSecret.MatchRequestType.SEARCHING_ENEMY;
         // Sends the client's data versions so the server can send only what changed.
         req.version = GroupSecretVersionData.getVersionAsJson();
 

@@ -52,7 +52,7 @@ public class GroupSecretEntryLogic
 		}
 
 		GroupSecretCommonReqMsg req = new GroupSecretCommonReqMsg();
-		req.reqType = RequestType._load;
+		req.reqType = RequestType.OPEN_MAIN_VIEW;
 		
 		req.version = GroupSecretVersionData.getVersionAsJson();
 		// Any tip from the server is shown whether or not the request succeeded. The callback runs
@@ -244,7 +244,7 @@ public class GroupSecretEntryLogic
 		}
 
 		GroupSecretMatchCommonReqMsg req = new GroupSecretMatchCommonReqMsg();
-		req.reqType = MatchRequestType._match;
+		req.reqType = MatchRequestType.SEARCHING_ENEMY;
 
 		req.version = GroupSecretVersionData.getVersionAsJson ();
 		System.Action<int, int, GroupSecretMatchCommonRspMsg> action = (arg1, arg2, resp) =>

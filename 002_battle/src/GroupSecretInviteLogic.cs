@@ -74,7 +74,7 @@ public class GroupSecretInviteLogic
         if (CSharpFunctionToLua.Check("GroupSecretInviteLogic", "RequestInviteGroupMember")) { CSharpFunctionToLua.CallLuaFunction("GroupSecretInviteLogic", "RequestInviteGroupMember", new object[0]);  return; }
         
         GroupSecretCommonReqMsg reqMsg = new GroupSecretCommonReqMsg();
-        reqMsg.reqType = RequestType.RT_INVITE_GROUP_MEMBER;
+        reqMsg.reqType = RequestType.INVITE_MEMBER_DEFEND;
         InviteGroupMemberDefendReqMsg subMsg = new InviteGroupMemberDefendReqMsg();
         subMsg.id = this.viewData.SecretId;
         subMsg.message = viewData.InviteInpute;

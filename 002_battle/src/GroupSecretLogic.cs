@@ -44,7 +44,7 @@ public class GroupSecretLogic {
 			return;
 		}
         GroupSecretCommonReqMsg msg = new GroupSecretCommonReqMsg();
-        msg.reqType = RequestType.GetSecretList;
+        msg.reqType = RequestType.OPEN_MAIN_VIEW;
         msg.version = GroupSecretVersionData.getVersionAsJson();
         // Server tip text is shown whether or not the request succeeded; the success action runs
         // only on success.
@@ -139,7 +139,7 @@ public class GroupSecretLogic {
 			return;
 		}
         GroupSecretCommonReqMsg msg = new GroupSecretCommonReqMsg();
-        msg.reqType = RequestType.GainReward;
+        msg.reqType = RequestType.GET_GROUP_SECRET_REWARD;
         msg.version = GroupSecretVersionData.getVersionAsJson();
         GetGroupSecretRewardReqMsg req = new GetGroupSecretRewardReqMsg();
         req.id = secretId;
@@ -167,7 +167,7 @@ public class GroupSecretLogic {
 			return;
 		}
         GroupSecretCommonReqMsg msg = new GroupSecretCommonReqMsg();
-        msg.reqType = RequestType.ChangeDefendTeamHeros;
+        msg.reqType = RequestType.CHANGE_DEFEND_TEAM;
         msg.version = GroupSecretVersionData.getVersionAsJson();
 
         ChangeDefendTeamReqMsg req = new ChangeDefendTeamReqMsg();
@@ -211,7 +211,7 @@ public class GroupSecretLogic {
             pos.pos = battleHeroList[i].Position;
             req.heroList.Add(pos);
         }
-        msg.reqType = MatchRequestType.MatchStart;
+        msg.reqType = MatchRequestType.ATTACK_ENEMY_START;
         msg.version = GroupSecretVersionData.getVersionAsJson();
 
         // Stored on the singleton, so only one raid target is tracked at a time.
@@ -245,7 +245,7 @@ public class GroupSecretLogic {
 		}
         // Unlike the other requests this one sends no version field.
         GroupSecretCommonReqMsg msg = new GroupSecretCommonReqMsg();
-        msg.reqType = RequestType.BuyKey;
+        msg.reqType = RequestType.BUY_SECRET_KEY;
         Action<int, int, GroupSecretCommonRspMsg> recvSucc = delegate(int arg1, int arg2, GroupSecretCommonRspMsg resp) {
             if(!string.IsNullOrEmpty(resp.tipMsg))
             {
@@ -275,7 +275,7 @@ public class GroupSecretLogic {
         // A timer at zero or below counts as a win; every reported value is then forced to zero.
         bool isWin = (remainTime <= 0);
         GroupSecretMatchCommonReqMsg msg = new GroupSecretMatchCommonReqMsg();
-        msg.reqType = MatchRequestType.MatchEnd;
+        msg.reqType = MatchRequestType.ATTACK_ENEMY_END;
         msg.version = GroupSecretVersionData.getVersionAsJson();
         AttackEnemyEndReqMsg req = new AttackEnemyEndReqMsg();
         // Uses the index saved by the last start request, so the start must come first.
@@ -321,7 +321,7 @@ public class GroupSecretLogic {
 			return;
 		}
         GroupSecretMatchCommonReqMsg msg = new GroupSecretMatchCommonReqMsg();
-        msg.reqType = MatchRequestType.GainedReward;
+        msg.reqType = MatchRequestType.GET_REWARD;
         msg.version = GroupSecretVersionData.getVersionAsJson();
         Action<int, int, GroupSecretMatchCommonRspMsg> recvSucc = delegate(int arg1, int arg2, GroupSecretMatchCommonRspMsg resp) {
             if(!string.IsNullOrEmpty(resp.tipMsg))

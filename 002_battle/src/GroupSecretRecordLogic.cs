@@ -75,7 +75,7 @@ public class GroupSecretRecordLogic
     private void GetReward(int id)
     {
         groupSecret.GroupSecretCommonReqMsg msg = new groupSecret.GroupSecretCommonReqMsg();
-        msg.reqType = groupSecret.RequestType.GET_DEFEND_RECORD_REWARD;
+        msg.reqType = groupSecret.RequestType.GET_DEFEDN_REWARD;
         msg.version = GroupSecretVersionData.getVersionAsJson();
         groupSecret.GetDefendRecordRewardReqMsg subMsg = new groupSecret.GetDefendRecordRewardReqMsg();
         if (id >= 0)

@@ -23,7 +23,7 @@ class HeroHyperLink : IHyperLink
         name = string.Format("[{0}]", heroInfo.name);
 
         // Returns null for an unknown hero id. Its name then stays empty.
-        return string.Format(HyperLinkConst.HyperLinkFormat, id, (int)eAttachItemType.eAttachItem_HERO, extraInfo, name);
+        return string.Format(HyperLinkConst.HyperLinkFormat, id, (int)eAttachItemType.Hero, extraInfo, name);
     }
 
     public ExtraInfo Encode(string id)

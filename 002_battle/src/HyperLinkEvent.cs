@@ -34,7 +34,7 @@ class HyperLinkEvent : MonoBehaviour
         string idValue = string.Empty;
         // If no type key is present, the item type is used. A zero or negative type cancels the
         // tap.
-        eAttachItemType type = eAttachItemType.eAttachItem_ITEM;
+        eAttachItemType type = eAttachItemType.Item;
         string[] valueArr = headerMsg.Split(new[] { HyperLinkConst.firstSpe });
         foreach (string value in valueArr)
         {

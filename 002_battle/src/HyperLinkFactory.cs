@@ -10,12 +10,12 @@ class HyperLinkFactory
     private Dictionary<int, IHyperLink> hyperLinkMap = new Dictionary<int, IHyperLink>();
     private HyperLinkFactory()
     {
-        hyperLinkMap.Add((int)eAttachItemType.eAttachItem_HERO, new HeroHyperLink());
-        hyperLinkMap.Add((int)eAttachItemType.eAttachItem_MAGIC, new MagicHyperLink());
-        hyperLinkMap.Add((int)eAttachItemType.eAttachItem_ITEM, new ItemHyperLink());
+        hyperLinkMap.Add((int)eAttachItemType.Hero, new HeroHyperLink());
+        hyperLinkMap.Add((int)eAttachItemType.Magic, new MagicHyperLink());
+        hyperLinkMap.Add((int)eAttachItemType.Item, new ItemHyperLink());
         hyperLinkMap.Add((int)eAttachItemType.eAttachItem_GroupSecret, new GroupSecretHyperLink());
         hyperLinkMap.Add((int)eAttachItemType.eAttachItem_TeamBattle, new TeamBattleHyPerLink());
-        hyperLinkMap.Add((int)eAttachItemType.eAttachItem_RandomBoss, new RandomBossHyperLink());
+        hyperLinkMap.Add((int)eAttachItemType.RandomBoss, new RandomBossHyperLink());
     }
 
     private static HyperLinkFactory instance = new HyperLinkFactory();

@@ -139,7 +139,7 @@ class InputHandler
                 {
                     InsertAttachInfo info = itemMap[curStr];
 
-                    if (info.type == ChatService.eAttachItemType.EMO)
+                    if (info.type == ChatService.eAttachItemType.Emo)
                     {
                         ChatService.ChatAttachItem item = new ChatService.ChatAttachItem();
                         item.id = info.id;
@@ -220,7 +220,7 @@ class InputHandler
         attachSize = insertStr.Length;
 
         InsertAttachInfo info = new InsertAttachInfo();
-        info.type = ChatService.eAttachItemType.EMO;
+        info.type = ChatService.eAttachItemType.Emo;
         info.id = emoId;
         info.insertIndex = inputText.Length;
         info.showText = insertStr;

@@ -249,7 +249,7 @@ class ItemComposeLogic
         
         
         MsgItemBagRequest msg2 = new MsgItemBagRequest();
-        msg2.requestType = EItemBagEventType.EIBET_COMPOSE;
+        msg2.requestType = EItemBagEventType.ItemBag_Compose;
         TagCompose data = new TagCompose();
         // Each press composes exactly one item.
         data.composeCount = 1;

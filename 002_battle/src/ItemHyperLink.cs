@@ -16,7 +16,7 @@ class ItemHyperLink : IHyperLink
         }
 
         name = string.Format("[{0}]", itemInfo.name);
-        return string.Format(HyperLinkConst.HyperLinkFormat, id, (int)eAttachItemType.eAttachItem_ITEM, extraInfo, name);
+        return string.Format(HyperLinkConst.HyperLinkFormat, id, (int)eAttachItemType.Item, extraInfo, name);
     }
 
     public ExtraInfo Encode(string id)

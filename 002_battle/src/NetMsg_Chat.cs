@@ -53,7 +53,7 @@ public class NetMsg_Chat
                 {
                     PrivateChatData.Instance.UpdatePersonalNameList(rsp.usersOfPrivateChannel, rsp.onLogin);
                 }
-                UIEventSystem.UIEventMgr.Raise(ChatEvent.CHAT_SEND_RESULT.ToString(), rsp.chatResultType == ChatService.eChatResultType.Succeed);
+                UIEventSystem.UIEventMgr.Raise(ChatEvent.CHAT_SEND_RESULT.ToString(), rsp.chatResultType == ChatService.eChatResultType.SUCCESS);
             }
             else
             {
@@ -92,7 +92,7 @@ public class NetMsg_Chat
         var rsp = ProtobufHelper.DeSerialize<MsgChatResponse>(MsgData);
         eChatType chType = rsp.chatType;
         string chanel = rsp.chatType.ToString();
-        if (rsp.chatResultType == eChatResultType.Succeed)
+        if (rsp.chatResultType == eChatResultType.SUCCESS)
         {
             ChatData.Instance.UpdateMsgData(rsp.onLogin, chType, rsp.listMessage);
             if (chType == eChatType.ePrivateChannel)

@@ -85,7 +85,7 @@ public class NetMsg_Email
                     }
                 }
                 break;
-            case EmailResultType.FAILURE:
+            case EmailResultType.FAIL:
                 UIMsgTips.Show(ICfgHelper<CodeChineseHelper, CodeChineseCfg>.instance.GetCfg("83").Text);
 
                 break;

@@ -127,7 +127,7 @@ public class NetMsg_Fashion
     {
         var msg = new FashionService.FashionRequest
         {
-            eventType = FashionService.FashionEventType.RENEW,
+            eventType = FashionService.FashionEventType.renew,
             fashionId = id,
             buyRenewPlanId = renewPlanId
         };
@@ -137,7 +137,7 @@ public class NetMsg_Fashion
 
     public static void GetFashionData()
     {
-        var msg = new FashionService.FashionRequest {eventType = FashionService.FashionEventType.GET};
+        var msg = new FashionService.FashionRequest {eventType = FashionService.FashionEventType.getFashiondata};
         SendWithoutUIWaitting(msg);
     }
 
@@ -145,7 +145,7 @@ public class NetMsg_Fashion
     {
         var msg = new FashionService.FashionRequest
         {
-            eventType = FashionService.FashionEventType.BUY,
+            eventType = FashionService.FashionEventType.buy,
             fashionId = id,
             buyRenewPlanId = renewPlanId,
             wearNow = wearNow
@@ -171,7 +171,7 @@ public class NetMsg_Fashion
     {
         var msg = new FashionService.FashionRequest
         {
-            eventType = FashionService.FashionEventType.ON,
+            eventType = FashionService.FashionEventType.on,
             fashionId = id
         };
         Action<FashionService.FashionResponse> handleResp = (msgRecv) =>
@@ -193,7 +193,7 @@ public class NetMsg_Fashion
     {
         var msg = new FashionService.FashionRequest
         {
-            eventType = FashionService.FashionEventType.OFF,
+            eventType = FashionService.FashionEventType.off,
             fashionId = id
         };
         SendReq(msg, null, success);

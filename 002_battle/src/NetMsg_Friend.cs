@@ -75,13 +75,13 @@ public class NetMsg_Friend
 
         switch (recvMsg.resultType)
         {
-            case FriendService.EFriendResultType.EFRT_ERROR:
+            case FriendService.EFriendResultType.FAIL:
                 if (!string.IsNullOrEmpty(recvMsg.resultMsg))
                 {
                     UIMsgTips.Show(recvMsg.resultMsg);
                 }
                 break;
-            case FriendService.EFriendResultType.EFRT_SUCEED:
+            case FriendService.EFriendResultType.SUCCESS:
             case FriendService.EFriendResultType.EFRT_NORAML:
                 {
                     // curRequestType is set before the list update, so listeners fired by the

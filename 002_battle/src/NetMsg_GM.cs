@@ -15,7 +15,7 @@ public class NetMsg_GM
     {
         GameDebug.Log("Send GM Message :" + content);
         GMService.MsgGMRequest requestMsg = new GMService.MsgGMRequest();
-        requestMsg.gMType = GMService.eGMType.EGM_COMMAND;
+        requestMsg.gMType = GMService.eGMType.GM_COMMAND;
         requestMsg.content = content;
 
         // Declared first and then assigned; the failure callback is null, so transport errors get
@@ -27,7 +27,7 @@ public class NetMsg_GM
                 GameDebug.Log(string.Format("GMCommand request success,cmd={0},seqID={1},response={2}",cmd,seqID,arg3));
                 if (arg3 != null)
                 {
-                    if (arg3.eGMResultType == GMService.eGMResultType.EGMRT_SUCCESS)
+                    if (arg3.eGMResultType == GMService.eGMResultType.SUCCESS)
                     {
                         UIFloatTips.Show("SUCCESS");
                     }
@@ -47,7 +47,7 @@ public class NetMsg_GM
         Debug.Log("GM command execute ...");
         GMService.MsgGMResponse data = ProtobufHelper.DeSerialize<GMService.MsgGMResponse>(MsgData);
         // The payload is used without a null check, unlike the request callback path.
-        if (data.eGMResultType == GMService.eGMResultType.EGMRT_SUCCESS)
+        if (data.eGMResultType == GMService.eGMResultType.SUCCESS)
         {
             Debug.Log("SUCCESS ...");
             UIFloatTips.Show("SUCCESS");

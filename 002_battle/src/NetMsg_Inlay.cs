@@ -33,7 +33,7 @@ public class NetMsg_Inlay
         {
             case Inlay.EInlayType.Inlay_One:
             case Inlay.EInlayType.Inlay_All:
-            case Inlay.EInlayType.XiaXia_All:
+            case Inlay.EInlayType.XieXia_All:
                 InlayLogic.RefreshUI();
                 break;
             default:
@@ -54,7 +54,7 @@ public class NetMsg_Inlay
             GameDebug.LogWithFormat(GameDebug.Color.red, "inlay one request success,cmd={0},seqID={1},response={2}",cmd,seqID,arg3);
             // The tip is shown only for Success with a known gem config; the UI refresh needs only
             // Success.
-            if(null != arg3 && arg3.result == Inlay.InlayResult.Success)
+            if(null != arg3 && arg3.result == Inlay.InlayResult.InlaySuccess)
             {
                 InlayLogic.RefreshUI();
 
@@ -88,7 +88,7 @@ public class NetMsg_Inlay
         Action<int, int, Inlay.MsgInlayResponse> callBack = (cmd, seqID, arg3) =>
         {
             GameDebug.LogWithFormat(GameDebug.Color.red, "takeoff request success,cmd={0},seqID={1},response={2}",cmd,seqID,arg3);
-            if(null != arg3 && arg3.result == Inlay.InlayResult.Success)
+            if(null != arg3 && arg3.result == Inlay.InlayResult.InlaySuccess)
             {
                 InlayLogic.RefreshUI();
 
@@ -108,7 +108,7 @@ public class NetMsg_Inlay
         };
 
         // Remove-all sends slot 0; only the gem id and role matter.
-        sendMsg(Inlay.EInlayType.XiaXia_All, roleId, GemId, 0, callBack);
+        sendMsg(Inlay.EInlayType.XieXia_All, roleId, GemId, 0, callBack);
     }
     
     

@@ -36,18 +36,18 @@ public class NetMsg_ItemBag
     {
         switch (response.eventType)
         {
-            case EItemBagEventType.eSellItem://sell
+            case EItemBagEventType.ItemBag_Sell://sell
                 SellItemSuccessfull();
                 break;
             // Using an item needs no extra work here; SendReq raises USE_ITEM before dispatching.
-            case EItemBagEventType.e_eUseItem://eUseItem
+            case EItemBagEventType.UseItem://eUseItem
                 break;
             case EItemBagEventType.eBuyShopItem://buyItem
                 UIEventMgr.Raise(ItemEventType.BUY_ITEM.ToString(), null);
                 BuyGoodsLogic.Hide();
                 MagicWeaponForgeLogic.RefreshStrengthenView();
                 break;
-            case EItemBagEventType.eDecompose://decompose
+            case EItemBagEventType.ItemBag_MagicWeapon_Decompose://decompose
                 MagicWeaponLogic.RefreshMagicView();
                 break;
             default:
@@ -60,7 +60,7 @@ public class NetMsg_ItemBag
     public static void SellItemRequest(int nItemId, int nCount, string nItemSlotId)
     {
         var request = new ItemBag.MsgItemBagRequest();
-        request.requestType = ItemBag.EItemBagEventType.eSellItem;
+        request.requestType = ItemBag.EItemBagEventType.ItemBag_Sell;
         var item = new ItemBag.TagItemData();
         item.modelId = nItemId;
 		item.dbId = nItemSlotId;
@@ -77,7 +77,7 @@ public class NetMsg_ItemBag
     public static void SellItemsRequest(List<tagItemData> list)
     {
         var request = new ItemBag.MsgItemBagRequest();
-        request.requestType = ItemBag.EItemBagEventType.eSellItem;
+        request.requestType = ItemBag.EItemBagEventType.ItemBag_Sell;
         foreach (var item in list)
         {
             var itembag = new ItemBag.TagItemData();
@@ -94,7 +94,7 @@ public class NetMsg_ItemBag
         if (useItemInfo == null)
             return;
         var request = new ItemBag.MsgItemBagRequest();
-        request.requestType = ItemBag.EItemBagEventType.e_eUseItem;
+        request.requestType = ItemBag.EItemBagEventType.UseItem;
         request.useItemInfo = useItemInfo;
         
         SendReq(request);
@@ -130,7 +130,7 @@ public class NetMsg_ItemBag
     {
         var request = new ItemBag.MsgItemBagRequest();
         var requestuseitem = new ItemBag.UseItemInfo();
-        request.requestType = ItemBag.EItemBagEventType.eDecompose;
+        request.requestType = ItemBag.EItemBagEventType.ItemBag_MagicWeapon_Decompose;
         requestuseitem.dbId = id;
         requestuseitem.count = count;
         request.useItemInfo = requestuseitem;
@@ -176,7 +176,7 @@ public class NetMsg_ItemBag
 					}
 				}
                 
-				if(rpse.eventType == EItemBagEventType.e_eUseItem)
+				if(rpse.eventType == EItemBagEventType.UseItem)
 				{
 					UIEventSystem.UIEventMgr.Raise(ItemEventType.USE_ITEM.ToString(), null);                    
 				}

@@ -9,7 +9,7 @@ public class NetMsg_MagicModify{
     public static void SendMagicCompose(int magicModelId, System.Action success)
     {
         ItemBag.MsgItemBagRequest request = new ItemBag.MsgItemBagRequest();
-        request.requestType = ItemBag.EItemBagEventType.COMPOSE;
+        request.requestType = ItemBag.EItemBagEventType.ItemBag_Compose;
 
         List<ItemBag.TagCompose> compose = new List<ItemBag.TagCompose>();
         var compostTemp = new ItemBag.TagCompose();

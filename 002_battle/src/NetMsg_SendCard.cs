@@ -18,7 +18,7 @@ public class NetMsg_SendCard
     public static void SendGetFriendList(System.Action action)
     {
         chargeProto.ChargeServiceCommonReqMsg msgToSend = new chargeProto.ChargeServiceCommonReqMsg();
-        msgToSend.reqType = chargeProto.RequestType.GET_MOUNTTH_CARD_FRIEND_BOOST;
+        msgToSend.reqType = chargeProto.RequestType.GetFriendMonthCardInfo;
         Send(msgToSend, action);
     }
 

@@ -61,10 +61,10 @@ public class NetMsg_Setting
                         SettingDataMgr.GetMyself().setHeadBoxList();
                         UIClientSettingLogic.Show();
                         break;
-                    case PlayerSetting.eSettingRequestType.EETYPE_RENAME_REQUEST:
+                    case PlayerSetting.eSettingRequestType.RENAME:
                         // On success, info holds the new name; on failure it holds the reason,
                         // appended to tip 121.
-                        if (RecvMsg.resultType == PlayerSetting.eSettingResultType.EERESULT_SUCCESS)
+                        if (RecvMsg.resultType == PlayerSetting.eSettingResultType.SUCCESS)
                         {
                             var newName = RecvMsg.info;
                             UIClientSettingLogic.SetName(newName);
@@ -79,14 +79,14 @@ public class NetMsg_Setting
                         }
                         break;
                     // info carries the new avatar identifier as a string.
-                    case PlayerSetting.eSettingRequestType.EETYPE_HEAD_CHANGE:
+                    case PlayerSetting.eSettingRequestType.CHANGE_HEAD:
                         var newHead = RecvMsg.info;
                         UIClientSettingLogic.SetHead(newHead);
                         UIClientSettingLogic.HideChooseHeadView();
                         UIMsgTips.Show(ICfgHelper<CodeChineseHelper, CodeChineseCfg>.instance.GetCfg("122").Text);
                         UIEventMgr.Raise(NetMsgSettingEvent.HeadInfoChange.ToString(), null);
                         break;
-                    case PlayerSetting.eSettingRequestType.EETYPE_HEADBOX_CHANGE:
+                    case PlayerSetting.eSettingRequestType.CHANGE_HEADBOX:
                         var newHeadBox = RecvMsg.info;
                         UIClientSettingLogic.SetHeadBox(newHeadBox);
                         UIClientSettingLogic.HideHeadBoxView();

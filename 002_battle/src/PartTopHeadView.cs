@@ -44,18 +44,18 @@ class PartTopHeadView
   {
     // None leaves the fire effect and all badges as they were, so an unfinished fight keeps its
     // current look.
-    if (result == groupCompetition.GCBattleResult.None)
+    if (result == groupCompetition.GCBattleResult.NONE)
     {
       return;
     }
     fxFire.SetActive(false);
-    if (result == groupCompetition.GCBattleResult.Win)
+    if (result == groupCompetition.GCBattleResult.WIN)
     {
       winObj.SetActive(true);
       failObj.SetActive(false);
       drawObj.SetActive(false);
     }
-    else if (result == groupCompetition.GCBattleResult.Lose)
+    else if (result == groupCompetition.GCBattleResult.LOSE)
     {
       winObj.SetActive(false);
       failObj.SetActive(true);

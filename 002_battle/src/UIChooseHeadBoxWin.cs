@@ -177,7 +177,7 @@ public class UIChooseHeadBoxWin : UIBaseView
             UIMsgTips.Show(CodeChineseHelper.instance.GetCfg("402").Text);
             return;
         }
-        NetMsg_Setting.SendMsgSettingRequest(PlayerSetting.eSettingRequestType.ETYPE_ChangeBoxId, headBoxCfg.spriteId);
+        NetMsg_Setting.SendMsgSettingRequest(PlayerSetting.eSettingRequestType.CHANGE_HEADBOX, headBoxCfg.spriteId);
     }
     private void ShowTips(string name)
     {

@@ -99,7 +99,7 @@ public class UIChooseHeadWin : UIBaseView
 
     private void ChangeHead(CONFIG_setting.headCfg headCfg)
     {
-        NetMsg_Setting.SendMsgSettingRequest(PlayerSetting.eSettingRequestType.ETYPE_CHANGEHEAD, headCfg.spriteId);
+        NetMsg_Setting.SendMsgSettingRequest(PlayerSetting.eSettingRequestType.CHANGE_HEAD, headCfg.spriteId);
     }
     /// <summary>
     /// 关闭选择头像UI

@@ -34,7 +34,7 @@ public class UIMainHead
             headBtn.SetClickEvent(() =>
             {
                 ///请求自己的信息
-                NetMsg_Setting.SendMsgSettingRequest(PlayerSetting.eSettingRequestType.Personal_Information, "获取信息");
+                NetMsg_Setting.SendMsgSettingRequest(PlayerSetting.eSettingRequestType.GET_DATA, "获取信息");
             });
         }
 

@@ -96,7 +96,7 @@ public class UIRenameWin : UIBaseView
             UIMsgBox.Show(ICfgHelper<CodeChineseHelper, CodeChineseCfg>.instance.GetCfg("40").Text, null, eMsgBoxType.MB_YESNO, ShowVip, null);
             return;
         }
-        NetMsg_Setting.SendMsgSettingRequest(PlayerSetting.eSettingRequestType.SR_NAME, name);
+        NetMsg_Setting.SendMsgSettingRequest(PlayerSetting.eSettingRequestType.RENAME, name);
     }
 
     private JsonData LoadConfig(string strPath)

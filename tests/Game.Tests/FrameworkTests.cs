@@ -515,7 +515,7 @@ namespace Game.Tests
         {
             using (GameSession s = GameSession.InMainCity())
             {
-                s.Reply(MsgDef.Command.MSG_GM_LOGIN, new GMService.MsgGMResponse { eGMResultType = GMService.eGMResultType.EGMRT_SUCCESS });
+                s.Reply(MsgDef.Command.MSG_GM_LOGIN, new GMService.MsgGMResponse { eGMResultType = GMService.eGMResultType.SUCCESS });
                 // The chat logic is internal to the game: its open call as the main view's chat part makes it.
                 typeof(VipMgr).Assembly.GetType("MainChatLogic", true).GetMethod("ShowMainChatView").Invoke(null, new object[] { ChatService.eChatType.World });
                 s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UIChat));
@@ -525,7 +525,7 @@ namespace Game.Tests
 
                 s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.FloatTips));
                 GMService.MsgGMRequest sent = s.Request<GMService.MsgGMRequest>(MsgDef.Command.MSG_GM_LOGIN);
-                Assert.Equal(GMService.eGMType.EGM_COMMAND, sent.gMType);
+                Assert.Equal(GMService.eGMType.GM_COMMAND, sent.gMType);
                 Assert.Equal("* additem 1001 5", sent.content);
                 Assert.Equal(0, s.Count(MsgDef.Command.ChatMessage));
             }

@@ -86,7 +86,7 @@ namespace Game.Tests
             UnityEngine.Transform role = RoleScreenOnTheHero(s);
             s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.SYN_FIX_NORM_EQUIP, DataSyn.eSynOpType.FULL, FixEquip("f1", level, 1, star)));
             s.StepUntil(() => FixNormEquipDataItemHolder.Instance.getItemList("h1").Count == 1);
-            s.Reply(MsgDef.Command.MSG_FIX_EQUIP_REQ, FixReply(fixEquip.RequestType.FIX_EQUIP_FETCH_DATA));
+            s.Reply(MsgDef.Command.MSG_FIX_EQUIP_REQ, FixReply(fixEquip.RequestType.Open_main_view));
             Assert.True(UICamera.Click(role.Find("offset/tabEquip/Fixeuip").gameObject));
             s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UIFixEquip));
         }
@@ -107,13 +107,13 @@ namespace Game.Tests
                 s.Socket.SetReply(MsgDef.Command.MSG_FIX_EQUIP_REQ, request =>
                 {
                     s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.SYN_FIX_NORM_EQUIP, DataSyn.eSynOpType.UPDATE, FixEquip("f1", 2, 1, 0)));
-                    return FixReply(fixEquip.RequestType.FIX_NORM_EQUIP_UPGRADE);
+                    return FixReply(fixEquip.RequestType.Norm_level_up);
                 });
                 Assert.True(UICamera.Click(FixView("offset/Right/Strengthen/Intensify/Btn_Strengthen").gameObject));
                 s.StepUntil(() => FixLabel("offset/Right/Strengthen/Intensify/OnkeyGold/number") == "150");
 
                 fixEquip.CommonReqMsg sent = s.Request<fixEquip.CommonReqMsg>(MsgDef.Command.MSG_FIX_EQUIP_REQ);
-                Assert.Equal(fixEquip.RequestType.FIX_NORM_EQUIP_UPGRADE, sent.reqType);
+                Assert.Equal(fixEquip.RequestType.Norm_level_up, sent.reqType);
                 Assert.Equal("h1", sent.ownerId);
                 Assert.Equal("f1", sent.equipId);
 
@@ -122,10 +122,10 @@ namespace Game.Tests
                 Assert.True(UICamera.Click(FixView("offset/Right/Btn_Awaken").gameObject));
                 Assert.Equal("Dragon Blade", FixLabel("offset/Right/Awaken/ArtifactDeatils/Before/AritfactName"));
                 Assert.Equal("Waking Dragon", FixLabel("offset/Right/Awaken/ArtifactDeatils/After/AritfactName"));
-                s.Reply(MsgDef.Command.MSG_FIX_EQUIP_REQ, FixReply(fixEquip.RequestType.FIX_NORM_EQUIP_AWAKEN));
+                s.Reply(MsgDef.Command.MSG_FIX_EQUIP_REQ, FixReply(fixEquip.RequestType.Norm_star_up));
                 Assert.True(UICamera.Click(FixView("offset/Right/Awaken/AwakenSpeed/Btn_Awaken").gameObject));
                 s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UIFixAwakenPopupView));
-                Assert.Equal(fixEquip.RequestType.FIX_NORM_EQUIP_AWAKEN, s.Request<fixEquip.CommonReqMsg>(MsgDef.Command.MSG_FIX_EQUIP_REQ).reqType);
+                Assert.Equal(fixEquip.RequestType.Norm_star_up, s.Request<fixEquip.CommonReqMsg>(MsgDef.Command.MSG_FIX_EQUIP_REQ).reqType);
                 UILabel[] popup = UIManager.Instance.GetView(ViewID.UIFixAwakenPopupView).GetComponentsInChildren<UILabel>(true);
                 Assert.Equal(new[] { "Dragon Blade", "Waking Dragon" }, popup.Where(l => l.name == "name").Select(l => l.text));
                 Assert.Equal(new[] { "Attack:25", "65" }, popup.Where(l => l.name == "before" || l.name == "after").Take(2).Select(l => l.text));
@@ -328,10 +328,10 @@ namespace Game.Tests
                 Assert.Equal("500", FixLabel("offset/Right/Strengthen/SpeciaAdvanced/SpeedGold/number"));
                 Assert.True(FixView("offset/Right/Strengthen/SpeciaAdvanced").gameObject.activeSelf);
                 Assert.False(FixView("offset/Right/Strengthen/Intensify").gameObject.activeSelf);
-                s.Reply(MsgDef.Command.MSG_FIX_EQUIP_REQ, FixReply(fixEquip.RequestType.FIX_NORM_EQUIP_ADVANCE));
+                s.Reply(MsgDef.Command.MSG_FIX_EQUIP_REQ, FixReply(fixEquip.RequestType.Norm_quality_up));
                 Assert.True(UICamera.Click(FixView("offset/Right/Strengthen/SpeciaAdvanced/Btn_SpeciaAdvanced").gameObject));
                 s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UIFixAdvancePopupView));
-                Assert.Equal(fixEquip.RequestType.FIX_NORM_EQUIP_ADVANCE, s.Request<fixEquip.CommonReqMsg>(MsgDef.Command.MSG_FIX_EQUIP_REQ).reqType);
+                Assert.Equal(fixEquip.RequestType.Norm_quality_up, s.Request<fixEquip.CommonReqMsg>(MsgDef.Command.MSG_FIX_EQUIP_REQ).reqType);
                 UILabel[] popup = UIManager.Instance.GetView(ViewID.UIFixAdvancePopupView).GetComponentsInChildren<UILabel>(true);
                 Assert.Equal(new[] { "Attack:35", "45" }, popup.Where(l => l.name == "before" || l.name == "after").Take(2).Select(l => l.text));
                 UIManager.Instance.CloseView(ViewID.UIFixAdvancePopupView);
@@ -342,7 +342,7 @@ namespace Game.Tests
                     "{\"id\":\"r-player1\",\"careerType\":1,\"modeId\":1001,\"level\":2,\"starLevel\":1,\"qualityId\":\"1\"}"));
                 s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.SYN_FIX_NORM_EQUIP, DataSyn.eSynOpType.UPDATE, FixEquip("f1", 2, 1, 0)));
                 s.StepUntil(() => GameData.MainRole.Level == 2 && FixNormEquipDataItemHolder.Instance.getItemList("h1")[0].Level == 2);
-                s.Reply(MsgDef.Command.MSG_FIX_EQUIP_REQ, FixReply(fixEquip.RequestType.FIX_EQUIP_FETCH_DATA));
+                s.Reply(MsgDef.Command.MSG_FIX_EQUIP_REQ, FixReply(fixEquip.RequestType.Open_main_view));
                 Assert.True(UICamera.Click(UIManager.Instance.GetView(ViewID.Role).transform.Find("offset/tabEquip/Fixeuip").gameObject));
                 s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UIFixEquip));
                 Assert.True(FixView("offset/Right/Strengthen/Intensify/Tips").gameObject.activeSelf);

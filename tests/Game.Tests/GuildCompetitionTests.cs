@@ -20,7 +20,7 @@ namespace Game.Tests
             using (GameSession s = InGuild(20))
             {
                 groupCompetition.CommonGetDataRspMsg rank = new groupCompetition.CommonGetDataRspMsg();
-                rank.rstType = groupCompetition.GCResultType.Success;
+                rank.rstType = groupCompetition.GCResultType.SUCCESS;
                 rank.selectionData = new groupCompetition.SelectionRspData();
                 rank.selectionData.rankings.Add(new groupCompetition.SelectionGroupData { name = "Wolves", fighting = 9000, upNum = 2, ranking = 1 });
                 rank.selectionData.rankings.Add(new groupCompetition.SelectionGroupData { name = "Dragons", fighting = 7000, upNum = 0, ranking = 2 });
@@ -30,7 +30,7 @@ namespace Game.Tests
                 GCompAuditionLogic.Instance.ShowView();
                 s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.GCompAudition));
 
-                Assert.Equal(groupCompetition.GCRequestType.AuditionRank,
+                Assert.Equal(groupCompetition.GCRequestType.GetSelectionData,
                     s.Request<groupCompetition.CommonGetDataReqMsg>(MsgDef.Command.GROUPCOMPETITION_COMMON_GETDATA).reqType);
                 Transform view = UIManager.Instance.GetView(ViewID.GCompAudition).transform;
                 GCompAudutionItem[] rows = view.GetComponentsInChildren<GCompAudutionItem>();
@@ -57,19 +57,19 @@ namespace Game.Tests
                     s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.SYN_GROUP_COMPETITION_TEAM_BATTLE_INFO, DataSyn.eSynOpType.SOT_UpdateSingle,
                         "{\"id\":\"ID\",\"leaderId\":\"" + self + "\",\"members\":[" + Member(self, "Hero1", true, false) + ","
                         + Member("u2", "Ann", false, true) + "," + Member("u3", "Bob", false, true) + "]}"));
-                    return new groupCompetition.CommonRsp { resultType = groupCompetition.GCResultType.RT_SUCC };
+                    return new groupCompetition.CommonRsp { resultType = groupCompetition.GCResultType.SUCCESS };
                 });
-                s.Reply(MsgDef.Command.eComand_TeamChange, new groupCompetition.CommonRsp { resultType = groupCompetition.GCResultType.RT_SUCC });
+                s.Reply(MsgDef.Command.eComand_TeamChange, new groupCompetition.CommonRsp { resultType = groupCompetition.GCResultType.SUCCESS });
 
                 GCompTeamCreationLogic.Instance.ShowView();
                 s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.GCompCreateTeam));
 
-                Assert.Equal(groupCompetition.GCRequestType.GCRT_CREATE_TEAM, s.Request<groupCompetition.TeamRequest>(MsgDef.Command.eComand_TeamRequest).reqType);
+                Assert.Equal(groupCompetition.GCRequestType.CreateTeam, s.Request<groupCompetition.TeamRequest>(MsgDef.Command.eComand_TeamRequest).reqType);
                 Assert.True(GCompTeamCreationLogic.Instance.IsLeader());
                 Transform view = UIManager.Instance.GetView(ViewID.GCompCreateTeam).transform;
                 Assert.True(UICamera.Click(view.Find("offset/BtnBegin").gameObject));
                 s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.GCompGroupMatching));
-                Assert.Equal(groupCompetition.GCRequestType.GCRT_TEAM_STARTMATCH, s.Request<groupCompetition.TeamStatusRequest>(MsgDef.Command.eComand_TeamChange).reqType);
+                Assert.Equal(groupCompetition.GCRequestType.StartMatching, s.Request<groupCompetition.TeamStatusRequest>(MsgDef.Command.eComand_TeamChange).reqType);
                 Assert.Equal(GCompMatchingType.TeamMatch, GCompMatchingMgr.Instance.MatchingType);
             }
         }
@@ -88,7 +88,7 @@ namespace Game.Tests
                     + "\"groupA\":{\"groupId\":\"g1\",\"groupName\":\"Dragons\",\"rate\":1.5,\"totalPlayer\":4},"
                     + "\"groupB\":{\"groupId\":\"g2\",\"groupName\":\"Wolves\",\"rate\":2.5,\"totalPlayer\":9}}"));
                 s.StepUntil(() => NSGameData.GameData.MainRole.Coin == 500 && GCompCanGuessItemHoder.Instance.GetGurrentGuessByMatchId(5) != null);
-                s.Reply(MsgDef.Command.GC_GUESS, new groupCompetition.RsqNewGuess { rstType = groupCompetition.GCResultType.SUCC });
+                s.Reply(MsgDef.Command.GC_GUESS, new groupCompetition.RsqNewGuess { rstType = groupCompetition.GCResultType.SUCCESS });
 
                 GCompGuessCreationLogic.Instance.ShowView(5, "g2");
                 s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.GCompMatchGuessCreate));
@@ -102,7 +102,7 @@ namespace Game.Tests
                 s.StepUntil(() => !UIManager.Instance.IsOnShowing(ViewID.GCompMatchGuessCreate));
 
                 groupCompetition.ReqNewGuess bet = s.Request<groupCompetition.ReqNewGuess>(MsgDef.Command.GC_GUESS);
-                Assert.Equal(groupCompetition.GCRequestType.NEW_GUESS, bet.reqType);
+                Assert.Equal(groupCompetition.GCRequestType.NewGuess, bet.reqType);
                 Assert.Equal(5, bet.matchId);
                 Assert.Equal("g2", bet.groupId);
                 Assert.Equal(200, bet.coin);

@@ -224,7 +224,7 @@ namespace Game.Tests
                 Assert.Equal(new[] { 704002 }, GameData.Instance.GetItemDataByType(ItemBag.EItemTypeDef.ITEM_TYPE_SOUL_STONE).Select(i => i.modelId));
 
                 ItemBag.MsgItemBagResponse sold = new ItemBag.MsgItemBagResponse();
-                sold.eventType = ItemBag.EItemBagEventType.eSellItem;
+                sold.eventType = ItemBag.EItemBagEventType.ItemBag_Sell;
                 s.Reply(MsgDef.Command.ItemBagCmd, sold);
                 NetMsg_ItemBag.SellItemRequest(801001, 2, "i1");
                 s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.MsgTips));
@@ -232,7 +232,7 @@ namespace Game.Tests
                 Assert.Equal("Sold", TipText());
                 CloseTheBag(s);
                 ItemBag.MsgItemBagRequest sent = s.Request<ItemBag.MsgItemBagRequest>(MsgDef.Command.ItemBagCmd);
-                Assert.Equal(ItemBag.EItemBagEventType.eSellItem, sent.requestType);
+                Assert.Equal(ItemBag.EItemBagEventType.ItemBag_Sell, sent.requestType);
                 Assert.Equal("i1", sent.itemUpdateData.Single().dbId);
                 Assert.Equal(2, sent.itemUpdateData.Single().count);
             }
@@ -281,7 +281,7 @@ namespace Game.Tests
         static FashionService.FashionResponse FashionReply(ErrorService.ErrorType error, int wornSuit)
         {
             FashionService.FashionResponse reply = new FashionService.FashionResponse();
-            reply.eventType = FashionService.FashionEventType.BUY;
+            reply.eventType = FashionService.FashionEventType.buy;
             reply.error = error;
             if (wornSuit != 0)
             {
@@ -330,7 +330,7 @@ namespace Game.Tests
                 Assert.Equal("Bought", TipText());
                 Assert.Equal(101, NetMsg_Fashion.FashionUsage.Sample().SuitId);
                 FashionService.FashionRequest sent = s.Request<FashionService.FashionRequest>(MsgDef.Command.FASHION);
-                Assert.Equal(FashionService.FashionEventType.BUY, sent.eventType);
+                Assert.Equal(FashionService.FashionEventType.buy, sent.eventType);
                 Assert.Equal(101, sent.fashionId);
                 Assert.Equal("7d", sent.buyRenewPlanId);
                 Assert.True(sent.wearNow);
@@ -644,14 +644,14 @@ namespace Game.Tests
                     s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.ItemBagData, DataSyn.eSynOpType.UPDATE,
                         "{\"id\":\"g1\",\"modelId\":801002,\"count\":1}"));
                     ItemBag.MsgItemBagResponse used = new ItemBag.MsgItemBagResponse();
-                    used.eventType = ItemBag.EItemBagEventType.e_eUseItem;
+                    used.eventType = ItemBag.EItemBagEventType.UseItem;
                     return used;
                 });
                 Assert.True(UICamera.Click(BagButton("EquipDetailComposeBtn")));
                 s.StepUntil(() => s.Count(MsgDef.Command.ItemBagCmd) == 1 && GameData.Instance.GetItemCountByModelId(801002) == 1);
 
                 ItemBag.MsgItemBagRequest sent = s.Request<ItemBag.MsgItemBagRequest>(MsgDef.Command.ItemBagCmd);
-                Assert.Equal(ItemBag.EItemBagEventType.e_eUseItem, sent.requestType);
+                Assert.Equal(ItemBag.EItemBagEventType.UseItem, sent.requestType);
                 Assert.Equal("g1", sent.useItemInfo.dbId);
                 Assert.Equal(1, sent.useItemInfo.count);
                 CloseTheBag(s);
@@ -679,14 +679,14 @@ namespace Game.Tests
                 Assert.Equal("100", compose.Find("offset/Cost").GetComponent<UILabel>().text);
 
                 ItemBag.MsgItemBagResponse composed = new ItemBag.MsgItemBagResponse();
-                composed.eventType = ItemBag.EItemBagEventType.EIBET_COMPOSE;
+                composed.eventType = ItemBag.EItemBagEventType.ItemBag_Compose;
                 s.Reply(MsgDef.Command.ItemBagCmd, composed);
                 Assert.True(UICamera.Click(compose.Find("offset/ComposeBtn").gameObject));
                 s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.MsgTips) && !UIManager.Instance.IsOnShowing(ViewID.UIItemCompose));
 
                 Assert.Equal("Compose item success", TipText());
                 ItemBag.MsgItemBagRequest sent = s.Request<ItemBag.MsgItemBagRequest>(MsgDef.Command.ItemBagCmd);
-                Assert.Equal(ItemBag.EItemBagEventType.EIBET_COMPOSE, sent.requestType);
+                Assert.Equal(ItemBag.EItemBagEventType.ItemBag_Compose, sent.requestType);
                 Assert.Equal(800001, sent.compose.Single().mateId);
                 Assert.Equal(1, sent.compose.Single().composeCount);
                 CloseTheBag(s);
@@ -735,13 +735,13 @@ namespace Game.Tests
                 Assert.Equal("Open 2", box.Find("offset/Btn_OneKey/Label").GetComponent<UILabel>().text);
 
                 ItemBag.MsgItemBagResponse opened = new ItemBag.MsgItemBagResponse();
-                opened.eventType = ItemBag.EItemBagEventType.e_eUseItem;
+                opened.eventType = ItemBag.EItemBagEventType.UseItem;
                 s.Reply(MsgDef.Command.ItemBagCmd, opened);
                 Assert.True(UICamera.Click(box.Find("offset/Btn_OneKey").gameObject));
                 s.StepUntil(() => s.Count(MsgDef.Command.ItemBagCmd) == 1);
 
                 ItemBag.MsgItemBagRequest sent = s.Request<ItemBag.MsgItemBagRequest>(MsgDef.Command.ItemBagCmd);
-                Assert.Equal(ItemBag.EItemBagEventType.e_eUseItem, sent.requestType);
+                Assert.Equal(ItemBag.EItemBagEventType.UseItem, sent.requestType);
                 Assert.Equal("c1", sent.useItemInfo.dbId);
                 Assert.Equal(2, sent.useItemInfo.count);
                 UIManager.Instance.CloseView(ViewID.UI_UseTreasureBox);
@@ -763,7 +763,7 @@ namespace Game.Tests
                 s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UIInlay));
 
                 Inlay.MsgInlayResponse inlaid = new Inlay.MsgInlayResponse();
-                inlaid.result = Inlay.InlayResult.Success;
+                inlaid.result = Inlay.InlayResult.InlaySuccess;
                 s.Reply(MsgDef.Command.InlayCmd, inlaid);
                 Assert.True(UICamera.Click(UIManager.Instance.GetView(ViewID.UIInlay).transform.Find("offset/ShuXing/XiangQian").gameObject));
                 s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.MsgTips));
@@ -876,7 +876,7 @@ namespace Game.Tests
             {
                 UnityEngine.Transform role = RoleScreenOnTheHero(s);
                 fixEquip.CommonRspMsg refused = new fixEquip.CommonRspMsg();
-                refused.reqType = fixEquip.RequestType.FIX_EQUIP_FETCH_DATA;
+                refused.reqType = fixEquip.RequestType.Open_main_view;
                 refused.isSuccess = false;
                 refused.tipMsg = "Fix equipment is closed";
                 s.Reply(MsgDef.Command.MSG_FIX_EQUIP_REQ, refused);
@@ -884,7 +884,7 @@ namespace Game.Tests
                 s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.MsgTips));
 
                 Assert.Equal("Fix equipment is closed", TipText());
-                Assert.Equal(fixEquip.RequestType.FIX_EQUIP_FETCH_DATA, s.Request<fixEquip.CommonReqMsg>(MsgDef.Command.MSG_FIX_EQUIP_REQ).reqType);
+                Assert.Equal(fixEquip.RequestType.Open_main_view, s.Request<fixEquip.CommonReqMsg>(MsgDef.Command.MSG_FIX_EQUIP_REQ).reqType);
                 Assert.False(UIManager.Instance.IsOnShowing(ViewID.UIFixEquip));
             }
         }
@@ -906,7 +906,7 @@ namespace Game.Tests
                 s.StepUntil(() => FetterIdChangeMgr.Instance.IsFirstActiveFetter(301));
 
                 HeroFetter.HeroFetterNotify notify = new HeroFetter.HeroFetterNotify();
-                notify.fetterInfo.Add(new HeroFetter.HeroFetterInfo { fetterId = 301, type = HeroFetter.HeroFetterType.HERO_FETTER_TYPE_HERO_MAGIC });
+                notify.fetterInfo.Add(new HeroFetter.HeroFetterInfo { fetterId = 301, type = HeroFetter.HeroFetterType.MagicFetter });
                 s.Socket.Push((MsgDef.Command)MagicEquipFetterService.ADVENTURER_MAGICEQUIP_FETTER, notify);
                 s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UI_FetterActive));
                 UnityEngine.Transform grid = UIManager.Instance.GetView(ViewID.UI_FetterActive).transform.Find("Scroll View/Grid");

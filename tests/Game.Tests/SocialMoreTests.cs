@@ -141,11 +141,11 @@ namespace Game.Tests
                 s.StepUntil(() => s.Count(MsgDef.Command.BACK_TO_ROOT_COMMAND_GROUP_COPY_ADMIN) == 3);
 
                 System.Collections.Generic.List<GroupCopyAdmin.GroupCopyAdminComReqMsg> sent = s.Requests<GroupCopyAdmin.GroupCopyAdminComReqMsg>(MsgDef.Command.BACK_TO_ROOT_COMMAND_GROUP_COPY_ADMIN);
-                Assert.Equal(GroupCopyAdmin.RequestType.CHOSE_DIST, sent[1].reqType);
+                Assert.Equal(GroupCopyAdmin.RequestType.CHOSE_DIST_ROLE, sent[1].reqType);
                 Assert.Equal("u-ann", sent[1].choseDistReward.roleID);
                 Assert.Equal(801001, sent[1].choseDistReward.itemData.itemID);
                 Assert.Equal("c1", sent[1].choseDistReward.itemData.mapId);
-                Assert.Equal(GroupCopyAdmin.RequestType.CHATER_DAMAGE, sent[2].reqType);
+                Assert.Equal(GroupCopyAdmin.RequestType.GET_CHATER_DAMAGE, sent[2].reqType);
             }
         }
 
@@ -198,9 +198,9 @@ namespace Game.Tests
                 s.Socket.SetReply(MsgDef.Command.eComand_TeamRequest, request =>
                 {
                     s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.SYN_GROUP_COMPETITION_TEAM_BATTLE_INFO, DataSyn.eSynOpType.SOT_UpdateSingle, myTeam));
-                    return new groupCompetition.CommonRsp { resultType = groupCompetition.GCResultType.RT_SUCC };
+                    return new groupCompetition.CommonRsp { resultType = groupCompetition.GCResultType.SUCCESS };
                 });
-                s.Reply(MsgDef.Command.eComand_TeamChange, new groupCompetition.CommonRsp { resultType = groupCompetition.GCResultType.RT_SUCC });
+                s.Reply(MsgDef.Command.eComand_TeamChange, new groupCompetition.CommonRsp { resultType = groupCompetition.GCResultType.SUCCESS });
                 GCompTeamCreationLogic.Instance.ShowView();
                 s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.GCompCreateTeam));
                 Assert.True(UICamera.Click(UIManager.Instance.GetView(ViewID.GCompCreateTeam).transform.Find("offset/BtnBegin").gameObject));
@@ -254,7 +254,7 @@ namespace Game.Tests
                 s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UI_GroupSecretEnermy));
                 s.Steps(2);
 
-                Assert.Equal(groupSecret.MatchRequestType._match, s.Request<groupSecret.GroupSecretMatchCommonReqMsg>(MsgDef.Command.GROUP_SECRET_MATCH).reqType);
+                Assert.Equal(groupSecret.MatchRequestType.SEARCHING_ENEMY, s.Request<groupSecret.GroupSecretMatchCommonReqMsg>(MsgDef.Command.GROUP_SECRET_MATCH).reqType);
                 Transform enemy = UIManager.Instance.GetView(ViewID.UI_GroupSecretEnermy).transform.Find("offset/TagViews/TagEnemy");
                 Transform middle = enemy.Find("MidPoint").GetChild(0);
                 Assert.True(middle.gameObject.activeSelf);
@@ -295,7 +295,7 @@ namespace Game.Tests
                 s.StepUntil(() => s.Count(MsgDef.Command.GROUP_SECRET_COMMON) == 1 && !UIManager.Instance.IsOnShowing(ViewID.UI_GroupSecretInvite));
 
                 groupSecret.GroupSecretCommonReqMsg sent = s.Request<groupSecret.GroupSecretCommonReqMsg>(MsgDef.Command.GROUP_SECRET_COMMON);
-                Assert.Equal(groupSecret.RequestType.RT_INVITE_GROUP_MEMBER, sent.reqType);
+                Assert.Equal(groupSecret.RequestType.INVITE_MEMBER_DEFEND, sent.reqType);
                 Assert.Equal("s1", sent.inviteReqMsg.id);
                 Assert.Equal("Help me hold it", sent.inviteReqMsg.message);
                 Assert.Equal(new[] { "leader", "u-ann" }, sent.inviteReqMsg.memberId.ToArray());
@@ -331,7 +331,7 @@ namespace Game.Tests
                 s.Steps(2);
 
                 groupSecret.GroupSecretCommonReqMsg asked = s.Request<groupSecret.GroupSecretCommonReqMsg>(MsgDef.Command.SMALL_MAP);
-                Assert.Equal(groupSecret.RequestType.requestJoin, asked.reqType);
+                Assert.Equal(groupSecret.RequestType.GET_INVITE_SECRET_INFO, asked.reqType);
                 Assert.Equal("s2", asked.inviteSecretInfoReqMsg.id);
                 Assert.Equal(1700000000000L, asked.inviteSecretInfoReqMsg.time);
                 Transform slots = UIManager.Instance.GetView(ViewID.UI_GroupSecretAcceptInvite).transform.Find("offset/TagDefen");

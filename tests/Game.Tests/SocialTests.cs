@@ -60,7 +60,7 @@ namespace Game.Tests
             {
                 ChatService.MsgChatResponse push = new ChatService.MsgChatResponse();
                 push.chatType = ChatService.eChatType.World;
-                push.chatResultType = ChatService.eChatResultType.Succeed;
+                push.chatResultType = ChatService.eChatResultType.SUCCESS;
                 push.listMessage.Add(Message("r-2", "Other", "hello all"));
                 s.Socket.Push(MsgDef.Command.ChatMessage, push);
                 object chat = Field<object>(Game("ChatData"), "Instance");
@@ -82,7 +82,7 @@ namespace Game.Tests
 
                 ChatService.MsgChatResponse sent = new ChatService.MsgChatResponse();
                 sent.chatType = ChatService.eChatType.World;
-                sent.chatResultType = ChatService.eChatResultType.Succeed;
+                sent.chatResultType = ChatService.eChatResultType.SUCCESS;
                 s.Reply(MsgDef.Command.ChatMessage, sent);
                 Field<UIInput>(view, "input").value = "hi there";
                 Assert.True(UICamera.Click(Field<UIButton>(view, "sendBtn").gameObject));
@@ -103,7 +103,7 @@ namespace Game.Tests
             {
                 FriendService.FriendResponse page = new FriendService.FriendResponse();
                 page.requestType = FriendService.EFriendRequestType.ALL_LIST;
-                page.resultType = FriendService.EFriendResultType.EFRT_SUCEED;
+                page.resultType = FriendService.EFriendResultType.SUCCESS;
                 page.allList = new FriendService.AllList();
                 for (int i = 0; i < 12; i++) page.allList.friendList.Add(Friend("f" + i, "Friend" + i));
                 page.allList.requestList.Add(Friend("q1", "Asker"));
@@ -134,7 +134,7 @@ namespace Game.Tests
                     FriendService.FriendRequest asked = Body<FriendService.FriendRequest>(request);
                     FriendService.FriendResponse reply = new FriendService.FriendResponse();
                     reply.requestType = asked.requestType;
-                    reply.resultType = FriendService.EFriendResultType.EFRT_SUCEED;
+                    reply.resultType = FriendService.EFriendResultType.SUCCESS;
                     reply.allList = new FriendService.AllList();
                     if (asked.requestType == FriendService.EFriendRequestType.SEARCH_FRIEND && asked.searchKey == "Ann")
                     {
@@ -174,7 +174,7 @@ namespace Game.Tests
             {
                 FriendService.FriendResponse friends = new FriendService.FriendResponse();
                 friends.requestType = FriendService.EFriendRequestType.FRIEND_LIST;
-                friends.resultType = FriendService.EFriendResultType.EFRT_SUCEED;
+                friends.resultType = FriendService.EFriendResultType.SUCCESS;
                 friends.list.Add(Friend("u-ann", "Ann"));
                 friends.list.Add(Friend("u-bob", "Bob"));
                 s.Reply(MsgDef.Command.MSG_FRIEND_DATA, friends);
@@ -184,7 +184,7 @@ namespace Game.Tests
                 s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UI_GiveMonthCard));
 
                 Assert.Equal(FriendService.EFriendRequestType.FRIEND_LIST, s.Request<FriendService.FriendRequest>(MsgDef.Command.MSG_FRIEND_DATA).requestType);
-                Assert.Equal(chargeProto.RequestType.GET_MOUNTTH_CARD_FRIEND_BOOST, s.Request<chargeProto.ChargeServiceCommonReqMsg>(MsgDef.Command.WEB_CHARGE_SERVICE).reqType);
+                Assert.Equal(chargeProto.RequestType.GetFriendMonthCardInfo, s.Request<chargeProto.ChargeServiceCommonReqMsg>(MsgDef.Command.WEB_CHARGE_SERVICE).reqType);
                 SendCardFriendPartItem[] rows = UIManager.Instance.GetView(ViewID.UI_GiveMonthCard).GetComponentsInChildren<SendCardFriendPartItem>();
                 Assert.Equal(new[] { "To:Ann", "To:Bob" }, System.Array.ConvertAll(rows, r => r.transform.Find("Head/Name").GetComponent<UILabel>().text));
                 Assert.Equal("Lv.20", rows[0].transform.Find("Head/Level").GetComponent<UILabel>().text);
@@ -741,7 +741,7 @@ namespace Game.Tests
                 Assert.True(UICamera.Click(drop.transform.Find("item/Btn_Detail").gameObject));
                 s.StepUntil(() => s.Count(MsgDef.Command.BACK_TO_ROOT_COMMAND_GROUP_COPY_ADMIN) == 2);
                 GroupCopyAdmin.GroupCopyAdminComReqMsg damage = s.Request<GroupCopyAdmin.GroupCopyAdminComReqMsg>(MsgDef.Command.BACK_TO_ROOT_COMMAND_GROUP_COPY_ADMIN);
-                Assert.Equal(GroupCopyAdmin.RequestType.CHATER_DAMAGE, damage.reqType);
+                Assert.Equal(GroupCopyAdmin.RequestType.GET_CHATER_DAMAGE, damage.reqType);
                 Assert.Equal("c1", damage.damageReqMsg.mapId);
                 Assert.Equal(801001, damage.damageReqMsg.itemID);
             }
@@ -768,13 +768,13 @@ namespace Game.Tests
             using (GameSession s = InMainCityAtLevel(20))
             {
                 groupCompetition.CommonGetDataRspMsg main = new groupCompetition.CommonGetDataRspMsg();
-                main.rstType = groupCompetition.GCResultType.SUCC;
+                main.rstType = groupCompetition.GCResultType.SUCCESS;
                 s.Reply(MsgDef.Command.GCOMPETITION_COMMON_GET_DATA_REQ, main);
 
                 GCompMainLogic.Instance.ShowView();
                 s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.GCompMain));
 
-                Assert.Equal(groupCompetition.GCRequestType.ASK_GROUP_COMPETITION_MAIN_VIEW,
+                Assert.Equal(groupCompetition.GCRequestType.GetMatchView,
                     s.Request<groupCompetition.CommonGetDataReqMsg>(MsgDef.Command.GCOMPETITION_COMMON_GET_DATA_REQ).reqType);
             }
         }
@@ -788,7 +788,7 @@ namespace Game.Tests
             using (GameSession s = InMainCityAtLevel(20))
             {
                 groupCompetition.CommonGetDataRspMsg ranks = new groupCompetition.CommonGetDataRspMsg();
-                ranks.rstType = groupCompetition.GCResultType.SUCC;
+                ranks.rstType = groupCompetition.GCResultType.SUCCESS;
                 ranks.groupScoreRankRspData = new groupCompetition.GCompGroupScoreRankRspData { totalScoreRankItemCount = 4 };
                 ranks.groupScoreRankRspData.scoreRankItem.Add(new groupCompetition.GCompGroupScoreRankItem { ranking = 2, groupName = "Ravens", fighting = 8000, currentScore = 30, totalScore = 90 });
                 ranks.groupScoreRankRspData.scoreRankItem.Add(new groupCompetition.GCompGroupScoreRankItem { ranking = 1, groupName = "Wolves", fighting = 9000, currentScore = 40, totalScore = 120 });
@@ -829,7 +829,7 @@ namespace Game.Tests
                 GroupSecretEntryLogic.Show();
                 s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UI_GroupSecretEntry));
 
-                Assert.Equal(groupSecret.RequestType._load, s.Request<groupSecret.GroupSecretCommonReqMsg>(MsgDef.Command.GROUP_SECRET_COMMON).reqType);
+                Assert.Equal(groupSecret.RequestType.OPEN_MAIN_VIEW, s.Request<groupSecret.GroupSecretCommonReqMsg>(MsgDef.Command.GROUP_SECRET_COMMON).reqType);
             }
         }
 
@@ -863,7 +863,7 @@ namespace Game.Tests
                 Assert.True(UICamera.Click(record.transform.Find("btn_jiangli").gameObject));
                 s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.Part_GroupSecretReward));
                 groupSecret.GroupSecretCommonReqMsg claim = s.Request<groupSecret.GroupSecretCommonReqMsg>(MsgDef.Command.GROUP_SECRET_COMMON);
-                Assert.Equal(groupSecret.RequestType.GET_DEFEND_RECORD_REWARD, claim.reqType);
+                Assert.Equal(groupSecret.RequestType.GET_DEFEDN_REWARD, claim.reqType);
                 Assert.Equal(7, claim.getDefendRewardReqMsg.id);
                 Transform popup = UIManager.Instance.GetView(ViewID.Part_GroupSecretReward).transform;
                 Assert.Equal("Defended 3 times", popup.Find("offset/Label").GetComponent<UILabel>().text);

@@ -89,20 +89,10 @@ namespace ChatService
     Team = 7,
     [global::ProtoBuf.ProtoEnum(Name=@"RandomBoss", Value=8)]
     RandomBoss = 8,
-    [global::ProtoBuf.ProtoEnum(Name=@"EMO", Value=9)]
-    EMO = 9,
     [global::ProtoBuf.ProtoEnum(Name=@"TeamBattleReport", Value=10)]
     TeamBattleReport = 10,
     [global::ProtoBuf.ProtoEnum(Name=@"eAttachItem_GroupSecret", Value=11)]
     eAttachItem_GroupSecret = 11,
-    [global::ProtoBuf.ProtoEnum(Name=@"eAttachItem_HERO", Value=12)]
-    eAttachItem_HERO = 12,
-    [global::ProtoBuf.ProtoEnum(Name=@"eAttachItem_ITEM", Value=13)]
-    eAttachItem_ITEM = 13,
-    [global::ProtoBuf.ProtoEnum(Name=@"eAttachItem_MAGIC", Value=14)]
-    eAttachItem_MAGIC = 14,
-    [global::ProtoBuf.ProtoEnum(Name=@"eAttachItem_RandomBoss", Value=15)]
-    eAttachItem_RandomBoss = 15,
     [global::ProtoBuf.ProtoEnum(Name=@"eAttachItem_TeamBattle", Value=16)]
     eAttachItem_TeamBattle = 16,
   }
@@ -116,8 +106,6 @@ namespace ChatService
     
     [global::ProtoBuf.ProtoEnum(Name=@"FAIL", Value=2)]
     FAIL = 2,
-    [global::ProtoBuf.ProtoEnum(Name=@"Succeed", Value=3)]
-    Succeed = 3,
   }
   
   /// <summary>

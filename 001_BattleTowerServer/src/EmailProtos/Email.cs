@@ -39,8 +39,6 @@ namespace EmailProtos
 			
 		[global::ProtoBuf.ProtoEnum(Name=@"FAIL", Value=2)]
 		FAIL = 2,
-		[global::ProtoBuf.ProtoEnum(Name=@"FAILURE", Value=3)]
-		FAILURE = 3,
 	}
 	
 }

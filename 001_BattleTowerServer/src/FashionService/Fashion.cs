@@ -21,16 +21,6 @@ namespace FashionService {
 			
 		[global::ProtoBuf.ProtoEnum(Name=@"off", Value=5)]
 		off = 5,
-		[global::ProtoBuf.ProtoEnum(Name=@"BUY", Value=6)]
-		BUY = 6,
-		[global::ProtoBuf.ProtoEnum(Name=@"GET", Value=7)]
-		GET = 7,
-		[global::ProtoBuf.ProtoEnum(Name=@"OFF", Value=8)]
-		OFF = 8,
-		[global::ProtoBuf.ProtoEnum(Name=@"ON", Value=9)]
-		ON = 9,
-		[global::ProtoBuf.ProtoEnum(Name=@"RENEW", Value=10)]
-		RENEW = 10,
 	}
 	
 	/// <summary>

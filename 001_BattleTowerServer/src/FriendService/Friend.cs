@@ -196,12 +196,8 @@ namespace FriendService {
 			
 		[global::ProtoBuf.ProtoEnum(Name=@"SUCCESS_MSG", Value=3)]
 		SUCCESS_MSG = 3,
-		[global::ProtoBuf.ProtoEnum(Name=@"EFRT_ERROR", Value=4)]
-		EFRT_ERROR = 4,
 		[global::ProtoBuf.ProtoEnum(Name=@"EFRT_NORAML", Value=5)]
 		EFRT_NORAML = 5,
-		[global::ProtoBuf.ProtoEnum(Name=@"EFRT_SUCEED", Value=6)]
-		EFRT_SUCEED = 6,
 	}
 	
 }

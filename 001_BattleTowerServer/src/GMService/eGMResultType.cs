@@ -13,8 +13,6 @@ namespace GMService {
 			
 		[global::ProtoBuf.ProtoEnum(Name=@"FAIL", Value=2)]
 		FAIL = 2,
-		[global::ProtoBuf.ProtoEnum(Name=@"EGMRT_SUCCESS", Value=3)]
-		EGMRT_SUCCESS = 3,
 	}
 	
 }

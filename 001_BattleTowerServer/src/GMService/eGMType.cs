@@ -11,7 +11,5 @@ namespace GMService
 		{
 			[global::ProtoBuf.ProtoEnum(Name=@"GM_COMMAND", Value=0)]
 			GM_COMMAND = 0,
-			[global::ProtoBuf.ProtoEnum(Name=@"EGM_COMMAND", Value=1)]
-			EGM_COMMAND = 1,
 		}
 }

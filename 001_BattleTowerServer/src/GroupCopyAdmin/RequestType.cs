@@ -23,10 +23,6 @@ namespace GroupCopyAdmin
 			
 			[global::ProtoBuf.ProtoEnum(Name=@"CHOSE_DIST_ROLE", Value=5)]
 			CHOSE_DIST_ROLE = 5,
-			[global::ProtoBuf.ProtoEnum(Name=@"CHATER_DAMAGE", Value=6)]
-			CHATER_DAMAGE = 6,
-			[global::ProtoBuf.ProtoEnum(Name=@"CHOSE_DIST", Value=7)]
-			CHOSE_DIST = 7,
 			[global::ProtoBuf.ProtoEnum(Name=@"DistReward", Value=8)]
 			DistReward = 8,
 			[global::ProtoBuf.ProtoEnum(Name=@"Open", Value=9)]

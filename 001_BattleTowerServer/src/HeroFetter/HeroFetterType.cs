@@ -16,11 +16,5 @@ namespace HeroFetter
 			
 			[global::ProtoBuf.ProtoEnum(Name=@"HeroFetter", Value=3)]
 			HeroFetter = 3,
-			[global::ProtoBuf.ProtoEnum(Name=@"HERO_FETTER_TYPE_HERO_GEAR", Value=4)]
-			HERO_FETTER_TYPE_HERO_GEAR = 4,
-			[global::ProtoBuf.ProtoEnum(Name=@"HERO_FETTER_TYPE_HERO_HERO", Value=5)]
-			HERO_FETTER_TYPE_HERO_HERO = 5,
-			[global::ProtoBuf.ProtoEnum(Name=@"HERO_FETTER_TYPE_HERO_MAGIC", Value=6)]
-			HERO_FETTER_TYPE_HERO_MAGIC = 6,
 		}
 }

@@ -16,8 +16,6 @@ namespace Inlay
 			
 			[global::ProtoBuf.ProtoEnum(Name=@"XieXia_All", Value=3)]
 			XieXia_All = 3,
-			[global::ProtoBuf.ProtoEnum(Name=@"XiaXia_All", Value=4)]
-			XiaXia_All = 4,
 		}
 	
 		/// <summary>
@@ -31,7 +29,5 @@ namespace Inlay
 			
 			[global::ProtoBuf.ProtoEnum(Name=@"InlayFailed", Value=1)]
 			InlayFailed = 1,
-			[global::ProtoBuf.ProtoEnum(Name=@"Success", Value=2)]
-			Success = 2,
 		}
 }

@@ -171,20 +171,10 @@ namespace ItemBag
 			
 			[global::ProtoBuf.ProtoEnum(Name=@"ItemBag_MagicForgeMat_Buy", Value=8)]
 			ItemBag_MagicForgeMat_Buy = 8,
-			[global::ProtoBuf.ProtoEnum(Name=@"COMPOSE", Value=9)]
-			COMPOSE = 9,
-			[global::ProtoBuf.ProtoEnum(Name=@"EIBET_COMPOSE", Value=10)]
-			EIBET_COMPOSE = 10,
 			[global::ProtoBuf.ProtoEnum(Name=@"eBuy", Value=11)]
 			eBuy = 11,
 			[global::ProtoBuf.ProtoEnum(Name=@"eBuyShopItem", Value=12)]
 			eBuyShopItem = 12,
-			[global::ProtoBuf.ProtoEnum(Name=@"eDecompose", Value=13)]
-			eDecompose = 13,
-			[global::ProtoBuf.ProtoEnum(Name=@"eSellItem", Value=14)]
-			eSellItem = 14,
-			[global::ProtoBuf.ProtoEnum(Name=@"e_eUseItem", Value=15)]
-			e_eUseItem = 15,
 		}
 	
 		/// <summary>

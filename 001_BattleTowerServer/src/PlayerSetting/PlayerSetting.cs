@@ -21,22 +21,8 @@ namespace PlayerSetting {
     GET_DATA = 5,
     [global::ProtoBuf.ProtoEnum(Name=@"EETYPE_FRIENT_VERIFY", Value=6)]
     EETYPE_FRIENT_VERIFY = 6,
-    [global::ProtoBuf.ProtoEnum(Name=@"EETYPE_HEADBOX_CHANGE", Value=7)]
-    EETYPE_HEADBOX_CHANGE = 7,
-    [global::ProtoBuf.ProtoEnum(Name=@"EETYPE_HEAD_CHANGE", Value=8)]
-    EETYPE_HEAD_CHANGE = 8,
     [global::ProtoBuf.ProtoEnum(Name=@"EETYPE_PRIVILEGE_REQUEST", Value=9)]
     EETYPE_PRIVILEGE_REQUEST = 9,
-    [global::ProtoBuf.ProtoEnum(Name=@"EETYPE_RENAME_REQUEST", Value=10)]
-    EETYPE_RENAME_REQUEST = 10,
-    [global::ProtoBuf.ProtoEnum(Name=@"ETYPE_CHANGEHEAD", Value=11)]
-    ETYPE_CHANGEHEAD = 11,
-    [global::ProtoBuf.ProtoEnum(Name=@"ETYPE_ChangeBoxId", Value=12)]
-    ETYPE_ChangeBoxId = 12,
-    [global::ProtoBuf.ProtoEnum(Name=@"Personal_Information", Value=13)]
-    Personal_Information = 13,
-    [global::ProtoBuf.ProtoEnum(Name=@"SR_NAME", Value=14)]
-    SR_NAME = 14,
   }
 
   /// <summary>
@@ -49,8 +35,6 @@ namespace PlayerSetting {
     SUCCESS = 1,
     [global::ProtoBuf.ProtoEnum(Name = @"FAIL", Value = 2)]
     FAIL = 2,
-    [global::ProtoBuf.ProtoEnum(Name=@"EERESULT_SUCCESS", Value=3)]
-    EERESULT_SUCCESS = 3,
   }
 
   #endregion

@@ -38,8 +38,6 @@ namespace chargeProto
       COLLECT_VIP_LEVEL_GIFTS = 8,
       [global::ProtoBuf.ProtoEnum(Name=@"GET_ALL_CONFIG", Value=9)]
       GET_ALL_CONFIG = 9,
-      [global::ProtoBuf.ProtoEnum(Name=@"GET_MOUNTTH_CARD_FRIEND_BOOST", Value=10)]
-      GET_MOUNTTH_CARD_FRIEND_BOOST = 10,
       [global::ProtoBuf.ProtoEnum(Name=@"GainFirstRewardReq", Value=11)]
       GainFirstRewardReq = 11,
     }

@@ -44,26 +44,6 @@ namespace fixEquip
       /// </summary>
       [global::ProtoBuf.ProtoEnum(Name=@"Open_main_view", Value=10)]
       Open_main_view = 10,
-      [global::ProtoBuf.ProtoEnum(Name=@"FIX_EQUIP_FETCH_DATA", Value=11)]
-      FIX_EQUIP_FETCH_DATA = 11,
-      [global::ProtoBuf.ProtoEnum(Name=@"FIX_EXP_EQUIP_ADVANCE", Value=12)]
-      FIX_EXP_EQUIP_ADVANCE = 12,
-      [global::ProtoBuf.ProtoEnum(Name=@"FIX_EXP_EQUIP_AWAKEN", Value=13)]
-      FIX_EXP_EQUIP_AWAKEN = 13,
-      [global::ProtoBuf.ProtoEnum(Name=@"FIX_EXP_EQUIP_UPGRADE", Value=14)]
-      FIX_EXP_EQUIP_UPGRADE = 14,
-      [global::ProtoBuf.ProtoEnum(Name=@"FIX_EXP_STAR_LEVEL_DOWN", Value=15)]
-      FIX_EXP_STAR_LEVEL_DOWN = 15,
-      [global::ProtoBuf.ProtoEnum(Name=@"FIX_NORM_EQUIP_ADVANCE", Value=16)]
-      FIX_NORM_EQUIP_ADVANCE = 16,
-      [global::ProtoBuf.ProtoEnum(Name=@"FIX_NORM_EQUIP_AWAKEN", Value=17)]
-      FIX_NORM_EQUIP_AWAKEN = 17,
-      [global::ProtoBuf.ProtoEnum(Name=@"FIX_NORM_EQUIP_UPGRADE", Value=18)]
-      FIX_NORM_EQUIP_UPGRADE = 18,
-      [global::ProtoBuf.ProtoEnum(Name=@"FIX_NORM_EQUIP_UPGRADE_TO_MAX", Value=19)]
-      FIX_NORM_EQUIP_UPGRADE_TO_MAX = 19,
-      [global::ProtoBuf.ProtoEnum(Name=@"FIX_NORM_STAR_LEVEL_DOWN", Value=20)]
-      FIX_NORM_STAR_LEVEL_DOWN = 20,
     }
     
 }

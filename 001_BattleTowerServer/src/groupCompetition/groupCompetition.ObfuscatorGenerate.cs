@@ -79,22 +79,10 @@ namespace groupCompetition
       GC_BATTLE_RESULT_LOSE = 10,
       [global::ProtoBuf.ProtoEnum(Name=@"GC_BATTLE_RESULT_WIN", Value=11)]
       GC_BATTLE_RESULT_WIN = 11,
-      [global::ProtoBuf.ProtoEnum(Name=@"GC_CHALLENGER_WIN", Value=12)]
-      GC_CHALLENGER_WIN = 12,
-      [global::ProtoBuf.ProtoEnum(Name=@"GC_DRAW", Value=13)]
-      GC_DRAW = 13,
-      [global::ProtoBuf.ProtoEnum(Name=@"GC_RECEIPT_WIN", Value=14)]
-      GC_RECEIPT_WIN = 14,
-      [global::ProtoBuf.ProtoEnum(Name=@"Lose", Value=15)]
-      Lose = 15,
-      [global::ProtoBuf.ProtoEnum(Name=@"None", Value=16)]
-      None = 16,
       [global::ProtoBuf.ProtoEnum(Name=@"SUCCESS", Value=17)]
       SUCCESS = 17,
       [global::ProtoBuf.ProtoEnum(Name=@"TIE", Value=18)]
       TIE = 18,
-      [global::ProtoBuf.ProtoEnum(Name=@"Win", Value=19)]
-      Win = 19,
     }
     
     /// <summary>
@@ -207,36 +195,6 @@ namespace groupCompetition
             
       [global::ProtoBuf.ProtoEnum(Name=@"GetFightInfoInScene", Value=32)]
       GetFightInfoInScene = 32,
-      [global::ProtoBuf.ProtoEnum(Name=@"ALL_GUESS_INFO", Value=33)]
-      ALL_GUESS_INFO = 33,
-      [global::ProtoBuf.ProtoEnum(Name=@"ASK_GROUP_COMPETITION_MAIN_VIEW", Value=34)]
-      ASK_GROUP_COMPETITION_MAIN_VIEW = 34,
-      [global::ProtoBuf.ProtoEnum(Name=@"AuditionRank", Value=35)]
-      AuditionRank = 35,
-      [global::ProtoBuf.ProtoEnum(Name=@"ENTER_SCENE", Value=36)]
-      ENTER_SCENE = 36,
-      [global::ProtoBuf.ProtoEnum(Name=@"GCRT_CREATE_TEAM", Value=37)]
-      GCRT_CREATE_TEAM = 37,
-      [global::ProtoBuf.ProtoEnum(Name=@"GCRT_INVITE", Value=38)]
-      GCRT_INVITE = 38,
-      [global::ProtoBuf.ProtoEnum(Name=@"GCRT_TEAM_CANCELREADY", Value=39)]
-      GCRT_TEAM_CANCELREADY = 39,
-      [global::ProtoBuf.ProtoEnum(Name=@"GCRT_TEAM_EMBATTLECHANGE", Value=40)]
-      GCRT_TEAM_EMBATTLECHANGE = 40,
-      [global::ProtoBuf.ProtoEnum(Name=@"GCRT_TEAM_EXIT", Value=41)]
-      GCRT_TEAM_EXIT = 41,
-      [global::ProtoBuf.ProtoEnum(Name=@"GCRT_TEAM_KICK", Value=42)]
-      GCRT_TEAM_KICK = 42,
-      [global::ProtoBuf.ProtoEnum(Name=@"GCRT_TEAM_READY", Value=43)]
-      GCRT_TEAM_READY = 43,
-      [global::ProtoBuf.ProtoEnum(Name=@"GCRT_TEAM_STARTMATCH", Value=44)]
-      GCRT_TEAM_STARTMATCH = 44,
-      [global::ProtoBuf.ProtoEnum(Name=@"GCReqTypeCancelMsgSyn", Value=45)]
-      GCReqTypeCancelMsgSyn = 45,
-      [global::ProtoBuf.ProtoEnum(Name=@"GCReqTypeMatchLiveData", Value=46)]
-      GCReqTypeMatchLiveData = 46,
-      [global::ProtoBuf.ProtoEnum(Name=@"GCReqTypeMatchPlaybackData", Value=47)]
-      GCReqTypeMatchPlaybackData = 47,
       [global::ProtoBuf.ProtoEnum(Name=@"GC_CANCEL_QUEUE", Value=48)]
       GC_CANCEL_QUEUE = 48,
       [global::ProtoBuf.ProtoEnum(Name=@"GC_CANCEL_RANDOM", Value=49)]
@@ -245,22 +203,10 @@ namespace groupCompetition
       GC_RANDOM_CHALLENGE = 50,
       [global::ProtoBuf.ProtoEnum(Name=@"GET_MIX_RANK_LIST", Value=51)]
       GET_MIX_RANK_LIST = 51,
-      [global::ProtoBuf.ProtoEnum(Name=@"GET_PLAYERS_BASE_INFO", Value=52)]
-      GET_PLAYERS_BASE_INFO = 52,
-      [global::ProtoBuf.ProtoEnum(Name=@"LEAVE_SCENE", Value=53)]
-      LEAVE_SCENE = 53,
-      [global::ProtoBuf.ProtoEnum(Name=@"MOVE", Value=54)]
-      MOVE = 54,
-      [global::ProtoBuf.ProtoEnum(Name=@"NEW_GUESS", Value=55)]
-      NEW_GUESS = 55,
       [global::ProtoBuf.ProtoEnum(Name=@"PREPARED_FINISH", Value=56)]
       PREPARED_FINISH = 56,
       [global::ProtoBuf.ProtoEnum(Name=@"REQ_TYPE_GROUP_SCORE_ON_PREPARE_DATA", Value=57)]
       REQ_TYPE_GROUP_SCORE_ON_PREPARE_DATA = 57,
-      [global::ProtoBuf.ProtoEnum(Name=@"TeamJoin", Value=58)]
-      TeamJoin = 58,
-      [global::ProtoBuf.ProtoEnum(Name=@"TeamLeave", Value=59)]
-      TeamLeave = 59,
       [global::ProtoBuf.ProtoEnum(Name=@"_E_GC_GET_GROUPSCORE_RANK", Value=60)]
       _E_GC_GET_GROUPSCORE_RANK = 60,
       [global::ProtoBuf.ProtoEnum(Name=@"_E_GC_GET_KILLNUM_RANK", Value=61)]
@@ -289,18 +235,8 @@ namespace groupCompetition
             
       [global::ProtoBuf.ProtoEnum(Name=@"NO_SAME_SCENE", Value=4)]
       NO_SAME_SCENE = 4,
-      [global::ProtoBuf.ProtoEnum(Name=@"GCResultTypeSuccess", Value=5)]
-      GCResultTypeSuccess = 5,
-      [global::ProtoBuf.ProtoEnum(Name=@"RST_TYPE_COMMON_SUCC", Value=6)]
-      RST_TYPE_COMMON_SUCC = 6,
-      [global::ProtoBuf.ProtoEnum(Name=@"RT_SUCC", Value=7)]
-      RT_SUCC = 7,
-      [global::ProtoBuf.ProtoEnum(Name=@"SUCC", Value=8)]
-      SUCC = 8,
       [global::ProtoBuf.ProtoEnum(Name=@"GC_SUCCESS", Value=9)]
       GC_SUCCESS = 9,
-      [global::ProtoBuf.ProtoEnum(Name=@"Success", Value=10)]
-      Success = 10,
       [global::ProtoBuf.ProtoEnum(Name=@"_E_GC_SUCCESS", Value=11)]
       _E_GC_SUCCESS = 11,
     }

@@ -53,16 +53,6 @@ namespace groupSecret
             
       [global::ProtoBuf.ProtoEnum(Name=@"GET_REWARD", Value=4)]
       GET_REWARD = 4,
-      [global::ProtoBuf.ProtoEnum(Name=@"FindEnemy", Value=5)]
-      FindEnemy = 5,
-      [global::ProtoBuf.ProtoEnum(Name=@"GainedReward", Value=6)]
-      GainedReward = 6,
-      [global::ProtoBuf.ProtoEnum(Name=@"MatchEnd", Value=7)]
-      MatchEnd = 7,
-      [global::ProtoBuf.ProtoEnum(Name=@"MatchStart", Value=8)]
-      MatchStart = 8,
-      [global::ProtoBuf.ProtoEnum(Name=@"_match", Value=9)]
-      _match = 9,
     }
     
     /// <summary>
@@ -122,24 +112,6 @@ namespace groupSecret
             
       [global::ProtoBuf.ProtoEnum(Name=@"GET_INVITE_SECRET_INFO", Value=9)]
       GET_INVITE_SECRET_INFO = 9,
-      [global::ProtoBuf.ProtoEnum(Name=@"BuyKey", Value=10)]
-      BuyKey = 10,
-      [global::ProtoBuf.ProtoEnum(Name=@"ChangeDefendTeamHeros", Value=11)]
-      ChangeDefendTeamHeros = 11,
-      [global::ProtoBuf.ProtoEnum(Name=@"GET_DEFEND_RECORD_REWARD", Value=12)]
-      GET_DEFEND_RECORD_REWARD = 12,
-      [global::ProtoBuf.ProtoEnum(Name=@"GainReward", Value=13)]
-      GainReward = 13,
-      [global::ProtoBuf.ProtoEnum(Name=@"GetSecretList", Value=14)]
-      GetSecretList = 14,
-      [global::ProtoBuf.ProtoEnum(Name=@"RT_INVITE_GROUP_MEMBER", Value=15)]
-      RT_INVITE_GROUP_MEMBER = 15,
-      [global::ProtoBuf.ProtoEnum(Name=@"_load", Value=16)]
-      _load = 16,
-      [global::ProtoBuf.ProtoEnum(Name=@"join", Value=17)]
-      join = 17,
-      [global::ProtoBuf.ProtoEnum(Name=@"requestJoin", Value=18)]
-      requestJoin = 18,
     }
     
 }

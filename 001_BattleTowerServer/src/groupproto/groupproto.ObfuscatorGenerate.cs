@@ -64,8 +64,6 @@ namespace groupproto
       RANDOM_RECOMMENT = 2,
       [global::ProtoBuf.ProtoEnum(Name=@"HOT", Value=3)]
       HOT = 3,
-      [global::ProtoBuf.ProtoEnum(Name=@"RANK", Value=4)]
-      RANK = 4,
     }
     
     /// <summary>
