@@ -173,7 +173,7 @@ class ChatUtils
             // 0.
             if(itemData.type == EItemTypeDef.ITEM_FABAO)
             {
-                string magicLevel = itemData.getExtendAttr(EItemAttributeType.ITEM_ATTR_MAGIC_LEVEL);
+                string magicLevel = itemData.getExtendAttr(EItemAttributeType.Magic_Level);
                 int level = 0;
                 int.TryParse(magicLevel, out level);
                 sendValue = InputHandler.Instance.InsertMagic(itemData.id, level, cfg.name);

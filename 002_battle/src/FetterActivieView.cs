@@ -189,7 +189,7 @@ public class FetterActivieView : UIBaseView
 		
 		BaseItemCfg bic = ItemCfgHelper.instance.GetConfig(magicId);
 		
-		string lv = item.getExtendAttr(ItemBag.EItemAttributeType.Level);
+		string lv = item.getExtendAttr(ItemBag.EItemAttributeType.Magic_Level);
 		
 		// The item has no Level attribute when it is the placeholder item, so the configured
 		// condition level is shown instead.

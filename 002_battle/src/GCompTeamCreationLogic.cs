@@ -35,19 +35,19 @@ public class GCompTeamCreationLogic
             return;
         }
         groupCompetition.TeamStatusChange statusChange = ProtobufHelper.DeSerialize<groupCompetition.TeamStatusChange>(msgData);
-        if(statusChange.status == TeamStatusType.StatusType_Matching)
+        if(statusChange.status == TeamStatusType.StartMatch)
         {
             // Members who are not the leader reach the matching screen through this push, since
             // only the leader's own request opens it via its success callback.
             GCompTeamMatchingLogic.Instance.ShowView(GCompMatchingType.TeamMatch);
         }
-        else if(statusChange.status == TeamStatusType.StatusType_Leave)
+        else if(statusChange.status == TeamStatusType.Kicked)
         {
             // Leave status is treated as being kicked; see KickMsgRece for the open and closed
             // screen cases.
             KickMsgRece();
         }
-        else if(statusChange.status == TeamStatusType.StatusType_Cancel)
+        else if(statusChange.status == TeamStatusType.CancelMatch)
         {
             UIEventMgr.Raise(GCompEvent.TeamMatchCancel.ToString(),null);
         }

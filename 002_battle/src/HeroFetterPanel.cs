@@ -265,7 +265,7 @@ public class HeroFetterPanel : MonoBehaviour
 
         // 当角色穿戴神器后，合并在一起显示，这时候选择该神器，应该显示穿戴神器时的等级
         BaseItemCfg mcfg = ItemCfgHelper.instance.GetConfig(magicId);
-        string levelStr = mitem.getExtendAttr(ItemBag.EItemAttributeType.EIAT_PARAM_1);
+        string levelStr = mitem.getExtendAttr(ItemBag.EItemAttributeType.Magic_Level);
         // The equipped item's level is used when it has the parameter; otherwise the level comes
         // from the bond's sub-condition, which defaults to 1.
         int iLevelStr = levelStr != null? int.Parse(levelStr) : magicFetter.Cfg.SubConditionLv();

@@ -66,7 +66,7 @@ class MagicHyperLink : IHyperLink
             return null;
         }
         int levelValue = 0;
-        string levelText = itemData.getExtendAttr(ItemBag.EItemAttributeType.Level);
+        string levelText = itemData.getExtendAttr(ItemBag.EItemAttributeType.Magic_Level);
         // A missing or non-numeric level is sent as 0, which OnClickHandler later rejects.
         int.TryParse(levelText, out levelValue);
         StringBuilder info = new StringBuilder();

@@ -123,7 +123,7 @@ internal class MagicWeaponForgeLogic
         virtualLevel = level;
         MagicExpCfg expCfg = ItemCfgHelper.instance.getMagicExpCfg(level);
         int relExp = 0;
-        int.TryParse(itemData.getExtendAttr(ItemBag.EItemAttributeType.MagicExp), out relExp);
+        int.TryParse(itemData.getExtendAttr(ItemBag.EItemAttributeType.Magic_Exp), out relExp);
         virtualExp = relExp;
 
         int magicSkillId = cfg.skillId;

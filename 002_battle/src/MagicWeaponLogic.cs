@@ -590,7 +590,7 @@ class MagicWeaponLogic
     bool isEnoughLvUp(tagItemData magic)
     {
         tagPlayerData player = NSGameData.GameData.MainRole;
-        int forgeLevel = int.Parse(magic.getExtendAttr(ItemBag.EItemAttributeType.Level));
+        int forgeLevel = int.Parse(magic.getExtendAttr(ItemBag.EItemAttributeType.Magic_Level));
         // 法宝等级比角色小于5级 不满足条件
         if (player.Level - forgeLevel < 5) return false;
 
@@ -603,7 +603,7 @@ class MagicWeaponLogic
         MagicExpCfg magicExpCfg = ItemCfgHelper.instance.getMagicExpCfgMap()[forgeLevel] as MagicExpCfg;
         if (magicExpCfg != null)
         {
-            needExp = magicExpCfg.exp - int.Parse(magic.getExtendAttr(ItemBag.EItemAttributeType.Exp));
+            needExp = magicExpCfg.exp - int.Parse(magic.getExtendAttr(ItemBag.EItemAttributeType.Magic_Exp));
         }
         else
         {

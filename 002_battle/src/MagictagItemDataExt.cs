@@ -18,7 +18,7 @@ public static class MagictagItemDataExt
         int apt = selectMagicCfg.firstAptitude;
         if (selectMagicCfg.magicType == 2)
         {
-            int.TryParse(curSelectMagic.getExtendAttr(EItemAttributeType.E_EXTEND_ATTR1), out apt);
+            int.TryParse(curSelectMagic.getExtendAttr(EItemAttributeType.Magic_Aptitude), out apt);
         }
         else if (selectMagicCfg.magicType == 1)
         {

@@ -300,7 +300,7 @@ public class MapAnimationLogic
     private void RequestShowAnimation()
     {
         MsgCopyRequest req = new MsgCopyRequest();
-        req.requestType = ERequestType.REQ_SHOW_MAP_ANIMA;
+        req.requestType = ERequestType.Map_Animation;
         MapAnimationState animState = GameData.GetUserGameDataByDataHolder().MapAnimationState;
         CopyService.MapAnimationState newState = new CopyService.MapAnimationState();
         newState.normalMapId = animState.normalMapId;

@@ -307,14 +307,14 @@ public class PartRewardItem : MonoBehaviour
 
                  // A parse failure or 0 shows level 1.
                  int level = 1;
-                 int.TryParse(itemData.getExtendAttr(EItemAttributeType.eItemAttr_Magic_Level), out level);
+                 int.TryParse(itemData.getExtendAttr(EItemAttributeType.Magic_Level), out level);
                  SetMagicLevelShow(true);
                  level = level == 0 ? 1 : level;
                  SetMagicLevel(level.ToString());
                  
                  int state = 0;
                  //在上阵队列才有
-                 int.TryParse(itemData.getExtendAttr(EItemAttributeType.EItemAttr_Magic_InBattle), out state);
+                 int.TryParse(itemData.getExtendAttr(EItemAttributeType.Magic_State), out state);
                  if (state == 1)
                  {
                      SetStateShow(true);

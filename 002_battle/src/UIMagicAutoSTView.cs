@@ -93,10 +93,10 @@ public class UIMagicAutoSTView : UIBaseView
 
         var magicCfg = ItemCfgHelper.instance.GetConfig(data.modelId) as MagicCfg;
         int currLv;
-        int.TryParse(data.getExtendAttr(ItemBag.EItemAttributeType.Custom1_magic_level), out currLv);
+        int.TryParse(data.getExtendAttr(ItemBag.EItemAttributeType.Magic_Level), out currLv);
 
         int currExp = 0;
-        int.TryParse(data.getExtendAttr(ItemBag.EItemAttributeType.Custom0_magic_exp), out currExp);
+        int.TryParse(data.getExtendAttr(ItemBag.EItemAttributeType.Magic_Exp), out currExp);
 
         // Experience still missing to finish the current level, e.g. 100 needed with 30 held
         // leaves 70.

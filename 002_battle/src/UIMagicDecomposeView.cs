@@ -182,7 +182,7 @@ public class UIMagicDecomposeView : MonoBehaviour
             return;
 
         int lvl = 1;
-        string str = tagData.getExtendAttr(ItemBag.EItemAttributeType.Custom1_magic_level);
+        string str = tagData.getExtendAttr(ItemBag.EItemAttributeType.Magic_Level);
         // On a parse failure lvl falls back to 0, which skips the earlier-level experience in
         // checkIsHas.
         if (!int.TryParse(str, out lvl))
@@ -234,7 +234,7 @@ public class UIMagicDecomposeView : MonoBehaviour
             if (cfg1 != null)
             {
                 int exp = 0;
-                int.TryParse(tagData.getExtendAttr(ItemBag.EItemAttributeType.Custom0_magic_exp), out exp);
+                int.TryParse(tagData.getExtendAttr(ItemBag.EItemAttributeType.Magic_Exp), out exp);
 
                 if (lvl > 1)
                 {

@@ -386,7 +386,7 @@ namespace Game.Tests
                 s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.RoleMajorData, DataSyn.eSynOpType.SynOp_Update,
                     "{\"id\":\"r-player1\",\"coin\":5000,\"gold\":0}"));
                 s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.ItemBagData, DataSyn.eSynOpType.UPDATE,
-                    "{\"id\":\"m2\",\"modelId\":602002,\"count\":1,\"allExtendAttr\":{\"24\":\"1\",\"18\":\"10\"}}"));
+                    "{\"id\":\"m2\",\"modelId\":602002,\"count\":1,\"allExtendAttr\":{\"24\":\"1\",\"8\":\"10\"}}"));
                 s.StepUntil(() => GameData.MainRole.Coin == 5000 && GameData.Instance.GetItemCountByModelId(602002) == 1);
 
                 AppFacade.Instance.SendMessageCommand("MainViewNewCommand", "OnClickBtnMagic");

@@ -47,8 +47,6 @@ namespace CopyService
 		ERT_CraftGodGiftGift = 17,
 		[global::ProtoBuf.ProtoEnum(Name=@"REQ_GENERAL_STAR_REWARD", Value=18)]
 		REQ_GENERAL_STAR_REWARD = 18,
-		[global::ProtoBuf.ProtoEnum(Name=@"REQ_SHOW_MAP_ANIMA", Value=19)]
-		REQ_SHOW_MAP_ANIMA = 19,
 		[global::ProtoBuf.ProtoEnum(Name=@"ReqCopyBox", Value=20)]
 		ReqCopyBox = 20,
 		[global::ProtoBuf.ProtoEnum(Name=@"ReqMapGift", Value=21)]

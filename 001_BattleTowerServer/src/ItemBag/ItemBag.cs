@@ -90,50 +90,30 @@ namespace ItemBag
 			Magic_AdvanceLevel = 9,
 			[global::ProtoBuf.ProtoEnum(Name=@"ColumnIndex", Value=10)]
 			ColumnIndex = 10,
-			[global::ProtoBuf.ProtoEnum(Name=@"Custom0_magic_exp", Value=11)]
-			Custom0_magic_exp = 11,
-			[global::ProtoBuf.ProtoEnum(Name=@"Custom1_magic_level", Value=12)]
-			Custom1_magic_level = 12,
 			[global::ProtoBuf.ProtoEnum(Name=@"Data1", Value=13)]
 			Data1 = 13,
 			[global::ProtoBuf.ProtoEnum(Name=@"EIAT_LEVEL", Value=14)]
 			EIAT_LEVEL = 14,
-			[global::ProtoBuf.ProtoEnum(Name=@"EIAT_PARAM_1", Value=15)]
-			EIAT_PARAM_1 = 15,
 			[global::ProtoBuf.ProtoEnum(Name=@"EIAT_TEMP", Value=16)]
 			EIAT_TEMP = 16,
-			[global::ProtoBuf.ProtoEnum(Name=@"EItemAttr_Magic_InBattle", Value=17)]
-			EItemAttr_Magic_InBattle = 17,
-			[global::ProtoBuf.ProtoEnum(Name=@"E_EXTEND_ATTR1", Value=18)]
-			E_EXTEND_ATTR1 = 18,
 			[global::ProtoBuf.ProtoEnum(Name=@"Equip_Type_Lv", Value=19)]
 			Equip_Type_Lv = 19,
 			[global::ProtoBuf.ProtoEnum(Name=@"Excellent", Value=20)]
 			Excellent = 20,
-			[global::ProtoBuf.ProtoEnum(Name=@"Exp", Value=21)]
-			Exp = 21,
-			[global::ProtoBuf.ProtoEnum(Name=@"ITEM_ATTR_MAGIC_LEVEL", Value=22)]
-			ITEM_ATTR_MAGIC_LEVEL = 22,
 			[global::ProtoBuf.ProtoEnum(Name=@"Item_Exp", Value=23)]
 			Item_Exp = 23,
 			[global::ProtoBuf.ProtoEnum(Name=@"Item_Level", Value=24)]
 			Item_Level = 24,
 			[global::ProtoBuf.ProtoEnum(Name=@"LEVEL", Value=25)]
 			LEVEL = 25,
-			[global::ProtoBuf.ProtoEnum(Name=@"Level", Value=26)]
-			Level = 26,
 			[global::ProtoBuf.ProtoEnum(Name=@"MAGIC_NUM", Value=27)]
 			MAGIC_NUM = 27,
 			[global::ProtoBuf.ProtoEnum(Name=@"Magic", Value=28)]
 			Magic = 28,
-			[global::ProtoBuf.ProtoEnum(Name=@"MagicExp", Value=29)]
-			MagicExp = 29,
 			[global::ProtoBuf.ProtoEnum(Name=@"Type", Value=31)]
 			Type = 31,
 			[global::ProtoBuf.ProtoEnum(Name=@"VISIBLE", Value=32)]
 			VISIBLE = 32,
-			[global::ProtoBuf.ProtoEnum(Name=@"eItemAttr_Magic_Level", Value=33)]
-			eItemAttr_Magic_Level = 33,
 			[global::ProtoBuf.ProtoEnum(Name=@"value2", Value=34)]
 			value2 = 34,
 		}

@@ -262,12 +262,6 @@ namespace groupCompetition
             
       [global::ProtoBuf.ProtoEnum(Name=@"CancelMatch", Value=5)]
       CancelMatch = 5,
-      [global::ProtoBuf.ProtoEnum(Name=@"StatusType_Cancel", Value=6)]
-      StatusType_Cancel = 6,
-      [global::ProtoBuf.ProtoEnum(Name=@"StatusType_Leave", Value=7)]
-      StatusType_Leave = 7,
-      [global::ProtoBuf.ProtoEnum(Name=@"StatusType_Matching", Value=8)]
-      StatusType_Matching = 8,
     }
     
 }
