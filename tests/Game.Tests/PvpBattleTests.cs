@@ -83,6 +83,11 @@ namespace Game.Tests
             {
                 s.StepUntil(() => PlayerMgr.Instance.GetPlayerList().Count > 0 && PlayerMgr.Instance.GetMonsterList().Count > 0);
                 Assert.Equal(eBattleMode.PVP, BattleInfo.Instance.battleMode);
+                // The peak arena's battle view comes up and stays up through the fight, with the round's number on it.
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UI_Battle_PeakArena), 30, true, false);
+                s.Steps(10);
+                Assert.True(UIManager.Instance.IsOnShowing(ViewID.UI_Battle_PeakArena));
+                Assert.StartsWith("Round ", Label(ViewID.UI_Battle_PeakArena, "Round/CurrentTimes/Label"));
                 s.StepUntil(() => settled != null, 120, true, false);
                 Assert.Equal(expected, settled);
                 s.StepUntil(() => UIManager.Instance.IsOnShowing(expected == BattleEnums.eBattleStatus.Win ? ViewID.PeakResult_Win : ViewID.PeakResult_Lose));

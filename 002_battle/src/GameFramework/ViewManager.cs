@@ -77,9 +77,10 @@ namespace GameFramework
                 m_UICamera = cameraTrans.gameObject.AddComponent<Camera>();
             }
 
-            m_UINormalViewRoot = CreateRoot(cameraTrans, "NormalViewRoot");
-            m_UIFixedViewRoot = CreateRoot(cameraTrans, "FixedViewRoot");
-            m_UIPopUpViewRoot = CreateRoot(cameraTrans, "PopUpViewRoot");
+            // The view roots stand beside the UI camera, not under it: a battle clears the children of its UI layer's camera.
+            m_UINormalViewRoot = CreateRoot(m_UIRoot, "NormalViewRoot");
+            m_UIFixedViewRoot = CreateRoot(m_UIRoot, "FixedViewRoot");
+            m_UIPopUpViewRoot = CreateRoot(m_UIRoot, "PopUpViewRoot");
             m_UI3DLayerRoot = CreateRoot(m_UIRoot, "UI3DLayerRoot");
         }
 
