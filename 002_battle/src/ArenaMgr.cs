@@ -91,7 +91,7 @@ public class ArenaMgr
 			return;
 		}
 		MsgArenaRequest msgArenaRequest = new MsgArenaRequest();
-		msgArenaRequest.arenaType = eArenaType._ArenaBattleHurtDetail;
+		msgArenaRequest.arenaType = eArenaType.GET_HURT_VALUE;
 		msgArenaRequest.recordId = recordId;
 		// A fetched result is shown but not stored in m_battleRecordTable. A null hurtValue list
 		// shows nothing.
@@ -211,7 +211,7 @@ public class ArenaMgr
 	private void ReqArenaBattleRecord()
 	{
 		MsgArenaRequest msgArenaRequest = new MsgArenaRequest();
-		msgArenaRequest.arenaType = eArenaType._ArenaBattleRecord;
+		msgArenaRequest.arenaType = eArenaType.ARENA_RECORD;
 		RequestSender.SendMessage<MsgArenaRequest, MsgArenaResponse>(MsgDef.Command.PVP_BATTLE_ARENA, msgArenaRequest, delegate(int cmdId, int seqId, MsgArenaResponse msgRecv)
 		{
 			UpdateRecordList(msgRecv.listRecord);
@@ -221,7 +221,7 @@ public class ArenaMgr
 	public void ReqArenaHistoryRankRewardView()
 	{
 		MsgArenaRequest msgArenaRequest = new MsgArenaRequest();
-		msgArenaRequest.arenaType = eArenaType._ShowArenaHistoryReward;
+		msgArenaRequest.arenaType = eArenaType.HIS_RANK_REWARD_VIEW;
 		RequestSender.SendMessage<MsgArenaRequest, MsgArenaResponse>(MsgDef.Command.PVP_BATTLE_ARENA, msgArenaRequest, delegate(int cmdId, int seqId, MsgArenaResponse msgRecv)
 		{
 			UpdateArenaData(msgRecv);
@@ -234,11 +234,11 @@ public class ArenaMgr
 	public void ReqArenaHistoryRankRewardGain(ArenaHistoryRewardCfg cfg)
 	{
 		MsgArenaRequest msgArenaRequest = new MsgArenaRequest();
-		msgArenaRequest.arenaType = eArenaType._ArenaGetHistoryReward;
+		msgArenaRequest.arenaType = eArenaType.HIS_RANK_GET_REWARD;
 		msgArenaRequest.historyRewardId = cfg.StageId;
 		RequestSender.SendMessage<MsgArenaRequest, MsgArenaResponse>(MsgDef.Command.PVP_BATTLE_ARENA, msgArenaRequest, delegate(int cmdId, int seqId, MsgArenaResponse msgRecv)
 		{
-			if (msgRecv.gainRewardResult == eArenaResultType._ArenaSucc)
+			if (msgRecv.gainRewardResult == eArenaResultType.ARENA_SUCCESS)
 			{
 				// The reward popup is built from the local config, before the refreshed data is
 				// applied.
@@ -328,7 +328,7 @@ public class ArenaMgr
 	private void ReqBuyMoreTimes()
 	{
 		MsgArenaRequest msgArenaRequest = new MsgArenaRequest();
-		msgArenaRequest.arenaType = eArenaType._ArenaBoughtConsumeAndTime;
+		msgArenaRequest.arenaType = eArenaType.BUY_TIMES;
 		RequestSender.SendMessage<MsgArenaRequest, MsgArenaResponse>(MsgDef.Command.PVP_BATTLE_ARENA, msgArenaRequest, delegate(int cmd, int seqID, MsgArenaResponse arg3)
 		{
 			GameDebug.LogWithFormat(GameDebug.Color.red, "arena reset request success,cmd={0},seqID={1},response={2}", cmd, seqID, arg3);
@@ -349,7 +349,7 @@ public class ArenaMgr
 	private void ChangeEnemy()
 	{
 		MsgArenaRequest msgArenaRequest = new MsgArenaRequest();
-		msgArenaRequest.arenaType = eArenaType._ArenaRefreshList;
+		msgArenaRequest.arenaType = eArenaType.CHANGE_ENEMY;
 		RequestSender.SendMessage<MsgArenaRequest, MsgArenaResponse>(MsgDef.Command.PVP_BATTLE_ARENA, msgArenaRequest, delegate(int cmd, int seqID, MsgArenaResponse arg3)
 		{
 			GameDebug.LogWithFormat(GameDebug.Color.red, "ChangeEnemy request success,cmd={0},seqID={1},response={2}", cmd, seqID, arg3);
@@ -412,7 +412,7 @@ public class ArenaMgr
 	private void ReqResetCD()
 	{
 		MsgArenaRequest msgArenaRequest = new MsgArenaRequest();
-		msgArenaRequest.arenaType = eArenaType._ArenaResetTime;
+		msgArenaRequest.arenaType = eArenaType.CLEAR_TIME;
 		RequestSender.SendMessage<MsgArenaRequest, MsgArenaResponse>(MsgDef.Command.PVP_BATTLE_ARENA, msgArenaRequest, delegate(int cmd, int seqID, MsgArenaResponse arg3)
 		{
 			GameDebug.LogWithFormat(GameDebug.Color.red, "Arena ReqResetCD request success,cmd={0},seqID={1},response={2}", cmd, seqID, arg3);
@@ -508,7 +508,7 @@ public class ArenaMgr
 	private void RequestEnterArenaMainView(System.Action callback)
 	{
 		MsgArenaRequest msgArenaRequest = new MsgArenaRequest();
-		msgArenaRequest.arenaType = eArenaType._EnterArenaMainView;
+		msgArenaRequest.arenaType = eArenaType.GET_INFO;
 		RequestSender.SendMessage<MsgArenaRequest, MsgArenaResponse>(MsgDef.Command.PVP_BATTLE_ARENA, msgArenaRequest, delegate(int cmd, int seqID, MsgArenaResponse arg3)
 		{
 			GameDebug.LogWithFormat(GameDebug.Color.red, "Arena request enter mainview success,cmd={0},seqID={1},response={2}", cmd, seqID, arg3);
@@ -655,7 +655,7 @@ public class ArenaMgr
 	public void ReqMsgArenaFightPrepare(string userId, FashionUsed fashionUsing)
 	{
 		MsgArenaRequest msgArenaRequest = new MsgArenaRequest();
-		msgArenaRequest.arenaType = eArenaType._ArenaFightPrepare;
+		msgArenaRequest.arenaType = eArenaType.ARENA_FIGHT_PREPARE;
 		msgArenaRequest.userId = userId;
 		RequestSender.SendMessage<MsgArenaRequest, MsgArenaResponse>(MsgDef.Command.PVP_BATTLE_ARENA, msgArenaRequest, delegate(int cmdId, int seqId, MsgArenaResponse msgResp)
 		{

@@ -273,7 +273,7 @@ public class BattleResultLogicMgr
         isWin = playerSite;
     }
 
-    private void SendBattleResultMsg(int stanceId, System.Action<CopyService.MsgCopyResponse> callback, int clearCount = 1, CopyService.EBattleStatus battleStatus = CopyService.EBattleStatus.win, System.Action<CopyService.MsgCopyRequest> reqCallback = null)
+    private void SendBattleResultMsg(int stanceId, System.Action<CopyService.MsgCopyResponse> callback, int clearCount = 1, CopyService.EBattleStatus battleStatus = CopyService.EBattleStatus.WIN, System.Action<CopyService.MsgCopyRequest> reqCallback = null)
     {
         // When a script override handles sending, it receives stanceId, callback, battleStatus and
         // reqCallback, but not clearCount.
@@ -291,7 +291,7 @@ public class BattleResultLogicMgr
 
         CopyService.MsgCopyRequest request = new CopyService.MsgCopyRequest();
         request.tagBattleData = new CopyService.TagBattleData();
-        request.requestType = CopyService.ERequestType.battle_result;
+        request.requestType = CopyService.ERequestType.BATTLE_CLEARING;
         request.tagBattleData.levelId = stanceId;
         request.tagBattleData.starLevel = clearingData.starLevel;
         request.tagBattleData.battleStatus = battleStatus;
@@ -335,7 +335,7 @@ public class BattleResultLogicMgr
             // Only a clearing-result response counts as success. It stores the up hero id before
             // the mode's callback runs, so the win view can read it. Any other result type opens
             // the lose view.
-            if (responseMsg.eResultType == CopyService.EResultType.tagBattleClearingResult)
+            if (responseMsg.eResultType == CopyService.EResultType.BATTLE_CLEAR)
             {
                 BattleInfo.Instance.m_UpHeroID = responseMsg.tagBattleClearingResult.upHeroId;
                 if (callback != null)
@@ -385,7 +385,7 @@ public class BattleResultLogicMgr
         }
         else
         {
-            SendBattleResultMsg(clearingData.levelId, null, 1, CopyService.EBattleStatus.lose);
+            SendBattleResultMsg(clearingData.levelId, null, 1, CopyService.EBattleStatus.FAIL);
             CopyBattleResultLogic.ShowLoseView(remainTime);
         }
     }
@@ -407,7 +407,7 @@ public class BattleResultLogicMgr
         }
         else
         {
-            SendBattleResultMsg(clearingData.levelId, null, 1, CopyService.EBattleStatus.lose);
+            SendBattleResultMsg(clearingData.levelId, null, 1, CopyService.EBattleStatus.FAIL);
             CopyBattleResultLogic.ShowLoseView(remainTime);
         }
     }
@@ -433,7 +433,7 @@ public class BattleResultLogicMgr
         SendBattleResultMsg(clearingData.levelId, (CopyService.MsgCopyResponse resp) =>
         {
             FortuneBattleResultLogic.ShowView(resultData);
-        }, 1, CopyService.EBattleStatus.win, (CopyService.MsgCopyRequest obj) =>
+        }, 1, CopyService.EBattleStatus.WIN, (CopyService.MsgCopyRequest obj) =>
         {
             CopyService.FortuneResult data = new CopyService.FortuneResult();
             data.gainGoldCount = resultData.gainGoldCount;
@@ -464,7 +464,7 @@ public class BattleResultLogicMgr
         }
         else
         {
-            SendBattleResultMsg(clearingData.levelId, null, 1, CopyService.EBattleStatus.lose);
+            SendBattleResultMsg(clearingData.levelId, null, 1, CopyService.EBattleStatus.FAIL);
             CopyBattleResultLogic.ShowLoseView(remainTime);
         }
     }
@@ -486,7 +486,7 @@ public class BattleResultLogicMgr
         }
         else
         {
-            SendBattleResultMsg(clearingData.levelId, null, 1, CopyService.EBattleStatus.lose);
+            SendBattleResultMsg(clearingData.levelId, null, 1, CopyService.EBattleStatus.FAIL);
             CopyBattleResultLogic.ShowLoseView(remainTime);
         }
 
@@ -526,7 +526,7 @@ public class BattleResultLogicMgr
             SendBattleResultMsg(clearingData.levelId, (CopyService.MsgCopyResponse resp) =>
             {
                 CopyBattleResultLogic.ShowLoseView(remainTime);
-            }, 1, CopyService.EBattleStatus.lose );
+            }, 1, CopyService.EBattleStatus.FAIL );
         }
     }
     
@@ -559,7 +559,7 @@ public class BattleResultLogicMgr
             }
             else
             {
-                SendBattleResultMsg(clearingData.levelId, null, 1, CopyService.EBattleStatus.lose);
+                SendBattleResultMsg(clearingData.levelId, null, 1, CopyService.EBattleStatus.FAIL);
                 CopyBattleResultLogic.ShowLoseView(remainTime);
                 NetMsg_Tower.SendTowerEndFight(towerSucess.FAIL, hurtValue);
             }
@@ -788,7 +788,7 @@ public class BattleResultLogicMgr
         }
         else
         {
-            SendBattleResultMsg(clearingData.levelId, null, 1, CopyService.EBattleStatus.lose);
+            SendBattleResultMsg(clearingData.levelId, null, 1, CopyService.EBattleStatus.FAIL);
             CopyBattleResultLogic.ShowLoseView(remainTime);
         }
     }
@@ -809,7 +809,7 @@ public class BattleResultLogicMgr
         }
         else
         {
-            SendBattleResultMsg(clearingData.levelId, null, 1, CopyService.EBattleStatus.lose);
+            SendBattleResultMsg(clearingData.levelId, null, 1, CopyService.EBattleStatus.FAIL);
             CopyBattleResultLogic.ShowLoseView(remainTime);
         }
     }
@@ -831,7 +831,7 @@ public class BattleResultLogicMgr
         }
         else
         {
-            SendBattleResultMsg(clearingData.levelId, null, 1, CopyService.EBattleStatus.lose);
+            SendBattleResultMsg(clearingData.levelId, null, 1, CopyService.EBattleStatus.FAIL);
             CopyBattleResultLogic.ShowLoseView(remainTime);
         }
     }

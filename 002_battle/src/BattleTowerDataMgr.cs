@@ -383,7 +383,7 @@ public sealed partial class BattleTowerDataMgr
 
         public static void ReqMainViewData( System.Action successCallback,System.Action< BattleTowerServer.ERequestType, int, string> onFailed )
         {
-            var req = new BattleTowerServer.BattleTowerCommonReqMsg { reqType = BattleTowerServer.ERequestType.OpenMainView };
+            var req = new BattleTowerServer.BattleTowerCommonReqMsg { reqType = BattleTowerServer.ERequestType.OPEN_MAIN_VIEW };
 
             SendBattleTowerReq<BattleTowerServer.OpenMainViewRspMsg>( req,
                 delegate(BattleTowerServer.OpenMainViewRspMsg resp)
@@ -396,7 +396,7 @@ public sealed partial class BattleTowerDataMgr
 
         public static void ReqChanllengeViewData( System.Action successCallback,System.Action<BattleTowerServer.ERequestType, int, string> onFailed )
         {
-            var req = new BattleTowerServer.BattleTowerCommonReqMsg { reqType = BattleTowerServer.ERequestType.OpenNormalViewRsp };
+            var req = new BattleTowerServer.BattleTowerCommonReqMsg { reqType = BattleTowerServer.ERequestType.OPEN_CHALLENGE_VIEW };
 
             SendBattleTowerReq<BattleTowerServer.OpenChallengeViewRspMsg>( req, 
                 delegate (BattleTowerServer.OpenChallengeViewRspMsg resp)
@@ -412,7 +412,7 @@ public sealed partial class BattleTowerDataMgr
 
         public static void GetFriendRankInfo( int pageIndex, System.Action successCallback, System.Action<BattleTowerServer.ERequestType, int, string> onFailed )
         {
-            var req = new BattleTowerServer.BattleTowerCommonReqMsg { reqType = BattleTowerServer.ERequestType.FrientRankInfo };
+            var req = new BattleTowerServer.BattleTowerCommonReqMsg { reqType = BattleTowerServer.ERequestType.GET_FRIEND_RANK_LIST };
             var subreq = new BattleTowerServer.GetFriendBattleTowerRankInfoReqMsg();
             subreq.pageIndex = pageIndex;
 
@@ -429,7 +429,7 @@ public sealed partial class BattleTowerDataMgr
 
         public static void GetStrategyList( int floor,  System.Action successCallback, System.Action<BattleTowerServer.ERequestType, int, string> onFailed )
         {
-            var req = new BattleTowerServer.BattleTowerCommonReqMsg { reqType = BattleTowerServer.ERequestType.TryStrategyList };
+            var req = new BattleTowerServer.BattleTowerCommonReqMsg { reqType = BattleTowerServer.ERequestType.GET_STRATEGY_LIST };
             var subreq = new BattleTowerServer.GetStrategyListReqMsg();
             subreq.floor = floor;
 
@@ -446,7 +446,7 @@ public sealed partial class BattleTowerDataMgr
 
         public static void ReqLuckViewData( System.Action successCallback, System.Action<BattleTowerServer.ERequestType, int, string> onFailed )
         {
-            var req = new BattleTowerServer.BattleTowerCommonReqMsg { reqType = BattleTowerServer.ERequestType.OpenTryLuckView };
+            var req = new BattleTowerServer.BattleTowerCommonReqMsg { reqType = BattleTowerServer.ERequestType.OPEN_TRY_LUCK_VIEW };
             SendBattleTowerReq<BattleTowerServer.OpenTryLuckViewRspMsg>( req, 
                 delegate(BattleTowerServer.OpenTryLuckViewRspMsg resp)
             {
@@ -458,7 +458,7 @@ public sealed partial class BattleTowerDataMgr
 
         public static void SweepStart( int floor, System.Action successCallback, System.Action<BattleTowerServer.ERequestType, int, string> onFailed )
         {
-            var req = new BattleTowerServer.BattleTowerCommonReqMsg { reqType = BattleTowerServer.ERequestType.SweepStart };
+            var req = new BattleTowerServer.BattleTowerCommonReqMsg { reqType = BattleTowerServer.ERequestType.SWEEP_START };
             var subreq = new BattleTowerServer.SweepStartReqMsg();
             // Floors start at 1; any zero or negative floor is clamped to 1 before sending.
             subreq.floor = floor > 0 ? floor : 1;
@@ -481,7 +481,7 @@ public sealed partial class BattleTowerDataMgr
 
         public static void SweepEnd( System.Action successCallback, System.Action<BattleTowerServer.ERequestType, int, string> onFailed )
         {
-            var req = new BattleTowerServer.BattleTowerCommonReqMsg { reqType = BattleTowerServer.ERequestType.SweepEnd };
+            var req = new BattleTowerServer.BattleTowerCommonReqMsg { reqType = BattleTowerServer.ERequestType.SWEEP_END };
 
             SendBattleTowerReq<BattleTowerServer.SweepEndRspMsg>( req, 
             delegate (BattleTowerServer.SweepEndRspMsg resp)
@@ -494,7 +494,7 @@ public sealed partial class BattleTowerDataMgr
 
         public static void UseLuckKey( BattleTowerServer.EKeyType ty, int useNum, System.Action successCallback, System.Action<BattleTowerServer.ERequestType, int, string> onFailed )
         {
-            var req = new BattleTowerServer.BattleTowerCommonReqMsg { reqType = BattleTowerServer.ERequestType.UseLuckyKey };
+            var req = new BattleTowerServer.BattleTowerCommonReqMsg { reqType = BattleTowerServer.ERequestType.USE_LUCKY_KEY };
             var subreq = new BattleTowerServer.UseLuckyKeyReqMsg();
             subreq.keyType = ty;
             subreq.useNum = useNum;
@@ -519,7 +519,7 @@ public sealed partial class BattleTowerDataMgr
 
         public static void Reset( System.Action successCallback, System.Action<BattleTowerServer.ERequestType, int, string> onFailed )
         {
-            var req = new BattleTowerServer.BattleTowerCommonReqMsg { reqType = BattleTowerServer.ERequestType.Reset };
+            var req = new BattleTowerServer.BattleTowerCommonReqMsg { reqType = BattleTowerServer.ERequestType.RESET_BATTLE_TOWER_DATA };
 
             SendBattleTowerReq<BattleTowerServer.ResetRspMsg>( req, 
                 delegate(BattleTowerServer.ResetRspMsg resp)
@@ -532,7 +532,7 @@ public sealed partial class BattleTowerDataMgr
 
         public static void ChallengeStart( int floor, int? copyId, System.Action successCallback, System.Action<BattleTowerServer.ERequestType, int, string> onFailed )
         {
-            var req = new BattleTowerServer.BattleTowerCommonReqMsg { reqType = BattleTowerServer.ERequestType.ChallengeStart };
+            var req = new BattleTowerServer.BattleTowerCommonReqMsg { reqType = BattleTowerServer.ERequestType.CHALLENGE_START };
             var subreq = new BattleTowerServer.ChallengeStartReqMsg();
             subreq.floor = floor;
             if ( copyId.HasValue)
@@ -566,7 +566,7 @@ public sealed partial class BattleTowerDataMgr
             // a second time.
             BattleTowerDataMgr.Instance._battleTowerData.isStartChallenage = false;
             
-            var req = new BattleTowerServer.BattleTowerCommonReqMsg { reqType = BattleTowerServer.ERequestType.ChallengeEnd };
+            var req = new BattleTowerServer.BattleTowerCommonReqMsg { reqType = BattleTowerServer.ERequestType.CHALLENGE_END };
             var subreq = new BattleTowerServer.ChallengeEndReqMsg();
             subreq.floor = floor;
             subreq.result = result;
@@ -592,7 +592,7 @@ public sealed partial class BattleTowerDataMgr
 
         public static void ChallengeBossStart( int bossId, System.Action successCallback, System.Action<BattleTowerServer.ERequestType, int, string> onFailed )
         {
-            var req = new BattleTowerServer.BattleTowerCommonReqMsg { reqType = BattleTowerServer.ERequestType.ChallengeBossStart };
+            var req = new BattleTowerServer.BattleTowerCommonReqMsg { reqType = BattleTowerServer.ERequestType.CHALLENGE_BOSS_START };
             var subreq = new BattleTowerServer.ChallengeBossStartReqMsg();
             subreq.bossId = bossId;
 
@@ -608,7 +608,7 @@ public sealed partial class BattleTowerDataMgr
 
         public static void ChallengeBossEnd(bool result, int bossId,System.Action successCallback, System.Action<BattleTowerServer.ERequestType, int, string> onFailed )
         {
-            var req = new BattleTowerServer.BattleTowerCommonReqMsg { reqType = BattleTowerServer.ERequestType.ChallengeBossEnd };
+            var req = new BattleTowerServer.BattleTowerCommonReqMsg { reqType = BattleTowerServer.ERequestType.CHALLENGE_BOSS_END };
             var subreq = new BattleTowerServer.ChallengeBossEndReqMsg();
             subreq.bossId = bossId;
             subreq.result = result;

@@ -475,18 +475,18 @@ partial class BattleTowerDataMgr
             {
                 switch ( resp.type )
                 {
-                    case BattleTowerServer.EKeyType.EntryCopperKey:
+                    case BattleTowerServer.EKeyType.KEY_COPPER:
                         // The server's reply does not carry remaining key counts, so the counts
                         // are reduced locally by the number used. An unlisted key type leaves them
                         // unchanged.
                         data.copperKeyNum -= resp.useNum;
                         break;
 
-                    case BattleTowerServer.EKeyType.EntrySilverKey:
+                    case BattleTowerServer.EKeyType.KEY_SILVER:
                         data.silverKeyNum -= resp.useNum;
                         break;
 
-                    case BattleTowerServer.EKeyType.EntryGoldKey:
+                    case BattleTowerServer.EKeyType.KEY_GOLD:
                         data.goldKeyNum -= resp.useNum;
                         break;
                 }
@@ -630,13 +630,13 @@ partial class BattleTowerDataMgr
             {
                 switch ( type )
                 {
-                    case BattleTowerServer.EKeyType.EntryCopperKey:
+                    case BattleTowerServer.EKeyType.KEY_COPPER:
                         ret = data.copperKeyNum;
                         break;
-                    case BattleTowerServer.EKeyType.EntrySilverKey:
+                    case BattleTowerServer.EKeyType.KEY_SILVER:
                         ret = data.silverKeyNum;
                         break;
-                    case BattleTowerServer.EKeyType.EntryGoldKey:
+                    case BattleTowerServer.EKeyType.KEY_GOLD:
                         ret = data.goldKeyNum;
                         break;
                 }

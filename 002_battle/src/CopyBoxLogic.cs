@@ -89,7 +89,7 @@ public class CopyBoxLogic
 	void GetCopyBoxRewardCallBack()
 	{
 		CopyService.MsgCopyRequest msg = new CopyService.MsgCopyRequest ();
-		msg.requestType = CopyService.ERequestType.ReqCopyBox;
+		msg.requestType = CopyService.ERequestType.GET_COPY_BOX;
 		CopyService.MapGiftRequest giftMsg = new CopyService.MapGiftRequest();
 		giftMsg.mapId = copy.mapID;
 		giftMsg.index = copy.levelID;

@@ -410,7 +410,7 @@ public class CopyLevelDetailsLogic
         {
             if (type == eMsgBoxType.MB_YES)
             {
-                RequestBuyLevel(CopyService.ERequestType.BUY_COPY, m_CurrentCopyCfg.levelID, 1);
+                RequestBuyLevel(CopyService.ERequestType.BUY_LEVEL, m_CurrentCopyCfg.levelID, 1);
             }
         });
     }
@@ -607,7 +607,7 @@ public class CopyLevelDetailsLogic
         }
         else
         {
-            RequestSweep(CopyService.ERequestType.COPY_SWEEP, m_CurrentCopyCfg.levelID, num);
+            RequestSweep(CopyService.ERequestType.SWEEP_LEVEL_TICKET, m_CurrentCopyCfg.levelID, num);
         }
         return true;
     }
@@ -626,7 +626,7 @@ public class CopyLevelDetailsLogic
             {
                 // Only COPY_BUY_SUCCESS refreshes the screen and raises StageRemainCountUpdate for
                 // other listeners.
-                if (responseMsg.eResultType != CopyService.EResultType.COPY_BUY_SUCCESS) { return; }
+                if (responseMsg.eResultType != CopyService.EResultType.PURCHASE_SUCCESS) { return; }
 
                 m_CopyLevelDetailsLogic.UpdateView();
                 UIEventSystem.UIEventMgr.Raise(CopyLevelDetailsLogic.CopeLevelEvents.StageRemainCountUpdate.ToString());

@@ -80,8 +80,8 @@ public class GCompEmbattleHelper
         // A loss with no time left counts as a draw. For example, isWin false with remainTime 0
         // gives a draw, and with remainTime 5 gives a loss.
         groupCompetition.GCBattleResult br = isWin
-            ? groupCompetition.GCBattleResult.GC_BATTLE_RESULT_WIN
-            : remainTime <= 0 ? groupCompetition.GCBattleResult.GC_BATTLE_RESULT_DRAW : groupCompetition.GCBattleResult.GC_BATTLE_RESULT_LOSE;
+            ? groupCompetition.GCBattleResult.WIN
+            : remainTime <= 0 ? groupCompetition.GCBattleResult.DRAW : groupCompetition.GCBattleResult.LOSE;
         NetMsg_GroupCompetitionBattle.SendBattleEndRequest(br,
                                         () =>
                                         {

@@ -72,7 +72,7 @@ public class GCompGroupRankLogic
     private void ReqRankData(Action succAction)
     {
         CommonGetDataReqMsg msg = new CommonGetDataReqMsg();
-        msg.reqType = GCRequestType._E_GC_GET_GROUPSCORE_RANK;
+        msg.reqType = GCRequestType.GetGroupScoreRank;
         Action<int, int, CommonGetDataRspMsg> sucAction = delegate(int arg1, int arg2, CommonGetDataRspMsg rsp)
         {
             // Lists are rebuilt before the view opens, so the first Fire already has data.

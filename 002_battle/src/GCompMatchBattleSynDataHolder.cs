@@ -108,18 +108,18 @@ class GCompMatchBattleSynDataHolder
         teamInfos[index].BattleResult = battleRes;
         // The enemy slot at the same index gets the opposite result; a tie or any other value maps
         // to GCTIE.
-        if (battleRes == groupCompetition.GCBattleResult.GCWIN)
+        if (battleRes == groupCompetition.GCBattleResult.WIN)
         {
             // Assumes the enemy team has at least as many members as my team.
-            data.GetEnemyTeam().Members[index].BattleResult = groupCompetition.GCBattleResult.GCLOSE;
+            data.GetEnemyTeam().Members[index].BattleResult = groupCompetition.GCBattleResult.LOSE;
         }
-        else if (battleRes == groupCompetition.GCBattleResult.GCLOSE)
+        else if (battleRes == groupCompetition.GCBattleResult.LOSE)
         {
-            data.GetEnemyTeam().Members[index].BattleResult = groupCompetition.GCBattleResult.GCWIN;
+            data.GetEnemyTeam().Members[index].BattleResult = groupCompetition.GCBattleResult.WIN;
         }
         else 
         {
-            data.GetEnemyTeam().Members[index].BattleResult = groupCompetition.GCBattleResult.GCTIE;
+            data.GetEnemyTeam().Members[index].BattleResult = groupCompetition.GCBattleResult.DRAW;
         }
     }
 

@@ -151,7 +151,7 @@ public class GCompPersonalMatchingView : UIBaseView
 
         // At most one result badge is lit; an unset or other result leaves all three hidden.
         resWinA.SetActive(teamInfo.BattleResult == groupCompetition.GCBattleResult.WIN);
-        resLoseA.SetActive(teamInfo.BattleResult == groupCompetition.GCBattleResult.FAIL);
+        resLoseA.SetActive(teamInfo.BattleResult == groupCompetition.GCBattleResult.LOSE);
         resDrawA.SetActive(teamInfo.BattleResult == groupCompetition.GCBattleResult.DRAW);
 
         PartRoleHeadIcon roleHead = null;
@@ -204,7 +204,7 @@ public class GCompPersonalMatchingView : UIBaseView
         matchingB.SetActive(false);
 
         resWinB.SetActive(teamInfo.BattleResult == groupCompetition.GCBattleResult.WIN);
-        resLoseB.SetActive(teamInfo.BattleResult == groupCompetition.GCBattleResult.FAIL);
+        resLoseB.SetActive(teamInfo.BattleResult == groupCompetition.GCBattleResult.LOSE);
         resDrawB.SetActive(teamInfo.BattleResult == groupCompetition.GCBattleResult.DRAW);
 
         ArmyHeroSimple heroSimple = null;

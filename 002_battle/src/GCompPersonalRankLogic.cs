@@ -76,15 +76,15 @@ public class GCompPersonalRankLogic
         // Score is the fallback for any rank type other than kill or win streak.
         if (rankType == GCompPersonalRankType.RankKill)
         {
-            msg.reqType = GCRequestType._E_GC_GET_KILLNUM_RANK;
+            msg.reqType = GCRequestType.GetKillRank;
         }
         else if (rankType == GCompPersonalRankType.RankContinueWin)
         {
-            msg.reqType = GCRequestType._E_GC_GET_WINCOUNT_RANK;
+            msg.reqType = GCRequestType.GetWinRank;
         }
         else
         {
-            msg.reqType = GCRequestType._E_GC_GET_PERSONSCORE_RANK;
+            msg.reqType = GCRequestType.GetScoreRank;
         }
         ParaForGetRank paraForGetRank = new ParaForGetRank();
         Func<GCompMatchTopType, int> eventsTypeFunc = delegate(GCompMatchTopType topType)
@@ -99,7 +99,7 @@ public class GCompPersonalRankLogic
         {
             // A reply that reached the server but failed shows the server's tip and does not open
             // or refresh the view.
-            if (rsp.rstType == GCResultType._E_GC_SUCCESS)
+            if (rsp.rstType == GCResultType.SUCCESS)
             {
                 SynServerDataIntoViewData(rsp.rankData, rsp.selfRankData);
                 succAction();

@@ -112,7 +112,7 @@ public class GCompTeamMatchingLogic
         }
 
         TeamRequest teamMsg = new TeamRequest();
-        teamMsg.reqType = GCRequestType.GC_RANDOM_CHALLENGE;
+        teamMsg.reqType = GCRequestType.StartRandomMatching;
         for (int i = 0; i < embattleList.Count; i++)
         {
             // Only the UUIDs of the chosen heroes are sent, in list order.
@@ -123,7 +123,7 @@ public class GCompTeamMatchingLogic
         (int arg1, int arg2, CommonRsp rsp) =>
         {
             // On failure the server tips are shown and the success callback is not run.
-            if (rsp.resultType == GCResultType.GC_SUCCESS) { succ(); }
+            if (rsp.resultType == GCResultType.SUCCESS) { succ(); }
             else
             {
                 UIMsgTips.Show(rsp.tips);
@@ -178,12 +178,12 @@ public class GCompTeamMatchingLogic
 
         // The cancel type must match how matching began: a random match or a queue.
         teamMsg.reqType = GCompMatchingMgr.Instance.MatchingType == GCompMatchingType.RandomMatch ?
-            GCRequestType.GC_CANCEL_RANDOM : GCRequestType.GC_CANCEL_QUEUE;
+            GCRequestType.CancelRandomMatching : GCRequestType.CancelMatching;
 
         Action<int, int, CommonRsp> rspDelegate =
         (int arg1, int arg2, CommonRsp rsp) =>
         {
-            if (rsp.resultType == GCResultType.GC_SUCCESS)
+            if (rsp.resultType == GCResultType.SUCCESS)
             {
                 anAction();
             }

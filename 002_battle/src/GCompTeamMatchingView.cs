@@ -330,7 +330,7 @@ public class GCompTeamMatchingView : UIBaseView, IViewAnimation
                 {
                     // first marks whether my side's player at this row won. It is only set while
                     // waiting for a result.
-                    first = (leftTeamInfo.BattleResult == GCBattleResult.BattleResultWin);//队伍1胜利,队伍2失败
+                    first = (leftTeamInfo.BattleResult == GCBattleResult.WIN);//队伍1胜利,队伍2失败
                 }
                 else
                 {

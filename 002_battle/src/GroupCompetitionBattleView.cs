@@ -270,21 +270,21 @@ public class GroupCompetitionBattleView : UIBaseView, IViewAnimation, IBattleVie
                 // One result updates both sides. The loser's bar is forced to 0 and gets the
                 // opposite result. Any value other than SUCCESS or FAIL is treated as a tie, and
                 // both bars are zeroed.
-                if (battleResult == GCBattleResult.SUCCESS)
+                if (battleResult == GCBattleResult.WIN)
                 {
                     enemyTeamMemberView.UpdateSliderValue(0);
-                    enemyTeamMemberView.UpdateResult(GCBattleResult.FAIL);
+                    enemyTeamMemberView.UpdateResult(GCBattleResult.LOSE);
                 }
-                else if (battleResult == GCBattleResult.FAIL)
+                else if (battleResult == GCBattleResult.LOSE)
                 {
                     myTeamMemberView.UpdateSliderValue(0);
-                    enemyTeamMemberView.UpdateResult(GCBattleResult.SUCCESS);
+                    enemyTeamMemberView.UpdateResult(GCBattleResult.WIN);
                 }
                 else
                 {
                     myTeamMemberView.UpdateSliderValue(0);
                     enemyTeamMemberView.UpdateSliderValue(0);
-                    enemyTeamMemberView.UpdateResult(GCBattleResult.TIE);
+                    enemyTeamMemberView.UpdateResult(GCBattleResult.DRAW);
                 }
                 // Once a slot has a result its fighting animation stops. The sign itself stays
                 // visible.

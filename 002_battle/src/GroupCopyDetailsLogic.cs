@@ -90,7 +90,7 @@ public class GroupCopyDetailsLogic
             }
             //此处通过网络消息和服务器确认是否可以进入战斗，在确认后
             //进入战斗相关界面,包括开始战斗按键，部署界面
-            GroupCopyBattle.GroupCopyBattleComReqMsg reqMsg = NetMsg_GroupCopyBattle.getBattleReqMsg(GroupCopyBattle.RequestType.START);
+            GroupCopyBattle.GroupCopyBattleComReqMsg reqMsg = NetMsg_GroupCopyBattle.getBattleReqMsg(GroupCopyBattle.RequestType.FIGHT_BEGIN);
             reqMsg.level = this.m_CurrentCopyCfg.levelID.ToString();
 
             GroupCopyLevelCfg levelCfg = GroupCopyLevelCfgHelper.instance.GetCfg(reqMsg.level);

@@ -124,7 +124,7 @@ public class GroupCopyDonateViewLogic
             return;
         }
 
-        var msg = NetMsg_GroupCopyCmd.getCmdReqMsg(GroupCopyReqType.Donate);
+        var msg = NetMsg_GroupCopyCmd.getCmdReqMsg(GroupCopyReqType.BUFF_DONATE);
 
         var donate = new GroupCopyDonateData();
         donate.level = levelID.ToString();

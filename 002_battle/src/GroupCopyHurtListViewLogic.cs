@@ -65,7 +65,7 @@ public class GroupCopyHurtListViewLogic
 
     private void reqShowData()
     {
-        var msg = NetMsg_GroupCopyCmd.getCmdReqMsg(GroupCopyReqType.HurtRank);
+        var msg = NetMsg_GroupCopyCmd.getCmdReqMsg(GroupCopyReqType.GET_GROUP_HURT_RANK);
         msg.id = mapID;
 
         Action<GroupCopyCmdRspMsg> recallFunc = (rsp) =>

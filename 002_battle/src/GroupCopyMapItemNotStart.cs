@@ -70,7 +70,7 @@ public class GroupCopyMapItemNotStart : GroupCopyMapItemInteface{
         var reqMsg = new GroupCopyAdminOpenCopyReqMsg();
         reqMsg.mapId = mapRecord.ChaterID;
 
-        GroupCopyAdminComReqMsg comReqMsg = NetMsg_GroupCopyAdmin.getCommonReqMsg(RequestType.Open);
+        GroupCopyAdminComReqMsg comReqMsg = NetMsg_GroupCopyAdmin.getCommonReqMsg(RequestType.OPEN_COPY);
         comReqMsg.openReqMsg = reqMsg;
 
         Action<GroupCopyAdminComRspMsg> callback = (resp) =>{

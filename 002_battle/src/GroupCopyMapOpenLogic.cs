@@ -68,7 +68,7 @@ public class GroupCopyMapOpenLogic
         var reqMsg = new GroupCopyAdminOpenCopyReqMsg();
         reqMsg.mapId = mapRecord.ChaterID;
 
-        GroupCopyAdminComReqMsg comReqMsg = NetMsg_GroupCopyAdmin.getCommonReqMsg(RequestType.Open);
+        GroupCopyAdminComReqMsg comReqMsg = NetMsg_GroupCopyAdmin.getCommonReqMsg(RequestType.OPEN_COPY);
         comReqMsg.openReqMsg = reqMsg;
 
         Action<GroupCopyAdminComRspMsg> callback = (resp) =>

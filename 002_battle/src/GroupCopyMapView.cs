@@ -704,7 +704,7 @@ public class GroupCopyWarPriceItemListLogic
             UIMsgBox uiBox = UIMsgBox.Show(msg, ICfgHelper<CodeChineseHelper, CodeChineseCfg>.instance.GetCfg("595").Text, eMsgBoxType.MB_YESNO);
             uiBox.SetRightBtnClickedDelegate(delegate (GameObject go)
             {
-                this.SendApplyMsg(chaterID, itemID, GroupCopyCmd.GroupCopyReqType.ReqTypeCancelApplyItem);
+                this.SendApplyMsg(chaterID, itemID, GroupCopyCmd.GroupCopyReqType.CANCEL_APPLY_ITEM);
             }
             );
         }

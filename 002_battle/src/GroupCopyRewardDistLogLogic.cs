@@ -33,7 +33,7 @@ public class GroupCopyRewardDistLogLogic{
         });
 
         // 发送获取记录日志信息的消息
-		GroupCopyCmd.GroupCopyCmdReqMsg cmdReqMsg = NetMsg_GroupCopyCmd.getCmdReqMsg(GroupCopyReqType.DistRewLog);
+		GroupCopyCmd.GroupCopyCmdReqMsg cmdReqMsg = NetMsg_GroupCopyCmd.getCmdReqMsg(GroupCopyReqType.GET_DIST_REWARD_LOG);
         // The view is filled only after the server answers; on failure it stays open and empty
         // while the tip is shown.
         Action<GroupCopyCmdRspMsg> callback = delegate(GroupCopyCmdRspMsg rspMsg)

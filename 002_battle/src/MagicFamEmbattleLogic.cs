@@ -245,14 +245,14 @@ public class MagicFamEmbattleLogic : EmbattleBaseLogic
         // nothing.
         ControlSendMessage = true;
         magicSecret.MagicSecretReqMsg m_Request = new magicSecret.MagicSecretReqMsg();
-        m_Request.reqType = magicSecret.msRequestType.msRequestType_chanllege;
+        m_Request.reqType = magicSecret.msRequestType.ENTER_MS_FIGHT;
         m_Request.dungeonId = UnendingWarLogic.GetCurDungeonKey();
 
 
         RequestSender.SendMessage<magicSecret.MagicSecretReqMsg, magicSecret.MagicSecretRspMsg>(MsgDef.Command.CS_MAGICSECRET_REQ, m_Request, delegate(int cmdId, int seqId, magicSecret.MagicSecretRspMsg responseMsg)
         {
-            if (responseMsg.reqType == magicSecret.msRequestType.msRequestType_chanllege
-                && responseMsg.rstType == magicSecret.msResultType.msResultType_succeed)
+            if (responseMsg.reqType == magicSecret.msRequestType.ENTER_MS_FIGHT
+                && responseMsg.rstType == magicSecret.msResultType.SUCCESS)
             {
                 ControlSendMessage = true;
 
@@ -316,31 +316,31 @@ public class MagicFamEmbattleLogic : EmbattleBaseLogic
 
                 switch (responseMsg.rstType)
                 {
-                    case magicSecret.msResultType.msResultType_noReward:
+                    case magicSecret.msResultType.CONDITION_UNREACH:
                         message = ChineseCfgHelper.instance.GetString("CONDITION_UNREACH");
                         break;
-                    case magicSecret.msResultType.msResultType_dataError:
+                    case magicSecret.msResultType.DATA_ERROR:
                         message = ChineseCfgHelper.instance.GetString("DATA_ERROR");
                         break;
-                    case magicSecret.msResultType.msResultType_lowLevel:
+                    case magicSecret.msResultType.LOW_LEVEL:
                         message = ChineseCfgHelper.instance.GetString("LOW_LEVEL");
                         break;
-                    case magicSecret.msResultType.msResultType_noExchangeBuff:
+                    case magicSecret.msResultType.NO_EXCHANGE_BUFF:
                         message = ChineseCfgHelper.instance.GetString("NO_EXCHANGE_BUFF");
                         break;
-                    case magicSecret.msResultType.msResultType_noRewardBox:
+                    case magicSecret.msResultType.NO_REWARD_BOX:
                         message = ChineseCfgHelper.instance.GetString("NO_REWARD_BOX");
                         break;
-                    case magicSecret.msResultType.msResultType_noRewardCanGet:
+                    case magicSecret.msResultType.NO_REWARD_CAN_GET:
                         message = ChineseCfgHelper.instance.GetString("NO_REWARD_CAN_GET");
                         break;
-                    case magicSecret.msResultType.msResultType_notEnoughGold:
+                    case magicSecret.msResultType.NOT_ENOUGH_GOLD:
                         message = ChineseCfgHelper.instance.GetString("NOT_ENOUGH_GOLD");
                         break;
-                    case magicSecret.msResultType.msResultType_notEnoughStar:
+                    case magicSecret.msResultType.NOT_ENOUGH_STAR:
                         message = ChineseCfgHelper.instance.GetString("NOT_ENOUGH_STAR");
                         break;
-                    case magicSecret.msResultType.msResultType_overCount:
+                    case magicSecret.msResultType.TIMES_NOT_ENOUGH:
                         message = ChineseCfgHelper.instance.GetString("TIMES_NOT_ENOUGH");
                         break;
                 }

@@ -18,7 +18,7 @@ public class NetMsg_Arena
     public static void SendMsgEnemyInfo(string userId)
     {
         MsgArenaRequest msg = new MsgArenaRequest();
-        msg.arenaType = eArenaType.Arena_Type_Enemy_Info;
+        msg.arenaType = eArenaType.ENEMY_INFO;
         msg.userId = userId;
 
         // The enemy panel is shown whatever arenaResultType the response carries.
@@ -33,7 +33,7 @@ public class NetMsg_Arena
     public static void SendMsgArenaFightStart(string userId, List<BattleCommon.BattleHeroPosition> tempIDList, Action success)
     {
         MsgArenaRequest msg = new MsgArenaRequest();
-        msg.arenaType = eArenaType.Arena_Type_Start_Attack;
+        msg.arenaType = eArenaType.ARENA_FIGHT_START;
         msg.userId = userId;
         // The attacking formation is sent in list order.
         msg.atkIdList.AddRange(tempIDList);
@@ -42,7 +42,7 @@ public class NetMsg_Arena
         {
             // The caller's action runs only on Arena_Result_Success, and it goes through
             // DoOnceNull.
-            if (msgRecv.arenaResultType == eArenaResultType.Arena_Result_Success)
+            if (msgRecv.arenaResultType == eArenaResultType.ARENA_SUCCESS)
             {
                 DelegateExtension.DoOnceNull(success);
             }
@@ -57,7 +57,7 @@ public class NetMsg_Arena
     public static void SendMsgArenaFightFinish(string userId, int win, IEnumerable<HurtValue> hurtValue)
     {
         MsgArenaRequest msg = new MsgArenaRequest();
-        msg.arenaType = eArenaType.Arena_Type_End_Attack;
+        msg.arenaType = eArenaType.ARENA_FIGHT_FINISH;
         msg.userId = userId;
         msg.win = win;
         foreach(var item in hurtValue)
@@ -99,7 +99,7 @@ public class NetMsg_Arena
 	public static void SendArenaScore()
 	{
         MsgArenaRequest req = new MsgArenaRequest();
-		req.arenaType = eArenaType.Arena_Type_Score_Data;
+		req.arenaType = eArenaType.SCORE;
 		Action<int,int,MsgArenaResponse> success = delegate(int cmd, int seqID, MsgArenaResponse arg3) 
 		{
 			GameDebug.LogWithFormat(GameDebug.Color.red,"SendArenaScore request success,cmd={0},seqID={1},response={2}",cmd.ToString(),seqID.ToString(),arg3);
@@ -124,7 +124,7 @@ public class NetMsg_Arena
 	public static void SendMsgArenaScoreReward(int id)
 	{
 		MsgArenaRequest req = new MsgArenaRequest();
-		req.arenaType = eArenaType.Arena_Type_Score_Reward;
+		req.arenaType = eArenaType.GET_REWARD;
 		// Reward ids start at 1.
 		req.rewardId = id;
 

@@ -32,7 +32,7 @@ internal class NetMsg_GroupCompetitionBattle
         var requestType = response.reqType;
         switch (requestType)
         {
-            case GCBattleReqType.PUSH_BATTLE_ARMY_HP_INFO:
+            case GCBattleReqType.PUSH_HP_INFO:
                 var hpInfoOnePush = response.pushHpInfoRsp;
                 UIEventMgr.Raise(MatchEvent.HP_INFO_CHANGE.ToString(),hpInfoOnePush);
                 break;
@@ -147,7 +147,7 @@ internal class NetMsg_GroupCompetitionBattle
     {
         // The reply is ignored; the request is sent with the background flag.
         var reqMsg = new GCBattleCommonReqMsg();
-        reqMsg.reqType = GCBattleReqType.UPLOAD_BATTLE_ARMY_HP_INFO;
+        reqMsg.reqType = GCBattleReqType.UPLOAD_HP_INFO;
         var uploadReqMsg = new GCUploadHpInfoReqMsg();
         uploadReqMsg.mineHpPercent = mineHpPercent;
         uploadReqMsg.enemyHpPercent = enemyHpPercent;
@@ -165,7 +165,7 @@ internal class NetMsg_GroupCompetitionBattle
     {
         // A tip is shown even when isSuccess is false.
         var reqMsg = new GCBattleCommonReqMsg();
-        reqMsg.reqType = GCBattleReqType.MATCH_GROUP_SCORE;
+        reqMsg.reqType = GCBattleReqType.MATCH_GROUP_SOCRE;
         var succAct = new Action<int, int, GCBattleCommonRspMsg>((cmd, seqId, rsp) =>
         {
             string tipMsg = rsp.tipMsg;

@@ -23,7 +23,7 @@ public class NetMsg_Praise
     public static void SendGetPraiseDataMsg(string getPraiseId, Action<PraiseService.GetPraiseRspMsg> onRspReceive = null)
     {
         var reqMsg = new PraiseService.PraiseCommonReqMsg();
-        reqMsg.reqType = PraiseService.PraiseReqType.GET_PRAISE;
+        reqMsg.reqType = PraiseService.PraiseReqType.GET_PRAISE_TYPE;
 
         var getPraiseMsg = new PraiseService.GetPraiseReqMsg();
         getPraiseMsg.userId = getPraiseId;
@@ -72,7 +72,7 @@ public class NetMsg_Praise
     public static void SendPraiseToSomeoneMsg(string addPraiseId, Action onRspSuccessReceive = null)
     {
         var reqMsg = new PraiseService.PraiseCommonReqMsg();
-        reqMsg.reqType = PraiseService.PraiseReqType.PRAISE_SOMEONE;
+        reqMsg.reqType = PraiseService.PraiseReqType.PRAISE_SOMEONE_TYPE;
         
         var praiseMsg = new PraiseService.PraiseSomeoneReqMsg();
         praiseMsg.userId = addPraiseId;

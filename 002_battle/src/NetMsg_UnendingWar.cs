@@ -228,7 +228,7 @@ public class NetMsg_UnendingWar
 
     private static bool IsSuccess(msResultType rstType)
     {
-        return rstType == msResultType.SUCCESS || rstType == msResultType.msResultType_succeed;
+        return rstType == msResultType.SUCCESS;
     }
 
     private static void SendMagicSecret(MagicSecretReqMsg request, Action<MagicSecretRspMsg> onSuccess)

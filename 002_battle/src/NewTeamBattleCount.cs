@@ -343,12 +343,12 @@ public class TeamBattleTipMessages
     void ExcuteAcceptInvite(TBTipsInfo info)
     {
         teamBattle.TeamBattleReqMsg msg = new teamBattle.TeamBattleReqMsg();
-        msg.reqType = teamBattle.TBRequestType.TB_AcceptInvite;
+        msg.reqType = teamBattle.TBRequestType.ACCEPT_INVITE;
         msg.hardID = info.m_HardID;
         msg.teamID = info.m_TeamID;
         System.Action<int, int, teamBattle.TeamBattleRspMsg> recvFunc = (int cmd, int seqID, teamBattle.TeamBattleRspMsg arg) =>
         {
-            if (arg.rstType == teamBattle.TBResultType.TB_Success)
+            if (arg.rstType == teamBattle.TBResultType.SUCCESS)
             {
                 ExcuteEmbattle(info);
             }

@@ -100,7 +100,7 @@ public class SweepPanel
                 return;
             }
             // m_StrLevelID must be numeric, or int.Parse throws.
-            Request(CopyService.ERequestType.Sweep, int.Parse(m_StrLevelID), m_SweepCount);
+            Request(CopyService.ERequestType.SWEEP_LEVEL_TICKET, int.Parse(m_StrLevelID), m_SweepCount);
         }
     }
 
@@ -108,7 +108,7 @@ public class SweepPanel
     {
         if (type == eMsgBoxType.MB_YES)
         {
-            Request(CopyService.ERequestType.DiamondSweep, int.Parse(m_StrLevelID), m_SweepCount);
+            Request(CopyService.ERequestType.SWEEP_LEVEL_DIAMOND, int.Parse(m_StrLevelID), m_SweepCount);
         }
     }
 
@@ -132,7 +132,7 @@ public class SweepPanel
         {
             switch (responseMsg.eResultType)
             {
-                case CopyService.EResultType.Sweep:
+                case CopyService.EResultType.SWEEP_SUCCESS:
                     // All three screens that show the try count are updated from the server's
                     // value.
                     PVETrialIntroLogic.RefreshData(responseMsg.copyCount);

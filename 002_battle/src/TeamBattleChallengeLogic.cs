@@ -158,7 +158,7 @@ public class TeamBattleChallengeLogic
         {
             GameFramework.UIManager.Instance.CloseView(box_view, null);
             teamBattle.TeamBattleReqMsg leaveMsg = new teamBattle.TeamBattleReqMsg();
-            leaveMsg.reqType = teamBattle.TBRequestType.LeaveTeam;
+            leaveMsg.reqType = teamBattle.TBRequestType.LEAVE_TEAM;
             // The leave request carries the id the view data holds. The screen closes only after
             // the server acknowledges the request.
             leaveMsg.teamID = m_ViewData.CurTeamID;
@@ -338,7 +338,7 @@ public class TeamBattleChallengeLogic
                 enemyPosMsg.loopID = m_ViewData.MonsterID;
                 enemyPosMsg.battleTime = m_ViewData.WaveCount;
                 enemyPosMsg.memPos = memPos;
-                enemyPosMsg.reqType = teamBattle.TBRequestType.SavePosition;
+                enemyPosMsg.reqType = teamBattle.TBRequestType.SAVE_MEMBER_POSITION;
                 NetMsg_TeamBatlle.SendSaveTeamPos(enemyPosMsg, ()=>
                     {
                         GameDebug.Log("队伍位置保存成功 ，字符串为：" + memPos);

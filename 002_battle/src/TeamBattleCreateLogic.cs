@@ -69,7 +69,7 @@ public class TeamBattleCreateLogic
     void ClickCreateBtnEvent()
     {
         teamBattle.TeamBattleReqMsg reqMsg = new teamBattle.TeamBattleReqMsg();
-        reqMsg.reqType = teamBattle.TBRequestType.Create;
+        reqMsg.reqType = teamBattle.TBRequestType.CREATE_TEAM;
         reqMsg.hardID = m_ViewData.SelectHardID;
 
         NetMsg_TeamBatlle.SendCreateTeam(reqMsg,

@@ -93,7 +93,7 @@ public class TeamBattleInviteLogic
             return;
         }
         TeamBattleReqMsg req = new TeamBattleReqMsg();
-        req.reqType = TBRequestType.TeamReqInvitePlayer;
+        req.reqType = TBRequestType.INVITE_PLAYER;
         // 1 marks a world-chat invite, and 3 is used for direct invites to friends and guild
         // members.
         req.inviteType = 1;
@@ -117,7 +117,7 @@ public class TeamBattleInviteLogic
         }
 
         TeamBattleReqMsg req = new TeamBattleReqMsg();
-        req.reqType = TBRequestType.TeamReqInvitePlayer;
+        req.reqType = TBRequestType.INVITE_PLAYER;
         // Both the friend tab and the guild tab send the same invite type 3; any other tab is
         // refused locally.
         if (m_ViewData.CurInviteType == TeamBattleInvitType.FirendInvite)

@@ -99,7 +99,7 @@ public class TeamBattlePartBossItem : MonoBehaviour
                 }
 
                 teamBattle.TeamBattleReqMsg msg = new teamBattle.TeamBattleReqMsg();
-                msg.reqType = teamBattle.TBRequestType.TBBossBuyTimes;
+                msg.reqType = teamBattle.TBRequestType.BUY_TIMES;
                 msg.hardID = curHardInfo.Key;
 
                 // The page refreshes only from the success callback, so counts change after the

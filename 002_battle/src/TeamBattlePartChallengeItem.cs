@@ -100,7 +100,7 @@ public class TeamBattlePartChallengeItem : MonoBehaviour
             UIManager.Instance.CloseView(box_view);
 
             teamBattle.TeamBattleReqMsg temp = new teamBattle.TeamBattleReqMsg();
-            temp.reqType = teamBattle.TBRequestType.Kick;
+            temp.reqType = teamBattle.TBRequestType.KICK_OFF_MEMBER;
             temp.userID = m_CurTeamInfo.UserID;
             // The team id comes from the shared team holder at confirm time, not from m_CurTeamID
             // stored by ShowItem.

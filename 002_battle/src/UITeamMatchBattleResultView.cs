@@ -75,7 +75,7 @@ public class UITeamMatchBattleResultView : UIBaseView
             drawObj.SetActive(false);
             return;
         }
-        if (result == GCBattleResult.FAIL)
+        if (result == GCBattleResult.LOSE)
         {
             winObj.SetActive(false);
             failObj.SetActive(true);
@@ -130,7 +130,7 @@ public class UITeamMatchBattleResultView : UIBaseView
         {
             return DRAW_COLOR_TIP;
         }
-        if (result == GCBattleResult.FAIL)
+        if (result == GCBattleResult.LOSE)
         {
             return FAIL_COLOR_TIP;
         }

@@ -111,7 +111,7 @@ namespace Game.Tests
             {
                 ArenaReplies(s, req =>
                 {
-                    if (req.arenaType != ArenaService.eArenaType._ArenaBattleRecord) return null;
+                    if (req.arenaType != ArenaService.eArenaType.ARENA_RECORD) return null;
                     long now = (long)(DateTime.UtcNow - new DateTime(1970, 1, 1)).TotalMilliseconds;
                     ArenaService.MsgArenaResponse rsp = new ArenaService.MsgArenaResponse();
                     rsp.listRecord.Add(new ArenaService.ArenaRecord { recordId = 1, userId = "r-a", name = "Older", level = 20, placeUp = 3, win = 1, time = now - 3 * 86400000L });
@@ -121,7 +121,7 @@ namespace Game.Tests
                 Assert.True(UICamera.Click(OpenArena(s).Find("btns/BtnRecord").gameObject));
                 s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UIArenaRecord));
 
-                Assert.NotNull(SentOf<ArenaService.MsgArenaRequest>(s, MsgDef.Command.PVP_BATTLE_ARENA, r => r.arenaType == ArenaService.eArenaType._ArenaBattleRecord));
+                Assert.NotNull(SentOf<ArenaService.MsgArenaRequest>(s, MsgDef.Command.PVP_BATTLE_ARENA, r => r.arenaType == ArenaService.eArenaType.ARENA_RECORD));
                 Transform grid = View(ViewID.UIArenaRecord).Find("offset/Scroll View/Grid");
                 Assert.Equal(2, grid.childCount);
                 Assert.Equal("Newer", Label(grid.GetChild(0), "PlayerName"));
@@ -143,10 +143,10 @@ namespace Game.Tests
             {
                 ArenaReplies(s, req =>
                 {
-                    if (req.arenaType == ArenaService.eArenaType._ShowArenaHistoryReward) return History(3);
-                    if (req.arenaType != ArenaService.eArenaType._ArenaGetHistoryReward) return null;
+                    if (req.arenaType == ArenaService.eArenaType.HIS_RANK_REWARD_VIEW) return History(3);
+                    if (req.arenaType != ArenaService.eArenaType.HIS_RANK_GET_REWARD) return null;
                     ArenaService.MsgArenaResponse rsp = History(2, 3);
-                    rsp.gainRewardResult = ArenaService.eArenaResultType._ArenaSucc;
+                    rsp.gainRewardResult = ArenaService.eArenaResultType.ARENA_SUCCESS;
                     return rsp;
                 });
                 Assert.True(UICamera.Click(OpenArena(s).Find("btns/Jianli").gameObject));
@@ -161,7 +161,7 @@ namespace Game.Tests
                 s.StepUntil(() => Stage(2).Gained && UIManager.Instance.IsOnShowing(ViewID.UIRewardInfo));
 
                 Assert.Equal(2, SentOf<ArenaService.MsgArenaRequest>(s, MsgDef.Command.PVP_BATTLE_ARENA,
-                    r => r.arenaType == ArenaService.eArenaType._ArenaGetHistoryReward).historyRewardId);
+                    r => r.arenaType == ArenaService.eArenaType.HIS_RANK_GET_REWARD).historyRewardId);
                 Assert.True(Stage(2).transform.Find("GainedSprite").gameObject.activeSelf);
             }
         }
@@ -174,7 +174,7 @@ namespace Game.Tests
         {
             using (GameSession s = GameSession.InMainCity("player1", "Hero1", 30))
             {
-                ArenaReplies(s, req => req.arenaType == ArenaService.eArenaType._ShowArenaHistoryReward ? History(3) : null);
+                ArenaReplies(s, req => req.arenaType == ArenaService.eArenaType.HIS_RANK_REWARD_VIEW ? History(3) : null);
                 Transform left = OpenArena(s);
                 Assert.True(UICamera.Click(left.Find("btns/Jianli").gameObject));
                 s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.ArenaHistoryRankReward));
@@ -185,7 +185,7 @@ namespace Game.Tests
                 Assert.True(UICamera.Click(Stage(3).gameObject));
                 s.StepUntil(() => Label(View(ViewID.MsgTips), "LblContent") == "Already taken");
                 s.Steps(5);
-                Assert.Empty(Matching<ArenaService.MsgArenaRequest>(s, MsgDef.Command.PVP_BATTLE_ARENA, r => r.arenaType == ArenaService.eArenaType._ArenaGetHistoryReward));
+                Assert.Empty(Matching<ArenaService.MsgArenaRequest>(s, MsgDef.Command.PVP_BATTLE_ARENA, r => r.arenaType == ArenaService.eArenaType.HIS_RANK_GET_REWARD));
                 UIManager.Instance.CloseView(ViewID.ArenaHistoryRankReward);
 
                 Assert.True(UICamera.Click(left.Find("btns/BtnRule").gameObject));
@@ -226,8 +226,8 @@ namespace Game.Tests
                 PeakArenaService.MsgArenaRequest req = Body<PeakArenaService.MsgArenaRequest>(r);
                 PeakArenaService.MsgArenaResponse rsp = other(req) ?? new PeakArenaService.MsgArenaResponse();
                 rsp.arenaType = req.arenaType;
-                rsp.arenaResultType = PeakArenaService.eArenaResultType.SUCCESS;
-                if (req.arenaType == PeakArenaService.eArenaType.PEAK_ARENA_MAINVIEW)
+                rsp.arenaResultType = PeakArenaService.eArenaResultType.ARENA_SUCCESS;
+                if (req.arenaType == PeakArenaService.eArenaType.GET_DATA)
                 {
                     rsp.maxChallengeCount = 5;
                     rsp.buyCount = 0;
@@ -283,17 +283,17 @@ namespace Game.Tests
                 {
                     PeakArenaService.MsgArenaResponse rsp = new PeakArenaService.MsgArenaResponse();
                     long now = (long)(DateTime.UtcNow - new DateTime(1970, 1, 1)).TotalMilliseconds;
-                    if (req.arenaType == PeakArenaService.eArenaType.PEAK_GET_FIGHT_RECORD)
+                    if (req.arenaType == PeakArenaService.eArenaType.GET_RECORD)
                     {
                         rsp.listRecord.Add(new PeakArenaService.ArenaRecord { recordId = 1, userId = "r-a", name = "Older", level = 20, placeUp = 2, win = true, headImage = "h1", time = now - 7200000L });
                         rsp.listRecord.Add(new PeakArenaService.ArenaRecord { recordId = 2, userId = "r-b", name = "Newer", level = 25, placeUp = -1, win = false, headImage = "h1", time = now - 600000L });
                     }
-                    else if (req.arenaType == PeakArenaService.eArenaType.PEAK_SCORE_DATA)
+                    else if (req.arenaType == PeakArenaService.eArenaType.GET_SCORE_REWARD_VIEW)
                     {
                         rsp.currentScore = 350;
                         rsp.alreadyGetRewardId.Add(1);
                     }
-                    else if (req.arenaType == PeakArenaService.eArenaType.PEAK_SCORE_REWARD)
+                    else if (req.arenaType == PeakArenaService.eArenaType.GET_SCORE_REWARD)
                         rsp.alreadyGetRewardId.AddRange(new uint[] { 1, 2 });
                     return rsp;
                 });
@@ -302,7 +302,7 @@ namespace Game.Tests
                 Assert.True(UICamera.Click(view.Find("offset/Top/BtnRecord").gameObject));
                 s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.PeakArenaBattlefield));
                 Transform records = View(ViewID.PeakArenaBattlefield).Find("offset/Scroll View/Grid");
-                Assert.NotNull(PeakSent(s, PeakArenaService.eArenaType.PEAK_GET_FIGHT_RECORD));
+                Assert.NotNull(PeakSent(s, PeakArenaService.eArenaType.GET_RECORD));
                 Assert.Equal("Newer", Label(records.Find("PART_Record_0"), "PlayerName"));
                 Assert.Equal("ect_MiJing_Bai", records.Find("PART_Record_0/Result").GetComponent<UISprite>().spriteName);
                 Assert.Equal("ect_down", records.Find("PART_Record_0/IconUp").GetComponent<UISprite>().spriteName);
@@ -323,7 +323,7 @@ namespace Game.Tests
 
                 Assert.True(UICamera.Click(second.Find("BtnReward").gameObject));
                 s.StepUntil(() => second.Find("Yiwancheng").gameObject.activeSelf);
-                Assert.Equal(2u, PeakSent(s, PeakArenaService.eArenaType.PEAK_SCORE_REWARD).scoreRewardId);
+                Assert.Equal(2u, PeakSent(s, PeakArenaService.eArenaType.GET_SCORE_REWARD).scoreRewardId);
                 Assert.False(second.Find("BtnReward").gameObject.activeSelf);
             }
         }
@@ -335,7 +335,7 @@ namespace Game.Tests
         {
             using (GameSession s = InMainCityWithGold(100))
             {
-                PeakReplies(s, 5, 0, req => req.arenaType != PeakArenaService.eArenaType.BUY_ARENA_COUNT ? null
+                PeakReplies(s, 5, 0, req => req.arenaType != PeakArenaService.eArenaType.BUY_CHALLENGE_COUNT ? null
                     : new PeakArenaService.MsgArenaResponse { buyCount = 1, currentBuyCost = 40 });
                 Transform view = OpenPeakArena(s);
                 Assert.EndsWith("0/5", Label(view, "offset/Left/TodayTime"));
@@ -347,7 +347,7 @@ namespace Game.Tests
                 Assert.True(UICamera.Click(box.transform.Find("offset/RightButton").gameObject));
                 s.StepUntil(() => Label(view, "offset/Left/TodayTime").EndsWith("1/6"));
 
-                Assert.NotNull(PeakSent(s, PeakArenaService.eArenaType.BUY_ARENA_COUNT));
+                Assert.NotNull(PeakSent(s, PeakArenaService.eArenaType.BUY_CHALLENGE_COUNT));
                 Assert.NotNull(FindIn(view, "Btn_Dekaron"));
             }
         }
@@ -365,17 +365,17 @@ namespace Game.Tests
                 Assert.True(UICamera.Click(FindIn(view, "Btn_Buy").gameObject));
                 Assert.Equal("Not enough gold. Top up?", Label(MsgBox(s).transform, "offset/content"));
                 s.Steps(5);
-                Assert.Empty(Matching<PeakArenaService.MsgArenaRequest>(s, MsgDef.Command.PeakArena, r => r.arenaType == PeakArenaService.eArenaType.BUY_ARENA_COUNT));
+                Assert.Empty(Matching<PeakArenaService.MsgArenaRequest>(s, MsgDef.Command.PeakArena, r => r.arenaType == PeakArenaService.eArenaType.BUY_CHALLENGE_COUNT));
             }
             using (GameSession s = InMainCityWithGold(100))
             {
                 // Both attempts the privilege allows are bought: no third.
-                PeakReplies(s, 7, 0, req => req.arenaType == PeakArenaService.eArenaType.PEAK_ARENA_MAINVIEW
+                PeakReplies(s, 7, 0, req => req.arenaType == PeakArenaService.eArenaType.GET_DATA
                     ? new PeakArenaService.MsgArenaResponse() : null);
                 s.Socket.SetReply(MsgDef.Command.PeakArena, r =>
                 {
                     PeakArenaService.MsgArenaRequest req = Body<PeakArenaService.MsgArenaRequest>(r);
-                    return new PeakArenaService.MsgArenaResponse { arenaType = req.arenaType, arenaResultType = PeakArenaService.eArenaResultType.SUCCESS,
+                    return new PeakArenaService.MsgArenaResponse { arenaType = req.arenaType, arenaResultType = PeakArenaService.eArenaResultType.ARENA_SUCCESS,
                         maxChallengeCount = 5, buyCount = 2, challengeCount = 7, currentBuyCost = 20 };
                 });
                 Transform view = OpenPeakArena(s);
@@ -383,12 +383,12 @@ namespace Game.Tests
                 s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.MsgTips));
                 Assert.Equal("No more attempts to buy today", Label(View(ViewID.MsgTips), "LblContent"));
                 s.Steps(5);
-                Assert.Empty(Matching<PeakArenaService.MsgArenaRequest>(s, MsgDef.Command.PeakArena, r => r.arenaType == PeakArenaService.eArenaType.BUY_ARENA_COUNT));
+                Assert.Empty(Matching<PeakArenaService.MsgArenaRequest>(s, MsgDef.Command.PeakArena, r => r.arenaType == PeakArenaService.eArenaType.BUY_CHALLENGE_COUNT));
                 Assert.False(UIManager.Instance.IsOnShowing(ViewID.UIMsgBox));
             }
             using (GameSession s = InMainCityWithGold(100))
             {
-                PeakReplies(s, 2, 600, req => req.arenaType != PeakArenaService.eArenaType.RESET_ARENA_COUNTDOWN ? null
+                PeakReplies(s, 2, 600, req => req.arenaType != PeakArenaService.eArenaType.CLEAR_TIME ? null
                     : new PeakArenaService.MsgArenaResponse { cdTime = 0 });
                 Transform view = OpenPeakArena(s);
                 Assert.Equal("30", Label(view, "offset/Left/Speed/number"));
@@ -397,7 +397,7 @@ namespace Game.Tests
                 UIMsgBox box = MsgBox(s);
                 Assert.Equal("Reset the cooldown for 30 gold?", Label(box.transform, "offset/content"));
                 Assert.True(UICamera.Click(box.transform.Find("offset/RightButton").gameObject));
-                Assert.NotNull(PeakSent(s, PeakArenaService.eArenaType.RESET_ARENA_COUNTDOWN));
+                Assert.NotNull(PeakSent(s, PeakArenaService.eArenaType.CLEAR_TIME));
                 s.StepUntil(() => FindIn(view, "Btn_Dekaron") != null);
             }
         }
@@ -580,7 +580,7 @@ namespace Game.Tests
                 Assert.True(UICamera.Click(View(ViewID.UI_TeamBattleJoinView).Find("offset/BtnCreateTeam").gameObject));
                 s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UI_TeamBattleCreateView));
                 Assert.True(UICamera.Click(View(ViewID.UI_TeamBattleCreateView).Find("offset/BtnCreate").gameObject));
-                Assert.Equal("1", SentOf<teamBattle.TeamBattleReqMsg>(s, MsgDef.Command.TEAM_BATTLE, q => q.reqType == teamBattle.TBRequestType.Create).hardID);
+                Assert.Equal("1", SentOf<teamBattle.TeamBattleReqMsg>(s, MsgDef.Command.TEAM_BATTLE, q => q.reqType == teamBattle.TBRequestType.CREATE_TEAM).hardID);
             }
         }
 

@@ -653,13 +653,13 @@ namespace Game.Tests
                 prepare.arenaData = new ArenaService.ArenaData { userId = "enemy1" };
                 s.Reply(MsgDef.Command.PVP_BATTLE_ARENA, prepare);
                 // The arena's command (117) starts the attack and, as the lineup closes, saves it as the defence team.
-                s.Reply(MsgDef.Command.REQ_ARENA, new ArenaService.MsgArenaResponse { arenaResultType = ArenaService.eArenaResultType.Arena_Result_Success,
+                s.Reply(MsgDef.Command.REQ_ARENA, new ArenaService.MsgArenaResponse { arenaResultType = ArenaService.eArenaResultType.ARENA_SUCCESS,
                     arenaData = new ArenaService.ArenaData { userId = "r-player1" } });
                 BattleServer.BattleServerResponse armies = new BattleServer.BattleServerResponse { resultType = BattleServer.EBattleServerResultType.RESULT_SUCC };
                 armies.myArmyInfo.Add(Army("r-player1", 1101, 1000, "100101", "100102"));
                 armies.enemyArmyInfo.Add(Army("enemy1", 1102, 800, "100201"));
                 s.Reply(MsgDef.Command.BATTLE_SVR_REQ, armies);
-                s.Reply(MsgDef.Command.Copy_Result_REQ, new CopyService.MsgCopyResponse { eResultType = CopyService.EResultType.tagBattleClearingResult,
+                s.Reply(MsgDef.Command.Copy_Result_REQ, new CopyService.MsgCopyResponse { eResultType = CopyService.EResultType.BATTLE_CLEAR,
                     tagBattleClearingResult = new CopyService.TagBattleClearingResult() });
                 object settled = null;
                 bool theirsHit = false;
@@ -696,7 +696,7 @@ namespace Game.Tests
                 Assert.Equal(BattleEnums.eBattleStatus.Win, settled);
                 Assert.Equal(0, PlayerMgr.Instance.GetMonsterList().FindAll(u => !u.IsDie()).Count);
                 ArenaService.MsgArenaRequest finish = s.Request<ArenaService.MsgArenaRequest>(MsgDef.Command.REQ_ARENA);
-                Assert.Equal(ArenaService.eArenaType.Arena_Type_End_Attack, finish.arenaType);
+                Assert.Equal(ArenaService.eArenaType.ARENA_FIGHT_FINISH, finish.arenaType);
                 Assert.Equal("enemy1", finish.userId);
                 Assert.Equal(1, finish.win);
                 // Both sides' hurt values, by the roles' template ids (model and star): the enemy's is dead.
@@ -704,7 +704,7 @@ namespace Game.Tests
                     finish.hurtValue.ConvertAll(h => h.heroId + ":" + h.isDead), h => h)));
                 CopyService.MsgCopyRequest result = s.Request<CopyService.MsgCopyRequest>(MsgDef.Command.Copy_Result_REQ);
                 Assert.Equal(190001, result.tagBattleData.levelId);
-                Assert.Equal(CopyService.EBattleStatus.win, result.tagBattleData.battleStatus);
+                Assert.Equal(CopyService.EBattleStatus.WIN, result.tagBattleData.battleStatus);
                 BattleRun.Leave(s);
             }
         }
@@ -759,7 +759,7 @@ namespace Game.Tests
                 var army = new BattleServer.BattleServerResponse { resultType = BattleServer.EBattleServerResultType.RESULT_SUCC };
                 army.myArmyInfo.Add("{\"heroList\":[" + Hero("h1", 1101, 300, "100101", "100102") + "," + Hero("h2", 1102, 200, "100201") + "]}");
                 s.Reply(MsgDef.Command.BATTLE_SVR_REQ, army);
-                s.Reply(MsgDef.Command.Copy_Result_REQ, new CopyService.MsgCopyResponse { eResultType = CopyService.EResultType.tagBattleClearingResult,
+                s.Reply(MsgDef.Command.Copy_Result_REQ, new CopyService.MsgCopyResponse { eResultType = CopyService.EResultType.BATTLE_CLEAR,
                     tagBattleClearingResult = new CopyService.TagBattleClearingResult() });
                 object settled = null;
                 int monsters = 0;
@@ -800,9 +800,9 @@ namespace Game.Tests
                 Assert.Equal(new[] { 1101, 1102 }, heroes);
                 Assert.Equal(2, monsters);
                 CopyService.MsgCopyRequest result = s.Request<CopyService.MsgCopyRequest>(MsgDef.Command.Copy_Result_REQ);
-                Assert.Equal(CopyService.ERequestType.battle_result, result.requestType);
+                Assert.Equal(CopyService.ERequestType.BATTLE_CLEARING, result.requestType);
                 Assert.Equal(10101, result.tagBattleData.levelId);
-                Assert.Equal(CopyService.EBattleStatus.win, result.tagBattleData.battleStatus);
+                Assert.Equal(CopyService.EBattleStatus.WIN, result.tagBattleData.battleStatus);
                 Assert.Equal(new[] { "h1", "h2" }, result.tagBattleData.heroId);
                 BattleRun.Leave(s);
             }

@@ -10,7 +10,7 @@ public class MessageTests
     public void RequestAndReplyRoundTripThroughProtobufHelper()
     {
         var request = new GroupCopyCmdReqMsg();
-        request.reqType = GroupCopyReqType.Donate;
+        request.reqType = GroupCopyReqType.BUFF_DONATE;
         request.id = "copy-7";
         request.version = "12";
         request.donateData = new GroupCopyDonateData();
@@ -18,7 +18,7 @@ public class MessageTests
         request.donateData.level = "5";
 
         GroupCopyCmdReqMsg sentRequest = ProtobufHelper.DeSerialize<GroupCopyCmdReqMsg>(ProtobufHelper.Serialize(request));
-        Assert.Equal(GroupCopyReqType.Donate, sentRequest.reqType);
+        Assert.Equal(GroupCopyReqType.BUFF_DONATE, sentRequest.reqType);
         Assert.Equal("copy-7", sentRequest.id);
         Assert.Equal("12", sentRequest.version);
         Assert.False(sentRequest.itemIDSpecified);

@@ -342,7 +342,7 @@ namespace Game.Tests
                 s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.EmbattleView));
                 Assert.True(UICamera.Click(FindIn(View(ViewID.EmbattleView), "FuncKey").gameObject));
 
-                Assert.Equal("101_1", MagicSent(s, magicSecret.msRequestType.msRequestType_chanllege).dungeonId);
+                Assert.Equal("101_1", MagicSent(s, magicSecret.msRequestType.ENTER_MS_FIGHT).dungeonId);
             }
         }
             // A chapter whose difficulty is chosen (the second) takes no challenge of another: the

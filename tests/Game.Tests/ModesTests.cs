@@ -165,7 +165,7 @@ namespace Game.Tests
                 BattleServer.BattleServerResponse army = new BattleServer.BattleServerResponse { resultType = BattleServer.EBattleServerResultType.RESULT_SUCC };
                 army.myArmyInfo.Add("{\"heroList\":[" + ArmyHero("h1", 1101) + "]}");
                 s.Reply(MsgDef.Command.BATTLE_SVR_REQ, army);
-                s.Reply(MsgDef.Command.Copy_Result_REQ, new CopyService.MsgCopyResponse { eResultType = CopyService.EResultType.tagBattleClearingResult,
+                s.Reply(MsgDef.Command.Copy_Result_REQ, new CopyService.MsgCopyResponse { eResultType = CopyService.EResultType.BATTLE_CLEAR,
                     tagBattleClearingResult = new CopyService.TagBattleClearingResult() });
 
                 Assert.True(UICamera.Click(OpenFirstStage(s).transform.Find("EnterMercConfig").gameObject));
@@ -177,7 +177,7 @@ namespace Game.Tests
                 s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.BattleResultView));
 
                 CopyService.MsgCopyRequest result = Sent<CopyService.MsgCopyRequest>(s, MsgDef.Command.Copy_Result_REQ);
-                Assert.Equal(CopyService.ERequestType.battle_result, result.requestType);
+                Assert.Equal(CopyService.ERequestType.BATTLE_CLEARING, result.requestType);
                 Assert.Equal(10101, result.tagBattleData.levelId);
                 Assert.Equal(3, result.tagBattleData.starLevel);
                 Transform win = UIManager.Instance.GetView(ViewID.BattleResultView).transform.Find("Win");
@@ -217,7 +217,7 @@ namespace Game.Tests
                 s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.CopySweepView));
 
                 CopyService.MsgCopyRequest req = Sent<CopyService.MsgCopyRequest>(s, MsgDef.Command.COPY);
-                Assert.Equal(CopyService.ERequestType.COPY_SWEEP, req.requestType);
+                Assert.Equal(CopyService.ERequestType.SWEEP_LEVEL_TICKET, req.requestType);
                 Assert.Equal(10101, req.levelId);
                 Assert.Equal(1, req.tagBattleData.battleClearingTime);
                 Transform first = UIManager.Instance.GetView(ViewID.CopySweepView).transform.Find("offset/SweepBox/Scroll View/SweepGrid").GetChild(0);
@@ -291,7 +291,7 @@ namespace Game.Tests
                 s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UIRewardInfo));
 
                 CopyService.MsgCopyRequest req = Sent<CopyService.MsgCopyRequest>(s, MsgDef.Command.Copy);
-                Assert.Equal(CopyService.ERequestType.ReqCopyBox, req.requestType);
+                Assert.Equal(CopyService.ERequestType.GET_COPY_BOX, req.requestType);
                 Assert.Equal(101, req.mapGiftRequest.mapId);
                 Assert.Equal(10101, req.mapGiftRequest.index);
             }
@@ -433,7 +433,7 @@ namespace Game.Tests
                 BattleTowerServer.BattleTowerCommonReqMsg req = ProtoBuf.Serializer.Deserialize<BattleTowerServer.BattleTowerCommonReqMsg>(
                     new System.IO.MemoryStream(r.body.serialized_content));
                 BattleTowerServer.BattleTowerCommonRspMsg rsp = new BattleTowerServer.BattleTowerCommonRspMsg { reqType = req.reqType, rspState = state, tips = tips };
-                if (req.reqType == BattleTowerServer.ERequestType.OpenMainView)
+                if (req.reqType == BattleTowerServer.ERequestType.OPEN_MAIN_VIEW)
                     rsp.rspBody = ProtobufHelperExt.Serialize(new BattleTowerServer.OpenMainViewRspMsg { highestFloor = 5, leftResetTimes = 1 });
                 return rsp;
             });
@@ -487,7 +487,7 @@ namespace Game.Tests
                 Assert.True(UICamera.Click(UIManager.Instance.GetView(ViewID.UIPVPEntry).transform.Find("Zuo").gameObject));
                 s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.CareerArena));
 
-                Assert.Equal(ArenaService.eArenaType._EnterArenaMainView, Sent<ArenaService.MsgArenaRequest>(s, MsgDef.Command.PVP_BATTLE_ARENA).arenaType);
+                Assert.Equal(ArenaService.eArenaType.GET_INFO, Sent<ArenaService.MsgArenaRequest>(s, MsgDef.Command.PVP_BATTLE_ARENA).arenaType);
                 Transform left = FindIn(UIManager.Instance.GetView(ViewID.CareerArena).transform, "BtnLeft");
                 Assert.Equal("Rank 12", left.Find("Power").GetComponent<UILabel>().text);
                 Assert.Equal("3/5", left.Find("RemainCnt").GetComponent<UILabel>().text);
@@ -502,7 +502,7 @@ namespace Game.Tests
             using (GameSession s = InMainCityAsRole(30, 30))
             {
                 PeakArenaService.MsgArenaResponse peak = new PeakArenaService.MsgArenaResponse();
-                peak.arenaResultType = PeakArenaService.eArenaResultType.SUCCESS;
+                peak.arenaResultType = PeakArenaService.eArenaResultType.ARENA_SUCCESS;
                 peak.maxChallengeCount = 5;
                 peak.buyCount = 2;
                 peak.challengeCount = 4;
@@ -513,7 +513,7 @@ namespace Game.Tests
                 Assert.True(UICamera.Click(UIManager.Instance.GetView(ViewID.UIPVPEntry).transform.Find("ZhongJian").gameObject));
                 s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UIPeakArena));
 
-                Assert.Equal(PeakArenaService.eArenaType.PEAK_ARENA_MAINVIEW, Sent<PeakArenaService.MsgArenaRequest>(s, MsgDef.Command.PeakArena).arenaType);
+                Assert.Equal(PeakArenaService.eArenaType.GET_DATA, Sent<PeakArenaService.MsgArenaRequest>(s, MsgDef.Command.PeakArena).arenaType);
                 Transform view = UIManager.Instance.GetView(ViewID.UIPeakArena).transform;
                 Assert.EndsWith("3/7", view.Find("offset/Left/TodayTime").GetComponent<UILabel>().text);
             }
@@ -748,7 +748,7 @@ namespace Game.Tests
                     PraiseService.PraiseCommonReqMsg req = ProtoBuf.Serializer.Deserialize<PraiseService.PraiseCommonReqMsg>(
                         new System.IO.MemoryStream(r.body.serialized_content));
                     PraiseService.PraiseCommonRspMsg rsp = new PraiseService.PraiseCommonRspMsg { isSuccess = true };
-                    if (req.reqType == PraiseService.PraiseReqType.GET_PRAISE)
+                    if (req.reqType == PraiseService.PraiseReqType.GET_PRAISE_TYPE)
                         rsp.getPraiseRspMsg = new PraiseService.GetPraiseRspMsg { praiseNum = 5 };
                     return rsp;
                 });
@@ -768,7 +768,7 @@ namespace Game.Tests
                 Assert.True(UICamera.Click(card.Find("offset/Likes").gameObject));
                 s.StepUntil(() => card.Find("offset/Likes/Num").GetComponent<UILabel>().text == "6");
                 PraiseService.PraiseCommonReqMsg praise = s.Request<PraiseService.PraiseCommonReqMsg>(MsgDef.Command.SYS_PRAISE);
-                Assert.Equal(PraiseService.PraiseReqType.PRAISE_SOMEONE, praise.reqType);
+                Assert.Equal(PraiseService.PraiseReqType.PRAISE_SOMEONE_TYPE, praise.reqType);
                 Assert.Equal("v1", praise.praiseSomeoneReqMsg.userId);
 
                 Assert.True(UICamera.Click(card.Find("offset/Likes").gameObject));
@@ -853,12 +853,12 @@ namespace Game.Tests
         [Fact]
         public void PersonalRankRequestCarriesTheStageOnTheWire()
         {
-            var msg = new CommonGetDataReqMsg { reqType = GCRequestType._E_GC_GET_PERSONSCORE_RANK };
+            var msg = new CommonGetDataReqMsg { reqType = GCRequestType.GetScoreRank };
             msg.getRankPara = new ParaForGetRank { eventsType = 5 };
 
             CommonGetDataReqMsg back = msg.Serialize().DeSerialize<CommonGetDataReqMsg>();
 
-            Assert.Equal(GCRequestType._E_GC_GET_PERSONSCORE_RANK, back.reqType);
+            Assert.Equal(GCRequestType.GetScoreRank, back.reqType);
             Assert.Equal(5, back.getRankPara.eventsType);
         }
 

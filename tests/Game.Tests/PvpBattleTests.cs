@@ -25,9 +25,9 @@ namespace Game.Tests
             s.StepUntil(() => NSGameData.GameData.GetAttrDatabyDataHolder("r-player1") != null && NSGameData.GameData.MainRole.GetMagic() != null);
             s.Socket.SetReply(MsgDef.Command.PeakArena, req =>
             {
-                MsgArenaResponse r = new MsgArenaResponse { arenaResultType = eArenaResultType.SUCCESS };
+                MsgArenaResponse r = new MsgArenaResponse { arenaResultType = eArenaResultType.ARENA_SUCCESS };
                 MsgArenaRequest q = ProtoBuf.Serializer.Deserialize<MsgArenaRequest>(new System.IO.MemoryStream(req.body.serialized_content ?? new byte[0]));
-                r.arenaData = new ArenaData { userId = q.arenaType == eArenaType.PEAK_ARENA_MAINVIEW ? "r-player1" : "enemy1", name = "Rival" };
+                r.arenaData = new ArenaData { userId = q.arenaType == eArenaType.GET_DATA ? "r-player1" : "enemy1", name = "Rival" };
                 r.maxChallengeCount = 5;
                 r.listInfo.Add(new ArenaInfo { userId = "enemy1", name = "Rival", place = 2 });
                 for (int i = 0; i < 3; i++)
@@ -121,7 +121,7 @@ namespace Game.Tests
                 Assert.Equal(190003, first.copyId);
                 Assert.Equal("enemy1", first.enemyUserId);
                 Assert.Equal("0", first.posTypeKey);
-                Assert.Equal(new[] { eArenaType.PEAK_ARENA_MAINVIEW, eArenaType.CHANGE_ENEMY_LIST, eArenaType.CHALLENGE, eArenaType.CHANGE_EMBATTLE, eArenaType.FIGHT_START },
+                Assert.Equal(new[] { eArenaType.GET_DATA, eArenaType.CHANGE_ENEMY, eArenaType.CHALLENGE, eArenaType.CHANGE_EMBATTLE, eArenaType.FIGHT_START },
                     s.Requests<MsgArenaRequest>(MsgDef.Command.PeakArena).Select(q => q.arenaType).ToArray());
                 Assert.Equal("enemy1", s.Requests<MsgArenaRequest>(MsgDef.Command.PeakArena)[2].userId);
                 Assert.False(PeakArenaDataMgr.Data.IsFinal);
@@ -132,7 +132,7 @@ namespace Game.Tests
                 Assert.Equal("Next Round", Label(ViewID.PeakResult_Win, "offset/WinInfo/ToIndex/Label"));
                 Assert.True(UICamera.Click(next));
                 s.StepUntil(() => s.Request<BattleServer.BattleServerRequest>(MsgDef.Command.BATTLE_SVR_REQ).paraForCopy.posTypeKey == "1");
-                Assert.Equal(eArenaType.ARENA_CONTINUE_CHALLENGE, s.Requests<MsgArenaRequest>(MsgDef.Command.PeakArena).Last(q => q.arenaType != eArenaType.COMPLETE_FIGHT).arenaType);
+                Assert.Equal(eArenaType.FIGHT_CONTINUE, s.Requests<MsgArenaRequest>(MsgDef.Command.PeakArena).Last(q => q.arenaType != eArenaType.COMPLETE_FIGHT).arenaType);
                 FightRound(s, BattleEnums.eBattleStatus.Win);
 
                 MsgArenaRequest finish = s.Request<MsgArenaRequest>(MsgDef.Command.PeakArena);

@@ -51,7 +51,7 @@ namespace Game.Tests
                 Assert.True(UICamera.Click(box.Find("offset/RightButton").gameObject));
                 s.StepUntil(() => effects == 1 && refreshes == 1);
                 GroupCopyAdmin.GroupCopyAdminComReqMsg open = s.Request<GroupCopyAdmin.GroupCopyAdminComReqMsg>(MsgDef.Command.BACK_TO_ROOT_COMMAND_GROUP_COPY_ADMIN);
-                Assert.Equal(GroupCopyAdmin.RequestType.Open, open.reqType);
+                Assert.Equal(GroupCopyAdmin.RequestType.OPEN_COPY, open.reqType);
                 Assert.Equal("c1", open.openReqMsg.mapId);
 
                 s.Reply(MsgDef.Command.BACK_TO_ROOT_COMMAND_GROUP_COPY_BATTLE, new GroupCopyBattle.GroupCopyBattleComRspMsg { isSuccess = true,
@@ -61,7 +61,7 @@ namespace Game.Tests
                 Assert.True(UICamera.Click(UIManager.Instance.GetView(ViewID.GroupCopyDetailsView).transform.Find("EnterMercConfig").gameObject));
                 s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.EmbattleView));
                 GroupCopyBattle.GroupCopyBattleComReqMsg start = s.Request<GroupCopyBattle.GroupCopyBattleComReqMsg>(MsgDef.Command.BACK_TO_ROOT_COMMAND_GROUP_COPY_BATTLE);
-                Assert.Equal(GroupCopyBattle.RequestType.START, start.reqType);
+                Assert.Equal(GroupCopyBattle.RequestType.FIGHT_BEGIN, start.reqType);
                 Assert.Equal("130001", start.level);
 
                 Assert.True(UICamera.Click(FindIn(UIManager.Instance.GetView(ViewID.EmbattleView).transform, "FuncKey").gameObject));

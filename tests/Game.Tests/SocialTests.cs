@@ -697,7 +697,7 @@ namespace Game.Tests
                 s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.GroupCopyHarmRank));
 
                 GroupCopyCmd.GroupCopyCmdReqMsg asked = s.Request<GroupCopyCmd.GroupCopyCmdReqMsg>(MsgDef.Command.GroupCopyCmd);
-                Assert.Equal(GroupCopyCmd.GroupCopyReqType.HurtRank, asked.reqType);
+                Assert.Equal(GroupCopyCmd.GroupCopyReqType.GET_GROUP_HURT_RANK, asked.reqType);
                 Assert.Equal("map3", asked.id);
                 GroupCopyHurtRankItem[] rows = UIManager.Instance.GetView(ViewID.GroupCopyHarmRank).GetComponentsInChildren<GroupCopyHurtRankItem>();
                 Assert.Equal(4, rows.Length);
@@ -797,7 +797,7 @@ namespace Game.Tests
                 GCompGroupRankLogic.Instance.ShowView(GCompGroupRankType.RankBattle);
                 s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.GCompGroupRank));
 
-                Assert.Equal(groupCompetition.GCRequestType._E_GC_GET_GROUPSCORE_RANK,
+                Assert.Equal(groupCompetition.GCRequestType.GetGroupScoreRank,
                     s.Request<groupCompetition.CommonGetDataReqMsg>(MsgDef.Command.GROUP_COMPETITION).reqType);
                 Transform[] rows = System.Array.ConvertAll(UIManager.Instance.GetView(ViewID.GCompGroupRank).GetComponentsInChildren<GCompGroupRankItem>(), r => r.transform);
                 Assert.Equal(4, rows.Length);

@@ -60,36 +60,6 @@ namespace ArenaService
     
     [global::ProtoBuf.ProtoEnum(Name=@"HIS_RANK_GET_REWARD", Value=16)]
     HIS_RANK_GET_REWARD = 16,
-    [global::ProtoBuf.ProtoEnum(Name=@"Arena_Type_End_Attack", Value=17)]
-    Arena_Type_End_Attack = 17,
-    [global::ProtoBuf.ProtoEnum(Name=@"Arena_Type_Enemy_Info", Value=18)]
-    Arena_Type_Enemy_Info = 18,
-    [global::ProtoBuf.ProtoEnum(Name=@"Arena_Type_Score_Data", Value=19)]
-    Arena_Type_Score_Data = 19,
-    [global::ProtoBuf.ProtoEnum(Name=@"Arena_Type_Score_Reward", Value=20)]
-    Arena_Type_Score_Reward = 20,
-    [global::ProtoBuf.ProtoEnum(Name=@"Arena_Type_Start_Attack", Value=21)]
-    Arena_Type_Start_Attack = 21,
-    [global::ProtoBuf.ProtoEnum(Name=@"DEFENSIVE", Value=22)]
-    DEFENSIVE = 22,
-    [global::ProtoBuf.ProtoEnum(Name=@"_ArenaBattleHurtDetail", Value=23)]
-    _ArenaBattleHurtDetail = 23,
-    [global::ProtoBuf.ProtoEnum(Name=@"_ArenaBattleRecord", Value=24)]
-    _ArenaBattleRecord = 24,
-    [global::ProtoBuf.ProtoEnum(Name=@"_ArenaBoughtConsumeAndTime", Value=25)]
-    _ArenaBoughtConsumeAndTime = 25,
-    [global::ProtoBuf.ProtoEnum(Name=@"_ArenaFightPrepare", Value=26)]
-    _ArenaFightPrepare = 26,
-    [global::ProtoBuf.ProtoEnum(Name=@"_ArenaGetHistoryReward", Value=27)]
-    _ArenaGetHistoryReward = 27,
-    [global::ProtoBuf.ProtoEnum(Name=@"_ArenaRefreshList", Value=28)]
-    _ArenaRefreshList = 28,
-    [global::ProtoBuf.ProtoEnum(Name=@"_ArenaResetTime", Value=29)]
-    _ArenaResetTime = 29,
-    [global::ProtoBuf.ProtoEnum(Name=@"_EnterArenaMainView", Value=30)]
-    _EnterArenaMainView = 30,
-    [global::ProtoBuf.ProtoEnum(Name=@"_ShowArenaHistoryReward", Value=31)]
-    _ShowArenaHistoryReward = 31,
   }
   
   /// <summary>
@@ -106,10 +76,6 @@ namespace ArenaService
     ARENA_FAIL = 2,
     [global::ProtoBuf.ProtoEnum(Name=@"Arena_Result_Close", Value=3)]
     Arena_Result_Close = 3,
-    [global::ProtoBuf.ProtoEnum(Name=@"Arena_Result_Success", Value=4)]
-    Arena_Result_Success = 4,
-    [global::ProtoBuf.ProtoEnum(Name=@"_ArenaSucc", Value=5)]
-    _ArenaSucc = 5,
   }
   
   /// <summary>

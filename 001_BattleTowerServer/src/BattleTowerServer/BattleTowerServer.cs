@@ -37,32 +37,6 @@ namespace BattleTowerServer
         CHALLENGE_BOSS_START = 12,
         [ProtoEnum(Name="CHALLENGE_BOSS_END", Value=13)]
         CHALLENGE_BOSS_END = 13,
-        [global::ProtoBuf.ProtoEnum(Name=@"ChallengeBossEnd", Value=14)]
-        ChallengeBossEnd = 14,
-        [global::ProtoBuf.ProtoEnum(Name=@"ChallengeBossStart", Value=15)]
-        ChallengeBossStart = 15,
-        [global::ProtoBuf.ProtoEnum(Name=@"ChallengeEnd", Value=16)]
-        ChallengeEnd = 16,
-        [global::ProtoBuf.ProtoEnum(Name=@"ChallengeStart", Value=17)]
-        ChallengeStart = 17,
-        [global::ProtoBuf.ProtoEnum(Name=@"FrientRankInfo", Value=18)]
-        FrientRankInfo = 18,
-        [global::ProtoBuf.ProtoEnum(Name=@"OpenMainView", Value=19)]
-        OpenMainView = 19,
-        [global::ProtoBuf.ProtoEnum(Name=@"OpenNormalViewRsp", Value=20)]
-        OpenNormalViewRsp = 20,
-        [global::ProtoBuf.ProtoEnum(Name=@"OpenTryLuckView", Value=21)]
-        OpenTryLuckView = 21,
-        [global::ProtoBuf.ProtoEnum(Name=@"Reset", Value=22)]
-        Reset = 22,
-        [global::ProtoBuf.ProtoEnum(Name=@"SweepEnd", Value=23)]
-        SweepEnd = 23,
-        [global::ProtoBuf.ProtoEnum(Name=@"SweepStart", Value=24)]
-        SweepStart = 24,
-        [global::ProtoBuf.ProtoEnum(Name=@"TryStrategyList", Value=25)]
-        TryStrategyList = 25,
-        [global::ProtoBuf.ProtoEnum(Name=@"UseLuckyKey", Value=26)]
-        UseLuckyKey = 26,
     }
 
     /// <summary>
@@ -86,12 +60,6 @@ namespace BattleTowerServer
         KEY_SILVER = 2,
         [ProtoEnum(Name="KEY_GOLD", Value=3)]
         KEY_GOLD = 3,
-        [global::ProtoBuf.ProtoEnum(Name=@"EntryCopperKey", Value=4)]
-        EntryCopperKey = 4,
-        [global::ProtoBuf.ProtoEnum(Name=@"EntryGoldKey", Value=5)]
-        EntryGoldKey = 5,
-        [global::ProtoBuf.ProtoEnum(Name=@"EntrySilverKey", Value=6)]
-        EntrySilverKey = 6,
     }
 
     /// <summary>

@@ -33,30 +33,18 @@ namespace CopyService
         GET_COPY_BOX = 10,
          [global::ProtoBuf.ProtoEnum(Name = @"GET_GOD_BOX", Value = 11)]
          GET_GOD_BOX = 11,
-		[global::ProtoBuf.ProtoEnum(Name=@"BUY_COPY", Value=12)]
-		BUY_COPY = 12,
 		[global::ProtoBuf.ProtoEnum(Name=@"COPY_BATTLE", Value=13)]
 		COPY_BATTLE = 13,
 		[global::ProtoBuf.ProtoEnum(Name=@"COPY_MORE_SWEEP", Value=14)]
 		COPY_MORE_SWEEP = 14,
-		[global::ProtoBuf.ProtoEnum(Name=@"COPY_SWEEP", Value=15)]
-		COPY_SWEEP = 15,
-		[global::ProtoBuf.ProtoEnum(Name=@"DiamondSweep", Value=16)]
-		DiamondSweep = 16,
 		[global::ProtoBuf.ProtoEnum(Name=@"ERT_CraftGodGiftGift", Value=17)]
 		ERT_CraftGodGiftGift = 17,
 		[global::ProtoBuf.ProtoEnum(Name=@"REQ_GENERAL_STAR_REWARD", Value=18)]
 		REQ_GENERAL_STAR_REWARD = 18,
-		[global::ProtoBuf.ProtoEnum(Name=@"ReqCopyBox", Value=20)]
-		ReqCopyBox = 20,
 		[global::ProtoBuf.ProtoEnum(Name=@"ReqMapGift", Value=21)]
 		ReqMapGift = 21,
-		[global::ProtoBuf.ProtoEnum(Name=@"Sweep", Value=22)]
-		Sweep = 22,
 		[global::ProtoBuf.ProtoEnum(Name=@"Team", Value=23)]
 		Team = 23,
-		[global::ProtoBuf.ProtoEnum(Name=@"battle_result", Value=24)]
-		battle_result = 24,
 		[global::ProtoBuf.ProtoEnum(Name=@"eQT_Challenge_PeakArena", Value=25)]
 		eQT_Challenge_PeakArena = 25,
 	}
@@ -104,8 +92,6 @@ namespace CopyService
 		COPY_BATTLE_END = 16,
 		[global::ProtoBuf.ProtoEnum(Name=@"COPY_BATTLE_SUCCESS", Value=17)]
 		COPY_BATTLE_SUCCESS = 17,
-		[global::ProtoBuf.ProtoEnum(Name=@"COPY_BUY_SUCCESS", Value=18)]
-		COPY_BUY_SUCCESS = 18,
 		[global::ProtoBuf.ProtoEnum(Name=@"ERT_GainGodGift", Value=19)]
 		ERT_GainGodGift = 19,
 		[global::ProtoBuf.ProtoEnum(Name=@"OPEN_BOX", Value=20)]
@@ -114,12 +100,8 @@ namespace CopyService
 		ReqCopyBoxSuccess = 21,
 		[global::ProtoBuf.ProtoEnum(Name=@"ReqMapGiftSuccess", Value=22)]
 		ReqMapGiftSuccess = 22,
-		[global::ProtoBuf.ProtoEnum(Name=@"Sweep", Value=23)]
-		Sweep = 23,
 		[global::ProtoBuf.ProtoEnum(Name=@"Team", Value=24)]
 		Team = 24,
-		[global::ProtoBuf.ProtoEnum(Name=@"tagBattleClearingResult", Value=25)]
-		tagBattleClearingResult = 25,
 	}
 	
 	/// <summary>
@@ -137,10 +119,6 @@ namespace CopyService
 		NULL = 3,
 		[global::ProtoBuf.ProtoEnum(Name=@"FAIL", Value=4)]
 		FAIL = 4,
-		[global::ProtoBuf.ProtoEnum(Name=@"lose", Value=5)]
-		lose = 5,
-		[global::ProtoBuf.ProtoEnum(Name=@"win", Value=6)]
-		win = 6,
 	}
 	
 }

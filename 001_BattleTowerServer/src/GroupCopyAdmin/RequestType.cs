@@ -25,7 +25,5 @@ namespace GroupCopyAdmin
 			CHOSE_DIST_ROLE = 5,
 			[global::ProtoBuf.ProtoEnum(Name=@"DistReward", Value=8)]
 			DistReward = 8,
-			[global::ProtoBuf.ProtoEnum(Name=@"Open", Value=9)]
-			Open = 9,
 		}
 }

@@ -17,8 +17,6 @@ namespace GroupCopyBattle
 			
 			[global::ProtoBuf.ProtoEnum(Name=@"ENTER_APPLY", Value=3)]
 			ENTER_APPLY = 3,
-			[global::ProtoBuf.ProtoEnum(Name=@"START", Value=4)]
-			START = 4,
 			[global::ProtoBuf.ProtoEnum(Name=@"SetResult", Value=5)]
 			SetResult = 5,
 			[global::ProtoBuf.ProtoEnum(Name=@"eOpenUI", Value=6)]

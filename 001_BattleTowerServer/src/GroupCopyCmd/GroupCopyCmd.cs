@@ -64,17 +64,9 @@ namespace GroupCopyCmd
 			GET_DIST_REWARD_LOG = 8,
 			[global::ProtoBuf.ProtoEnum(Name=@"Award", Value=9)]
 			Award = 9,
-			[global::ProtoBuf.ProtoEnum(Name=@"DistRewLog", Value=10)]
-			DistRewLog = 10,
-			[global::ProtoBuf.ProtoEnum(Name=@"Donate", Value=11)]
-			Donate = 11,
 			[global::ProtoBuf.ProtoEnum(Name=@"GROUP_COPY_REQ_DAMAGE_RANKS", Value=12)]
 			GROUP_COPY_REQ_DAMAGE_RANKS = 12,
-			[global::ProtoBuf.ProtoEnum(Name=@"HurtRank", Value=13)]
-			HurtRank = 13,
 			[global::ProtoBuf.ProtoEnum(Name=@"ReqTypeApplyItem", Value=14)]
 			ReqTypeApplyItem = 14,
-			[global::ProtoBuf.ProtoEnum(Name=@"ReqTypeCancelApplyItem", Value=15)]
-			ReqTypeCancelApplyItem = 15,
 		}
 }

@@ -37,8 +37,6 @@ namespace HonourMsg
 			
 			[global::ProtoBuf.ProtoEnum(Name=@"HonourPrepare", Value=10)]
 			HonourPrepare = 10,
-			[global::ProtoBuf.ProtoEnum(Name=@"FINISH_FIGHTING", Value=11)]
-			FINISH_FIGHTING = 11,
 			[global::ProtoBuf.ProtoEnum(Name=@"Team", Value=12)]
 			Team = 12,
 		}

@@ -16,8 +16,6 @@ namespace PeakArenaService {
     ARENA_FAIL = 2,
     [global::ProtoBuf.ProtoEnum(Name=@"NOT_PEAK_ARENA_TIME", Value=3)]
     NOT_PEAK_ARENA_TIME = 3,
-    [global::ProtoBuf.ProtoEnum(Name=@"SUCCESS", Value=4)]
-    SUCCESS = 4,
   }
 
   /// <summary>
@@ -72,40 +70,16 @@ namespace PeakArenaService {
     GET_RECORD_DETAIL = 19,
     [global::ProtoBuf.ProtoEnum(Name = @"GET_HURT_DETAIL", Value = 20)]
     GET_HURT_DETAIL = 20,
-    [global::ProtoBuf.ProtoEnum(Name=@"ARENA_CONTINUE_CHALLENGE", Value=21)]
-    ARENA_CONTINUE_CHALLENGE = 21,
-    [global::ProtoBuf.ProtoEnum(Name=@"BUY_ARENA_COUNT", Value=22)]
-    BUY_ARENA_COUNT = 22,
     [global::ProtoBuf.ProtoEnum(Name=@"CHALLENGE", Value=23)]
     CHALLENGE = 23,
     [global::ProtoBuf.ProtoEnum(Name=@"CHANGE_EMBATTLE", Value=24)]
     CHANGE_EMBATTLE = 24,
-    [global::ProtoBuf.ProtoEnum(Name=@"CHANGE_ENEMY_LIST", Value=25)]
-    CHANGE_ENEMY_LIST = 25,
     [global::ProtoBuf.ProtoEnum(Name=@"COMPLETE_FIGHT", Value=26)]
     COMPLETE_FIGHT = 26,
-    [global::ProtoBuf.ProtoEnum(Name=@"ENEMY_TEAM_INFORMATION", Value=27)]
-    ENEMY_TEAM_INFORMATION = 27,
     [global::ProtoBuf.ProtoEnum(Name=@"FIGHT_START", Value=28)]
     FIGHT_START = 28,
-    [global::ProtoBuf.ProtoEnum(Name=@"PEAK_ALL_SCORE_REWARD", Value=29)]
-    PEAK_ALL_SCORE_REWARD = 29,
-    [global::ProtoBuf.ProtoEnum(Name=@"PEAK_ARENA_MAINVIEW", Value=30)]
-    PEAK_ARENA_MAINVIEW = 30,
-    [global::ProtoBuf.ProtoEnum(Name=@"PEAK_FIGHT_COLORFUL_RECORD", Value=31)]
-    PEAK_FIGHT_COLORFUL_RECORD = 31,
-    [global::ProtoBuf.ProtoEnum(Name=@"PEAK_GET_FIGHT_RECORD", Value=32)]
-    PEAK_GET_FIGHT_RECORD = 32,
-    [global::ProtoBuf.ProtoEnum(Name=@"PEAK_GET_FIGHT_RECORD_DETAIL", Value=33)]
-    PEAK_GET_FIGHT_RECORD_DETAIL = 33,
-    [global::ProtoBuf.ProtoEnum(Name=@"PEAK_SCORE_DATA", Value=34)]
-    PEAK_SCORE_DATA = 34,
-    [global::ProtoBuf.ProtoEnum(Name=@"PEAK_SCORE_REWARD", Value=35)]
-    PEAK_SCORE_REWARD = 35,
     [global::ProtoBuf.ProtoEnum(Name=@"REORDER_TEAM", Value=36)]
     REORDER_TEAM = 36,
-    [global::ProtoBuf.ProtoEnum(Name=@"RESET_ARENA_COUNTDOWN", Value=37)]
-    RESET_ARENA_COUNTDOWN = 37,
   }
 
   #endregion

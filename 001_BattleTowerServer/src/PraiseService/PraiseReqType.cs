@@ -13,10 +13,6 @@ namespace PraiseService {
     GET_PRAISE_TYPE = 1,
     [global::ProtoBuf.ProtoEnum(Name = @"PRAISE_SOMEONE_TYPE", Value = 2)]
     PRAISE_SOMEONE_TYPE = 2,
-    [global::ProtoBuf.ProtoEnum(Name=@"GET_PRAISE", Value=3)]
-    GET_PRAISE = 3,
-    [global::ProtoBuf.ProtoEnum(Name=@"PRAISE_SOMEONE", Value=4)]
-    PRAISE_SOMEONE = 4,
   }
 
   #endregion

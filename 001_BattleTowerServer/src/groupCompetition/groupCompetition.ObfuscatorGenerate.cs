@@ -34,14 +34,8 @@ namespace groupCompetition
             
       [global::ProtoBuf.ProtoEnum(Name=@"PUSH_MEMBER_SCORE", Value=7)]
       PUSH_MEMBER_SCORE = 7,
-      [global::ProtoBuf.ProtoEnum(Name=@"MATCH_GROUP_SCORE", Value=8)]
-      MATCH_GROUP_SCORE = 8,
-      [global::ProtoBuf.ProtoEnum(Name=@"PUSH_BATTLE_ARMY_HP_INFO", Value=9)]
-      PUSH_BATTLE_ARMY_HP_INFO = 9,
       [global::ProtoBuf.ProtoEnum(Name=@"PUSH_TEAM_BATTLE_MEMBER_RESULT", Value=10)]
       PUSH_TEAM_BATTLE_MEMBER_RESULT = 10,
-      [global::ProtoBuf.ProtoEnum(Name=@"UPLOAD_BATTLE_ARMY_HP_INFO", Value=11)]
-      UPLOAD_BATTLE_ARMY_HP_INFO = 11,
     }
     
     /// <summary>
@@ -63,26 +57,6 @@ namespace groupCompetition
             
       [global::ProtoBuf.ProtoEnum(Name=@"DRAW", Value=3)]
       DRAW = 3,
-      [global::ProtoBuf.ProtoEnum(Name=@"BattleResultWin", Value=4)]
-      BattleResultWin = 4,
-      [global::ProtoBuf.ProtoEnum(Name=@"FAIL", Value=5)]
-      FAIL = 5,
-      [global::ProtoBuf.ProtoEnum(Name=@"GCLOSE", Value=6)]
-      GCLOSE = 6,
-      [global::ProtoBuf.ProtoEnum(Name=@"GCTIE", Value=7)]
-      GCTIE = 7,
-      [global::ProtoBuf.ProtoEnum(Name=@"GCWIN", Value=8)]
-      GCWIN = 8,
-      [global::ProtoBuf.ProtoEnum(Name=@"GC_BATTLE_RESULT_DRAW", Value=9)]
-      GC_BATTLE_RESULT_DRAW = 9,
-      [global::ProtoBuf.ProtoEnum(Name=@"GC_BATTLE_RESULT_LOSE", Value=10)]
-      GC_BATTLE_RESULT_LOSE = 10,
-      [global::ProtoBuf.ProtoEnum(Name=@"GC_BATTLE_RESULT_WIN", Value=11)]
-      GC_BATTLE_RESULT_WIN = 11,
-      [global::ProtoBuf.ProtoEnum(Name=@"SUCCESS", Value=17)]
-      SUCCESS = 17,
-      [global::ProtoBuf.ProtoEnum(Name=@"TIE", Value=18)]
-      TIE = 18,
     }
     
     /// <summary>
@@ -195,26 +169,12 @@ namespace groupCompetition
             
       [global::ProtoBuf.ProtoEnum(Name=@"GetFightInfoInScene", Value=32)]
       GetFightInfoInScene = 32,
-      [global::ProtoBuf.ProtoEnum(Name=@"GC_CANCEL_QUEUE", Value=48)]
-      GC_CANCEL_QUEUE = 48,
-      [global::ProtoBuf.ProtoEnum(Name=@"GC_CANCEL_RANDOM", Value=49)]
-      GC_CANCEL_RANDOM = 49,
-      [global::ProtoBuf.ProtoEnum(Name=@"GC_RANDOM_CHALLENGE", Value=50)]
-      GC_RANDOM_CHALLENGE = 50,
       [global::ProtoBuf.ProtoEnum(Name=@"GET_MIX_RANK_LIST", Value=51)]
       GET_MIX_RANK_LIST = 51,
       [global::ProtoBuf.ProtoEnum(Name=@"PREPARED_FINISH", Value=56)]
       PREPARED_FINISH = 56,
       [global::ProtoBuf.ProtoEnum(Name=@"REQ_TYPE_GROUP_SCORE_ON_PREPARE_DATA", Value=57)]
       REQ_TYPE_GROUP_SCORE_ON_PREPARE_DATA = 57,
-      [global::ProtoBuf.ProtoEnum(Name=@"_E_GC_GET_GROUPSCORE_RANK", Value=60)]
-      _E_GC_GET_GROUPSCORE_RANK = 60,
-      [global::ProtoBuf.ProtoEnum(Name=@"_E_GC_GET_KILLNUM_RANK", Value=61)]
-      _E_GC_GET_KILLNUM_RANK = 61,
-      [global::ProtoBuf.ProtoEnum(Name=@"_E_GC_GET_PERSONSCORE_RANK", Value=62)]
-      _E_GC_GET_PERSONSCORE_RANK = 62,
-      [global::ProtoBuf.ProtoEnum(Name=@"_E_GC_GET_WINCOUNT_RANK", Value=63)]
-      _E_GC_GET_WINCOUNT_RANK = 63,
     }
     
     /// <summary>
@@ -235,10 +195,6 @@ namespace groupCompetition
             
       [global::ProtoBuf.ProtoEnum(Name=@"NO_SAME_SCENE", Value=4)]
       NO_SAME_SCENE = 4,
-      [global::ProtoBuf.ProtoEnum(Name=@"GC_SUCCESS", Value=9)]
-      GC_SUCCESS = 9,
-      [global::ProtoBuf.ProtoEnum(Name=@"_E_GC_SUCCESS", Value=11)]
-      _E_GC_SUCCESS = 11,
     }
     
     /// <summary>

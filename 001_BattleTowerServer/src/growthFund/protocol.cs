@@ -152,8 +152,6 @@ namespace magicSecret
             
       [global::ProtoBuf.ProtoEnum(Name=@"GIVE_UP_SWEEP_BUFF", Value=16)]
       GIVE_UP_SWEEP_BUFF = 16,
-      [global::ProtoBuf.ProtoEnum(Name=@"msRequestType_chanllege", Value=17)]
-      msRequestType_chanllege = 17,
     }
 
     /// <summary>
@@ -193,26 +191,6 @@ namespace magicSecret
             
       [global::ProtoBuf.ProtoEnum(Name=@"DATA_ERROR", Value=10)]
       DATA_ERROR = 10,
-      [global::ProtoBuf.ProtoEnum(Name=@"msResultType_dataError", Value=11)]
-      msResultType_dataError = 11,
-      [global::ProtoBuf.ProtoEnum(Name=@"msResultType_lowLevel", Value=12)]
-      msResultType_lowLevel = 12,
-      [global::ProtoBuf.ProtoEnum(Name=@"msResultType_noExchangeBuff", Value=13)]
-      msResultType_noExchangeBuff = 13,
-      [global::ProtoBuf.ProtoEnum(Name=@"msResultType_noReward", Value=14)]
-      msResultType_noReward = 14,
-      [global::ProtoBuf.ProtoEnum(Name=@"msResultType_noRewardBox", Value=15)]
-      msResultType_noRewardBox = 15,
-      [global::ProtoBuf.ProtoEnum(Name=@"msResultType_noRewardCanGet", Value=16)]
-      msResultType_noRewardCanGet = 16,
-      [global::ProtoBuf.ProtoEnum(Name=@"msResultType_notEnoughGold", Value=17)]
-      msResultType_notEnoughGold = 17,
-      [global::ProtoBuf.ProtoEnum(Name=@"msResultType_notEnoughStar", Value=18)]
-      msResultType_notEnoughStar = 18,
-      [global::ProtoBuf.ProtoEnum(Name=@"msResultType_overCount", Value=19)]
-      msResultType_overCount = 19,
-      [global::ProtoBuf.ProtoEnum(Name=@"msResultType_succeed", Value=20)]
-      msResultType_succeed = 20,
     }
 
 }
@@ -339,8 +317,6 @@ namespace teamBattle
       JION_TEAM_ALL_HARD = 19,
       [global::ProtoBuf.ProtoEnum(Name=@"AFTER_INTER_BACK", Value=20)]
       AFTER_INTER_BACK = 20,
-      [global::ProtoBuf.ProtoEnum(Name=@"Create", Value=21)]
-      Create = 21,
       [global::ProtoBuf.ProtoEnum(Name=@"FastEntry", Value=22)]
       FastEntry = 22,
       [global::ProtoBuf.ProtoEnum(Name=@"INIT_VIEW", Value=23)]
@@ -349,36 +325,24 @@ namespace teamBattle
       INVITE_MSG = 24,
       [global::ProtoBuf.ProtoEnum(Name=@"InBattle", Value=25)]
       InBattle = 25,
-      [global::ProtoBuf.ProtoEnum(Name=@"Kick", Value=26)]
-      Kick = 26,
-      [global::ProtoBuf.ProtoEnum(Name=@"LeaveTeam", Value=27)]
-      LeaveTeam = 27,
       [global::ProtoBuf.ProtoEnum(Name=@"MutilTeamEntry", Value=28)]
       MutilTeamEntry = 28,
       [global::ProtoBuf.ProtoEnum(Name=@"RequestTeamList", Value=29)]
       RequestTeamList = 29,
       [global::ProtoBuf.ProtoEnum(Name=@"SaveArmy", Value=30)]
       SaveArmy = 30,
-      [global::ProtoBuf.ProtoEnum(Name=@"SavePosition", Value=31)]
-      SavePosition = 31,
       [global::ProtoBuf.ProtoEnum(Name=@"SaveSelect", Value=32)]
       SaveSelect = 32,
       [global::ProtoBuf.ProtoEnum(Name=@"SingleTeamEntry", Value=33)]
       SingleTeamEntry = 33,
-      [global::ProtoBuf.ProtoEnum(Name=@"TBBossBuyTimes", Value=34)]
-      TBBossBuyTimes = 34,
       [global::ProtoBuf.ProtoEnum(Name=@"TBT_Req_Finish", Value=35)]
       TBT_Req_Finish = 35,
-      [global::ProtoBuf.ProtoEnum(Name=@"TB_AcceptInvite", Value=36)]
-      TB_AcceptInvite = 36,
       [global::ProtoBuf.ProtoEnum(Name=@"TB_BATTLE_FINISH", Value=37)]
       TB_BATTLE_FINISH = 37,
       [global::ProtoBuf.ProtoEnum(Name=@"TB_QUEST_TEAM_LIST", Value=38)]
       TB_QUEST_TEAM_LIST = 38,
       [global::ProtoBuf.ProtoEnum(Name=@"TeamReqBuyGoods", Value=39)]
       TeamReqBuyGoods = 39,
-      [global::ProtoBuf.ProtoEnum(Name=@"TeamReqInvitePlayer", Value=40)]
-      TeamReqInvitePlayer = 40,
     }
 
     [global::ProtoBuf.ProtoContract(Name=@"TBResultType")]
@@ -398,8 +362,6 @@ namespace teamBattle
       VIP_NOT_ENOUGH = 4,
       [global::ProtoBuf.ProtoEnum(Name=@"NO_TIMES", Value=5)]
       NO_TIMES = 5,
-      [global::ProtoBuf.ProtoEnum(Name=@"TB_Success", Value=6)]
-      TB_Success = 6,
       [global::ProtoBuf.ProtoEnum(Name=@"TEAM_FULL", Value=7)]
       TEAM_FULL = 7,
       [global::ProtoBuf.ProtoEnum(Name=@"TEAM_NOT_EXIST", Value=8)]

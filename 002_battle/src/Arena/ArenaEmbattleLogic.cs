@@ -188,7 +188,7 @@ namespace Arena
             ArenaService.MsgArenaRequest msgReq = new ArenaService.MsgArenaRequest();
             // The inner block sends hero UUIDs with their slots and always leaves out the main
             // role.
-            msgReq.arenaType = ArenaService.eArenaType.DEFENSIVE;
+            msgReq.arenaType = ArenaService.eArenaType.CHANGE_HERO;
             {
                 var heroIds = new List<BattleCommon.BattleHeroPosition>(m_SelectList.Count);
                 foreach (var hero in m_SelectList)
@@ -303,7 +303,7 @@ namespace Arena
                 }
                 CopyUtil.SetLocalTeam(CopyType.COPY_TYPE_ARENA, (int)eOutFitType.FORMATION, defTeam);
                 ArenaService.MsgArenaRequest msgReq = new ArenaService.MsgArenaRequest();
-                msgReq.arenaType = ArenaService.eArenaType.DEFENSIVE;
+                msgReq.arenaType = ArenaService.eArenaType.CHANGE_HERO;
                 msgReq.heroIds.AddRange(heroIds);
 
                 Action<int, int, ArenaService.MsgArenaResponse> callback = null;

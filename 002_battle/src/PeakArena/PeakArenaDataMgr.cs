@@ -159,7 +159,7 @@ namespace PeakArena {
 
                     // handleResp always runs first, whatever the result type. So every handler
                     // passed in must cope with failure responses.
-                    if (msgRecv.arenaResultType == eArenaResultType.SUCCESS) {
+                    if (msgRecv.arenaResultType == eArenaResultType.ARENA_SUCCESS) {
                         DelegateExtension.DoOnceNull(successCallback);
                     } else {
                         if (onFailed != null) {
@@ -184,7 +184,7 @@ namespace PeakArena {
 
             public static void ResetCDTime(Action onSuccess = null, Action<eArenaType, int, string> onFailed = null) {
                 MsgArenaRequest task = new MsgArenaRequest();
-                task.arenaType = eArenaType.RESET_ARENA_COUNTDOWN;
+                task.arenaType = eArenaType.CLEAR_TIME;
                 SendReq(task, delegate(MsgArenaResponse resp) {
                     if (resp.resetCostSpecified) {
                         PeakArenaDataMgr.Data.resetCost = resp.resetCost;
@@ -198,7 +198,7 @@ namespace PeakArena {
 
             public static void ReqChangeEnemys(Action onSuccess = null, Action<eArenaType, int, string> onFailed = null) {
                 MsgArenaRequest task = new MsgArenaRequest();
-                task.arenaType = eArenaType.CHANGE_ENEMY_LIST;
+                task.arenaType = eArenaType.CHANGE_ENEMY;
                 SendReq(task, delegate(MsgArenaResponse resp) {
                     if (resp != null) {
                         PeakArenaDataMgr.Data.enemyList = resp.listInfo;
@@ -247,7 +247,7 @@ namespace PeakArena {
             //主界面
             public static void SendMsgGetPeakArenaData(Action onSuccess = null, Action<eArenaType, int, string> onFailed = null) {
                 var task = new MsgArenaRequest();
-                task.arenaType = eArenaType.PEAK_ARENA_MAINVIEW;
+                task.arenaType = eArenaType.GET_DATA;
                 SendReq(task, ProcessMainViewData, onSuccess, onFailed, false);
             }
 
@@ -277,7 +277,7 @@ namespace PeakArena {
 
             public static void ReqEnemyInfo(string userId, Action onSuccess) {
                 MsgArenaRequest task = new MsgArenaRequest();
-                task.arenaType = eArenaType.ENEMY_TEAM_INFORMATION;
+                task.arenaType = eArenaType.ENEMY_INFO;
                 task.userId = userId;
                 SendReq(task, delegate(MsgArenaResponse resp) {
                     if (resp != null) {
@@ -318,7 +318,7 @@ namespace PeakArena {
                 SendReq(task, delegate(MsgArenaResponse resp) {
                     // The local teams are swapped only after the server accepts the order, so the
                     // client never shows an order the server rejected.
-                    if (resp.arenaResultType == eArenaResultType.SUCCESS) {
+                    if (resp.arenaResultType == eArenaResultType.ARENA_SUCCESS) {
                         TeamInfo tmp = PeakArenaDataMgr.Data.peakArenaInfo.teams[tuple.p1];
                         PeakArenaDataMgr.Data.peakArenaInfo.teams[tuple.p1] = PeakArenaDataMgr.Data.peakArenaInfo.teams[tuple.p2];
                         PeakArenaDataMgr.Data.peakArenaInfo.teams[tuple.p2] = tmp;
@@ -414,7 +414,7 @@ namespace PeakArena {
                     return;
                 }
                 var task = new MsgArenaRequest();
-                task.arenaType = eArenaType.ARENA_CONTINUE_CHALLENGE;
+                task.arenaType = eArenaType.FIGHT_CONTINUE;
                 task.userId = PeakArenaDataMgr.Data.curEnemy.userId;
                 SendReq(task, null, onSuccess, delegate(eArenaType arg1, int arg2, string arg3) {
                     if (onFail != null) {
@@ -452,7 +452,7 @@ namespace PeakArena {
 
             public static void ReqBuyMoreTimes() {
                 var msg = new MsgArenaRequest();
-                msg.arenaType = eArenaType.BUY_ARENA_COUNT;
+                msg.arenaType = eArenaType.BUY_CHALLENGE_COUNT;
 
                 SendReq(msg,
                     delegate(MsgArenaResponse resp) {
@@ -474,17 +474,17 @@ namespace PeakArena {
                 }
 
                 switch (Respond.arenaType) {
-                    case eArenaType.PEAK_ARENA_MAINVIEW:
+                    case eArenaType.GET_DATA:
                         ProcessMainViewData(Respond);
                         //cd时间和重置
                         PeakArenaDataMgr.FireData();
                         break;
-                    case eArenaType.CHANGE_ENEMY_LIST:
+                    case eArenaType.CHANGE_ENEMY:
                         PeakArenaDataMgr.Data.enemyList = Respond.listInfo;
                         //选择界面数据
                         PeakArenaDataMgr.FireData();
                         break;
-                    case eArenaType.ENEMY_TEAM_INFORMATION:
+                    case eArenaType.ENEMY_INFO:
                         PeakArenaDataMgr.Data.curEnemy = Respond.arenaData;
                         break;
                     case eArenaType.COMPLETE_FIGHT:
@@ -496,7 +496,7 @@ namespace PeakArena {
             //[C->S] 积分
             public static void SendRequestScoreData(Action<MsgArenaResponse> handleResp) {
                 MsgArenaRequest messageRequest = new MsgArenaRequest();
-                messageRequest.arenaType = eArenaType.PEAK_SCORE_DATA;
+                messageRequest.arenaType = eArenaType.GET_SCORE_REWARD_VIEW;
 
                 SendMessage(messageRequest, handleResp);
             }
@@ -504,7 +504,7 @@ namespace PeakArena {
             //[C->S] 领取积分奖励
             public static void SendGetScoreReward(int scoreId, Action<MsgArenaResponse> handleResp) {
                 MsgArenaRequest messageRequest = new MsgArenaRequest();
-                messageRequest.arenaType = eArenaType.PEAK_SCORE_REWARD;
+                messageRequest.arenaType = eArenaType.GET_SCORE_REWARD;
                 messageRequest.scoreRewardId = (uint) scoreId;
 
                 SendMessage(messageRequest, handleResp);
@@ -513,7 +513,7 @@ namespace PeakArena {
             //[C->S] 一键领取所有积分奖励
             public static void SendGetAllScoreReward(Action<MsgArenaResponse> handleResp) {
                 MsgArenaRequest messageRequest = new MsgArenaRequest();
-                messageRequest.arenaType = eArenaType.PEAK_ALL_SCORE_REWARD;
+                messageRequest.arenaType = eArenaType.GET_ALL_SCORE_REWARD;
 
                 SendMessage(messageRequest, handleResp);
             }
@@ -521,7 +521,7 @@ namespace PeakArena {
             //[C->S] 获取巅峰对决战报
             public static void SendGetBattlefield(Action<MsgArenaResponse> handleResp) {
                 MsgArenaRequest messageRequest = new MsgArenaRequest();
-                messageRequest.arenaType = eArenaType.PEAK_GET_FIGHT_RECORD;
+                messageRequest.arenaType = eArenaType.GET_RECORD;
 
                 SendMessage(messageRequest, handleResp);
             }
@@ -529,7 +529,7 @@ namespace PeakArena {
             //[C->S] 获取巅峰对决战报详情
             public static void SendGetBattlefieldDetail(uint recordId, Action<MsgArenaResponse> handleResp) {
                 MsgArenaRequest messageRequest = new MsgArenaRequest();
-                messageRequest.arenaType = eArenaType.PEAK_GET_FIGHT_RECORD_DETAIL;
+                messageRequest.arenaType = eArenaType.GET_RECORD_DETAIL;
                 messageRequest.recordId = recordId;
 
                 SendMessage(messageRequest, handleResp);
@@ -538,7 +538,7 @@ namespace PeakArena {
             //[C->S] 获取巅峰对决战报伤害详情
             public static void SendGetBattlefileHurt(uint recordId, int index, Action<MsgArenaResponse> handleResp) {
                 MsgArenaRequest messageRequest = new MsgArenaRequest();
-                messageRequest.arenaType = eArenaType.PEAK_FIGHT_COLORFUL_RECORD;
+                messageRequest.arenaType = eArenaType.GET_HURT_DETAIL;
                 messageRequest.recordId = recordId;
                 messageRequest.hurtIndex = (uint) index;
 
@@ -549,7 +549,7 @@ namespace PeakArena {
                 Action<int, int, MsgArenaResponse> onFinished = delegate(int cmdId, int seqId, MsgArenaResponse msgRecv) {
                     // Unlike SendReq, handleResp here runs only on success. Out-of-hours replies
                     // show a tip, and every other result is dropped silently.
-                    if (msgRecv.arenaResultType == eArenaResultType.SUCCESS) {
+                    if (msgRecv.arenaResultType == eArenaResultType.ARENA_SUCCESS) {
                         handleResp(msgRecv);
                     }
                     else if (msgRecv.arenaResultType == eArenaResultType.NOT_PEAK_ARENA_TIME)
@@ -1179,7 +1179,7 @@ namespace PeakArena {
                         //send msg to server
                         Assets.Script.Common.HonourMsgUtils.currHonourScore = NSGameData.GameData.GetUserGameDataByDataHolder().HonourScore;
                         HonourMsg.HonourInfoReq req = new HonourMsg.HonourInfoReq();
-                        req.requestType = HonourMsg.eHonourRequestType.FINISH_FIGHTING;
+                        req.requestType = HonourMsg.eHonourRequestType.HonourPeakFightFinish;
                         req.win = isWin;
                         RequestSender.SendMessage<HonourMsg.HonourInfoReq, HonourMsg.HonourInfoResp>(
                             MsgDef.Command.HonourInfo, req,
