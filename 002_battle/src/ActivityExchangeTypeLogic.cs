@@ -10,7 +10,7 @@ public class ActivityExchangeTypeLogic
     public static void RequestExchane(string actiId, ActivityExchangeTypeSubItem subItem)
     {
         ActivityCommonReqMsg reqMsg = new ActivityCommonReqMsg();
-        reqMsg.reqType = RequestType.Exchange;
+        reqMsg.reqType = RequestType.TAKE_GIFT;
       
         reqMsg.subItemId = subItem.CfgId;
         reqMsg.activityId = actiId;

@@ -216,7 +216,7 @@ public class ActivityMainLogic
             return;
         }
 
-        activityVitalityType.ActivityCommonReqMsg reqMsg = NetMsg_ActivityVitalityType.getCommonReqMsg(activityVitalityType.RequestType.REQ_GAIN);
+        activityVitalityType.ActivityCommonReqMsg reqMsg = NetMsg_ActivityVitalityType.getCommonReqMsg(activityVitalityType.RequestType.TAKE_GIFT);
         reqMsg.activityId = actiId;
         reqMsg.subItemId = actiSubId;
 
@@ -241,7 +241,7 @@ public class ActivityMainLogic
             return;
         }
 
-        activityVitalityType.ActivityCommonReqMsg reqMsg = NetMsg_ActivityVitalityType.getCommonReqMsg(activityVitalityType.RequestType.REQ_OPENBOX);
+        activityVitalityType.ActivityCommonReqMsg reqMsg = NetMsg_ActivityVitalityType.getCommonReqMsg(activityVitalityType.RequestType.OPEN_BOX);
         reqMsg.boxId = cfgId;
 
         Action<activityVitalityType.ActivityCommonRspMsg> cb = (resp) =>

@@ -62,7 +62,7 @@ public class ActivityOnlineGiftLogic
         ActivityTimeCountTypeItem item = ActivityTimeCountTypeItemHolder.Instance.GetTimeCountItem();
         activityCommonReq.activityId = item.CfgId;
         activityCommonReq.subItemId = item.GetCurrentSubItem().CfgId;
-        activityCommonReq.reqType = RequestType.REQUEST_TYPE_RECEIVE;
+        activityCommonReq.reqType = RequestType.TAKE_GIFT;
         Action<ActivityCommonRspMsg> succHandle = (ActivityCommonRspMsg rep) =>
             {
                 UpdateView();

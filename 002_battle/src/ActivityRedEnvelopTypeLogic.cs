@@ -15,7 +15,7 @@ public class ActivityRedEnvelopTypeLogic
             return;
         }
         activityRedEnvelopeType.ActivityCommonReqMsg req = new activityRedEnvelopeType.ActivityCommonReqMsg();
-        req.reqType = activityRedEnvelopeType.RequestType.COMM_REQ;
+        req.reqType = activityRedEnvelopeType.RequestType.TAKE_GIFT;
         Action<int, int, activityRedEnvelopeType.ActivityCommonRspMsg> action =
             delegate(int arg1, int arg2, activityRedEnvelopeType.ActivityCommonRspMsg resp)
             {

@@ -27,7 +27,7 @@ public partial class BattleDataMgr
 
                 // On a failed result this shows a tip and stops before successCallback, so the
                 // caller hears nothing back.
-                if (responseMsg.resultType != EBattleServerResultType.RESULT_SUCC)
+                if (responseMsg.resultType != EBattleServerResultType.Success)
                 {
                     UIMsgTips.ShowText("请求数据错误!");
                     return;
@@ -66,7 +66,7 @@ public partial class BattleDataMgr
         RequestSender.SendMessage<BattleServerRequest, BattleServerResponse>(Command.BATTLE_SVR_REQ,
             req, (cmdId, seqId, responseMsg) =>
             {
-                if (responseMsg.resultType != EBattleServerResultType.RESULT_SUCC)
+                if (responseMsg.resultType != EBattleServerResultType.Success)
                 {
                     UIMsgTips.ShowText("请求数据错误!");
                     return;

@@ -72,7 +72,7 @@ public class FirstChargeLogic
     {
         if (CSharpFunctionToLua.Check("FirstChargeLogic", "GainFirstChargeReward")) { CSharpFunctionToLua.CallLuaFunction("FirstChargeLogic", "GainFirstChargeReward"); return; }
         ChargeServiceCommonReqMsg sendData = new ChargeServiceCommonReqMsg();
-        sendData.reqType = RequestType.GainFirstRewardReq;
+        sendData.reqType = RequestType.FirstChargeReward;
         sendData.chargeItemId = string.Empty;
         Action cb = () =>
         {

@@ -117,7 +117,7 @@ public class GambleCity {
     public void Show() {
         if(!OpenLevelLimitHelper.instance.CheckOpenIsTips(eOpenLevelType.GAMBLE))return;
         var requestType = GambleService.EGambleRequestType.EGAMBLE_REQUEST_CACHE;
-        var gambleType = GambleService.EGambleType.EGAMBLE_TYPE_ADVANCED;
+        var gambleType = GambleService.EGambleType.ADVANCED;
         var lotteryType = GambleService.ELotteryType.ELOTTERY_TYPE_MANY;
 
         var gambleRequest = new GambleService.GambleRequest();

@@ -85,7 +85,7 @@ public static class MagicItemExt
 		int level = 1;
 		// If the attribute is missing or unparsable, TryParse sets level to 0, so the initial 1 is
 		// never returned.
-		int.TryParse(curSelectMagic.getExtendAttr(ItemBag.EItemAttributeType.Item_Level), out level);
+		int.TryParse(curSelectMagic.getExtendAttr(ItemBag.EItemAttributeType.Magic_Level), out level);
 		return level;
 	}
 
@@ -93,7 +93,7 @@ public static class MagicItemExt
 	public static int GetCurrentExp(this tagItemData itemData)
 	{
 		int exp = 0;
-		int.TryParse(itemData.getExtendAttr(ItemBag.EItemAttributeType.Item_Exp), out exp);
+		int.TryParse(itemData.getExtendAttr(ItemBag.EItemAttributeType.Magic_Exp), out exp);
 		return exp;
 	}
 }

@@ -17,7 +17,7 @@ public class NetMsg_ActivityGrowthFund
     {
         GrowthFundResponse msgInfo = ProtobufHelper.DeSerialize<GrowthFundResponse>(MsgData);
         // Pushed data is applied only on success. Other results are ignored silently.
-        if (EGrowthFundResultType.eSuccess == msgInfo.resultType)
+        if (EGrowthFundResultType.SUCCESS == msgInfo.resultType)
         {
             GameDebug.Log(string.Format(ICfgHelper<CodeChineseHelper, CodeChineseCfg>.instance.GetCfg("79").Text, msgInfo.boughtCount));
             ActivityGrowthFundHolder.Instance.SetBoughtCount((int)msgInfo.boughtCount);
@@ -31,7 +31,7 @@ public class NetMsg_ActivityGrowthFund
     public static void SendBuyGrowthFund(Action onSuccessCallback)
     {
         GrowthFundRequest msg = new GrowthFundRequest();
-        msg.reqType = EGrowthFundRequestType.eCheckout;
+        msg.reqType = EGrowthFundRequestType.BUY_GROWTH_FUND;
         SendMessage(msg, ((GrowthFundResponse arg) => 
         {
             ActivityGrowthFundHolder.Instance.SetBoughtCount((int)arg.boughtCount);
@@ -42,7 +42,7 @@ public class NetMsg_ActivityGrowthFund
 	public static void SendGetGrowthFundGift(string cfgId, Action onSuccessCallback)
     {
         GrowthFundRequest msg = new GrowthFundRequest();
-        msg.reqType = EGrowthFundRequestType.eEverydayAward;
+        msg.reqType = EGrowthFundRequestType.GET_GROWTH_FUND_GIFT;
         // cfgId must parse as an unsigned integer, or uint.Parse throws before anything is sent.
         msg.requestId = uint.Parse(cfgId);
         SendMessage(msg, ((GrowthFundResponse arg) =>
@@ -54,7 +54,7 @@ public class NetMsg_ActivityGrowthFund
 	public static void SendGetGrowthFundReward(string cfgId, Action onSuccessCallback)
 	{
 		GrowthFundRequest msg = new GrowthFundRequest();
-		msg.reqType = EGrowthFundRequestType.eReward;
+		msg.reqType = EGrowthFundRequestType.GET_GROWTH_FUND_REWARD;
 		// Same parsing rule as the daily award: a non-numeric cfgId throws.
 		msg.requestId = uint.Parse(cfgId);
 		SendMessage(msg, ((GrowthFundResponse arg) =>
@@ -69,7 +69,7 @@ public class NetMsg_ActivityGrowthFund
         {
             // Any result other than eSuccess shows resp.tips, and the caller's callback is not
             // run.
-            if (resp.resultType == EGrowthFundResultType.eSuccess)
+            if (resp.resultType == EGrowthFundResultType.SUCCESS)
             {
                 onSuccessCallback(resp);
             }

@@ -14,7 +14,7 @@ public class NetMsg_ActivityRetrieveReward
     public static void SendMessage(string cfgID, RetrieveRewardType type, Action succeCallBack)
     {
         ActivityCommonReqMsg requestMsg = new ActivityCommonReqMsg();
-        requestMsg.reqType = RequestType.eCheckout;
+        requestMsg.reqType = RequestType.RETRIEVE;
         requestMsg.activityId = cfgID;
         requestMsg.type = ((int)type);
 

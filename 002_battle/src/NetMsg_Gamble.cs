@@ -72,12 +72,12 @@ public class NetMsg_Gamble
         switch (RecvMsg.resultType)
         {
             // 业务失败
-            case EGambleResultType.ROGUE_GAMBLE_RESULT_FAIL:
+            case EGambleResultType.FAIL:
                 {
                     UIMsgTips.Show(ICfgHelper<CodeChineseHelper, CodeChineseCfg>.instance.GetCfg("83").Text);
                 }
                 break;
-            case EGambleResultType.ROGUE_GAMBLE_RESULT_SUCCESS:
+            case EGambleResultType.SUCCESS:
                 {
                     switch (RecvMsg.request.requestType)
                     {

@@ -17,7 +17,7 @@ internal class NetMsg_GiftCode
     public static void SendGiftCodeReqMsg(string code)
     {
         var request = new UseGiftCodeReqMsg();
-        request.reqType = RequestType.REQUEST_TYPE_REQUEST;
+        request.reqType = RequestType.USE_CODE;
         request.code = code;
         var SuccCallBack = new Action<int, int, UseGiftCodeRspMsg>((cmdId, seqId, rsp) =>
         {
@@ -52,7 +52,7 @@ internal class NetMsg_GiftCode
         }
         // Replies to a client request are skipped here because the success callback in
         // SendGiftCodeReqMsg already shows their tip; without this the tip would appear twice.
-        if (RecvMsg.reqType == RequestType.REQUEST_TYPE_REQUEST)
+        if (RecvMsg.reqType == RequestType.USE_CODE)
         {
             return;
         }

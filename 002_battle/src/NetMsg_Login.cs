@@ -103,7 +103,7 @@ public class NetMsg_Login
     {
 
         AccountLogin.AccountLoginRequest request = new AccountLogin.AccountLoginRequest();
-        request.loginType = AccountLogin.eAccountLoginType.GET_ZONE_LIST;
+        request.loginType = AccountLogin.eAccountLoginType.ZONE_LIST;
         SDKVerify.AccountInfo AccountInfo = new SDKVerify.AccountInfo();
         AccountInfo.accountId = accountId;
         AccountInfo.password = password;
@@ -190,7 +190,7 @@ public class NetMsg_Login
 
             switch (eType)
             {
-                case GameLogin.eLoginResultType.LOGIN_RESULT_SUCCESS:
+                case GameLogin.eLoginResultType.SUCCESS:
                     {
                         // 同步脚本运行标记
                         GuidanceService.GuidanceResponse guidanceResponse = RecvMsg.guidance;
@@ -421,7 +421,7 @@ public class NetMsg_Login
     private static void SendMsgPlatform(string accountId, string password, string host, int port, string openAccountId = "")
     {
         AccountLogin.AccountLoginRequest request = new AccountLogin.AccountLoginRequest();
-        request.loginType = AccountLogin.eAccountLoginType.LOGIN_BY_USER;
+        request.loginType = AccountLogin.eAccountLoginType.ACCOUNT_LOGIN;
         SDKVerify.AccountInfo AccountInfo = new SDKVerify.AccountInfo();
         AccountInfo.accountId = accountId;
         AccountInfo.password = password;
@@ -491,12 +491,12 @@ public class NetMsg_Login
             return;
         }
 
-        if (RecvMsg.resultType == AccountLogin.eLoginResultType.LOGIN_RESULT_SUCCESS)
+        if (RecvMsg.resultType == AccountLogin.eLoginResultType.SUCCESS)
         {
             switch (RecvMsg.loginType)
             {
                 // 获取服务器列表
-                case AccountLogin.eAccountLoginType.GET_ZONE_LIST:
+                case AccountLogin.eAccountLoginType.ZONE_LIST:
                     {
                         List<tagZoneInfo> lstTagZoneInfo = getZoneList(RecvMsg.zoneList);
                         ZoneListMgr.instance.SetZoneCfgMap(lstTagZoneInfo,RecvMsg.pageList);
@@ -512,7 +512,7 @@ public class NetMsg_Login
                         LoadGameLogic.Refresh();
                     }
                     break;
-                case AccountLogin.eAccountLoginType.LOGIN_BY_USER:
+                case AccountLogin.eAccountLoginType.ACCOUNT_LOGIN:
                     {
                         UIWaiting.Show(null);
                         // 玩家登陆成功

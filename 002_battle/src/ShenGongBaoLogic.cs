@@ -130,7 +130,7 @@ public class ShenGongBaoLogic
         {
             //向服务器发送领取活动
             ActivityCommonReqMsg req = new ActivityCommonReqMsg();
-            req.reqType = RequestType.REQ_GET_REWARD;
+            req.reqType = RequestType.TAKE_GIFT;
             req.activityId = activityId;
             req.subItemId = subID;
             NetMsg_ShenGongBao.Send(req, () =>

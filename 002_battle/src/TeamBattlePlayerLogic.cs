@@ -62,7 +62,7 @@ public class TeamBattlePlayerLogic
 
     private void OnClickAddFriend()
     {
-        NetMsg_Friend.sendFriendMsg(FriendService.EFriendRequestType.ADD_FRIEND, m_ViewData.TeamData.UserID);
+        NetMsg_Friend.sendFriendMsg(FriendService.EFriendRequestType.REQUEST_ADD_FRIEND, m_ViewData.TeamData.UserID);
     }
 
     /// <summary>

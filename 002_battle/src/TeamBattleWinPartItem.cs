@@ -65,7 +65,7 @@ public class TeamBattleWinPartItem : MonoBehaviour
 
 
         // The row is marked invited right after sending, without waiting for a reply.
-        NetMsg_Friend.sendFriendMsg(FriendService.EFriendRequestType.ET_AddFriendVerify, curArmy.userID, string.Empty, null);
+        NetMsg_Friend.sendFriendMsg(FriendService.EFriendRequestType.REQUEST_ADD_FRIEND, curArmy.userID, string.Empty, null);
         //加好友成功之后修改界面状态
         TeamBattleWinLogic.Instance().AddFriendSuccess(curArmy.userID);
     }

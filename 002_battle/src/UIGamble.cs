@@ -185,7 +185,7 @@ public class UIGamble : UIBaseView, ITimerBehaviour
 
             // The advanced draw and every type after it in enum order are skipped while it is
             // closed; their cfgMapping entry is still filled but frontCards stays null.
-            if (gambleTy == GambleService.EGambleType.gambleTypeAdvanced && !advIsOpen)
+            if (gambleTy == GambleService.EGambleType.ADVANCED && !advIsOpen)
             {
                 break;
             }
@@ -198,13 +198,13 @@ public class UIGamble : UIBaseView, ITimerBehaviour
 
             cancel += gambleData.Subscribe((GambleService.GambleData _gambleData, bool isClose) =>
             {
-                dataObs.Fire(new UIGambleDataVo(_gambleData, gambleTy, GambleService.ELotteryType.lotteryTypeOnce));
+                dataObs.Fire(new UIGambleDataVo(_gambleData, gambleTy, GambleService.ELotteryType.ONE));
             });
 
 
             frontCards[i] = new UIGambleFrontCard(cardlayout, gambleTy, dataObs);
 
-            if (gambleTy == GambleService.EGambleType.gambleTypeAdvanced)
+            if (gambleTy == GambleService.EGambleType.ADVANCED)
             {
                 _advancedFrontCard = frontCards[i];
             }
@@ -225,7 +225,7 @@ public class UIGamble : UIBaseView, ITimerBehaviour
     {
         // Reads the open flag before choosing tables, since it decides both the layout and which
         // types InitFront builds.
-        advIsOpen = UIGambleDataMgr.instance.GetGambleData(GambleService.EGambleType.gambleTypeAdvanced, GambleService.ELotteryType.lotteryTypeOnce).gambleData.isOpenAdvanced;
+        advIsOpen = UIGambleDataMgr.instance.GetGambleData(GambleService.EGambleType.ADVANCED, GambleService.ELotteryType.ONE).gambleData.isOpenAdvanced;
         //普通抽卡
         GameObject normalTable = base.gameObject.FindCom("Table");
         GameObject normalTableVip = base.gameObject.FindCom("TableVip");

@@ -129,7 +129,7 @@ public class UIGambleDataMgr
                         dropType = 2;
                     }
                     break;
-                case GambleService.EGambleType.gambleTypeAdvanced:
+                case GambleService.EGambleType.ADVANCED:
                     {
                         dropType = 3;
                     }

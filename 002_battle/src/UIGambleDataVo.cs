@@ -87,9 +87,9 @@ public class UIGambleDataVo
         {
             switch (this.gambleType)
             {
-                case GambleService.EGambleType.EGT_PRIMARY:
+                case GambleService.EGambleType.PRIMARY:
                     return data.primaryTime;
-                case GambleService.EGambleType.EGT_MIDDLE:
+                case GambleService.EGambleType.MIDDLE:
                     return data.middleTime;
                 default:
                     return 0;
@@ -100,13 +100,13 @@ public class UIGambleDataVo
         {
             switch (this.gambleType)
             {
-                case GambleService.EGambleType.EGT_PRIMARY:
+                case GambleService.EGambleType.PRIMARY:
                     data.primaryTime = value;
                     // Re-running init drops every cached value so isCanFree, isShowTime and the
                     // labels pick up the new time on next read.
                     init(data, gambleType, lotteryType);
                     break;
-                case GambleService.EGambleType.EGT_MIDDLE:
+                case GambleService.EGambleType.MIDDLE:
                     data.middleTime = value;
                     init(data, gambleType, lotteryType);
                     break;
@@ -134,13 +134,13 @@ public class UIGambleDataVo
         // freeCount 2 with primaryTime 30 is not free yet, and isShowTime is true instead.
         switch (this.gambleType)
         {
-            case GambleService.EGambleType.EGT_PRIMARY:
+            case GambleService.EGambleType.PRIMARY:
                 if (freeCount > 0 && data.primaryTime <= 0)
                 {
                     return true;
                 }
                 break;
-            case GambleService.EGambleType.EGT_MIDDLE:
+            case GambleService.EGambleType.MIDDLE:
                 //中级免费无数量
                 if (data.middleTime <= 0)
                 {
@@ -159,10 +159,10 @@ public class UIGambleDataVo
     {
         switch (this.gambleType)
         {
-            case GambleService.EGambleType.EGT_PRIMARY:
+            case GambleService.EGambleType.PRIMARY:
                 //初级是免费次数 中级是CD
                 return (freeCount > 0 && data.primaryTime > 0);
-            case GambleService.EGambleType.EGT_MIDDLE:
+            case GambleService.EGambleType.MIDDLE:
                 return data.middleTime > 0;
             default:
                 return false;
@@ -173,11 +173,11 @@ public class UIGambleDataVo
     {
         switch (this.gambleType)
         {
-            case GambleService.EGambleType.EGT_PRIMARY:
+            case GambleService.EGambleType.PRIMARY:
                 // Can go negative if primaryCount exceeds dayFreeCount; callers only test it with
                 // > 0.
                 return gambleCfg.dayFreeCount - data.primaryCount;
-            case GambleService.EGambleType.EGT_MIDDLE:
+            case GambleService.EGambleType.MIDDLE:
                 // Middle has no daily count, so it is 1 exactly when its cooldown has run out.
                 return (data.middleTime <= 0) ? 1 : 0;
             default:

@@ -29,7 +29,7 @@ public class UIGambleFrontCard : FRP.DestroyObservable
 
         backCardRoot.SetVisible(false);    //隐藏
 
-        if (gambleType != GambleService.EGambleType.gambleTypeAdvanced)
+        if (gambleType != GambleService.EGambleType.ADVANCED)
         {
             contentCard = new UIGambleOrdinaryItem(backCardRoot, gambleType);
         }
@@ -87,7 +87,7 @@ public class UIGambleFrontCard : FRP.DestroyObservable
         UISprite moneySprite = moneySpriteGo.GetComponent<UISprite>();
 
         // The advanced card has no free marker, so it never gets one.
-        var hongDianGo = (gambleType == GambleService.EGambleType.gambleTypeAdvanced? null : frontCardRoot.FindCom(UIGambleUtils.GetUIStrID(UIResStr.HongDian)));
+        var hongDianGo = (gambleType == GambleService.EGambleType.ADVANCED? null : frontCardRoot.FindCom(UIGambleUtils.GetUIStrID(UIResStr.HongDian)));
 
         cancel += FrontCardDataSource.Subscribe((onceDataVo, isClose) =>
         {

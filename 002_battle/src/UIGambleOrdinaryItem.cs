@@ -48,8 +48,8 @@ public class UIGambleOrdinaryItem : IGambleItem
         }
 
         //这个抽法从数据层重读下数据
-        onceDataVo = UIGambleDataMgr.instance.GetGambleData(this.gambleType, GambleService.ELotteryType.Once);
-        tenDataVo = UIGambleDataMgr.instance.GetGambleData(this.gambleType, GambleService.ELotteryType.TenTimesAtOnce);
+        onceDataVo = UIGambleDataMgr.instance.GetGambleData(this.gambleType, GambleService.ELotteryType.ONE);
+        tenDataVo = UIGambleDataMgr.instance.GetGambleData(this.gambleType, GambleService.ELotteryType.TEN);
 
         // Countdown mode shows the time label; otherwise the free-draw text from the data is shown
         // in its place.
@@ -134,7 +134,7 @@ public class UIGambleOrdinaryItem : IGambleItem
             return;
         }
         // The single draw and the ten draw pass different effect actions, small and large.
-        UIGambleUtils.BuyGamble(gambleType,GambleService.ELotteryType.Once,null, eGambleAction.FishingSmall);
+        UIGambleUtils.BuyGamble(gambleType,GambleService.ELotteryType.ONE,null, eGambleAction.FishingSmall);
     }
 
     private void OnTenClick(GameObject go)
@@ -146,6 +146,6 @@ public class UIGambleOrdinaryItem : IGambleItem
         {
             return;
         }
-        UIGambleUtils.BuyGamble(gambleType,GambleService.ELotteryType.TenTimesAtOnce,null, eGambleAction.FishingLarge);
+        UIGambleUtils.BuyGamble(gambleType,GambleService.ELotteryType.TEN,null, eGambleAction.FishingLarge);
     }
 }

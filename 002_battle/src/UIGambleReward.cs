@@ -115,13 +115,13 @@ public class UIGambleReward : UIBaseView
         // A draw type not listed here leaves every layout hidden.
         switch (initData.lotteryType)
         {
-            case GambleService.ELotteryType.Once:
+            case GambleService.ELotteryType.ONE:
                 prayOnce.SetActive(true);
                 break;
-            case GambleService.ELotteryType.SixTimesAtOnce:
+            case GambleService.ELotteryType.SIX:
                 praySix.SetActive(true);
                 break;
-            case GambleService.ELotteryType.TenTimesAtOnce:
+            case GambleService.ELotteryType.TEN:
                 prayTen.SetActive(true);
                 break;
         }
@@ -160,17 +160,17 @@ public class UIGambleReward : UIBaseView
 
         switch (initData.lotteryType)
         {
-            case GambleService.ELotteryType.Once:
+            case GambleService.ELotteryType.ONE:
                 currGo = prayOnce;
                 praySix.SetActive(false);
                 prayTen.SetActive(false);
                 break;
-            case GambleService.ELotteryType.SixTimesAtOnce:
+            case GambleService.ELotteryType.SIX:
                 currGo = praySix;
                 prayOnce.SetActive(false);
                 prayTen.SetActive(false);
                 break;
-            case GambleService.ELotteryType.TenTimesAtOnce:
+            case GambleService.ELotteryType.TEN:
                 currGo = prayTen;
                 prayOnce.SetActive(false);
                 praySix.SetActive(false);

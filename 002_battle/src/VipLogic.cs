@@ -174,7 +174,7 @@ public class VipLogic
 	private static void SendGetChargeAllCfg(Action<ChargeServiceCommonRspMsg> succeCallBack)
     {
         ChargeServiceCommonReqMsg msg = new ChargeServiceCommonReqMsg();
-        msg.reqType = RequestType.GET_ALL_CONFIG;
+        msg.reqType = RequestType.GetChargeCfg;
         msg.packageName = ResLink.GetPackageName();
         Action<int, string> failCallBack = null;
         RequestSender.SendMessage<ChargeServiceCommonReqMsg, ChargeServiceCommonRspMsg>(MsgDef.Command.CHARGE_SERVICE_COMMON,

@@ -655,7 +655,7 @@ namespace Game.Tests
                 // The arena's command (117) starts the attack and, as the lineup closes, saves it as the defence team.
                 s.Reply(MsgDef.Command.REQ_ARENA, new ArenaService.MsgArenaResponse { arenaResultType = ArenaService.eArenaResultType.ARENA_SUCCESS,
                     arenaData = new ArenaService.ArenaData { userId = "r-player1" } });
-                BattleServer.BattleServerResponse armies = new BattleServer.BattleServerResponse { resultType = BattleServer.EBattleServerResultType.RESULT_SUCC };
+                BattleServer.BattleServerResponse armies = new BattleServer.BattleServerResponse { resultType = BattleServer.EBattleServerResultType.Success };
                 armies.myArmyInfo.Add(Army("r-player1", 1101, 1000, "100101", "100102"));
                 armies.enemyArmyInfo.Add(Army("enemy1", 1102, 800, "100201"));
                 s.Reply(MsgDef.Command.BATTLE_SVR_REQ, armies);
@@ -756,7 +756,7 @@ namespace Game.Tests
                     "{\"userId\":\"r-player1\",\"power\":30}"));
                 s.StepUntil(() => NSGameData.GameData.MainRole.Power == 30);
                 s.Reply(MsgDef.Command.COPY, new CopyService.MsgCopyResponse { eResultType = CopyService.EResultType.COPY_BATTLE_SUCCESS });
-                var army = new BattleServer.BattleServerResponse { resultType = BattleServer.EBattleServerResultType.RESULT_SUCC };
+                var army = new BattleServer.BattleServerResponse { resultType = BattleServer.EBattleServerResultType.Success };
                 army.myArmyInfo.Add("{\"heroList\":[" + Hero("h1", 1101, 300, "100101", "100102") + "," + Hero("h2", 1102, 200, "100201") + "]}");
                 s.Reply(MsgDef.Command.BATTLE_SVR_REQ, army);
                 s.Reply(MsgDef.Command.Copy_Result_REQ, new CopyService.MsgCopyResponse { eResultType = CopyService.EResultType.BATTLE_CLEAR,

@@ -250,7 +250,7 @@ namespace Game.Tests
             using (GameSession s = GameSession.InMainCity())
             {
                 GiftCode.UseGiftCodeRspMsg used = new GiftCode.UseGiftCodeRspMsg();
-                used.reqType = GiftCode.RequestType.REQUEST_TYPE_REQUEST;
+                used.reqType = GiftCode.RequestType.USE_CODE;
                 used.resultType = GiftCode.ResultType.SUCCESS;
                 used.tipMsg = "Gift received";
                 s.Reply(MsgDef.Command.USE_GIFT_CODE, used);
@@ -264,7 +264,7 @@ namespace Game.Tests
 
                 GiftCode.UseGiftCodeReqMsg sent = s.Request<GiftCode.UseGiftCodeReqMsg>(MsgDef.Command.USE_GIFT_CODE);
                 Assert.Equal("ABC123", sent.code);
-                Assert.Equal(GiftCode.RequestType.REQUEST_TYPE_REQUEST, sent.reqType);
+                Assert.Equal(GiftCode.RequestType.USE_CODE, sent.reqType);
             }
         }
 
@@ -280,7 +280,7 @@ namespace Game.Tests
                     "{\"totalChargeGold\":30,\"isChargeOn\":true}"));
                 s.StepUntil(() => ChargeInfoHolder.Instance.get() != null && ChargeInfoHolder.Instance.get().TotalChargeGold == 30);
                 chargeProto.ChargeServiceCommonRspMsg charges = new chargeProto.ChargeServiceCommonRspMsg();
-                charges.reqType = chargeProto.RequestType.GET_ALL_CONFIG;
+                charges.reqType = chargeProto.RequestType.GetChargeCfg;
                 charges.isSuccess = true;
                 chargeProto.ChargeCfgData sixty = new chargeProto.ChargeCfgData();
                 sixty.key = sixty.id = "c60";
@@ -296,7 +296,7 @@ namespace Game.Tests
                 PressMainButton("BtnVip");
                 s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.Vip));
 
-                Assert.Equal(chargeProto.RequestType.GET_ALL_CONFIG, s.Request<chargeProto.ChargeServiceCommonReqMsg>(MsgDef.Command.CHARGE_SERVICE_COMMON).reqType);
+                Assert.Equal(chargeProto.RequestType.GetChargeCfg, s.Request<chargeProto.ChargeServiceCommonReqMsg>(MsgDef.Command.CHARGE_SERVICE_COMMON).reqType);
                 Transform view = UIManager.Instance.GetView(ViewID.Vip).transform;
                 Assert.Equal("1", view.Find("offset/Label/vip/Label").GetComponent<UILabel>().text);
                 Assert.Equal("30", view.Find("offset/Label/Label").GetComponent<UILabel>().text);
@@ -388,12 +388,12 @@ namespace Game.Tests
 
                 GambleService.GambleRequest asked = s.Request<GambleService.GambleRequest>((MsgDef.Command)118);
                 Assert.Equal(GambleService.EGambleRequestType.EGAMBLE_REQUEST_CACHE, asked.requestType);
-                Assert.Equal(GambleService.EGambleType.EGAMBLE_TYPE_ADVANCED, asked.gambleType);
+                Assert.Equal(GambleService.EGambleType.ADVANCED, asked.gambleType);
                 // The primary draw: 5 free a day, 2 used, cooldown over; the middle draw still cools down.
-                UIGambleDataVo primary = UIGambleDataMgr.instance.GetGambleData(GambleService.EGambleType.EGT_PRIMARY, GambleService.ELotteryType.ELT_COMMON);
+                UIGambleDataVo primary = UIGambleDataMgr.instance.GetGambleData(GambleService.EGambleType.PRIMARY, GambleService.ELotteryType.ELT_COMMON);
                 Assert.Equal(3, primary.freeCount);
                 Assert.True(primary.isCanFree);
-                UIGambleDataVo middle = UIGambleDataMgr.instance.GetGambleData(GambleService.EGambleType.EGT_MIDDLE, GambleService.ELotteryType.ELT_COMMON);
+                UIGambleDataVo middle = UIGambleDataMgr.instance.GetGambleData(GambleService.EGambleType.MIDDLE, GambleService.ELotteryType.ELT_COMMON);
                 Assert.False(middle.isCanFree);
                 Assert.True(middle.isShowTime);
             }
@@ -646,7 +646,7 @@ namespace Game.Tests
                 s.StepUntil(() => NSGameData.GameData.MainRole.Vip == 2);
                 Assert.True(UICamera.Click(buy.gameObject));
                 s.StepUntil(() => s.Count(MsgDef.Command.REQ_GROWTH_FUND) == 1);
-                Assert.Equal(growthFund.EGrowthFundRequestType.eCheckout, s.Request<growthFund.GrowthFundRequest>(MsgDef.Command.REQ_GROWTH_FUND).reqType);
+                Assert.Equal(growthFund.EGrowthFundRequestType.BUY_GROWTH_FUND, s.Request<growthFund.GrowthFundRequest>(MsgDef.Command.REQ_GROWTH_FUND).reqType);
                 CloseActivities(s, view);
             }
         }
@@ -713,7 +713,7 @@ namespace Game.Tests
                 Assert.True(UICamera.Click(first.Find("btn_duihuan").gameObject));
                 s.StepUntil(() => s.Count(MsgDef.Command.REQ_GROWTH_FUND) == 1);
                 growthFund.GrowthFundRequest sent = s.Request<growthFund.GrowthFundRequest>(MsgDef.Command.REQ_GROWTH_FUND);
-                Assert.Equal(growthFund.EGrowthFundRequestType.eReward, sent.reqType);
+                Assert.Equal(growthFund.EGrowthFundRequestType.GET_GROWTH_FUND_REWARD, sent.reqType);
                 Assert.Equal(8021u, sent.requestId);
                 CloseActivities(s, view);
             }
@@ -748,7 +748,7 @@ namespace Game.Tests
 
                 Assert.True(UICamera.Click(bottom.Find("Btn_Receive").gameObject));
                 s.StepUntil(() => s.Count(MsgDef.Command.ACTIVITY_RED_ENVELOPE) == 1);
-                Assert.Equal(activityRedEnvelopeType.RequestType.COMM_REQ, s.Request<activityRedEnvelopeType.ActivityCommonReqMsg>(MsgDef.Command.ACTIVITY_RED_ENVELOPE).reqType);
+                Assert.Equal(activityRedEnvelopeType.RequestType.TAKE_GIFT, s.Request<activityRedEnvelopeType.ActivityCommonReqMsg>(MsgDef.Command.ACTIVITY_RED_ENVELOPE).reqType);
                 CloseActivities(s, view);
             }
         }
@@ -813,7 +813,7 @@ namespace Game.Tests
                 ActivityOnlineGiftMainIcon.OnlineGiftBtnClick();
                 s.StepUntil(() => s.Count(MsgDef.Command.REQ_ACTIVITY_TIME_COUNT) == 1);
                 activityTimeCountType.ActivityCommonReqMsg sent = s.Request<activityTimeCountType.ActivityCommonReqMsg>(MsgDef.Command.REQ_ACTIVITY_TIME_COUNT);
-                Assert.Equal(activityTimeCountType.RequestType.REQUEST_TYPE_RECEIVE, sent.reqType);
+                Assert.Equal(activityTimeCountType.RequestType.TAKE_GIFT, sent.reqType);
                 Assert.Equal("401", sent.activityId);
                 Assert.Equal("4011", sent.subItemId);
             }
@@ -847,7 +847,7 @@ namespace Game.Tests
                 Assert.True(UICamera.Click(buttons[0].gameObject));
                 s.StepUntil(() => s.Count(MsgDef.Command.ACTIVITY_SYN_COMMON) == 1);
                 activityExchange.ActivityCommonReqMsg sent = s.Request<activityExchange.ActivityCommonReqMsg>(MsgDef.Command.ACTIVITY_SYN_COMMON);
-                Assert.Equal(activityExchange.RequestType.Exchange, sent.reqType);
+                Assert.Equal(activityExchange.RequestType.TAKE_GIFT, sent.reqType);
                 Assert.Equal("1201", sent.activityId);
                 Assert.Equal("12012", sent.subItemId);
                 CloseActivities(s, view);
@@ -902,7 +902,7 @@ namespace Game.Tests
                 Assert.True(UICamera.Click(reached.Find("Receive").gameObject));
                 s.StepUntil(() => s.Count(MsgDef.Command.EVIL_BAO_HAS_ARRIVAL) == 1);
                 activityEvilBaoArrive.ActivityCommonReqMsg claim = s.Request<activityEvilBaoArrive.ActivityCommonReqMsg>(MsgDef.Command.EVIL_BAO_HAS_ARRIVAL);
-                Assert.Equal(activityEvilBaoArrive.RequestType.REQ_GET_REWARD, claim.reqType);
+                Assert.Equal(activityEvilBaoArrive.RequestType.TAKE_GIFT, claim.reqType);
                 Assert.Equal("401", claim.activityId);
                 Assert.Equal("4011", claim.subItemId);
             }
@@ -970,7 +970,7 @@ namespace Game.Tests
                     "{\"totalChargeGold\":0,\"isChargeOn\":true}"));
                 s.StepUntil(() => ChargeInfoHolder.Instance.get() != null && ChargeInfoHolder.Instance.get().TotalChargeGold == 0);
                 chargeProto.ChargeServiceCommonRspMsg charges = new chargeProto.ChargeServiceCommonRspMsg();
-                charges.reqType = chargeProto.RequestType.GET_ALL_CONFIG;
+                charges.reqType = chargeProto.RequestType.GetChargeCfg;
                 charges.isSuccess = true;
                 s.Reply(MsgDef.Command.CHARGE_SERVICE_COMMON, charges);
 
@@ -983,7 +983,7 @@ namespace Game.Tests
 
                 Assert.True(UICamera.Click(view.Find("offset/BtnRecharge").gameObject));
                 s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.Vip));
-                Assert.Equal(chargeProto.RequestType.GET_ALL_CONFIG, s.Request<chargeProto.ChargeServiceCommonReqMsg>(MsgDef.Command.CHARGE_SERVICE_COMMON).reqType);
+                Assert.Equal(chargeProto.RequestType.GetChargeCfg, s.Request<chargeProto.ChargeServiceCommonReqMsg>(MsgDef.Command.CHARGE_SERVICE_COMMON).reqType);
                 Assert.Equal("Privileges", UIManager.Instance.GetView(ViewID.Vip).transform.Find("offset/BtnOption/Label").GetComponent<UILabel>().text);
             }
         }
@@ -1008,7 +1008,7 @@ namespace Game.Tests
                 Assert.True(UICamera.Click(claim.gameObject));
                 s.StepUntil(() => s.Count(MsgDef.Command.REQ_ACTIVITY_VITALITY) == 1);
                 activityVitalityType.ActivityCommonReqMsg sent = s.Request<activityVitalityType.ActivityCommonReqMsg>(MsgDef.Command.REQ_ACTIVITY_VITALITY);
-                Assert.Equal(activityVitalityType.RequestType.REQ_GAIN, sent.reqType);
+                Assert.Equal(activityVitalityType.RequestType.TAKE_GIFT, sent.reqType);
                 Assert.Equal("701", sent.activityId);
                 Assert.Equal("7011", sent.subItemId);
                 CloseActivities(s, view);
@@ -1036,7 +1036,7 @@ namespace Game.Tests
 
                 Assert.True(UICamera.Click(normal.Find("btn_buy1").gameObject));
                 s.StepUntil(() => s.Count(MsgDef.Command.CHARGE_SERVICE_COMMON) == 1);
-                Assert.Equal(chargeProto.RequestType.GET_ALL_CONFIG, s.Request<chargeProto.ChargeServiceCommonReqMsg>(MsgDef.Command.CHARGE_SERVICE_COMMON).reqType);
+                Assert.Equal(chargeProto.RequestType.GetChargeCfg, s.Request<chargeProto.ChargeServiceCommonReqMsg>(MsgDef.Command.CHARGE_SERVICE_COMMON).reqType);
                 CloseActivities(s, view);
             }
         }

@@ -130,8 +130,8 @@ namespace Game.Tests
             zone.port = Socket.Port.ToString();
             zone.isOpen = 1;
             AccountLogin.AccountLoginResponse platform = new AccountLogin.AccountLoginResponse();
-            platform.loginType = AccountLogin.eAccountLoginType.LOGIN_BY_USER;
-            platform.resultType = AccountLogin.eLoginResultType.LOGIN_RESULT_SUCCESS;
+            platform.loginType = AccountLogin.eAccountLoginType.ACCOUNT_LOGIN;
+            platform.resultType = AccountLogin.eLoginResultType.SUCCESS;
             platform.account = new SDKVerify.AccountInfo();
             platform.account.accountId = account;
             platform.account.password = password;
@@ -163,7 +163,7 @@ namespace Game.Tests
         public static GameLogin.GameLoginResponse MainCityLogin()
         {
             GameLogin.GameLoginResponse game = new GameLogin.GameLoginResponse();
-            game.resultType = GameLogin.eLoginResultType.LOGIN_RESULT_SUCCESS;
+            game.resultType = GameLogin.eLoginResultType.SUCCESS;
             game.serverTime = 1700000000000L;
             game.version = "1.0.0";
             game.plot = new PlotView.PlotResponse();

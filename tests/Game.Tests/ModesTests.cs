@@ -162,7 +162,7 @@ namespace Game.Tests
                     eSpecialItemIdList = "{\"playerExp\":60,\"coin\":150}" };
                 challenge.tagItemList.Add("801001,2");
                 s.Reply(MsgDef.Command.COPY, challenge);
-                BattleServer.BattleServerResponse army = new BattleServer.BattleServerResponse { resultType = BattleServer.EBattleServerResultType.RESULT_SUCC };
+                BattleServer.BattleServerResponse army = new BattleServer.BattleServerResponse { resultType = BattleServer.EBattleServerResultType.Success };
                 army.myArmyInfo.Add("{\"heroList\":[" + ArmyHero("h1", 1101) + "]}");
                 s.Reply(MsgDef.Command.BATTLE_SVR_REQ, army);
                 s.Reply(MsgDef.Command.Copy_Result_REQ, new CopyService.MsgCopyResponse { eResultType = CopyService.EResultType.BATTLE_CLEAR,

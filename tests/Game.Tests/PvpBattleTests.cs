@@ -67,7 +67,7 @@ namespace Game.Tests
             {
                 BattleServer.BattleServerRequest q = ProtoBuf.Serializer.Deserialize<BattleServer.BattleServerRequest>(new System.IO.MemoryStream(req.body.serialized_content ?? new byte[0]));
                 string[] round = armies[System.Math.Min(int.Parse(q.paraForCopy.posTypeKey), armies.Length - 1)];
-                BattleServer.BattleServerResponse r = new BattleServer.BattleServerResponse { resultType = BattleServer.EBattleServerResultType.RESULT_SUCC };
+                BattleServer.BattleServerResponse r = new BattleServer.BattleServerResponse { resultType = BattleServer.EBattleServerResultType.Success };
                 r.myArmyInfo.Add(round[0]);
                 r.enemyArmyInfo.Add(round[1]);
                 return r;
@@ -219,7 +219,7 @@ namespace Game.Tests
             using (GameSession s = GameSession.InMainCity("player1", "Hero1", 30))
             {
                 s.Reply(MsgDef.Command.TEAM_BATTLE, new teamBattle.TeamBattleRspMsg { rstType = teamBattle.TBResultType.SUCCESS });
-                BattleServer.BattleServerResponse armies = new BattleServer.BattleServerResponse { resultType = BattleServer.EBattleServerResultType.RESULT_SUCC };
+                BattleServer.BattleServerResponse armies = new BattleServer.BattleServerResponse { resultType = BattleServer.EBattleServerResultType.Success };
                 armies.myArmyInfo.Add(Member(ArenaBattleGameTests.Army("r-player1", 1101, 1000, "100101", "100102"), "Hero1"));
                 armies.myArmyInfo.Add(Member(ArenaBattleGameTests.Army("r-two", 1101, 1000, "100101"), "Two"));
                 armies.myArmyInfo.Add(Member(ArenaBattleGameTests.Army("r-three", 1101, 1000, "100101"), "Three"));

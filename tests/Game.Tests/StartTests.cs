@@ -89,7 +89,7 @@ namespace Game.Tests
                 Assert.Equal("player2", s.Request<RandomNameService.RandomNameRequest>(MsgDef.Command.RANDOM_NAME).accountId);
 
                 GameLogin.GameLoginResponse created = new GameLogin.GameLoginResponse();
-                created.resultType = GameLogin.eLoginResultType.LOGIN_RESULT_SUCCESS;
+                created.resultType = GameLogin.eLoginResultType.SUCCESS;
                 created.loginType = GameLogin.eGameLoginType.CREATE_ROLE;
                 created.version = "1.0.0";
                 s.Socket.SetReply(MsgDef.Command.LOGIN_GAME, req =>
@@ -116,7 +116,7 @@ namespace Game.Tests
             using (GameSession s = GameSession.AtLoginScreen())
             {
                 AccountLogin.AccountLoginResponse refused = new AccountLogin.AccountLoginResponse();
-                refused.loginType = AccountLogin.eAccountLoginType.LOGIN_BY_USER;
+                refused.loginType = AccountLogin.eAccountLoginType.ACCOUNT_LOGIN;
                 refused.resultType = AccountLogin.eLoginResultType.FAIL;
                 refused.error = "wrong password";
                 s.Reply(MsgDef.Command.LOGIN_PLATFORM, refused);

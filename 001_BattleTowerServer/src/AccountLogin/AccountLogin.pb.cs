@@ -14,8 +14,6 @@ namespace AccountLogin
     
     [global::ProtoBuf.ProtoEnum(Name=@"FAIL", Value=2)]
     FAIL = 2,
-    [global::ProtoBuf.ProtoEnum(Name=@"LOGIN_RESULT_SUCCESS", Value=3)]
-    LOGIN_RESULT_SUCCESS = 3,
   }
   
   [global::ProtoBuf.ProtoContract(Name=@"eAccountLoginType")]
@@ -30,10 +28,6 @@ namespace AccountLogin
     
     [global::ProtoBuf.ProtoEnum(Name=@"REFRESH_ZONE_STATUS", Value=3)]
     REFRESH_ZONE_STATUS = 3,
-    [global::ProtoBuf.ProtoEnum(Name=@"GET_ZONE_LIST", Value=4)]
-    GET_ZONE_LIST = 4,
-    [global::ProtoBuf.ProtoEnum(Name=@"LOGIN_BY_USER", Value=5)]
-    LOGIN_BY_USER = 5,
     [global::ProtoBuf.ProtoEnum(Name=@"REFRESH_LAST_ZONE", Value=6)]
     REFRESH_LAST_ZONE = 6,
   }

@@ -23,7 +23,5 @@ namespace BattleServer
 		Success = 1,
 		[global::ProtoBuf.ProtoEnum(Name=@"Fail", Value=2)]
 		Fail = 2,
-		[global::ProtoBuf.ProtoEnum(Name=@"RESULT_SUCC", Value=3)]
-		RESULT_SUCC = 3,
 	}
 }

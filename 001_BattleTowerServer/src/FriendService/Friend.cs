@@ -67,8 +67,6 @@ namespace FriendService {
 		/// </summary>
 		[global::ProtoBuf.ProtoEnum(Name=@"REQUEST_ADD_MUTI_FRIEND", Value=18)]
 		REQUEST_ADD_MUTI_FRIEND = 18,
-		[global::ProtoBuf.ProtoEnum(Name=@"ADD_FRIEND", Value=19)]
-		ADD_FRIEND = 19,
 		[global::ProtoBuf.ProtoEnum(Name=@"AddBlack", Value=20)]
 		AddBlack = 20,
 		[global::ProtoBuf.ProtoEnum(Name=@"AddFriend", Value=21)]
@@ -117,8 +115,6 @@ namespace FriendService {
 		ERT_GetFriendList = 42,
 		[global::ProtoBuf.ProtoEnum(Name=@"ERT_SendInvite", Value=43)]
 		ERT_SendInvite = 43,
-		[global::ProtoBuf.ProtoEnum(Name=@"ET_AddFriendVerify", Value=44)]
-		ET_AddFriendVerify = 44,
 		[global::ProtoBuf.ProtoEnum(Name=@"ET_GetFirendList", Value=45)]
 		ET_GetFirendList = 45,
 		[global::ProtoBuf.ProtoEnum(Name=@"FriendList", Value=46)]

@@ -37,10 +37,6 @@ namespace GambleService
 			
 			[global::ProtoBuf.ProtoEnum(Name=@"FAIL", Value=2)]
 			FAIL = 2,
-			[global::ProtoBuf.ProtoEnum(Name=@"ROGUE_GAMBLE_RESULT_FAIL", Value=3)]
-			ROGUE_GAMBLE_RESULT_FAIL = 3,
-			[global::ProtoBuf.ProtoEnum(Name=@"ROGUE_GAMBLE_RESULT_SUCCESS", Value=4)]
-			ROGUE_GAMBLE_RESULT_SUCCESS = 4,
 		}
 	
 		/// <summary>
@@ -58,20 +54,12 @@ namespace GambleService
 			
 			[global::ProtoBuf.ProtoEnum(Name=@"ADVANCED", Value=3)]
 			ADVANCED = 3,
-			[global::ProtoBuf.ProtoEnum(Name=@"EGAMBLE_TYPE_ADVANCED", Value=4)]
-			EGAMBLE_TYPE_ADVANCED = 4,
-			[global::ProtoBuf.ProtoEnum(Name=@"EGT_MIDDLE", Value=5)]
-			EGT_MIDDLE = 5,
-			[global::ProtoBuf.ProtoEnum(Name=@"EGT_PRIMARY", Value=6)]
-			EGT_PRIMARY = 6,
 			[global::ProtoBuf.ProtoEnum(Name=@"GambleCoin", Value=7)]
 			GambleCoin = 7,
 			[global::ProtoBuf.ProtoEnum(Name=@"GambleGold", Value=8)]
 			GambleGold = 8,
 			[global::ProtoBuf.ProtoEnum(Name=@"ROGUE_GAMBLE_TYPE_NORMAL", Value=9)]
 			ROGUE_GAMBLE_TYPE_NORMAL = 9,
-			[global::ProtoBuf.ProtoEnum(Name=@"gambleTypeAdvanced", Value=10)]
-			gambleTypeAdvanced = 10,
 			[global::ProtoBuf.ProtoEnum(Name=@"gambleTypeNormal", Value=11)]
 			gambleTypeNormal = 11,
 			[global::ProtoBuf.ProtoEnum(Name=@"gambleTypeSenior", Value=12)]
@@ -101,19 +89,11 @@ namespace GambleService
 			ELT_FULLLEADING = 6,
 			[global::ProtoBuf.ProtoEnum(Name=@"ELT_MIDDLEL", Value=7)]
 			ELT_MIDDLEL = 7,
-			[global::ProtoBuf.ProtoEnum(Name=@"Once", Value=8)]
-			Once = 8,
 			[global::ProtoBuf.ProtoEnum(Name=@"ROGUE_LOTTERY_TYPE_CARD", Value=9)]
 			ROGUE_LOTTERY_TYPE_CARD = 9,
-			[global::ProtoBuf.ProtoEnum(Name=@"SixTimesAtOnce", Value=10)]
-			SixTimesAtOnce = 10,
-			[global::ProtoBuf.ProtoEnum(Name=@"TenTimesAtOnce", Value=11)]
-			TenTimesAtOnce = 11,
 			[global::ProtoBuf.ProtoEnum(Name=@"lotteryTypeMulti", Value=12)]
 			lotteryTypeMulti = 12,
 			[global::ProtoBuf.ProtoEnum(Name=@"lotteryTypeMultiTen", Value=13)]
 			lotteryTypeMultiTen = 13,
-			[global::ProtoBuf.ProtoEnum(Name=@"lotteryTypeOnce", Value=14)]
-			lotteryTypeOnce = 14,
 		}
 }

@@ -55,8 +55,6 @@ namespace GameLogin
 			LOGIN_RESULT_ENTER_SUCCESS = 7,
 			[global::ProtoBuf.ProtoEnum(Name=@"LOGIN_RESULT_FAILED", Value=8)]
 			LOGIN_RESULT_FAILED = 8,
-			[global::ProtoBuf.ProtoEnum(Name=@"LOGIN_RESULT_SUCCESS", Value=9)]
-			LOGIN_RESULT_SUCCESS = 9,
 			[global::ProtoBuf.ProtoEnum(Name=@"RELOGIN_SYNC_RECEIVE", Value=10)]
 			RELOGIN_SYNC_RECEIVE = 10,
 		}

@@ -14,8 +14,6 @@ namespace GiftCode
 			
 			[global::ProtoBuf.ProtoEnum(Name=@"HAS_RESULT", Value=2)]
 			HAS_RESULT = 2,
-			[global::ProtoBuf.ProtoEnum(Name=@"REQUEST_TYPE_REQUEST", Value=3)]
-			REQUEST_TYPE_REQUEST = 3,
 		}
 	
 		/// <summary>

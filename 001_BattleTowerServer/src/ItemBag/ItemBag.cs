@@ -100,10 +100,6 @@ namespace ItemBag
 			Equip_Type_Lv = 19,
 			[global::ProtoBuf.ProtoEnum(Name=@"Excellent", Value=20)]
 			Excellent = 20,
-			[global::ProtoBuf.ProtoEnum(Name=@"Item_Exp", Value=23)]
-			Item_Exp = 23,
-			[global::ProtoBuf.ProtoEnum(Name=@"Item_Level", Value=24)]
-			Item_Level = 24,
 			[global::ProtoBuf.ProtoEnum(Name=@"LEVEL", Value=25)]
 			LEVEL = 25,
 			[global::ProtoBuf.ProtoEnum(Name=@"MAGIC_NUM", Value=27)]

@@ -13,8 +13,6 @@ namespace activityEvilBaoArrive
             
       [global::ProtoBuf.ProtoEnum(Name=@"TAKE_GIFT", Value=1)]
       TAKE_GIFT = 1,
-      [global::ProtoBuf.ProtoEnum(Name=@"REQ_GET_REWARD", Value=2)]
-      REQ_GET_REWARD = 2,
     }
     
 }

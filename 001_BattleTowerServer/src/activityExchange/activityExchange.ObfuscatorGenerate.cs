@@ -13,8 +13,6 @@ namespace activityExchange
             
       [global::ProtoBuf.ProtoEnum(Name=@"TAKE_GIFT", Value=1)]
       TAKE_GIFT = 1,
-      [global::ProtoBuf.ProtoEnum(Name=@"Exchange", Value=2)]
-      Exchange = 2,
     }
     
 }

@@ -13,8 +13,6 @@ namespace activityRedEnvelopeType
             
       [global::ProtoBuf.ProtoEnum(Name=@"TAKE_GIFT", Value=1)]
       TAKE_GIFT = 1,
-      [global::ProtoBuf.ProtoEnum(Name=@"COMM_REQ", Value=2)]
-      COMM_REQ = 2,
     }
     
 }

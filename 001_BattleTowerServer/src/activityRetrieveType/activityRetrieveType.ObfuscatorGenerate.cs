@@ -13,8 +13,6 @@ namespace activityRetrieveType
             
       [global::ProtoBuf.ProtoEnum(Name=@"RETRIEVE", Value=1)]
       RETRIEVE = 1,
-      [global::ProtoBuf.ProtoEnum(Name=@"eCheckout", Value=2)]
-      eCheckout = 2,
     }
     
 }

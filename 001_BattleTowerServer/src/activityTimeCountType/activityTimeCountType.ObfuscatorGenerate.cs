@@ -13,8 +13,6 @@ namespace activityTimeCountType
             
       [global::ProtoBuf.ProtoEnum(Name=@"TAKE_GIFT", Value=1)]
       TAKE_GIFT = 1,
-      [global::ProtoBuf.ProtoEnum(Name=@"REQUEST_TYPE_RECEIVE", Value=2)]
-      REQUEST_TYPE_RECEIVE = 2,
     }
     
 }

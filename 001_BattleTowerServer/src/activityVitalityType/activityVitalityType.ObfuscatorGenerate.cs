@@ -16,10 +16,6 @@ namespace activityVitalityType
             
       [global::ProtoBuf.ProtoEnum(Name=@"OPEN_BOX", Value=2)]
       OPEN_BOX = 2,
-      [global::ProtoBuf.ProtoEnum(Name=@"REQ_GAIN", Value=3)]
-      REQ_GAIN = 3,
-      [global::ProtoBuf.ProtoEnum(Name=@"REQ_OPENBOX", Value=4)]
-      REQ_OPENBOX = 4,
     }
     
 }

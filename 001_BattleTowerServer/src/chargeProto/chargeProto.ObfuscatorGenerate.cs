@@ -36,10 +36,6 @@ namespace chargeProto
       GetChargeCfg = 7,
       [global::ProtoBuf.ProtoEnum(Name=@"COLLECT_VIP_LEVEL_GIFTS", Value=8)]
       COLLECT_VIP_LEVEL_GIFTS = 8,
-      [global::ProtoBuf.ProtoEnum(Name=@"GET_ALL_CONFIG", Value=9)]
-      GET_ALL_CONFIG = 9,
-      [global::ProtoBuf.ProtoEnum(Name=@"GainFirstRewardReq", Value=11)]
-      GainFirstRewardReq = 11,
     }
     
 }

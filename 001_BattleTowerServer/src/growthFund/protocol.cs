@@ -22,12 +22,6 @@ namespace growthFund
             
       [global::ProtoBuf.ProtoEnum(Name=@"NOTIFY_BOUGHT_COUNT_CHANGE", Value=4)]
       NOTIFY_BOUGHT_COUNT_CHANGE = 4,
-      [global::ProtoBuf.ProtoEnum(Name=@"eCheckout", Value=5)]
-      eCheckout = 5,
-      [global::ProtoBuf.ProtoEnum(Name=@"eEverydayAward", Value=6)]
-      eEverydayAward = 6,
-      [global::ProtoBuf.ProtoEnum(Name=@"eReward", Value=7)]
-      eReward = 7,
     }
 
     /// <summary>
@@ -43,8 +37,6 @@ namespace growthFund
             
       [global::ProtoBuf.ProtoEnum(Name=@"FAIL", Value=2)]
       FAIL = 2,
-      [global::ProtoBuf.ProtoEnum(Name=@"eSuccess", Value=3)]
-      eSuccess = 3,
     }
 
 }
