@@ -98,6 +98,11 @@ namespace Player
                 Type t = FindType(part);
                 if (t != null) camera.AddComponent(t);
             }
+            // NGUI's UI camera: orthographic, one unit a pixel, seeing the UI plane it sits in.
+            Camera uiCamera = camera.GetComponent<Camera>();
+            uiCamera.orthographic = true;
+            uiCamera.orthographicSize = Screen.height * 0.5f;
+            uiCamera.nearClipPlane = -10f;
             // The scene's saved root object (what the engine deserializes from the scene before Awake):
             // Assets/Scenes/<class>.json, each member a component class of the root, in order, with the values of
             // its public fields.

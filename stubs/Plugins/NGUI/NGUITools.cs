@@ -46,14 +46,23 @@ public static class NGUITools
         return go.AddComponent<T>();
     }
 
-    /// <summary>A new child holding a widget of type T at the given depth.</summary>
+    /// <summary>A new child holding a widget of type T at the given depth; int.MaxValue is the next depth above the object's widgets.</summary>
     public static T AddWidget<T>(GameObject go, int depth) where T : UIWidget
     {
+        if (depth == int.MaxValue) depth = CalculateNextDepth(go);
         T widget = AddChild<T>(go);
         widget.width = 100;
         widget.height = 100;
         widget.depth = depth;
         return widget;
+    }
+
+    /// <summary>One above the highest depth of the widgets under the object (0 when there are none).</summary>
+    static int CalculateNextDepth(GameObject go)
+    {
+        int depth = -1;
+        foreach (UIWidget w in go.GetComponentsInChildren<UIWidget>()) depth = Mathf.Max(depth, w.depth);
+        return depth + 1;
     }
 
     public static UISprite AddSprite(GameObject go, UIAtlas atlas, string spriteName, int depth)

@@ -1,7 +1,8 @@
 // Stand-in for NGUI's UICamera (the NGUI plug-in is not on this machine): NGUI's input dispatcher. A click, made
-// by a test or the player through UICamera.Click, reaches a game object as NGUI delivers one: OnPress(true),
-// OnPress(false), then OnClick, sent to every behaviour of the object (UIEventListener, UIButton, the game's scripts),
-// with currentTouch, currentCamera and lastHit set while it runs.
+// by a test or the player through UICamera.Click on a game object, is a touch at that object's screen position
+// (Input.mousePosition): as NGUI does, it goes to the topmost collider there (a view's mask or overlay drawn above
+// the object takes it); OnPress(true), OnPress(false), then OnClick are sent to every behaviour of the object hit
+// (UIEventListener, UIButton, the game's scripts), with currentTouch, currentCamera and lastHit set while they run.
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -59,7 +60,33 @@ public class UICamera : MonoBehaviour
     }
 
     /// <summary>
-    /// Clicks the game object as a touch on it would: press, release and click, each sent to all its behaviours.
+    /// The depth of the view an object lies in: its outermost panel's (the view's own; a blank object's panel, made
+    /// by a lookup, says nothing of where it is drawn), else 0.
+    /// </summary>
+    static int ViewDepth(GameObject go)
+    {
+        int depth = 0;
+        for (Transform t = go.transform; t != null; t = t.parent)
+        {
+            UIPanel[] panels = t.GetComponents<UIPanel>();
+            if (panels.Length > 0) depth = panels[0].depth;
+        }
+        return depth;
+    }
+
+    /// <summary>The depth of the object's own widget within its view (NGUI's widget depth), else 0.</summary>
+    static int WidgetDepth(GameObject go)
+    {
+        UIWidget[] own = go.GetComponents<UIWidget>();
+        return own.Length > 0 ? own[0].depth : 0;
+    }
+
+    /// <summary>
+    /// Clicks the game object as a touch at its screen position would (Input.mousePosition is there): press, release
+    /// and click, each sent to all the behaviours of the object that NGUI gives the touch. That is the object itself,
+    /// unless a collider of known extent (a box) covering that position lies in a view drawn above the object's
+    /// (a higher view depth, then widget depth): then the topmost such collider takes it, as a mask or an overlay
+    /// does. Within the object's own view the touch reaches the object (blank objects' layout is not known).
     /// Returns false, sending nothing, when the object is missing or not active (a touch cannot reach it then).
     /// </summary>
     public static bool Click(GameObject go)
@@ -69,15 +96,31 @@ public class UICamera : MonoBehaviour
         UICamera uc = FindCameraFor(go);
         Camera cam = uc != null ? uc.cachedCamera : null;
         Vector3 world = go.transform.position;
-        Vector2 screen = cam != null ? (Vector2)cam.WorldToScreenPoint(world) : Vector2.zero;
+        Vector3 screen = cam != null ? cam.WorldToScreenPoint(world) : Vector3.zero;
+        Input.PressAt(screen);
+
+        GameObject target = go;
+        RaycastHit hit = new RaycastHit();
+        hit.point = world;
+        if (cam != null)
+        {
+            int topView = ViewDepth(go), topWidget = int.MinValue;
+            foreach (RaycastHit h in Physics.RaycastAll(cam.ScreenPointToRay(screen), float.PositiveInfinity))
+            {
+                GameObject other = h.collider.gameObject;
+                if (!(h.collider is BoxCollider) || other == go || (cam.cullingMask & (1 << other.layer)) == 0) continue;
+                int view = ViewDepth(other), widget = WidgetDepth(other);
+                if (view > topView || (view == topView && target != go && widget > topWidget))
+                {
+                    topView = view; topWidget = widget; target = other; hit = h;
+                }
+            }
+        }
 
         MouseOrTouch touch = new MouseOrTouch();
         touch.pos = screen;
-        touch.current = go;
-        touch.pressed = go;
-
-        RaycastHit hit = new RaycastHit();
-        hit.point = world;
+        touch.current = target;
+        touch.pressed = target;
 
         MouseOrTouch prevTouch = currentTouch;
         int prevID = currentTouchID;
@@ -90,9 +133,9 @@ public class UICamera : MonoBehaviour
         lastHit = hit;
         try
         {
-            Notify(go, "OnPress", true);
-            Notify(go, "OnPress", false);
-            if (touch.pressed == go) Notify(go, "OnClick", null);
+            Notify(target, "OnPress", true);
+            Notify(target, "OnPress", false);
+            if (touch.pressed == target) Notify(target, "OnClick", null);
         }
         finally
         {

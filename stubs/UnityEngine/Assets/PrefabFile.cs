@@ -2,7 +2,8 @@
 // holds in its plainest form, a Unity YAML file whose documents name the root object's components
 // (`--- !u!95 &2` then `Animator:`); the prefab loads as a blank object carrying those components (a collider's
 // m_IsTrigger, a box's m_Size and m_Center are read); later GameObject documents are the root's children, by name
-// or path, and the component documents after one are that child's (an array of asset references gets blank assets).
+// or path, and the component documents after one are that child's, which carries only those (an array of asset
+// references gets blank assets; plain numbers, flags and enums are read into the component's fields by name).
 using System;
 using System.Text;
 using System.Text.RegularExpressions;
@@ -42,6 +43,7 @@ namespace UnityEngine
                 if (type == null) throw new ArgumentException("Prefab " + name + ": no component " + typeName);
                 Component c = target.GetComponent(type) ?? target.AddComponent(type);
                 ReadObjectArrays(c, body);
+                ReadValues(c, body);
                 // The collider's trigger flag and a box's size and centre, as the document gives them.
                 Collider col = c as Collider;
                 if (col != null && Regex.IsMatch(body, @"m_IsTrigger:\s*1")) col.isTrigger = true;
@@ -56,17 +58,46 @@ namespace UnityEngine
             return go;
         }
 
-        /// <summary>The child at a path under the root ("a/b/c"), made where missing.</summary>
+        /// <summary>
+        /// The child at a path under the root ("a/b/c"): the levels above it as a lookup finds or makes them; the
+        /// documented object itself, where missing, made as an object of the prefab that carries only the components
+        /// documented for it (a lookup under it still makes blank children, as under the prefab's root).
+        /// </summary>
         static GameObject Child(GameObject root, string path)
         {
             Transform t = root.transform;
-            foreach (string part in path.Split('/'))
+            string[] parts = path.Split('/');
+            for (int i = 0; i < parts.Length; i++)
             {
-                Transform next = t.Find(part);
-                if (next == null) { next = new GameObject(part).transform; next.SetParent(t, false); }
+                Transform next = null;
+                if (i < parts.Length - 1) next = t.Find(parts[i]);
+                else foreach (Transform c in t) if (c.name == parts[i]) { next = c; break; }
+                if (next == null)
+                {
+                    GameObject made = GameObject.CreatePlaceholder(parts[i]);
+                    made.transform.SetParent(t, false);
+                    if (t.gameObject.InAsset) GameObject.MarkAsset(made);
+                    next = made.transform;
+                }
                 t = next;
             }
             return t.gameObject;
+        }
+
+        /// <summary>A component's plain serialized values (`cellWidth: 100`, `maxPerLine: 3`): numbers, flags and enums, by field name.</summary>
+        static void ReadValues(Component c, string body)
+        {
+            System.Globalization.CultureInfo inv = System.Globalization.CultureInfo.InvariantCulture;
+            foreach (Match m in Regex.Matches(body, @"^\s*(\w+):\s*(-?[\d.]+)\s*$", RegexOptions.Multiline))
+            {
+                System.Reflection.FieldInfo f = c.GetType().GetField(m.Groups[1].Value);
+                if (f == null) continue;
+                Type ft = f.FieldType;
+                if (ft == typeof(float)) f.SetValue(c, float.Parse(m.Groups[2].Value, inv));
+                else if (ft == typeof(int)) f.SetValue(c, int.Parse(m.Groups[2].Value, inv));
+                else if (ft == typeof(bool)) f.SetValue(c, m.Groups[2].Value != "0");
+                else if (ft.IsEnum) f.SetValue(c, Enum.ToObject(ft, int.Parse(m.Groups[2].Value, inv)));
+            }
         }
 
         /// <summary>

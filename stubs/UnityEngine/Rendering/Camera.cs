@@ -31,7 +31,7 @@ namespace UnityEngine
         static Camera[] Live() { return FindObjectsOfType<Camera>(); }
 
         public float fieldOfView { get; set; } = 60f;
-        float nearClipPlane = 0.3f;
+        public float nearClipPlane { get; set; } = 0.3f;
         public bool orthographic { get; set; }
         public float orthographicSize { get; set; } = 5f;
         public float depth { get; set; }
