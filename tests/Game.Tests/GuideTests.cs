@@ -41,10 +41,22 @@ namespace Game.Tests
             return hand();
         }
 
-        // Job 3: step 101 starts as the settings view shows, the guide's hand points at the FAQ button; the touch on
-        // the button is taken by the guide's overlay, which finds the button under it: the step ends there and then
-        // (the guide leaves its guiding state on the click itself, before the FAQ view's showing could skip it), the
-        // button's own click opens the FAQ view, and the next request carries the guide's progress to the server.
+        /// <summary>Where the object is on the screen (the UI camera's view of it).</summary>
+        static Vector3 OnScreen(GameObject go)
+        {
+            return UICamera.mainCamera.WorldToScreenPoint(go.transform.position);
+        }
+
+        /// <summary>The guide view's full-screen overlay, the widget that takes every touch while the guide shows.</summary>
+        static GameObject Overlay()
+        {
+            return UIManager.Instance.GetView(ViewID.GuidanceView).GetComponentInChildren<UIStretch>().gameObject;
+        }
+
+        // Job 3: step 101 starts as the settings view shows and the guide's hand points at the FAQ button. A touch on
+        // the button lands on the guide's overlay, which finds the button under it: the guide leaves its guiding state
+        // on the touch itself and passes the click on to the button, whose FAQ view ends the step (once: its click
+        // does not advance the guide a second time); step 102 follows and the next request carries the progress.
         [Fact]
         public void GuideStepEndsOnItsButtonsClickAndSavesItsProgress()
         {
@@ -57,7 +69,7 @@ namespace Game.Tests
                 GuideHandAt(s, faq);
                 Assert.Equal(101, guide.getCurrentAct().key);
 
-                Assert.True(UICamera.Click(faq));
+                Assert.Same(Overlay(), UICamera.Tap(OnScreen(faq)));
                 Assert.False(GuideView.GuidanceView.isGuiding());
                 Assert.Equal(1, guide.progress);
                 s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UI_FAQ));
@@ -73,9 +85,8 @@ namespace Game.Tests
             }
         }
 
-        // A weak guide does not block: a touch on another button (the system settings) is taken by the overlay, which
-        // is not on the target, and passed on to the button under it, whose view opens; the step stays unfinished and
-        // no progress goes to the server.
+        // A weak guide does not block: a touch on another button (the system settings) lands on the overlay, away from
+        // the target, and is passed on to the button under it, whose view opens; the step stays unfinished.
         [Fact]
         public void WeakGuidePassesATouchElsewhereOnAndItsStepStaysOpen()
         {
@@ -85,7 +96,7 @@ namespace Game.Tests
                 UIClientSettingWin settings = OpenSettings(s);
                 GuideHandAt(s, FuncButton(settings, "Questions"));
 
-                Assert.True(UICamera.Click(FuncButton(settings, "BtnSystem")));
+                Assert.Same(Overlay(), UICamera.Tap(OnScreen(FuncButton(settings, "BtnSystem"))));
                 s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UISystemSettingWin));
                 s.Steps(20);
                 Assert.Equal(0, guide.progress);

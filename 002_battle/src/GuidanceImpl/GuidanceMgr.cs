@@ -526,7 +526,9 @@ namespace GuidanceImpl
                 case Actions.ActTypeEnum.ShowNothing:
                     next = () =>
                     {
-                        setNextAction(viewID, guideCfg);
+                        // The step shown may have ended meanwhile (skipped as its click opened a view): no second advance.
+                        if (guideCfg.getCurrentAct() == act)
+                            setNextAction(viewID, guideCfg);
                         startTransaction = false;
                         AsynUITask.Run(0.05f, () =>
                         {

@@ -1,8 +1,8 @@
-// Stand-in for NGUI's UICamera (the NGUI plug-in is not on this machine): NGUI's input dispatcher. A click, made
-// by a test or the player through UICamera.Click on a game object, is a touch at that object's screen position
-// (Input.mousePosition): as NGUI does, it goes to the topmost collider there (a view's mask or overlay drawn above
-// the object takes it); OnPress(true), OnPress(false), then OnClick are sent to every behaviour of the object hit
-// (UIEventListener, UIButton, the game's scripts), with currentTouch, currentCamera and lastHit set while they run.
+// Stand-in for NGUI's UICamera (the NGUI plug-in is not on this machine): NGUI's input dispatcher. A click on a game
+// object (UICamera.Click) reaches that object; a touch at a screen position (UICamera.Tap) reaches the topmost
+// collider there, as NGUI's raycast finds it (a view's overlay drawn above takes it). OnPress(true), OnPress(false),
+// then OnClick are sent to every behaviour of the object (UIEventListener, UIButton, the game's scripts), with
+// Input.mousePosition at the touch and currentTouch, currentCamera and lastHit set while they run.
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -82,12 +82,9 @@ public class UICamera : MonoBehaviour
     }
 
     /// <summary>
-    /// Clicks the game object as a touch at its screen position would (Input.mousePosition is there): press, release
-    /// and click, each sent to all the behaviours of the object that NGUI gives the touch. That is the object itself,
-    /// unless a collider of known extent (a box) covering that position lies in a view drawn above the object's
-    /// (a higher view depth, then widget depth): then the topmost such collider takes it, as a mask or an overlay
-    /// does. Within the object's own view the touch reaches the object (blank objects' layout is not known).
-    /// Returns false, sending nothing, when the object is missing or not active (a touch cannot reach it then).
+    /// Clicks the game object as a touch on it would: press, release and click, each sent to all its behaviours, the
+    /// pointer (Input.mousePosition) at the object's screen position. Returns false, sending nothing, when the object
+    /// is missing or not active (a touch cannot reach it then).
     /// </summary>
     public static bool Click(GameObject go)
     {
@@ -97,26 +94,47 @@ public class UICamera : MonoBehaviour
         Camera cam = uc != null ? uc.cachedCamera : null;
         Vector3 world = go.transform.position;
         Vector3 screen = cam != null ? cam.WorldToScreenPoint(world) : Vector3.zero;
-        Input.PressAt(screen);
-
-        GameObject target = go;
         RaycastHit hit = new RaycastHit();
         hit.point = world;
-        if (cam != null)
+        Deliver(go, uc, screen, hit);
+        return true;
+    }
+
+    /// <summary>
+    /// A touch at a screen position, as NGUI takes one: the topmost collider under it (the highest view depth, then
+    /// widget depth) gets press, release and click, the pointer (Input.mousePosition) there. Returns the object
+    /// touched, or null when no collider lies there.
+    /// </summary>
+    public static GameObject Tap(Vector3 screen)
+    {
+        foreach (UICamera uc in list)
         {
-            int topView = ViewDepth(go), topWidget = int.MinValue;
+            Camera cam = uc != null ? uc.cachedCamera : null;
+            if (cam == null || !uc.enabled || !uc.gameObject.activeInHierarchy) continue;
+            GameObject target = null;
+            RaycastHit top = new RaycastHit();
+            int topView = int.MinValue, topWidget = int.MinValue;
             foreach (RaycastHit h in Physics.RaycastAll(cam.ScreenPointToRay(screen), float.PositiveInfinity))
             {
                 GameObject other = h.collider.gameObject;
-                if (!(h.collider is BoxCollider) || other == go || (cam.cullingMask & (1 << other.layer)) == 0) continue;
+                if ((cam.cullingMask & (1 << other.layer)) == 0) continue;
                 int view = ViewDepth(other), widget = WidgetDepth(other);
-                if (view > topView || (view == topView && target != go && widget > topWidget))
+                if (view > topView || (view == topView && widget > topWidget))
                 {
-                    topView = view; topWidget = widget; target = other; hit = h;
+                    topView = view; topWidget = widget; target = other; top = h;
                 }
             }
+            if (target == null) continue;
+            Deliver(target, uc, screen, top);
+            return target;
         }
+        return null;
+    }
 
+    /// <summary>Press, release and click sent to the object's behaviours, with the touch's state set while they run.</summary>
+    static void Deliver(GameObject target, UICamera uc, Vector3 screen, RaycastHit hit)
+    {
+        Input.PressAt(screen);
         MouseOrTouch touch = new MouseOrTouch();
         touch.pos = screen;
         touch.current = target;
@@ -128,7 +146,7 @@ public class UICamera : MonoBehaviour
         UICamera prevCurrent = current;
         currentTouch = touch;
         currentTouchID = -1;
-        currentCamera = cam;
+        currentCamera = uc != null ? uc.cachedCamera : null;
         current = uc;
         lastHit = hit;
         try
@@ -144,6 +162,5 @@ public class UICamera : MonoBehaviour
             currentCamera = prevCam;
             current = prevCurrent;
         }
-        return true;
     }
 }
