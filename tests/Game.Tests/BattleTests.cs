@@ -623,7 +623,7 @@ namespace Game.Tests
     [Collection("Game")]
     public class ArenaBattleGameTests
     {
-        static string Army(string id, int model, int life, params string[] skills)
+        internal static string Army(string id, int model, int life, params string[] skills)
         {
             string list = "";
             for (int i = 0; i < skills.Length; i++)

@@ -1,0 +1,438 @@
+using System;
+using GameFramework;
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests
+{
+    /// <summary>
+    /// Guild jobs that SocialTests and GuildCompetitionGameTests leave out: the guild main screen's rank button, the
+    /// competition's matched battle on the matching screen, the guild copy's open, embattle and battle, the secret
+    /// area's team, invitations and enemies; then the rules of guild posts and reward distribution.
+    /// </summary>
+    [Collection("Game")]
+    public class SocialMoreTests
+    {
+        // Job 5, guild copy: the guild's leader opens a chapter not yet started (the open call of the copy's chapter list, a Lua
+        // screen): the confirmation names the cost against the guild's supplies, and its yes sends the admin's open request; on
+        // the server's success the chapter's effect and the list's refresh run. A stage's details (the chapter map's stage click)
+        // enter the embattle once the battle service lets the role in, and its battle button asks the battle service to open the
+        // fight of that stage; on the reply the game asks the battle server for the stage's battle.
+        [Fact]
+        public void GuildCopyChapterIsOpenedThenAStageEmbattledAndItsBattleAsked()
+        {
+            using (GameSession s = InMainCityAtLevel(20))
+            {
+                string self = NSGameData.GameData.MainRole.UserId;
+                s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.SYN_PLAYER_SIMPLE_GROUP_INFO,
+                    DataSyn.eSynOpType.SOT_UpdateSingle, "{\"groupId\":\"g2\",\"groupName\":\"Wolves\"}"));
+                s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.SYN_GROUP_BASE_INFO,
+                    DataSyn.eSynOpType.SOT_UpdateSingle, "{\"id\":\"g2\",\"groupName\":\"Wolves\",\"groupLevel\":2,\"supplies\":500}"));
+                s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.SYN_GROUP_MEMBER_LIST, DataSyn.eSynOpType.SOT_AddList,
+                    "{\"id\":\"m1\",\"userId\":\"" + self + "\",\"post\":1,\"name\":\"Hero1\"}"));
+                s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.GroupCommonCopyMap, DataSyn.eSynOpType.SOT_AddList,
+                    "{\"id\":\"c1\",\"chaterID\":\"c1\",\"status\":1,\"curLevelID\":\"130001\"}"));
+                // The role's own attributes and magic weapon, which its lineup shows.
+                s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.RoleAttrData, DataSyn.eSynOpType.UpdateSingle, "{\"heroId\":\"r-player1\",\"fighting\":1200}"));
+                s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.MagicData, DataSyn.eSynOpType.E_SYN_UPDATE,
+                    "{\"id\":\"m-player1\",\"modelId\":602001,\"allExtendAttr\":{\"27\":\"1\"}}"));
+                s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.GroupCommonCopyLevel, DataSyn.eSynOpType.SOT_AddList,
+                    "{\"id\":\"130001\",\"levelID\":\"130001\"}"));
+                s.StepUntil(() => GroupMemberDataHolder.Instance.isLeader() && GroupBaseDataHolder.Instance.get().Supplies == 500
+                    && GroupCopyMapRecordHolder.Instance.GetRecord("c1") != null && GroupCopyLevelRecordHolder.Instance.getRecord("130001") != null
+                    && NSGameData.GameData.GetAttrDatabyDataHolder("r-player1") != null && NSGameData.GameData.MainRole.GetMagic() != null);
+                s.Reply(MsgDef.Command.BACK_TO_ROOT_COMMAND_GROUP_COPY_ADMIN, new GroupCopyAdmin.GroupCopyAdminComRspMsg { isSuccess = true });
+
+                int effects = 0, refreshes = 0;
+                GroupCopyMapOpenLogic.Show(() => effects++, GroupCopyMapRecordHolder.Instance.GetRecordWithCfg("c1"), () => refreshes++);
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UIMsgBox));
+                Transform box = UIManager.Instance.GetView(ViewID.UIMsgBox).transform;
+                Assert.Equal("Open the copy for 100 supplies? The guild holds 500.", box.Find("offset/content").GetComponent<UILabel>().text);
+                Assert.True(UICamera.Click(box.Find("offset/RightButton").gameObject));
+                s.StepUntil(() => effects == 1 && refreshes == 1);
+                GroupCopyAdmin.GroupCopyAdminComReqMsg open = s.Request<GroupCopyAdmin.GroupCopyAdminComReqMsg>(MsgDef.Command.BACK_TO_ROOT_COMMAND_GROUP_COPY_ADMIN);
+                Assert.Equal(GroupCopyAdmin.RequestType.Open, open.reqType);
+                Assert.Equal("c1", open.openReqMsg.mapId);
+
+                s.Reply(MsgDef.Command.BACK_TO_ROOT_COMMAND_GROUP_COPY_BATTLE, new GroupCopyBattle.GroupCopyBattleComRspMsg { isSuccess = true,
+                    mData = new GroupCopyBattle.GroupCopyMonsterData() });
+                GroupCopyDetailsLogic.ShowView(CopyCfgHelper.Instance.GetCopyCfg(130001));
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.GroupCopyDetailsView));
+                Assert.True(UICamera.Click(UIManager.Instance.GetView(ViewID.GroupCopyDetailsView).transform.Find("EnterMercConfig").gameObject));
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.EmbattleView));
+                GroupCopyBattle.GroupCopyBattleComReqMsg start = s.Request<GroupCopyBattle.GroupCopyBattleComReqMsg>(MsgDef.Command.BACK_TO_ROOT_COMMAND_GROUP_COPY_BATTLE);
+                Assert.Equal(GroupCopyBattle.RequestType.START, start.reqType);
+                Assert.Equal("130001", start.level);
+
+                Assert.True(UICamera.Click(FindIn(UIManager.Instance.GetView(ViewID.EmbattleView).transform, "FuncKey").gameObject));
+                s.StepUntil(() => s.Count(MsgDef.Command.BATTLE_SVR_REQ) > 0);
+                GroupCopyBattle.GroupCopyBattleComReqMsg fight = s.Request<GroupCopyBattle.GroupCopyBattleComReqMsg>(MsgDef.Command.BACK_TO_ROOT_COMMAND_GROUP_COPY_BATTLE);
+                Assert.Equal(GroupCopyBattle.RequestType.eOpenUI, fight.reqType);
+                Assert.Equal("130001", fight.level);
+                Assert.Equal(130001, s.Request<BattleServer.BattleServerRequest>(MsgDef.Command.BATTLE_SVR_REQ).paraForCopy.copyId);
+            }
+        }
+
+        // Rules, guild posts: a member may neither edit the guild's notice (the edit stays closed) nor research skills (their screen stays
+        // closed, nothing asked); once the server makes the role assistant leader, the same edit button opens the notice's input and its
+        // confirm sends the new notice.
+        [Fact]
+        public void OnlyThePostsWithTheManageFunctionEditTheNoticeAndResearch()
+        {
+            using (GameSession s = InMainCityAtLevel(20))
+            {
+                string self = NSGameData.GameData.MainRole.UserId;
+                Transform main = OpenGuildAs(s, 4, request => new groupproto.GroupPersonalCommonRspMsg { isSuccess = true, getGroupInfoRsp = new groupproto.GetGroupInfoRspMsg() });
+                Transform notice = main.Find("offset/RightPanel/Notice");
+                Assert.True(UICamera.Click(notice.Find("BtnRevise").gameObject));
+                Assert.True(UICamera.Click(main.Find("offset/RightPanel/BtnList/BtnDelevelop").gameObject));
+                s.Steps(5);
+                Assert.False(notice.Find("Input").gameObject.activeSelf);
+                Assert.False(UIManager.Instance.IsOnShowing(ViewID.GroupSkillView));
+
+                s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.SYN_GROUP_MEMBER_LIST, DataSyn.eSynOpType.SOT_UpdateSingle,
+                    "{\"id\":\"m2\",\"userId\":\"" + self + "\",\"post\":2,\"name\":\"Hero1\"}"));
+                s.StepUntil(() => GroupMemberDataHolder.Instance.isAssistantLeader());
+                s.Reply(MsgDef.Command.BACK_TO_ROOT_COMMAND_GROUP_BASE_MGR, new groupproto.GroupBaseMgrCommonRspMsg { isSuccess = true });
+                Assert.True(UICamera.Click(notice.Find("BtnRevise").gameObject));
+                s.StepUntil(() => notice.Find("Input").gameObject.activeSelf);
+                notice.Find("Input").GetComponent<UIInput>().value = "Meet at nine";
+                Assert.True(UICamera.Click(notice.Find("confirmInput").gameObject));
+                s.StepUntil(() => s.Count(MsgDef.Command.BACK_TO_ROOT_COMMAND_GROUP_BASE_MGR) == 1);
+
+                groupproto.GroupBaseMgrCommonReqMsg sent = s.Request<groupproto.GroupBaseMgrCommonReqMsg>(MsgDef.Command.BACK_TO_ROOT_COMMAND_GROUP_BASE_MGR);
+                Assert.Equal(groupproto.RequestType.modifyAnnouncement, sent.reqType);
+                Assert.Equal("Meet at nine", sent.modifyAnnouncementReq.announcement);
+                Assert.Equal(0, s.Count(MsgDef.Command.GROUP_SKILL_COMMON));
+            }
+        }
+
+        // Rules, guild copy reward distribution: a drop's chooser lists the chapter's damage of those who applied for it and of the
+        // others, each bar against its own list's top damage; a member who may not be given the drop (drawn red) refuses the click
+        // and nothing is sent; a member who may is asked about, and the yes gives the drop to that member, after which the list is
+        // asked again.
+        [Fact]
+        public void GuildCopyDropGoesOnlyToAMemberWhoMayBeGivenIt()
+        {
+            using (GameSession s = InMainCityAtLevel(20))
+            {
+                GroupCopyAdmin.GroupCopyAdminComRspMsg damage = new GroupCopyAdmin.GroupCopyAdminComRspMsg { isSuccess = true, damageInfo = new GroupCopyAdmin.MemberDamageInfo() };
+                damage.damageInfo.applyRoleList.Add(new GroupCopyAdmin.MemberInfo { useID = "u-ann", roleName = "Ann", damage = 900, canDist = true, lv = 20, headIcon = "h1" });
+                damage.damageInfo.applyRoleList.Add(new GroupCopyAdmin.MemberInfo { useID = "u-bob", roleName = "Bob", damage = 300, canDist = false, lv = 20, headIcon = "h1" });
+                damage.damageInfo.unApplyRoleList.Add(new GroupCopyAdmin.MemberInfo { useID = "u-cid", roleName = "Cid", damage = 0, canDist = true, lv = 18, headIcon = "h1" });
+                s.Reply(MsgDef.Command.BACK_TO_ROOT_COMMAND_GROUP_COPY_ADMIN, damage);
+
+                ChoseDistMemberLogic.Chose("c1", 801001);
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.GroupCopyPriceApplyView));
+                ChoseDistMemberItem[] rows = UIManager.Instance.GetView(ViewID.GroupCopyPriceApplyView).GetComponentsInChildren<ChoseDistMemberItem>();
+                Func<string, Transform> row = name => Array.Find(rows, r => r.transform.Find("item/Item/Name").GetComponent<UILabel>().text.Contains(name)).transform;
+                Assert.Equal(3, rows.Length);
+                Assert.Equal("Ann", row("Ann").Find("item/Item/Name").GetComponent<UILabel>().text);
+                Assert.Equal("[ff0000]Bob[-]", row("Bob").Find("item/Item/Name").GetComponent<UILabel>().text);
+                Assert.Equal("900", row("Ann").Find("item/Item/Tips/Damage").GetComponent<UILabel>().text);
+                Assert.Equal("0", row("Cid").Find("item/Item/Tips/Damage").GetComponent<UILabel>().text);
+
+                Assert.True(UICamera.Click(row("Bob").gameObject));
+                s.Steps(5);
+                Assert.False(UIManager.Instance.IsOnShowing(ViewID.UIMsgBox));
+                Assert.True(UICamera.Click(row("Ann").gameObject));
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UIMsgBox));
+                Assert.True(UICamera.Click(UIManager.Instance.GetView(ViewID.UIMsgBox).transform.Find("offset/RightButton").gameObject));
+                s.StepUntil(() => s.Count(MsgDef.Command.BACK_TO_ROOT_COMMAND_GROUP_COPY_ADMIN) == 3);
+
+                System.Collections.Generic.List<GroupCopyAdmin.GroupCopyAdminComReqMsg> sent = s.Requests<GroupCopyAdmin.GroupCopyAdminComReqMsg>(MsgDef.Command.BACK_TO_ROOT_COMMAND_GROUP_COPY_ADMIN);
+                Assert.Equal(GroupCopyAdmin.RequestType.CHOSE_DIST_ROLE, sent[1].reqType);
+                Assert.Equal("u-ann", sent[1].choseDistReward.roleID);
+                Assert.Equal(801001, sent[1].choseDistReward.itemData.itemID);
+                Assert.Equal("c1", sent[1].choseDistReward.itemData.mapId);
+                Assert.Equal(GroupCopyAdmin.RequestType.GET_CHATER_DAMAGE, sent[2].reqType);
+            }
+        }
+
+        static Transform FindIn(Transform t, string name)
+        {
+            if (t.name == name) return t;
+            for (int i = 0; i < t.childCount; i++)
+            {
+                Transform found = FindIn(t.GetChild(i), name);
+                if (found != null) return found;
+            }
+            return null;
+        }
+
+        // Job 4, guild rank: the guild main screen's rank button asks for the guild list and opens the rank screen on it.
+        [Fact]
+        public void GuildMainScreensRankButtonOpensTheRankScreen()
+        {
+            using (GameSession s = InMainCityAtLevel(20))
+            {
+                Transform main = OpenGuildAs(s, 4, request =>
+                {
+                    groupproto.GroupPersonalCommonRspMsg reply = new groupproto.GroupPersonalCommonRspMsg { isSuccess = true, getGroupInfoRsp = new groupproto.GetGroupInfoRspMsg() };
+                    reply.getGroupRankRsp = new groupproto.GetGroupRankRspMsg { rankIndex = 1 };
+                    reply.getGroupRankRsp.groupRankEntryInfo.Add(new groupproto.GroupRankEntryInfo { rankIndex = 1, groupName = "Wolves" });
+                    return reply;
+                });
+
+                Assert.True(UICamera.Click(main.Find("offset/LeftPanel/BtnRank").gameObject));
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.GroupRankView));
+                s.Steps(2);
+
+                Assert.Equal(groupproto.RequestType.Get_GroupList, s.Request<groupproto.GroupPersonalCommonReqMsg>(MsgDef.Command.GroupPersonalCmd).reqType);
+                GroupRankItem row = UIManager.Instance.GetView(ViewID.GroupRankView).GetComponentInChildren<GroupRankItem>();
+                Assert.Equal("Wolves", row.transform.Find("Label").GetComponent<UILabel>().text);
+            }
+        }
+
+        // Job 6, guild competition: the leader's team starts matching; the server's matched battle (the role's team of three
+        // against two) fills the matching screen's rows, the role's team on the left and the enemy on the right, an enemy
+        // row left waiting where the enemy has no third member; then the battle's start screen opens.
+        [Fact]
+        public void MatchedBattleShowsBothTeamsOnTheMatchingScreen()
+        {
+            using (GameSession s = InGuild(20))
+            {
+                string self = NSGameData.GameData.MainRole.UserId;
+                string myTeam = "{\"id\":\"ID\",\"leaderId\":\"" + self + "\",\"members\":[" + Member(self, "Hero1", true) + ","
+                    + Member("u2", "Ann", false) + "," + Member("u3", "Bob", false) + "]}";
+                s.Socket.SetReply(MsgDef.Command.eComand_TeamRequest, request =>
+                {
+                    s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.SYN_GROUP_COMPETITION_TEAM_BATTLE_INFO, DataSyn.eSynOpType.SOT_UpdateSingle, myTeam));
+                    return new groupCompetition.CommonRsp { resultType = groupCompetition.GCResultType.SUCCESS };
+                });
+                s.Reply(MsgDef.Command.eComand_TeamChange, new groupCompetition.CommonRsp { resultType = groupCompetition.GCResultType.SUCCESS });
+                GCompTeamCreationLogic.Instance.ShowView();
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.GCompCreateTeam));
+                Assert.True(UICamera.Click(UIManager.Instance.GetView(ViewID.GCompCreateTeam).transform.Find("offset/BtnBegin").gameObject));
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.GCompGroupMatching));
+
+                s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.SYN_GCOMP_MATCH_BATTLE_DATA, DataSyn.eSynOpType.SOT_UpdateSingle,
+                    "{\"myTeam\":" + myTeam + ",\"enemyTeam\":{\"id\":\"E\",\"leaderId\":\"e1\",\"members\":[" + Member("e1", "Cid", true) + ","
+                    + Member("e2", "Dan", false) + "]}}"));
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.GCompStartBattleView));
+
+                GCompTeamMatchingItem[] rows = UIManager.Instance.GetView(ViewID.GCompGroupMatching).GetComponentsInChildren<GCompTeamMatchingItem>(true);
+                Assert.Equal(new[] { "Hero1", "Ann", "Bob" }, Array.ConvertAll(rows, r => r.transform.Find("My/TeamInfo/Username").GetComponent<UILabel>().text));
+                Assert.Equal("Cid", rows[0].transform.Find("Enemy/TeamInfo/Username").GetComponent<UILabel>().text);
+                Assert.Equal("Dan", rows[1].transform.Find("Enemy/TeamInfo/Username").GetComponent<UILabel>().text);
+                Assert.True(rows[0].transform.Find("Enemy/TeamInfo/Leader").gameObject.activeSelf);
+                Assert.False(rows[2].transform.Find("Enemy/TeamInfo").gameObject.activeSelf);
+                Assert.True(rows[2].transform.Find("Enemy/EnemyMatching").gameObject.activeSelf);
+            }
+        }
+
+        // Job 7, guild secret, enemy and team: the secret entry's plunder button (the search paid in coin) asks the match service for
+        // an enemy mine; the server syncs the mine found and its defending team and answers, and the enemy screen opens with the
+        // one defender in the middle slot; the defender's click opens the defending team, its player, guild and fighting.
+        [Fact]
+        public void GuildSecretSearchFindsAnEnemyWhoseDefenderOpensItsTeam()
+        {
+            using (GameSession s = InGuild(20))
+            {
+                string self = NSGameData.GameData.MainRole.UserId;
+                s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.RoleMajorData, DataSyn.eSynOpType.SynOp_Update,
+                    "{\"id\":\"" + self + "\",\"coin\":500,\"gold\":500}"));
+                s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.GroupSecretBase, DataSyn.eSynOpType.INIT,
+                    "{\"userId\":\"" + self + "\",\"keyCount\":3,\"matchSecretId\":\"e1\"}"));
+                s.StepUntil(() => NSGameData.GameData.MainRole.Coin == 500 && NSGameData.GameData.MainRole.Gold == 500);
+                SyncGroupPrivilege(s, 2);
+                s.Reply(MsgDef.Command.GROUP_SECRET_COMMON, new groupSecret.GroupSecretCommonRspMsg { isSuccess = true });
+                s.Socket.SetReply(MsgDef.Command.GROUP_SECRET_MATCH, request =>
+                {
+                    s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.GroupSecretBaseInfo, DataSyn.eSynOpType.SynOpTypeUpdate,
+                        "{\"id\":\"e1\",\"cfgId\":1,\"myIndex\":0,\"creatTime\":0}"));
+                    s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.GroupSecretTeamInfo, DataSyn.eSynOpType.UPDATE,
+                        "{\"id\":\"e1\",\"map\":{\"1\":{\"index\":1,\"isBeat\":false,\"teamInfo\":{\"userId\":\"u9\",\"name\":\"Raider\",\"headImageId\":\"h1\",\"heroBaseInfo\":[{\"id\":\"r-Raider\",\"headImageId\":\"h1\",\"qualityId\":\"1\",\"starLevel\":1,\"level\":30,\"isMainRole\":true,\"pos\":1}],"
+                        + "\"groupName\":\"Ravens\",\"level\":30,\"defendFighting\":5000}}}}"));
+                    return new groupSecret.GroupSecretMatchCommonRspMsg { isSuccess = true, searchingRspMsg = new groupSecret.SearchingRspMsg() };
+                });
+
+                GroupSecretEntryLogic.Show();
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UI_GroupSecretEntry));
+                s.Steps(2);
+                Assert.True(UICamera.Click(UIManager.Instance.GetView(ViewID.UI_GroupSecretEntry).transform.Find("offset/bottom/btn_plunder").gameObject));
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UI_GroupSecretEnermy));
+                s.Steps(2);
+
+                Assert.Equal(groupSecret.MatchRequestType.SEARCHING_ENEMY, s.Request<groupSecret.GroupSecretMatchCommonReqMsg>(MsgDef.Command.GROUP_SECRET_MATCH).reqType);
+                Transform enemy = UIManager.Instance.GetView(ViewID.UI_GroupSecretEnermy).transform.Find("offset/TagViews/TagEnemy");
+                Transform middle = enemy.Find("MidPoint").GetChild(0);
+                Assert.True(middle.gameObject.activeSelf);
+                Assert.False(enemy.Find("LeftPoint").GetChild(0).gameObject.activeSelf);
+                Assert.True(UICamera.Click(middle.gameObject));
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UI_GroupSecretTeam));
+                Transform team = UIManager.Instance.GetView(ViewID.UI_GroupSecretTeam).transform.Find("offset");
+                Assert.Equal("Raider", team.Find("top/HeadInfo/PlayerName").GetComponent<UILabel>().text);
+                Assert.Contains("Ravens", team.Find("top/HeadInfo/GroupInfo").GetComponent<UILabel>().text);
+                Assert.Contains("5000", team.Find("zhandouli").GetComponent<UILabel>().text);
+                // The matched enemy's defender, not yet beaten, may be challenged.
+                Assert.Equal("Enemy defender", team.Find("Title/Label").GetComponent<UILabel>().text);
+                Assert.True(team.Find("top/BtnBattle").gameObject.activeSelf);
+            }
+        }
+
+        // Job 7, guild secret, invite: the invitation to the role's mine (opened from the mine's empty defender slot) names the mine
+        // and all the other members, chosen at its opening; its confirm button sends the typed message to each of them.
+        [Fact]
+        public void GuildSecretInviteAsksEveryOtherMemberToTheMine()
+        {
+            using (GameSession s = InMainCityAtLevel(20))
+            {
+                string self = SyncGuildWithMembers(s);
+                s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.GroupSecretBaseInfo, DataSyn.eSynOpType.SynOpTypeUpdate,
+                    "{\"id\":\"s1\",\"cfgId\":1,\"myIndex\":1}"));
+                s.StepUntil(() => SecretBaseInfoSynDataHolder("s1") != null);
+                s.Reply(MsgDef.Command.GROUP_SECRET_COMMON, new groupSecret.GroupSecretCommonRspMsg { isSuccess = true });
+
+                GroupSecretInviteLogic.Instance.ShowView("s1");
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UI_GroupSecretInvite));
+                s.Steps(2);
+                Transform invite = UIManager.Instance.GetView(ViewID.UI_GroupSecretInvite).transform.Find("offset");
+                Assert.Equal("【Iron Mine】", invite.Find("SecretName").GetComponent<UILabel>().text);
+                Assert.Equal("All guild members", invite.Find("InviteMembers").GetComponent<UILabel>().text);
+                invite.Find("input/Label").GetComponent<UILabel>().text = "Help me hold it";
+                Assert.True(UICamera.Click(invite.Find("btn_queding").gameObject));
+                s.StepUntil(() => s.Count(MsgDef.Command.GROUP_SECRET_COMMON) == 1 && !UIManager.Instance.IsOnShowing(ViewID.UI_GroupSecretInvite));
+
+                groupSecret.GroupSecretCommonReqMsg sent = s.Request<groupSecret.GroupSecretCommonReqMsg>(MsgDef.Command.GROUP_SECRET_COMMON);
+                Assert.Equal(groupSecret.RequestType.INVITE_MEMBER_DEFEND, sent.reqType);
+                Assert.Equal("s1", sent.inviteReqMsg.id);
+                Assert.Equal("Help me hold it", sent.inviteReqMsg.message);
+                Assert.Equal(new[] { "leader", "u-ann" }, sent.inviteReqMsg.memberId.ToArray());
+            }
+        }
+
+        // Job 7, guild secret, accept: the invitation's chat link (its handler, with the secret and the invitation's time) asks to join
+        // that secret; on the server's answer the accept screen opens on the inviter's mine, its one defender in the middle and the
+        // side slots free to join; the defender's click opens that defender's team.
+        [Fact]
+        public void GuildSecretInvitationLinkOpensTheMineToJoinWithItsDefender()
+        {
+            using (GameSession s = InMainCityAtLevel(20))
+            {
+                string self = SyncGuildWithMembers(s);
+                s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.GroupSecretBase, DataSyn.eSynOpType.INIT,
+                    "{\"userId\":\"" + self + "\",\"keyCount\":3}"));
+                s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.GroupSecretBaseInfo, DataSyn.eSynOpType.SynOpTypeUpdate,
+                    "{\"id\":\"s2\",\"cfgId\":1,\"myIndex\":2,\"creatTime\":0}"));
+                s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.GroupSecretTeamInfo, DataSyn.eSynOpType.UPDATE,
+                    "{\"id\":\"s2\",\"map\":{\"1\":{\"index\":1,\"isBeat\":false,\"teamInfo\":{\"userId\":\"leader\",\"name\":\"Boss\",\"headImageId\":\"h1\",\"heroBaseInfo\":[{\"id\":\"r-Boss\",\"headImageId\":\"h1\",\"qualityId\":\"1\",\"starLevel\":1,\"level\":30,\"isMainRole\":true,\"pos\":1}],"
+                    + "\"groupName\":\"Wolves\",\"level\":40,\"defendFighting\":7000}}}}"));
+                s.StepUntil(() => SecretBaseInfoSynDataHolder("s2") != null);
+                groupSecret.GroupSecretCommonRspMsg joined = new groupSecret.GroupSecretCommonRspMsg { isSuccess = true };
+                joined.inviteSecretInfoRspMsg = new groupSecret.GetInviteSecretInfoRspMsg { id = "s2" };
+                s.Reply(MsgDef.Command.SMALL_MAP, joined);
+
+                // The chat's link handler for a secret (HyperLinkEvent hands a clicked link to it).
+                object link = Game("HyperLinkFactory").GetMethod("GetHyperLinkHandler").Invoke(Game("HyperLinkFactory").GetProperty("Instance").GetValue(null),
+                    new object[] { ChatService.eAttachItemType.eAttachItem_GroupSecret });
+                link.GetType().GetMethod("OnClickHandler").Invoke(link, new object[] { "s2", "1:1700000000000" });
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UI_GroupSecretAcceptInvite));
+                s.Steps(2);
+
+                groupSecret.GroupSecretCommonReqMsg asked = s.Request<groupSecret.GroupSecretCommonReqMsg>(MsgDef.Command.SMALL_MAP);
+                Assert.Equal(groupSecret.RequestType.GET_INVITE_SECRET_INFO, asked.reqType);
+                Assert.Equal("s2", asked.inviteSecretInfoReqMsg.id);
+                Assert.Equal(1700000000000L, asked.inviteSecretInfoReqMsg.time);
+                Transform slots = UIManager.Instance.GetView(ViewID.UI_GroupSecretAcceptInvite).transform.Find("offset/TagDefen");
+                Transform middle = slots.Find("MidPoint").GetChild(0);
+                Assert.True(middle.Find("SpriteBack/PointMid").gameObject.activeSelf);
+                Assert.True(slots.Find("LeftPoint").GetChild(0).Find("Arrow").gameObject.activeSelf);
+                Assert.True(UICamera.Click(middle.gameObject));
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UI_GroupSecretTeam));
+                Transform team = UIManager.Instance.GetView(ViewID.UI_GroupSecretTeam).transform.Find("offset");
+                Assert.Equal("Boss", team.Find("top/HeadInfo/PlayerName").GetComponent<UILabel>().text);
+                Assert.False(team.Find("top/BtnBattle").gameObject.activeSelf);
+            }
+        }
+
+        // The role in the guild g2 with the leader "Boss" (leader) and "Ann" (u-ann) beside it, as the server syncs them.
+        static string SyncGuildWithMembers(GameSession s)
+        {
+            string self = NSGameData.GameData.MainRole.UserId;
+            s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.SYN_PLAYER_SIMPLE_GROUP_INFO,
+                DataSyn.eSynOpType.SOT_UpdateSingle, "{\"groupId\":\"g2\",\"groupName\":\"Wolves\"}"));
+            s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.SYN_GROUP_BASE_INFO,
+                DataSyn.eSynOpType.SOT_UpdateSingle, "{\"id\":\"g2\",\"groupName\":\"Wolves\",\"groupLevel\":2}"));
+            s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.SYN_GROUP_MEMBER_LIST, DataSyn.eSynOpType.SOT_AddList,
+                "{\"id\":\"m1\",\"userId\":\"leader\",\"post\":1,\"name\":\"Boss\"}",
+                "{\"id\":\"m2\",\"userId\":\"" + self + "\",\"post\":4,\"name\":\"Hero1\"}",
+                "{\"id\":\"m3\",\"userId\":\"u-ann\",\"post\":4,\"name\":\"Ann\"}"));
+            s.StepUntil(() => UserGroupDataHolder.Instance.hasGroup() && GroupMemberDataHolder.Instance.getList().Count == 3);
+            return self;
+        }
+
+        static object SecretBaseInfoSynDataHolder(string id)
+        {
+            object holder = Game("SecretBaseInfoSynDataHolder").GetProperty("Instance").GetValue(null);
+            return holder.GetType().GetMethod("GetSecretBaseInfoData").Invoke(holder, new object[] { id });
+        }
+
+        // The guild privileges, as the server pushes them: the secret challenges the guild's members have.
+        static void SyncGroupPrivilege(GameSession s, int challenges)
+        {
+            Privilege.AllPrivilege all = new Privilege.AllPrivilege { group = new Privilege.PrivilegeProperty() };
+            all.group.kv.Add(new Privilege.PrivilegeValue { name = "mysteryChallengeCount", value = challenges.ToString(), chargeType = "vip3" });
+            s.Socket.Push(MsgDef.Command.SYS_PRIVILEGE, all);
+            s.StepUntil(() => Privilege.PrivilegeDataMgr.groupData.Sample() != null);
+        }
+
+        static string Member(string userId, string name, bool leader)
+        {
+            return "{\"userId\":\"" + userId + "\",\"isLeader\":" + (leader ? "true" : "false") + ",\"isReady\":true"
+                + ",\"armyInfo\":{\"playerName\":\"" + name + "\",\"teamFighting\":1000,\"player\":{\"id\":\"h-" + userId + "\",\"modeId\":1001,\"level\":20,\"starLevel\":1,\"qualityId\":\"1\"},\"armyMagic\":{\"id\":\"m-" + userId + "\",\"modelId\":602001,\"level\":1}}}";
+        }
+
+        // The role, 500 gold in hand, in the guild g2 (level 2) at the post, with the guild's main screen opened from the main
+        // view's guild button; the guild's personal requests are answered by the function.
+        static Transform OpenGuildAs(GameSession s, int post, Func<request.Request, ProtoBuf.IExtensible> personal)
+        {
+            string self = NSGameData.GameData.MainRole.UserId;
+            s.Socket.SetReply(MsgDef.Command.GroupPersonalCmd, personal);
+            s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.RoleMajorData, DataSyn.eSynOpType.SOT_UpdateSingle,
+                "{\"id\":\"" + self + "\",\"gold\":500}"));
+            s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.SYN_PLAYER_SIMPLE_GROUP_INFO,
+                DataSyn.eSynOpType.SOT_UpdateSingle, "{\"groupId\":\"g2\",\"groupName\":\"Wolves\"}"));
+            s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.SYN_GROUP_BASE_INFO,
+                DataSyn.eSynOpType.SOT_UpdateSingle, "{\"id\":\"g2\",\"groupName\":\"Wolves\",\"groupLevel\":2,\"groupExp\":40}"));
+            s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.SYN_GROUP_MEMBER_LIST, DataSyn.eSynOpType.SOT_AddList,
+                "{\"id\":\"m1\",\"userId\":\"leader\",\"post\":1,\"name\":\"Boss\"}",
+                "{\"id\":\"m2\",\"userId\":\"" + self + "\",\"post\":" + post + ",\"name\":\"Hero1\"}"));
+            s.StepUntil(() => NSGameData.GameData.MainRole.Gold == 500 && UserGroupDataHolder.Instance.hasGroup() && GroupMemberDataHolder.Instance.getSelf() != null);
+            Assert.True(UICamera.Click(UIManager.Instance.GetView(ViewID.UI_MainViewNew).transform.Find("BtnGroup").gameObject));
+            s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.GroupMainView));
+            s.Steps(2);
+            return UIManager.Instance.GetView(ViewID.GroupMainView).transform;
+        }
+
+        // A request's message as the stand-in read it.
+        static T Body<T>(request.Request request)
+        {
+            return ProtoBuf.Serializer.Deserialize<T>(new System.IO.MemoryStream(request.body.serialized_content ?? new byte[0]));
+        }
+
+        // The main city on a role of the level (synced with the role's base data).
+        static GameSession InMainCityAtLevel(int level)
+        {
+            GameSession s = GameSession.InMainCity(level: level);
+            s.StepUntil(() => NSGameData.GameData.MainRole.Level == level);
+            return s;
+        }
+
+        // The main city on a role of the level, in the guild g1 "Dragons".
+        static GameSession InGuild(int level)
+        {
+            GameSession s = InMainCityAtLevel(level);
+            s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.SYN_PLAYER_SIMPLE_GROUP_INFO,
+                DataSyn.eSynOpType.SOT_UpdateSingle, "{\"groupId\":\"g1\",\"groupName\":\"Dragons\"}"));
+            s.StepUntil(() => UserGroupDataHolder.Instance.hasGroup());
+            return s;
+        }
+
+        // The game's internal classes, as the tests reach them.
+        static System.Type Game(string name)
+        {
+            return typeof(VipMgr).Assembly.GetType(name, true);
+        }
+    }
+}
