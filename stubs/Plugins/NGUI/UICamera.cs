@@ -1,7 +1,8 @@
-// Stand-in for NGUI's UICamera (the NGUI plug-in is not on this machine): NGUI's input dispatcher. A click, made
-// by a test or the player through UICamera.Click, reaches a game object as NGUI delivers one: OnPress(true),
-// OnPress(false), then OnClick, sent to every behaviour of the object (UIEventListener, UIButton, the game's scripts),
-// with currentTouch, currentCamera and lastHit set while it runs.
+// Stand-in for NGUI's UICamera (the NGUI plug-in is not on this machine): NGUI's input dispatcher. A click on a game
+// object (UICamera.Click) reaches that object; a touch at a screen position (UICamera.Tap) reaches the topmost
+// collider there, as NGUI's raycast finds it (a view's overlay drawn above takes it). OnPress(true), OnPress(false),
+// then OnClick are sent to every behaviour of the object (UIEventListener, UIButton, the game's scripts), with
+// Input.mousePosition at the touch and currentTouch, currentCamera and lastHit set while they run.
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -59,8 +60,31 @@ public class UICamera : MonoBehaviour
     }
 
     /// <summary>
-    /// Clicks the game object as a touch on it would: press, release and click, each sent to all its behaviours.
-    /// Returns false, sending nothing, when the object is missing or not active (a touch cannot reach it then).
+    /// The depth of the view an object lies in: its outermost panel's (the view's own; a blank object's panel, made
+    /// by a lookup, says nothing of where it is drawn), else 0.
+    /// </summary>
+    static int ViewDepth(GameObject go)
+    {
+        int depth = 0;
+        for (Transform t = go.transform; t != null; t = t.parent)
+        {
+            UIPanel[] panels = t.GetComponents<UIPanel>();
+            if (panels.Length > 0) depth = panels[0].depth;
+        }
+        return depth;
+    }
+
+    /// <summary>The depth of the object's own widget within its view (NGUI's widget depth), else 0.</summary>
+    static int WidgetDepth(GameObject go)
+    {
+        UIWidget[] own = go.GetComponents<UIWidget>();
+        return own.Length > 0 ? own[0].depth : 0;
+    }
+
+    /// <summary>
+    /// Clicks the game object as a touch on it would: press, release and click, each sent to all its behaviours, the
+    /// pointer (Input.mousePosition) at the object's screen position. Returns false, sending nothing, when the object
+    /// is missing or not active (a touch cannot reach it then).
     /// </summary>
     public static bool Click(GameObject go)
     {
@@ -69,15 +93,52 @@ public class UICamera : MonoBehaviour
         UICamera uc = FindCameraFor(go);
         Camera cam = uc != null ? uc.cachedCamera : null;
         Vector3 world = go.transform.position;
-        Vector2 screen = cam != null ? (Vector2)cam.WorldToScreenPoint(world) : Vector2.zero;
-
-        MouseOrTouch touch = new MouseOrTouch();
-        touch.pos = screen;
-        touch.current = go;
-        touch.pressed = go;
-
+        Vector3 screen = cam != null ? cam.WorldToScreenPoint(world) : Vector3.zero;
         RaycastHit hit = new RaycastHit();
         hit.point = world;
+        Deliver(go, uc, screen, hit);
+        return true;
+    }
+
+    /// <summary>
+    /// A touch at a screen position, as NGUI takes one: the topmost collider under it (the highest view depth, then
+    /// widget depth) gets press, release and click, the pointer (Input.mousePosition) there. Returns the object
+    /// touched, or null when no collider lies there.
+    /// </summary>
+    public static GameObject Tap(Vector3 screen)
+    {
+        foreach (UICamera uc in list)
+        {
+            Camera cam = uc != null ? uc.cachedCamera : null;
+            if (cam == null || !uc.enabled || !uc.gameObject.activeInHierarchy) continue;
+            GameObject target = null;
+            RaycastHit top = new RaycastHit();
+            int topView = int.MinValue, topWidget = int.MinValue;
+            foreach (RaycastHit h in Physics.RaycastAll(cam.ScreenPointToRay(screen), float.PositiveInfinity))
+            {
+                GameObject other = h.collider.gameObject;
+                if ((cam.cullingMask & (1 << other.layer)) == 0) continue;
+                int view = ViewDepth(other), widget = WidgetDepth(other);
+                if (view > topView || (view == topView && widget > topWidget))
+                {
+                    topView = view; topWidget = widget; target = other; top = h;
+                }
+            }
+            if (target == null) continue;
+            Deliver(target, uc, screen, top);
+            return target;
+        }
+        return null;
+    }
+
+    /// <summary>Press, release and click sent to the object's behaviours, with the touch's state set while they run.</summary>
+    static void Deliver(GameObject target, UICamera uc, Vector3 screen, RaycastHit hit)
+    {
+        Input.PressAt(screen);
+        MouseOrTouch touch = new MouseOrTouch();
+        touch.pos = screen;
+        touch.current = target;
+        touch.pressed = target;
 
         MouseOrTouch prevTouch = currentTouch;
         int prevID = currentTouchID;
@@ -85,14 +146,14 @@ public class UICamera : MonoBehaviour
         UICamera prevCurrent = current;
         currentTouch = touch;
         currentTouchID = -1;
-        currentCamera = cam;
+        currentCamera = uc != null ? uc.cachedCamera : null;
         current = uc;
         lastHit = hit;
         try
         {
-            Notify(go, "OnPress", true);
-            Notify(go, "OnPress", false);
-            if (touch.pressed == go) Notify(go, "OnClick", null);
+            Notify(target, "OnPress", true);
+            Notify(target, "OnPress", false);
+            if (touch.pressed == target) Notify(target, "OnClick", null);
         }
         finally
         {
@@ -101,6 +162,5 @@ public class UICamera : MonoBehaviour
             currentCamera = prevCam;
             current = prevCurrent;
         }
-        return true;
     }
 }
