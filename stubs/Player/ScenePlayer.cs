@@ -18,7 +18,8 @@ namespace Player
         /// </summary>
         public static readonly Dictionary<string, string[]> SceneRoots = new Dictionary<string, string[]>
         {
-            { "MainCitynew", new[] { "MainScene", "MainCity" } },
+            // The main city's buildings: the gamble view shows its altar (CityBuilding/AltarCitynew, a blank child of the blank root).
+            { "MainCitynew", new[] { "MainScene", "MainCity", "CityBuilding" } },
             { "xuzhang", new[] { "PrologueSceneMgr" } },
             { "xuanren", new[] { "CreateRole", "ScenesBuilding" } },
             // The battle scene that the copy table's battleSceneID names (the game's code adds BattleMgr to it).

@@ -1,0 +1,74 @@
+using GameFramework;
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests
+{
+    /// <summary>
+    /// The gamble (the game's "fishing") from the main city: the view that the main view's gamble button opens,
+    /// a draw button, the draw request and the shown result.
+    /// </summary>
+    [Collection("Game")]
+    public class GambleTests
+    {
+        /// <summary>Opens the gamble view as the main view's button does; the server's cached draws as given.</summary>
+        static Transform OpenGamble(GameSession s, int primaryCount)
+        {
+            GambleService.GambleResponse cache = new GambleService.GambleResponse();
+            cache.gambleData = new GambleService.GambleData();
+            cache.gambleData.primaryCount = primaryCount;
+            cache.gambleData.primaryTime = 0;
+            cache.gambleData.middleTime = 600;
+            s.Reply(MsgDef.Command.BACK_TO_ROOT_COMMAND_ROGUE_GAMBLE, cache);
+            AppFacade.Instance.SendMessageCommand("MainViewNewCommand", "OnClickBtnGamble");
+            s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UIGamble));
+            return UIManager.Instance.GetView(ViewID.UIGamble).transform;
+        }
+
+        static Transform Child(Transform parent, string name)
+        {
+            foreach (Transform child in parent) if (child.name == name) return child;
+            return null;
+        }
+
+        [Fact]
+        public void AFreePrimaryDrawIsSentAndItsCatchShownAfterTheFishing()
+        {
+            using (GameSession s = GameSession.InMainCity())
+            {
+                Transform gamble = OpenGamble(s, 2);
+                GambleService.GambleResponse drawn = new GambleService.GambleResponse();
+                drawn.resultType = GambleService.EGambleResultType.SUCCESS;
+                drawn.request = new GambleService.GambleRequest();
+                drawn.request.gambleType = GambleService.EGambleType.PRIMARY;
+                drawn.request.lotteryType = GambleService.ELotteryType.ONE;
+                GambleService.GambleRewardData caught = new GambleService.GambleRewardData();
+                caught.itemId = "1001";
+                caught.itemNum = 3;
+                drawn.itemList.Add(caught);
+                s.Reply(MsgDef.Command.MysteryShopBuy, drawn);
+
+                GameObject once = gamble.Find("Table/Primary/BuyButtonOne").gameObject;
+                s.StepUntil(() => once.activeInHierarchy);
+                Assert.True(UICamera.Click(once));
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UIGambleReward));
+
+                GambleService.GambleRequest asked = s.Request<GambleService.GambleRequest>(MsgDef.Command.MysteryShopBuy);
+                Assert.Equal(GambleService.EGambleRequestType.GAMBLE, asked.requestType);
+                Assert.Equal(GambleService.EGambleType.PRIMARY, asked.gambleType);
+                Assert.Equal(GambleService.ELotteryType.ONE, asked.lotteryType);
+                Transform reward = UIManager.Instance.GetView(ViewID.UIGambleReward).transform;
+                Assert.True(reward.Find("PrayOnce").gameObject.activeSelf);
+                Assert.False(reward.Find("PrayTen").gameObject.activeSelf);
+                Assert.Equal(UIGambleUtils.GetRewardTips(GambleService.EGambleType.PRIMARY, GambleService.ELotteryType.ONE),
+                    reward.Find("Tips").GetComponent<UILabel>().text);
+                // The catch drops into the grid's first cell as a clone of the cell template (looked up among the
+                // grid's children: a path lookup on the blank view would make it).
+                Transform grid = reward.Find("PrayOnce/Grid");
+                Transform cell = null;
+                s.StepUntil(() => (cell = Child(grid, "CellClone1")) != null);
+                Assert.Equal("X3", cell.Find("Num").GetComponent<UILabel>().text);
+            }
+        }
+    }
+}
