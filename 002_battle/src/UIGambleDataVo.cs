@@ -128,7 +128,7 @@ public class UIGambleDataVo
     private bool checkIsFree()
     {
         //只有初级烧烤可以免费
-        if (GambleService.ELotteryType.ELT_COMMON != lotteryType)
+        if (GambleService.ELotteryType.ONE != lotteryType)
             return false;
         // Free requires both a remaining count and an expired cooldown for primary; for example
         // freeCount 2 with primaryTime 30 is not free yet, and isShowTime is true instead.
@@ -190,16 +190,16 @@ public class UIGambleDataVo
         switch (this.lotteryType)
         {
             //初级免费显示
-            case GambleService.ELotteryType.ELT_COMMON:
+            case GambleService.ELotteryType.ONE:
                 if (isCanFree)
                 {
                     return ICfgHelper<CodeChineseHelper, CodeChineseCfg>.instance.GetCfg("291").Text;
                 }
                 return moneyValue.ToString();
-            case GambleService.ELotteryType.ELT_MIDDLEL:
+            case GambleService.ELotteryType.SIX:
                 //中级付费显示
                 return moneyValue.ToString();
-            case GambleService.ELotteryType.ELT_FULLLEADING:
+            case GambleService.ELotteryType.TEN:
                 //终极付费显示
                 return moneyValue.ToString();
             default:
@@ -211,12 +211,12 @@ public class UIGambleDataVo
     {
         switch (this.lotteryType)
         {
-            case GambleService.ELotteryType.ELT_COMMON:
+            case GambleService.ELotteryType.ONE:
                 return gambleCfg.moneyNum;
-            case GambleService.ELotteryType.ELT_MIDDLEL:
+            case GambleService.ELotteryType.SIX:
                 //中级付费显示
                 return gambleCfg.moneyNum;
-            case GambleService.ELotteryType.ELT_FULLLEADING:
+            case GambleService.ELotteryType.TEN:
                 //终极付费显示
                 {
                     // Ten draws at a 0.9 factor, truncated: moneyNum 25 gives 25*10*0.9 = 225, and
@@ -243,7 +243,7 @@ public class UIGambleDataVo
     {
         switch (this.lotteryType)
         {
-            case GambleService.ELotteryType.ELT_COMMON:
+            case GambleService.ELotteryType.ONE:
                 if (freeCount > 0)
                 {
                     // Shows remaining over daily total, e.g. 3/5.

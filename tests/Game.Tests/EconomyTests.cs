@@ -390,10 +390,10 @@ namespace Game.Tests
                 Assert.Equal(GambleService.EGambleRequestType.EGAMBLE_REQUEST_CACHE, asked.requestType);
                 Assert.Equal(GambleService.EGambleType.ADVANCED, asked.gambleType);
                 // The primary draw: 5 free a day, 2 used, cooldown over; the middle draw still cools down.
-                UIGambleDataVo primary = UIGambleDataMgr.instance.GetGambleData(GambleService.EGambleType.PRIMARY, GambleService.ELotteryType.ELT_COMMON);
+                UIGambleDataVo primary = UIGambleDataMgr.instance.GetGambleData(GambleService.EGambleType.PRIMARY, GambleService.ELotteryType.ONE);
                 Assert.Equal(3, primary.freeCount);
                 Assert.True(primary.isCanFree);
-                UIGambleDataVo middle = UIGambleDataMgr.instance.GetGambleData(GambleService.EGambleType.MIDDLE, GambleService.ELotteryType.ELT_COMMON);
+                UIGambleDataVo middle = UIGambleDataMgr.instance.GetGambleData(GambleService.EGambleType.MIDDLE, GambleService.ELotteryType.ONE);
                 Assert.False(middle.isCanFree);
                 Assert.True(middle.isShowTime);
             }

@@ -50,6 +50,9 @@ namespace Game.Tests
 
                 GameObject once = gamble.Find("Table/Primary/BuyButtonOne").gameObject;
                 s.StepUntil(() => once.activeInHierarchy);
+                // 5 free a day, 2 used, no cooldown: the single draw is marked free and priced as free.
+                Assert.True(once.transform.Find("HotPoint").gameObject.activeSelf);
+                Assert.Equal(CodeChineseHelper.instance.GetCfg("291").Text, gamble.Find("Table/Primary/MoneyValueOne").GetComponent<UILabel>().text);
                 Assert.True(UICamera.Click(once));
                 s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UIGambleReward));
 
@@ -68,6 +71,30 @@ namespace Game.Tests
                 Transform cell = null;
                 s.StepUntil(() => (cell = Child(grid, "CellClone1")) != null);
                 Assert.Equal("X3", cell.Find("Num").GetComponent<UILabel>().text);
+            }
+        }
+
+        [Fact]
+        public void ADrawNeitherFreeNorAffordableSendsNothingAndOffersToTopUp()
+        {
+            using (GameSession s = GameSession.InMainCity())
+            {
+                s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.RoleMajorData, DataSyn.eSynOpType.SynOp_Update,
+                    "{\"id\":\"r-player1\",\"coin\":500,\"gold\":0}"));
+                s.StepUntil(() => NSGameData.GameData.MainRole.Coin == 500);
+                Transform gamble = OpenGamble(s, 5);
+                GameObject once = gamble.Find("Table/Primary/BuyButtonOne").gameObject;
+                s.StepUntil(() => once.activeInHierarchy);
+                // The day's 5 free draws are used: the single draw costs the table's 10000 coins, the ten draw 90000.
+                Assert.False(once.transform.Find("HotPoint").gameObject.activeSelf);
+                Assert.Equal("10000", gamble.Find("Table/Primary/MoneyValueOne").GetComponent<UILabel>().text);
+                Assert.Equal("90000", gamble.Find("Table/Primary/MoneyValueTen").GetComponent<UILabel>().text);
+
+                Assert.True(UICamera.Click(once));
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UIMsgBox));
+                Assert.True(UICamera.Click(gamble.Find("Table/Primary/BuyButtonTen").gameObject));
+                s.Steps(5);
+                Assert.Equal(0, s.Count(MsgDef.Command.MysteryShopBuy));
             }
         }
     }
