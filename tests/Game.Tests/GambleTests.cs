@@ -60,6 +60,9 @@ namespace Game.Tests
                 Assert.Equal(GambleService.EGambleRequestType.GAMBLE, asked.requestType);
                 Assert.Equal(GambleService.EGambleType.PRIMARY, asked.gambleType);
                 Assert.Equal(GambleService.ELotteryType.ONE, asked.lotteryType);
+                // The catch shows once the altar's fisherman has played his small catch.
+                Animator fisher = GameObject.Find("CityBuilding").transform.Find("AltarCitynew/JiangZiYa_Animator/202001@fishing1/202001@idle1").GetComponent<Animator>();
+                Assert.True(fisher.GetCurrentAnimatorStateInfo(0).IsName("fishing1"));
                 Transform reward = UIManager.Instance.GetView(ViewID.UIGambleReward).transform;
                 Assert.True(reward.Find("PrayOnce").gameObject.activeSelf);
                 Assert.False(reward.Find("PrayTen").gameObject.activeSelf);
