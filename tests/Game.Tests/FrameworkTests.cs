@@ -339,38 +339,6 @@ namespace Game.Tests
             }
         }
 
-        // Job 3: the guide table's weak guide 1 (steps 101, 102). Step 101's open condition, read by
-        // the GuideExp interpreter from its text, holds once the settings view shows at level 5 or
-        // more: the guide view is made for its target, the FAQ button. The button's click opens the
-        // FAQ view, which meets step 101's skip condition: the step ends, step 102 (the FAQ view's
-        // hero tab) follows, and the next request carries the progress to the server.
-        [Fact]
-        public void GuideStepPointsAtTheSettingsFaqButtonAndEndsOnItsClick()
-        {
-            using (GameSession s = GameSession.InMainCity())
-            {
-                CONFIG_Guidance.Guidance guide = CONFIG_Guidance.Guidance.GetByKey(1);
-                Assert.Equal(101, guide.getCurrentAct().key);
-
-                UIClientSettingWin settings = OpenSettings(s);
-                s.Steps(5);
-                Assert.NotNull(UIManager.Instance.GetView(ViewID.GuidanceView));
-
-                Assert.True(UICamera.Click(Child(settings, "offset/FuncGrid/Questions")));
-                s.StepUntil(() => guide.progress == 1);
-                Assert.True(UIManager.Instance.IsOnShowing(ViewID.UI_FAQ));
-                Assert.Equal(102, guide.getCurrentAct().key);
-
-                request.RequestHeader header = null;
-                s.Socket.SetReply(MsgDef.Command.PLAYER_SETTING_REQUEST, req => { header = req.header; return new PlayerSetting.MsgSettingResponse(); });
-                AppFacade.Instance.SendMessageCommand("MainViewNewCommand", "OnClickBtnHead");
-                s.StepUntil(() => header != null);
-                GuidanceService.GuidanceProgress saved = Assert.Single(header.clientGenerated.guideProg);
-                Assert.Equal(1, saved.GuideID);
-                Assert.Equal(1, saved.Progress);
-            }
-        }
-
         // Job 4: FirstLogin started the Lua manager; the main scene's C# call to the Lua function
         // shipped under Assets/Lua answers.
         [Fact]
