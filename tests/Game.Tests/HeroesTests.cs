@@ -605,7 +605,8 @@ namespace Game.Tests
                 Assert.Equal("h1", sent.heroId);
                 Assert.Equal(200201, sent.updateSkillList.Single().skillId);
                 Assert.Equal(1, sent.updateSkillList.Single().additiveLevel);
-                Assert.Equal("Lv.2", cell.transform.Find("skillLevel").GetComponent<UILabel>().text);
+                // The row shows the new level once the server's answer is read (a frame or more after the request).
+                s.StepUntil(() => cell.transform.Find("skillLevel").GetComponent<UILabel>().text == "Lv.2");
                 Assert.Equal("0", points.text);
                 Assert.Equal("200", cell.transform.Find("Label").GetComponent<UILabel>().text);
             }
