@@ -1,0 +1,129 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using GameFramework;
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests
+{
+    /// <summary>
+    /// The battle tower's screens off its main view (lucky key, sweep, friend rank, strategy list),
+    /// the random boss fight's end and the team battle's exchange, each through the game's buttons.
+    /// </summary>
+    [Collection("Game")]
+    public class ModesLastTests
+    {
+        private static GameSession InMainCityAsRole(int level, int power)
+        {
+            GameSession s = GameSession.InMainCity();
+            s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.RoleGameData, DataSyn.eSynOpType.SynOp_Update,
+                "{\"userId\":\"r-player1\",\"power\":" + power + "}"));
+            s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.RoleBaseData, DataSyn.eSynOpType.SynOp_Update,
+                "{\"id\":\"r-player1\",\"careerType\":1,\"level\":" + level + "}"));
+            s.StepUntil(() => NSGameData.GameData.MainRole.Level == level && NSGameData.GameData.MainRole.Power == power);
+            return s;
+        }
+
+        private static Transform FindIn(Transform t, string name)
+        {
+            if (t.name == name) return t;
+            for (int i = 0; i < t.childCount; i++)
+            {
+                Transform found = FindIn(t.GetChild(i), name);
+                if (found != null) return found;
+            }
+            return null;
+        }
+
+        private static GameFramework.View OpenExercise(GameSession s)
+        {
+            PveService.PveServiceResponse pve = new PveService.PveServiceResponse();
+            pve.pveActivityList.Add(new PveService.PveActivity { copyTpe = 2, remainTimes = 3 });
+            s.Reply(MsgDef.Command.SYS_PVE, pve);
+            System.Reflection.FieldInfo lastSendField = typeof(PVEEntryLogic).GetField("lastSend",
+                System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static);
+            if ((float)lastSendField.GetValue(null) > Time.time) lastSendField.SetValue(null, 0f);
+            float lastSend = (float)lastSendField.GetValue(null);
+            s.StepUntil(() => Time.time - lastSend >= 3f);
+            AppFacade.Instance.SendMessageCommand("MainViewNewCommand", "OnClickBtnExercise");
+            s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UIPVEEntry) && s.Count(MsgDef.Command.SYS_PVE) == 1);
+            s.Steps(5);
+            return UIManager.Instance.GetView(ViewID.UIPVEEntry);
+        }
+
+        // The battle tower's server answers each request in one envelope: the request's type and
+        // its typed reply as the body (bodies by request type; the main view's by default).
+        private static List<BattleTowerServer.BattleTowerCommonReqMsg> BattleTower(GameSession s,
+            Dictionary<BattleTowerServer.ERequestType, ProtoBuf.IExtensible> bodies)
+        {
+            List<BattleTowerServer.BattleTowerCommonReqMsg> sent = new List<BattleTowerServer.BattleTowerCommonReqMsg>();
+            s.Socket.SetReply(MsgDef.Command.BattleTower, r =>
+            {
+                BattleTowerServer.BattleTowerCommonReqMsg req = ProtoBuf.Serializer.Deserialize<BattleTowerServer.BattleTowerCommonReqMsg>(
+                    new System.IO.MemoryStream(r.body.serialized_content));
+                lock (sent) sent.Add(req);
+                BattleTowerServer.BattleTowerCommonRspMsg rsp = new BattleTowerServer.BattleTowerCommonRspMsg { reqType = req.reqType, rspState = BattleTowerServer.EResponseState.RSP_SUCESS };
+                ProtoBuf.IExtensible body;
+                if (bodies.TryGetValue(req.reqType, out body))
+                    rsp.rspBody = ProtobufHelperExt.Serialize(body);
+                return rsp;
+            });
+            return sent;
+        }
+
+        private static Transform OpenBattleTower(GameSession s, BattleTowerServer.OpenMainViewRspMsg main,
+            Dictionary<BattleTowerServer.ERequestType, ProtoBuf.IExtensible> bodies)
+        {
+            bodies[BattleTowerServer.ERequestType.OPEN_MAIN_VIEW] = main;
+            Assert.True(UICamera.Click(FindIn(OpenExercise(s).transform, "PveItem_2").gameObject));
+            s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.BattleTowerMainView));
+            s.Steps(3);
+            return UIManager.Instance.GetView(ViewID.BattleTowerMainView).transform;
+        }
+
+        private static T Body<T>(List<BattleTowerServer.BattleTowerCommonReqMsg> sent, BattleTowerServer.ERequestType type)
+        {
+            BattleTowerServer.BattleTowerCommonReqMsg req;
+            lock (sent) req = sent.Last(q => q.reqType == type);
+            return ProtoBuf.Serializer.Deserialize<T>(new System.IO.MemoryStream(req.reqBody));
+        }
+
+        private static bool Sent(List<BattleTowerServer.BattleTowerCommonReqMsg> sent, BattleTowerServer.ERequestType type)
+        {
+            lock (sent) return sent.Any(q => q.reqType == type);
+        }
+
+        // The chest asks for the keys held; the silver chest's box uses all its keys up to the
+        // server's limit a use (3 of 5), and the keys' rewards show in the reward view.
+        [Fact]
+        public void BattleTowerChestUsesTheLuckyKeysUpToTheLimitAndShowsTheRewards()
+        {
+            using (GameSession s = InMainCityAsRole(30, 30))
+            {
+                BattleTowerServer.UseLuckyKeyRspMsg used = new BattleTowerServer.UseLuckyKeyRspMsg();
+                used.rewardInfoMsg.Add(new BattleTowerServer.RewardInfoMsg { type = 1, count = 300 });
+                var bodies = new Dictionary<BattleTowerServer.ERequestType, ProtoBuf.IExtensible>
+                {
+                    { BattleTowerServer.ERequestType.OPEN_TRY_LUCK_VIEW, new BattleTowerServer.OpenTryLuckViewRspMsg { silverKeyNum = 5 } },
+                    { BattleTowerServer.ERequestType.USE_LUCKY_KEY, used },
+                };
+                var sent = BattleTower(s, bodies);
+                Transform main = OpenBattleTower(s, new BattleTowerServer.OpenMainViewRspMsg { highestFloor = 5, UseKeyCount = 3 }, bodies);
+
+                Assert.True(UICamera.Click(main.Find("BaoXiang").gameObject));
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.BattleTowerChestView));
+                Transform chest = FindIn(UIManager.Instance.GetView(ViewID.BattleTowerChestView).transform, "Tabel").GetChild(0);
+                Assert.Equal("5", chest.Find("Label").GetComponent<UILabel>().text);
+
+                Assert.True(UICamera.Click(chest.Find("BaoXiang").gameObject));
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UIRewardInfo));
+
+                BattleTowerServer.UseLuckyKeyReqMsg req = Body<BattleTowerServer.UseLuckyKeyReqMsg>(sent, BattleTowerServer.ERequestType.USE_LUCKY_KEY);
+                Assert.Equal(BattleTowerServer.EKeyType.KEY_SILVER, req.keyType);
+                Assert.Equal(3, req.useNum);
+                Assert.Equal("2", chest.Find("Label").GetComponent<UILabel>().text);
+            }
+        }
+    }
+}
