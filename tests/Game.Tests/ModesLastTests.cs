@@ -125,5 +125,66 @@ namespace Game.Tests
                 Assert.Equal("2", chest.Find("Label").GetComponent<UILabel>().text);
             }
         }
+            // The sweep button starts the sweep at the floor after the one swept (floor 1 of the best 1);
+        // the floor's countdown shows on the main view and, when it runs out, the sweep's end is
+        // asked for and its rewards show.
+        [Fact]
+        public void BattleTowerSweepCountsItsFloorDownThenEndsAndShowsTheRewards()
+        {
+            using (GameSession s = InMainCityAsRole(30, 30))
+            {
+                BattleTowerServer.SweepEndRspMsg end = new BattleTowerServer.SweepEndRspMsg();
+                end.rewardInfoMsg.Add(new BattleTowerServer.RewardInfoMsg { type = 1, count = 50 });
+                var bodies = new Dictionary<BattleTowerServer.ERequestType, ProtoBuf.IExtensible>
+                {
+                    { BattleTowerServer.ERequestType.SWEEP_START, new BattleTowerServer.SweepStartRspMsg { totalNeedSeconds = 10 } },
+                    { BattleTowerServer.ERequestType.SWEEP_END, end },
+                };
+                var sent = BattleTower(s, bodies);
+                Transform main = OpenBattleTower(s, new BattleTowerServer.OpenMainViewRspMsg { highestFloor = 1, leftResetTimes = 1 }, bodies);
+
+                Assert.True(UICamera.Click(main.Find("JinRu/BackBtn").gameObject));
+                s.StepUntil(() => main.Find("ShengYuShiJian/TiShi").GetComponent<UILabel>().text.StartsWith("Sweeping floor 1: "));
+                Assert.Equal(1, Body<BattleTowerServer.SweepStartReqMsg>(sent, BattleTowerServer.ERequestType.SWEEP_START).floor);
+                Assert.False(Sent(sent, BattleTowerServer.ERequestType.SWEEP_END));
+
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UIRewardInfo), 30, true, false);
+                Assert.True(Sent(sent, BattleTowerServer.ERequestType.SWEEP_END));
+            }
+        }
+
+        // The friend button asks for the first page of the friends' ranking; the friend view lists
+        // each friend with the best floor reached and counts them.
+        [Fact]
+        public void BattleTowerFriendRankListsTheFriendsOfTheFirstPage()
+        {
+            using (GameSession s = InMainCityAsRole(30, 30))
+            {
+                BattleTowerServer.GetFriendBattleTowerRankInfoRspMsg rank = new BattleTowerServer.GetFriendBattleTowerRankInfoRspMsg { pageIndex = 1, friendSize = 2 };
+                rank.rankingRoleInfoMsg.Add(new BattleTowerServer.RankingRoleInfoMsg { rankIndex = 1, name = "Ann", highestFloor = 9 });
+                rank.rankingRoleInfoMsg.Add(new BattleTowerServer.RankingRoleInfoMsg { rankIndex = 2, name = "Hero1", highestFloor = 5, isMyself = true });
+                var bodies = new Dictionary<BattleTowerServer.ERequestType, ProtoBuf.IExtensible>
+                {
+                    { BattleTowerServer.ERequestType.GET_FRIEND_RANK_LIST, rank },
+                };
+                var sent = BattleTower(s, bodies);
+                Transform main = OpenBattleTower(s, new BattleTowerServer.OpenMainViewRspMsg { highestFloor = 5 }, bodies);
+
+                Assert.True(UICamera.Click(main.Find("ZuoBian_1/BackBtn1").gameObject));
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.BattleTowerFriendView));
+                s.Steps(2);
+
+                Assert.Equal(1, Body<BattleTowerServer.GetFriendBattleTowerRankInfoReqMsg>(sent, BattleTowerServer.ERequestType.GET_FRIEND_RANK_LIST).pageIndex);
+                Transform view = UIManager.Instance.GetView(ViewID.BattleTowerFriendView).transform;
+                Assert.Equal("2", view.Find("Label1").GetComponent<UILabel>().text);
+                Transform rows = view.Find("ScrollView/Tabel");
+                Assert.Equal(2, rows.childCount);
+                Transform first = rows.GetChild(0);
+                Assert.Equal("Ann", first.Find("Label").GetComponent<UILabel>().text);
+                Assert.Equal("Floor 9", first.Find("Label2").GetComponent<UILabel>().text);
+                Assert.False(first.Find("ZiJi").gameObject.activeSelf);
+                Assert.True(rows.GetChild(1).Find("ZiJi").gameObject.activeSelf);
+            }
+        }
     }
 }
