@@ -186,5 +186,39 @@ namespace Game.Tests
                 Assert.True(rows.GetChild(1).Find("ZiJi").gameObject.activeSelf);
             }
         }
+            // The challenge button asks for the challenge's floors (group 1: floors 1 to 3) and opens
+        // them; their strategy button asks for the strategies of the group's first floor and the
+        // strategy view lists the players who passed it.
+        [Fact]
+        public void BattleTowerStrategyListsThePlayersWhoPassedTheGroupsFirstFloor()
+        {
+            using (GameSession s = InMainCityAsRole(30, 30))
+            {
+                BattleTowerServer.GetStrategyListRspMsg strategies = new BattleTowerServer.GetStrategyListRspMsg();
+                strategies.rankingRoleInfoMsg.Add(new BattleTowerServer.RankingRoleInfoMsg { name = "Ann", highestFloor = 12 });
+                var bodies = new Dictionary<BattleTowerServer.ERequestType, ProtoBuf.IExtensible>
+                {
+                    { BattleTowerServer.ERequestType.OPEN_CHALLENGE_VIEW, new BattleTowerServer.OpenChallengeViewRspMsg { groupId = 1, copyId = 1 } },
+                    { BattleTowerServer.ERequestType.GET_STRATEGY_LIST, strategies },
+                };
+                var sent = BattleTower(s, bodies);
+                Transform main = OpenBattleTower(s, new BattleTowerServer.OpenMainViewRspMsg { highestFloor = 5, leftResetTimes = 1 }, bodies);
+
+                Assert.True(UICamera.Click(main.Find("JinRu/BackBtn1").gameObject));
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.BattleTowerMainIntoView));
+                Transform into = UIManager.Instance.GetView(ViewID.BattleTowerMainIntoView).transform;
+                Assert.Equal("Floors 1 to 3", into.Find("ShouCi/Label").GetComponent<UILabel>().text);
+
+                Assert.True(UICamera.Click(into.Find("ZuoBian_2/GongLue").gameObject));
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.BattleTowerStrategyView));
+                s.Steps(2);
+
+                Assert.Equal(1, Body<BattleTowerServer.GetStrategyListReqMsg>(sent, BattleTowerServer.ERequestType.GET_STRATEGY_LIST).floor);
+                Transform rows = UIManager.Instance.GetView(ViewID.BattleTowerStrategyView).transform.Find("ScrollView/Tabel");
+                Transform first = rows.Cast<Transform>().Single(t => t.gameObject.activeSelf);
+                Assert.Equal("Ann", first.Find("Label").GetComponent<UILabel>().text);
+                Assert.Equal("Passed floors 10 to 12", first.Find("Label3").GetComponent<UILabel>().text);
+            }
+        }
     }
 }
