@@ -220,5 +220,61 @@ namespace Game.Tests
                 Assert.Equal("Passed floors 10 to 12", first.Find("Label3").GetComponent<UILabel>().text);
             }
         }
+            private static string ArmyHero(string id, int modeId)
+        {
+            return "{\"roleBaseInfo\":{\"id\":\"" + id + "\",\"modeId\":" + modeId + ",\"careerType\":1,\"level\":10,\"starLevel\":1,\"qualityId\":\"1\"},"
+                + "\"attrData\":{\"life\":1000,\"energy\":1000,\"attackSpeed\":1000,\"attackEnergy\":50,\"struckEnergy\":20,\"physiqueAttack\":300,\"spiritAttack\":300,\"physiqueDef\":20,\"spiritDef\":20},"
+                + "\"skillList\":[],\"positionOffset\":{\"x\":0,\"y\":0,\"z\":0}}";
+        }
+
+        // The random boss view's fight button asks for the boss's embattle and enters the boss's
+        // battle (the boss of monster 200101: level 190101); its end sends the boss's hurt left to the
+        // server (ENDBATTLE) and the fight's end view shows the reward the server gives.
+        [Fact]
+        public void RandomBossFightEndSendsTheBossesHurtAndShowsTheReward()
+        {
+            battle.PlayerMgr.Instance.Reset();
+            battle.BattleRoleControl.Instance.Clean();
+            using (GameSession s = InMainCityAsRole(30, 30))
+            {
+                s.Socket.SetReply(MsgDef.Command.RANDOM_BOSS_SERVER_PUSH_REQ, r =>
+                {
+                    RandomBoss.RandomMsgRequest req = ProtoBuf.Serializer.Deserialize<RandomBoss.RandomMsgRequest>(new System.IO.MemoryStream(r.body.serialized_content));
+                    RandomBoss.RandomBossMsgResponse rsp = new RandomBoss.RandomBossMsgResponse { isSuccess = true, msgType = req.msgType };
+                    if (req.msgType == RandomBoss.MsgType.ENDBATTLE_MSG_TYPE)
+                    {
+                        rsp.reward = new RandomBoss.BattleRewardInfo();
+                        rsp.reward.items.Add(new RandomBoss.ItemInfo { itemID = 1, count = 80 });
+                    }
+                    return rsp;
+                });
+                BattleServer.BattleServerResponse army = new BattleServer.BattleServerResponse { resultType = BattleServer.EBattleServerResultType.Success };
+                army.myArmyInfo.Add("{\"heroList\":[" + ArmyHero("h1", 1101) + "]}");
+                s.Reply(MsgDef.Command.BATTLE_SVR_REQ, army);
+                s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.RandomBoss, DataSyn.eSynOpType.SynOp_Update,
+                    "{\"id\":\"b2\",\"ownerID\":\"r-player1\",\"leftHp\":500,\"bossTemplateId\":\"200101\",\"ownerName\":\"Hero1\"}"));
+                s.Socket.Push(MsgDef.Command.RANDOM_BOSS_SERVER_PUSH_REQ, new RandomBoss.RandomBossPushMsg { msgType = RandomBoss.MsgType.PUSH_BATTLE_COUNT_MSG_TYPE,
+                    battleCount = new RandomBoss.RandomBossSynBattleCount { curCount = 0, maxCount = 5 } });
+                s.StepUntil(() => RandomBossDataHolder.Instance.GetIconShowState() && RBModuleFindBossData.Instance().TotalCount == 5);
+                AppFacade.Instance.SendMessageCommand("MainViewNewCommand", "OnClickBtnRandomBoss");
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.RBMainView));
+                s.Steps(2);
+
+                Transform boss = FindIn(UIManager.Instance.GetView(ViewID.RBMainView).transform, "Part_MoShenTaoFa_0");
+                Assert.True(UICamera.Click(boss.Find("ChuZhan").gameObject));
+                s.StepUntil(() => UnityEngine.SceneManagement.SceneManager.GetActiveScene().name == "200101" && battle.PlayerMgr.Instance.GetPlayerList().Count > 0);
+                s.StepUntil(() => Time.time > 1f);
+                UIEventSystem.UIEventMgr.Raise(battle.BattleEnums.eBattleStatus.ImmedSettle.ToString(), battle.BattleEnums.eBattleStatus.Win);
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.RBFightEndView));
+
+                List<RandomBoss.RandomMsgRequest> sent = s.Requests<RandomBoss.RandomMsgRequest>(MsgDef.Command.RANDOM_BOSS_SERVER_PUSH_REQ);
+                Assert.Equal("b2", sent.Single(q => q.msgType == RandomBoss.MsgType.EMBATTLE_MSG_TYPE).bossID);
+                RandomBoss.RandomMsgRequest end = sent.Single(q => q.msgType == RandomBoss.MsgType.ENDBATTLE_MSG_TYPE);
+                Assert.Equal("b2", end.bossID);
+                Transform win = UIManager.Instance.GetView(ViewID.RBFightEndView).transform.Find("Win");
+                Assert.StartsWith(end.curHp + "/", win.Find("Harm/Harm").GetComponent<UILabel>().text);
+                Assert.True(win.Find("ScrollView/ItemList/Part_RewardItem_0").gameObject.activeSelf);
+            }
+        }
     }
 }
