@@ -276,5 +276,40 @@ namespace Game.Tests
                 Assert.True(win.Find("ScrollView/ItemList/Part_RewardItem_0").gameObject.activeSelf);
             }
         }
+            // The team battle's exchange button opens the store on the role's synced score (12); its
+        // row of the exp pill (2 a exchange for 5 points) opens the exchange of that row, whose
+        // add and buy ask the server to buy the row twice; the reply shows the 4 pills gained.
+        [Fact]
+        public void TeamBattleExchangeBuysTheRowsGoodsForItsPointsAndShowsThem()
+        {
+            using (GameSession s = InMainCityAsRole(30, 30))
+            {
+                s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.USER_TEAM_BATTLE_DATA, DataSyn.eSynOpType.SynOp_Update,
+                    "{\"id\":\"r-player1\",\"enimyMap\":{\"1\":\"3001\"},\"score\":12}"));
+                s.StepUntil(() => UserTeamBattleDataHolder.Instance.get() != null && UserTeamBattleDataHolder.Instance.get().Score == 12);
+                s.Reply(MsgDef.Command.TEAM_BATTLE, new teamBattle.TeamBattleRspMsg { rstType = teamBattle.TBResultType.SUCCESS });
+                Assert.True(UICamera.Click(FindIn(OpenExercise(s).transform, "PveItem_4").gameObject));
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UI_TeamBattleMainView));
+
+                Assert.True(UICamera.Click(UIManager.Instance.GetView(ViewID.UI_TeamBattleMainView).transform.Find("offset/Bottem/BtnExchange").gameObject));
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UI_TeamBattleExchangeView));
+                Transform store = UIManager.Instance.GetView(ViewID.UI_TeamBattleExchangeView).transform.Find("offset");
+                Assert.Equal("12", store.Find("MyGold/num").GetComponent<UILabel>().text);
+                Transform row = store.Find("Scroll View/Grid/Part_TeamFragmentItems_0");
+                Assert.Equal("5", row.Find("num").GetComponent<UILabel>().text);
+
+                Assert.True(UICamera.Click(row.gameObject));
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UI_TeamBattleExchangeItemView));
+                Transform exchange = UIManager.Instance.GetView(ViewID.UI_TeamBattleExchangeItemView).transform.Find("offset");
+                Assert.True(UICamera.Click(exchange.Find("ChangeNum/BtnAdd").gameObject));
+                Assert.True(UICamera.Click(exchange.Find("BtnBuy").gameObject));
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UIRewardInfo));
+
+                teamBattle.TeamBattleReqMsg buy = s.Requests<teamBattle.TeamBattleReqMsg>(MsgDef.Command.TEAM_BATTLE).Single(q => q.reqType == teamBattle.TBRequestType.TeamReqBuyGoods);
+                Assert.Equal("1", buy.rewardID);
+                Assert.Equal(2, buy.count);
+                Assert.False(UIManager.Instance.IsOnShowing(ViewID.UI_TeamBattleExchangeItemView));
+            }
+        }
     }
 }
