@@ -228,7 +228,7 @@ namespace Game.Tests
         }
 
         // The random boss view's fight button asks for the boss's embattle and enters the boss's
-        // battle (the boss of monster 200101: level 190101); its end sends the boss's hurt left to the
+        // battle (the boss of monster 200101: level 190101, its wave 190101_1); its end sends the boss's hurt left to the
         // server (ENDBATTLE) and the fight's end view shows the reward the server gives.
         [Fact]
         public void RandomBossFightEndSendsTheBossesHurtAndShowsTheReward()
@@ -272,7 +272,10 @@ namespace Game.Tests
                 RandomBoss.RandomMsgRequest end = sent.Single(q => q.msgType == RandomBoss.MsgType.ENDBATTLE_MSG_TYPE);
                 Assert.Equal("b2", end.bossID);
                 Transform win = UIManager.Instance.GetView(ViewID.RBFightEndView).transform.Find("Win");
-                Assert.StartsWith(end.curHp + "/", win.Find("Harm/Harm").GetComponent<UILabel>().text);
+                // Settled at once, the boss (monster 200101 of the level's wave) is untouched: its whole life is left.
+                long life = (long)battle.MonsterCfgMgr.Instance.GetById("200101").life;
+                Assert.Equal(life, end.curHp);
+                Assert.Equal(life + "/" + life, win.Find("Harm/Harm").GetComponent<UILabel>().text);
                 Assert.True(win.Find("ScrollView/ItemList/Part_RewardItem_0").gameObject.activeSelf);
             }
         }
