@@ -1,0 +1,69 @@
+using System.Linq;
+using GameFramework;
+using NSGameData;
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests
+{
+    [Collection("Game")]
+    public class StoreTests
+    {
+        static Transform ViewChild(ViewID id, string path)
+        {
+            return UIManager.Instance.GetView(id).transform.Find(path);
+        }
+
+        /// <summary>The general store as the server syncs it: ten potions (1001, 10 left) and a gold pack (1002, 100 left).</summary>
+        static void SyncGeneralStore(GameSession s)
+        {
+            s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.STORE_DATASYN, DataSyn.eSynOpType.eSynOpTypeUpdateSingle,
+                "{\"id\":\"s1\",\"type\":0,\"refreshNum\":1,\"existType\":0,\"commodity\":[{\"id\":1002,\"count\":100,\"solt\":2},{\"id\":1001,\"count\":10,\"solt\":1}]}"));
+            s.StepUntil(() => GameData.Instance.getStoreByType(eStoreType.General) != null);
+        }
+
+        /// <summary>The main view's store button opens the store on its synced goods.</summary>
+        static Transform OpenStore(GameSession s)
+        {
+            AppFacade.Instance.SendMessageCommand("MainViewNewCommand", "OnClickBtnStore");
+            s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UIStoreView));
+            return ViewChild(ViewID.UIStoreView, "offset/Store/Scroll View/Grid");
+        }
+
+        // Job 1, the general store: its goods show in slot order with their table prices; a good opens its detail, whose
+        // buy button sends the PLAYER_STORE buy of that good (one), and the server's reply closes the detail and shows
+        // the good's remaining count as sold out.
+        [Fact]
+        public void AGoodIsBoughtFromTheGeneralStore()
+        {
+            using (GameSession s = GameSession.InMainCity())
+            {
+                SyncGeneralStore(s);
+                Transform grid = OpenStore(s);
+                Transform[] goods = grid.Cast<Transform>().Where(t => t.gameObject.activeSelf).ToArray();
+                Assert.Equal(2, goods.Length);
+                Assert.Equal("50", goods[0].Find("Cost").GetComponent<UILabel>().text);
+                Assert.Equal("80", goods[1].Find("Cost").GetComponent<UILabel>().text);
+
+                Assert.True(UICamera.Click(goods[0].gameObject));
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UIStoreDetailView));
+                Assert.Equal("50", ViewChild(ViewID.UIStoreDetailView, "offset/Buy/Cost").GetComponent<UILabel>().text);
+                Store.StoreResponse bought = new Store.StoreResponse();
+                bought.requestType = Store.eStoreRequestType.EST_BUY_COMMODITY;
+                bought.storeType = (int)eStoreType.General;
+                bought.commodity = new Store.tagCommodity { id = 1001, count = 0 };
+                s.Reply(MsgDef.Command.PLAYER_STORE, bought);
+                Assert.True(UICamera.Click(ViewChild(ViewID.UIStoreDetailView, "offset/BtnBuy").gameObject));
+                s.StepUntil(() => s.Count(MsgDef.Command.PLAYER_STORE) == 1 && !UIManager.Instance.IsOnShowing(ViewID.UIStoreDetailView));
+
+                Store.StoreRequest sent = s.Request<Store.StoreRequest>(MsgDef.Command.PLAYER_STORE);
+                Assert.Equal(Store.eStoreRequestType.EST_BUY_COMMODITY, sent.requestType);
+                Assert.Equal(1001, sent.commodity.id);
+                Assert.Equal(1, sent.commodity.count);
+                Assert.Equal(0, GameData.Instance.getStoreByType(eStoreType.General).commodity[0].count);
+                Assert.True(goods[0].Find("SellOut").gameObject.activeSelf);
+                Assert.Equal("Bought", UIManager.Instance.GetView(ViewID.MsgTips).transform.Find("LblContent").GetComponent<UILabel>().text);
+            }
+        }
+    }
+}
