@@ -22,6 +22,44 @@ namespace Game.Tests
             s.StepUntil(() => GameData.Instance.getStoreByType(eStoreType.General) != null);
         }
 
+        /// <summary>
+        /// The black market and the secret store as the server syncs them: timed stores (60 minutes from the server's
+        /// login time), one good each (diamonds 1101 at 300, gold 1201 at 40).
+        /// </summary>
+        static void SyncTimedStores(GameSession s)
+        {
+            s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.STORE_DATASYN, DataSyn.eSynOpType.eSynOpTypeUpdateSingle,
+                "{\"id\":\"s2\",\"type\":1,\"refreshNum\":1,\"existType\":1,\"lastRefreshTime\":1700000000000,\"commodity\":[{\"id\":1101,\"count\":1,\"solt\":1}]}"));
+            s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.STORE_DATASYN, DataSyn.eSynOpType.eSynOpTypeUpdateSingle,
+                "{\"id\":\"s3\",\"type\":2,\"refreshNum\":0,\"existType\":1,\"lastRefreshTime\":1700000000000,\"commodity\":[{\"id\":1201,\"count\":1,\"solt\":1}]}"));
+            s.StepUntil(() => GameData.Instance.getStoreByType(eStoreType.Secret) != null && GameData.Instance.getStoreByType(eStoreType.Blackmark) != null);
+        }
+
+        /// <summary>Clicks the store's tab of the type.</summary>
+        static void ClickTab(eStoreType type)
+        {
+            Transform tabs = ViewChild(ViewID.UIStoreView, "offset/Scroll View/ButtonList");
+            Transform tab = tabs.Cast<Transform>().Single(t => t.gameObject.activeSelf && t.GetComponent<StoreButtonItem>().GetStoreType() == type);
+            Assert.True(UICamera.Click(tab.gameObject));
+        }
+
+        /// <summary>Buys the grid's first good through its detail view, the server answering the good's count left.</summary>
+        static Store.StoreRequest BuyFirstGood(GameSession s, Transform grid, eStoreType type, int left)
+        {
+            Transform good = grid.Cast<Transform>().First(t => t.gameObject.activeSelf);
+            Assert.True(UICamera.Click(good.gameObject));
+            s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UIStoreDetailView));
+            int sent = s.Count(MsgDef.Command.PLAYER_STORE);
+            Store.StoreResponse bought = new Store.StoreResponse();
+            bought.requestType = Store.eStoreRequestType.EST_BUY_COMMODITY;
+            bought.storeType = (int)type;
+            bought.commodity = new Store.tagCommodity { id = good.GetComponent<PartCommodity>().currentID, count = left };
+            s.Reply(MsgDef.Command.PLAYER_STORE, bought);
+            Assert.True(UICamera.Click(ViewChild(ViewID.UIStoreDetailView, "offset/BtnBuy").gameObject));
+            s.StepUntil(() => s.Count(MsgDef.Command.PLAYER_STORE) == sent + 1 && !UIManager.Instance.IsOnShowing(ViewID.UIStoreDetailView));
+            return s.Request<Store.StoreRequest>(MsgDef.Command.PLAYER_STORE);
+        }
+
         /// <summary>The main view's store button opens the store on its synced goods.</summary>
         static Transform OpenStore(GameSession s)
         {
@@ -63,6 +101,34 @@ namespace Game.Tests
                 Assert.Equal(0, GameData.Instance.getStoreByType(eStoreType.General).commodity[0].count);
                 Assert.True(goods[0].Find("SellOut").gameObject.activeSelf);
                 Assert.Equal("Bought", UIManager.Instance.GetView(ViewID.MsgTips).transform.Find("LblContent").GetComponent<UILabel>().text);
+            }
+        }
+
+        // Job 2, the black market and the secret store: synced as timed stores, each gets a tab in the store opened from
+        // the main view; its tab shows its own good at its table price, and the good is bought through its detail.
+        [Fact]
+        public void TheBlackMarketAndTheSecretStoreSellFromTheirTabs()
+        {
+            using (GameSession s = GameSession.InMainCity())
+            {
+                SyncGeneralStore(s);
+                SyncTimedStores(s);
+                Transform grid = OpenStore(s);
+
+                ClickTab(eStoreType.Blackmark);
+                Transform good = grid.Cast<Transform>().Single(t => t.gameObject.activeSelf);
+                Assert.Equal("300", good.Find("Cost").GetComponent<UILabel>().text);
+                Store.StoreRequest sent = BuyFirstGood(s, grid, eStoreType.Blackmark, 0);
+                Assert.Equal(1101, sent.commodity.id);
+                Assert.Equal(0, GameData.Instance.getStoreByType(eStoreType.Blackmark).commodity[0].count);
+
+                ClickTab(eStoreType.Secret);
+                good = grid.Cast<Transform>().Single(t => t.gameObject.activeSelf);
+                Assert.Equal("40", good.Find("Cost").GetComponent<UILabel>().text);
+                sent = BuyFirstGood(s, grid, eStoreType.Secret, 0);
+                Assert.Equal(Store.eStoreRequestType.EST_BUY_COMMODITY, sent.requestType);
+                Assert.Equal(1201, sent.commodity.id);
+                Assert.Equal(0, GameData.Instance.getStoreByType(eStoreType.Secret).commodity[0].count);
             }
         }
     }
