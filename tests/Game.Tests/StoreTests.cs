@@ -131,5 +131,58 @@ namespace Game.Tests
                 Assert.Equal(0, GameData.Instance.getStoreByType(eStoreType.Secret).commodity[0].count);
             }
         }
+
+        // Job 3, the store's refresh: the black market's refresh button asks for its second refresh's price (20 gold of
+        // 10_20_50, one refresh done); agreed without the gold, the game offers a top-up and sends nothing; with the gold,
+        // it sends the PLAYER_STORE refresh of the black market and shows the server's success.
+        [Fact]
+        public void TheBlackMarketIsRefreshedForItsNextRefreshsGold()
+        {
+            using (GameSession s = GameSession.InMainCity())
+            {
+                SyncPurse(s, 1000, 10);
+                SyncGeneralStore(s);
+                SyncTimedStores(s);
+                OpenStore(s);
+                ClickTab(eStoreType.Blackmark);
+
+                UIMsgBox box = AgreeToRefresh(s);
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UIMsgBox));
+                Assert.Equal("Not enough gold. Top up?", ViewChild(ViewID.UIMsgBox, "offset/content").GetComponent<UILabel>().text);
+                s.Steps(5);
+                Assert.Equal(0, s.Count(MsgDef.Command.PLAYER_STORE));
+                UIManager.Instance.CloseView(ViewID.UIMsgBox);
+
+                SyncPurse(s, 1000, 100);
+                Store.StoreResponse refreshed = new Store.StoreResponse();
+                refreshed.requestType = Store.eStoreRequestType.EST_REFRESH_STORE;
+                refreshed.storeType = (int)eStoreType.Blackmark;
+                s.Reply(MsgDef.Command.PLAYER_STORE, refreshed);
+                AgreeToRefresh(s);
+                s.StepUntil(() => s.Count(MsgDef.Command.PLAYER_STORE) == 1 && UIManager.Instance.IsOnShowing(ViewID.MsgTips));
+                Store.StoreRequest sent = s.Request<Store.StoreRequest>(MsgDef.Command.PLAYER_STORE);
+                Assert.Equal(Store.eStoreRequestType.EST_REFRESH_STORE, sent.requestType);
+                Assert.Equal((int)eStoreType.Blackmark, sent.storeType);
+                Assert.Equal("Store refreshed", ViewChild(ViewID.MsgTips, "LblContent").GetComponent<UILabel>().text);
+            }
+        }
+
+        /// <summary>Presses the store's refresh button and agrees to the price it asks.</summary>
+        static UIMsgBox AgreeToRefresh(GameSession s)
+        {
+            Assert.True(UICamera.Click(ViewChild(ViewID.UIStoreView, "offset/Store/Btn_Refresh").gameObject));
+            s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UIMsgBox));
+            UIMsgBox box = (UIMsgBox)UIManager.Instance.GetView(ViewID.UIMsgBox);
+            Assert.Equal("Refresh (20Gold)?", box.transform.Find("offset/content").GetComponent<UILabel>().text);
+            Assert.True(UICamera.Click(box.transform.Find("offset/RightButton").gameObject));
+            return box;
+        }
+
+        static void SyncPurse(GameSession s, int coin, int gold)
+        {
+            s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.RoleMajorData, DataSyn.eSynOpType.SynOp_Update,
+                "{\"id\":\"r-player1\",\"coin\":" + coin + ",\"gold\":" + gold + "}"));
+            s.StepUntil(() => GameData.MainRole.Gold == gold);
+        }
     }
 }
