@@ -167,6 +167,48 @@ namespace Game.Tests
             }
         }
 
+        // The rules under the store's buttons: a sold-out good tells so instead of opening its detail; a store at its
+        // day's refresh limit refuses the refresh and sends nothing; a VIP free refresh left is sent at once, with no
+        // price asked; a timed store past its time gets no tab.
+        [Fact]
+        public void SoldOutGoodsRefreshLimitsFreeRefreshesAndExpiredStores()
+        {
+            using (GameSession s = GameSession.InMainCity())
+            {
+                Privilege.AllPrivilege privileges = new Privilege.AllPrivilege();
+                privileges.store = new Privilege.PrivilegeProperty();
+                privileges.store.kv.Add(new Privilege.PrivilegeValue { name = "generalStoreFreeRefreshNum", value = "1" });
+                s.Socket.Push(MsgDef.Command.SYS_PRIVILEGE, privileges);
+                SyncGeneralStore(s);
+                s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.STORE_DATASYN, DataSyn.eSynOpType.eSynOpTypeUpdateSingle,
+                    "{\"id\":\"s2\",\"type\":1,\"refreshNum\":5,\"existType\":1,\"lastRefreshTime\":1700000000000,\"commodity\":[{\"id\":1101,\"count\":0,\"solt\":1}]}"));
+                s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.STORE_DATASYN, DataSyn.eSynOpType.eSynOpTypeUpdateSingle,
+                    "{\"id\":\"s3\",\"type\":2,\"refreshNum\":0,\"existType\":1,\"lastRefreshTime\":1690000000000,\"commodity\":[{\"id\":1201,\"count\":1,\"solt\":1}]}"));
+                s.StepUntil(() => GameData.Instance.getStoreByType(eStoreType.Secret) != null && GameData.Instance.getStoreByType(eStoreType.Blackmark) != null);
+                Transform grid = OpenStore(s);
+                Transform tabs = ViewChild(ViewID.UIStoreView, "offset/Scroll View/ButtonList");
+                Assert.DoesNotContain(tabs.Cast<Transform>(), t => t.gameObject.activeSelf && t.GetComponent<StoreButtonItem>().GetStoreType() == eStoreType.Secret);
+
+                ClickTab(eStoreType.Blackmark);
+                Assert.True(UICamera.Click(grid.Cast<Transform>().Single(t => t.gameObject.activeSelf).gameObject));
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.MsgTips));
+                Assert.Equal("Commodity sell out", ViewChild(ViewID.MsgTips, "LblContent").GetComponent<UILabel>().text);
+                Assert.False(UIManager.Instance.IsOnShowing(ViewID.UIStoreDetailView));
+                UIManager.Instance.CloseView(ViewID.MsgTips);
+
+                Assert.True(UICamera.Click(ViewChild(ViewID.UIStoreView, "offset/Store/Btn_Refresh").gameObject));
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.MsgTips));
+                Assert.Equal("No refreshes left today", ViewChild(ViewID.MsgTips, "LblContent").GetComponent<UILabel>().text);
+                Assert.False(UIManager.Instance.IsOnShowing(ViewID.UIMsgBox));
+
+                ClickTab(eStoreType.General);
+                Assert.True(UICamera.Click(ViewChild(ViewID.UIStoreView, "offset/Store/Btn_Refresh").gameObject));
+                s.StepUntil(() => s.Count(MsgDef.Command.PLAYER_STORE) == 1);
+                Assert.Equal((int)eStoreType.General, s.Request<Store.StoreRequest>(MsgDef.Command.PLAYER_STORE).storeType);
+                Assert.False(UIManager.Instance.IsOnShowing(ViewID.UIMsgBox));
+            }
+        }
+
         /// <summary>Presses the store's refresh button and agrees to the price it asks.</summary>
         static UIMsgBox AgreeToRefresh(GameSession s)
         {
