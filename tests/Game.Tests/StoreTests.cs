@@ -209,6 +209,29 @@ namespace Game.Tests
             }
         }
 
+        // The awaken store's reward watch: from the store opened on the main view, the awaken tab's reward button shows
+        // the draw's goods shown in the pool table (the exp pills), and its pieces button the pieces (the sword pieces).
+        [Fact]
+        public void TheAwakenStoresRewardWatchShowsItsGoodsAndPieces()
+        {
+            using (GameSession s = GameSession.InMainCity())
+            {
+                SyncGeneralStore(s);
+                s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.STORE_DATASYN, DataSyn.eSynOpType.eSynOpTypeUpdateSingle,
+                    "{\"id\":\"s9\",\"type\":8,\"refreshNum\":1,\"existType\":0,\"commodity\":[{\"id\":2001,\"count\":1,\"solt\":1}]}"));
+                s.StepUntil(() => GameData.Instance.getStoreByType(eStoreType.Waken) != null);
+                OpenStore(s);
+                ClickTab(eStoreType.Waken);
+                Assert.True(UICamera.Click(ViewChild(ViewID.UIStoreView, "offset/Awaken/Btn_Reward").gameObject));
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.StoreWatchView));
+
+                Transform grid = ViewChild(ViewID.StoreWatchView, "offset/Scroll View/Grid");
+                Assert.EndsWith("Exp Pill[-]", grid.Cast<Transform>().Single(t => t.gameObject.activeSelf).Find("Name").GetComponent<UILabel>().text);
+                Assert.True(UICamera.Click(ViewChild(ViewID.StoreWatchView, "offset/Btn_Fixequip").gameObject));
+                Assert.EndsWith("Sword Piece[-]", grid.Cast<Transform>().Single(t => t.gameObject.activeSelf).Find("Name").GetComponent<UILabel>().text);
+            }
+        }
+
         /// <summary>Presses the store's refresh button and agrees to the price it asks.</summary>
         static UIMsgBox AgreeToRefresh(GameSession s)
         {
