@@ -130,6 +130,11 @@ namespace Game.Tests
                 Assert.Equal("1800", Label(end, "Win/CurHarm/Harm"));
                 Assert.Equal("90", Label(end, "Win/Reward"));
 
+                // Killed, its next button takes the role back to the boss's ready zone: the ready view shows again.
+                s.StepUntil(() => end.Find("Win/ToIndex").gameObject.activeInHierarchy, 30, true, false);
+                Assert.True(UICamera.Click(end.Find("Win/ToIndex").gameObject));
+                s.StepUntil(() => UnityEngine.SceneManagement.SceneManager.GetActiveScene().name == "WorldBoss"
+                    && UIManager.Instance.IsOnShowing(ViewID.WB_BattleView) && battle.PlayerMgr.Instance.GetAllUnitList().Count == 0);
                 BattleRun.Leave(s);
             }
         }

@@ -361,6 +361,14 @@ namespace GameFramework
                 return;
             }
             BackViewSequenceData data = m_BackSequence.Peek();
+            // A view the scene load destroyed comes back only through its recover event, which sets it up
+            // again; one its caller set up (no recover event, e.g. the embattle) is dropped for what it hid.
+            if (GetView(data.targetViewId) == null && data.targetViewRecoverEvent == null)
+            {
+                m_BackSequence.Pop();
+                ShowViewsForStack();
+                return;
+            }
             Type type;
             if (GetView(data.targetViewId) == null && !m_AllViewIdTypes.TryGetValue(data.targetViewId, out type))
             {
