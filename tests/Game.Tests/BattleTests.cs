@@ -549,7 +549,9 @@ namespace Game.Tests
                 UICamera.Click(Find(view, "Hero_2001").gameObject);
                 Assert.Equal("2000", power.text);
                 UICamera.Click(Find(view, "FuncKey").gameObject);
-                s.StepUntil(() => NSGameData.GameData.Instance.GetEmbattlePositionInfo(5, "copy") != null);
+                // The save's sync can be read before the test's record of the request that brought it.
+                s.StepUntil(() => NSGameData.GameData.Instance.GetEmbattlePositionInfo(5, "copy") != null
+                    && s.Request<BattleCommon.BattleCommonReqMsg>(MsgDef.Command.BATTLE_COMMON_REQ_CMD) != null);
 
                 BattleCommon.BattleCommonReqMsg sent = s.Request<BattleCommon.BattleCommonReqMsg>(MsgDef.Command.BATTLE_COMMON_REQ_CMD);
                 Assert.Equal(BattleCommon.RequestType.SavePositionType, sent.reqType);
