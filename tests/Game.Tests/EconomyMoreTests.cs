@@ -108,25 +108,6 @@ namespace Game.Tests
             }
         }
 
-        /// <summary>The objects of that name under the root, depth first.</summary>
-        static List<Transform> Named(Transform root, string name)
-        {
-            List<Transform> found = new List<Transform>();
-            foreach (Transform child in root)
-            {
-                if (child.name == name) found.Add(child);
-                found.AddRange(Named(child, name));
-            }
-            return found;
-        }
-
-        /// <summary>The activity view closed with its back button, as a player leaves it (it lets go of its selection handlers).</summary>
-        static void CloseActivities(GameSession s, Transform view)
-        {
-            Assert.True(UICamera.Click(view.Find("offset/BtnBack").gameObject));
-            s.StepUntil(() => !UIManager.Instance.IsOnShowing(ViewID.ActivityMain));
-        }
-
         [Fact]
         public void MonthCardAddedThenUpdatedInARowShowsTheUpdatedDaysOnce()
         {
@@ -147,10 +128,10 @@ namespace Game.Tests
                 ActivityMainLogic.Instance.Show("901");
                 s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.ActivityMain));
                 Transform view = UIManager.Instance.GetView(ViewID.ActivityMain).transform;
-                List<Transform> cards = Named(view, "bg_monthcard1").FindAll(t => t.gameObject.activeInHierarchy);
+                List<Transform> cards = EconomyGameTests.Named(view, "bg_monthcard1").FindAll(t => t.gameObject.activeInHierarchy);
                 Assert.Single(cards);
                 Assert.Equal("11 days left", cards[0].Find("ResidualTime1").GetComponent<UILabel>().text);
-                CloseActivities(s, view);
+                EconomyGameTests.CloseActivities(s, view);
             }
         }
 
@@ -171,11 +152,11 @@ namespace Game.Tests
                 Transform view = UIManager.Instance.GetView(ViewID.ActivityMain).transform;
                 Assert.IsType<ActivityRechargeRebateView>(ActivityViewFactory.Instance.GetView(ActivityMainType.CHARGE_REBATE));
                 List<string> sections = new List<string>();
-                foreach (Transform row in Named(view, "part_betadetails(Clone)"))
+                foreach (Transform row in EconomyGameTests.Named(view, "part_betadetails(Clone)"))
                     sections.Add(row.GetComponent<UILabel>().text + ": " + row.Find("Label").GetComponent<UILabel>().text);
                 Assert.Equal(new[] { "Time: 15 to 20 November", "Content: Charge gold and get part of it back",
                     "Details: Rebated gold is mailed the day after the activity ends" }, sections);
-                CloseActivities(s, view);
+                EconomyGameTests.CloseActivities(s, view);
             }
         }
     }

@@ -399,7 +399,7 @@ namespace Game.Tests
             }
         }
 
-        static List<Transform> Named(Transform root, string name)
+        internal static List<Transform> Named(Transform root, string name)
         {
             List<Transform> found = new List<Transform>();
             foreach (Transform child in root)
@@ -448,7 +448,7 @@ namespace Game.Tests
         /// The activity view closed with its back button, as a player leaves it: its hiding lets go of its handlers
         /// of the activity selection, which a fresh start of the game in this process would otherwise still call.
         /// </summary>
-        static void CloseActivities(GameSession s, Transform view)
+        internal static void CloseActivities(GameSession s, Transform view)
         {
             Assert.True(UICamera.Click(view.Find("offset/BtnBack").gameObject));
             s.StepUntil(() => !UIManager.Instance.IsOnShowing(ViewID.ActivityMain));

@@ -135,7 +135,7 @@ namespace Game.Tests
         }
 
         // The guild privileges, as the server pushes them.
-        static void SyncGroupPrivilege(GameSession s, int challenges)
+        internal static void SyncGroupPrivilege(GameSession s, int challenges)
         {
             Privilege.AllPrivilege all = new Privilege.AllPrivilege { group = new Privilege.PrivilegeProperty() };
             all.group.kv.Add(new Privilege.PrivilegeValue { name = "mysteryChallengeCount", value = challenges.ToString(), chargeType = "vip3" });

@@ -25,17 +25,6 @@ namespace Game.Tests
             return s;
         }
 
-        private static Transform FindIn(Transform t, string name)
-        {
-            if (t.name == name) return t;
-            for (int i = 0; i < t.childCount; i++)
-            {
-                Transform found = FindIn(t.GetChild(i), name);
-                if (found != null) return found;
-            }
-            return null;
-        }
-
         private static GameFramework.View OpenExercise(GameSession s)
         {
             PveService.PveServiceResponse pve = new PveService.PveServiceResponse();
@@ -76,7 +65,7 @@ namespace Game.Tests
             Dictionary<BattleTowerServer.ERequestType, ProtoBuf.IExtensible> bodies)
         {
             bodies[BattleTowerServer.ERequestType.OPEN_MAIN_VIEW] = main;
-            Assert.True(UICamera.Click(FindIn(OpenExercise(s).transform, "PveItem_2").gameObject));
+            Assert.True(UICamera.Click(ModesTests.FindIn(OpenExercise(s).transform, "PveItem_2").gameObject));
             s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.BattleTowerMainView));
             s.Steps(3);
             return UIManager.Instance.GetView(ViewID.BattleTowerMainView).transform;
@@ -113,7 +102,7 @@ namespace Game.Tests
 
                 Assert.True(UICamera.Click(main.Find("BaoXiang").gameObject));
                 s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.BattleTowerChestView));
-                Transform chest = FindIn(UIManager.Instance.GetView(ViewID.BattleTowerChestView).transform, "Tabel").GetChild(0);
+                Transform chest = ModesTests.FindIn(UIManager.Instance.GetView(ViewID.BattleTowerChestView).transform, "Tabel").GetChild(0);
                 Assert.Equal("5", chest.Find("Label").GetComponent<UILabel>().text);
 
                 Assert.True(UICamera.Click(chest.Find("BaoXiang").gameObject));
@@ -260,7 +249,7 @@ namespace Game.Tests
                 s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.RBMainView));
                 s.Steps(2);
 
-                Transform boss = FindIn(UIManager.Instance.GetView(ViewID.RBMainView).transform, "Part_MoShenTaoFa_0");
+                Transform boss = ModesTests.FindIn(UIManager.Instance.GetView(ViewID.RBMainView).transform, "Part_MoShenTaoFa_0");
                 Assert.True(UICamera.Click(boss.Find("ChuZhan").gameObject));
                 s.StepUntil(() => UnityEngine.SceneManagement.SceneManager.GetActiveScene().name == "200101" && battle.PlayerMgr.Instance.GetPlayerList().Count > 0);
                 s.StepUntil(() => Time.time > 1f);
@@ -291,7 +280,7 @@ namespace Game.Tests
                     "{\"id\":\"r-player1\",\"enimyMap\":{\"1\":\"3001\"},\"score\":12}"));
                 s.StepUntil(() => UserTeamBattleDataHolder.Instance.get() != null && UserTeamBattleDataHolder.Instance.get().Score == 12);
                 s.Reply(MsgDef.Command.TEAM_BATTLE, new teamBattle.TeamBattleRspMsg { rstType = teamBattle.TBResultType.SUCCESS });
-                Assert.True(UICamera.Click(FindIn(OpenExercise(s).transform, "PveItem_4").gameObject));
+                Assert.True(UICamera.Click(ModesTests.FindIn(OpenExercise(s).transform, "PveItem_4").gameObject));
                 s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UI_TeamBattleMainView));
 
                 Assert.True(UICamera.Click(UIManager.Instance.GetView(ViewID.UI_TeamBattleMainView).transform.Find("offset/Bottem/BtnExchange").gameObject));

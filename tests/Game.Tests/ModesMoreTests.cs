@@ -26,17 +26,6 @@ namespace Game.Tests
             return s.Requests<T>(command).FindAll(match);
         }
 
-        private static Transform FindIn(Transform t, string name)
-        {
-            if (t.name == name) return t;
-            for (int i = 0; i < t.childCount; i++)
-            {
-                Transform found = FindIn(t.GetChild(i), name);
-                if (found != null) return found;
-            }
-            return null;
-        }
-
         private static Transform View(ViewID id)
         {
             return UIManager.Instance.GetView(id).transform;
@@ -112,7 +101,7 @@ namespace Game.Tests
                 Assert.True(UICamera.Click(boss.gameObject));
                 s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.EmbattleView));
 
-                Assert.True(UICamera.Click(FindIn(View(ViewID.EmbattleView), "FuncKey").gameObject));
+                Assert.True(UICamera.Click(ModesTests.FindIn(View(ViewID.EmbattleView), "FuncKey").gameObject));
                 s.StepUntil(() => battle.PlayerMgr.Instance.GetPlayerList().Count > 0 && battle.PlayerMgr.Instance.GetMonsterList().Count > 0);
                 Assert.Equal("200101", UnityEngine.SceneManagement.SceneManager.GetActiveScene().name);
                 Assert.Equal(new[] { 1102 }, battle.PlayerMgr.Instance.GetMonsterList().ConvertAll(u => u.ModelId).ToArray());
@@ -316,13 +305,13 @@ namespace Game.Tests
                 + "{\"dungeonKey\":\"101_1\",\"monsterBuff\":[1],\"enimyTeam\":{\"name\":\"Guard\",\"teamFighting\":900,\"hero\":[]}},"
                 + "{\"dungeonKey\":\"101_2\",\"monsterBuff\":[1],\"enimyTeam\":{\"teamFighting\":1500,\"hero\":[]}},"
                 + "{\"dungeonKey\":\"101_3\",\"monsterBuff\":[1],\"enimyTeam\":{\"teamFighting\":2400,\"hero\":[]}}]");
-            Assert.True(UICamera.Click(FindIn(war, "Part_FamItem_1").Find("Btn_Dekaron").gameObject));
+            Assert.True(UICamera.Click(ModesTests.FindIn(war, "Part_FamItem_1").Find("Btn_Dekaron").gameObject));
             s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UI_MagicFamDekaron));
             GameObject easy = null;
             s.StepUntil(() =>
             {
                 GameObject root = GameObject.Find("renwu");
-                Transform found = root == null ? null : FindIn(root.transform, "jiandan");
+                Transform found = root == null ? null : ModesTests.FindIn(root.transform, "jiandan");
                 easy = found == null ? null : found.gameObject;
                 return easy != null && easy.activeInHierarchy;
             }, 30, true, false);
@@ -345,7 +334,7 @@ namespace Game.Tests
                 Assert.Equal("1", Label(preview, "Information/star/number"));
                 Assert.True(UICamera.Click(preview.Find("EnterMercConfig").gameObject));
                 s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.EmbattleView));
-                Assert.True(UICamera.Click(FindIn(View(ViewID.EmbattleView), "FuncKey").gameObject));
+                Assert.True(UICamera.Click(ModesTests.FindIn(View(ViewID.EmbattleView), "FuncKey").gameObject));
 
                 Assert.Equal("101_1", MagicSent(s, magicSecret.msRequestType.ENTER_MS_FIGHT).dungeonId);
             }

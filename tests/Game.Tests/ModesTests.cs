@@ -60,7 +60,7 @@ namespace Game.Tests
             return s.Request<T>(command);
         }
 
-        private static Transform FindIn(Transform t, string name)
+        internal static Transform FindIn(Transform t, string name)
         {
             if (t.name == name) return t;
             for (int i = 0; i < t.childCount; i++)

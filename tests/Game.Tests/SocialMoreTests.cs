@@ -64,7 +64,7 @@ namespace Game.Tests
                 Assert.Equal(GroupCopyBattle.RequestType.FIGHT_BEGIN, start.reqType);
                 Assert.Equal("130001", start.level);
 
-                Assert.True(UICamera.Click(FindIn(UIManager.Instance.GetView(ViewID.EmbattleView).transform, "FuncKey").gameObject));
+                Assert.True(UICamera.Click(ModesTests.FindIn(UIManager.Instance.GetView(ViewID.EmbattleView).transform, "FuncKey").gameObject));
                 s.StepUntil(() => s.Count(MsgDef.Command.BATTLE_SVR_REQ) > 0);
                 GroupCopyBattle.GroupCopyBattleComReqMsg fight = s.Request<GroupCopyBattle.GroupCopyBattleComReqMsg>(MsgDef.Command.BACK_TO_ROOT_COMMAND_GROUP_COPY_BATTLE);
                 Assert.Equal(GroupCopyBattle.RequestType.eOpenUI, fight.reqType);
@@ -82,7 +82,7 @@ namespace Game.Tests
             using (GameSession s = InMainCityAtLevel(20))
             {
                 string self = NSGameData.GameData.MainRole.UserId;
-                Transform main = OpenGuildAs(s, 4, request => new groupproto.GroupPersonalCommonRspMsg { isSuccess = true, getGroupInfoRsp = new groupproto.GetGroupInfoRspMsg() });
+                Transform main = SocialTests.OpenGuildAs(s, 4, request => new groupproto.GroupPersonalCommonRspMsg { isSuccess = true, getGroupInfoRsp = new groupproto.GetGroupInfoRspMsg() });
                 Transform notice = main.Find("offset/RightPanel/Notice");
                 Assert.True(UICamera.Click(notice.Find("BtnRevise").gameObject));
                 Assert.True(UICamera.Click(main.Find("offset/RightPanel/BtnList/BtnDelevelop").gameObject));
@@ -149,24 +149,13 @@ namespace Game.Tests
             }
         }
 
-        static Transform FindIn(Transform t, string name)
-        {
-            if (t.name == name) return t;
-            for (int i = 0; i < t.childCount; i++)
-            {
-                Transform found = FindIn(t.GetChild(i), name);
-                if (found != null) return found;
-            }
-            return null;
-        }
-
         // Job 4, guild rank: the guild main screen's rank button asks for the guild list and opens the rank screen on it.
         [Fact]
         public void GuildMainScreensRankButtonOpensTheRankScreen()
         {
             using (GameSession s = InMainCityAtLevel(20))
             {
-                Transform main = OpenGuildAs(s, 4, request =>
+                Transform main = SocialTests.OpenGuildAs(s, 4, request =>
                 {
                     groupproto.GroupPersonalCommonRspMsg reply = new groupproto.GroupPersonalCommonRspMsg { isSuccess = true, getGroupInfoRsp = new groupproto.GetGroupInfoRspMsg() };
                     reply.getGroupRankRsp = new groupproto.GetGroupRankRspMsg { rankIndex = 1 };
@@ -235,7 +224,7 @@ namespace Game.Tests
                 s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.GroupSecretBase, DataSyn.eSynOpType.INIT,
                     "{\"userId\":\"" + self + "\",\"keyCount\":3,\"matchSecretId\":\"e1\"}"));
                 s.StepUntil(() => NSGameData.GameData.MainRole.Coin == 500 && NSGameData.GameData.MainRole.Gold == 500);
-                SyncGroupPrivilege(s, 2);
+                GuildCompetitionGameTests.SyncGroupPrivilege(s, 2);
                 s.Reply(MsgDef.Command.GROUP_SECRET_COMMON, new groupSecret.GroupSecretCommonRspMsg { isSuccess = true });
                 s.Socket.SetReply(MsgDef.Command.GROUP_SECRET_MATCH, request =>
                 {
@@ -368,41 +357,10 @@ namespace Game.Tests
             return holder.GetType().GetMethod("GetSecretBaseInfoData").Invoke(holder, new object[] { id });
         }
 
-        // The guild privileges, as the server pushes them: the secret challenges the guild's members have.
-        static void SyncGroupPrivilege(GameSession s, int challenges)
-        {
-            Privilege.AllPrivilege all = new Privilege.AllPrivilege { group = new Privilege.PrivilegeProperty() };
-            all.group.kv.Add(new Privilege.PrivilegeValue { name = "mysteryChallengeCount", value = challenges.ToString(), chargeType = "vip3" });
-            s.Socket.Push(MsgDef.Command.SYS_PRIVILEGE, all);
-            s.StepUntil(() => Privilege.PrivilegeDataMgr.groupData.Sample() != null);
-        }
-
         static string Member(string userId, string name, bool leader)
         {
             return "{\"userId\":\"" + userId + "\",\"isLeader\":" + (leader ? "true" : "false") + ",\"isReady\":true"
                 + ",\"armyInfo\":{\"playerName\":\"" + name + "\",\"teamFighting\":1000,\"player\":{\"id\":\"h-" + userId + "\",\"modeId\":1001,\"level\":20,\"starLevel\":1,\"qualityId\":\"1\"},\"armyMagic\":{\"id\":\"m-" + userId + "\",\"modelId\":602001,\"level\":1}}}";
-        }
-
-        // The role, 500 gold in hand, in the guild g2 (level 2) at the post, with the guild's main screen opened from the main
-        // view's guild button; the guild's personal requests are answered by the function.
-        static Transform OpenGuildAs(GameSession s, int post, Func<request.Request, ProtoBuf.IExtensible> personal)
-        {
-            string self = NSGameData.GameData.MainRole.UserId;
-            s.Socket.SetReply(MsgDef.Command.GroupPersonalCmd, personal);
-            s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.RoleMajorData, DataSyn.eSynOpType.SOT_UpdateSingle,
-                "{\"id\":\"" + self + "\",\"gold\":500}"));
-            s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.SYN_PLAYER_SIMPLE_GROUP_INFO,
-                DataSyn.eSynOpType.SOT_UpdateSingle, "{\"groupId\":\"g2\",\"groupName\":\"Wolves\"}"));
-            s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.SYN_GROUP_BASE_INFO,
-                DataSyn.eSynOpType.SOT_UpdateSingle, "{\"id\":\"g2\",\"groupName\":\"Wolves\",\"groupLevel\":2,\"groupExp\":40}"));
-            s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.SYN_GROUP_MEMBER_LIST, DataSyn.eSynOpType.SOT_AddList,
-                "{\"id\":\"m1\",\"userId\":\"leader\",\"post\":1,\"name\":\"Boss\"}",
-                "{\"id\":\"m2\",\"userId\":\"" + self + "\",\"post\":" + post + ",\"name\":\"Hero1\"}"));
-            s.StepUntil(() => NSGameData.GameData.MainRole.Gold == 500 && UserGroupDataHolder.Instance.hasGroup() && GroupMemberDataHolder.Instance.getSelf() != null);
-            Assert.True(UICamera.Click(UIManager.Instance.GetView(ViewID.UI_MainViewNew).transform.Find("BtnGroup").gameObject));
-            s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.GroupMainView));
-            s.Steps(2);
-            return UIManager.Instance.GetView(ViewID.GroupMainView).transform;
         }
 
         // A request's message as the stand-in read it.

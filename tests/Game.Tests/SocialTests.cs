@@ -895,7 +895,7 @@ namespace Game.Tests
 
         // The role, 500 gold in hand, in the guild g2 (level 2) at the post, with the guild's main screen opened from the main
         // view's guild button; the guild's personal requests are answered by the function.
-        static Transform OpenGuildAs(GameSession s, int post, Func<request.Request, ProtoBuf.IExtensible> personal)
+        internal static Transform OpenGuildAs(GameSession s, int post, Func<request.Request, ProtoBuf.IExtensible> personal)
         {
             string self = NSGameData.GameData.MainRole.UserId;
             s.Socket.SetReply(MsgDef.Command.GroupPersonalCmd, personal);
