@@ -1041,12 +1041,12 @@ namespace Game.Tests
         }
 
         // The game's internal classes, and the fields its views keep, as the tests reach them.
-        static System.Type Game(string name)
+        internal static System.Type Game(string name)
         {
             return typeof(VipMgr).Assembly.GetType(name, true);
         }
 
-        static T Field<T>(object target, string name)
+        internal static T Field<T>(object target, string name)
         {
             System.Reflection.BindingFlags all = System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic
                 | System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Static;

@@ -1,0 +1,83 @@
+using System;
+using GameFramework;
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests
+{
+    /// <summary>
+    /// The texts the game's code looks up by id in the code text table: a refusal that showed nothing (its lookup
+    /// threw) now shows its tip, and a screen that failed on its lookup now builds.
+    /// </summary>
+    [Collection("Game")]
+    public class TextTests
+    {
+        // The login view's confirm button with the account and password left empty: the view refuses before any
+        // request and shows text 205 in a message box (the lookup threw before, and nothing showed).
+        [Fact]
+        public void LoginWithAnEmptyAccountShowsItsRefusal()
+        {
+            using (GameSession s = GameSession.AtLoginScreen())
+            {
+                UILoginAndRegistView login = UIManager.Instance.GetView(ViewID.UILoginAndRegist) as UILoginAndRegistView;
+                login.m_name.GetComponent<UIInput>().value = string.Empty;
+                login.m_passwd.GetComponent<UIInput>().value = string.Empty;
+                // The view hides the button while only SDK login is active, so the click it is bound to runs.
+                UIEventListener.Get(login.m_confirmBtn).onClick(login.m_confirmBtn);
+
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UIMsgBox));
+                Assert.Equal("Enter your account and password",
+                    UIManager.Instance.GetView(ViewID.UIMsgBox).transform.Find("offset/content").GetComponent<UILabel>().text);
+                Assert.Equal(0, s.Count(MsgDef.Command.LOGIN_PLATFORM));
+                Assert.True(UIManager.Instance.IsOnShowing(ViewID.UILoginAndRegist));
+            }
+        }
+
+        // The chat screen opened on the world channel holding a message from two days before the server's day: the
+        // message's row and, below it, the row of its day, text 374 with the month and day (the whole screen
+        // failed on that lookup before).
+        [Fact]
+        public void ChatWithAMessageFromAnEarlierDayShowsItsDate()
+        {
+            using (GameSession s = GameSession.InMainCity())
+            {
+                long twoDaysBefore = 1700000000000L - 2 * 24 * 3600 * 1000L;
+                ChatService.MsgChatResponse push = new ChatService.MsgChatResponse();
+                push.chatType = ChatService.eChatType.World;
+                push.chatResultType = ChatService.eChatResultType.SUCCESS;
+                ChatService.ChatMessageData message = new ChatService.ChatMessageData();
+                message.message = "from before";
+                message.time = twoDaysBefore;
+                message.sendMessageUserInfo = new ChatService.MessageUserInfo();
+                message.sendMessageUserInfo.userId = "r-2";
+                message.sendMessageUserInfo.userName = "Other";
+                message.sendMessageUserInfo.level = 12;
+                push.listMessage.Add(message);
+                s.Socket.Push(MsgDef.Command.ChatMessage, push);
+                object chat = SocialTests.Field<object>(SocialTests.Game("ChatData"), "Instance");
+                System.Reflection.MethodInfo list = chat.GetType().GetMethod("GetChatList");
+                s.StepUntil(() => list.Invoke(chat, new object[] { ChatService.eChatType.World }) is System.Collections.ICollection got && got.Count > 0);
+
+                SocialTests.Game("MainChatLogic").GetMethod("ShowMainChatView").Invoke(null, new object[] { ChatService.eChatType.World });
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UIChat));
+                object view = UIManager.Instance.GetView(ViewID.UIChat);
+                UITable world = SocialTests.Field<UITable>(view, "worldTable");
+
+                DateTime day = TimeUtil.GetDateByStamp(twoDaysBefore);
+                string date = day.Month + "/" + day.Day;
+                Transform row = null, dateRow = null;
+                foreach (Transform child in world.transform)
+                {
+                    Transform name = child.FindChild("PlayerName");
+                    if (name != null && name.GetComponent<UILabel>().text == "Other") row = child;
+                    UILabel label = child.GetComponent<UILabel>();
+                    if (label != null && label.text == date) dateRow = child;
+                }
+                Assert.NotNull(row);
+                Assert.Contains("from before", row.FindChild("LblMessage").GetComponent<UILabel>().text);
+                Assert.NotNull(dateRow);
+                Assert.True(dateRow.gameObject.activeSelf);
+            }
+        }
+    }
+}
