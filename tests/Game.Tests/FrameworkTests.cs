@@ -242,7 +242,7 @@ namespace Game.Tests
         /// The main view's head button (MainViewNewCommand "OnClickBtnHead"): the player's avatars synced,
         /// the get-data request answered, and the settings view opens.
         /// </summary>
-        static UIClientSettingWin OpenSettings(GameSession s)
+        internal static UIClientSettingWin OpenSettings(GameSession s)
         {
             s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.SettingSyn, DataSyn.eSynOpType.SynOp_Update,
                 "{\"userID\":\"r-player1\",\"lastRenameTimeInMill\":0,\"ownHeadPic\":[{\"DataList\":[\"h1\"]},{\"DataList\":[\"h0\"]},{\"DataList\":[]}],\"ownHeadBox\":[{\"DataList\":[\"b1\"]}]}"));

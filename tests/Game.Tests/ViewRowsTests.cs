@@ -1,0 +1,38 @@
+using GameFramework;
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests
+{
+    /// <summary>
+    /// Views that had no prefabmap row (the log said "load prefab error, path is []") open from their buttons:
+    /// the settings view's rename, head and head box buttons (the head box view with its table, setting/headboxcfg.csv).
+    /// </summary>
+    [Collection("Game")]
+    public class ViewRowsTests
+    {
+        [Fact]
+        public void SettingsButtonsOpenRenameHeadAndHeadBoxViews()
+        {
+            using (GameSession s = GameSession.InMainCity())
+            {
+                Transform settings = FrameworkJobTests.OpenSettings(s).transform;
+
+                Assert.True(UICamera.Click(settings.Find("offset/BtnRename").gameObject));
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UIRenameWin));
+
+                // The head view lists the two heads the player owns (h1, h0).
+                Assert.True(UICamera.Click(settings.Find("offset/BtnHead").gameObject));
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UIChooseHeadWin));
+                Assert.Equal(2, UIManager.Instance.GetView(ViewID.UIChooseHeadWin).transform.Find("offset/ScrollView/Grid").childCount);
+
+                // The head box view shows the owned box (b1) unlocked and the other one (b2) locked.
+                Assert.True(UICamera.Click(settings.Find("offset/BtnHeadBg").gameObject));
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UIChooseHeadBoxWin));
+                Transform boxes = UIManager.Instance.GetView(ViewID.UIChooseHeadBoxWin).transform.Find("offset/ScrollView/BoxTable");
+                Assert.Equal("Default frame", boxes.Find("Unlock/Table").GetChild(0).Find("Name").GetComponent<UILabel>().text);
+                Assert.Equal("Unlocked by events", boxes.Find("Lock/Table").GetChild(0).Find("Name").GetComponent<UILabel>().text);
+            }
+        }
+    }
+}
