@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using NSGameData;
 
 /// <summary>
-/// Sums the fighting power of the team set up under formation key 5 with tag "copy".
+/// Sums the fighting power of the team set up under formation type copy with key "copy".
 /// </summary>
 public static class FightPowerHelper
 {
@@ -10,7 +10,7 @@ public static class FightPowerHelper
     {
         long result = 0;
         List<string> heroUUIDs = new List<string>();
-        EmbattlePositionInfo info = NSGameData.GameData.Instance.GetEmbattlePositionInfo(5, "copy");
+        EmbattlePositionInfo info = NSGameData.GameData.Instance.GetEmbattlePositionInfo((int)BattleCommon.eBattlePositionType.copy, "copy");
         // With no saved formation, only the main role's power is counted.
         if (info == null || info.PosList == null)
         {

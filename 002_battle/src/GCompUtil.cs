@@ -269,7 +269,7 @@ public class GCompUtil
     //临时接口，只给主界面调用
     public static EmbattlePositionInfo GetCopyEmbattlePositionInfo()
     {
-        var posInfo = GameData.Instance.GetEmbattlePositionInfo(5, "copy");
+        var posInfo = GameData.Instance.GetEmbattlePositionInfo((int)BattleCommon.eBattlePositionType.copy, "copy");
 
         return posInfo;
     }

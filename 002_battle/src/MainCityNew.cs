@@ -194,8 +194,8 @@ public class MainCityNew : MonoBehaviour {
 	{
 		Dictionary<int, string> heroCanUse = new Dictionary<int, string>();	// 当前阵容上的英雄
 		InitEmptyDic(heroCanUse);
-		// Reads the saved lineup under the same key "copy" that the lineup editor saves to.
-		EmbattlePositionInfo positionInfo = NSGameData.GameData.Instance.GetEmbattlePositionInfo(5, "copy");
+		// Reads the saved lineup under the same type and key "copy" that the lineup editor saves to.
+		EmbattlePositionInfo positionInfo = NSGameData.GameData.Instance.GetEmbattlePositionInfo((int)BattleCommon.eBattlePositionType.copy, "copy");
 		if (positionInfo == null || positionInfo.PosList == null)
 		{
 			// With no saved lineup, only the player's character is shown and slots 1-4 stay

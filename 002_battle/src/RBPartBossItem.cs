@@ -93,7 +93,7 @@ public class RBPartBossItem : MonoBehaviour
         {
             List<string> fightHeros = new List<string>();
             // Without a saved "copy" lineup, only the main role fights.
-            EmbattlePositionInfo posInfo = NSGameData.GameData.Instance.GetEmbattlePositionInfo(5, "copy");
+            EmbattlePositionInfo posInfo = NSGameData.GameData.Instance.GetEmbattlePositionInfo((int)BattleCommon.eBattlePositionType.copy, "copy");
             List<tagRoleData> datas = new List<tagRoleData>();
             if (posInfo == null)
             {

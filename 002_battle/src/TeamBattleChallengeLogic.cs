@@ -67,9 +67,9 @@ public class TeamBattleChallengeLogic
     /// </summary>
     void ResetFightHero()
     {
-        // The lookup takes embattle slot 5 under the "copy" key. If it returns null, the saved
+        // The lookup takes the copy lineup (type copy, key "copy"). If it returns null, the saved
         // lineup has no heroes and keeps only the magic id.
-        EmbattlePositionInfo embults = GameData.Instance.GetEmbattlePositionInfo(5, "copy");//查找默认阵容
+        EmbattlePositionInfo embults = GameData.Instance.GetEmbattlePositionInfo((int)BattleCommon.eBattlePositionType.copy, "copy");//查找默认阵容
         string magicId = GameData.MainRole.GetMagic().id;
         List<string> heroIdList = new List<string>();
         List<EmbattleHeroPosition> heroIdAndPosList = new List<EmbattleHeroPosition>();//用于排序

@@ -517,7 +517,8 @@ namespace Game.Tests
 
         // Job 4, embattle: MainViewNew's BtnFormation (MainViewEmbattleLogic.ShowView) shows the main role
         // and the synced hero; clicking the hero's head places it in slot 1, OK sends a BattleCommonReqMsg
-        // SavePositionType of the "copy" lineup, and the synced reply is the lineup MainCityNew reads.
+        // SavePositionType of the "copy" lineup, and the lineup the server syncs back under the type it was saved with
+        // is the one the main city shows once the editor closes (MainCityNew.RefreshHeroes).
         [Fact]
         public void FormationSavesTheChosenHeroAndKeepsTheSyncedLineup()
         {
@@ -535,8 +536,9 @@ namespace Game.Tests
                     && NSGameData.GameData.MainRole.GetMagic().getExtendAttr(ItemBag.EItemAttributeType.MAGIC_NUM) == "1");
                 s.Socket.SetReply(MsgDef.Command.BATTLE_COMMON_REQ_CMD, req =>
                 {
+                    BattleCommon.BattleCommonReqMsg save = ProtobufHelper.DeSerialize<BattleCommon.BattleCommonReqMsg>(req.body.serialized_content);
                     s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.EmbattlePosData, DataSyn.eSynOpType.UPDATE_SINGLE,
-                        "{\"type\":5,\"posInfo\":[{\"key\":\"copy\",\"pos\":[{\"id\":\"r-player1\",\"pos\":0},{\"id\":\"h1\",\"pos\":1}]}]}"));
+                        "{\"type\":" + (int)save.positionType + ",\"posInfo\":[{\"key\":\"" + save.recordkey + "\",\"pos\":[{\"id\":\"r-player1\",\"pos\":0},{\"id\":\"h1\",\"pos\":1}]}]}"));
                     return new BattleCommon.BattleCommonRspMsg();
                 });
 
@@ -550,15 +552,18 @@ namespace Game.Tests
                 Assert.Equal("2000", power.text);
                 UICamera.Click(Find(view, "FuncKey").gameObject);
                 // The save's sync can be read before the test's record of the request that brought it.
-                s.StepUntil(() => NSGameData.GameData.Instance.GetEmbattlePositionInfo(5, "copy") != null
+                s.StepUntil(() => NSGameData.GameData.Instance.GetEmbattlePositionInfo((int)BattleCommon.eBattlePositionType.copy, "copy") != null
                     && s.Request<BattleCommon.BattleCommonReqMsg>(MsgDef.Command.BATTLE_COMMON_REQ_CMD) != null);
 
                 BattleCommon.BattleCommonReqMsg sent = s.Request<BattleCommon.BattleCommonReqMsg>(MsgDef.Command.BATTLE_COMMON_REQ_CMD);
                 Assert.Equal(BattleCommon.RequestType.SavePositionType, sent.reqType);
                 Assert.Equal("copy", sent.recordkey);
                 Assert.Equal(new[] { "r-player1:0", "h1:1" }, System.Linq.Enumerable.Select(sent.battleHeroPosition, p => p.heroId + ":" + p.pos));
-                Assert.Equal(1, NSGameData.GameData.Instance.GetEmbattlePositionInfo(5, "copy").GetHeroPosition("h1"));
-                s.StepUntil(() => !GameFramework.UIManager.Instance.IsOnShowing(ViewID.EmbattleView));
+                Assert.Equal(BattleCommon.eBattlePositionType.copy, sent.positionType);
+                Assert.Equal(1, NSGameData.GameData.Instance.GetEmbattlePositionInfo((int)BattleCommon.eBattlePositionType.copy, "copy").GetHeroPosition("h1"));
+                s.StepUntil(() => !GameFramework.UIManager.Instance.IsOnShowing(ViewID.EmbattleView)
+                    && GameFramework.UIManager.Instance.IsOnShowing(ViewID.UI_MainViewNew));
+                Assert.Contains("h1", UnityEngine.Object.FindObjectOfType<MainCityNew>().dicHeroId.Values);
             }
         }
     }
