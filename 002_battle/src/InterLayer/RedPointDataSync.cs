@@ -129,13 +129,12 @@ namespace InterLayer
                 Dictionary<RedPointMap.RedPointType, RedPoint.RedPoint> tempValue = new Dictionary<RedPointMap.RedPointType, RedPoint.RedPoint>();
                 for (int i = 0; i < modifRecord.deletedRedPoints.Count; i++)
                 {
-                    // Deletions cast the raw type straight to the enum without the id lookup used
-                    // for additions.
-                    RedPointMap.RedPointType type = (RedPointMap.RedPointType)modifRecord.deletedRedPoints[i].type;
+                    int realType = RedPointMap.GetRedPointTypeById(modifRecord.deletedRedPoints[i].type);
+                    if (realType == -1) continue;
+                    RedPointMap.RedPointType type = (RedPointMap.RedPointType)realType;
                     tempValue[type] = modifRecord.deletedRedPoints[i];
-                    // The deleted entry is written into the cache, so ManualSyncTotalRecord later
-                    // replays it as an addition.
-                    m_RedPointCache[type] = modifRecord.deletedRedPoints[i];
+                    // The deleted type leaves the cache, so ManualSyncTotalRecord does not replay it.
+                    m_RedPointCache.Remove(type);
                 }
                 RedPointManager.Instance.ExecutePortionEvent(ref tempValue, RedPointDataSyncType.DEL);
             }
