@@ -33,15 +33,14 @@ public class NetMsg_Email
             GameDebug.LogWithFormat(GameDebug.Color.red, "SendEmailMsgmet request success,cmd={0},seqID={1},response={2}", cmd, seqID, rsp);
             if (rsp != null)
             {
-                // Attachment replies do nothing here; results for them are handled only by the
-                // push path, which also ignores them.
+                // An attachment reply, like a delete reply, runs the caller's success show or shows
+                // the failure.
                 switch (requestType)
                 {
                     case EmailRequestType.Email_List:
                         EmailDataMgr.instance.UpdateEmailList(rsp.emailList);
                         break;
                     case EmailRequestType.Email_GetAttachment:
-                        break;
                     case EmailRequestType.EREQ_DELETE:
                         if (rsp.resultType == EmailResultType.SUCCESS)
                         {

@@ -225,7 +225,8 @@ namespace Game.Tests
         }
 
         // Job 3, mail: a letter with an attachment (100 gold) opens with its attachment shown and the take button; the take button asks the
-        // server for that letter's attachment.
+        // server for that letter's attachment. The server syncs the mail list with the letter taken (the mail push), then answers: the
+        // reward shows and the letter is kept as taken.
         [Fact]
         public void MailWithAnAttachmentShowsItAndTheTakeButtonAsksForIt()
         {
@@ -249,11 +250,24 @@ namespace Game.Tests
                 Assert.Equal("Take", letter.Find("offset/ReceiveButton/Label").GetComponent<UILabel>().text);
                 Assert.Equal("X100", letter.Find("offset/Scroll View/Table/attachment/accessorys/accessory").GetChild(0).Find("icon/Label").GetComponent<UILabel>().text);
 
+                s.Socket.SetReply(MsgDef.Command.EmailMessage, req =>
+                {
+                    EmailProtos.EmailResponse synced = new EmailProtos.EmailResponse();
+                    synced.resultType = EmailProtos.EmailResultType.SUCCESS;
+                    synced.requestType = EmailProtos.EmailRequestType.Email_List;
+                    EmailProtos.EmailInfo taken = Mail("m3", "Gift", true, 1700000000000L);
+                    taken.emailAttachment = "2~100";
+                    taken.isReceive = true;
+                    synced.emailList.Add(taken);
+                    s.Socket.Push(MsgDef.Command.EmailMessage, synced);
+                    return new EmailProtos.EmailResponse { resultType = EmailProtos.EmailResultType.SUCCESS, requestType = EmailProtos.EmailRequestType.Email_GetAttachment };
+                });
                 Assert.True(UICamera.Click(letter.Find("offset/ReceiveButton").gameObject));
-                s.StepUntil(() => s.Count(MsgDef.Command.EmailMessage) == 3);
+                s.StepUntil(() => s.Count(MsgDef.Command.EmailMessage) == 3 && UIManager.Instance.IsOnShowing(ViewID.UIRewardInfo));
                 EmailProtos.EmailRequest take = s.Request<EmailProtos.EmailRequest>(MsgDef.Command.EmailMessage);
                 Assert.Equal(EmailProtos.EmailRequestType.Email_GetAttachment, take.requestType);
                 Assert.Equal("m3", take.emailId);
+                Assert.True(Assert.Single(EmailDataMgr.instance.emailList).isReceive);
             }
         }
 
