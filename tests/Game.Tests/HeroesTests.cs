@@ -252,29 +252,43 @@ namespace Game.Tests
 
         // Job 8, fight growth: the main view's strength button (MainViewNewCommand "OnClickBtn_Strong")
         // asks the server for the growth data and opens the growth view on its reply, which shows the
-        // role's fight power against the next title's requirement. The title upgrade (what the advance
-        // button runs once its checks pass) sends its request, and a successful reply opens the reward
-        // view.
+        // role's fight power (its copy lineup: the role alone) against the next title's requirement. Closed by
+        // its close button and opened again, one click of its advance button (its checks passed) sends one
+        // title upgrade, and the successful reply opens the reward view.
         [Fact]
         public void FightGrowthOpensOnTheServersDataAndUpgradesTheTitle()
         {
             using (GameSession s = GameSession.InMainCity())
             {
                 SyncHeroes(s);
+                s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.RoleAttrData, DataSyn.eSynOpType.UpdateSingle,
+                    "{\"heroId\":\"r-player1\",\"fighting\":1200}"));
+                s.StepUntil(() => GameData.GetAttrDatabyDataHolder("r-player1") != null);
                 s.Reply(MsgDef.Command.MSG_USER_FIGHTING_GROWTH_DATA, Growth(500, true));
-                FightGrowth.UpgradeFightingTitleResponse upgraded = new FightGrowth.UpgradeFightingTitleResponse();
-                upgraded.success = true;
-                upgraded.tips = string.Empty;
-                s.Reply(MsgDef.Command.MSG_UPGRADE_FIGHTING_TITLE, upgraded);
+                int upgrades = 0;
+                s.Socket.SetReply(MsgDef.Command.MSG_UPGRADE_FIGHTING_TITLE, req =>
+                {
+                    System.Threading.Interlocked.Increment(ref upgrades);
+                    FightGrowth.UpgradeFightingTitleResponse upgraded = new FightGrowth.UpgradeFightingTitleResponse();
+                    upgraded.success = true;
+                    upgraded.tips = string.Empty;
+                    return upgraded;
+                });
 
                 AppFacade.Instance.SendMessageCommand("MainViewNewCommand", "OnClickBtn_Strong");
                 s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.FightUpMain));
                 UnityEngine.Transform view = UIManager.Instance.GetView(ViewID.FightUpMain).transform;
-                Assert.Equal("0/500", view.Find("offset/FightTab/PromotionCost/Progress/Num").GetComponent<UILabel>().text);
+                Assert.Equal("1200/500", view.Find("offset/FightTab/PromotionCost/Progress/Num").GetComponent<UILabel>().text);
+                Assert.True(UICamera.Click(view.Find("offset/CloseBtn").gameObject));
+                s.StepUntil(() => !UIManager.Instance.IsOnShowing(ViewID.FightUpMain));
+                AppFacade.Instance.SendMessageCommand("MainViewNewCommand", "OnClickBtn_Strong");
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.FightUpMain));
 
-                FightUpDataMgr.UIFightUpAdwardViewLogic.Show();
-                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.FightUpAdward));
-                Assert.Equal(1, s.Count(MsgDef.Command.MSG_UPGRADE_FIGHTING_TITLE));
+                view = UIManager.Instance.GetView(ViewID.FightUpMain).transform;
+                Assert.True(UICamera.Click(view.Find("offset/FightTab/PromotionCost/Advance").gameObject));
+                // Every request sent is answered before the count is read.
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.FightUpAdward) && NetworkTaskMgr.Instance.getLastNetworkTask() == null);
+                Assert.Equal(1, upgrades);
             }
         }
 
@@ -574,8 +588,9 @@ namespace Game.Tests
         // Job 1, heroes, skills: the role screen asks for the skill points as it opens (SKILL_GENERAL_REQUEST query,
         // capped by the hero privileges the server pushes); on the skill tab the upgrade button of the hero's synced
         // skill spends the last point, which sends the SKILL_GENERAL_REQUEST add of the hero and the skill at once, and
-        // the row shows the skill a level up and the next level's fee from its table.
-        [Fact(Skip = "Fails now and then in the full suite: the ADD request is sent but the skill row stays at Lv.1; the row's update after the reply is not yet followed")]
+        // the row shows the skill a level up (the server syncs the upgraded skill before its reply, which redraws the row) and the
+        // next level's fee from its table.
+        [Fact]
         public void ASkillUpgradeSpendsThePointAndSendsTheUpgrade()
         {
             using (GameSession s = GameSession.InMainCity())
@@ -596,17 +611,23 @@ namespace Game.Tests
 
                 Assert.True(UICamera.Click(role.Find("offset/skillBtn").gameObject));
                 s.StepUntil(() => role.Find("offset/tabSkill").gameObject.activeInHierarchy);
-                s.Reply(MsgDef.Command.SKILL_GENERAL_REQUEST, SkillPoints(SkillService.SkillEventType.ADD, 0));
+                s.Socket.SetReply(MsgDef.Command.SKILL_GENERAL_REQUEST, req =>
+                {
+                    s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.ItemSkillData, DataSyn.eSynOpType.SynSingleUpdate,
+                        "{\"id\":\"s1\",\"ownerId\":\"h1\",\"skillId\":\"200201\",\"level\":2,\"order\":0}"));
+                    return SkillPoints(SkillService.SkillEventType.ADD, 0);
+                });
                 Assert.True(UICamera.Click(cell.transform.Find("upgradeHeroBtn").gameObject));
-                s.StepUntil(() => s.Request<SkillService.SkillRequest>(MsgDef.Command.SKILL_GENERAL_REQUEST).eventType == SkillService.SkillEventType.ADD);
+                // The upgrade sent and the server's answer read (no request left waiting).
+                s.StepUntil(() => s.Request<SkillService.SkillRequest>(MsgDef.Command.SKILL_GENERAL_REQUEST).eventType == SkillService.SkillEventType.ADD
+                    && NetworkTaskMgr.Instance.getLastNetworkTask() == null);
 
                 SkillService.SkillRequest sent = s.Request<SkillService.SkillRequest>(MsgDef.Command.SKILL_GENERAL_REQUEST);
                 Assert.Equal(SkillService.SkillEventType.ADD, sent.eventType);
                 Assert.Equal("h1", sent.heroId);
                 Assert.Equal(200201, sent.updateSkillList.Single().skillId);
                 Assert.Equal(1, sent.updateSkillList.Single().additiveLevel);
-                // The row shows the new level once the server's answer is read (a frame or more after the request).
-                s.StepUntil(() => cell.transform.Find("skillLevel").GetComponent<UILabel>().text == "Lv.2");
+                Assert.Equal("Lv.2", cell.transform.Find("skillLevel").GetComponent<UILabel>().text);
                 Assert.Equal("0", points.text);
                 Assert.Equal("200", cell.transform.Find("Label").GetComponent<UILabel>().text);
             }

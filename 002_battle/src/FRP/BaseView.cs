@@ -106,10 +106,10 @@ public abstract class BaseView<ViewClass, IView, IData> : UIBaseView
 
 	/// <summary>
 	/// Opens the screen on a data stream and the setup of its reactive events, handed to InitData
-	/// through the shared ViewData. With clearOnHide the reactive events are cleared each time the
-	/// screen hides.
+	/// through the shared ViewData. With clearOnHide, the default (callers that keep them pass false), the
+	/// reactive events are cleared each time the screen hides, so a screen shown again sets them up once.
 	/// </summary>
-	public static void Show(IEventStream<IData> dataStream, Action<ViewClass> setReactive = null, bool clearOnHide = false)
+	public static void Show(IEventStream<IData> dataStream, Action<ViewClass> setReactive = null, bool clearOnHide = true)
 	{
 		forceClear = clearOnHide;
 		_data.data = FP.Tuple.Create(dataStream, setReactive);
