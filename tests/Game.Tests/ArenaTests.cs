@@ -57,7 +57,7 @@ namespace Game.Tests
 
         // The arena server: each request answered by its type (the arena's entry gives place 12,
         // best place 5, 3 challenges left).
-        private static void ArenaReplies(GameSession s, Func<ArenaService.MsgArenaRequest, ArenaService.MsgArenaResponse> other)
+        internal static void ArenaReplies(GameSession s, Func<ArenaService.MsgArenaRequest, ArenaService.MsgArenaResponse> other)
         {
             s.Socket.SetReply(MsgDef.Command.PVP_BATTLE_ARENA, r =>
             {
@@ -73,7 +73,7 @@ namespace Game.Tests
         }
 
         // The main view's arena button, the versus entry's arena slot: the arena's main view.
-        private static Transform OpenArena(GameSession s)
+        internal static Transform OpenArena(GameSession s)
         {
             AppFacade.Instance.SendMessageCommand("MainViewNewCommand", "OnClickBtnArena");
             s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UIPVPEntry));

@@ -151,7 +151,7 @@ namespace Game.Tests
         /// The role's own game data, its base info and one hero's, as the game server syncs them
         /// (RoleGameData, RoleBaseData), and runs until the hero is in the game's hero list.
         /// </summary>
-        static void SyncHeroes(GameSession s)
+        internal static void SyncHeroes(GameSession s)
         {
             s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.RoleGameData, DataSyn.eSynOpType.SynOp_Update,
                 "{\"userId\":\"r-player1\",\"power\":30}"));
@@ -162,7 +162,7 @@ namespace Game.Tests
             s.StepUntil(() => GameData.Instance.GetHeroByUUId("h1") != null && GameData.MainRole.TemplateId == "1001_1");
         }
 
-        static void SyncItem(GameSession s, string id, int modelId, int count)
+        internal static void SyncItem(GameSession s, string id, int modelId, int count)
         {
             s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.ItemBagData, DataSyn.eSynOpType.UPDATE,
                 string.Format("{{\"id\":\"{0}\",\"modelId\":{1},\"count\":{2}}}", id, modelId, count)));
@@ -616,13 +616,13 @@ namespace Game.Tests
         /// The bag's close button, as a player leaves the bag: the bag drops what it listens to (item use and sale
         /// events), which a later game in this process would otherwise still call.
         /// </summary>
-        static void CloseTheBag(GameSession s)
+        internal static void CloseTheBag(GameSession s)
         {
             Assert.True(UICamera.Click(UIManager.Instance.GetView(ViewID.UIItemBag).transform.Find("offset/FanHui").gameObject));
             s.StepUntil(() => !UIManager.Instance.IsOnShowing(ViewID.UIItemBag));
         }
 
-        static UnityEngine.GameObject BagButton(string name)
+        internal static UnityEngine.GameObject BagButton(string name)
         {
             return UIManager.Instance.GetView(ViewID.UIItemBag).GetComponentsInChildren<UIButton>(true).First(b => b.name == name).gameObject;
         }

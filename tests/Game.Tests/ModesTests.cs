@@ -41,7 +41,7 @@ namespace Game.Tests
 
         // The main role as the game server syncs it after the login: the role's game data (its id
         // and power) and its base data (its level), which GameData.MainRole reads.
-        private static GameSession InMainCityAsRole(int level, int power)
+        internal static GameSession InMainCityAsRole(int level, int power)
         {
             GameSession s = GameSession.InMainCity();
             s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.RoleGameData, DataSyn.eSynOpType.SynOp_Update,
@@ -321,7 +321,7 @@ namespace Game.Tests
 
         // The main view's exercise button opens the exercise entry, which asks the server for the
         // activities (SYS_PVE) and shows each one's remaining attempts on its tile.
-        private static GameFramework.View OpenExercise(GameSession s)
+        internal static GameFramework.View OpenExercise(GameSession s)
         {
             PveService.PveServiceResponse pve = new PveService.PveServiceResponse();
             pve.pveActivityList.Add(new PveService.PveActivity { copyTpe = 2, remainTimes = 3 });

@@ -1026,7 +1026,7 @@ namespace Game.Tests
 
         // The main city on a role of the level (synced with the role's base data), above the social functions'
         // open levels.
-        static GameSession InMainCityAtLevel(int level)
+        internal static GameSession InMainCityAtLevel(int level)
         {
             GameSession s = GameSession.InMainCity(level: level);
             s.StepUntil(() => NSGameData.GameData.MainRole.Level == level);
@@ -1034,7 +1034,7 @@ namespace Game.Tests
         }
 
         // A button of the main city's main view clicked, as a player clicks it.
-        static void ClickMainView(string button)
+        internal static void ClickMainView(string button)
         {
             View main = UIManager.Instance.GetView(ViewID.UI_MainViewNew);
             Assert.True(UICamera.Click(main.transform.Find(button).gameObject));
