@@ -439,7 +439,7 @@ namespace Game.Tests
         /// <summary>
         /// The team's totals the game server syncs as the role logs in (Comm_USER_FIGHT_INFO), which the role screen reads.
         /// </summary>
-        static void SyncTeamTotals(GameSession s)
+        internal static void SyncTeamTotals(GameSession s)
         {
             s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.Comm_USER_FIGHT_INFO, DataSyn.eSynOpType.SOT_UpdateSingle,
                 "{\"fightingTeam\":300,\"fightingAll\":300,\"startAll\":2,\"openCardEvaluation\":false}"));

@@ -84,5 +84,139 @@ namespace Game.Tests
                     + " " + row.transform.Find("Label2/Label").GetComponent<UILabel>().text));
             }
         }
+        // The hero list's row of a hero the role has opens the role screen on that hero.
+        [Fact]
+        public void AHeroRowsClickOpensTheRoleScreenOnTheHero()
+        {
+            using (GameSession s = GameSession.InMainCity())
+            {
+                HeroesGameTests.SyncHeroes(s);
+                HeroesGameTests.SyncTeamTotals(s);
+                AppFacade.Instance.SendMessageCommand("MainViewNewCommand", "OnClickBtnRole");
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.RoleList) && RoleListLogic.curRoleList.Count == 2);
+                PartRoleListItem row = null;
+                s.StepUntil(() => (row = UIManager.Instance.GetView(ViewID.RoleList).GetComponentsInChildren<PartRoleListItem>()
+                    .FirstOrDefault(r => r.TemplateId == "2001_1")) != null);
+
+                Assert.True(UICamera.Click(row.gameObject));
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.Role));
+                Transform role = UIManager.Instance.GetView(ViewID.Role).transform;
+                s.StepUntil(() => role.Find("offset/name/MercName/Label").GetComponent<UILabel>().text.Contains("Spearman"));
+            }
+        }
+
+        // The arena lists the server's opponents as its challenge items; an item's button asks the server to
+        // prepare the fight against that opponent.
+        [Fact]
+        public void AnArenaOpponentsItemAsksForItsChallenge()
+        {
+            using (GameSession s = GameSession.InMainCity("player1", "Hero1", 30))
+            {
+                ArenaGameTests.ArenaReplies(s, req =>
+                {
+                    if (req.arenaType == ArenaService.eArenaType.ARENA_FIGHT_PREPARE) return new ArenaService.MsgArenaResponse();
+                    ArenaService.MsgArenaResponse rsp = new ArenaService.MsgArenaResponse { arenaType = req.arenaType };
+                    rsp.arenaData = new ArenaService.ArenaData { userId = "r-player1", place = 12, maxPlace = 5, remainCount = 3 };
+                    rsp.listInfo.Add(new ArenaService.ArenaInfo { userId = "r-a", name = "Ann", place = 10, fighting = 900, modelId = 1001, career = 1, sex = 1 });
+                    rsp.listInfo.Add(new ArenaService.ArenaInfo { userId = "r-b", name = "Bob", place = 11, fighting = 800, modelId = 1001, career = 1, sex = 1 });
+                    return rsp;
+                });
+                ArenaGameTests.OpenArena(s);
+                Transform items = UIManager.Instance.GetView(ViewID.CareerArena).transform.Find("TiaoZhan");
+                s.StepUntil(() => items.GetChild(1).Find("ZhanDouLi/Label").GetComponent<UILabel>().text == "800");
+                Assert.False(items.GetChild(2).gameObject.activeSelf);
+
+                Assert.True(UICamera.Click(items.GetChild(1).Find("Button").gameObject));
+                s.StepUntil(() => s.Requests<ArenaService.MsgArenaRequest>(MsgDef.Command.PVP_BATTLE_ARENA)
+                    .Any(r => r.arenaType == ArenaService.eArenaType.ARENA_FIGHT_PREPARE));
+                Assert.Equal("r-b", s.Requests<ArenaService.MsgArenaRequest>(MsgDef.Command.PVP_BATTLE_ARENA)
+                    .Last(r => r.arenaType == ArenaService.eArenaType.ARENA_FIGHT_PREPARE).userId);
+            }
+        }
+
+        // The main city shows the small chat panel (the main view's row in the screen table); a world message the
+        // server pushes shows in it, and its row's click opens the chat on the world channel.
+        [Fact]
+        public void TheSmallChatPanelOpensTheChatFromTheMainCity()
+        {
+            using (GameSession s = GameSession.InMainCity())
+            {
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.FixLayerView)
+                    && UIManager.Instance.GetView(ViewID.FixLayerView).transform.Find("MinChatView").gameObject.activeInHierarchy);
+                Transform panel = UIManager.Instance.GetView(ViewID.FixLayerView).transform.Find("MinChatView");
+                ChatService.MsgChatResponse push = new ChatService.MsgChatResponse();
+                push.chatType = ChatService.eChatType.World;
+                push.chatResultType = ChatService.eChatResultType.SUCCESS;
+                ChatService.ChatMessageData message = new ChatService.ChatMessageData { message = "hello all", time = 1700000000000L };
+                message.sendMessageUserInfo = new ChatService.MessageUserInfo { userId = "r-2", userName = "Other" };
+                push.listMessage.Add(message);
+                s.Socket.Push(MsgDef.Command.ChatMessage, push);
+                Transform table = panel.Find("Table");
+                s.StepUntil(() => table.childCount == 1);
+
+                Assert.True(UICamera.Click(table.GetChild(0).gameObject));
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UIChat));
+                Assert.True(UIManager.Instance.GetView(ViewID.UIChat).transform.Find("offset/Channel/BtnWorld").GetComponent<UIToggle>().value);
+            }
+        }
+
+        // A tower floor's head asks the server for its opponent and opens the fight panel on it; the panel's fight
+        // button opens the embattle of the floor's copy (tower table), whose fight button asks for the floor's battle.
+        [Fact]
+        public void ATowerFloorsFightPanelStartsItsFight()
+        {
+            using (GameSession s = ModesTests.InMainCityAsRole(30, 30))
+            {
+                s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.RoleBaseData, DataSyn.eSynOpType.UPDATE,
+                    "{\"id\":\"h1\",\"modeId\":2001,\"level\":20,\"starLevel\":1,\"qualityId\":\"1\"}"));
+                foreach (string hero in new[] { "r-player1", "h1" })
+                    s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.RoleAttrData, DataSyn.eSynOpType.UpdateSingle,
+                        "{\"heroId\":\"" + hero + "\",\"fighting\":1200,\"totalData\":{\"life\":1000,\"energy\":1000}}"));
+                s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.RoleBaseData, DataSyn.eSynOpType.SynOp_Update,
+                    "{\"id\":\"r-player1\",\"careerType\":1,\"modeId\":1001,\"level\":30,\"starLevel\":1,\"qualityId\":\"1\"}"));
+                s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.MagicData, DataSyn.eSynOpType.E_SYN_UPDATE,
+                    "{\"id\":\"m-player1\",\"modelId\":602001,\"allExtendAttr\":{\"27\":\"1\"}}"));
+                s.StepUntil(() => NSGameData.GameData.GetAttrDatabyDataHolder("h1") != null && NSGameData.GameData.MainRole.TemplateId == "1001_1"
+                    && NSGameData.GameData.MainRole.GetMagic().getExtendAttr(ItemBag.EItemAttributeType.MAGIC_NUM) == "1");
+                s.Socket.SetReply(MsgDef.Command.TOWER, r =>
+                {
+                    TowerService.MsgTowerRequest req = ProtoBuf.Serializer.Deserialize<TowerService.MsgTowerRequest>(new System.IO.MemoryStream(r.body.serialized_content ?? new byte[0]));
+                    TowerService.MsgTowerResponse rsp = new TowerService.MsgTowerResponse { towerType = req.towerType, towerID = req.towerID };
+                    rsp.towerData = new TowerService.TagTowerData { currTowerID = 0 };
+                    for (int i = 0; i < 15; i++)
+                    {
+                        rsp.towerData.towerOpenList.Add(i == 0);
+                        rsp.towerData.towerBeatList.Add(false);
+                        rsp.towerData.headInfos.Add(new TowerService.TagTowerHeadInfo { towerId = i, headImage = "1" });
+                    }
+                    if (req.towerType == TowerService.eTowerType.TAG_ENEMY)
+                        rsp.armyInfo = "{\"playerName\":\"Keeper\",\"player\":{\"roleBaseInfo\":{\"id\":\"e1\",\"modeId\":1001,\"careerType\":1,\"level\":20,\"starLevel\":1,\"qualityId\":\"1\"},"
+                            + "\"attrData\":{\"life\":1000,\"energy\":1000},\"curAttrData\":{\"id\":\"e1\",\"curLife\":1000,\"maxLife\":1000,\"curEnergy\":500,\"maxEnergy\":1000},\"fighting\":1200},\"heroList\":[]}";
+                    return rsp;
+                });
+                Transform tile = ModesTests.FindIn(ModesTests.OpenExercise(s).transform, "PveItem_1");
+                Assert.True(UICamera.Click(tile.gameObject));
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UITowerView));
+
+                Transform tower = UIManager.Instance.GetView(ViewID.UITowerView).transform;
+                Transform floor = tower.Find("mapContent/mapScroll/map/Dian/openTowerItem0");
+                GameObject head = floor.Find("playerHend").gameObject;
+                s.StepUntil(() => floor.gameObject.activeInHierarchy && UIEventListener.Get(head).onClick != null);
+                Assert.True(UICamera.Click(head));
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UITowerFightPanel));
+                Transform panel = UIManager.Instance.GetView(ViewID.UITowerFightPanel).transform;
+                Assert.Equal("1/15", panel.Find("offset/currTowerLabel").GetComponent<UILabel>().text);
+
+                Assert.True(UICamera.Click(panel.Find("offset/ZhanDou").gameObject));
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.EmbattleView));
+                Transform embattle = UIManager.Instance.GetView(ViewID.EmbattleView).transform;
+                Assert.True(UICamera.Click(ModesTests.FindIn(embattle, "Hero_2001").gameObject));
+                Assert.True(UICamera.Click(ModesTests.FindIn(embattle, "FuncKey").gameObject));
+                s.StepUntil(() => s.Count(MsgDef.Command.BATTLE_SVR_REQ) == 1);
+                BattleServer.BattleServerRequest battle = s.Request<BattleServer.BattleServerRequest>(MsgDef.Command.BATTLE_SVR_REQ);
+                Assert.Equal(CopyType.COPY_TYPE_TOWER, battle.copyType);
+                Assert.Equal(150001, battle.paraForCopy.copyId);
+            }
+        }
     }
 }
