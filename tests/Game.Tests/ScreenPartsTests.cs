@@ -84,6 +84,7 @@ namespace Game.Tests
                     + " " + row.transform.Find("Label2/Label").GetComponent<UILabel>().text));
             }
         }
+
         // The hero list's row of a hero the role has opens the role screen on that hero.
         [Fact]
         public void AHeroRowsClickOpensTheRoleScreenOnTheHero()
@@ -114,7 +115,8 @@ namespace Game.Tests
             {
                 ArenaGameTests.ArenaReplies(s, req =>
                 {
-                    if (req.arenaType == ArenaService.eArenaType.ARENA_FIGHT_PREPARE) return new ArenaService.MsgArenaResponse();
+                    if (req.arenaType == ArenaService.eArenaType.ARENA_FIGHT_PREPARE)
+                        return new ArenaService.MsgArenaResponse { arenaType = req.arenaType, arenaData = new ArenaService.ArenaData { userId = req.userId } };
                     ArenaService.MsgArenaResponse rsp = new ArenaService.MsgArenaResponse { arenaType = req.arenaType };
                     rsp.arenaData = new ArenaService.ArenaData { userId = "r-player1", place = 12, maxPlace = 5, remainCount = 3 };
                     rsp.listInfo.Add(new ArenaService.ArenaInfo { userId = "r-a", name = "Ann", place = 10, fighting = 900, modelId = 1001, career = 1, sex = 1 });
@@ -167,6 +169,7 @@ namespace Game.Tests
         {
             using (GameSession s = ModesTests.InMainCityAsRole(30, 30))
             {
+                // The server's sync of the role, its magic weapon and a hero of the tower's level (20), with their attributes.
                 s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.RoleBaseData, DataSyn.eSynOpType.UPDATE,
                     "{\"id\":\"h1\",\"modeId\":2001,\"level\":20,\"starLevel\":1,\"qualityId\":\"1\"}"));
                 foreach (string hero in new[] { "r-player1", "h1" })

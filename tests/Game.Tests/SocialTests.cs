@@ -1034,7 +1034,7 @@ namespace Game.Tests
         }
 
         // A button of the main city's main view clicked, as a player clicks it.
-        internal static void ClickMainView(string button)
+        static void ClickMainView(string button)
         {
             View main = UIManager.Instance.GetView(ViewID.UI_MainViewNew);
             Assert.True(UICamera.Click(main.transform.Find(button).gameObject));
