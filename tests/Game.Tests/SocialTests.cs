@@ -1040,7 +1040,7 @@ namespace Game.Tests
 
         // The main city on a role of the level (synced with the role's base data), above the social functions'
         // open levels.
-        static GameSession InMainCityAtLevel(int level)
+        internal static GameSession InMainCityAtLevel(int level)
         {
             GameSession s = GameSession.InMainCity(level: level);
             s.StepUntil(() => NSGameData.GameData.MainRole.Level == level);
