@@ -14,7 +14,7 @@ namespace Game.Tests
     [Collection("Game")]
     public class ModesLastTests
     {
-        private static GameSession InMainCityAsRole(int level, int power)
+        internal static GameSession InMainCityAsRole(int level, int power)
         {
             GameSession s = GameSession.InMainCity();
             s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.RoleGameData, DataSyn.eSynOpType.SynOp_Update,
@@ -43,7 +43,7 @@ namespace Game.Tests
 
         // The battle tower's server answers each request in one envelope: the request's type and
         // its typed reply as the body (bodies by request type; the main view's by default).
-        private static List<BattleTowerServer.BattleTowerCommonReqMsg> BattleTower(GameSession s,
+        internal static List<BattleTowerServer.BattleTowerCommonReqMsg> BattleTower(GameSession s,
             Dictionary<BattleTowerServer.ERequestType, ProtoBuf.IExtensible> bodies)
         {
             List<BattleTowerServer.BattleTowerCommonReqMsg> sent = new List<BattleTowerServer.BattleTowerCommonReqMsg>();
@@ -61,7 +61,7 @@ namespace Game.Tests
             return sent;
         }
 
-        private static Transform OpenBattleTower(GameSession s, BattleTowerServer.OpenMainViewRspMsg main,
+        internal static Transform OpenBattleTower(GameSession s, BattleTowerServer.OpenMainViewRspMsg main,
             Dictionary<BattleTowerServer.ERequestType, ProtoBuf.IExtensible> bodies)
         {
             bodies[BattleTowerServer.ERequestType.OPEN_MAIN_VIEW] = main;
@@ -71,14 +71,14 @@ namespace Game.Tests
             return UIManager.Instance.GetView(ViewID.BattleTowerMainView).transform;
         }
 
-        private static T Body<T>(List<BattleTowerServer.BattleTowerCommonReqMsg> sent, BattleTowerServer.ERequestType type)
+        internal static T Body<T>(List<BattleTowerServer.BattleTowerCommonReqMsg> sent, BattleTowerServer.ERequestType type)
         {
             BattleTowerServer.BattleTowerCommonReqMsg req;
             lock (sent) req = sent.Last(q => q.reqType == type);
             return ProtoBuf.Serializer.Deserialize<T>(new System.IO.MemoryStream(req.reqBody));
         }
 
-        private static bool Sent(List<BattleTowerServer.BattleTowerCommonReqMsg> sent, BattleTowerServer.ERequestType type)
+        internal static bool Sent(List<BattleTowerServer.BattleTowerCommonReqMsg> sent, BattleTowerServer.ERequestType type)
         {
             lock (sent) return sent.Any(q => q.reqType == type);
         }

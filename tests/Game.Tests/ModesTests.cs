@@ -41,7 +41,7 @@ namespace Game.Tests
 
         // The main role as the game server syncs it after the login: the role's game data (its id
         // and power) and its base data (its level), which GameData.MainRole reads.
-        private static GameSession InMainCityAsRole(int level, int power)
+        internal static GameSession InMainCityAsRole(int level, int power)
         {
             GameSession s = GameSession.InMainCity();
             s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.RoleGameData, DataSyn.eSynOpType.SynOp_Update,
@@ -54,7 +54,7 @@ namespace Game.Tests
 
         // The last request of the command, once the stand-in has read one (replies can be handled
         // before the stand-in's record of the request is kept).
-        private static T Sent<T>(GameSession s, MsgDef.Command command) where T : class
+        internal static T Sent<T>(GameSession s, MsgDef.Command command) where T : class
         {
             s.StepUntil(() => s.Count(command) > 0);
             return s.Request<T>(command);
@@ -140,7 +140,7 @@ namespace Game.Tests
         }
 
         // A hero of our army as the battle server sends it (as the PVE battle test gives it).
-        private static string ArmyHero(string id, int modeId)
+        internal static string ArmyHero(string id, int modeId)
         {
             return "{\"roleBaseInfo\":{\"id\":\"" + id + "\",\"modeId\":" + modeId + ",\"careerType\":1,\"level\":10,\"starLevel\":1,\"qualityId\":\"1\"},"
                 + "\"attrData\":{\"life\":1000,\"energy\":1000,\"attackSpeed\":1000,\"attackEnergy\":50,\"struckEnergy\":20,\"physiqueAttack\":300,\"spiritAttack\":300,\"physiqueDef\":20,\"spiritDef\":20},"
@@ -321,7 +321,7 @@ namespace Game.Tests
 
         // The main view's exercise button opens the exercise entry, which asks the server for the
         // activities (SYS_PVE) and shows each one's remaining attempts on its tile.
-        private static GameFramework.View OpenExercise(GameSession s)
+        internal static GameFramework.View OpenExercise(GameSession s)
         {
             PveService.PveServiceResponse pve = new PveService.PveServiceResponse();
             pve.pveActivityList.Add(new PveService.PveActivity { copyTpe = 2, remainTimes = 3 });
