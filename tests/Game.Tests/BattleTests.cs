@@ -735,7 +735,7 @@ namespace Game.Tests
         }
 
         // A hero of our army as the battle server sends it: base data, attribute totals and its skills.
-        static string Hero(string id, int modeId, int attack, params string[] skills)
+        internal static string Hero(string id, int modeId, int attack, params string[] skills)
         {
             string skillList = string.Join(",", System.Array.ConvertAll(skills, k => "{\"id\":\"" + k + "\",\"ownerId\":\"" + id
                 + "\",\"skillId\":\"" + k + "\",\"level\":1,\"order\":" + System.Array.IndexOf(skills, k) + ",\"skillRate\":1,\"skillListeners\":[]}"));
