@@ -151,7 +151,7 @@ namespace Game.Tests
         /// The role's own game data, its base info and one hero's, as the game server syncs them
         /// (RoleGameData, RoleBaseData), and runs until the hero is in the game's hero list.
         /// </summary>
-        static void SyncHeroes(GameSession s)
+        internal static void SyncHeroes(GameSession s)
         {
             s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.RoleGameData, DataSyn.eSynOpType.SynOp_Update,
                 "{\"userId\":\"r-player1\",\"power\":30}"));
@@ -296,7 +296,7 @@ namespace Game.Tests
         /// GameSession.InMainCity with the server's answer to the fashion data the game asks for as it logs in
         /// (FASHION GET: the outfit worn, none), which the fashion view starts from.
         /// </summary>
-        static GameSession InMainCityWearing()
+        internal static GameSession InMainCityWearing()
         {
             GameSession s = GameSession.AtLoginScreen();
             FashionService.FashionResponse worn = FashionReply(ErrorService.ErrorType.SUCCESS, 0);

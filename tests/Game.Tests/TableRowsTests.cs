@@ -126,5 +126,54 @@ namespace Game.Tests
                 BattleRun.Leave(s);
             }
         }
+
+        // The fashion view lists the table's suits; the plain suit's try puts it on the model, its buy opens the
+        // buy view on the server's plans (7 days for 100 gold), whose confirm asks the server to buy it
+        // (FASHION buy) and the reply shows the bought tip.
+        [Fact]
+        public void FashionBoughtFromTheViewsList()
+        {
+            using (GameSession s = HeroesGameTests.InMainCityWearing())
+            {
+                HeroesGameTests.SyncHeroes(s);
+                FashionService.FashionResponse plans = new FashionService.FashionResponse { eventType = FashionService.FashionEventType.getFashiondata, error = ErrorService.ErrorType.SUCCESS };
+                plans.fashionCommon = new FashionService.FashionCommon { buyRenewCfg = new FashionService.FashionBuyRenewCfg() };
+                FashionService.FashionBuyRenew suit = new FashionService.FashionBuyRenew { fashionId = 101 };
+                suit.buyCfg.Add(new FashionService.PayCfg { day = 7, payment = 100, coinType = (int)eSpecialItemId.Gold, planId = "7d" });
+                plans.fashionCommon.buyRenewCfg.buyRenewList.Add(suit);
+                s.Socket.Push(MsgDef.Command.FASHION, plans);
+                s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.RoleMajorData, DataSyn.eSynOpType.SynOp_Update, "{\"coin\":0,\"gold\":500}"));
+                // The role's general privileges as the server pushes them: buying fashion enabled.
+                Privilege.AllPrivilege privileges = new Privilege.AllPrivilege { general = new Privilege.PrivilegeProperty() };
+                privileges.general.kv.Add(new Privilege.PrivilegeValue { name = "btn_fashion", value = "true", chargeType = "vip0" });
+                s.Socket.Push(MsgDef.Command.SYS_PRIVILEGE, privileges);
+                // The role's fashions as the server syncs them: none owned.
+                s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.FASHION, DataSyn.eSynOpType.UpdateList));
+                s.StepUntil(() => NSGameData.GameData.MainRole.Gold == 500 && NetMsg_Fashion.BuyRenewConfig.Sample() != null
+                    && FashionMgr.FashData.FashViewData.SuitItemSet(out _, FashionItem.FashSorter).Any() && Privilege.PrivilegeDataMgr.generalData.Sample() != null);
+                FashionService.FashionResponse bought = new FashionService.FashionResponse { eventType = FashionService.FashionEventType.buy, error = ErrorService.ErrorType.SUCCESS };
+                s.Reply(MsgDef.Command.FASHION, bought);
+
+                AppFacade.Instance.SendMessageCommand("MainViewNewCommand", "OnClickBtnFashion");
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.Fashion));
+                s.Steps(3);
+                Transform grid = UIManager.Instance.GetView(ViewID.Fashion).transform.Find("scrollView/Grid");
+                Transform cell = grid.Cast<Transform>().Single(c => c.gameObject.activeSelf && c.Find("offset/Name").GetComponent<UILabel>().text.Contains("Plain suit"));
+                Assert.Equal("100", cell.Find("offset/Diamonds/number").GetComponent<UILabel>().text);
+                Assert.True(UICamera.Click(cell.Find("offset/tryBtn").gameObject));
+                s.Steps(3);
+                Assert.True(cell.Find("offset/button_buy").gameObject.activeInHierarchy);
+                Assert.True(UICamera.Click(cell.Find("offset/button_buy").gameObject));
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.FashionRenew));
+                s.Steps(3);
+                Assert.True(UICamera.Click(UIManager.Instance.GetView(ViewID.FashionRenew).transform.Find("offset/Sure").gameObject));
+                s.StepUntil(() => s.Count(MsgDef.Command.FASHION) > 0 && UIManager.Instance.IsOnShowing(ViewID.MsgTips));
+
+                FashionService.FashionRequest sent = s.Request<FashionService.FashionRequest>(MsgDef.Command.FASHION);
+                Assert.Equal(FashionService.FashionEventType.buy, sent.eventType);
+                Assert.Equal(101, sent.fashionId);
+                Assert.Equal("7d", sent.buyRenewPlanId);
+            }
+        }
     }
 }
