@@ -175,5 +175,32 @@ namespace Game.Tests
                 Assert.Equal("7d", sent.buyRenewPlanId);
             }
         }
+
+        // A VIP 2 role's VIP button shows the charge still to the next level's (VIP 3 at 500 gold) and the
+        // privileges of that level; the main view's VIP entry shows the role's level icon.
+        [Fact]
+        public void VipViewOfAVip2RoleShowsTheNextLevel()
+        {
+            using (GameSession s = GameSession.InMainCity())
+            {
+                // The packaged privilege table: no copy from the server.
+                Assets.Script.NetMsg.NetMsg_Config.ServerConfigDic.Remove("PrivilegeCfg.csv");
+                VipCfgHelper.Instance.ReLoad();
+                s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.RoleData, DataSyn.eSynOpType.SynOp_Update,
+                    "{\"userId\":\"r-player1\",\"userName\":\"Hero1\",\"level\":10,\"zoneId\":7,\"vip\":2}"));
+                s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.eSyT_ChargeInfo, DataSyn.eSynOpType.SOT_UpdateSingle,
+                    "{\"totalChargeGold\":320,\"isChargeOn\":true}"));
+                s.StepUntil(() => NSGameData.GameData.MainRole.Vip == 2 && ChargeInfoHolder.Instance.get() != null && ChargeInfoHolder.Instance.get().TotalChargeGold == 320);
+                s.Reply(MsgDef.Command.CHARGE_SERVICE_COMMON, new chargeProto.ChargeServiceCommonRspMsg { reqType = chargeProto.RequestType.GetChargeCfg, isSuccess = true });
+
+                AppFacade.Instance.SendMessageCommand("MainViewNewCommand", "OnClickBtnVip");
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.Vip));
+
+                Transform view = UIManager.Instance.GetView(ViewID.Vip).transform;
+                Assert.Equal("3", view.Find("offset/Label/vip/Label").GetComponent<UILabel>().text);
+                Assert.Equal("180", view.Find("offset/Label/Label").GetComponent<UILabel>().text);
+                Assert.Equal("320/500", view.Find("offset/Progress Bar/Label").GetComponent<UILabel>().text);
+            }
+        }
     }
 }
