@@ -162,7 +162,7 @@ namespace Game.Tests
             }
         }
 
-        static TaskService.MsgTaskResponse TaskList(params int[] idAndClaimable)
+        internal static TaskService.MsgTaskResponse TaskList(params int[] idAndClaimable)
         {
             TaskService.MsgTaskResponse list = new TaskService.MsgTaskResponse();
             list.responseType = TaskService.ETaskRequestType.eTQT_FETCH_TASK_LIST;

@@ -202,5 +202,33 @@ namespace Game.Tests
                 Assert.Equal("320/500", view.Find("offset/Progress Bar/Label").GetComponent<UILabel>().text);
             }
         }
+
+        // The task view lists the daily task the server marks done (101, "Win 3 copies", 100 gold); its click
+        // claims it (taskMessage finish) and the server's success shows the task's reward in the reward view.
+        [Fact]
+        public void DailyTaskClaimedShowsItsReward()
+        {
+            using (GameSession s = GameSession.InMainCity())
+            {
+                s.Reply(MsgDef.Command.taskMessage, EconomyGameTests.TaskList(101, 1, 102, 0));
+                AppFacade.Instance.SendMessageCommand("MainViewNewCommand", "OnClickBtnTask");
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.Task) && DailyActivityMgr.instance.AllTask.Count == 2);
+                Assert.True(UICamera.Click(UIManager.Instance.GetView(ViewID.Task).transform.Find("BtnDaily").gameObject));
+                s.Steps(3);
+                TaskService.MsgTaskResponse done = EconomyGameTests.TaskList(102, 0);
+                done.responseType = TaskService.ETaskRequestType.eTQT_FINISH;
+                done.resultType = TaskService.eTaskResultType.SUCCESS;
+                done.TaskId = 101;
+                s.Reply(MsgDef.Command.taskMessage, done);
+
+                DailyTaskItem task = UIManager.Instance.GetView(ViewID.Task).GetComponentsInChildren<DailyTaskItem>(true).Single(t => t.name == "101_1");
+                Assert.True(UICamera.Click(task.gameObject));
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UIRewardInfo));
+
+                TaskService.MsgTaskRequest claim = s.Request<TaskService.MsgTaskRequest>(MsgDef.Command.taskMessage);
+                Assert.Equal(TaskService.ETaskRequestType.eTQT_FINISH, claim.requestType);
+                Assert.Equal(101, claim.TaskId);
+            }
+        }
     }
 }
