@@ -16,7 +16,7 @@ namespace Game.Tests
     public class GuideTests
     {
         /// <summary>The main view's head button opens the settings view (the avatars synced, its get-data request answered).</summary>
-        static UIClientSettingWin OpenSettings(GameSession s)
+        internal static UIClientSettingWin OpenSettings(GameSession s)
         {
             s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.SettingSyn, DataSyn.eSynOpType.SynOp_Update,
                 "{\"userID\":\"r-player1\",\"lastRenameTimeInMill\":0,\"ownHeadPic\":[{\"DataList\":[\"h1\"]},{\"DataList\":[\"h0\"]},{\"DataList\":[]}],\"ownHeadBox\":[{\"DataList\":[\"b1\"]}]}"));
@@ -27,13 +27,13 @@ namespace Game.Tests
             return UIManager.Instance.GetView(ViewID.UIClientSettingWin) as UIClientSettingWin;
         }
 
-        static GameObject FuncButton(UIClientSettingWin settings, string name)
+        internal static GameObject FuncButton(UIClientSettingWin settings, string name)
         {
             return settings.transform.Find("offset/FuncGrid/" + name).gameObject;
         }
 
         /// <summary>The guide view's hand, once the guide shows its step: shown where the target is.</summary>
-        static Transform GuideHandAt(GameSession s, GameObject target)
+        internal static Transform GuideHandAt(GameSession s, GameObject target)
         {
             Func<Transform> hand = () => UIManager.Instance.GetView(ViewID.GuidanceView)?.transform.Find("shou");
             s.StepUntil(() => GuideView.GuidanceView.isGuiding() && hand() != null && hand().gameObject.activeInHierarchy
@@ -42,13 +42,13 @@ namespace Game.Tests
         }
 
         /// <summary>Where the object is on the screen (the UI camera's view of it).</summary>
-        static Vector3 OnScreen(GameObject go)
+        internal static Vector3 OnScreen(GameObject go)
         {
             return UICamera.mainCamera.WorldToScreenPoint(go.transform.position);
         }
 
         /// <summary>The guide view's full-screen overlay, the widget that takes every touch while the guide shows.</summary>
-        static GameObject Overlay()
+        internal static GameObject Overlay()
         {
             return UIManager.Instance.GetView(ViewID.GuidanceView).GetComponentInChildren<UIStretch>().gameObject;
         }

@@ -230,5 +230,28 @@ namespace Game.Tests
                 Assert.Equal(101, claim.TaskId);
             }
         }
+
+        // The guide's weak guide 1: step 101's FAQ button opens the FAQ view, and step 102's hand points at the FAQ
+        // view's hero tab by its full path (the first "Hero" under the UI root is another view's); a touch on the
+        // tab finishes the step and the guide.
+        [Fact]
+        public void GuideStep102FinishesOnTheFaqViewsHeroTab()
+        {
+            using (GameSession s = GameSession.InMainCity())
+            {
+                CONFIG_Guidance.Guidance guide = CONFIG_Guidance.Guidance.GetByKey(1);
+                GameObject faq = GuideTests.FuncButton(GuideTests.OpenSettings(s), "Questions");
+                GuideTests.GuideHandAt(s, faq);
+                Assert.Same(GuideTests.Overlay(), UICamera.Tap(GuideTests.OnScreen(faq)));
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UI_FAQ));
+                Assert.Equal(102, guide.getCurrentAct().key);
+
+                GameObject hero = UIManager.Instance.GetView(ViewID.UI_FAQ).transform.Find("offset/Table/Hero").gameObject;
+                GuideTests.GuideHandAt(s, hero);
+                Assert.Same(GuideTests.Overlay(), UICamera.Tap(GuideTests.OnScreen(hero)));
+                s.StepUntil(() => guide.progress == 2);
+                Assert.False(GuideView.GuidanceView.isGuiding());
+            }
+        }
     }
 }
