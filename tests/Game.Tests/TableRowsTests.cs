@@ -12,6 +12,22 @@ namespace Game.Tests
     [Collection("Game")]
     public class TableRowsTests
     {
+        // A level 30 role in the main city as the server syncs what its team setup reads: its fighting value, its
+        // model (1001) and its magic weapon's count.
+        static GameSession InMainCityReadyToFight()
+        {
+            GameSession s = ModesTests.InMainCityAsRole(30, 30);
+            s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.RoleAttrData, DataSyn.eSynOpType.UpdateSingle,
+                "{\"heroId\":\"r-player1\",\"fighting\":1200}"));
+            s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.RoleBaseData, DataSyn.eSynOpType.UPDATE,
+                "{\"id\":\"r-player1\",\"careerType\":1,\"modeId\":1001,\"level\":30,\"starLevel\":1,\"qualityId\":\"1\"}"));
+            s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.MagicData, DataSyn.eSynOpType.E_SYN_UPDATE,
+                "{\"id\":\"m-player1\",\"modelId\":602001,\"allExtendAttr\":{\"27\":\"1\"}}"));
+            s.StepUntil(() => NSGameData.GameData.GetAttrDatabyDataHolder("r-player1") != null && NSGameData.GameData.MainRole.TemplateId == "1001_1"
+                && NSGameData.GameData.MainRole.GetMagic().getExtendAttr(ItemBag.EItemAttributeType.MAGIC_NUM) == "1");
+            return s;
+        }
+
         // The battle tower's challenge opens the floor's view on the server's copy (70101, level type 7, its wave
         // 70101_1); its battle button sets up the team, whose battle button asks to start the floor (CHALLENGE_START),
         // enters the floor's battle and, the battle won, sends the floor's end (CHALLENGE_END) and shows the win view.
@@ -20,16 +36,8 @@ namespace Game.Tests
         {
             battle.PlayerMgr.Instance.Reset();
             battle.BattleRoleControl.Instance.Clean();
-            using (GameSession s = ModesTests.InMainCityAsRole(30, 30))
+            using (GameSession s = InMainCityReadyToFight())
             {
-                s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.RoleAttrData, DataSyn.eSynOpType.UpdateSingle,
-                    "{\"heroId\":\"r-player1\",\"fighting\":1200}"));
-                s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.RoleBaseData, DataSyn.eSynOpType.UPDATE,
-                    "{\"id\":\"r-player1\",\"careerType\":1,\"modeId\":1001,\"level\":30,\"starLevel\":1,\"qualityId\":\"1\"}"));
-                s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.MagicData, DataSyn.eSynOpType.E_SYN_UPDATE,
-                    "{\"id\":\"m-player1\",\"modelId\":602001,\"allExtendAttr\":{\"27\":\"1\"}}"));
-                s.StepUntil(() => NSGameData.GameData.GetAttrDatabyDataHolder("r-player1") != null && NSGameData.GameData.MainRole.TemplateId == "1001_1"
-                    && NSGameData.GameData.MainRole.GetMagic().getExtendAttr(ItemBag.EItemAttributeType.MAGIC_NUM) == "1");
                 var bodies = new Dictionary<BattleTowerServer.ERequestType, ProtoBuf.IExtensible>
                 {
                     { BattleTowerServer.ERequestType.OPEN_CHALLENGE_VIEW, new BattleTowerServer.OpenChallengeViewRspMsg { groupId = 1, copyId = 70101 } },
@@ -68,7 +76,7 @@ namespace Game.Tests
         {
             battle.PlayerMgr.Instance.Reset();
             battle.BattleRoleControl.Instance.Clean();
-            using (GameSession s = ModesTests.InMainCityAsRole(30, 30))
+            using (GameSession s = InMainCityReadyToFight())
             {
                 CopyTrialService.MsgTrialResponse trials = new CopyTrialService.MsgTrialResponse
                 {
@@ -76,14 +84,6 @@ namespace Game.Tests
                     trialResultType = CopyTrialService.eTrialResultType.SUCCESS
                 };
                 trials.trialData.Add(new CopyTrialService.TrialData { infoId = 201, copyCount = 2, resetCount = 0 });
-                s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.RoleAttrData, DataSyn.eSynOpType.UpdateSingle,
-                    "{\"heroId\":\"r-player1\",\"fighting\":1200}"));
-                s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.RoleBaseData, DataSyn.eSynOpType.UPDATE,
-                    "{\"id\":\"r-player1\",\"careerType\":1,\"modeId\":1001,\"level\":30,\"starLevel\":1,\"qualityId\":\"1\"}"));
-                s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.MagicData, DataSyn.eSynOpType.E_SYN_UPDATE,
-                    "{\"id\":\"m-player1\",\"modelId\":602001,\"allExtendAttr\":{\"27\":\"1\"}}"));
-                s.StepUntil(() => NSGameData.GameData.GetAttrDatabyDataHolder("r-player1") != null && NSGameData.GameData.MainRole.TemplateId == "1001_1"
-                    && NSGameData.GameData.MainRole.GetMagic().getExtendAttr(ItemBag.EItemAttributeType.MAGIC_NUM) == "1");
                 s.Reply(MsgDef.Command.TRIAL, trials);
                 s.Reply(MsgDef.Command.Copy_Request_Cmd, new CopyService.MsgCopyResponse { eResultType = CopyService.EResultType.Team });
                 BattleServer.BattleServerResponse army = new BattleServer.BattleServerResponse { resultType = BattleServer.EBattleServerResultType.Success };
@@ -167,7 +167,8 @@ namespace Game.Tests
                 s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.FashionRenew));
                 s.Steps(3);
                 Assert.True(UICamera.Click(UIManager.Instance.GetView(ViewID.FashionRenew).transform.Find("offset/Sure").gameObject));
-                s.StepUntil(() => s.Count(MsgDef.Command.FASHION) > 0 && UIManager.Instance.IsOnShowing(ViewID.MsgTips));
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.MsgTips)
+                    && s.Requests<FashionService.FashionRequest>(MsgDef.Command.FASHION).Any(r => r.eventType == FashionService.FashionEventType.buy));
 
                 FashionService.FashionRequest sent = s.Request<FashionService.FashionRequest>(MsgDef.Command.FASHION);
                 Assert.Equal(FashionService.FashionEventType.buy, sent.eventType);
@@ -176,8 +177,8 @@ namespace Game.Tests
             }
         }
 
-        // A VIP 2 role's VIP button shows the charge still to the next level's (VIP 3 at 500 gold) and the
-        // privileges of that level; the main view's VIP entry shows the role's level icon.
+        // A VIP 2 role's VIP button opens the VIP view on the next level's row: VIP 3 and the charge still to
+        // its 500 gold.
         [Fact]
         public void VipViewOfAVip2RoleShowsTheNextLevel()
         {
