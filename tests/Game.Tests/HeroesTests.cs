@@ -310,7 +310,7 @@ namespace Game.Tests
         /// GameSession.InMainCity with the server's answer to the fashion data the game asks for as it logs in
         /// (FASHION GET: the outfit worn, none), which the fashion view starts from.
         /// </summary>
-        static GameSession InMainCityWearing()
+        internal static GameSession InMainCityWearing()
         {
             GameSession s = GameSession.AtLoginScreen();
             FashionService.FashionResponse worn = FashionReply(ErrorService.ErrorType.SUCCESS, 0);

@@ -54,7 +54,7 @@ namespace Game.Tests
 
         // The last request of the command, once the stand-in has read one (replies can be handled
         // before the stand-in's record of the request is kept).
-        private static T Sent<T>(GameSession s, MsgDef.Command command) where T : class
+        internal static T Sent<T>(GameSession s, MsgDef.Command command) where T : class
         {
             s.StepUntil(() => s.Count(command) > 0);
             return s.Request<T>(command);
@@ -140,7 +140,7 @@ namespace Game.Tests
         }
 
         // A hero of our army as the battle server sends it (as the PVE battle test gives it).
-        private static string ArmyHero(string id, int modeId)
+        internal static string ArmyHero(string id, int modeId)
         {
             return "{\"roleBaseInfo\":{\"id\":\"" + id + "\",\"modeId\":" + modeId + ",\"careerType\":1,\"level\":10,\"starLevel\":1,\"qualityId\":\"1\"},"
                 + "\"attrData\":{\"life\":1000,\"energy\":1000,\"attackSpeed\":1000,\"attackEnergy\":50,\"struckEnergy\":20,\"physiqueAttack\":300,\"spiritAttack\":300,\"physiqueDef\":20,\"spiritDef\":20},"

@@ -1,0 +1,258 @@
+using System.Collections.Generic;
+using System.Linq;
+using GameFramework;
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests
+{
+    /// <summary>
+    /// Jobs that stopped on a table row the shipped tables lacked, each run through its own buttons to its result.
+    /// </summary>
+    [Collection("Game")]
+    public class TableRowsTests
+    {
+        // A level 30 role in the main city as the server syncs what its team setup reads: its fighting value, its
+        // model (1001) and its magic weapon's count.
+        static GameSession InMainCityReadyToFight()
+        {
+            GameSession s = ModesTests.InMainCityAsRole(30, 30);
+            s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.RoleAttrData, DataSyn.eSynOpType.UpdateSingle,
+                "{\"heroId\":\"r-player1\",\"fighting\":1200}"));
+            s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.RoleBaseData, DataSyn.eSynOpType.UPDATE,
+                "{\"id\":\"r-player1\",\"careerType\":1,\"modeId\":1001,\"level\":30,\"starLevel\":1,\"qualityId\":\"1\"}"));
+            s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.MagicData, DataSyn.eSynOpType.E_SYN_UPDATE,
+                "{\"id\":\"m-player1\",\"modelId\":602001,\"allExtendAttr\":{\"27\":\"1\"}}"));
+            s.StepUntil(() => NSGameData.GameData.GetAttrDatabyDataHolder("r-player1") != null && NSGameData.GameData.MainRole.TemplateId == "1001_1"
+                && NSGameData.GameData.MainRole.GetMagic().getExtendAttr(ItemBag.EItemAttributeType.MAGIC_NUM) == "1");
+            return s;
+        }
+
+        // The battle tower's challenge opens the floor's view on the server's copy (70101, level type 7, its wave
+        // 70101_1); its battle button sets up the team, whose battle button asks to start the floor (CHALLENGE_START),
+        // enters the floor's battle and, the battle won, sends the floor's end (CHALLENGE_END) and shows the win view.
+        [Fact]
+        public void BattleTowerFloorFightStartsAndEndsWithItsResultSent()
+        {
+            battle.PlayerMgr.Instance.Reset();
+            battle.BattleRoleControl.Instance.Clean();
+            using (GameSession s = InMainCityReadyToFight())
+            {
+                var bodies = new Dictionary<BattleTowerServer.ERequestType, ProtoBuf.IExtensible>
+                {
+                    { BattleTowerServer.ERequestType.OPEN_CHALLENGE_VIEW, new BattleTowerServer.OpenChallengeViewRspMsg { groupId = 1, copyId = 70101 } },
+                    { BattleTowerServer.ERequestType.CHALLENGE_START, new BattleTowerServer.ChallengeStartRspMsg { copyId = 70101 } },
+                    { BattleTowerServer.ERequestType.CHALLENGE_END, new BattleTowerServer.ChallengeEndRspMsg() },
+                };
+                var sent = ModesLastTests.BattleTower(s, bodies);
+                BattleServer.BattleServerResponse army = new BattleServer.BattleServerResponse { resultType = BattleServer.EBattleServerResultType.Success };
+                army.myArmyInfo.Add("{\"heroList\":[" + ModesTests.ArmyHero("h1", 1101) + "]}");
+                s.Reply(MsgDef.Command.BATTLE_SVR_REQ, army);
+                Transform main = ModesLastTests.OpenBattleTower(s, new BattleTowerServer.OpenMainViewRspMsg { highestFloor = 0, leftResetTimes = 1 }, bodies);
+
+                Assert.True(UICamera.Click(main.Find("JinRu/BackBtn1").gameObject));
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.BattleTowerMainIntoView));
+                Assert.True(UICamera.Click(UIManager.Instance.GetView(ViewID.BattleTowerMainIntoView).transform.Find("BtnContainer/BattleBtn").gameObject));
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.EmbattleView));
+                Assert.True(UICamera.Click(ModesTests.FindIn(UIManager.Instance.GetView(ViewID.EmbattleView).transform, "FuncKey").gameObject));
+                s.StepUntil(() => UnityEngine.SceneManagement.SceneManager.GetActiveScene().name == "200101" && battle.PlayerMgr.Instance.GetPlayerList().Count > 0
+                    && battle.PlayerMgr.Instance.GetMonsterList().Count > 0);
+                Assert.Equal(70101, battle.BattleInfo.Instance.CopyID);
+                Assert.Equal(70101, ModesLastTests.Body<BattleTowerServer.ChallengeStartReqMsg>(sent, BattleTowerServer.ERequestType.CHALLENGE_START).copyId);
+                s.StepUntil(() => Time.time > 1f);
+                UIEventSystem.UIEventMgr.Raise(battle.BattleEnums.eBattleStatus.ImmedSettle.ToString(), battle.BattleEnums.eBattleStatus.Win);
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.BattleResultView) && ModesLastTests.Sent(sent, BattleTowerServer.ERequestType.CHALLENGE_END));
+
+                Assert.True(ModesLastTests.Body<BattleTowerServer.ChallengeEndReqMsg>(sent, BattleTowerServer.ERequestType.CHALLENGE_END).result);
+                BattleRun.Leave(s);
+            }
+        }
+
+        // The trial of stars' easy card (copy 20101, level type 2) enters through the trial embattle; the battle
+        // fights the copy's wave (20101_1, a wolf) under the AI to the win, whose result goes to the server
+        // (Copy_Result_REQ) and whose reply shows the win view.
+        [Fact]
+        public void TrialBattleFightsItsWaveToTheEndAndSendsTheResult()
+        {
+            battle.PlayerMgr.Instance.Reset();
+            battle.BattleRoleControl.Instance.Clean();
+            using (GameSession s = InMainCityReadyToFight())
+            {
+                CopyTrialService.MsgTrialResponse trials = new CopyTrialService.MsgTrialResponse
+                {
+                    trialType = CopyTrialService.eTrialType.TRIAL_TYPE_TRIAL,
+                    trialResultType = CopyTrialService.eTrialResultType.SUCCESS
+                };
+                trials.trialData.Add(new CopyTrialService.TrialData { infoId = 201, copyCount = 2, resetCount = 0 });
+                s.Reply(MsgDef.Command.TRIAL, trials);
+                s.Reply(MsgDef.Command.Copy_Request_Cmd, new CopyService.MsgCopyResponse { eResultType = CopyService.EResultType.Team });
+                BattleServer.BattleServerResponse army = new BattleServer.BattleServerResponse { resultType = BattleServer.EBattleServerResultType.Success };
+                army.myArmyInfo.Add("{\"heroList\":[" + PveBattleGameTests.Hero("h1", 1101, 300, "100101", "100102") + "]}");
+                s.Reply(MsgDef.Command.BATTLE_SVR_REQ, army);
+                s.Reply(MsgDef.Command.Copy_Result_REQ, new CopyService.MsgCopyResponse { eResultType = CopyService.EResultType.BATTLE_CLEAR,
+                    tagBattleClearingResult = new CopyService.TagBattleClearingResult() });
+                object settled = null;
+                int monsters = 0;
+                System.Action stop = UIEventSystem.UIEventMgr.Register(battle.BattleEnums.eBattleStatus.Settle.ToString(), (type, status) => settled = status);
+                try
+                {
+                    Assert.True(UICamera.Click(ModesTests.FindIn(ModesTests.OpenExercise(s).transform, "PveItem_0").gameObject));
+                    s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UIPVETrial2));
+                    Transform offset = UIManager.Instance.GetView(ViewID.UIPVETrial2).transform.Find("offset");
+                    Assert.True(UICamera.Click(offset.Find("Scroll View/NanDu/PART_Degree1").gameObject));
+                    s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UIPVETrialIntro));
+                    Assert.True(UICamera.Click(UIManager.Instance.GetView(ViewID.UIPVETrialIntro).transform.Find("offset/BtnEnter").gameObject));
+                    s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.EmbattleView));
+                    Assert.True(UICamera.Click(ModesTests.FindIn(UIManager.Instance.GetView(ViewID.EmbattleView).transform, "FuncKey").gameObject));
+                    s.StepUntil(() => UnityEngine.SceneManagement.SceneManager.GetActiveScene().name == "200101");
+                    Assert.Equal(20101, battle.BattleInfo.Instance.CopyID);
+                    s.StepUntil(() =>
+                    {
+                        monsters = System.Math.Max(monsters, battle.PlayerMgr.Instance.GetMonsterList().Count);
+                        return settled != null;
+                    }, 120);
+                    s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.BattleResultView) && s.Count(MsgDef.Command.Copy_Result_REQ) == 1);
+                }
+                finally
+                {
+                    stop();
+                }
+
+                Assert.Equal(1, monsters);
+                Assert.Equal(battle.BattleEnums.eBattleStatus.Win, settled);
+                CopyService.MsgCopyRequest result = s.Request<CopyService.MsgCopyRequest>(MsgDef.Command.Copy_Result_REQ);
+                Assert.Equal(20101, result.tagBattleData.levelId);
+                Assert.Equal(CopyService.EBattleStatus.WIN, result.tagBattleData.battleStatus);
+                BattleRun.Leave(s);
+            }
+        }
+
+        // The fashion view lists the table's suits; the plain suit's try puts it on the model, its buy opens the
+        // buy view on the server's plans (7 days for 100 gold), whose confirm asks the server to buy it
+        // (FASHION buy) and the reply shows the bought tip.
+        [Fact]
+        public void FashionBoughtFromTheViewsList()
+        {
+            using (GameSession s = HeroesGameTests.InMainCityWearing())
+            {
+                HeroesGameTests.SyncHeroes(s);
+                FashionService.FashionResponse plans = new FashionService.FashionResponse { eventType = FashionService.FashionEventType.getFashiondata, error = ErrorService.ErrorType.SUCCESS };
+                plans.fashionCommon = new FashionService.FashionCommon { buyRenewCfg = new FashionService.FashionBuyRenewCfg() };
+                FashionService.FashionBuyRenew suit = new FashionService.FashionBuyRenew { fashionId = 101 };
+                suit.buyCfg.Add(new FashionService.PayCfg { day = 7, payment = 100, coinType = (int)eSpecialItemId.Gold, planId = "7d" });
+                plans.fashionCommon.buyRenewCfg.buyRenewList.Add(suit);
+                s.Socket.Push(MsgDef.Command.FASHION, plans);
+                s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.RoleMajorData, DataSyn.eSynOpType.SynOp_Update, "{\"coin\":0,\"gold\":500}"));
+                // The role's general privileges as the server pushes them: buying fashion enabled.
+                Privilege.AllPrivilege privileges = new Privilege.AllPrivilege { general = new Privilege.PrivilegeProperty() };
+                privileges.general.kv.Add(new Privilege.PrivilegeValue { name = "btn_fashion", value = "true", chargeType = "vip0" });
+                s.Socket.Push(MsgDef.Command.SYS_PRIVILEGE, privileges);
+                // The role's fashions as the server syncs them: none owned.
+                s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.FASHION, DataSyn.eSynOpType.UpdateList));
+                s.StepUntil(() => NSGameData.GameData.MainRole.Gold == 500 && NetMsg_Fashion.BuyRenewConfig.Sample() != null
+                    && FashionMgr.FashData.FashViewData.SuitItemSet(out _, FashionItem.FashSorter).Any() && Privilege.PrivilegeDataMgr.generalData.Sample() != null);
+                FashionService.FashionResponse bought = new FashionService.FashionResponse { eventType = FashionService.FashionEventType.buy, error = ErrorService.ErrorType.SUCCESS };
+                s.Reply(MsgDef.Command.FASHION, bought);
+
+                AppFacade.Instance.SendMessageCommand("MainViewNewCommand", "OnClickBtnFashion");
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.Fashion));
+                s.Steps(3);
+                Transform grid = UIManager.Instance.GetView(ViewID.Fashion).transform.Find("scrollView/Grid");
+                Transform cell = grid.Cast<Transform>().Single(c => c.gameObject.activeSelf && c.Find("offset/Name").GetComponent<UILabel>().text.Contains("Plain suit"));
+                Assert.Equal("100", cell.Find("offset/Diamonds/number").GetComponent<UILabel>().text);
+                Assert.True(UICamera.Click(cell.Find("offset/tryBtn").gameObject));
+                s.Steps(3);
+                Assert.True(cell.Find("offset/button_buy").gameObject.activeInHierarchy);
+                Assert.True(UICamera.Click(cell.Find("offset/button_buy").gameObject));
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.FashionRenew));
+                s.Steps(3);
+                Assert.True(UICamera.Click(UIManager.Instance.GetView(ViewID.FashionRenew).transform.Find("offset/Sure").gameObject));
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.MsgTips)
+                    && s.Requests<FashionService.FashionRequest>(MsgDef.Command.FASHION).Any(r => r.eventType == FashionService.FashionEventType.buy));
+
+                FashionService.FashionRequest sent = s.Request<FashionService.FashionRequest>(MsgDef.Command.FASHION);
+                Assert.Equal(FashionService.FashionEventType.buy, sent.eventType);
+                Assert.Equal(101, sent.fashionId);
+                Assert.Equal("7d", sent.buyRenewPlanId);
+            }
+        }
+
+        // A VIP 2 role's VIP button opens the VIP view on the next level's row: VIP 3 and the charge still to
+        // its 500 gold.
+        [Fact]
+        public void VipViewOfAVip2RoleShowsTheNextLevel()
+        {
+            using (GameSession s = GameSession.InMainCity())
+            {
+                // The packaged privilege table: no copy from the server.
+                Assets.Script.NetMsg.NetMsg_Config.ServerConfigDic.Remove("PrivilegeCfg.csv");
+                VipCfgHelper.Instance.ReLoad();
+                s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.RoleData, DataSyn.eSynOpType.SynOp_Update,
+                    "{\"userId\":\"r-player1\",\"userName\":\"Hero1\",\"level\":10,\"zoneId\":7,\"vip\":2}"));
+                s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.eSyT_ChargeInfo, DataSyn.eSynOpType.SOT_UpdateSingle,
+                    "{\"totalChargeGold\":320,\"isChargeOn\":true}"));
+                s.StepUntil(() => NSGameData.GameData.MainRole.Vip == 2 && ChargeInfoHolder.Instance.get() != null && ChargeInfoHolder.Instance.get().TotalChargeGold == 320);
+                s.Reply(MsgDef.Command.CHARGE_SERVICE_COMMON, new chargeProto.ChargeServiceCommonRspMsg { reqType = chargeProto.RequestType.GetChargeCfg, isSuccess = true });
+
+                AppFacade.Instance.SendMessageCommand("MainViewNewCommand", "OnClickBtnVip");
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.Vip));
+
+                Transform view = UIManager.Instance.GetView(ViewID.Vip).transform;
+                Assert.Equal("3", view.Find("offset/Label/vip/Label").GetComponent<UILabel>().text);
+                Assert.Equal("180", view.Find("offset/Label/Label").GetComponent<UILabel>().text);
+                Assert.Equal("320/500", view.Find("offset/Progress Bar/Label").GetComponent<UILabel>().text);
+            }
+        }
+
+        // The task view lists the daily task the server marks done (101, "Win 3 copies", 100 gold); its click
+        // claims it (taskMessage finish) and the server's success shows the task's reward in the reward view.
+        [Fact]
+        public void DailyTaskClaimedShowsItsReward()
+        {
+            using (GameSession s = GameSession.InMainCity())
+            {
+                s.Reply(MsgDef.Command.taskMessage, EconomyGameTests.TaskList(101, 1, 102, 0));
+                AppFacade.Instance.SendMessageCommand("MainViewNewCommand", "OnClickBtnTask");
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.Task) && DailyActivityMgr.instance.AllTask.Count == 2);
+                Assert.True(UICamera.Click(UIManager.Instance.GetView(ViewID.Task).transform.Find("BtnDaily").gameObject));
+                s.Steps(3);
+                TaskService.MsgTaskResponse done = EconomyGameTests.TaskList(102, 0);
+                done.responseType = TaskService.ETaskRequestType.eTQT_FINISH;
+                done.resultType = TaskService.eTaskResultType.SUCCESS;
+                done.TaskId = 101;
+                s.Reply(MsgDef.Command.taskMessage, done);
+
+                DailyTaskItem task = UIManager.Instance.GetView(ViewID.Task).GetComponentsInChildren<DailyTaskItem>(true).Single(t => t.name == "101_1");
+                Assert.True(UICamera.Click(task.gameObject));
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UIRewardInfo));
+
+                TaskService.MsgTaskRequest claim = s.Request<TaskService.MsgTaskRequest>(MsgDef.Command.taskMessage);
+                Assert.Equal(TaskService.ETaskRequestType.eTQT_FINISH, claim.requestType);
+                Assert.Equal(101, claim.TaskId);
+            }
+        }
+
+        // The guide's weak guide 1: step 101's FAQ button opens the FAQ view, and step 102's hand points at the FAQ
+        // view's hero tab by its full path (the first "Hero" under the UI root is another view's); a touch on the
+        // tab finishes the step and the guide.
+        [Fact]
+        public void GuideStep102FinishesOnTheFaqViewsHeroTab()
+        {
+            using (GameSession s = GameSession.InMainCity())
+            {
+                CONFIG_Guidance.Guidance guide = CONFIG_Guidance.Guidance.GetByKey(1);
+                GameObject faq = GuideTests.FuncButton(GuideTests.OpenSettings(s), "Questions");
+                GuideTests.GuideHandAt(s, faq);
+                Assert.Same(GuideTests.Overlay(), UICamera.Tap(GuideTests.OnScreen(faq)));
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UI_FAQ));
+                Assert.Equal(102, guide.getCurrentAct().key);
+
+                GameObject hero = UIManager.Instance.GetView(ViewID.UI_FAQ).transform.Find("offset/Table/Hero").gameObject;
+                GuideTests.GuideHandAt(s, hero);
+                Assert.Same(GuideTests.Overlay(), UICamera.Tap(GuideTests.OnScreen(hero)));
+                s.StepUntil(() => guide.progress == 2);
+                Assert.False(GuideView.GuidanceView.isGuiding());
+            }
+        }
+    }
+}
