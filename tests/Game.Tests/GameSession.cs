@@ -143,11 +143,6 @@ namespace Game.Tests
             login.m_name.GetComponent<UIInput>().value = account;
             login.m_passwd.GetComponent<UIInput>().Insert(password);
             UIEventListener.Get(login.m_confirmBtn).onClick(login.m_confirmBtn);
-            // On a busy machine the first login now and then gets no answer (not yet understood); a player clicks
-            // again, and so does the test, once.
-            StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UILoadGame), 10, false);
-            if (!UIManager.Instance.IsOnShowing(ViewID.UILoadGame) && UIManager.Instance.IsOnShowing(ViewID.UILoginAndRegist))
-                UIEventListener.Get(login.m_confirmBtn).onClick(login.m_confirmBtn);
             StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UILoadGame));
             return zone;
         }

@@ -137,7 +137,11 @@ namespace GameFramework
             // A still-connected socket is remembered before it is replaced, so CheckLastConnect
             // can queue it for a delayed close.
             checkCurrentConnect();
-            socket = SocketClient.CreateSocketConnect(AppConst.SocketAddress, AppConst.SocketPort, success, fail);
+            // The new client is kept before it connects: its connect event (and the success callback
+            // that sends on it) can reach the frame before a connect call on this thread returns.
+            socket = new SocketClient();
+            socket.OnInit();
+            socket.connectServer(AppConst.SocketAddress, AppConst.SocketPort, success, fail);
         }
 
         private void checkCurrentConnect()

@@ -96,7 +96,7 @@ namespace GameFramework
             return newClient;
         }
 
-        private void connectServer(string host, int port, Action onSuccess = null, Action onFail = null)
+        internal void connectServer(string host, int port, Action onSuccess = null, Action onFail = null)
         {
            m_Client = new TcpClient();
            m_Client.SendTimeout = SEND_TIME_OUT;
