@@ -85,7 +85,8 @@ namespace Game.Tests
                 s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UI_LimitHero) && s.Count(MsgDef.Command.CS_REQUEST_LIMIT_HERO) == 1);
                 Transform view = UIManager.Instance.GetView(ViewID.UI_LimitHero).transform;
                 Assert.Equal("280", view.Find("offset/BuyOnce/Spend/number").GetComponent<UILabel>().text);
-                Assert.StartsWith("Free in 23:", view.Find("offset/BuyOnce/FreeTime").GetComponent<UILabel>().text);
+                // The clock runs from the login reply: a second or two later the countdown reads 22:59:5x.
+                Assert.Matches("^Free in (23:00:00|22:59:[0-5][0-9])$", view.Find("offset/BuyOnce/FreeTime").GetComponent<UILabel>().text);
 
                 // No gold: the top-up question instead of a request.
                 Assert.True(UICamera.Click(view.Find("offset/BuyOnce/Btn_BuyOnce").gameObject));
