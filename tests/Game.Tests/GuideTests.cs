@@ -15,18 +15,6 @@ namespace Game.Tests
     [Collection("Game")]
     public class GuideTests
     {
-        /// <summary>The main view's head button opens the settings view (the avatars synced, its get-data request answered).</summary>
-        internal static UIClientSettingWin OpenSettings(GameSession s)
-        {
-            s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.SettingSyn, DataSyn.eSynOpType.SynOp_Update,
-                "{\"userID\":\"r-player1\",\"lastRenameTimeInMill\":0,\"ownHeadPic\":[{\"DataList\":[\"h1\"]},{\"DataList\":[\"h0\"]},{\"DataList\":[]}],\"ownHeadBox\":[{\"DataList\":[\"b1\"]}]}"));
-            s.Steps(5);
-            s.Reply(MsgDef.Command.PLAYER_SETTING_REQUEST, new PlayerSetting.MsgSettingResponse());
-            AppFacade.Instance.SendMessageCommand("MainViewNewCommand", "OnClickBtnHead");
-            s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UIClientSettingWin));
-            return UIManager.Instance.GetView(ViewID.UIClientSettingWin) as UIClientSettingWin;
-        }
-
         internal static GameObject FuncButton(UIClientSettingWin settings, string name)
         {
             return settings.transform.Find("offset/FuncGrid/" + name).gameObject;
@@ -63,7 +51,7 @@ namespace Game.Tests
             using (GameSession s = GameSession.InMainCity())
             {
                 CONFIG_Guidance.Guidance guide = CONFIG_Guidance.Guidance.GetByKey(1);
-                UIClientSettingWin settings = OpenSettings(s);
+                UIClientSettingWin settings = FrameworkJobTests.OpenSettings(s);
                 GameObject faq = FuncButton(settings, "Questions");
 
                 GuideHandAt(s, faq);
@@ -93,7 +81,7 @@ namespace Game.Tests
             using (GameSession s = GameSession.InMainCity())
             {
                 CONFIG_Guidance.Guidance guide = CONFIG_Guidance.Guidance.GetByKey(1);
-                UIClientSettingWin settings = OpenSettings(s);
+                UIClientSettingWin settings = FrameworkJobTests.OpenSettings(s);
                 GuideHandAt(s, FuncButton(settings, "Questions"));
 
                 Assert.Same(Overlay(), UICamera.Tap(OnScreen(FuncButton(settings, "BtnSystem"))));

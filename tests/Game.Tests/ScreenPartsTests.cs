@@ -167,20 +167,16 @@ namespace Game.Tests
         [Fact]
         public void ATowerFloorsFightPanelStartsItsFight()
         {
-            using (GameSession s = ModesTests.InMainCityAsRole(30, 30))
+            using (GameSession s = TableRowsTests.InMainCityReadyToFight())
             {
-                // The server's sync of the role, its magic weapon and a hero of the tower's level (20), with their attributes.
+                // The server's sync of a hero of the tower's level (20), and the role's and the hero's attributes (the
+                // tower's team reads their life and energy).
                 s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.RoleBaseData, DataSyn.eSynOpType.UPDATE,
                     "{\"id\":\"h1\",\"modeId\":2001,\"level\":20,\"starLevel\":1,\"qualityId\":\"1\"}"));
                 foreach (string hero in new[] { "r-player1", "h1" })
                     s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.RoleAttrData, DataSyn.eSynOpType.UpdateSingle,
                         "{\"heroId\":\"" + hero + "\",\"fighting\":1200,\"totalData\":{\"life\":1000,\"energy\":1000}}"));
-                s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.RoleBaseData, DataSyn.eSynOpType.SynOp_Update,
-                    "{\"id\":\"r-player1\",\"careerType\":1,\"modeId\":1001,\"level\":30,\"starLevel\":1,\"qualityId\":\"1\"}"));
-                s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.MagicData, DataSyn.eSynOpType.E_SYN_UPDATE,
-                    "{\"id\":\"m-player1\",\"modelId\":602001,\"allExtendAttr\":{\"27\":\"1\"}}"));
-                s.StepUntil(() => NSGameData.GameData.GetAttrDatabyDataHolder("h1") != null && NSGameData.GameData.MainRole.TemplateId == "1001_1"
-                    && NSGameData.GameData.MainRole.GetMagic().getExtendAttr(ItemBag.EItemAttributeType.MAGIC_NUM) == "1");
+                s.StepUntil(() => NSGameData.GameData.GetAttrDatabyDataHolder("h1") != null);
                 s.Socket.SetReply(MsgDef.Command.TOWER, r =>
                 {
                     TowerService.MsgTowerRequest req = ProtoBuf.Serializer.Deserialize<TowerService.MsgTowerRequest>(new System.IO.MemoryStream(r.body.serialized_content ?? new byte[0]));

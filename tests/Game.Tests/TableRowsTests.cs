@@ -14,7 +14,7 @@ namespace Game.Tests
     {
         // A level 30 role in the main city as the server syncs what its team setup reads: its fighting value, its
         // model (1001) and its magic weapon's count.
-        static GameSession InMainCityReadyToFight()
+        internal static GameSession InMainCityReadyToFight()
         {
             GameSession s = ModesTests.InMainCityAsRole(30, 30);
             s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.RoleAttrData, DataSyn.eSynOpType.UpdateSingle,
@@ -241,7 +241,7 @@ namespace Game.Tests
             using (GameSession s = GameSession.InMainCity())
             {
                 CONFIG_Guidance.Guidance guide = CONFIG_Guidance.Guidance.GetByKey(1);
-                GameObject faq = GuideTests.FuncButton(GuideTests.OpenSettings(s), "Questions");
+                GameObject faq = GuideTests.FuncButton(FrameworkJobTests.OpenSettings(s), "Questions");
                 GuideTests.GuideHandAt(s, faq);
                 Assert.Same(GuideTests.Overlay(), UICamera.Tap(GuideTests.OnScreen(faq)));
                 s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UI_FAQ));
