@@ -98,6 +98,32 @@ namespace Game.Tests
             }
         }
 
+        // The peak arena refuses a fight in its daily close window of the device's local time (PeakArenaCloseCfg.isCloseTime;
+        // its table has no row, so the hour from 0:00). While a fight runs, the device's clock is in a zone where it is
+        // now past noon, whatever the hour the test runs at; the zone is set back after it.
+        sealed class DeviceClockPastNoon : System.IDisposable
+        {
+            readonly string m_Zone = System.Environment.GetEnvironmentVariable("TZ");
+
+            public DeviceClockPastNoon()
+            {
+                int ahead = (12 - System.DateTime.UtcNow.Hour + 24) % 24;
+                if (ahead > 11) ahead -= 24;
+                Set("Etc/GMT" + (ahead > 0 ? "-" : "+") + System.Math.Abs(ahead));
+            }
+
+            public void Dispose()
+            {
+                Set(m_Zone);
+            }
+
+            static void Set(string zone)
+            {
+                System.Environment.SetEnvironmentVariable("TZ", zone);
+                System.TimeZoneInfo.ClearCachedData();
+            }
+        }
+
         static string Label(ViewID view, string path)
         {
             return UIManager.Instance.GetView(view).transform.Find(path).GetComponent<UILabel>().text;
@@ -113,6 +139,7 @@ namespace Game.Tests
         [Fact]
         public void PeakArenaChallengeFightsTwoRoundsAndSendsTheFinishOfTheSeries()
         {
+            using (new DeviceClockPastNoon())
             using (GameSession s = GameSession.InMainCity())
             {
                 string ours = ArenaBattleGameTests.Army("r-player1", 1101, 1000, "100101", "100102");
@@ -269,6 +296,7 @@ namespace Game.Tests
         [Fact]
         public void PeakArenaLostFirstRoundShowsTheLoseViewAndSendsNoFinish()
         {
+            using (new DeviceClockPastNoon())
             using (GameSession s = GameSession.InMainCity())
             {
                 string theirs = ArenaBattleGameTests.Army("enemy1", 1101, 5000, "100101", "100102");
