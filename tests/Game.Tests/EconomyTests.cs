@@ -107,6 +107,32 @@ namespace Game.Tests
             }
         }
 
+        // Today's day (14: 1400 gold) signed from its cell: the server's sign answer shows the day's reward in the
+        // reward view (its reward info row, Sign).
+        [Fact]
+        public void TodaySignedShowsTheDaysRewardInTheRewardView()
+        {
+            using (GameSession s = GameSession.InMainCity())
+            {
+                s.Reply(MsgDef.Command.PLAYER_SIGN, SignMonth(SignService.EResultType.ERT_SIGN_FINISH));
+                PressMainButton("BtnSign");
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UISign));
+                Transform days = UIManager.Instance.GetView(ViewID.UISign).transform.Find("offset/ScrollView/Grid");
+
+                SignService.MsgSignResponse signed = new SignService.MsgSignResponse();
+                signed.resultype = SignService.EResultType.ERT_SIGN_DIAMOND_SIGN;
+                signed.tagSignData.Add("2023_11_14,0,0");
+                s.Reply(MsgDef.Command.PLAYER_SIGN, signed);
+                Assert.True(UICamera.Click(days.GetChild(13).gameObject));
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UIRewardInfo));
+
+                SignService.MsgSignRequest sent = s.Request<SignService.MsgSignRequest>(MsgDef.Command.PLAYER_SIGN);
+                Assert.Equal(SignService.ERequestType.MSG_SIGN, sent.requestType);
+                Assert.Equal("2023_11_14", sent.signId);
+                Assert.Equal(EBtnStatus.SIGN_YET, SignDataMgr.GetMyself().signRecords["2023_11_14"]);
+            }
+        }
+
         [Fact]
         public void SignStatisticsShowTheMonthsCountAgainstTheNextRewardAndTakeIt()
         {
