@@ -133,6 +133,24 @@ namespace Game.Tests
             }
         }
 
+        // A re-sign without the privilege the server grants it: the general privilege table's refusal shows.
+        [Fact]
+        public void ResignWithoutItsPrivilegeShowsThePrivilegeTablesTip()
+        {
+            using (GameSession s = GameSession.InMainCity())
+            {
+                s.Reply(MsgDef.Command.PLAYER_SIGN, SignMonth(SignService.EResultType.ERT_SIGN_FINISH));
+                PressMainButton("BtnSign");
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UISign));
+                Transform days = UIManager.Instance.GetView(ViewID.UISign).transform.Find("offset/ScrollView/Grid");
+
+                Assert.True(UICamera.Click(days.GetChild(12).gameObject));
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.MsgTips));
+                Assert.Equal("Reach VIP 2 to re-sign missed days", UIManager.Instance.GetView(ViewID.MsgTips).transform.Find("LblContent").GetComponent<UILabel>().text);
+                Assert.False(UIManager.Instance.IsOnShowing(ViewID.UIMsgBox));
+            }
+        }
+
         [Fact]
         public void SignStatisticsShowTheMonthsCountAgainstTheNextRewardAndTakeIt()
         {
