@@ -457,6 +457,34 @@ namespace Game.Tests
             }
         }
 
+        // Job 6: the settings' rename view: its random button fills the input with a name from the name lists (a
+        // surname and a given name of the role's sex); its OK button, the role's gold short of the rename's cost (100,
+        // public data 12), offers the top-up instead of sending the rename.
+        [Fact]
+        public void RenameTakesARandomNameAndIsRefusedWithoutItsGold()
+        {
+            using (GameSession s = GameSession.InMainCity())
+            {
+                s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.RoleMajorData, DataSyn.eSynOpType.SynOp_Update,
+                    "{\"id\":\"r-player1\",\"gold\":50}"));
+                s.StepUntil(() => NSGameData.GameData.MainRole.Gold == 50);
+                UIClientSettingWin settings = OpenSettings(s);
+                Assert.True(UICamera.Click(Child(settings, "offset/BtnRename")));
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UIRenameWin));
+                View rename = UIManager.Instance.GetView(ViewID.UIRenameWin);
+
+                Assert.True(UICamera.Click(Child(rename, "offset/BtnRandom")));
+                string name = rename.transform.Find("offset/Input").GetComponent<UIInput>().value;
+                string[] given = NSGameData.GameData.MainRole.Sex == eSex.men ? new[] { "Arden", "Cole", "Finn", "Rowan", "Tarek" } : new[] { "Ada", "Elin", "Iris", "Lena", "Mira" };
+                Assert.Contains(name, new[] { "Ash", "Brook", "Reed", "Stone", "Vale" }.SelectMany(sur => given.Select(g => sur + g)));
+
+                Assert.True(UICamera.Click(Child(rename, "offset/BtnOK")));
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UIMsgBox));
+                Assert.Equal("Not enough gold. Top up?", Child(UIManager.Instance.GetView(ViewID.UIMsgBox), "offset/content").GetComponent<UILabel>().text);
+                Assert.DoesNotContain(s.Requests<PlayerSetting.MsgSettingRequest>(MsgDef.Command.PLAYER_SETTING_REQUEST), r => r.requestType == PlayerSetting.eSettingRequestType.RENAME);
+            }
+        }
+
         // Job 6: function unlock by level (UnlockCfg: arena after level 5, guild after level 20): at
         // level 10 only the arena is unlocked and the guild is the next to come; level 25 unlocks it.
         [Fact]
