@@ -178,7 +178,7 @@ namespace Game.Tests
         }
 
         // A VIP 2 role's VIP button opens the VIP view on the next level's row: VIP 3 and the charge still to
-        // its 500 gold.
+        // its 500 gold; the privilege part shows VIP 2's privileges.
         [Fact]
         public void VipViewOfAVip2RoleShowsTheNextLevel()
         {
@@ -201,6 +201,9 @@ namespace Game.Tests
                 Assert.Equal("3", view.Find("offset/Label/vip/Label").GetComponent<UILabel>().text);
                 Assert.Equal("180", view.Find("offset/Label/Label").GetComponent<UILabel>().text);
                 Assert.Equal("320/500", view.Find("offset/Progress Bar/Label").GetComponent<UILabel>().text);
+                // Its privilege lines in NGUI's colours: the table's c1/c2 markers filled with its colour pattern.
+                Transform words = view.Find("offset/Privilege/Scroll View/Table");
+                Assert.Contains("[ffffff]Buy power [ffff00]3[-] times[-]", words.GetComponentsInChildren<UILabel>(true).Select(l => l.text));
             }
         }
 
