@@ -1,9 +1,10 @@
 // Part of the Unity engine stand-in (the Unity engine is not on this machine): reads a prefab that the project
 // holds in its plainest form, a Unity YAML file whose documents name the root object's components
 // (`--- !u!95 &2` then `Animator:`); the prefab loads as a blank object carrying those components (a collider's
-// m_IsTrigger, a box's m_Size and m_Center are read); later GameObject documents are the root's children, by name
-// or path, and the component documents after one are that child's, which carries only those (an array of asset
-// references gets blank assets; plain numbers, flags and enums are read into the component's fields by name).
+// m_IsTrigger, a box's m_Size and m_Center, a behaviour's m_Enabled and an object's m_IsActive are read); later
+// GameObject documents are the root's children, by name or path, and the component documents after one are that
+// child's, which carries only those (an array of asset references gets blank assets; plain numbers, flags and enums
+// are read into the component's fields by name).
 using System;
 using System.Text;
 using System.Text.RegularExpressions;
@@ -36,6 +37,8 @@ namespace UnityEngine
                         if (childName.Success) target = Child(go, childName.Groups[1].Value.Trim());
                     }
                     rootSeen = true;
+                    // An object saved switched off (m_IsActive: 0) starts inactive.
+                    if (Regex.IsMatch(body, @"m_IsActive:\s*0\s*$", RegexOptions.Multiline)) target.SetActive(false);
                     continue;
                 }
                 if (typeName == "Transform" || typeName == "Prefab") continue;
@@ -44,6 +47,9 @@ namespace UnityEngine
                 Component c = target.GetComponent(type) ?? target.AddComponent(type);
                 ReadObjectArrays(c, body);
                 ReadValues(c, body);
+                // A behaviour saved switched off (m_Enabled: 0) starts disabled.
+                Behaviour behaviour = c as Behaviour;
+                if (behaviour != null && Regex.IsMatch(body, @"m_Enabled:\s*0\s*$", RegexOptions.Multiline)) behaviour.enabled = false;
                 // The collider's trigger flag and a box's size and centre, as the document gives them.
                 Collider col = c as Collider;
                 if (col != null && Regex.IsMatch(body, @"m_IsTrigger:\s*1")) col.isTrigger = true;
