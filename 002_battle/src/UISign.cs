@@ -204,9 +204,7 @@ public class UISign : UIBaseView
                 }
                 int status = signRecords[key];
                 SetBtnStatus(status, signItem, key, i);
-                // The click handler is added each time this runs. A reused cell can therefore hold
-                // handlers from earlier refreshes as well as the new one.
-                EventDelegate.Add(signItem.GetComponent<UIButton>().onClick, delegate ()
+                EventDelegate.Set(signItem.GetComponent<UIButton>().onClick, delegate ()
                 {
                     UISignLogic.OnClickSignBtn(signItem);
                 });

@@ -107,6 +107,41 @@ namespace Game.Tests
             }
         }
 
+        // Today signed from its day cell: the server's answer (the month again, today signed) refreshes the view, which
+        // sets each reused cell's click again; one click on day 10 (signed, its VIP 2 double still to take, the role at
+        // VIP 2) then asks once.
+        [Fact]
+        public void AfterASignOneClickOnAnotherDaySendsOneRequest()
+        {
+            using (GameSession s = GameSession.InMainCity())
+            {
+                SignService.MsgSignResponse month = SignMonth(SignService.EResultType.ERT_SIGN_FINISH);
+                month.tagSignData[9] = "2023_11_10,1,0";
+                s.Reply(MsgDef.Command.PLAYER_SIGN, month);
+                s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.RoleData, DataSyn.eSynOpType.SynOp_Update,
+                    "{\"userId\":\"r-player1\",\"userName\":\"Hero1\",\"level\":10,\"zoneId\":7,\"vip\":2}"));
+                s.StepUntil(() => NSGameData.GameData.MainRole.Vip == 2);
+                PressMainButton("BtnSign");
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UISign));
+                Transform days = UIManager.Instance.GetView(ViewID.UISign).transform.Find("offset/ScrollView/Grid");
+
+                month.resultype = SignService.EResultType.ERT_SIGN_DIAMOND_SIGN;
+                month.tagSignData[13] = "2023_11_14,0,0";
+                s.Reply(MsgDef.Command.PLAYER_SIGN, month);
+                Assert.True(UICamera.Click(days.GetChild(13).gameObject));
+                s.StepUntil(() => SignDataMgr.GetMyself().signRecords["2023_11_14"] == EBtnStatus.SIGN_YET);
+
+                int sent = s.Count(MsgDef.Command.PLAYER_SIGN);
+                month.tagSignData[9] = "2023_11_10,0,0";
+                s.Reply(MsgDef.Command.PLAYER_SIGN, month);
+                Assert.True(UICamera.Click(days.GetChild(9).gameObject));
+                s.StepUntil(() => SignDataMgr.GetMyself().signRecords["2023_11_10"] == EBtnStatus.SIGN_YET);
+                s.Steps(10);
+                Assert.Equal(sent + 1, s.Count(MsgDef.Command.PLAYER_SIGN));
+                Assert.Equal("2023_11_10", s.Request<SignService.MsgSignRequest>(MsgDef.Command.PLAYER_SIGN).signId);
+            }
+        }
+
         [Fact]
         public void SignStatisticsShowTheMonthsCountAgainstTheNextRewardAndTakeIt()
         {
