@@ -351,6 +351,34 @@ namespace Game.Tests
             }
         }
 
+        // The fashion view's tabs are one group: after the Wings tab, one click on the Suit tab lists the suits again.
+        [Fact]
+        public void FashionSuitTabAfterTheWingsTabListsTheSuits()
+        {
+            using (GameSession s = InMainCityWearing())
+            {
+                SyncHeroes(s);
+                // The role's fashions as the server syncs them: none owned.
+                s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.FASHION, DataSyn.eSynOpType.UpdateList));
+                s.StepUntil(() => FashionMgr.FashData.FashViewData.WingItemSet(out _, FashionItem.FashSorter).Any());
+                AppFacade.Instance.SendMessageCommand("MainViewNewCommand", "OnClickBtnFashion");
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.Fashion));
+                s.Steps(3);
+                UnityEngine.Transform view = UIManager.Instance.GetView(ViewID.Fashion).transform;
+                Func<string[]> listed = () => view.Find("scrollView/Grid").Cast<UnityEngine.Transform>().Where(c => c.gameObject.activeSelf)
+                    .Select(c => System.Text.RegularExpressions.Regex.Replace(c.Find("offset/Name").GetComponent<UILabel>().text, @"\[[^\]]*\]", "")).OrderBy(n => n).ToArray();
+
+                Assert.True(UICamera.Click(view.Find("Tabs/Wings").gameObject));
+                s.Steps(3);
+                Assert.Equal(new[] { "Plain wings" }, listed());
+                Assert.True(UICamera.Click(view.Find("Tabs/Suit").gameObject));
+                s.Steps(3);
+                Assert.Equal(new[] { "Plain suit", "Red suit" }, listed());
+                Assert.True(view.Find("Tabs/Suit").GetComponent<UIToggle>().value);
+                Assert.False(view.Find("Tabs/Wings").GetComponent<UIToggle>().value);
+            }
+        }
+
         // A purchase the server refuses for want of gold shows the error table's text for its code,
         // and the outfit worn stays as it was.
         [Fact]

@@ -128,8 +128,8 @@ namespace Game.Tests
         }
 
         // The fashion view lists the table's suits; the plain suit's try puts it on the model, its buy opens the
-        // buy view on the server's plans (7 days for 100 gold), whose confirm asks the server to buy it
-        // (FASHION buy) and the reply shows the bought tip.
+        // buy view on the server's plans (7 days for 100 gold, 30 for 300), the first marked as chosen, whose confirm
+        // asks the server to buy it (FASHION buy) and the reply shows the bought tip.
         [Fact]
         public void FashionBoughtFromTheViewsList()
         {
@@ -140,6 +140,7 @@ namespace Game.Tests
                 plans.fashionCommon = new FashionService.FashionCommon { buyRenewCfg = new FashionService.FashionBuyRenewCfg() };
                 FashionService.FashionBuyRenew suit = new FashionService.FashionBuyRenew { fashionId = 101 };
                 suit.buyCfg.Add(new FashionService.PayCfg { day = 7, payment = 100, coinType = (int)eSpecialItemId.Gold, planId = "7d" });
+                suit.buyCfg.Add(new FashionService.PayCfg { day = 30, payment = 300, coinType = (int)eSpecialItemId.Gold, planId = "30d" });
                 plans.fashionCommon.buyRenewCfg.buyRenewList.Add(suit);
                 s.Socket.Push(MsgDef.Command.FASHION, plans);
                 s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.RoleMajorData, DataSyn.eSynOpType.SynOp_Update, "{\"coin\":0,\"gold\":500}"));
@@ -166,6 +167,9 @@ namespace Game.Tests
                 Assert.True(UICamera.Click(cell.Find("offset/button_buy").gameObject));
                 s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.FashionRenew));
                 s.Steps(3);
+                // Only the first plan, chosen for the user, shows its mark.
+                Transform rows = UIManager.Instance.GetView(ViewID.FashionRenew).transform.Find("offset/ScrollView/Grid");
+                Assert.Equal(new[] { true, false }, rows.Cast<Transform>().Select(p => p.Find("bg/SelectIcon").gameObject.activeSelf).ToArray());
                 Assert.True(UICamera.Click(UIManager.Instance.GetView(ViewID.FashionRenew).transform.Find("offset/Sure").gameObject));
                 s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.MsgTips)
                     && s.Requests<FashionService.FashionRequest>(MsgDef.Command.FASHION).Any(r => r.eventType == FashionService.FashionEventType.buy));
