@@ -44,32 +44,5 @@ namespace Game.Tests
                 Assert.False(LoginRewardDot().activeSelf);
             }
         }
-
-        // The first reward view of a process (a fresh start, the harness's AtLoginScreen): the daily view's one-key claim
-        // is taken, and the view, its entry tween played from the start, shows the 150 gold and its button; the button
-        // closes it.
-        [Fact]
-        public void TheFirstRewardViewShowsItsItemsAndItsButtonClosesIt()
-        {
-            using (GameSession s = GameSession.InMainCity("player1", "Hero1", 20))
-            {
-                s.Reply(MsgDef.Command.taskMessage, EconomyGameTests.TaskList(101, 0, 103, 1));
-                DailyActivityLogic.RequestAndShow();
-                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UIDailyView) && DailyActivityMgr.instance.AllTask.Count == 2);
-                Task.OneKeyGetRewardResponse taken = new Task.OneKeyGetRewardResponse { result = Task.OneKeyResultType.OKRT_SUCCESS };
-                taken.rewardItems.Add("{\"itemID\":2,\"itemNum\":150}");
-                s.Reply(MsgDef.Command.MethodId_OneKeyGetReward, taken);
-                Assert.True(UICamera.Click(UIManager.Instance.GetView(ViewID.UIDailyView).transform.Find("BtnFastGet").gameObject));
-
-                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UIRewardInfo));
-                Transform view = UIManager.Instance.GetView(ViewID.UIRewardInfo).transform;
-                GameObject button = view.Find("BtnReward").gameObject;
-                s.StepUntil(() => button.activeSelf && view.GetComponentsInChildren<PartRewardItem>().Length == 1);
-                Assert.Equal("150", view.GetComponentInChildren<PartRewardItem>().transform.Find("Count").GetComponent<UILabel>().text);
-
-                Assert.True(UICamera.Click(button));
-                s.StepUntil(() => !UIManager.Instance.IsOnShowing(ViewID.UIRewardInfo));
-            }
-        }
     }
 }

@@ -209,7 +209,8 @@ namespace Game.Tests
         }
 
         // The task view lists the daily task the server marks done (101, "Win 3 copies", 100 gold); its click
-        // claims it (taskMessage finish) and the server's success shows the task's reward in the reward view.
+        // claims it (taskMessage finish) and the server's success shows the task's reward in the reward view. That
+        // view, the first of the process (the harness's fresh start), shows the 100 gold and its button, which closes it.
         [Fact]
         public void DailyTaskClaimedShowsItsReward()
         {
@@ -233,6 +234,13 @@ namespace Game.Tests
                 TaskService.MsgTaskRequest claim = s.Request<TaskService.MsgTaskRequest>(MsgDef.Command.taskMessage);
                 Assert.Equal(TaskService.ETaskRequestType.eTQT_FINISH, claim.requestType);
                 Assert.Equal(101, claim.TaskId);
+
+                Transform reward = UIManager.Instance.GetView(ViewID.UIRewardInfo).transform;
+                GameObject button = reward.Find("BtnReward").gameObject;
+                s.StepUntil(() => button.activeSelf && reward.GetComponentsInChildren<PartRewardItem>().Length == 1);
+                Assert.Equal("100", reward.GetComponentInChildren<PartRewardItem>().transform.Find("Count").GetComponent<UILabel>().text);
+                Assert.True(UICamera.Click(button));
+                s.StepUntil(() => !UIManager.Instance.IsOnShowing(ViewID.UIRewardInfo));
             }
         }
 
