@@ -299,7 +299,7 @@ namespace Game.Tests
                 UnityEngine.Transform view = AttachViewOnTheSword(s);
                 UnityEngine.GameObject attach = view.Find("offset/StrengthBtn").gameObject;
                 Assert.True(UICamera.Click(attach));
-                Assert.Equal("Choose fulin material", view.Find("offset/Tips").GetComponent<UILabel>().text);
+                Assert.Equal("Choose the enchant materials", view.Find("offset/Tips").GetComponent<UILabel>().text);
 
                 UnityEngine.GameObject stone = view.Find("offset/Scroll View/Grid").GetChild(0).gameObject;
                 Assert.True(UICamera.Click(stone));

@@ -706,7 +706,7 @@ namespace Game.Tests
                 Assert.True(UICamera.Click(compose.Find("offset/ComposeBtn").gameObject));
                 s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.MsgTips) && !UIManager.Instance.IsOnShowing(ViewID.UIItemCompose));
 
-                Assert.Equal("Compose item success", TipText());
+                Assert.Equal("Composed", TipText());
                 ItemBag.MsgItemBagRequest sent = s.Request<ItemBag.MsgItemBagRequest>(MsgDef.Command.ItemBagCmd);
                 Assert.Equal(ItemBag.EItemBagEventType.ItemBag_Compose, sent.requestType);
                 Assert.Equal(800001, sent.compose.Single().mateId);

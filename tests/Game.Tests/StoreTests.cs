@@ -192,7 +192,7 @@ namespace Game.Tests
                 ClickTab(eStoreType.Blackmark);
                 Assert.True(UICamera.Click(grid.Cast<Transform>().Single(t => t.gameObject.activeSelf).gameObject));
                 s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.MsgTips));
-                Assert.Equal("Commodity sell out", ViewChild(ViewID.MsgTips, "LblContent").GetComponent<UILabel>().text);
+                Assert.Equal("Sold out", ViewChild(ViewID.MsgTips, "LblContent").GetComponent<UILabel>().text);
                 Assert.False(UIManager.Instance.IsOnShowing(ViewID.UIStoreDetailView));
                 UIManager.Instance.CloseView(ViewID.MsgTips);
 

@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using GameFramework;
 using UnityEngine;
 using Xunit;
@@ -77,6 +78,54 @@ namespace Game.Tests
                 Assert.Contains("from before", row.FindChild("LblMessage").GetComponent<UILabel>().text);
                 Assert.NotNull(dateRow);
                 Assert.True(dateRow.gameObject.activeSelf);
+            }
+        }
+
+        // Texts formatted after a variable holds them: the fashion buy view's plan cells show each plan's days
+        // (FASHION_PAY_STR with the plan's day count), and the precision market's clean time shows the server's
+        // refresh time as a full date and time (709 with year, month, day, hour, minute and second). With the old
+        // rows the cells read "Fashion pay str" and the clean time "2024 left".
+        [Fact]
+        public void FashionPlansShowTheirDaysAndThePrecisionMarketItsCleanTime()
+        {
+            using (GameSession s = HeroesGameTests.InMainCityWearing())
+            {
+                HeroesGameTests.SyncHeroes(s);
+                FashionService.FashionResponse plans = new FashionService.FashionResponse { eventType = FashionService.FashionEventType.getFashiondata, error = ErrorService.ErrorType.SUCCESS };
+                plans.fashionCommon = new FashionService.FashionCommon { buyRenewCfg = new FashionService.FashionBuyRenewCfg() };
+                FashionService.FashionBuyRenew suit = new FashionService.FashionBuyRenew { fashionId = 101 };
+                suit.buyCfg.Add(new FashionService.PayCfg { day = 7, payment = 100, coinType = (int)eSpecialItemId.Gold, planId = "7d" });
+                suit.buyCfg.Add(new FashionService.PayCfg { day = 30, payment = 300, coinType = (int)eSpecialItemId.Gold, planId = "30d" });
+                plans.fashionCommon.buyRenewCfg.buyRenewList.Add(suit);
+                s.Socket.Push(MsgDef.Command.FASHION, plans);
+                Privilege.AllPrivilege privileges = new Privilege.AllPrivilege { general = new Privilege.PrivilegeProperty() };
+                privileges.general.kv.Add(new Privilege.PrivilegeValue { name = "btn_fashion", value = "true", chargeType = "vip0" });
+                s.Socket.Push(MsgDef.Command.SYS_PRIVILEGE, privileges);
+                s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.FASHION, DataSyn.eSynOpType.UpdateList));
+                long refresh = 1709607845000L;
+                s.Socket.Push(MsgDef.Command.SYS_TARGET_SELL, new TargetSell.UpdateBenefitScore { score = 120, nextRefreshTime = refresh });
+                s.StepUntil(() => NetMsg_Fashion.BuyRenewConfig.Sample() != null && Privilege.PrivilegeDataMgr.generalData.Sample() != null
+                    && FashionMgr.FashData.FashViewData.SuitItemSet(out _, FashionItem.FashSorter).Any() && PrecisionMarketRefreshData.Instance.CurScore == 120);
+
+                AppFacade.Instance.SendMessageCommand("MainViewNewCommand", "OnClickBtnFashion");
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.Fashion));
+                s.Steps(3);
+                Transform grid = UIManager.Instance.GetView(ViewID.Fashion).transform.Find("scrollView/Grid");
+                Transform cell = grid.Cast<Transform>().Single(c => c.gameObject.activeSelf && c.Find("offset/Name").GetComponent<UILabel>().text.Contains("Plain suit"));
+                // The suit's try puts it on the model and shows its buy button.
+                Assert.True(UICamera.Click(cell.Find("offset/tryBtn").gameObject));
+                s.Steps(3);
+                Assert.True(UICamera.Click(cell.Find("offset/button_buy").gameObject));
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.FashionRenew));
+                s.Steps(3);
+                Assert.Equal(new[] { "7 days", "30 days" }, UIManager.Instance.GetView(ViewID.FashionRenew).GetComponentsInChildren<PartFashionRenew>(true)
+                    .Select(plan => plan.transform.Find("Label").GetComponent<UILabel>().text));
+
+                AppFacade.Instance.SendMessageCommand("MainViewNewCommand", "OnClickBtnPreferential");
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.PrecisionMarketMainView));
+                DateTime at = TimeUtil.GetDateByStamp(refresh);
+                Assert.Equal("Points clear at " + at.ToString("yyyy-MM-dd HH:mm:ss"),
+                    UIManager.Instance.GetView(ViewID.PrecisionMarketMainView).transform.Find("offset/GoldCleanTime").GetComponent<UILabel>().text);
             }
         }
     }
