@@ -24,6 +24,8 @@ namespace Player
             { "xuanren", new[] { "CreateRole", "ScenesBuilding" } },
             // The battle scene that the copy table's battleSceneID names (the game's code adds BattleMgr to it).
             { "200101", new[] { "Scene_Battle", "BattleCamera=battle.CameraMgr", "BattleCamera/MainCamera=UnityEngine.Camera" } },
+            // The first battle's scene, loaded at the prologue's end (PrologueSceneMgr), built as the copies' one.
+            { "201801", new[] { "Scene_Battle", "BattleCamera=battle.CameraMgr", "BattleCamera/MainCamera=UnityEngine.Camera" } },
             { "Mijing", new[] { "MagicFam" } },
             // The world boss's ready zone (WBMainViewLogic loads it once the saloon lets the role in).
             { "WorldBoss", new[] { "SceneObj", "PlaneCollider", "Units", "Boss", "MainCamera=UnityEngine.Camera", "BattleCamera/MainCamera=UnityEngine.Camera", "WBReadyStartMono" } },
