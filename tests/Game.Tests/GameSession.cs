@@ -196,14 +196,15 @@ namespace Game.Tests
         }
 
         /// <summary>
-        /// The game server's answer to the game login of an account whose role has played the prologue: the role's
-        /// data synced first (the role, its game data, heroes, base data and magic weapon, the daily gift and the
-        /// guild competition state that the main view reads), then the login reply.
+        /// The game server's answer to the game login of an account whose role has played the prologue (or with the
+        /// reply given, such as a created role's): the role's data synced first (the role, its game data, heroes, base
+        /// data and magic weapon, the daily gift and the guild competition state that the main view reads), then the
+        /// login reply.
         /// </summary>
-        public void AnswerGameLoginWithRole(string account, string roleName, int level, int zoneId)
+        public void AnswerGameLoginWithRole(string account, string roleName, int level, int zoneId, GameLogin.GameLoginResponse game = null)
         {
             string id = "r-" + account;
-            GameLogin.GameLoginResponse game = MainCityLogin();
+            game = game ?? MainCityLogin();
             Socket.SetReply(MsgDef.Command.LOGIN_GAME, req =>
             {
                 Socket.Push(MsgDef.Command.SyncData, RoleData(id, roleName, level, zoneId));
@@ -267,6 +268,17 @@ namespace Game.Tests
                     read.Add(Serializer.Deserialize<T>(new MemoryStream(req.body.serialized_content ?? new byte[0])));
             }
             return read;
+        }
+
+        /// <summary>The plot progress that the client's requests carried in their headers (its own records), in the order sent.</summary>
+        public List<PlotView.PlotProgress> PlotProgressSent()
+        {
+            List<PlotView.PlotProgress> sent = new List<PlotView.PlotProgress>();
+            foreach (request.Request req in m_Requests.ToArray())
+            {
+                if (req.header.clientGenerated != null) sent.AddRange(req.header.clientGenerated.plotProg);
+            }
+            return sent;
         }
 
         /// <summary>How many requests of the command the stand-in has read.</summary>

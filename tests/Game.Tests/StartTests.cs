@@ -64,9 +64,12 @@ namespace Game.Tests
 
         // An account with no role in the zone: the game login answers EMPTY_USER, the role creation scene opens
         // its view, a random name is asked for the chosen sex and typed in, and the create button sends the
-        // game login again as CREATE_ROLE with that name; the reply (no prologue played yet) loads the prologue.
+        // game login again as CREATE_ROLE with that name. The server syncs the new role and answers with no plot
+        // progress, so the prologue scene plays the prologue story to its end; the first battle (story battle
+        // 110000: the role and four heroes against copy 110000's two waves) is fought by the AI to the win, which
+        // goes straight to the main city, and the prologue's save reaches the server with the next request.
         [Fact]
-        public void AnAccountWithoutARoleCreatesOneWithARandomName()
+        public void ANewAccountCreatesItsRoleAndGoesThroughThePrologueAndTheFirstBattleToTheMainCity()
         {
             using (GameSession s = GameSession.AtLoginScreen())
             {
@@ -92,19 +95,40 @@ namespace Game.Tests
                 created.resultType = GameLogin.eLoginResultType.SUCCESS;
                 created.loginType = GameLogin.eGameLoginType.CREATE_ROLE;
                 created.version = "1.0.0";
-                s.Socket.SetReply(MsgDef.Command.LOGIN_GAME, req =>
+                s.AnswerGameLoginWithRole("player2", "Rand1", 1, 7, created);
+                object settled = null;
+                string battleScene = null;
+                int copy = 0;
+                Action stop = UIEventSystem.UIEventMgr.Register(battle.BattleEnums.eBattleStatus.Settle.ToString(), (type, status) =>
                 {
-                    s.Socket.Push(MsgDef.Command.SyncData, GameSession.RoleData("r-player2", "Rand1", 1, 7));
-                    return created;
+                    settled = status;
+                    battleScene = UnityEngine.SceneManagement.SceneManager.GetActiveScene().name;
+                    copy = battle.BattleInfo.Instance.CopyID;
                 });
-                Assert.True(UICamera.Click(create.gameObject));
-                s.StepUntil(() => UnityEngine.SceneManagement.SceneManager.GetActiveScene().name == "xuzhang");
+                try
+                {
+                    Assert.True(UICamera.Click(create.gameObject));
+                    s.StepUntil(() => UnityEngine.SceneManagement.SceneManager.GetActiveScene().name == "xuzhang");
+                    s.StepUntil(() => PlotPlayMgr.instance.IsPlotComplete("prologue"));
+                    s.StepUntilMainCity();
+                }
+                finally
+                {
+                    stop();
+                }
 
                 GameLogin.GameLoginRequest request = s.Request<GameLogin.GameLoginRequest>(MsgDef.Command.LOGIN_GAME);
                 Assert.Equal(GameLogin.eGameLoginType.CREATE_ROLE, request.loginType);
                 Assert.Equal("Rand1", request.nick);
                 Assert.Equal("player2", request.accountId);
                 Assert.Equal("Rand1", NSGameData.GameData.GetUserDataByDataHolder().UserName);
+                Assert.Equal("201801", battleScene);
+                Assert.Equal(110000, copy);
+                Assert.Equal(battle.BattleEnums.eBattleStatus.Win, settled);
+                s.StepUntil(() => s.PlotProgressSent().Count > 0);
+                PlotView.PlotProgress saved = Assert.Single(s.PlotProgressSent());
+                Assert.Equal("prologue", saved.PlotID);
+                Assert.Equal(-1, saved.Progress);
             }
         }
 
