@@ -171,7 +171,9 @@ namespace Game.Tests
 
         // Job 1, heroes: the main view's role button (MainViewNewCommand "OnClickBtnRole") lists the main role first, then
         // the synced hero by its table name; a hero whose soul stones reach the summon number is
-        // summoned with a HeroCmd request of its model id.
+        // summoned with a HeroCmd request of its model id. The reply opens the gained-hero screen on the hero, which
+        // plays the show skill of the hero's two-star row (2002_2) and then shows its confirm button; the confirm
+        // closes the screen.
         [Fact]
         public void HeroListShowsTheSyncedHeroesAndSummonsOneFromItsSoulStones()
         {
@@ -197,6 +199,13 @@ namespace Game.Tests
                 HeroService.MsgHeroRequest sent = s.Request<HeroService.MsgHeroRequest>(MsgDef.Command.HeroCmd);
                 Assert.Equal(HeroService.eHeroType.SUMMON_HERO, sent.heroType);
                 Assert.Equal("2002", sent.heroModelId);
+
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UIGainHeroScene));
+                UnityEngine.GameObject sure = UIManager.Instance.GetView(ViewID.UIGainHeroScene).transform.Find("SureButton").gameObject;
+                Assert.Equal("Archer", UIManager.Instance.GetView(ViewID.UIGainHeroScene).transform.Find("titleLabel").GetComponent<UILabel>().text);
+                s.StepUntil(() => sure.activeInHierarchy);
+                Assert.True(UICamera.Click(sure));
+                s.StepUntil(() => !UIManager.Instance.IsOnShowing(ViewID.UIGainHeroScene));
             }
         }
 
