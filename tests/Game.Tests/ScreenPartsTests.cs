@@ -164,9 +164,16 @@ namespace Game.Tests
 
         // A tower floor's head asks the server for its opponent and opens the fight panel on it; the panel's fight
         // button opens the embattle of the floor's copy (tower table), whose fight button asks for the floor's battle.
-        [Fact]
-        public void ATowerFloorsFightPanelStartsItsFight()
+        // The floor's copy (150001, level type 5, scene type 4: the mode plays the server's armies) is fought to its
+        // end, won or lost: the copy's result (Copy_Result_REQ) and the tower's (TOWER FIGHT_OVER) are sent and the
+        // result view shows.
+        [Theory]
+        [InlineData(true)]
+        [InlineData(false)]
+        public void ATowerFloorsFightPanelStartsItsFightFoughtToItsEndWithItsResultSent(bool win)
         {
+            battle.PlayerMgr.Instance.Reset();
+            battle.BattleRoleControl.Instance.Clean();
             using (GameSession s = TableRowsTests.InMainCityReadyToFight())
             {
                 // The server's sync of a hero of the tower's level (20), and the role's and the hero's attributes (the
@@ -209,12 +216,43 @@ namespace Game.Tests
                 Assert.True(UICamera.Click(panel.Find("offset/ZhanDou").gameObject));
                 s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.EmbattleView));
                 Transform embattle = UIManager.Instance.GetView(ViewID.EmbattleView).transform;
-                Assert.True(UICamera.Click(ModesTests.FindIn(embattle, "Hero_2001").gameObject));
-                Assert.True(UICamera.Click(ModesTests.FindIn(embattle, "FuncKey").gameObject));
-                s.StepUntil(() => s.Count(MsgDef.Command.BATTLE_SVR_REQ) == 1);
-                BattleServer.BattleServerRequest battle = s.Request<BattleServer.BattleServerRequest>(MsgDef.Command.BATTLE_SVR_REQ);
-                Assert.Equal(CopyType.COPY_TYPE_TOWER, battle.copyType);
-                Assert.Equal(150001, battle.paraForCopy.copyId);
+                // The battle server's armies (its reply leaves the scene type to the copy's): ours, and the floor's keeper,
+                // which the mode plays as the monster of its id (the wolf, 200101); ours the stronger for a win, the keeper
+                // for a loss.
+                BattleServer.BattleServerResponse armies = new BattleServer.BattleServerResponse { resultType = BattleServer.EBattleServerResultType.Success };
+                armies.myArmyInfo.Add(win ? ArenaBattleGameTests.Army("r-player1", 1101, 1000, "100101", "100102") : ArenaBattleGameTests.Army("r-player1", 1102, 50, "100201"));
+                armies.enemyArmyInfo.Add(ArenaBattleGameTests.Army("200101", 1101, win ? 50 : 5000));
+                s.Reply(MsgDef.Command.BATTLE_SVR_REQ, armies);
+                s.Reply(MsgDef.Command.Copy_Result_REQ, new CopyService.MsgCopyResponse { eResultType = CopyService.EResultType.BATTLE_CLEAR,
+                    tagBattleClearingResult = new CopyService.TagBattleClearingResult() });
+                object settled = null;
+                System.Action stop = UIEventSystem.UIEventMgr.Register(battle.BattleEnums.eBattleStatus.Settle.ToString(), (type, status) => settled = status);
+                try
+                {
+                    Assert.True(UICamera.Click(ModesTests.FindIn(embattle, "Hero_2001").gameObject));
+                    Assert.True(UICamera.Click(ModesTests.FindIn(embattle, "FuncKey").gameObject));
+                    s.StepUntil(() => s.Count(MsgDef.Command.BATTLE_SVR_REQ) == 1);
+                    BattleServer.BattleServerRequest fight = s.Request<BattleServer.BattleServerRequest>(MsgDef.Command.BATTLE_SVR_REQ);
+                    Assert.Equal(CopyType.COPY_TYPE_TOWER, fight.copyType);
+                    Assert.Equal(150001, fight.paraForCopy.copyId);
+                    s.StepUntil(() => battle.PlayerMgr.Instance.GetPlayerList().Count > 0 && battle.PlayerMgr.Instance.GetMonsterList().Count > 0);
+                    s.StepUntil(() => settled != null, 120, true, false);
+                    s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.BattleResultView) && s.Count(MsgDef.Command.Copy_Result_REQ) == 1
+                        && s.Requests<TowerService.MsgTowerRequest>(MsgDef.Command.TOWER).Any(q => q.towerType == TowerService.eTowerType.FIGHT_OVER));
+                }
+                finally
+                {
+                    stop();
+                }
+
+                Assert.Equal(win ? battle.BattleEnums.eBattleStatus.Win : battle.BattleEnums.eBattleStatus.Lose, settled);
+                CopyService.MsgCopyRequest result = s.Request<CopyService.MsgCopyRequest>(MsgDef.Command.Copy_Result_REQ);
+                Assert.Equal(150001, result.tagBattleData.levelId);
+                Assert.Equal(win ? CopyService.EBattleStatus.WIN : CopyService.EBattleStatus.FAIL, result.tagBattleData.battleStatus);
+                TowerService.MsgTowerRequest over = s.Requests<TowerService.MsgTowerRequest>(MsgDef.Command.TOWER).Single(q => q.towerType == TowerService.eTowerType.FIGHT_OVER);
+                Assert.Equal(win ? (int)towerSucess.SUCESS : (int)towerSucess.FAIL, over.win);
+                Assert.Equal(0, over.towerData.currTowerID);
+                BattleRun.Leave(s);
             }
         }
     }
