@@ -43,6 +43,12 @@ namespace Game.Tests
         // the teams (CHANGE_EMBATTLE) and starts the fight (FIGHT_START).
         static void Challenge(GameSession s)
         {
+            Assert.True(UICamera.Click(Embattle(s)));
+        }
+
+        // The challenge up to the embattle's fight button, which it returns unclicked.
+        static GameObject Embattle(GameSession s)
+        {
             s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.RoleBaseData, DataSyn.eSynOpType.SynOp_Update,
                 "{\"id\":\"r-player1\",\"careerType\":1,\"level\":30,\"modeId\":1001,\"starLevel\":1}"));
             s.StepUntil(() => NSGameData.GameData.MainRole.Level == 30);
@@ -57,7 +63,7 @@ namespace Game.Tests
             Transform embattle = UIManager.Instance.GetView(ViewID.Peak_EmbattleView).transform;
             for (int i = 0; i < 2; i++)
                 Assert.True(UICamera.Click(embattle.Find("Adapter3/SingleTeamOperate/NextTeamBtn").gameObject));
-            Assert.True(UICamera.Click(embattle.Find("Adapter3/SingleTeamOperate/ChuZhan").gameObject));
+            return embattle.Find("Adapter3/SingleTeamOperate/ChuZhan").gameObject;
         }
 
         // The battle server's armies for each round of the series, by the round's position key ("0", "1", ...; the last for any later).
@@ -99,15 +105,19 @@ namespace Game.Tests
         }
 
         // The peak arena refuses a fight in its daily close window of the device's local time (PeakArenaCloseCfg.isCloseTime;
-        // its table has no row, so the hour from 0:00). While a fight runs, the device's clock is in a zone where it is
-        // now past noon, whatever the hour the test runs at; the zone is set back after it.
-        sealed class DeviceClockPastNoon : System.IDisposable
+        // its table's row: 00:00 to 00:59). The device's clock is put in a zone where it is now the hour given (past noon
+        // while a fight runs), whatever the hour the test runs at; the zone is set back after it. In the last ten seconds
+        // of an hour it waits for the next, so that the hour set holds while the test's few steps run.
+        sealed class DeviceClockAt : System.IDisposable
         {
             readonly string m_Zone = System.Environment.GetEnvironmentVariable("TZ");
 
-            public DeviceClockPastNoon()
+            public DeviceClockAt(int hour)
             {
-                int ahead = (12 - System.DateTime.UtcNow.Hour + 24) % 24;
+                System.DateTime now = System.DateTime.UtcNow;
+                if (now.Minute == 59 && now.Second >= 50)
+                    System.Threading.Thread.Sleep(61000 - now.Second * 1000 - now.Millisecond);
+                int ahead = (hour - System.DateTime.UtcNow.Hour + 24) % 24;
                 if (ahead > 11) ahead -= 24;
                 Set("Etc/GMT" + (ahead > 0 ? "-" : "+") + System.Math.Abs(ahead));
             }
@@ -139,7 +149,7 @@ namespace Game.Tests
         [Fact]
         public void PeakArenaChallengeFightsTwoRoundsAndSendsTheFinishOfTheSeries()
         {
-            using (new DeviceClockPastNoon())
+            using (new DeviceClockAt(12))
             using (GameSession s = GameSession.InMainCity())
             {
                 string ours = ArenaBattleGameTests.Army("r-player1", 1101, 1000, "100101", "100102");
@@ -179,6 +189,28 @@ namespace Game.Tests
                 Assert.Equal(new[] { true, true }, PeakArenaDataMgr.Data.GetResult.ToArray());
                 Assert.True(PeakArenaDataMgr.Data.IsFinal);
                 BattleRun.Leave(s);
+            }
+        }
+
+        // In the arena's close window (the device's clock at 0:xx) the embattle's fight button is refused with the close
+        // window's tip (text 47 with the table's start and end), and the fight is not started (no FIGHT_START).
+        [Fact]
+        public void PeakArenaRefusesTheFightInItsCloseWindowWithItsTip()
+        {
+            using (GameSession s = GameSession.InMainCity())
+            {
+                PeakArena(s, ArenaBattleGameTests.Army("enemy1", 1102, 800, "100201"));
+                GameObject fight = Embattle(s);
+                using (new DeviceClockAt(0))
+                {
+                    Assert.True(UICamera.Click(fight));
+                    s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.MsgTips));
+                }
+
+                Assert.Equal("The peak arena is closed from 00:00 to 00:59",
+                    UIManager.Instance.GetView(ViewID.MsgTips).transform.Find("LblContent").GetComponent<UILabel>().text);
+                s.Steps(5);
+                Assert.DoesNotContain(s.Requests<MsgArenaRequest>(MsgDef.Command.PeakArena), q => q.arenaType == eArenaType.FIGHT_START);
             }
         }
 
@@ -296,7 +328,7 @@ namespace Game.Tests
         [Fact]
         public void PeakArenaLostFirstRoundShowsTheLoseViewAndSendsNoFinish()
         {
-            using (new DeviceClockPastNoon())
+            using (new DeviceClockAt(12))
             using (GameSession s = GameSession.InMainCity())
             {
                 string theirs = ArenaBattleGameTests.Army("enemy1", 1101, 5000, "100101", "100102");
