@@ -31,7 +31,7 @@ namespace Game.Tests
                 s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.SYN_GROUP_MEMBER_LIST, DataSyn.eSynOpType.SOT_AddList,
                     "{\"id\":\"m1\",\"userId\":\"" + self + "\",\"post\":1,\"name\":\"Hero1\"}"));
                 s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.GroupCommonCopyMap, DataSyn.eSynOpType.SOT_AddList,
-                    "{\"id\":\"c1\",\"chaterID\":\"c1\",\"status\":1,\"curLevelID\":\"130001\"}"));
+                    "{\"id\":\"1\",\"chaterID\":\"1\",\"status\":1,\"curLevelID\":\"130001\"}"));
                 // The role's own attributes and magic weapon, which its lineup shows.
                 s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.RoleAttrData, DataSyn.eSynOpType.UpdateSingle, "{\"heroId\":\"r-player1\",\"fighting\":1200}"));
                 s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.MagicData, DataSyn.eSynOpType.E_SYN_UPDATE,
@@ -39,12 +39,12 @@ namespace Game.Tests
                 s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.GroupCommonCopyLevel, DataSyn.eSynOpType.SOT_AddList,
                     "{\"id\":\"130001\",\"levelID\":\"130001\"}"));
                 s.StepUntil(() => GroupMemberDataHolder.Instance.isLeader() && GroupBaseDataHolder.Instance.get().Supplies == 500
-                    && GroupCopyMapRecordHolder.Instance.GetRecord("c1") != null && GroupCopyLevelRecordHolder.Instance.getRecord("130001") != null
+                    && GroupCopyMapRecordHolder.Instance.GetRecord("1") != null && GroupCopyLevelRecordHolder.Instance.getRecord("130001") != null
                     && NSGameData.GameData.GetAttrDatabyDataHolder("r-player1") != null && NSGameData.GameData.MainRole.GetMagic() != null);
                 s.Reply(MsgDef.Command.BACK_TO_ROOT_COMMAND_GROUP_COPY_ADMIN, new GroupCopyAdmin.GroupCopyAdminComRspMsg { isSuccess = true });
 
                 int effects = 0, refreshes = 0;
-                GroupCopyMapOpenLogic.Show(() => effects++, GroupCopyMapRecordHolder.Instance.GetRecordWithCfg("c1"), () => refreshes++);
+                GroupCopyMapOpenLogic.Show(() => effects++, GroupCopyMapRecordHolder.Instance.GetRecordWithCfg("1"), () => refreshes++);
                 s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UIMsgBox));
                 Transform box = UIManager.Instance.GetView(ViewID.UIMsgBox).transform;
                 Assert.Equal("Open the copy for 100 supplies? The guild holds 500.", box.Find("offset/content").GetComponent<UILabel>().text);
@@ -52,12 +52,14 @@ namespace Game.Tests
                 s.StepUntil(() => effects == 1 && refreshes == 1);
                 GroupCopyAdmin.GroupCopyAdminComReqMsg open = s.Request<GroupCopyAdmin.GroupCopyAdminComReqMsg>(MsgDef.Command.BACK_TO_ROOT_COMMAND_GROUP_COPY_ADMIN);
                 Assert.Equal(GroupCopyAdmin.RequestType.OPEN_COPY, open.reqType);
-                Assert.Equal("c1", open.openReqMsg.mapId);
+                Assert.Equal("1", open.openReqMsg.mapId);
 
                 s.Reply(MsgDef.Command.BACK_TO_ROOT_COMMAND_GROUP_COPY_BATTLE, new GroupCopyBattle.GroupCopyBattleComRspMsg { isSuccess = true,
                     mData = new GroupCopyBattle.GroupCopyMonsterData() });
                 GroupCopyDetailsLogic.ShowView(CopyCfgHelper.Instance.GetCopyCfg(130001));
                 s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.GroupCopyDetailsView));
+                // The role has no fights of the chapter yet: the stage's chapter (its copy's map, 1) gives the fights left.
+                Assert.Equal("3", UIManager.Instance.GetView(ViewID.GroupCopyDetailsView).transform.Find("SweepNumLabel/SweepNum").GetComponent<UILabel>().text);
                 Assert.True(UICamera.Click(UIManager.Instance.GetView(ViewID.GroupCopyDetailsView).transform.Find("EnterMercConfig").gameObject));
                 s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.EmbattleView));
                 GroupCopyBattle.GroupCopyBattleComReqMsg start = s.Request<GroupCopyBattle.GroupCopyBattleComReqMsg>(MsgDef.Command.BACK_TO_ROOT_COMMAND_GROUP_COPY_BATTLE);
@@ -122,7 +124,7 @@ namespace Game.Tests
                 damage.damageInfo.unApplyRoleList.Add(new GroupCopyAdmin.MemberInfo { useID = "u-cid", roleName = "Cid", damage = 0, canDist = true, lv = 18, headIcon = "h1" });
                 s.Reply(MsgDef.Command.BACK_TO_ROOT_COMMAND_GROUP_COPY_ADMIN, damage);
 
-                ChoseDistMemberLogic.Chose("c1", 801001);
+                ChoseDistMemberLogic.Chose("1", 801001);
                 s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.GroupCopyPriceApplyView));
                 ChoseDistMemberItem[] rows = UIManager.Instance.GetView(ViewID.GroupCopyPriceApplyView).GetComponentsInChildren<ChoseDistMemberItem>();
                 Func<string, Transform> row = name => Array.Find(rows, r => r.transform.Find("item/Item/Name").GetComponent<UILabel>().text.Contains(name)).transform;
@@ -144,7 +146,7 @@ namespace Game.Tests
                 Assert.Equal(GroupCopyAdmin.RequestType.CHOSE_DIST_ROLE, sent[1].reqType);
                 Assert.Equal("u-ann", sent[1].choseDistReward.roleID);
                 Assert.Equal(801001, sent[1].choseDistReward.itemData.itemID);
-                Assert.Equal("c1", sent[1].choseDistReward.itemData.mapId);
+                Assert.Equal("1", sent[1].choseDistReward.itemData.mapId);
                 Assert.Equal(GroupCopyAdmin.RequestType.GET_CHATER_DAMAGE, sent[2].reqType);
             }
         }

@@ -736,7 +736,7 @@ namespace Game.Tests
                 GroupCopyAdmin.GroupCopyAdminComRspMsg drops = new GroupCopyAdmin.GroupCopyAdminComRspMsg();
                 drops.isSuccess = true;
                 drops.applyInfo = new GroupCopyAdmin.ApplyRewardInfo { nextTime = 5 };
-                GroupCopyAdmin.ChaterItemData chapter = new GroupCopyAdmin.ChaterItemData { chaterID = "c1" };
+                GroupCopyAdmin.ChaterItemData chapter = new GroupCopyAdmin.ChaterItemData { chaterID = "1" };
                 chapter.itemData.Add(new GroupCopyAdmin.ApplyItemData { itemID = 801001, applyCount = 3 });
                 drops.applyInfo.chaterData.Add(chapter);
                 s.Reply(MsgDef.Command.BACK_TO_ROOT_COMMAND_GROUP_COPY_ADMIN, drops);
@@ -756,7 +756,7 @@ namespace Game.Tests
                 s.StepUntil(() => s.Count(MsgDef.Command.BACK_TO_ROOT_COMMAND_GROUP_COPY_ADMIN) == 2);
                 GroupCopyAdmin.GroupCopyAdminComReqMsg damage = s.Request<GroupCopyAdmin.GroupCopyAdminComReqMsg>(MsgDef.Command.BACK_TO_ROOT_COMMAND_GROUP_COPY_ADMIN);
                 Assert.Equal(GroupCopyAdmin.RequestType.GET_CHATER_DAMAGE, damage.reqType);
-                Assert.Equal("c1", damage.damageReqMsg.mapId);
+                Assert.Equal("1", damage.damageReqMsg.mapId);
                 Assert.Equal(801001, damage.damageReqMsg.itemID);
             }
         }
