@@ -263,7 +263,8 @@ namespace Game.Tests
         // asks the server for the growth data and opens the growth view on its reply, which shows the
         // role's fight power (its copy lineup: the role alone) against the next title's requirement. Closed by
         // its close button and opened again, one click of its advance button (its checks passed) sends one
-        // title upgrade, and the successful reply opens the reward view.
+        // title upgrade, and the successful reply opens the reward view with the title's privilege. Its title tab
+        // previews the title to reach.
         [Fact]
         public void FightGrowthOpensOnTheServersDataAndUpgradesTheTitle()
         {
@@ -294,10 +295,21 @@ namespace Game.Tests
                 s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.FightUpMain));
 
                 view = UIManager.Instance.GetView(ViewID.FightUpMain).transform;
+                // The title tab previews the title to reach (the growth table's row 1): its privilege, and the arrow to
+                // the next title (row 2).
+                Assert.True(UICamera.Click(view.Find("offset/ButtonList/BtnTitle").gameObject));
+                s.Steps(3);
+                Assert.Contains("[000000]Power regained faster[-]", view.Find("offset/TitleTab/PrivilegeScrollView/grid").GetComponentsInChildren<UILabel>().Select(l => l.text));
+                Assert.True(view.Find("offset/TitleTab/Rbtn").gameObject.activeSelf);
+                Assert.False(view.Find("offset/TitleTab/Lbtn").gameObject.activeSelf);
+                Assert.True(UICamera.Click(view.Find("offset/ButtonList/BtnFight").gameObject));
+                s.Steps(3);
                 Assert.True(UICamera.Click(view.Find("offset/FightTab/PromotionCost/Advance").gameObject));
                 // Every request sent is answered before the count is read.
                 s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.FightUpAdward) && NetworkTaskMgr.Instance.getLastNetworkTask() == null);
                 Assert.Equal(1, upgrades);
+                // The reward view shows the title's privilege (its row's).
+                Assert.Contains("[00CD00]Power regained faster[-]", UIManager.Instance.GetView(ViewID.FightUpAdward).transform.Find("offset/PrivilegeScroll View/Grid").GetComponentsInChildren<UILabel>(true).Select(l => l.text));
             }
         }
 
