@@ -162,6 +162,11 @@ namespace Game.Tests
                 Assert.Equal("100", cell.Find("offset/Diamonds/number").GetComponent<UILabel>().text);
                 Assert.True(UICamera.Click(cell.Find("offset/tryBtn").gameObject));
                 s.Steps(3);
+                // The suit tried is on the view's model: the suit's model for the role's career and sex (fashion
+                // resource table).
+                RoleModel model = (RoleModel)typeof(UIFashion).GetField("roleModel", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                    .GetValue(UIManager.Instance.GetView(ViewID.Fashion));
+                Assert.StartsWith("1011", model.GetModelGO().name);
                 Assert.True(cell.Find("offset/button_buy").gameObject.activeInHierarchy);
                 Assert.True(UICamera.Click(cell.Find("offset/button_buy").gameObject));
                 s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.FashionRenew));
