@@ -171,7 +171,9 @@ namespace Game.Tests
 
         // Job 1, heroes: the main view's role button (MainViewNewCommand "OnClickBtnRole") lists the main role first, then
         // the synced hero by its table name; a hero whose soul stones reach the summon number is
-        // summoned with a HeroCmd request of its model id.
+        // summoned with a HeroCmd request of its model id. The reply opens the gained-hero screen on the hero, which
+        // plays the show skill of the hero's two-star row (2002_2) and then shows its confirm button; the confirm
+        // closes the screen.
         [Fact]
         public void HeroListShowsTheSyncedHeroesAndSummonsOneFromItsSoulStones()
         {
@@ -197,6 +199,13 @@ namespace Game.Tests
                 HeroService.MsgHeroRequest sent = s.Request<HeroService.MsgHeroRequest>(MsgDef.Command.HeroCmd);
                 Assert.Equal(HeroService.eHeroType.SUMMON_HERO, sent.heroType);
                 Assert.Equal("2002", sent.heroModelId);
+
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UIGainHeroScene));
+                UnityEngine.GameObject sure = UIManager.Instance.GetView(ViewID.UIGainHeroScene).transform.Find("SureButton").gameObject;
+                Assert.Equal("Archer", UIManager.Instance.GetView(ViewID.UIGainHeroScene).transform.Find("titleLabel").GetComponent<UILabel>().text);
+                s.StepUntil(() => sure.activeInHierarchy);
+                Assert.True(UICamera.Click(sure));
+                s.StepUntil(() => !UIManager.Instance.IsOnShowing(ViewID.UIGainHeroScene));
             }
         }
 
@@ -254,7 +263,8 @@ namespace Game.Tests
         // asks the server for the growth data and opens the growth view on its reply, which shows the
         // role's fight power (its copy lineup: the role alone) against the next title's requirement. Closed by
         // its close button and opened again, one click of its advance button (its checks passed) sends one
-        // title upgrade, and the successful reply opens the reward view.
+        // title upgrade, and the successful reply opens the reward view with the title's privilege. Its title tab
+        // previews the title to reach.
         [Fact]
         public void FightGrowthOpensOnTheServersDataAndUpgradesTheTitle()
         {
@@ -285,10 +295,21 @@ namespace Game.Tests
                 s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.FightUpMain));
 
                 view = UIManager.Instance.GetView(ViewID.FightUpMain).transform;
+                // The title tab previews the title to reach (the growth table's row 1): its privilege, and the arrow to
+                // the next title (row 2).
+                Assert.True(UICamera.Click(view.Find("offset/ButtonList/BtnTitle").gameObject));
+                s.Steps(3);
+                Assert.Contains("[000000]Power regained faster[-]", view.Find("offset/TitleTab/PrivilegeScrollView/grid").GetComponentsInChildren<UILabel>().Select(l => l.text));
+                Assert.True(view.Find("offset/TitleTab/Rbtn").gameObject.activeSelf);
+                Assert.False(view.Find("offset/TitleTab/Lbtn").gameObject.activeSelf);
+                Assert.True(UICamera.Click(view.Find("offset/ButtonList/BtnFight").gameObject));
+                s.Steps(3);
                 Assert.True(UICamera.Click(view.Find("offset/FightTab/PromotionCost/Advance").gameObject));
                 // Every request sent is answered before the count is read.
                 s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.FightUpAdward) && NetworkTaskMgr.Instance.getLastNetworkTask() == null);
                 Assert.Equal(1, upgrades);
+                // The reward view shows the title's privilege (its row's).
+                Assert.Contains("[00CD00]Power regained faster[-]", UIManager.Instance.GetView(ViewID.FightUpAdward).transform.Find("offset/PrivilegeScroll View/Grid").GetComponentsInChildren<UILabel>(true).Select(l => l.text));
             }
         }
 
