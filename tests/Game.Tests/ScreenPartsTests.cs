@@ -166,7 +166,7 @@ namespace Game.Tests
         // button opens the embattle of the floor's copy (tower table), whose fight button asks for the floor's battle.
         // The floor's copy (150001, level type 5, scene type 4: the mode plays the server's armies) is fought to its
         // end, won or lost: the copy's result (Copy_Result_REQ) and the tower's (TOWER FIGHT_OVER) are sent and the
-        // result view shows.
+        // result view shows. Leaving it, the city recovers the tower view (saved as the battle began) on its floors.
         [Theory]
         [InlineData(true)]
         [InlineData(false)]
@@ -253,6 +253,9 @@ namespace Game.Tests
                 Assert.Equal(win ? (int)towerSucess.SUCESS : (int)towerSucess.FAIL, over.win);
                 Assert.Equal(0, over.towerData.currTowerID);
                 BattleRun.Leave(s);
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UITowerView));
+                floor = UIManager.Instance.GetView(ViewID.UITowerView).transform.Find("mapContent/mapScroll/map/Dian/openTowerItem0");
+                s.StepUntil(() => floor.gameObject.activeInHierarchy);
             }
         }
     }

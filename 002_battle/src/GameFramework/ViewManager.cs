@@ -192,7 +192,7 @@ namespace GameFramework
 
         private View ShowView(ViewID viewId, string prefabPath, GameObject root, ViewData viewData, UIActiveEvent recoverEvent, bool recover)
         {
-            View view = PrepareView(viewId, prefabPath, root, viewData, recoverEvent);
+            View view = PrepareView(viewId, prefabPath, root, viewData, recoverEvent, !recover);
             if (view == null)
             {
                 return null;
@@ -211,7 +211,7 @@ namespace GameFramework
             }
         }
 
-        private View PrepareView(ViewID viewId, string prefabPath, GameObject root, ViewData viewData, UIActiveEvent recoverEvent)
+        private View PrepareView(ViewID viewId, string prefabPath, GameObject root, ViewData viewData, UIActiveEvent recoverEvent, bool initData = true)
         {
             View view = GetView(viewId);
             if (view == null)
@@ -226,7 +226,8 @@ namespace GameFramework
             {
                 view.RecoverEvent = recoverEvent;
             }
-            view.DoInitData(viewData);
+            // A recovered view is given no data (none is saved for it): its recover event sets it up again.
+            if (initData) view.DoInitData(viewData);
             if (viewData != null && viewData.forceResetView)
             {
                 view.DoResetView();
