@@ -151,6 +151,56 @@ namespace Game.Tests
             }
         }
 
+        /// <summary>The top bar's button (FixLayerView's PART_ToolsBar), clicked once the main view shows the bar.</summary>
+        static void ClickTopBar(GameSession s, string button)
+        {
+            s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.FixLayerView)
+                && UIManager.Instance.GetView(ViewID.FixLayerView).transform.Find("PART_ToolsBar").gameObject.activeInHierarchy);
+            Assert.True(UICamera.Click(UIManager.Instance.GetView(ViewID.FixLayerView).transform.Find("PART_ToolsBar/" + button).gameObject));
+        }
+
+        // The top bar's stamina: the server offers the third buy of the day, which the box's right button buys; the server's
+        // success counts 3 bought, all the login privilege allows, and the login privilege table's tip tells there are no more.
+        [Fact]
+        public void StaminaBoughtUpToTheDaysLimitShowsTheLoginPrivilegeTablesTip()
+        {
+            using (GameSession s = GameSession.InMainCity())
+            {
+                Privilege.AllPrivilege privileges = new Privilege.AllPrivilege { login = new Privilege.PrivilegeProperty() };
+                privileges.login.kv.Add(new Privilege.PrivilegeValue { name = "BuyHardProRemainTimes", value = "3" });
+                s.Socket.Push(MsgDef.Command.SYS_PRIVILEGE, privileges);
+                bool enabled;
+                s.StepUntil(() => Privilege.PrivilegeDataMgr.GetIntVal(Privilege.LoginPrivilegeNames.BuyHardProRemainTimes, out enabled) == 3);
+                s.Socket.SetReply(MsgDef.Command.MethodId_Main, request =>
+                {
+                    MainService.MsgMainRequest asked = ProtoBuf.Serializer.Deserialize<MainService.MsgMainRequest>(
+                        new System.IO.MemoryStream(request.body.serialized_content));
+                    MainService.MsgMainResponse reply = new MainService.MsgMainResponse { request = asked };
+                    if (asked.requestType == MainService.EMainServiceType.EMainServiceType_PowerDetail)
+                    {
+                        reply.eMainResultType = MainService.EMainResultType.EMRT_ACCEPT;
+                        reply.request = new MainService.MsgMainRequest { requestType = MainService.EMainServiceType.EMST_BUY_PLAYERPOWER };
+                        reply.tagCfgBuyPower = new MainService.TagCfgBuyPower { needPurse = 50, power = 120, times = 2 };
+                    }
+                    else
+                    {
+                        reply.eMainResultType = MainService.EMainResultType.EMRT_BUY_PLAYERPOWER_SUCCESS;
+                        reply.tagCfgBuyPower = new MainService.TagCfgBuyPower { needPurse = 50, power = 120, times = 3 };
+                    }
+                    return reply;
+                });
+
+                ClickTopBar(s, "AddPower");
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UIMsgBox));
+                Transform box = UIManager.Instance.GetView(ViewID.UIMsgBox).transform;
+                Assert.Equal("Spend 50 diamonds for 120 stamina? Bought today: 2 times", box.Find("offset/content").GetComponent<UILabel>().text);
+                Assert.True(UICamera.Click(box.Find("offset/RightButton").gameObject));
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.MsgTips));
+                Assert.Equal(MainService.EMainServiceType.Main_Service_Buy_Power, s.Request<MainService.MsgMainRequest>(MsgDef.Command.MethodId_Main).requestType);
+                Assert.Equal("No more stamina buys today", UIManager.Instance.GetView(ViewID.MsgTips).transform.Find("LblContent").GetComponent<UILabel>().text);
+            }
+        }
+
         // Today signed from its day cell: the server's answer (the month again, today signed) refreshes the view, which
         // sets each reused cell's click again; one click on day 10 (signed, its VIP 2 double still to take, the role at
         // VIP 2) then asks once.

@@ -122,6 +122,35 @@ namespace Game.Tests
             }
         }
 
+        // Job 2, friends: a friend's row opens the player's card; its report button needs the login privilege that allows
+        // reports, which the server has not granted, and the login privilege table's tip says what opens it; no report is asked.
+        [Fact]
+        public void ReportFromAFriendsCardWithoutItsPrivilegeShowsTheLoginPrivilegeTablesTip()
+        {
+            using (GameSession s = InMainCityAtLevel(20))
+            {
+                FriendService.FriendResponse page = new FriendService.FriendResponse();
+                page.requestType = FriendService.EFriendRequestType.ALL_LIST;
+                page.resultType = FriendService.EFriendResultType.SUCCESS;
+                page.allList = new FriendService.AllList();
+                page.allList.friendList.Add(Friend("u-ann", "Ann"));
+                s.Reply(MsgDef.Command.MSG_FRIEND_DATA, page);
+                ClickMainView("BtnFriend");
+                UIFriendView view = null;
+                s.StepUntil(() => (view = UIManager.Instance.GetView(ViewID.Friend) as UIFriendView) != null && view.currentList != null);
+                UIFriendItem ann = null;
+                s.StepUntil(() => (ann = System.Array.Find(view.GetComponentsInChildren<UIFriendItem>(),
+                    r => r.transform.Find("head/playerInfo/playerName").GetComponent<UILabel>().text == "Ann")) != null);
+
+                Assert.True(UICamera.Click(ann.gameObject));
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UIChatRoleInfo));
+                Assert.True(UICamera.Click(UIManager.Instance.GetView(ViewID.UIChatRoleInfo).transform.Find("offset/BtnReport").gameObject));
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.MsgTips));
+                Assert.Equal("Raise your VIP level to report players", UIManager.Instance.GetView(ViewID.MsgTips).transform.Find("LblContent").GetComponent<UILabel>().text);
+                Assert.False(UIManager.Instance.IsOnShowing(ViewID.UIMsgBox));
+            }
+        }
+
         // Job 2, friends: on the friend screen's recommend tab a name typed and searched goes to the server as a friend search, the
         // players found list as rows with their add button, and a row's add button asks the server to add that player.
         [Fact]
@@ -462,6 +491,51 @@ namespace Game.Tests
                 Assert.Equal(groupproto.RequestType.GROUP_DONATE_REQ, sent.reqType);
                 Assert.Equal(1, sent.groupDonateReq.donateId);
                 Assert.Equal("Donations 1/1", donate.Find("offset/DonateTimes").GetComponent<UILabel>().text);
+            }
+        }
+
+        // Job 4, guild: with the day's donations made, a gold donation is refused by the guild privilege the server pushed (one a
+        // day, VIP 3 gives more): the guild privilege table's tip shows in a box whose right button, labelled from the privilege
+        // tips table, opens the VIP view; nothing is donated.
+        [Fact]
+        public void GuildDonationPastThePrivilegesCountOffersTheVipViewFromTheTablesBox()
+        {
+            using (GameSession s = InMainCityAtLevel(20))
+            {
+                Privilege.AllPrivilege privileges = new Privilege.AllPrivilege { group = new Privilege.PrivilegeProperty() };
+                privileges.group.kv.Add(new Privilege.PrivilegeValue { name = "DonateTimes", value = "1", chargeType = "vip3" });
+                s.Socket.Push(MsgDef.Command.SYS_PRIVILEGE, privileges);
+                s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.eSyT_ChargeInfo, DataSyn.eSynOpType.SOT_UpdateSingle,
+                    "{\"totalChargeGold\":0,\"isChargeOn\":true}"));
+                bool enabled;
+                s.StepUntil(() => Privilege.PrivilegeDataMgr.GetIntVal(Privilege.GroupPrivilegeNames.DonateTimes, out enabled) == 1
+                    && ChargeInfoHolder.Instance.get() != null);
+                Transform main = OpenGuildAs(s, 4, request =>
+                {
+                    groupproto.GroupPersonalCommonRspMsg reply = new groupproto.GroupPersonalCommonRspMsg { isSuccess = true, getGroupInfoRsp = new groupproto.GetGroupInfoRspMsg() };
+                    if (Body<groupproto.GroupPersonalCommonReqMsg>(request).reqType == groupproto.RequestType.GROUP_OPEN_DONATE_VIEW_REQ)
+                    {
+                        reply.openDonateViewRsp = new groupproto.OpenDonateViewRspMsg { leftDonateTimes = 0, totalDonateTimes = 1, privateContribution = 15 };
+                        reply.openDonateViewRsp.openDonateId.Add(1);
+                    }
+                    return reply;
+                });
+
+                Assert.True(UICamera.Click(main.Find("offset/RightPanel/BtnList/BtnDonate").gameObject));
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.GuildDonateView));
+                Transform donate = UIManager.Instance.GetView(ViewID.GuildDonateView).transform;
+                Assert.Equal("Donations 1/1", donate.Find("offset/DonateTimes").GetComponent<UILabel>().text);
+                Assert.True(UICamera.Click(donate.GetComponentInChildren<GroupDonateItemScript>().transform.Find("JiaRu").gameObject));
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UIMsgBox));
+                Transform box = UIManager.Instance.GetView(ViewID.UIMsgBox).transform;
+                Assert.Equal("Raise your VIP level to donate more times", box.Find("offset/content").GetComponent<UILabel>().text);
+                Assert.Equal("View VIP", box.Find("offset/RightButton/Label").GetComponent<UILabel>().text);
+
+                s.Reply(MsgDef.Command.CHARGE_SERVICE_COMMON, new chargeProto.ChargeServiceCommonRspMsg { reqType = chargeProto.RequestType.GetChargeCfg, isSuccess = true });
+                Assert.True(UICamera.Click(box.Find("offset/RightButton").gameObject));
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.Vip));
+                Assert.DoesNotContain(s.Requests<groupproto.GroupPersonalCommonReqMsg>(MsgDef.Command.GroupPersonalCmd),
+                    r => r.reqType == groupproto.RequestType.GROUP_DONATE_REQ);
             }
         }
 
