@@ -159,6 +159,37 @@ namespace Game.Tests
             Assert.True(UICamera.Click(UIManager.Instance.GetView(ViewID.FixLayerView).transform.Find("PART_ToolsBar/" + button).gameObject));
         }
 
+        // The top bar's gold hand at VIP 1, whose login privilege (pushed by the server, no higher VIP named) gives 5 uses a
+        // day: the view shows the first use's cost; ten at once are more than are left, and the login privilege table's tip
+        // says so; nothing is sent.
+        [Fact]
+        public void GoldHandTenAtOnceBeyondTheUsesLeftShowsTheLoginPrivilegeTablesTip()
+        {
+            using (GameSession s = GameSession.InMainCity())
+            {
+                s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.RoleData, DataSyn.eSynOpType.SynOp_Update,
+                    "{\"userId\":\"r-player1\",\"userName\":\"Hero1\",\"level\":10,\"zoneId\":7,\"vip\":1}"));
+                Privilege.AllPrivilege privileges = new Privilege.AllPrivilege { login = new Privilege.PrivilegeProperty() };
+                privileges.login.kv.Add(new Privilege.PrivilegeValue { name = "PrivilegeBuyPurseNumber", value = "5" });
+                s.Socket.Push(MsgDef.Command.SYS_PRIVILEGE, privileges);
+                bool enabled;
+                s.StepUntil(() => NSGameData.GameData.MainRole.Vip == 1
+                    && Privilege.PrivilegeDataMgr.GetIntVal(Privilege.LoginPrivilegeNames.PrivilegeBuyPurseNumber, out enabled) == 5);
+
+                ClickTopBar(s, "AddCoin");
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.GoldPoint));
+                Transform view = UIManager.Instance.GetView(ViewID.GoldPoint).transform;
+                Assert.Equal("Uses left: 5/5", view.Find("offset/UseTimes").GetComponent<UILabel>().text);
+                // The first use's cost and coins (the gold hand table's row 1).
+                Assert.Equal("10", view.Find("offset/GetCoinArea/UseGoldNum").GetComponent<UILabel>().text);
+                Assert.Equal("10000", view.Find("offset/GetCoinArea/GetGoldNum").GetComponent<UILabel>().text);
+                Assert.True(UICamera.Click(view.Find("offset/ContinuousUseBtn").gameObject));
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.MsgTips));
+                Assert.Equal("Not enough gold hand uses left today", UIManager.Instance.GetView(ViewID.MsgTips).transform.Find("LblContent").GetComponent<UILabel>().text);
+                Assert.Equal(0, s.Count(MsgDef.Command.MethodId_Main));
+            }
+        }
+
         // The top bar's stamina: the server offers the third buy of the day, which the box's right button buys; the server's
         // success counts 3 bought, all the login privilege allows, and the login privilege table's tip tells there are no more.
         [Fact]
