@@ -59,6 +59,25 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void LittleHelperOpensTheSignViewForASignEventAndThenTipsTheNextEvent()
+        {
+            using (GameSession s = GameSession.InMainCity())
+            {
+                s.Reply(MsgDef.Command.PLAYER_SIGN, SignMonth(SignService.EResultType.ERT_SIGN_FINISH));
+                // The server's suggestions: sign in (1), then the daily tasks (5).
+                s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.ASSISTANCE, DataSyn.eSynOpType.SOT_UpdateSingle,
+                    "{\"assistantEvent\":[1,5]}"));
+                s.StepUntil(() => AssistanceDataHolder.IDStream.Sample() != null && AssistanceDataHolder.IDStream.Sample().Count == 2);
+                Transform main = UIManager.Instance.GetView(ViewID.UI_MainViewNew).transform;
+                Assert.True(UICamera.Click(ModesTests.FindIn(main, "BtnLittleHelper").gameObject));
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UISign));
+                Assert.Equal(SignService.ERequestType.MSG_UPDATE, s.Request<SignService.MsgSignRequest>(MsgDef.Command.PLAYER_SIGN).requestType);
+                // The helper's tip now names the next suggestion.
+                Assert.Equal("Finish daily tasks", ModesTests.FindIn(main, "Promat").GetComponent<UILabel>().text);
+            }
+        }
+
+        [Fact]
         public void ResignDayAsksForTheNextResignsDiamondsAndSignsItOnYes()
         {
             using (GameSession s = GameSession.InMainCity())
