@@ -1034,6 +1034,31 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void EveryRechargeButtonShowsWithTheDailyRechargeActivityAndOpensIt()
+        {
+            using (GameSession s = GameSession.InMainCity())
+            {
+                Transform main = UIManager.Instance.GetView(ViewID.UI_MainViewNew).transform;
+                GameObject part = ModesTests.FindIn(main, "Part_EveryRecharge").gameObject;
+                Assert.False(part.activeSelf);
+                // The activity synced; the main view sets its buttons as it shows again (back from the bag).
+                PushDailyAndDailyCharge(s, 20);
+                Assert.True(UICamera.Click(main.Find("BtnBackPack").gameObject));
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UIItemBag));
+                Assert.True(UICamera.Click(UIManager.Instance.GetView(ViewID.UIItemBag).transform.Find("offset/FanHui").gameObject));
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UI_MainViewNew));
+                Assert.True(part.activeSelf);
+
+                Assert.True(UICamera.Click(part.transform.Find("BtnEveryRecharge").gameObject));
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.ActivityMain));
+                Assert.Equal("301", ActivityMainLogic.Instance.CurActiId);
+                Transform view = UIManager.Instance.GetView(ViewID.ActivityMain).transform;
+                Assert.Equal(new[] { "Daily recharge" }, Shown(view, "Title"));
+                CloseActivities(s, view);
+            }
+        }
+
+        [Fact]
         public void DailyRechargeReachedIsClaimedWithItsOwnRequest()
         {
             using (GameSession s = GameSession.InMainCity())
