@@ -713,6 +713,42 @@ namespace Game.Tests
             }
         }
 
+        // The homage's button at level 27 (the role upgrade table's row gives the stamina cap that the
+        // reward is checked against) sends OPEN_STATUE; the server's reply (stamina 3~10, the stamina
+        // synced first) shows the reward view naming stamina, special item 3.
+        [Fact]
+        public void WorshipAtLevel27SendsOpenStatueAndItsRewardViewNamesStamina()
+        {
+            using (GameSession s = InMainCityAsRole(27, 47))
+            {
+                WorshipResponse pushed = new WorshipResponse { resultType = EWorshipResultType.RESULT_OK, requestType = EWorshipRequestType.WorshipedList };
+                pushed.byWorshippedList.Add(new WorshipInfo { userId = "c1", userName = "Champion", career = 1, level = 40 });
+                s.Socket.Push(MsgDef.Command.GET_WORSHIP_COMMAND, pushed);
+                s.StepUntil(() => UIWorshipDataMgr.instance.GetWorshipInfo() != null);
+                s.Socket.SetReply(MsgDef.Command.GET_WORSHIP_COMMAND, r =>
+                {
+                    WorshipRequest req = ProtobufHelper.DeSerialize<WorshipRequest>(r.body.serialized_content);
+                    if (req.requestType != EWorshipRequestType.OPEN_STATUE)
+                        return new WorshipResponse { resultType = EWorshipResultType.RESULT_OK, requestType = EWorshipRequestType.DoWorshipWithOutList, canWorship = true };
+                    s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.RoleGameData, DataSyn.eSynOpType.SynOp_Update,
+                        "{\"userId\":\"r-player1\",\"power\":57}"));
+                    return new WorshipResponse { resultType = EWorshipResultType.RESULT_OK, requestType = EWorshipRequestType.DoWorship, rewardList = "3~10" };
+                });
+                UIWorshipLogic.instance.Show(eCareerType.Warrior);
+                UIWorshipView view = (UIWorshipView)UIManager.Instance.GetView(ViewID.Worship);
+                s.StepUntil(() => view.isCanWorship);
+
+                Assert.True(UICamera.Click(view.transform.Find("offset/MainInfo/Other/WorshipButton").gameObject));
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UIRewardInfo));
+                Assert.Equal(EWorshipRequestType.OPEN_STATUE, Sent<WorshipRequest>(s, MsgDef.Command.GET_WORSHIP_COMMAND).requestType);
+                Transform reward = UIManager.Instance.GetView(ViewID.UIRewardInfo).transform;
+                s.StepUntil(() => reward.GetComponentInChildren<PartRewardItem>() != null);
+                Transform item = reward.GetComponentInChildren<PartRewardItem>().transform;
+                Assert.Contains("Stamina", item.Find("Name").GetComponent<UILabel>().text);
+                Assert.Equal("10", item.Find("Count").GetComponent<UILabel>().text);
+            }
+        }
+
         // Job 12, praise: a visitor of the homage list opens its role card, which asks for the
         // visitor's praise count (GET_PRAISE) and shows it; the like button praises the visitor
         // (PRAISE_SOMEONE) and the card counts one more; a second like the same day asks nothing.
