@@ -75,6 +75,32 @@ namespace Game.Tests
             }
         }
 
+        // The guild copy's chapter map (its public call on chapter 1, started) opens on the chapter's stage: the chapter
+        // table's first and last level (130001) give the map its arrows and the stage its icon.
+        [Fact]
+        public void GuildCopyChapterMapOpensOnItsStage()
+        {
+            using (GameSession s = InMainCityAtLevel(20))
+            {
+                s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.SYN_GROUP_BASE_INFO,
+                    DataSyn.eSynOpType.SOT_UpdateSingle, "{\"id\":\"g2\",\"groupName\":\"Wolves\",\"groupLevel\":2}"));
+                s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.GroupCommonCopyMap, DataSyn.eSynOpType.SOT_AddList,
+                    "{\"id\":\"1\",\"chaterID\":\"1\",\"status\":7,\"curLevelID\":\"130001\"}"));
+                s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.GroupCommonCopyLevel, DataSyn.eSynOpType.SOT_AddList,
+                    "{\"id\":\"130001\",\"levelID\":\"130001\"}"));
+                s.StepUntil(() => GroupCopyMapRecordHolder.Instance.GetRecord("1") != null && GroupCopyLevelRecordHolder.Instance.getRecord("130001") != null);
+
+                GroupCopyMapLogic.Show("1");
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.GroupCopyMapView));
+                Transform map = UIManager.Instance.GetView(ViewID.GroupCopyMapView).transform;
+                Assert.Equal("Wolf Den", map.Find("NameOfMapLabel").GetComponent<UILabel>().text);
+                Transform stages = map.Find("LevelButtonPanel/ButtonList");
+                Assert.Equal(1, stages.childCount);
+                Assert.Equal("StagePart_130001", stages.GetChild(0).name);
+                Assert.False(map.Find("Background/RightArrow").gameObject.activeSelf);
+            }
+        }
+
         // Rules, guild posts: a member may neither edit the guild's notice (the edit stays closed) nor research skills (their screen stays
         // closed, nothing asked); once the server makes the role assistant leader, the same edit button opens the notice's input and its
         // confirm sends the new notice.
