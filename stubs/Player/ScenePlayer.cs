@@ -26,7 +26,9 @@ namespace Player
             { "200101", new[] { "Scene_Battle", "BattleCamera=battle.CameraMgr", "BattleCamera/MainCamera=UnityEngine.Camera" } },
             // The first battle's scene, loaded at the prologue's end (PrologueSceneMgr), built as the copies' one.
             { "201801", new[] { "Scene_Battle", "BattleCamera=battle.CameraMgr", "BattleCamera/MainCamera=UnityEngine.Camera" } },
-            { "Mijing", new[] { "MagicFam" } },
+            // The secret area's scene: its blank MagicFam root and the scene's main camera (tagged MainCamera), by which
+            // the dungeon view places its challenge infos once the boat's animation ends.
+            { "Mijing", new[] { "MagicFam", "Main Camera=UnityEngine.Camera" } },
             // The world boss's ready zone (WBMainViewLogic loads it once the saloon lets the role in).
             { "WorldBoss", new[] { "SceneObj", "PlaneCollider", "Units", "Boss", "MainCamera=UnityEngine.Camera", "BattleCamera/MainCamera=UnityEngine.Camera", "WBReadyStartMono" } },
             // The plot animation editor's scene, started by its root class (BuildScene): the canvas's UIRoot and UITop
@@ -56,6 +58,7 @@ namespace Player
                 if (type == null) throw new ArgumentException("No class " + name + " in the game.");
                 GameObject target = eq < 0 ? root : SceneObject(entry.Substring(0, eq));
                 target.AddComponent(type);
+                if (target.name == "Main Camera" && type == typeof(Camera)) target.tag = "MainCamera";
             }
         }
 
