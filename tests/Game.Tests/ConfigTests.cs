@@ -26,7 +26,7 @@ namespace Game.Tests
             NetMsg_Config.ServerConfigDic["CodeChinese.csv"] = PackagedTable("assets/config/codechinese/codechinese.csv");
 
             CodeChineseCfg days = CodeChineseHelper.instance.GetCfg("172");
-            Assert.Equal("days later", days.Text);
+            Assert.Equal(" days later", days.Text);
             Assert.Equal("3" + days.Text, TimeUtil.GetFutureTimeDesc(TimeSpan.FromDays(3)));
             Assert.Equal(CodeChineseHelper.instance.GetCfg("175").Text, TimeUtil.GetFutureTimeDesc(TimeSpan.Zero));
             int rows = PackagedTable("assets/config/codechinese/codechinese.csv").Split('\n', StringSplitOptions.RemoveEmptyEntries).Length - 1;
