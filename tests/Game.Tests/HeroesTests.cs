@@ -991,5 +991,38 @@ namespace Game.Tests
                 Assert.All(FetterIdChangeMgr.Instance.GetChangeInfo(), change => Assert.False(change.CanShowInActiveView()));
             }
         }
+
+        // Job 1, heroes, star up: with the soul stones (20) and the coins (1000) the hero's star row asks, the role screen's
+        // star button asks to pay its coins, and YES sends the HeroCmd EVOLUTION_HERO of the hero; once the server has
+        // synced the hero at two stars and answered, the star view compares the two star rows' growth.
+        [Fact]
+        public void AHerosStarUpShowsTheStarViewWithItsGrowth()
+        {
+            using (GameSession s = GameSession.InMainCity())
+            {
+                s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.RoleMajorData, DataSyn.eSynOpType.SynOp_Update,
+                    "{\"id\":\"r-player1\",\"coin\":5000,\"gold\":100}"));
+                SyncItem(s, "i1", 704001, 20);
+                UnityEngine.Transform role = RoleScreenOnTheHero(s);
+                Assert.Equal("20/20", role.Find("offset/tabEquip/Progress Bar/text").GetComponent<UILabel>().text);
+                Assert.True(UICamera.Click(role.Find("offset/tabEquip/Progress Bar/AddStoneBtn").gameObject));
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UIMsgBox));
+                UnityEngine.Transform box = UIManager.Instance.GetView(ViewID.UIMsgBox).transform;
+                Assert.Equal("Star up for 1000 coins?", box.Find("offset/content").GetComponent<UILabel>().text);
+
+                s.Socket.SetReply(MsgDef.Command.HeroCmd, request =>
+                {
+                    s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.RoleBaseData, DataSyn.eSynOpType.UPDATE,
+                        "{\"id\":\"h1\",\"modeId\":2001,\"level\":5,\"starLevel\":2,\"qualityId\":\"1\"}"));
+                    return HeroReply(HeroService.eHeroType.EVOLUTION_HERO, HeroService.eHeroResultType.SUCCESS);
+                });
+                Assert.True(UICamera.Click(box.Find("offset/RightButton").gameObject));
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UIUpgareStar));
+                Assert.Equal("h1", s.Request<HeroService.MsgHeroRequest>(MsgDef.Command.HeroCmd).heroId);
+                UnityEngine.Transform hp = UIManager.Instance.GetView(ViewID.UIUpgareStar).transform.Find("offset/Upgrade/0");
+                Assert.Equal(new[] { "HP Growth", "2.5", "3", "(HP Growth+2.5)" },
+                    new[] { "ZT", "before", "after", "add" }.Select(l => hp.Find(l).GetComponent<UILabel>().text));
+            }
+        }
     }
 }
