@@ -1026,5 +1026,35 @@ namespace Game.Tests
                     new[] { "ZT", "before", "after", "add" }.Select(l => hp.Find(l).GetComponent<UILabel>().text));
             }
         }
+
+        // Job 1, heroes, common soul: with too few soul stones for the star, the star button opens the stones' item
+        // sources, whose common soul button opens the exchange at the stone's rate; the most the souls buy (25 at 10 a
+        // stone: 2) is exchanged with the COMMONSOUL_REQ of the hero's stone and that count.
+        [Fact]
+        public void CommonSoulsAreExchangedForTheHerosSoulStones()
+        {
+            using (GameSession s = GameSession.InMainCity())
+            {
+                SyncItem(s, "c1", 806588, 25);
+                UnityEngine.Transform role = RoleScreenOnTheHero(s);
+                Assert.True(UICamera.Click(role.Find("offset/tabEquip/Progress Bar/AddStoneBtn").gameObject));
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UIItemGainWithIcon));
+                UnityEngine.Transform sources = UIManager.Instance.GetView(ViewID.UIItemGainWithIcon).transform;
+                Assert.EndsWith("Swordsman Stone: where to get it", sources.Find("offset/part/TxtName").GetComponent<UILabel>().text);
+                Assert.True(UICamera.Click(sources.Find("offset/BtnCommonSoul").gameObject));
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UI_CommonSoul));
+                UnityEngine.Transform soul = UIManager.Instance.GetView(ViewID.UI_CommonSoul).transform;
+                Assert.Equal("[25ae00]10[-] souls make one [ff7200]Swordsman Stone[-]", soul.Find("offset/Background/Label").GetComponent<UILabel>().text);
+
+                s.Reply(MsgDef.Command.COMMONSOUL_REQ, new CommonSoulService.CommonSoulResponse { resultType = CommonSoulService.ResultType.success });
+                Assert.True(UICamera.Click(soul.Find("offset/ChangeNum/BtnMax").gameObject));
+                Assert.True(UICamera.Click(soul.Find("offset/BtnConversion").gameObject));
+                s.StepUntil(() => s.Count(MsgDef.Command.COMMONSOUL_REQ) == 1);
+                CommonSoulService.CommonSoulRequest sent = s.Request<CommonSoulService.CommonSoulRequest>(MsgDef.Command.COMMONSOUL_REQ);
+                Assert.Equal(CommonSoulService.RequestType.exchange, sent.requestType);
+                Assert.Equal(704001u, sent.soulItemId);
+                Assert.Equal(2u, sent.exchangeCount);
+            }
+        }
     }
 }
