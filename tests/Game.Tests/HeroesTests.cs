@@ -1027,6 +1027,21 @@ namespace Game.Tests
             }
         }
 
+        // Job 1, heroes, story: a click on the role screen's background opens the hero's story, its title and text.
+        [Fact]
+        public void TheRoleScreensBackgroundOpensTheHerosStory()
+        {
+            using (GameSession s = GameSession.InMainCity())
+            {
+                UnityEngine.Transform role = RoleScreenOnTheHero(s);
+                Assert.True(UICamera.Click(role.Find("offset/BeiJing").gameObject));
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.HeroStoryView));
+                UnityEngine.Transform story = UIManager.Instance.GetView(ViewID.HeroStoryView).transform;
+                Assert.Equal("The Spearman", story.Find("offset/titleLabel").GetComponent<UILabel>().text);
+                Assert.StartsWith("A village guard", story.Find("offset/ScrollView/showLabel").GetComponent<UILabel>().text);
+            }
+        }
+
         // Job 1, heroes, common soul: with too few soul stones for the star, the star button opens the stones' item
         // sources, whose common soul button opens the exchange at the stone's rate; the most the souls buy (25 at 10 a
         // stone: 2) is exchanged with the COMMONSOUL_REQ of the hero's stone and that count.
