@@ -1071,5 +1071,31 @@ namespace Game.Tests
                 Assert.Equal(2u, sent.exchangeCount);
             }
         }
+
+        // Job 8, fight growth, ways: the growth view lists the server's growth way (heroes) with its button's name from the
+        // ways table; the way's get button opens the way's channels, each by its name in the ways table.
+        [Fact]
+        public void AGrowthWaysButtonOpensItsChannels()
+        {
+            using (GameSession s = GameSession.InMainCity())
+            {
+                SyncHeroes(s);
+                FightGrowth.UserFightingGrowthSynData growth = Growth(500, true);
+                FightGrowth.UserFightingGrowthWaySynData way = new FightGrowth.UserFightingGrowthWaySynData { key = "1", name = "Heroes", maxFighting = 500, gotoType = (uint)GoToType.TO_HERO };
+                way.gainWay.Add((uint)GoToType.TO_HERO);
+                way.gainWay.Add((uint)GoToType.TO_HERO_SKILL);
+                growth.growthWayData.Add(way);
+                s.Reply(MsgDef.Command.MSG_USER_FIGHTING_GROWTH_DATA, growth);
+                AppFacade.Instance.SendMessageCommand("MainViewNewCommand", "OnClickBtn_Strong");
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.FightUpMain));
+                UnityEngine.Transform part = UIManager.Instance.GetView(ViewID.FightUpMain).transform.Find("offset/FightTab/MethodScrollView/grid").GetChild(0);
+                Assert.Equal("Level up", part.Find("UpgradeBtn/BtnName").GetComponent<UILabel>().text);
+
+                Assert.True(UICamera.Click(part.Find("GetBtn").gameObject));
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.FightUpMethod));
+                UnityEngine.Transform channels = UIManager.Instance.GetView(ViewID.FightUpMethod).transform.Find("offset/Scroll View/Channel");
+                Assert.Equal(new[] { "Heroes", "Hero Skills" }, channels.Cast<UnityEngine.Transform>().Select(c => c.Find("Label1").GetComponent<UILabel>().text));
+            }
+        }
     }
 }
