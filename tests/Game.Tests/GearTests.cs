@@ -351,6 +351,30 @@ namespace Game.Tests
             }
         }
 
+        // Job 4, fix equipment, exp: the hero's exp fix equipment (the server's SYN_FIX_EXP_EQUIP) opens on its exp panel,
+        // its exp against its level's need from the exp cost table; with no fix exp stone in the bag, a slot of the panel
+        // opens the stone's item sources (the public data row of the slot's consume type).
+        [Fact]
+        public void ExpFixEquipmentShowsItsExpPanelAndItsStonesSources()
+        {
+            using (GameSession s = GameSession.InMainCity())
+            {
+                UnityEngine.Transform role = RoleScreenOnTheHero(s);
+                s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.SYN_FIX_EXP_EQUIP, DataSyn.eSynOpType.FULL,
+                    "{\"id\":\"e1\",\"ownerId\":\"h1\",\"cfgId\":\"2\",\"level\":1,\"quality\":1,\"star\":0,\"slot\":0,\"exp\":20}"));
+                s.StepUntil(() => FixExpEquipDataItemHolder.Instance.getItemList("h1").Count == 1);
+                s.Reply(MsgDef.Command.MSG_FIX_EQUIP_REQ, FixReply(fixEquip.RequestType.Open_main_view));
+                Assert.True(UICamera.Click(role.Find("offset/tabEquip/Fixeuip").gameObject));
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UIFixEquip));
+
+                Assert.True(FixView("offset/Right/Strengthen/SpeciaStrengthen").gameObject.activeSelf);
+                Assert.Equal("20/100", FixLabel("offset/Right/Strengthen/SpeciaStrengthen/Exp_icon/exp"));
+                Assert.True(UICamera.Click(FixView("offset/Right/Strengthen/SpeciaStrengthen/Grid").GetChild(0).gameObject));
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UIItemGainWithIcon));
+                Assert.EndsWith("Fix Exp Stone: where to get it", UIManager.Instance.GetView(ViewID.UIItemGainWithIcon).transform.Find("offset/part/TxtName").GetComponent<UILabel>().text);
+            }
+        }
+
         // Exchange limit: a good with 2 of its 3 exchanges used lets the buy view raise the count to 1 only, at one
         // piece price.
         [Fact]
