@@ -171,9 +171,9 @@ namespace Game.Tests
 
         // Job 1, heroes: the main view's role button (MainViewNewCommand "OnClickBtnRole") lists the main role first, then
         // the synced hero by its table name; a hero whose soul stones reach the summon number is
-        // summoned with a HeroCmd request of its model id. The reply opens the gained-hero screen on the hero, which
-        // plays the show skill of the hero's two-star row (2002_2) and then shows its confirm button; the confirm
-        // closes the screen.
+        // summoned with a HeroCmd request of its model id. The reply opens the gained-hero screen on the hero, its name, first
+        // skill and position from its summon row (2002_1); it plays the show skill of the hero's two-star row (2002_2) and
+        // then shows its confirm button; the confirm closes the screen.
         [Fact]
         public void HeroListShowsTheSyncedHeroesAndSummonsOneFromItsSoulStones()
         {
@@ -201,8 +201,10 @@ namespace Game.Tests
                 Assert.Equal("2002", sent.heroModelId);
 
                 s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UIGainHeroScene));
-                UnityEngine.GameObject sure = UIManager.Instance.GetView(ViewID.UIGainHeroScene).transform.Find("SureButton").gameObject;
-                Assert.Equal("Archer", UIManager.Instance.GetView(ViewID.UIGainHeroScene).transform.Find("titleLabel").GetComponent<UILabel>().text);
+                UnityEngine.Transform gained = UIManager.Instance.GetView(ViewID.UIGainHeroScene).transform;
+                UnityEngine.GameObject sure = gained.Find("SureButton").gameObject;
+                Assert.Equal(new[] { "Archer", "Shot", "Back row" }, new[] { "titleLabel", "Container_Right/Discrib_Right/Skill", "Container_Left/Discrib_left/Psition/Psitions" }
+                    .Select(l => gained.Find(l).GetComponent<UILabel>().text));
                 s.StepUntil(() => sure.activeInHierarchy);
                 Assert.True(UICamera.Click(sure));
                 s.StepUntil(() => !UIManager.Instance.IsOnShowing(ViewID.UIGainHeroScene));
@@ -989,6 +991,110 @@ namespace Game.Tests
                 Assert.Equal("[898989]Full level[-]", row.Find("Bg/table/Label2").GetComponent<UILabel>().text);
                 Assert.True(new FetterHeroAndMagic(301).IsActive());
                 Assert.All(FetterIdChangeMgr.Instance.GetChangeInfo(), change => Assert.False(change.CanShowInActiveView()));
+            }
+        }
+
+        // Job 1, heroes, star up: with the soul stones (20) and the coins (1000) the hero's star row asks, the role screen's
+        // star button asks to pay its coins, and YES sends the HeroCmd EVOLUTION_HERO of the hero; once the server has
+        // synced the hero at two stars and answered, the star view compares the two star rows' growth.
+        [Fact]
+        public void AHerosStarUpShowsTheStarViewWithItsGrowth()
+        {
+            using (GameSession s = GameSession.InMainCity())
+            {
+                s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.RoleMajorData, DataSyn.eSynOpType.SynOp_Update,
+                    "{\"id\":\"r-player1\",\"coin\":5000,\"gold\":100}"));
+                SyncItem(s, "i1", 704001, 20);
+                UnityEngine.Transform role = RoleScreenOnTheHero(s);
+                Assert.Equal("20/20", role.Find("offset/tabEquip/Progress Bar/text").GetComponent<UILabel>().text);
+                Assert.True(UICamera.Click(role.Find("offset/tabEquip/Progress Bar/AddStoneBtn").gameObject));
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UIMsgBox));
+                UnityEngine.Transform box = UIManager.Instance.GetView(ViewID.UIMsgBox).transform;
+                Assert.Equal("Star up for 1000 coins?", box.Find("offset/content").GetComponent<UILabel>().text);
+
+                s.Socket.SetReply(MsgDef.Command.HeroCmd, request =>
+                {
+                    s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.RoleBaseData, DataSyn.eSynOpType.UPDATE,
+                        "{\"id\":\"h1\",\"modeId\":2001,\"level\":5,\"starLevel\":2,\"qualityId\":\"1\"}"));
+                    return HeroReply(HeroService.eHeroType.EVOLUTION_HERO, HeroService.eHeroResultType.SUCCESS);
+                });
+                Assert.True(UICamera.Click(box.Find("offset/RightButton").gameObject));
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UIUpgareStar));
+                Assert.Equal("h1", s.Request<HeroService.MsgHeroRequest>(MsgDef.Command.HeroCmd).heroId);
+                UnityEngine.Transform hp = UIManager.Instance.GetView(ViewID.UIUpgareStar).transform.Find("offset/Upgrade/0");
+                Assert.Equal(new[] { "HP Growth", "2.5", "3", "(HP Growth+2.5)" },
+                    new[] { "ZT", "before", "after", "add" }.Select(l => hp.Find(l).GetComponent<UILabel>().text));
+            }
+        }
+
+        // Job 1, heroes, story: a click on the role screen's background opens the hero's story, its title and text.
+        [Fact]
+        public void TheRoleScreensBackgroundOpensTheHerosStory()
+        {
+            using (GameSession s = GameSession.InMainCity())
+            {
+                UnityEngine.Transform role = RoleScreenOnTheHero(s);
+                Assert.True(UICamera.Click(role.Find("offset/BeiJing").gameObject));
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.HeroStoryView));
+                UnityEngine.Transform story = UIManager.Instance.GetView(ViewID.HeroStoryView).transform;
+                Assert.Equal("The Spearman", story.Find("offset/titleLabel").GetComponent<UILabel>().text);
+                Assert.StartsWith("A village guard", story.Find("offset/ScrollView/showLabel").GetComponent<UILabel>().text);
+            }
+        }
+
+        // Job 1, heroes, common soul: with too few soul stones for the star, the star button opens the stones' item
+        // sources, whose common soul button opens the exchange at the stone's rate; the most the souls buy (25 at 10 a
+        // stone: 2) is exchanged with the COMMONSOUL_REQ of the hero's stone and that count.
+        [Fact]
+        public void CommonSoulsAreExchangedForTheHerosSoulStones()
+        {
+            using (GameSession s = GameSession.InMainCity())
+            {
+                SyncItem(s, "c1", 806588, 25);
+                UnityEngine.Transform role = RoleScreenOnTheHero(s);
+                Assert.True(UICamera.Click(role.Find("offset/tabEquip/Progress Bar/AddStoneBtn").gameObject));
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UIItemGainWithIcon));
+                UnityEngine.Transform sources = UIManager.Instance.GetView(ViewID.UIItemGainWithIcon).transform;
+                Assert.EndsWith("Swordsman Stone: where to get it", sources.Find("offset/part/TxtName").GetComponent<UILabel>().text);
+                Assert.True(UICamera.Click(sources.Find("offset/BtnCommonSoul").gameObject));
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UI_CommonSoul));
+                UnityEngine.Transform soul = UIManager.Instance.GetView(ViewID.UI_CommonSoul).transform;
+                Assert.Equal("[25ae00]10[-] souls make one [ff7200]Swordsman Stone[-]", soul.Find("offset/Background/Label").GetComponent<UILabel>().text);
+
+                s.Reply(MsgDef.Command.COMMONSOUL_REQ, new CommonSoulService.CommonSoulResponse { resultType = CommonSoulService.ResultType.success });
+                Assert.True(UICamera.Click(soul.Find("offset/ChangeNum/BtnMax").gameObject));
+                Assert.True(UICamera.Click(soul.Find("offset/BtnConversion").gameObject));
+                s.StepUntil(() => s.Count(MsgDef.Command.COMMONSOUL_REQ) == 1);
+                CommonSoulService.CommonSoulRequest sent = s.Request<CommonSoulService.CommonSoulRequest>(MsgDef.Command.COMMONSOUL_REQ);
+                Assert.Equal(CommonSoulService.RequestType.exchange, sent.requestType);
+                Assert.Equal(704001u, sent.soulItemId);
+                Assert.Equal(2u, sent.exchangeCount);
+            }
+        }
+
+        // Job 8, fight growth, ways: the growth view lists the server's growth way (heroes) with its button's name from the
+        // ways table; the way's get button opens the way's channels, each by its name in the ways table.
+        [Fact]
+        public void AGrowthWaysButtonOpensItsChannels()
+        {
+            using (GameSession s = GameSession.InMainCity())
+            {
+                SyncHeroes(s);
+                FightGrowth.UserFightingGrowthSynData growth = Growth(500, true);
+                FightGrowth.UserFightingGrowthWaySynData way = new FightGrowth.UserFightingGrowthWaySynData { key = "1", name = "Heroes", maxFighting = 500, gotoType = (uint)GoToType.TO_HERO };
+                way.gainWay.Add((uint)GoToType.TO_HERO);
+                way.gainWay.Add((uint)GoToType.TO_HERO_SKILL);
+                growth.growthWayData.Add(way);
+                s.Reply(MsgDef.Command.MSG_USER_FIGHTING_GROWTH_DATA, growth);
+                AppFacade.Instance.SendMessageCommand("MainViewNewCommand", "OnClickBtn_Strong");
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.FightUpMain));
+                UnityEngine.Transform part = UIManager.Instance.GetView(ViewID.FightUpMain).transform.Find("offset/FightTab/MethodScrollView/grid").GetChild(0);
+                Assert.Equal("Level up", part.Find("UpgradeBtn/BtnName").GetComponent<UILabel>().text);
+
+                Assert.True(UICamera.Click(part.Find("GetBtn").gameObject));
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.FightUpMethod));
+                UnityEngine.Transform channels = UIManager.Instance.GetView(ViewID.FightUpMethod).transform.Find("offset/Scroll View/Channel");
+                Assert.Equal(new[] { "Heroes", "Hero Skills" }, channels.Cast<UnityEngine.Transform>().Select(c => c.Find("Label1").GetComponent<UILabel>().text));
             }
         }
     }
