@@ -199,8 +199,7 @@ namespace ItemBag
 			
 			[global::ProtoBuf.ProtoEnum(Name=@"SpecialItem", Value=11)]
 			SpecialItem = 11,
-			[global::ProtoBuf.ProtoEnum(Name=@"CONSUMABLE", Value=12)]
-			CONSUMABLE = 12,
+			CONSUMABLE = ITEM_TYPE_CONSUMABLE,
 			[global::ProtoBuf.ProtoEnum(Name=@"CONSUME", Value=13)]
 			CONSUME = 13,
 			[global::ProtoBuf.ProtoEnum(Name=@"Card", Value=14)]
