@@ -981,6 +981,33 @@ namespace Game.Tests
             }
         }
 
+        // Job 8, marquee: a guild notice the server pushes (MainMsg, template 2 of the marquee table) plays in the main view's
+        // marquee in its template's words, its chat row links to the guild, and a tap on the marquee opens the system chat.
+        [Fact]
+        public void APushedGuildNoticePlaysInTheMarqueeAndItsTapOpensTheSystemChat()
+        {
+            using (GameSession s = InMainCityAtLevel(20))
+            {
+                // The login's chat of the world channel (none yet), as the server sends it before any notice.
+                s.Socket.Push(MsgDef.Command.ChatMessage, new ChatService.MsgChatResponse
+                    { chatType = ChatService.eChatType.World, chatResultType = ChatService.eChatResultType.SUCCESS, onLogin = true });
+                s.Socket.Push(MsgDef.Command.MethodId_MainMsg, new MainMsg.MainMsgResponse
+                    { id = 2, type = MainMsg.EMsgType.EMT_PLAYERMAIN_INFO, info1 = "Wei Lan", info2 = "g9", info3 = "Wolves" });
+                GameObject bar = Field<GameObject>(Field<object>(UIManager.Instance.GetView(ViewID.UI_MainViewNew), "pmdComponent"), "ui");
+                s.StepUntil(() => bar.activeSelf);
+                Assert.Equal("Wei Lan is recruiting for the guild Wolves: come and join!", bar.transform.Find("Scroll View/Label").GetComponent<UILabel>().text);
+                object chat = Field<object>(Game("ChatData"), "Instance");
+                ChatService.ChatMessageData row = ((System.Collections.Generic.List<ChatService.ChatMessageData>)chat.GetType()
+                    .GetMethod("GetChatList").Invoke(chat, new object[] { ChatService.eChatType.Public }))[0];
+                Assert.Equal(ChatService.eClickEvent.UNION, row.clickEvent);
+                Assert.Equal("g9", row.clickEventData[0]);
+
+                Assert.True(UICamera.Click(bar.transform.Find("BoxCollider").gameObject));
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UIChat));
+                Assert.Equal(ChatService.eChatType.System, Field<ChatService.eChatType>(Field<object>(Game("MainChatLogic"), "logic"), "chatType"));
+            }
+        }
+
         // The role, 500 gold in hand, in the guild g2 (level 2) at the post, with the guild's main screen opened from the main
         // view's guild button; the guild's personal requests are answered by the function.
         internal static Transform OpenGuildAs(GameSession s, int post, Func<request.Request, ProtoBuf.IExtensible> personal)
