@@ -638,6 +638,41 @@ namespace Game.Tests
             }
         }
 
+        // Job 4, guild settings: in the manage tab an assistant leader's click on a plain member's row shows only what the function
+        // table lets that post do to a member (nominate an officer, kick off); transferring the lead and nominating an assistant are
+        // the leader's.
+        [Fact]
+        public void AnAssistantLeadersClickOnAMemberShowsOnlyTheFunctionsOfThePost()
+        {
+            using (GameSession s = InMainCityAtLevel(20))
+            {
+                Transform main = OpenGuildAs(s, 2, request => new groupproto.GroupPersonalCommonRspMsg { isSuccess = true, getGroupInfoRsp = new groupproto.GetGroupInfoRspMsg() });
+                // The guild's list again with a plain member after the leader and the role (a sync's objects are kept by their order).
+                s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.SYN_GROUP_MEMBER_LIST, DataSyn.eSynOpType.SOT_AddList,
+                    "{\"id\":\"m1\",\"userId\":\"leader\",\"post\":1,\"name\":\"Boss\"}",
+                    "{\"id\":\"m2\",\"userId\":\"" + NSGameData.GameData.MainRole.UserId + "\",\"post\":2,\"name\":\"Hero1\"}",
+                    "{\"id\":\"m3\",\"userId\":\"u-mei\",\"post\":4,\"name\":\"Mei\"}"));
+                s.StepUntil(() => GroupMemberDataHolder.Instance.getList().Count == 3);
+                Assert.True(UICamera.Click(main.Find("offset/LeftPanel/BtnManage").gameObject));
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.GuildSettingView));
+                Transform setting = UIManager.Instance.GetView(ViewID.GuildSettingView).transform;
+                s.Steps(2);
+                Assert.True(UICamera.Click(setting.Find("offset/AnNiu/guanli").gameObject));
+                s.Steps(2);
+                PartMemberMsg mei = null;
+                foreach (PartMemberMsg row in setting.Find("offset/manageGO/Scroll View/memberTable").GetComponentsInChildren<PartMemberMsg>())
+                    if (row.transform.Find("NameLb").GetComponent<UILabel>().text == "Mei") mei = row;
+                Assert.True(UICamera.Click(mei.gameObject));
+
+                Transform funcs = setting.Find("offset/manageGO/funcTable");
+                Assert.False(funcs.Find("ZhuangRang").gameObject.activeSelf);
+                Assert.False(funcs.Find("Renming").gameObject.activeSelf);
+                Assert.True(funcs.Find("Guanyuan").gameObject.activeSelf);
+                Assert.True(funcs.Find("kickoffBtn").gameObject.activeSelf);
+                Assert.False(funcs.Find("Quxiao").gameObject.activeSelf);
+            }
+        }
+
         // Job 4, guild skills: the leader's research button opens the skills screen on the first attack skill, its next level's
         // condition and supplies cost (skill level table) against the guild's supplies; the research button asks for that level, and
         // the server's sync of the skill's new level moves the screen on to the level after.
