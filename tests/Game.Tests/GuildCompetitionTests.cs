@@ -134,6 +134,36 @@ namespace Game.Tests
             }
         }
 
+        // Competition rewards: the main screen's reward button opens the reward screen on the personal score rewards, a row a rank
+        // range of the score reward table (the top three by sprite, then 4 to 10); its champion tab lists the champion guild's
+        // rewards, a row a post.
+        [Fact]
+        public void RewardsListTheScoreRanksAndTheChampionsPosts()
+        {
+            using (GameSession s = InGuild(20))
+            {
+                s.Reply(MsgDef.Command.GCOMPETITION_COMMON_GET_DATA_REQ, new groupCompetition.CommonGetDataRspMsg { rstType = groupCompetition.GCResultType.SUCCESS });
+                GCompMainLogic.Instance.ShowView();
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.GCompMain));
+                Assert.True(UICamera.Click(UIManager.Instance.GetView(ViewID.GCompMain).transform.Find("offset/General/Bottem/BtnReward").gameObject));
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.GCompReward));
+                Transform view = UIManager.Instance.GetView(ViewID.GCompReward).transform;
+                s.Steps(2);
+
+                GCompRewardItem[] rows = view.GetComponentsInChildren<GCompRewardItem>();
+                Assert.Equal(4, rows.Length);
+                Assert.Equal("font_2nd", rows[1].transform.Find("RankSign").GetComponent<UISprite>().spriteName);
+                Assert.Equal("10", rows[3].transform.Find("RankTable/RankLabel2").GetComponent<UILabel>().text);
+
+                Transform champion = view.Find("offset/LeftButtonList").GetChild(4);
+                Assert.Equal("Reward champion", champion.Find("Label").GetComponent<UILabel>().text);
+                Assert.True(UICamera.Click(champion.gameObject));
+                rows = view.GetComponentsInChildren<GCompRewardItem>();
+                Assert.Equal(4, rows.Length);
+                Assert.Equal("Leader", rows[0].transform.Find("Desc").GetComponent<UILabel>().text);
+            }
+        }
+
         // The guild privileges, as the server pushes them.
         internal static void SyncGroupPrivilege(GameSession s, int challenges)
         {
