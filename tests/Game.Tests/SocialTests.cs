@@ -94,6 +94,37 @@ namespace Game.Tests
             }
         }
 
+        // Job 1, chat: the big chat's emoji button opens the emoji panel, a cell an emoji of the emoji table; a click on one puts
+        // its code in the input, and the sent world message carries it as an emoji attachment in its place.
+        [Fact]
+        public void AnEmojiPickedInChatIsSentInItsPlace()
+        {
+            using (GameSession s = GameSession.InMainCity())
+            {
+                Game("MainChatLogic").GetMethod("ShowMainChatView").Invoke(null, new object[] { ChatService.eChatType.World });
+                s.Steps(5);
+                object view = UIManager.Instance.GetView(ViewID.UIChat);
+                Assert.True(UICamera.Click(((View)view).transform.Find("offset/Bottom/BtnEmo").gameObject));
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UI_Chat_EmoOrItem));
+                Transform panel = UIManager.Instance.GetView(ViewID.UI_Chat_EmoOrItem).transform;
+                s.Steps(2);
+                Assert.True(UICamera.Click(panel.Find("offset/Content/ButtonList/BtnExpression").gameObject));
+                Component[] cells = panel.Find("offset/Content/Expression/ScrollExpression").GetComponentsInChildren(Game("PartEmoItem"));
+                Assert.Equal(4, cells.Length);
+                Assert.True(UICamera.Click(cells[1].gameObject));
+                Assert.Equal("[laugh]", Field<UIInput>(view, "input").value);
+
+                s.Reply(MsgDef.Command.ChatMessage, new ChatService.MsgChatResponse { chatType = ChatService.eChatType.World, chatResultType = ChatService.eChatResultType.SUCCESS });
+                Field<UIInput>(view, "input").value += " hi";
+                Assert.True(UICamera.Click(Field<UIButton>(view, "sendBtn").gameObject));
+                s.StepUntil(() => s.Count(MsgDef.Command.ChatMessage) == 1);
+                ChatService.ChatMessageData sent = s.Request<ChatService.MsgChatRequest>(MsgDef.Command.ChatMessage).chatMessageData;
+                Assert.Equal("# hi", sent.message);
+                Assert.Equal("2", sent.attachItem[0].id);
+                Assert.Equal((int)ChatService.eAttachItemType.Emo, sent.attachItem[0].type);
+            }
+        }
+
         // Job 2, friends: the main view's friend button opens the friend screen with the open-list request; the server's page of all lists
         // fills the friend data and shows the screen on the friend tab, 12 friends over two pages.
         [Fact]
