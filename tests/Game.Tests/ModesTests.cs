@@ -139,6 +139,43 @@ namespace Game.Tests
             }
         }
 
+        // The chapter's reward (its chest gift and chapter reward row): with both stages passed the copy map shows the chapter's
+        // silk bag, which opens the chapter reward screen on the chest's item; the chest's click claims the chapter's reward, and
+        // the server's record of the claim shows the chest opened.
+        [Fact]
+        public void ChapterRewardOfAFinishedChapterIsClaimedFromItsSilkBag()
+        {
+            using (GameSession s = InMainCityAsRole(10, 30))
+            {
+                s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.TYPE_SYNDATA_COPY_LEVEL, DataSyn.eSynOpType.OP_RELOAD,
+                    "{\"levelId\":10101,\"passStar\":3}", "{\"levelId\":10102,\"passStar\":3}"));
+                s.StepUntil(() => CopyDataMgr.Instance.IsFinishMap(101));
+                s.Socket.SetReply(MsgDef.Command.Copy, request =>
+                {
+                    s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.TYPE_SYNDATA_MAP_RECORD, DataSyn.eSynOpType.OP_INSERT,
+                        "{\"mapId\":101,\"receiveChapterReward\":true,\"giftStates\":\"0\"}"));
+                    return new CopyService.MsgCopyResponse { eResultType = CopyService.EResultType.ERT_GainGodGift };
+                });
+
+                AppFacade.Instance.SendMessageCommand("MainViewNewCommand", "OnClickBtnBattle");
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.MainCopyView));
+                Transform map = UIManager.Instance.GetView(ViewID.MainCopyView).transform;
+                Assert.True(map.Find("SilkBagbg").gameObject.activeSelf);
+                Assert.True(UICamera.Click(map.Find("SilkBagbg/111/BtnSilkBag").gameObject));
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UI_CopyChapterReward));
+                Transform reward = UIManager.Instance.GetView(ViewID.UI_CopyChapterReward).transform;
+                Assert.Equal("Exp Pill", reward.Find("offset/Background/Task/Head/name").GetComponent<UILabel>().text);
+                Assert.Equal("---The village elder", reward.Find("offset/Background/Content/From").GetComponent<UILabel>().text);
+
+                Transform chest = reward.Find("offset/Background/Task/ChestPos").GetChild(0);
+                Assert.True(UICamera.Click(chest.gameObject));
+                CopyService.MsgCopyRequest claim = Sent<CopyService.MsgCopyRequest>(s, MsgDef.Command.Copy);
+                Assert.Equal(CopyService.ERequestType.ERT_CraftGodGiftGift, claim.requestType);
+                Assert.Equal(101, claim.godGift.mapID);
+                s.StepUntil(() => chest.Find("xiangzi111/Chest").GetComponent<UISprite>().spriteName == "ect_BaoXiang_07");
+            }
+        }
+
         // A hero of our army as the battle server sends it (as the PVE battle test gives it).
         internal static string ArmyHero(string id, int modeId)
         {
