@@ -60,7 +60,7 @@ namespace Game.Tests
         /// What a logout and the end of the process would clear: the requests the last start left waiting and its connection;
         /// the network events it left queued; the UI-thread pump, which initialises once and keeps the first Main's
         /// coroutine; the SDK's init, done once, which the login waits for; the login server's address, resolved once
-        /// from the first version reply; the role's data; the stories played; and the engine's time scale.
+        /// from the first version reply; the role's data; the stories played; the engine's time scale; and the guild settings' tab.
         /// </summary>
         static void FreshProcess()
         {
@@ -88,6 +88,8 @@ namespace Game.Tests
                 held.GetType().GetMethod("Clear").Invoke(held, null);
             }
             Time.timeScale = 1f;
+            // The guild settings' view data, which its logic keeps for the process (the tab last shown).
+            typeof(GroupSettingLogic).GetField("groupSettingViewData", statics).SetValue(null, new GroupSettingViewData());
         }
 
 
