@@ -94,6 +94,37 @@ namespace Game.Tests
             }
         }
 
+        // Job 1, chat: the big chat's emoji button opens the emoji panel, a cell an emoji of the emoji table; a click on one puts
+        // its code in the input, and the sent world message carries it as an emoji attachment in its place.
+        [Fact]
+        public void AnEmojiPickedInChatIsSentInItsPlace()
+        {
+            using (GameSession s = GameSession.InMainCity())
+            {
+                Game("MainChatLogic").GetMethod("ShowMainChatView").Invoke(null, new object[] { ChatService.eChatType.World });
+                s.Steps(5);
+                object view = UIManager.Instance.GetView(ViewID.UIChat);
+                Assert.True(UICamera.Click(((View)view).transform.Find("offset/Bottom/BtnEmo").gameObject));
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UI_Chat_EmoOrItem));
+                Transform panel = UIManager.Instance.GetView(ViewID.UI_Chat_EmoOrItem).transform;
+                s.Steps(2);
+                Assert.True(UICamera.Click(panel.Find("offset/Content/ButtonList/BtnExpression").gameObject));
+                Component[] cells = panel.Find("offset/Content/Expression/ScrollExpression").GetComponentsInChildren(Game("PartEmoItem"));
+                Assert.Equal(4, cells.Length);
+                Assert.True(UICamera.Click(cells[1].gameObject));
+                Assert.Equal("[laugh]", Field<UIInput>(view, "input").value);
+
+                s.Reply(MsgDef.Command.ChatMessage, new ChatService.MsgChatResponse { chatType = ChatService.eChatType.World, chatResultType = ChatService.eChatResultType.SUCCESS });
+                Field<UIInput>(view, "input").value += " hi";
+                Assert.True(UICamera.Click(Field<UIButton>(view, "sendBtn").gameObject));
+                s.StepUntil(() => s.Count(MsgDef.Command.ChatMessage) == 1);
+                ChatService.ChatMessageData sent = s.Request<ChatService.MsgChatRequest>(MsgDef.Command.ChatMessage).chatMessageData;
+                Assert.Equal("# hi", sent.message);
+                Assert.Equal("2", sent.attachItem[0].id);
+                Assert.Equal((int)ChatService.eAttachItemType.Emo, sent.attachItem[0].type);
+            }
+        }
+
         // Job 2, friends: the main view's friend button opens the friend screen with the open-list request; the server's page of all lists
         // fills the friend data and shows the screen on the friend tab, 12 friends over two pages.
         [Fact]
@@ -638,6 +669,41 @@ namespace Game.Tests
             }
         }
 
+        // Job 4, guild settings: in the manage tab an assistant leader's click on a plain member's row shows only what the function
+        // table lets that post do to a member (nominate an officer, kick off); transferring the lead and nominating an assistant are
+        // the leader's.
+        [Fact]
+        public void AnAssistantLeadersClickOnAMemberShowsOnlyTheFunctionsOfThePost()
+        {
+            using (GameSession s = InMainCityAtLevel(20))
+            {
+                Transform main = OpenGuildAs(s, 2, request => new groupproto.GroupPersonalCommonRspMsg { isSuccess = true, getGroupInfoRsp = new groupproto.GetGroupInfoRspMsg() });
+                // The guild's list again with a plain member after the leader and the role (a sync's objects are kept by their order).
+                s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.SYN_GROUP_MEMBER_LIST, DataSyn.eSynOpType.SOT_AddList,
+                    "{\"id\":\"m1\",\"userId\":\"leader\",\"post\":1,\"name\":\"Boss\"}",
+                    "{\"id\":\"m2\",\"userId\":\"" + NSGameData.GameData.MainRole.UserId + "\",\"post\":2,\"name\":\"Hero1\"}",
+                    "{\"id\":\"m3\",\"userId\":\"u-mei\",\"post\":4,\"name\":\"Mei\"}"));
+                s.StepUntil(() => GroupMemberDataHolder.Instance.getList().Count == 3);
+                Assert.True(UICamera.Click(main.Find("offset/LeftPanel/BtnManage").gameObject));
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.GuildSettingView));
+                Transform setting = UIManager.Instance.GetView(ViewID.GuildSettingView).transform;
+                s.Steps(2);
+                Assert.True(UICamera.Click(setting.Find("offset/AnNiu/guanli").gameObject));
+                s.Steps(2);
+                PartMemberMsg mei = null;
+                foreach (PartMemberMsg row in setting.Find("offset/manageGO/Scroll View/memberTable").GetComponentsInChildren<PartMemberMsg>())
+                    if (row.transform.Find("NameLb").GetComponent<UILabel>().text == "Mei") mei = row;
+                Assert.True(UICamera.Click(mei.gameObject));
+
+                Transform funcs = setting.Find("offset/manageGO/funcTable");
+                Assert.False(funcs.Find("ZhuangRang").gameObject.activeSelf);
+                Assert.False(funcs.Find("Renming").gameObject.activeSelf);
+                Assert.True(funcs.Find("Guanyuan").gameObject.activeSelf);
+                Assert.True(funcs.Find("kickoffBtn").gameObject.activeSelf);
+                Assert.False(funcs.Find("Quxiao").gameObject.activeSelf);
+            }
+        }
+
         // Job 4, guild skills: the leader's research button opens the skills screen on the first attack skill, its next level's
         // condition and supplies cost (skill level table) against the guild's supplies; the research button asks for that level, and
         // the server's sync of the skill's new level moves the screen on to the level after.
@@ -978,6 +1044,33 @@ namespace Game.Tests
                 object view = UIManager.Instance.GetView(ViewID.UIMainNotice);
                 Assert.Equal("Update", Field<UILabel>(view, "m_TabTitle").text);
                 Assert.Equal("The game was updated", Field<UILabel>(view, "m_TabContent").text);
+            }
+        }
+
+        // Job 8, marquee: a guild notice the server pushes (MainMsg, template 2 of the marquee table) plays in the main view's
+        // marquee in its template's words, its chat row links to the guild, and a tap on the marquee opens the system chat.
+        [Fact]
+        public void APushedGuildNoticePlaysInTheMarqueeAndItsTapOpensTheSystemChat()
+        {
+            using (GameSession s = InMainCityAtLevel(20))
+            {
+                // The login's chat of the world channel (none yet), as the server sends it before any notice.
+                s.Socket.Push(MsgDef.Command.ChatMessage, new ChatService.MsgChatResponse
+                    { chatType = ChatService.eChatType.World, chatResultType = ChatService.eChatResultType.SUCCESS, onLogin = true });
+                s.Socket.Push(MsgDef.Command.MethodId_MainMsg, new MainMsg.MainMsgResponse
+                    { id = 2, type = MainMsg.EMsgType.EMT_PLAYERMAIN_INFO, info1 = "Wei Lan", info2 = "g9", info3 = "Wolves" });
+                GameObject bar = Field<GameObject>(Field<object>(UIManager.Instance.GetView(ViewID.UI_MainViewNew), "pmdComponent"), "ui");
+                s.StepUntil(() => bar.activeSelf);
+                Assert.Equal("Wei Lan is recruiting for the guild Wolves: come and join!", bar.transform.Find("Scroll View/Label").GetComponent<UILabel>().text);
+                object chat = Field<object>(Game("ChatData"), "Instance");
+                ChatService.ChatMessageData row = ((System.Collections.Generic.List<ChatService.ChatMessageData>)chat.GetType()
+                    .GetMethod("GetChatList").Invoke(chat, new object[] { ChatService.eChatType.Public }))[0];
+                Assert.Equal(ChatService.eClickEvent.UNION, row.clickEvent);
+                Assert.Equal("g9", row.clickEventData[0]);
+
+                Assert.True(UICamera.Click(bar.transform.Find("BoxCollider").gameObject));
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UIChat));
+                Assert.Equal(ChatService.eChatType.System, Field<ChatService.eChatType>(Field<object>(Game("MainChatLogic"), "logic"), "chatType"));
             }
         }
 
