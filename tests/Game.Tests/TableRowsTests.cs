@@ -127,6 +127,54 @@ namespace Game.Tests
             }
         }
 
+        // The tower's chests: floor 2's, not yet beaten, shows the gold of its row in the tower award table (floor 2
+        // from level 1: 200) with its first-pass part; floor 1's, beaten, claims its award (GET_AWARD), and the server's
+        // 15 brave coins (special item 6) show in the reward view.
+        [Fact]
+        public void TowerChestsShowTheirRewards()
+        {
+            using (GameSession s = ModesTests.InMainCityAsRole(30, 30))
+            {
+                s.Socket.SetReply(MsgDef.Command.TOWER, r =>
+                {
+                    TowerService.MsgTowerRequest req = ProtoBuf.Serializer.Deserialize<TowerService.MsgTowerRequest>(new System.IO.MemoryStream(r.body.serialized_content ?? new byte[0]));
+                    TowerService.MsgTowerResponse rsp = new TowerService.MsgTowerResponse { towerType = req.towerType, towerID = req.towerID };
+                    rsp.towerData = new TowerService.TagTowerData { currTowerID = 1 };
+                    for (int i = 0; i < 15; i++)
+                    {
+                        rsp.towerData.towerOpenList.Add(i < 2);
+                        rsp.towerData.towerBeatList.Add(i == 0);
+                        rsp.towerData.towerFirstList.Add(i > 0);
+                        rsp.towerData.towerGetArardList.Add(i == 0 && req.towerType == TowerService.eTowerType.GET_AWARD);
+                        rsp.towerData.headInfos.Add(new TowerService.TagTowerHeadInfo { towerId = i, headImage = "1" });
+                    }
+                    if (req.towerType == TowerService.eTowerType.GET_AWARD) rsp.awardListStr = "6_15";
+                    return rsp;
+                });
+                Assert.True(UICamera.Click(ModesTests.FindIn(ModesTests.OpenExercise(s).transform, "PveItem_1").gameObject));
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UITowerView));
+                Transform dian = UIManager.Instance.GetView(ViewID.UITowerView).transform.Find("mapContent/mapScroll/map/Dian");
+                GameObject gift = dian.Find("openTowerItem1/gift").gameObject;
+                s.StepUntil(() => gift.activeInHierarchy && UIEventListener.Get(gift).onClick != null);
+
+                Assert.True(UICamera.Click(gift));
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UITowerUnknowGift));
+                Transform unknown = UIManager.Instance.GetView(ViewID.UITowerUnknowGift).transform;
+                Assert.Equal("200", unknown.Find("offset/goldNum").GetComponent<UILabel>().text);
+                Assert.True(unknown.Find("offset/firstGift").gameObject.activeSelf);
+                UIManager.Instance.CloseView(ViewID.UITowerUnknowGift);
+
+                Assert.True(UICamera.Click(dian.Find("openTowerItem0/gift").gameObject));
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UIRewardInfo));
+                Assert.Equal(0, s.Requests<TowerService.MsgTowerRequest>(MsgDef.Command.TOWER).Last().towerID);
+                Transform reward = UIManager.Instance.GetView(ViewID.UIRewardInfo).transform;
+                s.StepUntil(() => reward.GetComponentsInChildren<PartRewardItem>().Length == 1);
+                PartRewardItem coins = reward.GetComponentInChildren<PartRewardItem>();
+                Assert.Equal("15", coins.transform.Find("Count").GetComponent<UILabel>().text);
+                Assert.Contains("Brave coin", coins.transform.Find("Name").GetComponent<UILabel>().text);
+            }
+        }
+
         // The fashion view lists the table's suits; the plain suit's try puts it on the model, its buy opens the
         // buy view on the server's plans (7 days for 100 gold, 30 for 300), the first marked as chosen, whose confirm
         // asks the server to buy it (FASHION buy) and the reply shows the bought tip.
