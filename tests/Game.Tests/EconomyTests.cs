@@ -58,6 +58,23 @@ namespace Game.Tests
             }
         }
 
+        // The sign-in view's instructions button opens the instructions (view 123); a click on its background closes it.
+        [Fact]
+        public void SignInstructionsOpenAndCloseOnTheirBackground()
+        {
+            using (GameSession s = GameSession.InMainCity())
+            {
+                s.Reply(MsgDef.Command.PLAYER_SIGN, SignMonth(SignService.EResultType.ERT_SIGN_FINISH));
+                PressMainButton("BtnSign");
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UISign));
+
+                Assert.True(UICamera.Click(UIManager.Instance.GetView(ViewID.UISign).transform.Find("offset/Instruction").gameObject));
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UISignTips_Instruction));
+                Assert.True(UICamera.Click(UIManager.Instance.GetView(ViewID.UISignTips_Instruction).transform.Find("BG").gameObject));
+                s.StepUntil(() => !UIManager.Instance.IsOnShowing(ViewID.UISignTips_Instruction));
+            }
+        }
+
         [Fact]
         public void ResignDayAsksForTheNextResignsDiamondsAndSignsItOnYes()
         {
