@@ -337,6 +337,54 @@ namespace Game.Tests
             }
         }
 
+        // Job 7, guild secret, create: the entry's open slot offers the kinds of mine; the elixir furnace's durations show their
+        // products (its 1, 2 and 4 hour rows: 10, 20, 40), and the first, with the team set up, is created (CREATE_GROUP_SECRET of
+        // resource 4); the server syncs the new mine and the mine screen opens on it: its name, and its hour (60 minutes) left.
+        [Fact]
+        public void GuildSecretMineCreatedOpensTheMineScreen()
+        {
+            using (GameSession s = TableRowsTests.InMainCityReadyToFight())
+            {
+                string self = NSGameData.GameData.MainRole.UserId;
+                s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.SYN_PLAYER_SIMPLE_GROUP_INFO,
+                    DataSyn.eSynOpType.SOT_UpdateSingle, "{\"groupId\":\"g1\",\"groupName\":\"Dragons\"}"));
+                s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.GroupSecretBase, DataSyn.eSynOpType.INIT,
+                    "{\"userId\":\"" + self + "\",\"keyCount\":3}"));
+                GuildCompetitionGameTests.SyncGroupPrivilege(s, 2);
+                s.Socket.SetReply(MsgDef.Command.GROUP_SECRET_COMMON, request =>
+                {
+                    groupSecret.GroupSecretCommonRspMsg rsp = new groupSecret.GroupSecretCommonRspMsg { isSuccess = true };
+                    if (Body<groupSecret.GroupSecretCommonReqMsg>(request).reqType != groupSecret.RequestType.CREATE_GROUP_SECRET) return rsp;
+                    s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.GroupSecretBaseInfo, DataSyn.eSynOpType.SynOpTypeUpdate,
+                        "{\"id\":\"s1\",\"cfgId\":4,\"myIndex\":1,\"mainPos\":2,\"creatTime\":" + TimeUtil.GetServerTime() + "}"));
+                    rsp.createRspMsg = new groupSecret.CreateGroupSecretRspMsg { id = "s1" };
+                    return rsp;
+                });
+
+                GroupSecretEntryLogic.Show();
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UI_GroupSecretEntry));
+                s.Steps(2);
+                Assert.True(UICamera.Click(UIManager.Instance.GetView(ViewID.UI_GroupSecretEntry).transform.Find("offset/MainTable/Part_InvitationItems1/Scroll View/Explore").gameObject));
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UI_GroupSecretRes));
+                Transform res = UIManager.Instance.GetView(ViewID.UI_GroupSecretRes).transform.Find("offset");
+                Assert.True(UICamera.Click(res.Find("TagRes/btn_liandan").gameObject));
+                Assert.Equal(new[] { "10", "20", "40" }, Array.ConvertAll(new[] { "btn_one", "btn_two", "btn_three" }, b => res.Find("TagTime/" + b + "/gold/num").GetComponent<UILabel>().text));
+                Assert.True(UICamera.Click(res.Find("TagTime/btn_one").gameObject));
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.EmbattleView));
+                Assert.True(UICamera.Click(ModesTests.FindIn(UIManager.Instance.GetView(ViewID.EmbattleView).transform, "FuncKey").gameObject));
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UI_GroupSecretMain));
+
+                groupSecret.GroupSecretCommonReqMsg create = s.Requests<groupSecret.GroupSecretCommonReqMsg>(MsgDef.Command.GROUP_SECRET_COMMON)
+                    .Find(q => q.reqType == groupSecret.RequestType.CREATE_GROUP_SECRET);
+                Assert.Equal(4, create.createReqMsg.secretCfgId);
+                Assert.Equal(2, create.createReqMsg.mainPos);
+                Transform mine = UIManager.Instance.GetView(ViewID.UI_GroupSecretMain).transform.Find("offset");
+                s.StepUntil(() => mine.Find("TagViews/TagDefen").gameObject.activeSelf);
+                Assert.Equal("Elixir Furnace", mine.Find("Base/Title/Label").GetComponent<UILabel>().text);
+                Assert.Matches("^(01:00:00|00:59:5[0-9]) left$", mine.Find("TagViews/TagDefen/bg_topright/TimeEndDesc").GetComponent<UILabel>().text);
+            }
+        }
+
         // The role in the guild g2 with the leader "Boss" (leader) and "Ann" (u-ann) beside it, as the server syncs them.
         static string SyncGuildWithMembers(GameSession s)
         {
