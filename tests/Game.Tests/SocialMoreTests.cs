@@ -75,6 +75,40 @@ namespace Game.Tests
             }
         }
 
+        // Job 5, guild copy, donate: the stage details' donate button opens the donation on the donate table's one and ten
+        // donations (cost in contribution and gold, attack bonus); one donation asks the copy service to donate once to the
+        // stage (BUFF_DONATE), and the server's success raises the stage's bonus shown.
+        [Fact]
+        public void GuildCopyStageDonationIsSentAndRaisesTheBonus()
+        {
+            using (GameSession s = InMainCityAtLevel(20))
+            {
+                s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.RoleMajorData, DataSyn.eSynOpType.SynOp_Update,
+                    "{\"id\":\"" + NSGameData.GameData.MainRole.UserId + "\",\"gold\":500}"));
+                s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.GroupCommonCopyLevel, DataSyn.eSynOpType.SOT_AddList,
+                    "{\"id\":\"130001\",\"levelID\":\"130001\"}"));
+                s.StepUntil(() => NSGameData.GameData.MainRole.Gold == 500 && GroupCopyLevelRecordHolder.Instance.getRecord("130001") != null);
+                s.Reply(MsgDef.Command.BACK_TO_ROOT_COMMAND_GROUP_COPY_BATTLE, new GroupCopyBattle.GroupCopyBattleComRspMsg { isSuccess = true,
+                    mData = new GroupCopyBattle.GroupCopyMonsterData() });
+                GroupCopyDetailsLogic.ShowView(CopyCfgHelper.Instance.GetCopyCfg(130001));
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.GroupCopyDetailsView));
+
+                Assert.True(UICamera.Click(UIManager.Instance.GetView(ViewID.GroupCopyDetailsView).transform.Find("bangpaifuben/zhanzhu/zhanzhu").gameObject));
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.GroupCopyDonateView));
+                Transform donate = UIManager.Instance.GetView(ViewID.GroupCopyDonateView).transform.Find("offset");
+                Assert.Equal(new[] { "10", "20", "Attack +2%", "100", "180", "Attack +20%", "Bonus 0%" }, Array.ConvertAll(new[] { "Page1/Shuxing", "Zuan1/Label",
+                    "Page1/Gongji", "Page2/Shuxing", "Zuan2/Label", "Page2/Gongji", "Shuxing" }, p => donate.Find(p).GetComponent<UILabel>().text));
+                s.Reply(MsgDef.Command.GroupCopyCmd, new GroupCopyCmd.GroupCopyCmdRspMsg { isSuccess = true, tipMsg = "Donated" });
+                Assert.True(UICamera.Click(donate.Find("Button").gameObject));
+                s.StepUntil(() => donate.Find("Shuxing").GetComponent<UILabel>().text == "Bonus 2%");
+
+                GroupCopyCmd.GroupCopyCmdReqMsg sent = s.Request<GroupCopyCmd.GroupCopyCmdReqMsg>(MsgDef.Command.GroupCopyCmd);
+                Assert.Equal(GroupCopyCmd.GroupCopyReqType.BUFF_DONATE, sent.reqType);
+                Assert.Equal("130001", sent.donateData.level);
+                Assert.Equal(1, sent.donateData.donateTime);
+            }
+        }
+
         // Rules, guild posts: a member may neither edit the guild's notice (the edit stays closed) nor research skills (their screen stays
         // closed, nothing asked); once the server makes the role assistant leader, the same edit button opens the notice's input and its
         // confirm sends the new notice.
