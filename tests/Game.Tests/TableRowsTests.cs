@@ -127,6 +127,56 @@ namespace Game.Tests
             }
         }
 
+        // The month-card welfare copy: its exercise tile (copy type 3) asks for the fortune trial (TRAIL_VALLEY); its card
+        // (copy 30101, level type 3) enters through the trial embattle and is fought in the fortune mode: the wolf's hits drop
+        // gold (FortuneDamage) and its death a chest of 100 (FortuneDrop); the result sent carries the gold and the damage, and
+        // the fortune result view shows the gold with its share of the copy's most and that share's grade (FortuneResult).
+        [Fact]
+        public void WelfareCopyIsFoughtForGoldAndItsResultShown()
+        {
+            battle.PlayerMgr.Instance.Reset();
+            battle.BattleRoleControl.Instance.Clean();
+            using (GameSession s = InMainCityReadyToFight())
+            {
+                CopyTrialService.MsgTrialResponse trials = new CopyTrialService.MsgTrialResponse { trialResultType = CopyTrialService.eTrialResultType.SUCCESS };
+                trials.trialData.Add(new CopyTrialService.TrialData { infoId = 301, copyCount = 2, resetCount = 0 });
+                s.Reply(MsgDef.Command.TRIAL, trials);
+                s.Reply(MsgDef.Command.Copy_Request_Cmd, new CopyService.MsgCopyResponse { eResultType = CopyService.EResultType.Team });
+                BattleServer.BattleServerResponse army = new BattleServer.BattleServerResponse { resultType = BattleServer.EBattleServerResultType.Success };
+                army.myArmyInfo.Add("{\"heroList\":[" + PveBattleGameTests.Hero("h1", 1101, 300, "100101", "100102") + "]}");
+                s.Reply(MsgDef.Command.BATTLE_SVR_REQ, army);
+                s.Reply(MsgDef.Command.Copy_Result_REQ, new CopyService.MsgCopyResponse { eResultType = CopyService.EResultType.BATTLE_CLEAR,
+                    tagBattleClearingResult = new CopyService.TagBattleClearingResult() });
+
+                Assert.True(UICamera.Click(ModesTests.FindIn(ModesTests.OpenExercise(s).transform, "PveItem_5").gameObject));
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UIPVETrial2));
+                CopyTrialService.MsgTrialRequest asked = s.Request<CopyTrialService.MsgTrialRequest>(MsgDef.Command.TRIAL);
+                Assert.Equal(CopyTrialService.eTrialType.TRAIL_VALLEY, asked.trialType);
+                Assert.Equal(CopyType.COPY_TYPE_FORTUNE, asked.copyType);
+                Assert.True(UICamera.Click(UIManager.Instance.GetView(ViewID.UIPVETrial2).transform.Find("offset/Scroll View/NanDu/PART_Degree1").gameObject));
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UIPVETrialIntro));
+                Assert.True(UICamera.Click(UIManager.Instance.GetView(ViewID.UIPVETrialIntro).transform.Find("offset/BtnEnter").gameObject));
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.EmbattleView));
+                Assert.True(UICamera.Click(ModesTests.FindIn(UIManager.Instance.GetView(ViewID.EmbattleView).transform, "FuncKey").gameObject));
+                s.StepUntil(() => UnityEngine.SceneManagement.SceneManager.GetActiveScene().name == "200101");
+                Assert.Equal(battle.eBattleMode.FORTUNE, battle.BattleInfo.Instance.battleMode);
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UI_Win_Fortune) && s.Count(MsgDef.Command.Copy_Result_REQ) == 1, 120);
+
+                CopyService.MsgCopyRequest result = s.Request<CopyService.MsgCopyRequest>(MsgDef.Command.Copy_Result_REQ);
+                Assert.Equal(30101, result.tagBattleData.levelId);
+                CopyService.FortuneResult fortune = result.tagBattleData.fortuneResult;
+                // The chest's 100 and a few of the hits (a gold a hundred damage), a share of the copy's 200 past half: grade b.
+                Assert.InRange(fortune.gainGoldCount, 101, 149);
+                Assert.True(fortune.totalHurt >= 300);
+                Assert.Equal(fortune.gainGoldCount / 200f, fortune.gainGoldPercent);
+                Transform win = UIManager.Instance.GetView(ViewID.UI_Win_Fortune).transform.Find("offset");
+                Assert.Equal(fortune.gainGoldCount.ToString(), win.Find("Win/GetGold/number").GetComponent<UILabel>().text);
+                Assert.Equal((int)(fortune.gainGoldPercent * 100) + "%", win.Find("Win/GoldProportion/number").GetComponent<UILabel>().text);
+                Assert.Equal("grade_b", win.Find("Part_WinSign/bg_star1/shengli").GetComponent<UISprite>().spriteName);
+                BattleRun.Leave(s);
+            }
+        }
+
         // The tower's chests: floor 2's, not yet beaten, shows the gold of its row in the tower award table (floor 2
         // from level 1: 200) with its first-pass part; floor 1's, beaten, claims its award (GET_AWARD), and the server's
         // 15 brave coins (special item 6) show in the reward view.
