@@ -101,6 +101,40 @@ namespace Game.Tests
             }
         }
 
+        // Guild copy, donate: the stage details' donate button opens the donation on the donate table's one and ten
+        // donations (cost in contribution and gold, attack bonus); one donation asks the copy service to donate once to the
+        // stage (BUFF_DONATE), and the server's success raises the stage's bonus shown.
+        [Fact]
+        public void GuildCopyStageDonationIsSentAndRaisesTheBonus()
+        {
+            using (GameSession s = InMainCityAtLevel(20))
+            {
+                s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.RoleMajorData, DataSyn.eSynOpType.SynOp_Update,
+                    "{\"id\":\"" + NSGameData.GameData.MainRole.UserId + "\",\"gold\":500}"));
+                s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.GroupCommonCopyLevel, DataSyn.eSynOpType.SOT_AddList,
+                    "{\"id\":\"130001\",\"levelID\":\"130001\"}"));
+                s.StepUntil(() => NSGameData.GameData.MainRole.Gold == 500 && GroupCopyLevelRecordHolder.Instance.getRecord("130001") != null);
+                s.Reply(MsgDef.Command.BACK_TO_ROOT_COMMAND_GROUP_COPY_BATTLE, new GroupCopyBattle.GroupCopyBattleComRspMsg { isSuccess = true,
+                    mData = new GroupCopyBattle.GroupCopyMonsterData() });
+                GroupCopyDetailsLogic.ShowView(CopyCfgHelper.Instance.GetCopyCfg(130001));
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.GroupCopyDetailsView));
+
+                Assert.True(UICamera.Click(UIManager.Instance.GetView(ViewID.GroupCopyDetailsView).transform.Find("bangpaifuben/zhanzhu/zhanzhu").gameObject));
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.GroupCopyDonateView));
+                Transform donate = UIManager.Instance.GetView(ViewID.GroupCopyDonateView).transform.Find("offset");
+                Assert.Equal(new[] { "10", "20", "Attack +2%", "100", "180", "Attack +20%", "Bonus 0%" }, Array.ConvertAll(new[] { "Page1/Shuxing", "Zuan1/Label",
+                    "Page1/Gongji", "Page2/Shuxing", "Zuan2/Label", "Page2/Gongji", "Shuxing" }, p => donate.Find(p).GetComponent<UILabel>().text));
+                s.Reply(MsgDef.Command.GroupCopyCmd, new GroupCopyCmd.GroupCopyCmdRspMsg { isSuccess = true, tipMsg = "Donated" });
+                Assert.True(UICamera.Click(donate.Find("Button").gameObject));
+                s.StepUntil(() => donate.Find("Shuxing").GetComponent<UILabel>().text == "Bonus 2%");
+
+                GroupCopyCmd.GroupCopyCmdReqMsg sent = s.Request<GroupCopyCmd.GroupCopyCmdReqMsg>(MsgDef.Command.GroupCopyCmd);
+                Assert.Equal(GroupCopyCmd.GroupCopyReqType.BUFF_DONATE, sent.reqType);
+                Assert.Equal("130001", sent.donateData.level);
+                Assert.Equal(1, sent.donateData.donateTime);
+            }
+        }
+
         // Rules, guild posts: a member may neither edit the guild's notice (the edit stays closed) nor research skills (their screen stays
         // closed, nothing asked); once the server makes the role assistant leader, the same edit button opens the notice's input and its
         // confirm sends the new notice.
@@ -360,6 +394,54 @@ namespace Game.Tests
                 Transform team = UIManager.Instance.GetView(ViewID.UI_GroupSecretTeam).transform.Find("offset");
                 Assert.Equal("Boss", team.Find("top/HeadInfo/PlayerName").GetComponent<UILabel>().text);
                 Assert.False(team.Find("top/BtnBattle").gameObject.activeSelf);
+            }
+        }
+
+        // Job 7, guild secret, create: the entry's open slot offers the kinds of mine; the elixir furnace's durations show their
+        // products (its 1, 2 and 4 hour rows: 10, 20, 40), and the first, with the team set up, is created (CREATE_GROUP_SECRET of
+        // resource 4); the server syncs the new mine and the mine screen opens on it: its name, and its hour (60 minutes) left.
+        [Fact]
+        public void GuildSecretMineCreatedOpensTheMineScreen()
+        {
+            using (GameSession s = TableRowsTests.InMainCityReadyToFight())
+            {
+                string self = NSGameData.GameData.MainRole.UserId;
+                s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.SYN_PLAYER_SIMPLE_GROUP_INFO,
+                    DataSyn.eSynOpType.SOT_UpdateSingle, "{\"groupId\":\"g1\",\"groupName\":\"Dragons\"}"));
+                s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.GroupSecretBase, DataSyn.eSynOpType.INIT,
+                    "{\"userId\":\"" + self + "\",\"keyCount\":3}"));
+                GuildCompetitionGameTests.SyncGroupPrivilege(s, 2);
+                s.Socket.SetReply(MsgDef.Command.GROUP_SECRET_COMMON, request =>
+                {
+                    groupSecret.GroupSecretCommonRspMsg rsp = new groupSecret.GroupSecretCommonRspMsg { isSuccess = true };
+                    if (Body<groupSecret.GroupSecretCommonReqMsg>(request).reqType != groupSecret.RequestType.CREATE_GROUP_SECRET) return rsp;
+                    s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.GroupSecretBaseInfo, DataSyn.eSynOpType.SynOpTypeUpdate,
+                        "{\"id\":\"s1\",\"cfgId\":4,\"myIndex\":1,\"mainPos\":2,\"creatTime\":" + TimeUtil.GetServerTime() + "}"));
+                    rsp.createRspMsg = new groupSecret.CreateGroupSecretRspMsg { id = "s1" };
+                    return rsp;
+                });
+
+                GroupSecretEntryLogic.Show();
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UI_GroupSecretEntry));
+                s.Steps(2);
+                Assert.True(UICamera.Click(UIManager.Instance.GetView(ViewID.UI_GroupSecretEntry).transform.Find("offset/MainTable/Part_InvitationItems1/Scroll View/Explore").gameObject));
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UI_GroupSecretRes));
+                Transform res = UIManager.Instance.GetView(ViewID.UI_GroupSecretRes).transform.Find("offset");
+                Assert.True(UICamera.Click(res.Find("TagRes/btn_liandan").gameObject));
+                Assert.Equal(new[] { "10", "20", "40" }, Array.ConvertAll(new[] { "btn_one", "btn_two", "btn_three" }, b => res.Find("TagTime/" + b + "/gold/num").GetComponent<UILabel>().text));
+                Assert.True(UICamera.Click(res.Find("TagTime/btn_one").gameObject));
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.EmbattleView));
+                Assert.True(UICamera.Click(ModesTests.FindIn(UIManager.Instance.GetView(ViewID.EmbattleView).transform, "FuncKey").gameObject));
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UI_GroupSecretMain));
+
+                groupSecret.GroupSecretCommonReqMsg create = s.Requests<groupSecret.GroupSecretCommonReqMsg>(MsgDef.Command.GROUP_SECRET_COMMON)
+                    .Find(q => q.reqType == groupSecret.RequestType.CREATE_GROUP_SECRET);
+                Assert.Equal(4, create.createReqMsg.secretCfgId);
+                Assert.Equal(2, create.createReqMsg.mainPos);
+                Transform mine = UIManager.Instance.GetView(ViewID.UI_GroupSecretMain).transform.Find("offset");
+                s.StepUntil(() => mine.Find("TagViews/TagDefen").gameObject.activeSelf);
+                Assert.Equal("Elixir Furnace", mine.Find("Base/Title/Label").GetComponent<UILabel>().text);
+                Assert.Matches("^(01:00:00|00:59:5[0-9]) left$", mine.Find("TagViews/TagDefen/bg_topright/TimeEndDesc").GetComponent<UILabel>().text);
             }
         }
 
