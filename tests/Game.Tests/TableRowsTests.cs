@@ -252,6 +252,34 @@ namespace Game.Tests
             }
         }
 
+        // The task view's task tab lists the tasks the server syncs (task table rows 1001 and 1002): the claimable
+        // one first with its title, description and reward (100 gold), the undone one with its goto button.
+        [Fact]
+        public void TaskListShowsTheSyncedTasksTitlesAndRewards()
+        {
+            using (GameSession s = GameSession.InMainCity())
+            {
+                s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.Task, DataSyn.eSynOpType.UPDATE_LIST,
+                    "{\"taskId\":1002,\"drawState\":0,\"curProgress\":0,\"totalProgress\":1,\"finishType\":10}",
+                    "{\"taskId\":1001,\"drawState\":1,\"curProgress\":15,\"totalProgress\":15,\"finishType\":1}"));
+                s.StepUntil(() => NSGameData.GameData.Instance.TaskItemHolder.TaskItemMap.Count == 2);
+                s.Reply(MsgDef.Command.taskMessage, EconomyGameTests.TaskList());
+                AppFacade.Instance.SendMessageCommand("MainViewNewCommand", "OnClickBtnTask");
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.Task));
+                Assert.True(UICamera.Click(UIManager.Instance.GetView(ViewID.Task).transform.Find("BtnTask").gameObject));
+                s.Steps(3);
+
+                PartTaskItem[] rows = UIManager.Instance.GetView(ViewID.Task).GetComponentsInChildren<PartTaskItem>(true);
+                Assert.Equal(new[] { 1001, 1002 }, rows.Select(r => r.Task.TaskId).ToArray());
+                Assert.Equal("Level 15", rows[0].transform.Find("title").GetComponent<UILabel>().text);
+                Assert.Equal("Raise your role to level 15", rows[0].transform.Find("desc").GetComponent<UILabel>().text);
+                Assert.Equal("X100", rows[0].transform.Find("rewardList").GetComponentInChildren<PartTaskItemReward>().transform.Find("count").GetComponent<UILabel>().text);
+                Assert.True(rows[0].transform.Find("TaskState/finish").gameObject.activeSelf);
+                Assert.Equal("Stage 1-2", rows[1].transform.Find("title").GetComponent<UILabel>().text);
+                Assert.True(rows[1].transform.Find("TaskState/skipBtn").gameObject.activeSelf);
+            }
+        }
+
         // The guide's weak guide 1: step 101's FAQ button opens the FAQ view, and step 102's hand points at the FAQ
         // view's hero tab by its full path (the first "Hero" under the UI root is another view's); a touch on the
         // tab finishes the step and the guide.
