@@ -139,6 +139,52 @@ namespace Game.Tests
             }
         }
 
+        // An elite stage whose 3 attempts are used (the server's records: stage 1-1 passed opens elite 1-1) shows
+        // its buy button; the box names the first buy's price (copy buy-level table: 20 gold), its YES sends the
+        // buy, and after the server's success and record sync the details show the 3 attempts again.
+        [Fact]
+        public void EliteStageAttemptsBoughtAfterTheBox()
+        {
+            using (GameSession s = InMainCityAsRole(10, 30))
+            {
+                Privilege.AllPrivilege privileges = new Privilege.AllPrivilege { copy = new Privilege.PrivilegeProperty() };
+                privileges.copy.kv.Add(new Privilege.PrivilegeValue { name = "CopyBuyTimeLimit", value = "2", chargeType = "vip1" });
+                s.Socket.Push(MsgDef.Command.SYS_PRIVILEGE, privileges);
+                s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.TYPE_SYNDATA_COPY_LEVEL, DataSyn.eSynOpType.OP_RELOAD,
+                    "{\"levelId\":10101,\"passStar\":3}", "{\"levelId\":10201,\"passStar\":3,\"currentCount\":3}"));
+                s.StepUntil(() => CopyDataMgr.Instance.IsOpenLevel(10201));
+                s.Socket.SetReply(MsgDef.Command.COPY, r =>
+                {
+                    s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.TYPE_SYNDATA_COPY_LEVEL, DataSyn.eSynOpType.OP_UPDATE,
+                        "{\"levelId\":10201,\"passStar\":3,\"currentCount\":0,\"buyCount\":1}"));
+                    return new CopyService.MsgCopyResponse { eResultType = CopyService.EResultType.PURCHASE_SUCCESS };
+                });
+
+                AppFacade.Instance.SendMessageCommand("MainViewNewCommand", "OnClickBtnBattle");
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.MainCopyView));
+                Transform map = UIManager.Instance.GetView(ViewID.MainCopyView).transform;
+                Assert.True(UICamera.Click(map.Find("DownButtonPanel/EliteButton").gameObject));
+                s.Steps(3);
+                Assert.True(UICamera.Click(FindIn(map, "ButtonList").GetChild(0).Find("Button/Down").gameObject));
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.CopyLevelDetailsView));
+                Transform details = UIManager.Instance.GetView(ViewID.CopyLevelDetailsView).transform;
+                Assert.Equal("Elite 1-1", details.Find("LevelNameLabel").GetComponent<UILabel>().text);
+                UILabel left = details.Find("SweepNumLabel/SweepNum").GetComponent<UILabel>();
+                Assert.Equal("0", left.text);
+
+                Assert.True(UICamera.Click(details.Find("PurchaseTime").gameObject));
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UIMsgBox));
+                Transform box = UIManager.Instance.GetView(ViewID.UIMsgBox).transform;
+                Assert.Equal("Reset this stage's tries for 20 gold? Resets today: 0", box.Find("offset/content").GetComponent<UILabel>().text);
+                Assert.True(UICamera.Click(box.Find("offset/RightButton").gameObject));
+                s.StepUntil(() => left.text == "3");
+
+                CopyService.MsgCopyRequest buy = Sent<CopyService.MsgCopyRequest>(s, MsgDef.Command.COPY);
+                Assert.Equal(CopyService.ERequestType.BUY_LEVEL, buy.requestType);
+                Assert.Equal(10201, buy.levelId);
+            }
+        }
+
         // A hero of our army as the battle server sends it (as the PVE battle test gives it).
         internal static string ArmyHero(string id, int modeId)
         {
