@@ -166,6 +166,33 @@ namespace Game.Tests
             }
         }
 
+        // The score button shows the server's score (120) against the score table's tiers (50, 100, 200): the first
+        // taken, the second to take, the third not reached, and the rule with the arena's points a win and a loss
+        // give; the second's button asks the server for its reward.
+        [Fact]
+        public void ArenaScoreViewListsItsTiers()
+        {
+            using (GameSession s = GameSession.InMainCity("player1", "Hero1", 30))
+            {
+                ArenaReplies(s, req => null);
+                ArenaService.MsgArenaResponse score = new ArenaService.MsgArenaResponse { currentScore = 120 };
+                score.getCount.Add(1);
+                s.Reply(MsgDef.Command.REQ_ARENA, score);
+                Assert.True(UICamera.Click(OpenArena(s).Find("btns/JiFen").gameObject));
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.ArenaScoreView));
+
+                Transform view = View(ViewID.ArenaScoreView);
+                Transform grid = view.Find("offset/Scroll View/Grid");
+                Assert.Equal("120", Label(view, "offset/Jifen/Jifen"));
+                Assert.Equal("Win: +10 points. Loss: +5 points.", Label(view, "offset/LabelRule"));
+                Assert.Equal(new[] { "50", "100", "200" }, Array.ConvertAll(new[] { "1", "2", "3" }, k => Label(grid.Find(k), "Number/Label")));
+                Assert.True(grid.Find("1/Yiwancheng").gameObject.activeSelf);
+                Assert.True(grid.Find("3/Shanweidaoda").gameObject.activeSelf);
+                Assert.True(UICamera.Click(grid.Find("2/BtnReward").gameObject));
+                Assert.Equal(2, SentOf<ArenaService.MsgArenaRequest>(s, MsgDef.Command.REQ_ARENA, r => r.arenaType == ArenaService.eArenaType.GET_REWARD).rewardId);
+            }
+        }
+
         // Rank rewards by rank: a stage the best place does not reach, or one already taken, only
         // says so and asks the server nothing; the rules show the prizes of the current place's
         // band (arenaPrize: places 11~50) and the arena's rules, not the peak arena's.
