@@ -47,5 +47,26 @@ namespace Game.Tests
                 Assert.Same(UIAtlasUtil.Create(CONFIG_setting.headBoxCfg.GetByKey("1").atlas), box.atlas);
             }
         }
+
+        // A level-up (the server's base data sync: level 10 to 11) shows the level-up view, whose animation opens the
+        // unlocked-functions popup (view 119) on the open-level unlock table's rows of level 11, one after another.
+        [Fact]
+        public void LevelUpShowsTheUnlockedFunctions()
+        {
+            using (GameSession s = GameSession.InMainCity())
+            {
+                s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.RoleBaseData, DataSyn.eSynOpType.UPDATE,
+                    "{\"id\":\"r-player1\",\"modeId\":1001,\"starLevel\":1,\"level\":11}"));
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.RoleLevelUpgrade));
+                UILabel level = UIManager.Instance.GetView(ViewID.RoleLevelUpgrade).transform.Find("offset/tween/level/after").GetComponent<UILabel>();
+                s.StepUntil(() => level.text == "11");
+
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UIOpenLevelUnlock));
+                Transform items = UIManager.Instance.GetView(ViewID.UIOpenLevelUnlock).transform.Find("itemContent");
+                s.StepUntil(() => items.childCount == 2 && items.GetChild(1).gameObject.activeSelf);
+                Assert.Equal("Elite stages", items.GetChild(0).Find("des").GetComponent<UILabel>().text);
+                Assert.Equal("Team battle", items.GetChild(1).Find("des").GetComponent<UILabel>().text);
+            }
+        }
     }
 }
