@@ -352,26 +352,49 @@ namespace Game.Tests
         }
 
         // Job 4, fix equipment, exp: the hero's exp fix equipment (the server's SYN_FIX_EXP_EQUIP) opens on its exp panel,
-        // its exp against its level's need from the exp cost table; with no fix exp stone in the bag, a slot of the panel
-        // opens the stone's item sources (the public data row of the slot's consume type).
+        // its exp against its level's need from the exp cost table. A slot of the panel, with no fix exp stone in the bag,
+        // opens the stone's item sources (the public data row of the slot's consume type 19); with stones synced, it opens
+        // the consume list on them. The picked stone fills the slot, and the upgrade button sends the equipment's
+        // Exp_level_up with the stone and its count; on the success (the server has synced level 2) the panel shows level
+        // 2's need.
         [Fact]
-        public void ExpFixEquipmentShowsItsExpPanelAndItsStonesSources()
+        public void ExpFixEquipmentLevelsUpWithTheStonesOfItsConsumeList()
         {
             using (GameSession s = GameSession.InMainCity())
             {
+                Func<int, string> tome = level => "{\"id\":\"e1\",\"ownerId\":\"h1\",\"cfgId\":\"2\",\"level\":" + level + ",\"quality\":1,\"star\":0,\"slot\":0,\"exp\":20}";
                 UnityEngine.Transform role = RoleScreenOnTheHero(s);
-                s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.SYN_FIX_EXP_EQUIP, DataSyn.eSynOpType.FULL,
-                    "{\"id\":\"e1\",\"ownerId\":\"h1\",\"cfgId\":\"2\",\"level\":1,\"quality\":1,\"star\":0,\"slot\":0,\"exp\":20}"));
+                s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.SYN_FIX_EXP_EQUIP, DataSyn.eSynOpType.FULL, tome(1)));
                 s.StepUntil(() => FixExpEquipDataItemHolder.Instance.getItemList("h1").Count == 1);
                 s.Reply(MsgDef.Command.MSG_FIX_EQUIP_REQ, FixReply(fixEquip.RequestType.Open_main_view));
                 Assert.True(UICamera.Click(role.Find("offset/tabEquip/Fixeuip").gameObject));
                 s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UIFixEquip));
-
-                Assert.True(FixView("offset/Right/Strengthen/SpeciaStrengthen").gameObject.activeSelf);
                 Assert.Equal("20/100", FixLabel("offset/Right/Strengthen/SpeciaStrengthen/Exp_icon/exp"));
-                Assert.True(UICamera.Click(FixView("offset/Right/Strengthen/SpeciaStrengthen/Grid").GetChild(0).gameObject));
+                UnityEngine.GameObject slot = FixView("offset/Right/Strengthen/SpeciaStrengthen/Grid").GetChild(0).gameObject;
+                Assert.True(UICamera.Click(slot));
                 s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UIItemGainWithIcon));
-                Assert.EndsWith("Fix Exp Stone: where to get it", UIManager.Instance.GetView(ViewID.UIItemGainWithIcon).transform.Find("offset/part/TxtName").GetComponent<UILabel>().text);
+                Assert.EndsWith("Fix Exp Stone: where to get it", ViewChild(ViewID.UIItemGainWithIcon, "offset/part/TxtName").GetComponent<UILabel>().text);
+                UIManager.Instance.CloseView(ViewID.UIItemGainWithIcon);
+
+                HeroesGameTests.SyncItem(s, "i1", 801201, 3);
+                Assert.True(UICamera.Click(slot));
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UIFixConsumeListView));
+                UnityEngine.Transform stone = ViewChild(ViewID.UIFixConsumeListView, "offset/Scroll View/Grid").GetChild(0);
+                Assert.Equal(new[] { "Fix Exp Stone", "+100", "3" }, new[] { "Expname", "Exp/num", "head/number" }.Select(l => stone.Find(l).GetComponent<UILabel>().text));
+                Assert.True(UICamera.Click(stone.gameObject));
+                s.StepUntil(() => !UIManager.Instance.IsOnShowing(ViewID.UIFixConsumeListView));
+
+                s.Socket.SetReply(MsgDef.Command.MSG_FIX_EQUIP_REQ, request =>
+                {
+                    s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.SYN_FIX_EXP_EQUIP, DataSyn.eSynOpType.UPDATE, tome(2)));
+                    return FixReply(fixEquip.RequestType.Exp_level_up);
+                });
+                Assert.True(UICamera.Click(FixView("offset/Right/Strengthen/SpeciaStrengthen/bottem/Btn_Strengthen").gameObject));
+                s.StepUntil(() => FixLabel("offset/Right/Strengthen/SpeciaStrengthen/Exp_icon/exp") == "20/150");
+                fixEquip.CommonReqMsg sent = s.Request<fixEquip.CommonReqMsg>(MsgDef.Command.MSG_FIX_EQUIP_REQ);
+                Assert.Equal(new object[] { fixEquip.RequestType.Exp_level_up, "h1", "e1" }, new object[] { sent.reqType, sent.ownerId, sent.equipId });
+                Assert.Equal(801201, sent.expLevelUpReqParams.selectItem.Single().modelId);
+                Assert.Equal(1, sent.expLevelUpReqParams.selectItem.Single().count);
             }
         }
 
