@@ -525,9 +525,9 @@ namespace Game.Tests
             using (GameSession s = GameSession.InMainCity())
             {
                 s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.RoleBaseData, DataSyn.eSynOpType.UPDATE,
-                    "{\"id\":\"r-player1\",\"careerType\":1,\"modeId\":1001,\"level\":10,\"starLevel\":1,\"qualityId\":\"1\"}"));
+                    "{\"id\":\"r-player1\",\"careerType\":1,\"modeId\":1001,\"level\":10,\"starLevel\":1,\"qualityId\":\"1_1\"}"));
                 s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.RoleBaseData, DataSyn.eSynOpType.UPDATE,
-                    "{\"id\":\"h1\",\"modeId\":2001,\"level\":5,\"starLevel\":1,\"qualityId\":\"1\"}"));
+                    "{\"id\":\"h1\",\"modeId\":2001,\"level\":5,\"starLevel\":1,\"qualityId\":\"1_1\"}"));
                 s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.MagicData, DataSyn.eSynOpType.E_SYN_UPDATE,
                     "{\"id\":\"m-player1\",\"modelId\":602001,\"allExtendAttr\":{\"27\":\"1\"}}"));
                 foreach (string hero in new[] { "{\"heroId\":\"r-player1\",\"fighting\":1200}", "{\"heroId\":\"h1\",\"fighting\":800}" })
@@ -635,7 +635,7 @@ namespace Game.Tests
             string list = "";
             for (int i = 0; i < skills.Length; i++)
                 list += (i > 0 ? "," : "") + "{\"id\":\"" + skills[i] + "\",\"ownerId\":\"" + id + "\",\"skillId\":\"" + skills[i] + "\",\"level\":1,\"order\":" + i + ",\"skillRate\":1}";
-            return "{\"player\":{\"roleBaseInfo\":{\"id\":\"" + id + "\",\"modeId\":" + model + ",\"level\":1,\"starLevel\":1,\"qualityId\":\"1\"},"
+            return "{\"player\":{\"roleBaseInfo\":{\"id\":\"" + id + "\",\"modeId\":" + model + ",\"level\":1,\"starLevel\":1,\"qualityId\":\"1_1\"},"
                 + "\"attrData\":{\"life\":" + life + ",\"energy\":1000,\"physiqueAttack\":300,\"attackSpeed\":1000},\"position\":0,\"skillList\":[" + list + "]},\"heroList\":[],"
                 + "\"armyMagic\":{\"id\":\"m-" + id + "\",\"modelId\":602001,\"level\":1}}";
         }
@@ -744,7 +744,7 @@ namespace Game.Tests
         {
             string skillList = string.Join(",", System.Array.ConvertAll(skills, k => "{\"id\":\"" + k + "\",\"ownerId\":\"" + id
                 + "\",\"skillId\":\"" + k + "\",\"level\":1,\"order\":" + System.Array.IndexOf(skills, k) + ",\"skillRate\":1,\"skillListeners\":[]}"));
-            return "{\"roleBaseInfo\":{\"id\":\"" + id + "\",\"modeId\":" + modeId + ",\"careerType\":1,\"level\":10,\"starLevel\":1,\"qualityId\":\"1\"},"
+            return "{\"roleBaseInfo\":{\"id\":\"" + id + "\",\"modeId\":" + modeId + ",\"careerType\":1,\"level\":10,\"starLevel\":1,\"qualityId\":\"1_1\"},"
                 + "\"attrData\":{\"life\":1000,\"energy\":1000,\"attackSpeed\":1000,\"attackEnergy\":50,\"struckEnergy\":20,\"physiqueAttack\":" + attack + ",\"spiritAttack\":" + attack + ",\"physiqueDef\":20,\"spiritDef\":20},"
                 + "\"skillList\":[" + skillList + "],\"positionOffset\":{\"x\":0,\"y\":0,\"z\":0}}";
         }

@@ -213,7 +213,7 @@ namespace Game.Tests
                 Socket.Push(MsgDef.Command.SyncData, Syn(DataSyn.eSynType.Herosdata, DataSyn.eSynOpType.SynOp_Update,
                     "{\"userId\":\"" + id + "\",\"heroIds\":[\"" + id + "\"]}"));
                 Socket.Push(MsgDef.Command.SyncData, Syn(DataSyn.eSynType.RoleBaseData, DataSyn.eSynOpType.UPDATE,
-                    "{\"id\":\"" + id + "\",\"modeId\":1001,\"starLevel\":1,\"level\":" + level + "}"));
+                    "{\"id\":\"" + id + "\",\"modeId\":1001,\"starLevel\":1,\"qualityId\":\"0_1\",\"level\":" + level + "}"));
                 Socket.Push(MsgDef.Command.SyncData, Syn(DataSyn.eSynType.MagicData, DataSyn.eSynOpType.E_SYN_UPDATE,
                     "{\"id\":\"m-" + account + "\",\"modelId\":602001}"));
                 DailyGif.DailyGifResponse gift = new DailyGif.DailyGifResponse();

@@ -19,9 +19,9 @@ namespace Game.Tests
             s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.RoleGameData, DataSyn.eSynOpType.SynOp_Update,
                 "{\"userId\":\"r-player1\",\"power\":30}"));
             s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.RoleBaseData, DataSyn.eSynOpType.UPDATE,
-                "{\"id\":\"r-player1\",\"careerType\":1,\"modeId\":1001,\"level\":10,\"starLevel\":1,\"qualityId\":\"1\"}"));
+                "{\"id\":\"r-player1\",\"careerType\":1,\"modeId\":1001,\"level\":10,\"starLevel\":1,\"qualityId\":\"1_1\"}"));
             s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.RoleBaseData, DataSyn.eSynOpType.UPDATE,
-                "{\"id\":\"h1\",\"modeId\":2001,\"level\":5,\"starLevel\":1,\"qualityId\":\"1\"}"));
+                "{\"id\":\"h1\",\"modeId\":2001,\"level\":5,\"starLevel\":1,\"qualityId\":\"1_1\"}"));
             s.StepUntil(() => GameData.Instance.GetHeroByUUId("h1") != null && GameData.MainRole.TemplateId == "1001_1");
         }
 
@@ -339,7 +339,7 @@ namespace Game.Tests
                 s.StepUntil(() => !UIManager.Instance.IsOnShowing(ViewID.UIFixEquip));
 
                 s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.RoleBaseData, DataSyn.eSynOpType.UPDATE,
-                    "{\"id\":\"r-player1\",\"careerType\":1,\"modeId\":1001,\"level\":2,\"starLevel\":1,\"qualityId\":\"1\"}"));
+                    "{\"id\":\"r-player1\",\"careerType\":1,\"modeId\":1001,\"level\":2,\"starLevel\":1,\"qualityId\":\"1_1\"}"));
                 s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.SYN_FIX_NORM_EQUIP, DataSyn.eSynOpType.UPDATE, FixEquip("f1", 2, 1, 0)));
                 s.StepUntil(() => GameData.MainRole.Level == 2 && FixNormEquipDataItemHolder.Instance.getItemList("h1")[0].Level == 2);
                 s.Reply(MsgDef.Command.MSG_FIX_EQUIP_REQ, FixReply(fixEquip.RequestType.Open_main_view));

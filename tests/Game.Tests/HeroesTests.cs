@@ -156,9 +156,9 @@ namespace Game.Tests
             s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.RoleGameData, DataSyn.eSynOpType.SynOp_Update,
                 "{\"userId\":\"r-player1\",\"power\":30}"));
             s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.RoleBaseData, DataSyn.eSynOpType.UPDATE,
-                "{\"id\":\"r-player1\",\"careerType\":1,\"modeId\":1001,\"level\":10,\"starLevel\":1,\"qualityId\":\"1\"}"));
+                "{\"id\":\"r-player1\",\"careerType\":1,\"modeId\":1001,\"level\":10,\"starLevel\":1,\"qualityId\":\"1_1\"}"));
             s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.RoleBaseData, DataSyn.eSynOpType.UPDATE,
-                "{\"id\":\"h1\",\"modeId\":2001,\"level\":5,\"starLevel\":1,\"qualityId\":\"1\"}"));
+                "{\"id\":\"h1\",\"modeId\":2001,\"level\":5,\"starLevel\":1,\"qualityId\":\"1_1\"}"));
             s.StepUntil(() => GameData.Instance.GetHeroByUUId("h1") != null && GameData.MainRole.TemplateId == "1001_1");
         }
 
@@ -556,7 +556,7 @@ namespace Game.Tests
                 s.Socket.SetReply(MsgDef.Command.HeroCmd, request =>
                 {
                     s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.RoleBaseData, DataSyn.eSynOpType.UPDATE,
-                        "{\"id\":\"h1\",\"modeId\":2001,\"level\":6,\"exp\":100,\"starLevel\":1,\"qualityId\":\"1\"}"));
+                        "{\"id\":\"h1\",\"modeId\":2001,\"level\":6,\"exp\":100,\"starLevel\":1,\"qualityId\":\"1_1\"}"));
                     HeroService.MsgHeroResponse used = HeroReply(HeroService.eHeroType.USE_EXP, HeroService.eHeroResultType.SUCCESS);
                     used.moderId = "h1";
                     return used;
@@ -605,7 +605,7 @@ namespace Game.Tests
                 s.Socket.SetReply(MsgDef.Command.EQUIP, request =>
                 {
                     s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.RoleBaseData, DataSyn.eSynOpType.UPDATE,
-                        "{\"id\":\"h1\",\"modeId\":2001,\"level\":5,\"starLevel\":1,\"qualityId\":\"2\"}"));
+                        "{\"id\":\"h1\",\"modeId\":2001,\"level\":5,\"starLevel\":1,\"qualityId\":\"1_2\"}"));
                     SyncHeroAttributes(s, "h1", 200, 1400);
                     EquipService.EquipResponse advanced = new EquipService.EquipResponse();
                     advanced.eventType = EquipService.EquipEventType.Advance;
@@ -896,7 +896,7 @@ namespace Game.Tests
                 SyncItem(s, "i1", 801001, 5);
                 UnityEngine.Transform role = RoleScreenOnTheHero(s);
                 s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.RoleBaseData, DataSyn.eSynOpType.UPDATE,
-                    "{\"id\":\"h1\",\"modeId\":2001,\"level\":10,\"exp\":0,\"starLevel\":1,\"qualityId\":\"1\"}"));
+                    "{\"id\":\"h1\",\"modeId\":2001,\"level\":10,\"exp\":0,\"starLevel\":1,\"qualityId\":\"1_1\"}"));
                 s.StepUntil(() => GameData.Instance.GetHeroByUUId("h1").Level == 10);
                 UICamera.Click(role.Find("offset/name/exp/Button").gameObject);
                 s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.FastUpgrade));
@@ -989,6 +989,33 @@ namespace Game.Tests
                 Assert.Equal("[898989]Full level[-]", row.Find("Bg/table/Label2").GetComponent<UILabel>().text);
                 Assert.True(new FetterHeroAndMagic(301).IsActive());
                 Assert.All(FetterIdChangeMgr.Instance.GetChangeInfo(), change => Assert.False(change.CanShowInActiveView()));
+            }
+        }
+
+        // Job 1, heroes: two heroes of equal power and level are sorted by their quality (the number after the quality
+        // id's underscore), then star and model: the main view's role button lists both after the main role, each
+        // named in its quality's colour.
+        [Fact]
+        public void TheHeroListShowsHeroesOfEqualPowerAndLevel()
+        {
+            using (GameSession s = GameSession.InMainCity())
+            {
+                SyncHeroes(s);
+                s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.RoleBaseData, DataSyn.eSynOpType.UPDATE,
+                    "{\"id\":\"h2\",\"modeId\":2002,\"level\":5,\"starLevel\":1,\"qualityId\":\"1_1\"}"));
+                s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.RoleAttrData, DataSyn.eSynOpType.UpdateSingle,
+                    "{\"heroId\":\"h2\",\"fighting\":150,\"roleBaseTotalData\":{\"life\":1000},\"totalData\":{\"life\":1000}}"));
+                SyncTeamTotals(s);
+                s.StepUntil(() => GameData.GetAttrDatabyDataHolder("h2") != null);
+
+                AppFacade.Instance.SendMessageCommand("MainViewNewCommand", "OnClickBtnRole");
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.RoleList) && RoleListLogic.curRoleList.Count == 3);
+                Assert.Equal(new[] { "r-player1", "h2", "h1" }, RoleListLogic.curRoleList.Select(r => r.UUID));
+                PartRoleListItem[] rows = null;
+                s.StepUntil(() => (rows = UIManager.Instance.GetView(ViewID.RoleList).GetComponentsInChildren<PartRoleListItem>()
+                    .Where(r => r.TemplateId.StartsWith("200")).ToArray()).Length == 2);
+                Assert.Equal(new[] { "[ffffff]Archer[-]", "[ffffff]Spearman[-]" },
+                    rows.Select(r => r.transform.Find("Name").GetComponent<UILabel>().text).OrderBy(n => n));
             }
         }
     }

@@ -90,7 +90,7 @@ namespace Game.Tests
             using (GameSession s = GameSession.InMainCity())
             {
                 s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.RoleBaseData, DataSyn.eSynOpType.UPDATE,
-                    "{\"id\":\"r-player1\",\"careerType\":1,\"modeId\":1001,\"level\":10,\"starLevel\":1,\"qualityId\":\"1\"}"));
+                    "{\"id\":\"r-player1\",\"careerType\":1,\"modeId\":1001,\"level\":10,\"starLevel\":1,\"qualityId\":\"1_1\"}"));
                 s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.RoleMajorData, DataSyn.eSynOpType.SynOp_Update,
                     "{\"id\":\"r-player1\",\"coin\":5000,\"gold\":0}"));
                 s.StepUntil(() => GameData.MainRole.Coin == 5000 && GameData.MainRole.Career != 0);
@@ -138,8 +138,8 @@ namespace Game.Tests
                 s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.ItemBagData, DataSyn.eSynOpType.UPDATE,
                     "{\"id\":\"i9\",\"modelId\":801101,\"count\":3}"));
                 s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.RoleBaseData, DataSyn.eSynOpType.UPDATE,
-                    "{\"id\":\"r-player1\",\"careerType\":1,\"modeId\":1001,\"level\":10,\"starLevel\":1,\"qualityId\":\"1\"}"));
-                s.StepUntil(() => GameData.MainRole.Coin == 5000 && GameData.Instance.GetItemCountByModelId(801101) == 3 && GameData.MainRole.QualityId == "1");
+                    "{\"id\":\"r-player1\",\"careerType\":1,\"modeId\":1001,\"level\":10,\"starLevel\":1,\"qualityId\":\"1_1\"}"));
+                s.StepUntil(() => GameData.MainRole.Coin == 5000 && GameData.Instance.GetItemCountByModelId(801101) == 3 && GameData.MainRole.QualityId == "1_1");
                 SyncSprite(s, 1, 30);
 
                 SpriteAttachMainLogic.Instance.ShowView(null);
@@ -199,10 +199,10 @@ namespace Game.Tests
             using (GameSession s = GameSession.InMainCity())
             {
                 s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.RoleBaseData, DataSyn.eSynOpType.UPDATE,
-                    "{\"id\":\"r-player1\",\"careerType\":1,\"modeId\":1001,\"level\":10,\"starLevel\":1,\"qualityId\":\"1\"}"));
+                    "{\"id\":\"r-player1\",\"careerType\":1,\"modeId\":1001,\"level\":10,\"starLevel\":1,\"qualityId\":\"1_1\"}"));
                 s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.Comm_USER_FIGHT_INFO, DataSyn.eSynOpType.SOT_UpdateSingle,
                     "{\"fightingTeam\":500,\"fightingAll\":500,\"startAll\":1,\"openCardEvaluation\":false}"));
-                s.StepUntil(() => GameData.MainRole.QualityId == "1" && FSUserHeroGlobalDataHolder.Instance.Get() != null);
+                s.StepUntil(() => GameData.MainRole.QualityId == "1_1" && FSUserHeroGlobalDataHolder.Instance.Get() != null);
                 SyncAttributes(s, 120, 150, 500);
 
                 GotoUtil.GoToView(GoToType.TO_HERO);
@@ -283,7 +283,7 @@ namespace Game.Tests
             using (GameSession s = GameSession.InMainCity())
             {
                 s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.RoleBaseData, DataSyn.eSynOpType.UPDATE,
-                    "{\"id\":\"r-player1\",\"careerType\":1,\"modeId\":1001,\"level\":10,\"starLevel\":1,\"qualityId\":\"1\"}"));
+                    "{\"id\":\"r-player1\",\"careerType\":1,\"modeId\":1001,\"level\":10,\"starLevel\":1,\"qualityId\":\"1_1\"}"));
                 s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.RoleMajorData, DataSyn.eSynOpType.SynOp_Update,
                     "{\"id\":\"r-player1\",\"coin\":5000,\"gold\":0}"));
                 s.StepUntil(() => GameData.MainRole.Coin == 5000 && GameData.MainRole.Career != 0);

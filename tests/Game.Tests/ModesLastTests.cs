@@ -211,7 +211,7 @@ namespace Game.Tests
         }
             private static string ArmyHero(string id, int modeId)
         {
-            return "{\"roleBaseInfo\":{\"id\":\"" + id + "\",\"modeId\":" + modeId + ",\"careerType\":1,\"level\":10,\"starLevel\":1,\"qualityId\":\"1\"},"
+            return "{\"roleBaseInfo\":{\"id\":\"" + id + "\",\"modeId\":" + modeId + ",\"careerType\":1,\"level\":10,\"starLevel\":1,\"qualityId\":\"1_1\"},"
                 + "\"attrData\":{\"life\":1000,\"energy\":1000,\"attackSpeed\":1000,\"attackEnergy\":50,\"struckEnergy\":20,\"physiqueAttack\":300,\"spiritAttack\":300,\"physiqueDef\":20,\"spiritDef\":20},"
                 + "\"skillList\":[],\"positionOffset\":{\"x\":0,\"y\":0,\"z\":0}}";
         }

@@ -56,7 +56,7 @@ namespace Game.Tests
             string list = "";
             for (int i = 0; i < skills.Length; i++)
                 list += (i > 0 ? "," : "") + "{\"id\":\"" + skills[i] + "\",\"ownerId\":\"" + id + "\",\"skillId\":\"" + skills[i] + "\",\"level\":1,\"order\":" + i + ",\"skillRate\":1}";
-            return "{\"player\":{\"roleBaseInfo\":{\"id\":\"" + id + "\",\"modeId\":" + model + ",\"level\":1,\"starLevel\":1,\"qualityId\":\"1\"},"
+            return "{\"player\":{\"roleBaseInfo\":{\"id\":\"" + id + "\",\"modeId\":" + model + ",\"level\":1,\"starLevel\":1,\"qualityId\":\"1_1\"},"
                 + "\"attrData\":{\"life\":" + life + ",\"energy\":1000,\"physiqueAttack\":" + attack + ",\"spiritAttack\":" + attack
                 + ",\"attackSpeed\":1000},\"curAttrData\":{\"id\":\"" + id + "\",\"curLife\":" + life + ",\"maxLife\":" + life + "},\"position\":0,\"skillList\":[" + list + "]},\"heroList\":[],"
                 + "\"armyMagic\":{\"id\":\"m-" + id + "\",\"modelId\":602001,\"level\":1}}";

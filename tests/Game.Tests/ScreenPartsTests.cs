@@ -179,7 +179,7 @@ namespace Game.Tests
                 // The server's sync of a hero of the tower's level (20), and the role's and the hero's attributes (the
                 // tower's team reads their life and energy).
                 s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.RoleBaseData, DataSyn.eSynOpType.UPDATE,
-                    "{\"id\":\"h1\",\"modeId\":2001,\"level\":20,\"starLevel\":1,\"qualityId\":\"1\"}"));
+                    "{\"id\":\"h1\",\"modeId\":2001,\"level\":20,\"starLevel\":1,\"qualityId\":\"1_1\"}"));
                 foreach (string hero in new[] { "r-player1", "h1" })
                     s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.RoleAttrData, DataSyn.eSynOpType.UpdateSingle,
                         "{\"heroId\":\"" + hero + "\",\"fighting\":1200,\"totalData\":{\"life\":1000,\"energy\":1000}}"));
@@ -196,7 +196,7 @@ namespace Game.Tests
                         rsp.towerData.headInfos.Add(new TowerService.TagTowerHeadInfo { towerId = i, headImage = "1" });
                     }
                     if (req.towerType == TowerService.eTowerType.TAG_ENEMY)
-                        rsp.armyInfo = "{\"playerName\":\"Keeper\",\"player\":{\"roleBaseInfo\":{\"id\":\"e1\",\"modeId\":1001,\"careerType\":1,\"level\":20,\"starLevel\":1,\"qualityId\":\"1\"},"
+                        rsp.armyInfo = "{\"playerName\":\"Keeper\",\"player\":{\"roleBaseInfo\":{\"id\":\"e1\",\"modeId\":1001,\"careerType\":1,\"level\":20,\"starLevel\":1,\"qualityId\":\"1_1\"},"
                             + "\"attrData\":{\"life\":1000,\"energy\":1000},\"curAttrData\":{\"id\":\"e1\",\"curLife\":1000,\"maxLife\":1000,\"curEnergy\":500,\"maxEnergy\":1000},\"fighting\":1200},\"heroList\":[]}";
                     return rsp;
                 });

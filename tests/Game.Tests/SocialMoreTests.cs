@@ -233,7 +233,7 @@ namespace Game.Tests
                     s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.GroupSecretBaseInfo, DataSyn.eSynOpType.SynOpTypeUpdate,
                         "{\"id\":\"e1\",\"cfgId\":1,\"myIndex\":0,\"creatTime\":0}"));
                     s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.GroupSecretTeamInfo, DataSyn.eSynOpType.UPDATE,
-                        "{\"id\":\"e1\",\"map\":{\"1\":{\"index\":1,\"isBeat\":false,\"teamInfo\":{\"userId\":\"u9\",\"name\":\"Raider\",\"headImageId\":\"h1\",\"heroBaseInfo\":[{\"id\":\"r-Raider\",\"headImageId\":\"h1\",\"qualityId\":\"1\",\"starLevel\":1,\"level\":30,\"isMainRole\":true,\"pos\":1}],"
+                        "{\"id\":\"e1\",\"map\":{\"1\":{\"index\":1,\"isBeat\":false,\"teamInfo\":{\"userId\":\"u9\",\"name\":\"Raider\",\"headImageId\":\"h1\",\"heroBaseInfo\":[{\"id\":\"r-Raider\",\"headImageId\":\"h1\",\"qualityId\":\"1_1\",\"starLevel\":1,\"level\":30,\"isMainRole\":true,\"pos\":1}],"
                         + "\"groupName\":\"Ravens\",\"level\":30,\"defendFighting\":5000}}}}"));
                     return new groupSecret.GroupSecretMatchCommonRspMsg { isSuccess = true, searchingRspMsg = new groupSecret.SearchingRspMsg() };
                 });
@@ -307,7 +307,7 @@ namespace Game.Tests
                 s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.GroupSecretBaseInfo, DataSyn.eSynOpType.SynOpTypeUpdate,
                     "{\"id\":\"s2\",\"cfgId\":1,\"myIndex\":2,\"creatTime\":0}"));
                 s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.GroupSecretTeamInfo, DataSyn.eSynOpType.UPDATE,
-                    "{\"id\":\"s2\",\"map\":{\"1\":{\"index\":1,\"isBeat\":false,\"teamInfo\":{\"userId\":\"leader\",\"name\":\"Boss\",\"headImageId\":\"h1\",\"heroBaseInfo\":[{\"id\":\"r-Boss\",\"headImageId\":\"h1\",\"qualityId\":\"1\",\"starLevel\":1,\"level\":30,\"isMainRole\":true,\"pos\":1}],"
+                    "{\"id\":\"s2\",\"map\":{\"1\":{\"index\":1,\"isBeat\":false,\"teamInfo\":{\"userId\":\"leader\",\"name\":\"Boss\",\"headImageId\":\"h1\",\"heroBaseInfo\":[{\"id\":\"r-Boss\",\"headImageId\":\"h1\",\"qualityId\":\"1_1\",\"starLevel\":1,\"level\":30,\"isMainRole\":true,\"pos\":1}],"
                     + "\"groupName\":\"Wolves\",\"level\":40,\"defendFighting\":7000}}}}"));
                 s.StepUntil(() => SecretBaseInfoSynDataHolder("s2") != null);
                 groupSecret.GroupSecretCommonRspMsg joined = new groupSecret.GroupSecretCommonRspMsg { isSuccess = true };
@@ -362,7 +362,7 @@ namespace Game.Tests
         static string Member(string userId, string name, bool leader)
         {
             return "{\"userId\":\"" + userId + "\",\"isLeader\":" + (leader ? "true" : "false") + ",\"isReady\":true"
-                + ",\"armyInfo\":{\"playerName\":\"" + name + "\",\"teamFighting\":1000,\"player\":{\"id\":\"h-" + userId + "\",\"modeId\":1001,\"level\":20,\"starLevel\":1,\"qualityId\":\"1\"},\"armyMagic\":{\"id\":\"m-" + userId + "\",\"modelId\":602001,\"level\":1}}}";
+                + ",\"armyInfo\":{\"playerName\":\"" + name + "\",\"teamFighting\":1000,\"player\":{\"id\":\"h-" + userId + "\",\"modeId\":1001,\"level\":20,\"starLevel\":1,\"qualityId\":\"1_1\"},\"armyMagic\":{\"id\":\"m-" + userId + "\",\"modelId\":602001,\"level\":1}}}";
         }
 
         // A request's message as the stand-in read it.
