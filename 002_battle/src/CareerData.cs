@@ -14,9 +14,8 @@ public class CareerData
 
     public int tick
     {
-        // Seconds between the last change time and server time, both in milliseconds. The cast to
-        // int happens before the divide by 1000.
-        get { return (int) (GameData.GetUserGameDataByDataHolder().LastChangeInfoTime - TimeUtil.GetServerTime()) / 1000; }
+        // Seconds between the last change time and server time, both in milliseconds.
+        get { return (int) ((GameData.GetUserGameDataByDataHolder().LastChangeInfoTime - TimeUtil.GetServerTime()) / 1000); }
     }
 
     public string id
