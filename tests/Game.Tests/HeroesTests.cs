@@ -331,7 +331,7 @@ namespace Game.Tests
         /// GameSession.InMainCity with the server's answer to the fashion data the game asks for as it logs in
         /// (FASHION GET: the outfit worn, none), which the fashion view starts from.
         /// </summary>
-        internal static GameSession InMainCityWearing()
+        internal static GameSession InMainCityWearing(int level = 10)
         {
             GameSession s = GameSession.AtLoginScreen();
             FashionService.FashionResponse worn = FashionReply(ErrorService.ErrorType.SUCCESS, 0);
@@ -339,7 +339,7 @@ namespace Game.Tests
             worn.fashionCommon.usedFashion = new FashionService.FashionUsed();
             s.Reply(MsgDef.Command.FASHION, worn);
             s.LogIn("player1", "secret", 7);
-            s.AnswerGameLoginWithRole("player1", "Hero1", 10, 7);
+            s.AnswerGameLoginWithRole("player1", "Hero1", level, 7);
             s.ClickLoadGame();
             s.StepUntilMainCity();
             return s;
@@ -1016,6 +1016,135 @@ namespace Game.Tests
                     .Where(r => r.TemplateId.StartsWith("200")).ToArray()).Length == 2);
                 Assert.Equal(new[] { "[ffffff]Archer[-]", "[ffffff]Spearman[-]" },
                     rows.Select(r => r.transform.Find("Name").GetComponent<UILabel>().text).OrderBy(n => n));
+            }
+        }
+
+        /// <summary>
+        /// The career view as the role screen's career button opens it (the team's totals synced): the main view's role
+        /// button, the main role's row of the hero list, then that button.
+        /// </summary>
+        static UnityEngine.Transform CareerView(GameSession s)
+        {
+            SyncTeamTotals(s);
+            AppFacade.Instance.SendMessageCommand("MainViewNewCommand", "OnClickBtnRole");
+            PartRoleListItem row = null;
+            s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.RoleList) && (row = UIManager.Instance.GetView(ViewID.RoleList)
+                .GetComponentsInChildren<PartRoleListItem>().FirstOrDefault(r => r.TemplateId == "1001_1")) != null);
+            Assert.True(UICamera.Click(row.gameObject));
+            s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.Role));
+            Assert.True(UICamera.Click(UIManager.Instance.GetView(ViewID.Role).transform.Find("offset/player/career").gameObject));
+            s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.Career));
+            s.Steps(3);
+            return UIManager.Instance.GetView(ViewID.Career).transform;
+        }
+
+        /// <summary>
+        /// The server's answer to a career request: the main role's base data synced with the career and quality, the
+        /// pieces it took off synced as removed, then success.
+        /// </summary>
+        static void AnswerCareer(GameSession s, RoleService.RoleRequestType type, int career, string qualityId, params string[] takenOff)
+        {
+            s.Socket.SetReply(MsgDef.Command.MSG_ROLE, request =>
+            {
+                s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.RoleBaseData, DataSyn.eSynOpType.UPDATE, string.Format(
+                    "{{\"id\":\"r-player1\",\"careerType\":{0},\"modeId\":1001,\"level\":12,\"starLevel\":1,\"qualityId\":\"{1}\"}}", career, qualityId)));
+                foreach (string piece in takenOff)
+                    s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.EquipData, DataSyn.eSynOpType.REMOVE,
+                        "{\"id\":\"" + piece + "\",\"ownerId\":\"r-player1\"}"));
+                return new RoleService.RoleResponse { result = RoleService.RoleResultType.Success, type = type };
+            });
+        }
+
+        // Job 1, the main role's career, first choice: a role without a career (level 12) opens the career view from the
+        // role screen; a click on the magician shows that career's description, and the view's button sends
+        // SELECT_CAREER with it. Once the server has synced the career, the main view's fashion button opens the
+        // fashion view on the suits of that career.
+        [Fact]
+        public void ACareerFirstChosenFromTheRoleScreenIsSentAndOpensTheFashion()
+        {
+            using (GameSession s = InMainCityWearing(12))
+            {
+                // The role's fashions as the server syncs them: none owned.
+                s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.FASHION, DataSyn.eSynOpType.UpdateList));
+                s.StepUntil(() => FashionMgr.FashData.FashViewData.WingItemSet(out _, FashionItem.FashSorter).Any());
+                UnityEngine.Transform view = CareerView(s);
+                Assert.True(UICamera.Click(view.Find("offset/right/MagicBtn").gameObject));
+                s.Steps(3);
+                Assert.Equal("A magician strikes many enemies at once from afar.", view.Find("offset/right/ZhiYe/desc").GetComponent<UILabel>().text);
+                AnswerCareer(s, RoleService.RoleRequestType.SELECT_CAREER, 3, "3_1");
+                Assert.True(UICamera.Click(view.Find("offset/CreateBtn").gameObject));
+                s.StepUntil(() => GameData.MainRole.Career == eCareerType.Magican && NetworkTaskMgr.Instance.getLastNetworkTask() == null);
+
+                RoleService.RoleRequest sent = s.Request<RoleService.RoleRequest>(MsgDef.Command.MSG_ROLE);
+                Assert.Equal(RoleService.RoleRequestType.SELECT_CAREER, sent.requestType);
+                Assert.Equal((int)eCareerType.Magican, sent.careerType);
+                AppFacade.Instance.SendMessageCommand("MainViewNewCommand", "OnClickBtnFashion");
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.Fashion));
+                s.Steps(3);
+                UnityEngine.Transform grid = UIManager.Instance.GetView(ViewID.Fashion).transform.Find("scrollView/Grid");
+                // The suits listed show their icons for the magician (the fashion resource table's rows of the career).
+                Assert.Equal(new[] { "suit_101.png", "suit_102.png" }, grid.Cast<UnityEngine.Transform>().Where(c => c.gameObject.activeSelf)
+                    .Select(c => c.Find("offset/Wupin/Icon").GetComponent<UITexture>().mainTexture.name).OrderBy(n => n));
+            }
+        }
+
+        // Job 1, the main role's career, a change: a warrior wearing two pieces (one enhanced) while the change's wait
+        // still runs (30 days, more milliseconds than an int holds: the change table's cost for a day or more) opens
+        // the career view marked on the warrior. After a click on the magician (the warrior's toggle goes off), the
+        // view's button asks for the cost; agreed without the gold, the top-up is offered and nothing is sent. With
+        // the gold, CHANGE_ROLE is sent with the career and sex; after the reply (the server has synced the
+        // magician's quality, whose weapon differs, and the pieces taken off) the reward view lists the pieces
+        // returned and the advance stones for the enhancement once, and its button closes it.
+        [Fact]
+        public void ACareerChangeWantsItsGoldAndReturnsTheGearWorn()
+        {
+            using (GameSession s = GameSession.InMainCity("player1", "Hero1", 12))
+            {
+                s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.RoleBaseData, DataSyn.eSynOpType.UPDATE,
+                    "{\"id\":\"r-player1\",\"careerType\":1,\"modeId\":1001,\"level\":12,\"starLevel\":1,\"qualityId\":\"1_1\"}"));
+                s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.RoleGameData, DataSyn.eSynOpType.SynOp_Update,
+                    "{\"userId\":\"r-player1\",\"lastChangeInfoTime\":1702592000000}"));
+                s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.EquipData, DataSyn.eSynOpType.UPDATE_LIST,
+                    "{\"id\":\"e1\",\"ownerId\":\"r-player1\",\"modelId\":700001,\"level\":1,\"exp\":250}",
+                    "{\"id\":\"e2\",\"ownerId\":\"r-player1\",\"modelId\":700002,\"level\":1}"));
+                s.StepUntil(() => GameData.MainRole.Career == eCareerType.Warrior && GameData.MainRole.GetEquipNum() == 2);
+                UnityEngine.Transform view = CareerView(s);
+                Assert.Equal(new[] { true, false, false, false }, new[] { "TankBtn", "SwordBtn", "MagicBtn", "AssitBtn" }
+                    .Select(b => view.Find("offset/right/" + b + "/DangQian").gameObject.activeSelf));
+
+                Assert.True(UICamera.Click(view.Find("offset/right/MagicBtn").gameObject));
+                Assert.False(view.Find("offset/right/TankBtn").GetComponent<UIToggle>().value);
+                Assert.True(UICamera.Click(view.Find("offset/CreateBtn").gameObject));
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UIMsgBox));
+                UnityEngine.Transform box = UIManager.Instance.GetView(ViewID.UIMsgBox).transform;
+                UILabel content = box.Find("offset/content").GetComponent<UILabel>();
+                Assert.Equal("Change your career for 200 gold?", content.text);
+                Assert.True(UICamera.Click(box.Find("offset/RightButton").gameObject));
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UIMsgBox) && content.text == "Not enough gold. Top up?");
+                s.Steps(5);
+                Assert.Equal(0, s.Count(MsgDef.Command.MSG_ROLE));
+
+                s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.RoleMajorData, DataSyn.eSynOpType.SynOp_Update,
+                    "{\"id\":\"r-player1\",\"gold\":500}"));
+                s.StepUntil(() => GameData.MainRole.Gold == 500);
+                AnswerCareer(s, RoleService.RoleRequestType.CHANGE_ROLE, 3, "3_1", "e1", "e2");
+                Assert.True(UICamera.Click(view.Find("offset/CreateBtn").gameObject));
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UIMsgBox) && content.text == "Change your career for 200 gold?");
+                Assert.True(UICamera.Click(box.Find("offset/RightButton").gameObject));
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UIRewardInfo) && NetworkTaskMgr.Instance.getLastNetworkTask() == null);
+
+                RoleService.RoleRequest sent = s.Request<RoleService.RoleRequest>(MsgDef.Command.MSG_ROLE);
+                Assert.Equal(RoleService.RoleRequestType.CHANGE_ROLE, sent.requestType);
+                Assert.Equal((int)eCareerType.Magican, sent.careerType);
+                Assert.Equal((int)eSex.women, sent.sex);
+                UnityEngine.Transform reward = UIManager.Instance.GetView(ViewID.UIRewardInfo).transform;
+                s.StepUntil(() => reward.GetComponentsInChildren<PartRewardItem>().Length == 3);
+                Assert.Equal(new[] { "700001x1", "700002x1", "804001x2" }, reward.GetComponentsInChildren<PartRewardItem>()
+                    .Select(i => i.ItemCache.modelId + "x" + i.ItemCache.count).OrderBy(i => i));
+                Assert.True(UICamera.Click(reward.Find("BtnReward").gameObject));
+                s.StepUntil(() => !UIManager.Instance.IsOnShowing(ViewID.UIRewardInfo));
+                s.Steps(10);
+                Assert.False(UIManager.Instance.IsOnShowing(ViewID.UIRewardInfo));
             }
         }
     }
