@@ -259,7 +259,7 @@ namespace Game.Tests
         }
 
         // Job 1: the main view in the main city. The role model: the city's first slot holds the main role, its label
-        // shows name and level. The slide menu (FixLayerView's PART_SlideMenu, shown for the main view by its PrefabMap
+        // shows name (in its quality's colour) and level. The slide menu (FixLayerView's PART_SlideMenu, shown for the main view by its PrefabMap
         // row) starts folded, its pull-down opens it, its role button opens the role list and folds it. The switch
         // swaps the big and small button grids. The activity icon shows once the server has synced a new-player task
         // ready to claim (the main view sets its icons as it shows), and its click opens the activity view.
@@ -271,7 +271,7 @@ namespace Game.Tests
                 Transform main = UIManager.Instance.GetView(ViewID.UI_MainViewNew).transform;
                 MainViewRoleModel model = main.Find("TitleContainer").GetChild(0).GetComponent<MainViewRoleModel>();
                 Assert.True(model.gameObject.activeSelf);
-                Assert.Equal("Hero1", model.Name.text);
+                Assert.Equal("[ffffff]Hero1[-]", model.Name.text);
                 Assert.Equal("Lv.10", model.Level.text);
                 Assert.Equal("r-player1", UnityEngine.Object.FindObjectOfType<MainCityNew>().dicHeroId[0]);
 
