@@ -209,6 +209,46 @@ namespace Game.Tests
                 Assert.Equal("Passed floors 10 to 12", first.Find("Label3").GetComponent<UILabel>().text);
             }
         }
+
+        // The chest view's tip button opens the chests' description: a row for each chest of the
+        // chest table, its icon, its name as a chest and what opens it.
+        [Fact]
+        public void BattleTowerChestTipDescribesEachChest()
+        {
+            using (GameSession s = InMainCityAsRole(30, 30))
+            {
+                var bodies = new Dictionary<BattleTowerServer.ERequestType, ProtoBuf.IExtensible>();
+                BattleTower(s, bodies);
+                Transform main = OpenBattleTower(s, new BattleTowerServer.OpenMainViewRspMsg { highestFloor = 5 }, bodies);
+                Assert.True(UICamera.Click(main.Find("BaoXiang").gameObject));
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.BattleTowerChestView));
+
+                Assert.True(UICamera.Click(UIManager.Instance.GetView(ViewID.BattleTowerChestView).transform.Find("TipBtn").gameObject));
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.BattleTowerChestDescView));
+                Transform row = UIManager.Instance.GetView(ViewID.BattleTowerChestDescView).transform.Find("Container")
+                    .Cast<Transform>().Single(t => t.gameObject.activeSelf);
+                Assert.Equal("box2", row.Find("BaoXiang").GetComponent<UISprite>().spriteName);
+                Assert.Equal("Silver chest", row.Find("Label").GetComponent<UILabel>().text);
+                Assert.Equal("Opened by silver keys", row.Find("LabelDesc").GetComponent<UILabel>().text);
+            }
+        }
+
+        // The main view's rule button opens the tower's rules.
+        [Fact]
+        public void BattleTowerRuleButtonShowsTheRules()
+        {
+            using (GameSession s = InMainCityAsRole(30, 30))
+            {
+                var bodies = new Dictionary<BattleTowerServer.ERequestType, ProtoBuf.IExtensible>();
+                BattleTower(s, bodies);
+                Transform main = OpenBattleTower(s, new BattleTowerServer.OpenMainViewRspMsg { highestFloor = 5 }, bodies);
+
+                Assert.True(UICamera.Click(main.Find("ZuoBian_1/BackBtn3").gameObject));
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.BattleTowerTipView));
+                Assert.Equal("Climb the tower floor by floor",
+                    UIManager.Instance.GetView(ViewID.BattleTowerTipView).transform.Find("offset/ScrollView/showLabel").GetComponent<UILabel>().text);
+            }
+        }
             private static string ArmyHero(string id, int modeId)
         {
             return "{\"roleBaseInfo\":{\"id\":\"" + id + "\",\"modeId\":" + modeId + ",\"careerType\":1,\"level\":10,\"starLevel\":1,\"qualityId\":\"1_1\"},"
