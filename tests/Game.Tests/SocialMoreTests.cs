@@ -235,6 +235,37 @@ namespace Game.Tests
             }
         }
 
+        // Guild dismissal: the leader's settings dismiss the guild after a box naming the guild table's cooldown (an hour); on the
+        // server's success (the guild's dismiss time synced) the settings close and the countdown shows the hour left.
+        [Fact]
+        public void GuildDismissedByItsLeaderShowsTheCountdown()
+        {
+            using (GameSession s = InMainCityAtLevel(20))
+            {
+                Transform main = SocialTests.OpenGuildAs(s, 1, request => new groupproto.GroupPersonalCommonRspMsg { isSuccess = true, getGroupInfoRsp = new groupproto.GetGroupInfoRspMsg() });
+                s.Socket.SetReply(MsgDef.Command.BACK_TO_ROOT_COMMAND_GROUP_BASE_MGR, request =>
+                {
+                    s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.SYN_GROUP_BASE_INFO,
+                        DataSyn.eSynOpType.SOT_UpdateSingle, "{\"id\":\"g2\",\"dismissTime\":" + TimeUtil.GetServerTime() + "}"));
+                    return new groupproto.GroupBaseMgrCommonRspMsg { isSuccess = true };
+                });
+                Assert.True(UICamera.Click(main.Find("offset/LeftPanel/BtnManage").gameObject));
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.GuildSettingView));
+                s.Steps(2);
+
+                Assert.True(UICamera.Click(UIManager.Instance.GetView(ViewID.GuildSettingView).transform.Find("offset/settingGO/Dissolution").gameObject));
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UIMsgBox));
+                Transform box = UIManager.Instance.GetView(ViewID.UIMsgBox).transform;
+                Assert.StartsWith("Dismiss the guild? Cooldown: 1", box.Find("offset/content").GetComponent<UILabel>().text);
+                Assert.True(UICamera.Click(box.Find("offset/RightButton").gameObject));
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.GroupCoutView));
+
+                Assert.Equal(groupproto.RequestType.REQ_DISSOLVE_GROUP, s.Request<groupproto.GroupBaseMgrCommonReqMsg>(MsgDef.Command.BACK_TO_ROOT_COMMAND_GROUP_BASE_MGR).reqType);
+                Assert.False(UIManager.Instance.IsOnShowing(ViewID.GuildSettingView));
+                Assert.Matches("^00:59:5[0-9]$", UIManager.Instance.GetView(ViewID.GroupCoutView).transform.Find("offset/Label").GetComponent<UILabel>().text);
+            }
+        }
+
         // Job 6, guild competition: the leader's team starts matching; the server's matched battle (the role's team of three
         // against two) fills the matching screen's rows, the role's team on the left and the enemy on the right, an enemy
         // row left waiting where the enemy has no third member; then the battle's start screen opens.
