@@ -379,6 +379,44 @@ namespace Game.Tests
             }
         }
 
+        // A click on an enemy of the choice of enemies asks for that enemy (ENEMY_INFO) and its info
+        // view shows the server's answer: name, place, guild, wins, power and a slot for each team.
+        [Fact]
+        public void PeakArenaEnemyClickedShowsItsInfo()
+        {
+            using (GameSession s = InMainCityWithGold(100))
+            {
+                PeakReplies(s, 0, 0, req =>
+                {
+                    PeakArenaService.MsgArenaResponse rsp = new PeakArenaService.MsgArenaResponse();
+                    if (req.arenaType == PeakArenaService.eArenaType.CHANGE_ENEMY)
+                        rsp.listInfo.Add(new PeakArenaService.ArenaInfo { userId = "enemy1", name = "Rival", place = 2, level = 28 });
+                    else if (req.arenaType == PeakArenaService.eArenaType.ENEMY_INFO)
+                    {
+                        rsp.arenaData = new PeakArenaService.ArenaData { userId = "enemy1", name = "Rival", place = 2, groupName = "Wolves", winCount = 7, fighting = 4200 };
+                        for (int i = 1; i <= 2; i++)
+                            rsp.arenaData.teams.Add(new PeakArenaService.TeamInfo { teamId = i, player = new PeakArenaService.HeroData { heroId = "h" + i, templeteId = "1001_1", level = 28, qualityId = "1_1" } });
+                    }
+                    return rsp;
+                });
+                Assert.True(UICamera.Click(FindIn(OpenPeakArena(s), "Btn_Dekaron").gameObject));
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UIPeakArenaEnemys));
+
+                Assert.True(UICamera.Click(View(ViewID.UIPeakArenaEnemys).Find("offset/group/Item0/bg").gameObject));
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UIPeakArenaEnemyInfo));
+                Transform info = View(ViewID.UIPeakArenaEnemyInfo).Find("offset");
+                Assert.Equal("enemy1", PeakSent(s, PeakArenaService.eArenaType.ENEMY_INFO).userId);
+                Assert.Equal("Rival", Label(info, "Enemy/nameLabel"));
+                Assert.Equal("2", Label(info, "Enemy/RankLabel"));
+                Assert.Equal("Wolves", Label(info, "Enemy/GuildLabel"));
+                Assert.Equal("7", Label(info, "Enemy/VictoryTimes"));
+                Assert.Equal("4200", Label(info, "Power/Label"));
+                Transform teams = info.Find("Group");
+                Assert.True(teams.GetChild(0).gameObject.activeSelf && teams.GetChild(1).gameObject.activeSelf);
+                Assert.False(teams.GetChild(2).gameObject.activeSelf);
+            }
+        }
+
         // The button's cost and refusals: without the gold a bought attempt costs, the game offers
         // a top-up and asks nothing; while a cooldown runs (attempts left) the button resets it
         // for the reset cost once agreed.
