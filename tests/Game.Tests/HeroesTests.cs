@@ -994,6 +994,26 @@ namespace Game.Tests
             }
         }
 
+        // Job 2, fetters: the role screen's fetter toggle on the hero lists the hero's bond from the bond tables, not yet
+        // active: its name, its bonus, and the two heroes it joins, the Archer (not owned) greyed.
+        [Fact]
+        public void TheFetterToggleListsTheHerosBond()
+        {
+            using (GameSession s = GameSession.InMainCity())
+            {
+                UnityEngine.Transform role = RoleScreenOnTheHero(s);
+                s.Steps(1);
+                Assert.True(UICamera.Click(role.Find("offset/fetterBtn").gameObject));
+                s.Steps(1);
+                PartFettersItem[] bonds = role.Find("offset/tabXianYuan/Scroll View/Table").GetComponentsInChildren<PartFettersItem>();
+                Assert.Single(bonds);
+                Assert.Equal("[898989]Brothers in Arms(inactive)[-]", bonds[0].fName.text);
+                Assert.Equal("[898989]       Attack +10[-]", bonds[0].fDescAttr.text);
+                Assert.Equal(new[] { "[FF7200]Spearman[-]", "[898989]Archer[-]" },
+                    bonds[0].fTabel.transform.Cast<UnityEngine.Transform>().Select(h => h.Find("Label").GetComponent<UILabel>().text));
+            }
+        }
+
         // Job 1, heroes, star up: with the soul stones (20) and the coins (1000) the hero's star row asks, the role screen's
         // star button asks to pay its coins, and YES sends the HeroCmd EVOLUTION_HERO of the hero; once the server has
         // synced the hero at two stars and answered, the star view compares the two star rows' growth.
