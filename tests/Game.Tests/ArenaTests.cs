@@ -103,7 +103,8 @@ namespace Game.Tests
         }
 
         // The records button asks for the arena's records and lists them newest first: the
-        // opponent, the places won or lost, how long ago and the result.
+        // opponent, the places won or lost, how long ago and the result, and the mark of the suit
+        // an opponent wears (fashion icon table).
         [Fact]
         public void ArenaRecordsListTheServersRecordsNewestFirst()
         {
@@ -115,7 +116,8 @@ namespace Game.Tests
                     long now = (long)(DateTime.UtcNow - new DateTime(1970, 1, 1)).TotalMilliseconds;
                     ArenaService.MsgArenaResponse rsp = new ArenaService.MsgArenaResponse();
                     rsp.listRecord.Add(new ArenaService.ArenaRecord { recordId = 1, userId = "r-a", name = "Older", level = 20, placeUp = 3, win = 1, time = now - 3 * 86400000L });
-                    rsp.listRecord.Add(new ArenaService.ArenaRecord { recordId = 2, userId = "r-b", name = "Newer", level = 25, placeUp = -4, win = 0, time = now - 2 * 3600000L - 60000 });
+                    rsp.listRecord.Add(new ArenaService.ArenaRecord { recordId = 2, userId = "r-b", name = "Newer", level = 25, placeUp = -4, win = 0, time = now - 2 * 3600000L - 60000,
+                        sex = 1, fashionUsed = new FashionService.FashionUsed { SuitId = 102 } });
                     return rsp;
                 });
                 Assert.True(UICamera.Click(OpenArena(s).Find("btns/BtnRecord").gameObject));
@@ -128,6 +130,7 @@ namespace Game.Tests
                 Assert.Equal("4", Label(grid.GetChild(0), "PlaceUp"));
                 Assert.Equal("2h ago", Label(grid.GetChild(0), "Time"));
                 Assert.Equal("ect_MiJing_Bai", grid.GetChild(0).Find("Result").GetComponent<UISprite>().spriteName);
+                Assert.Equal("fashion_mark_102", grid.GetChild(0).Find("extra/fashion/sign").GetComponent<UISprite>().spriteName);
                 Assert.Equal("Older", Label(grid.GetChild(1), "PlayerName"));
                 Assert.Equal("3d ago", Label(grid.GetChild(1), "Time"));
                 Assert.Equal("ect_up", grid.GetChild(1).Find("IconUp").GetComponent<UISprite>().spriteName);
