@@ -173,6 +173,9 @@ namespace Game.Tests
                 Assert.Equal(fortune.gainGoldCount.ToString(), win.Find("Win/GetGold/number").GetComponent<UILabel>().text);
                 Assert.Equal((int)(fortune.gainGoldPercent * 100) + "%", win.Find("Win/GoldProportion/number").GetComponent<UILabel>().text);
                 Assert.Equal("grade_b", win.Find("Part_WinSign/bg_star1/shengli").GetComponent<UISprite>().spriteName);
+                // The wave's wolf, killed, is counted in the result sent and shown.
+                Assert.Equal(1, fortune.killMonsterCount);
+                Assert.Equal("1", win.Find("Win/MonsterNum").GetComponent<UILabel>().text);
                 BattleRun.Leave(s);
             }
         }

@@ -49,7 +49,7 @@ namespace battle
 				if (character == null)
 					return;
 				if (character.m_playerCamp == BattleCommon.ePlayerCamp.AI) {
-					if (character.m_playerType == BattleCommon.ePlayerType.AI_MONSTER) {
+					if (character.m_playerType == BattleCommon.ePlayerType.ePlayerType_Monster) {
                         this.killMonsterCount++;
                     }
 					CONFIG_battle.FortuneDrop config = CONFIG_battle.FortuneDrop.GetByKey(string.Format("{0}_{1}", character.ModelId, character.fightForceControl.Data.level));
