@@ -1280,21 +1280,30 @@ namespace Game.Tests
                 "0,,0,0,2,0\r\n" +
                 "1,,1,60,4,0\r\n";
             VipCfgHelper vip = VipCfgHelper.Instance;
-            vip.ReLoad();
+            try
+            {
+                vip.ReLoad();
 
-            Assert.Equal(2, vip.GetVipOpenFun(ePrivilegeDef.RESIGN_OPEN));
-            Assert.Equal(4, vip.GetPrivilege(1, ePrivilegeDef.POWER_COUNT));
-            Assert.Equal(0, vip.GetPrivilege(1, ePrivilegeDef.RESIGN_OPEN));
-            // Levels listed in rising order whatever order the table holds them in.
-            Assert.Equal(new[] { 0, 60, 300 }, vip.GetPrivilegeCfgList().ConvertAll(c => c.rechargeCount));
+                Assert.Equal(2, vip.GetVipOpenFun(ePrivilegeDef.RESIGN_OPEN));
+                Assert.Equal(4, vip.GetPrivilege(1, ePrivilegeDef.POWER_COUNT));
+                Assert.Equal(0, vip.GetPrivilege(1, ePrivilegeDef.RESIGN_OPEN));
+                // Levels listed in rising order whatever order the table holds them in.
+                Assert.Equal(new[] { 0, 60, 300 }, vip.GetPrivilegeCfgList().ConvertAll(c => c.rechargeCount));
 
-            // The server's privilege table merges into what the client already holds.
-            VipMgr mgr = new VipMgr();
-            mgr.InitPrivilegeTable(new Dictionary<ePrivilegeDef, int> { { ePrivilegeDef.POWER_COUNT, 3 }, { ePrivilegeDef.COPY_COUNT, 1 } });
-            mgr.InitPrivilegeTable(new Dictionary<ePrivilegeDef, int> { { ePrivilegeDef.POWER_COUNT, 5 } });
-            Assert.Equal(5, mgr.GetPrivilege(ePrivilegeDef.POWER_COUNT));
-            Assert.Equal(1, mgr.GetPrivilege(ePrivilegeDef.COPY_COUNT));
-            Assert.Equal(0, mgr.GetPrivilege(ePrivilegeDef.MOPUP_COUNT));
+                // The server's privilege table merges into what the client already holds.
+                VipMgr mgr = new VipMgr();
+                mgr.InitPrivilegeTable(new Dictionary<ePrivilegeDef, int> { { ePrivilegeDef.POWER_COUNT, 3 }, { ePrivilegeDef.COPY_COUNT, 1 } });
+                mgr.InitPrivilegeTable(new Dictionary<ePrivilegeDef, int> { { ePrivilegeDef.POWER_COUNT, 5 } });
+                Assert.Equal(5, mgr.GetPrivilege(ePrivilegeDef.POWER_COUNT));
+                Assert.Equal(1, mgr.GetPrivilege(ePrivilegeDef.COPY_COUNT));
+                Assert.Equal(0, mgr.GetPrivilege(ePrivilegeDef.MOPUP_COUNT));
+            }
+            finally
+            {
+                // The shipped table again for the tests after this one (the server's table is kept for the process).
+                NetMsg_Config.ServerConfigDic.Remove("PrivilegeCfg.csv");
+                vip.ReLoad();
+            }
         }
 
         [Fact]

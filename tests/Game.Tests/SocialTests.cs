@@ -40,14 +40,23 @@ namespace Game.Tests
                 "key,Remarks,cfgId,groupValidateTypeInfo,groupApplyLevelLimit,managerFunPost,groupEmailCoolingTime,createGroupPrice\r\n" +
                 "1,,1,1_open;2_check,\"10,20,30\",\"1,2\",600,2_200\r\n";
             GroupBaseCfgHelper helper = GroupBaseCfgHelper.instance;
-            helper.ReLoad();
+            try
+            {
+                helper.ReLoad();
 
-            Assert.True(helper.HasManagerFunc(GroupPost.LEADER));
-            Assert.True(helper.HasManagerFunc(GroupPost.ASSISTANT_LEADER));
-            Assert.False(helper.HasManagerFunc(GroupPost.OFFICEHOLDER));
-            // The apply-level choices wrap at both ends.
-            Assert.Equal("10", helper.GetNextLevel("30", true));
-            Assert.Equal("30", helper.GetNextLevel("10", false));
+                Assert.True(helper.HasManagerFunc(GroupPost.LEADER));
+                Assert.True(helper.HasManagerFunc(GroupPost.ASSISTANT_LEADER));
+                Assert.False(helper.HasManagerFunc(GroupPost.OFFICEHOLDER));
+                // The apply-level choices wrap at both ends.
+                Assert.Equal("10", helper.GetNextLevel("30", true));
+                Assert.Equal("30", helper.GetNextLevel("10", false));
+            }
+            finally
+            {
+                // The shipped table again for the tests after this one (the server's table is kept for the process).
+                NetMsg_Config.ServerConfigDic.Remove("GroupBaseConfigCfg.csv");
+                helper.ReLoad();
+            }
         }
 
         // Job 1, chat: a world message the server pushes is kept by the chat data; the main chat opened on
