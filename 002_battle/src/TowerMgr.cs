@@ -54,7 +54,7 @@ public class TowerMgr {
                 return;
             }
             {
-                if (member.m_playerCamp == BattleCommon.ePlayerCamp.ePlayerCamp_Player && member.m_playerType == BattleCommon.ePlayerType.ePlayerType_Player)
+                if (member.m_playerCamp == BattleCommon.ePlayerCamp.ePlayerCamp_Player && member.m_playerType == BattleCommon.ePlayerType.ePlayerType_Me)
                 {
                     mainRoleMagicPer = member.fightForceControl.Data.MagicPercent;
                 }
@@ -425,7 +425,7 @@ public class TowerMgr {
         foreach (HurtValue item in changeList)
         {
             tempHeroChage = new TowerService.TagTowerHeroChange();
-            if (item.m_PlayerType == BattleCommon.ePlayerType.ePlayerType_Player)
+            if (item.m_PlayerType == BattleCommon.ePlayerType.ePlayerType_Me)
             {
                 tempHeroChage.userId = mainRoleData.UUID;
                 tempHeroChage.reduceLife = (int)item.Hp;
@@ -481,7 +481,7 @@ public class TowerMgr {
             change.reduceLife = (int)item.Hp;
             change.reduceEnegy = (int)item.Sp;
             change.isDead = item.isDead == true ? TowerService.eTowerDeadType.CANRELIVE : TowerService.eTowerDeadType.CANUSE;
-            if (item.m_PlayerType == BattleCommon.ePlayerType.ePlayerType_Player)
+            if (item.m_PlayerType == BattleCommon.ePlayerType.ePlayerType_Me)
             {
                 change.userId = playerUserId;
                 heroChangeList.Insert(0, change);
@@ -519,10 +519,10 @@ public class TowerMgr {
     /// <returns></returns>
     private IEnumerable<HurtValue> updateChange(IEnumerable<HurtValue> hurtList, BattleCommon.ePlayerCamp camp)
     {
-        // Keeps entries of the given camp whose type is player or partner.
+        // Keeps entries of the given camp whose type is main role or hero.
         IEnumerable<HurtValue> reusltList = hurtList.Filter((s) =>
         {
-            return s.m_Camp == camp && (s.m_PlayerType == BattleCommon.ePlayerType.ePlayerType_Player || s.m_PlayerType == BattleCommon.ePlayerType.ePlayerPartner);
+            return s.m_Camp == camp && (s.m_PlayerType == BattleCommon.ePlayerType.ePlayerType_Me || s.m_PlayerType == BattleCommon.ePlayerType.ePlayerType_Hero);
         });
 
         return reusltList;

@@ -192,6 +192,39 @@ namespace Game.Tests
             }
         }
 
+        // Job 1, hero heads: the stage's battle builds a head in the bottom bar for our army's hero (1101, its
+        // energy full, with its unique skill 100103); the full head shows the release tip of the stage and hero
+        // (release skill tips 10101, 1101), and its click releases the skill, which spends the energy.
+        [Fact]
+        public void CopyFightBuildsTheHeroHeadsWhoseClickAtFullEnergyReleasesTheSkill()
+        {
+            battle.PlayerMgr.Instance.Reset();
+            battle.BattleRoleControl.Instance.Clean();
+            using (GameSession s = InMainCityAsRole(10, 30))
+            {
+                s.Reply(MsgDef.Command.COPY, new CopyService.MsgCopyResponse { eResultType = CopyService.EResultType.COPY_BATTLE_SUCCESS });
+                BattleServer.BattleServerResponse army = new BattleServer.BattleServerResponse { resultType = BattleServer.EBattleServerResultType.Success };
+                army.myArmyInfo.Add("{\"heroList\":[" + ArmyHero("h1", 1101).Replace("\"skillList\":[]",
+                    "\"skillList\":[{\"id\":\"100101\",\"ownerId\":\"h1\",\"skillId\":\"100101\",\"level\":1,\"order\":0,\"skillRate\":1},"
+                    + "{\"id\":\"100103\",\"ownerId\":\"h1\",\"skillId\":\"100103\",\"level\":1,\"order\":1,\"skillRate\":1}],"
+                    + "\"curAttrData\":{\"id\":\"h1\",\"curLife\":1000,\"maxLife\":1000,\"curEnergy\":1000,\"maxEnergy\":1000}") + "]}");
+                s.Reply(MsgDef.Command.BATTLE_SVR_REQ, army);
+
+                Assert.True(UICamera.Click(OpenFirstStage(s).transform.Find("EnterMercConfig").gameObject));
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UI_RleaseSkillTips));
+                Assert.Equal("Energy full: tap the hero to release its skill",
+                    UIManager.Instance.GetView(ViewID.UI_RleaseSkillTips).transform.Find("offset/Tips").GetComponent<UILabel>().text);
+                battle.Character hero = battle.PlayerMgr.Instance.GetPlayerList().Find(c => c.ModelId == 1101);
+                // The hero in the fight, at its foe (a click before it gets there is refused).
+                s.StepUntil(() => hero.m_status == battle.BattleEnums.eUnitBattleStatus.Inbattle && hero.targetControl.HasTarget());
+                Assert.True(UICamera.Click(FindIn(UIManager.Instance.GetView(ViewID.BattleNormalView).transform, "Icon_1101").gameObject));
+                s.StepUntil(() => hero.fightForceControl.Data.SpPercent < 1f);
+                Assert.Equal(100103, hero.skillControl.GetCurrent().GetEffectCfg().Id);
+                // The spent head puts its tip away.
+                s.StepUntil(() => !UIManager.Instance.IsOnShowing(ViewID.UI_RleaseSkillTips));
+            }
+        }
+
         // Job 1, sweep: a stage with 3 stars shows its sweep panel; one sweep (a sweep ticket held)
         // asks the server for one clearing and the sweep view lists the reply's rewards by run.
         [Fact]

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Linq;
 using GameFramework;
 using UnityEngine;
@@ -165,8 +166,9 @@ namespace Game.Tests
         // A tower floor's head asks the server for its opponent and opens the fight panel on it; the panel's fight
         // button opens the embattle of the floor's copy (tower table), whose fight button asks for the floor's battle.
         // The floor's copy (150001, level type 5, scene type 4: the mode plays the server's armies) is fought to its
-        // end, won or lost: the copy's result (Copy_Result_REQ) and the tower's (TOWER FIGHT_OVER) are sent and the
-        // result view shows. Leaving it, the city recovers the tower view (saved as the battle began) on its floors.
+        // end, won or lost: the copy's result (Copy_Result_REQ) and the tower's (TOWER FIGHT_OVER, with what our main role
+        // and hero have left) are sent and the result view shows. Leaving it, the city recovers the tower view (saved as
+        // the battle began) on its floors; after a loss the floor's next embattle brings the main role back.
         [Theory]
         [InlineData(true)]
         [InlineData(false)]
@@ -184,20 +186,27 @@ namespace Game.Tests
                     s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.RoleAttrData, DataSyn.eSynOpType.UpdateSingle,
                         "{\"heroId\":\"" + hero + "\",\"fighting\":1200,\"totalData\":{\"life\":1000,\"energy\":1000}}"));
                 s.StepUntil(() => NSGameData.GameData.GetAttrDatabyDataHolder("h1") != null);
+                string keeper = "{\"playerName\":\"Keeper\",\"player\":{\"roleBaseInfo\":{\"id\":\"e1\",\"modeId\":1001,\"careerType\":1,\"level\":20,\"starLevel\":1,\"qualityId\":\"1\"},"
+                    + "\"attrData\":{\"life\":1000,\"energy\":1000},\"curAttrData\":{\"id\":\"e1\",\"curLife\":1000,\"maxLife\":1000,\"curEnergy\":500,\"maxEnergy\":1000},\"fighting\":1200},\"heroList\":[]}";
+                // The tower's server keeps the changes of our team that a fight's end reports and gives them with the tower,
+                // and the floor's keeper (Keeper) as the next to fight (a loss leaves the floor to beat).
+                List<TowerService.TagTowerHeroChange> changes = new List<TowerService.TagTowerHeroChange>();
                 s.Socket.SetReply(MsgDef.Command.TOWER, r =>
                 {
                     TowerService.MsgTowerRequest req = ProtoBuf.Serializer.Deserialize<TowerService.MsgTowerRequest>(new System.IO.MemoryStream(r.body.serialized_content ?? new byte[0]));
                     TowerService.MsgTowerResponse rsp = new TowerService.MsgTowerResponse { towerType = req.towerType, towerID = req.towerID };
                     rsp.towerData = new TowerService.TagTowerData { currTowerID = 0 };
+                    if (req.towerType == TowerService.eTowerType.FIGHT_OVER) changes = req.towerData.heroChageMap;
+                    rsp.towerData.heroChageMap.AddRange(changes);
                     for (int i = 0; i < 15; i++)
                     {
                         rsp.towerData.towerOpenList.Add(i == 0);
                         rsp.towerData.towerBeatList.Add(false);
                         rsp.towerData.headInfos.Add(new TowerService.TagTowerHeadInfo { towerId = i, headImage = "1" });
                     }
+                    rsp.towerData.enemyArmyInfo = req.towerType == TowerService.eTowerType.FIGHT_OVER ? keeper : null;
                     if (req.towerType == TowerService.eTowerType.TAG_ENEMY)
-                        rsp.armyInfo = "{\"playerName\":\"Keeper\",\"player\":{\"roleBaseInfo\":{\"id\":\"e1\",\"modeId\":1001,\"careerType\":1,\"level\":20,\"starLevel\":1,\"qualityId\":\"1\"},"
-                            + "\"attrData\":{\"life\":1000,\"energy\":1000},\"curAttrData\":{\"id\":\"e1\",\"curLife\":1000,\"maxLife\":1000,\"curEnergy\":500,\"maxEnergy\":1000},\"fighting\":1200},\"heroList\":[]}";
+                        rsp.armyInfo = keeper;
                     return rsp;
                 });
                 Transform tile = ModesTests.FindIn(ModesTests.OpenExercise(s).transform, "PveItem_1");
@@ -220,7 +229,8 @@ namespace Game.Tests
                 // which the mode plays as the monster of its id (the wolf, 200101); ours the stronger for a win, the keeper
                 // for a loss.
                 BattleServer.BattleServerResponse armies = new BattleServer.BattleServerResponse { resultType = BattleServer.EBattleServerResultType.Success };
-                armies.myArmyInfo.Add(win ? ArenaBattleGameTests.Army("r-player1", 1101, 1000, "100101", "100102") : ArenaBattleGameTests.Army("r-player1", 1102, 50, "100201"));
+                armies.myArmyInfo.Add((win ? ArenaBattleGameTests.Army("r-player1", 1101, 1000, "100101", "100102") : ArenaBattleGameTests.Army("r-player1", 1102, 50, "100201"))
+                    .Replace("\"heroList\":[]", "\"heroList\":[" + ModesTests.ArmyHero("h1", 2001) + "]"));
                 armies.enemyArmyInfo.Add(ArenaBattleGameTests.Army("200101", 1101, win ? 50 : 5000));
                 s.Reply(MsgDef.Command.BATTLE_SVR_REQ, armies);
                 s.Reply(MsgDef.Command.Copy_Result_REQ, new CopyService.MsgCopyResponse { eResultType = CopyService.EResultType.BATTLE_CLEAR,
@@ -252,10 +262,24 @@ namespace Game.Tests
                 TowerService.MsgTowerRequest over = s.Requests<TowerService.MsgTowerRequest>(MsgDef.Command.TOWER).Single(q => q.towerType == TowerService.eTowerType.FIGHT_OVER);
                 Assert.Equal(win ? (int)towerSucess.SUCESS : (int)towerSucess.FAIL, over.win);
                 Assert.Equal(0, over.towerData.currTowerID);
+                // Our main role and hero (by its model) with what they have left: nothing after a loss.
+                Assert.Equal(new[] { "r-player1", "2001" }, over.towerData.heroChageMap.Select(c => c.userId));
+                Assert.Equal(!win, over.towerData.heroChageMap.All(c => c.reduceLife == 0));
                 BattleRun.Leave(s);
                 s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UITowerView));
                 floor = UIManager.Instance.GetView(ViewID.UITowerView).transform.Find("mapContent/mapScroll/map/Dian/openTowerItem0");
                 s.StepUntil(() => floor.gameObject.activeInHierarchy);
+                if (win) return;
+                // The floor's next fight brings the fallen main role back with its model's revert life (tower role revert
+                // 1001: 300 of its 1000).
+                head = floor.Find("playerHend").gameObject;
+                s.StepUntil(() => UIEventListener.Get(head).onClick != null);
+                Assert.True(UICamera.Click(head));
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UITowerFightPanel));
+                Assert.True(UICamera.Click(UIManager.Instance.GetView(ViewID.UITowerFightPanel).transform.Find("offset/ZhanDou").gameObject));
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.EmbattleView));
+                Transform main = ModesTests.FindIn(UIManager.Instance.GetView(ViewID.EmbattleView).transform, "Hero_1001");
+                Assert.Equal(0.3f, main.Find("XueTiao/blood").GetComponent<UISlider>().value, 3);
             }
         }
     }

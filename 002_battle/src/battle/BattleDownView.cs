@@ -454,7 +454,7 @@ public class BattleDownView
     }
 
     /// <summary>
-    /// Only partner characters are kept. They are sorted by the m_xp offset in ascending order,
+    /// Only hero characters are kept. They are sorted by the m_xp offset in ascending order,
     /// then by their index in {4,2,1,3} in descending order. Example: with equal m_xp, positions
     /// 3,1,2,4 come out in that order. A position missing from the table gets index -1 and sorts
     /// last.
@@ -466,7 +466,7 @@ public class BattleDownView
         int playerCount = playerList.Count;
         for (int i = 0; i < playerCount; i++)
         {
-            if (playerList[i].m_playerType == BattleCommon.ePlayerType.ePlayerPartner)
+            if (playerList[i].m_playerType == BattleCommon.ePlayerType.ePlayerType_Hero)
             {
                 heroList.Add(playerList[i]);
             }
