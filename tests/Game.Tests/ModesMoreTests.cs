@@ -155,6 +155,44 @@ namespace Game.Tests
             return sent[sent.Count - 1];
         }
 
+        // Job 11, score rewards: the unending war's score reward button lists the score table's rewards (50 and
+        // 200 points); the one that the role's 100 points reach is claimed by its click (bonus 1).
+        [Fact]
+        public void MagicFamilyScoreRewardsListTheTableAndClaimTheOneReached()
+        {
+            using (GameSession s = InMainCityWith(100, 100))
+            {
+                MagicSecretReplies(s, req => null);
+                Assert.True(UICamera.Click(OpenUnendingWar(s, "").Find("offset/Btn_IntegralReward").gameObject));
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UI_MagicReward));
+
+                Transform table = View(ViewID.UI_MagicReward).Find("offset/Bottem/Scroll View/Table");
+                Assert.Equal("Points: 50", Label(table, "Part_MagicRewardItems_0/Label"));
+                Assert.Equal("Points: 200", Label(table, "Part_MagicRewardItems_1/Label"));
+                Assert.True(UICamera.Click(table.Find("Part_MagicRewardItems_0").gameObject));
+                Assert.Equal(1, MagicSent(s, magicSecret.msRequestType.GET_SCORE_REWARD).scoreRewardID);
+            }
+        }
+
+        // Job 11, rules: the unending war's rule button asks for the ranking and shows the rules with the rank
+        // table's rewards: the role's own (rank 2: the band to 3, 300 coin) and each band of the top ten.
+        [Fact]
+        public void MagicFamilyRulesShowTheRankRewards()
+        {
+            using (GameSession s = InMainCityWith(100, 100))
+            {
+                MagicSecretReplies(s, req => new magicSecret.MagicSecretRspMsg { rstType = magicSecret.msResultType.SUCCESS, selfRank = 2 });
+                Assert.True(UICamera.Click(OpenUnendingWar(s, "").Find("offset/Btn_Rule").gameObject));
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UIUnendingWarTips));
+
+                Transform rules = View(ViewID.UIUnendingWarTips).Find("offset/Scroll View");
+                Assert.Equal("300", Label(rules, "CurrentRank/Table/Part_RewardItem_0/Count"));
+                Transform bands = rules.Find("RankReward/Table");
+                Assert.Equal(new[] { "No. 1", "No. 3", "No. 10" }, System.Linq.Enumerable.Select(new[] { 0, 1, 2 }, i => Label(bands, "Part_RewardItem_" + i + "/rank")));
+                Assert.Equal(2, bands.Find("Part_RewardItem_0/Table").childCount);
+            }
+        }
+
         // Job 11, chest: a chapter swept with boxes won (3 ordinary, 1 senior) opens the chest as
         // the unending war shows, in sweep mode: the ordinary box's price (dungeonsData 101_1:
         // 20 coin) once and for all 3; opening all plays the box's opening, then asks the server
@@ -322,10 +360,14 @@ namespace Game.Tests
 
         // Job 11, challenge: the easy stage's preview shows the enemy team's power, the stage's
         // score and stars (dungeonsData 101_1); its fight sets up the team, and the team's battle
-        // button asks the server to challenge stage 101_1.
+        // button asks the server to challenge stage 101_1. The stage's copy (240101, the unending
+        // war's level type 6) won, its reward is asked for with the stars won, and the reply shows
+        // the win view with the stage's score.
         [Fact]
-        public void MagicFamilyChallengeOfTheEasyStageAsksForItsDungeon()
+        public void MagicFamilyChallengeOfTheEasyStageFightsItsDungeonToTheWinView()
         {
+            battle.PlayerMgr.Instance.Reset();
+            battle.BattleRoleControl.Instance.Clean();
             using (GameSession s = InMainCityWith(100, 100))
             {
                 Transform preview = OpenEasyStagePreview(s, -1);
@@ -334,9 +376,22 @@ namespace Game.Tests
                 Assert.Equal("1", Label(preview, "Information/star/number"));
                 Assert.True(UICamera.Click(preview.Find("EnterMercConfig").gameObject));
                 s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.EmbattleView));
+                MagicSecretReplies(s, req => new magicSecret.MagicSecretRspMsg { reqType = req.reqType, rstType = magicSecret.msResultType.SUCCESS });
+                BattleServer.BattleServerResponse army = new BattleServer.BattleServerResponse { resultType = BattleServer.EBattleServerResultType.Success };
+                army.myArmyInfo.Add("{\"heroList\":[" + ModesTests.ArmyHero("h1", 1101) + "]}");
+                s.Reply(MsgDef.Command.BATTLE_SVR_REQ, army);
                 Assert.True(UICamera.Click(ModesTests.FindIn(View(ViewID.EmbattleView), "FuncKey").gameObject));
 
                 Assert.Equal("101_1", MagicSent(s, magicSecret.msRequestType.ENTER_MS_FIGHT).dungeonId);
+                s.StepUntil(() => UnityEngine.SceneManagement.SceneManager.GetActiveScene().name == "200101" && battle.PlayerMgr.Instance.GetPlayerList().Count > 0);
+                Assert.Equal(240101, battle.BattleInfo.Instance.CopyID);
+                s.StepUntil(() => Time.time > 1f);
+                UIEventSystem.UIEventMgr.Raise(battle.BattleEnums.eBattleStatus.ImmedSettle.ToString(), battle.BattleEnums.eBattleStatus.Win);
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UI_MagicFamWin));
+                magicSecret.MagicSecretReqMsg reward = MagicSent(s, magicSecret.msRequestType.GET_MS_SINGLE_REWARD);
+                Assert.Equal("101_1", reward.dungeonId);
+                Assert.Equal("3", reward.finishState);
+                Assert.Equal("10", Label(View(ViewID.UI_MagicFamWin), "offset/Info/RewardDetail/Calculation/Calculation1"));
             }
         }
             // A chapter whose difficulty is chosen (the second) takes no challenge of another: the
