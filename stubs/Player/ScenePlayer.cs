@@ -29,6 +29,9 @@ namespace Player
             { "Mijing", new[] { "MagicFam" } },
             // The world boss's ready zone (WBMainViewLogic loads it once the saloon lets the role in).
             { "WorldBoss", new[] { "SceneObj", "PlaneCollider", "Units", "Boss", "MainCamera=UnityEngine.Camera", "BattleCamera/MainCamera=UnityEngine.Camera", "WBReadyStartMono" } },
+            // The guild competition's prepare area (GroupPrepareLogic loads it once the server lets the role in): its floor,
+            // the players' models, its cameras and the SceneCtrl that the prepare view finds (SceneGroupPrepare).
+            { "PrepareGroup", new[] { "PlaneCollider", "Models", "MainCamera=UnityEngine.Camera", "BattleCamera/MainCamera=UnityEngine.Camera", "SceneCtrl", "SceneCtrl=SceneGroupPrepare" } },
             // The plot animation editor's scene, started by its root class (BuildScene): the canvas's UIRoot and UITop
             // under the root, the editor's UI camera, the scene's main camera and the SceneCtrl that plays a plot's animation.
             { "PlotAnimationSystemInit", new[] { "PlotAnimationSystemInit/UIRoot=UnityEngine.RectTransform", "PlotAnimationSystemInit/UITop=UnityEngine.RectTransform", "CameraPlotAnimation=UnityEngine.Camera", "Main Camera=UnityEngine.Camera", "SceneCtrl", "PlotMain=PlotMain" } },

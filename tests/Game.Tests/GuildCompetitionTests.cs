@@ -134,6 +134,82 @@ namespace Game.Tests
             }
         }
 
+        // Competition prepare area: in the team events of the guild's match (Dragons against Wolves), the competition's
+        // enter button asks to enter the prepare area; the server's yes loads its scene, whose view shows the two guilds,
+        // the role's name tag over its model and the team buttons (create team, random match), not the single fight's.
+        // Its random match sets up the team on
+        // the competition's copy (194001), whose fight asks for a match; the teams the server matches start the battle
+        // (BATTLE_START), fought on the two armies to a win, whose end (BATTLE_END) shows the competition's result.
+        [Fact]
+        public void PrepareAreaOpensOnTheMatchAndItsRandomMatchFightsToTheResult()
+        {
+            battle.PlayerMgr.Instance.Reset();
+            battle.BattleRoleControl.Instance.Clean();
+            using (GameSession s = InGuild(20))
+            {
+                s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.SYN_GROUP_COMPETITION_BASE_INFO, DataSyn.eSynOpType.UPDATE_SINGLE,
+                    "{\"id\":\"b\",\"isStart\":true,\"currentStageType\":1,\"eventStatus\":2,\"endTime\":1800000000000}"));
+                s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.SYN_GROUP_COMPETITION_MATCH_INFO, DataSyn.eSynOpType.UPDATE_SINGLE,
+                    "{\"id\":\"m\",\"matchId\":5,\"matches\":[{\"matchId\":5,\"curStatus\":2,"
+                    + "\"groupA\":{\"groupId\":\"g1\",\"groupName\":\"Dragons\"},\"groupB\":{\"groupId\":\"g2\",\"groupName\":\"Wolves\"}}]}"));
+                // The role's fighting and magic weapon, which its team setup reads.
+                s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.RoleAttrData, DataSyn.eSynOpType.UpdateSingle,
+                    "{\"heroId\":\"r-player1\",\"fighting\":1200}"));
+                s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.MagicData, DataSyn.eSynOpType.E_SYN_UPDATE,
+                    "{\"id\":\"m-player1\",\"modelId\":602001,\"allExtendAttr\":{\"27\":\"1\"}}"));
+                s.StepUntil(() => GCompMatchHolder.Instance.GetMyMatch() != null && NSGameData.GameData.GetAttrDatabyDataHolder("r-player1") != null
+                    && NSGameData.GameData.MainRole.GetMagic().getExtendAttr(ItemBag.EItemAttributeType.MAGIC_NUM) == "1");
+                s.Reply(MsgDef.Command.GCOMPETITION_COMMON_GET_DATA_REQ, new groupCompetition.CommonGetDataRspMsg { rstType = groupCompetition.GCResultType.SUCCESS });
+                // The prepare area's server lets the role in, the one player there.
+                groupCompetition.CommonRspMsg enter = new groupCompetition.CommonRspMsg { rstType = groupCompetition.GCResultType.SUCCESS };
+                enter.players.Add(new groupCompetition.PlayerBaseInfo { userId = NSGameData.GameData.MainRole.UserId, userName = "Hero1", level = "20", modelId = 1001, career = 1, sex = 1 });
+                s.Reply(MsgDef.Command.BACK_TO_ROOT_COMMAND_GC_PREPARE, enter);
+                GCompMainLogic.Instance.ShowView();
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.GCompMain));
+
+                Assert.True(UICamera.Click(UIManager.Instance.GetView(ViewID.GCompMain).transform.Find("offset/General/BtnToPreScene").gameObject));
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.GCompPrepareView));
+                Assert.Equal("PrepareGroup", UnityEngine.SceneManagement.SceneManager.GetActiveScene().name);
+                Transform view = UIManager.Instance.GetView(ViewID.GCompPrepareView).transform;
+                Assert.Equal("Wolves", view.Find("offset/Message/Enemy/Name").GetComponent<UILabel>().text);
+                Assert.StartsWith("Lv.20 Hero1", view.GetComponentInChildren<GroupPrepareModelItem>().transform.Find("Top/Name").GetComponent<UILabel>().text);
+                Assert.True(view.Find("offset/BtnCreateTeam").gameObject.activeSelf && view.Find("offset/BtnRandom").gameObject.activeSelf);
+                Assert.False(view.Find("offset/BtnFight").gameObject.activeSelf);
+
+                string self = NSGameData.GameData.MainRole.UserId;
+                // The random match puts the role in a team of its own, which the server syncs before its yes.
+                s.Socket.SetReply(MsgDef.Command.GC_TEAM, r =>
+                {
+                    s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.SYN_GROUP_COMPETITION_TEAM_BATTLE_INFO, DataSyn.eSynOpType.SOT_UpdateSingle,
+                        "{\"id\":\"ID\",\"leaderId\":\"" + self + "\",\"members\":[" + Member(self, "Hero1", true, true) + "]}"));
+                    return new groupCompetition.CommonRsp { resultType = groupCompetition.GCResultType.SUCCESS };
+                });
+                // The battle's armies: ours the stronger; the enemy's, as the copy's scene type (4) plays the server's armies,
+                // the monster of its id (the wolf, 200101).
+                s.Socket.SetReply(MsgDef.Command.GROUP_COMPETITION_BATTLE, r =>
+                {
+                    groupCompetition.GCBattleCommonRspMsg rsp = new groupCompetition.GCBattleCommonRspMsg { isSuccess = true };
+                    rsp.battleStartRsp = new groupCompetition.GCBattleStartRspMsg { matchGroupInfo = new groupCompetition.GCMatchGroupInfo(),
+                        mineArmyInfo = ArenaBattleGameTests.Army("r-player1", 1101, 1000, "100101"), enemyArmyInfo = ArenaBattleGameTests.Army("200101", 1102, 50) };
+                    return rsp;
+                });
+                Assert.True(UICamera.Click(view.Find("offset/BtnRandom").gameObject));
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.EmbattleView));
+                Assert.True(UICamera.Click(ModesTests.FindIn(UIManager.Instance.GetView(ViewID.EmbattleView).transform, "FuncKey").gameObject));
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.GCompGroupMatching));
+                Assert.Equal(groupCompetition.GCRequestType.StartRandomMatching, s.Request<groupCompetition.TeamRequest>(MsgDef.Command.GC_TEAM).reqType);
+                s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.SYN_GCOMP_MATCH_BATTLE_DATA, DataSyn.eSynOpType.UPDATE_SINGLE,
+                    "{\"myTeam\":{\"leaderId\":\"" + self + "\",\"members\":[" + Member(self, "Hero1", true, true) + "]},"
+                    + "\"enemyTeam\":{\"leaderId\":\"e1\",\"members\":[" + Member("e1", "Eve", true, true) + "]}}"));
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.GCompBattleResult) && s.Requests<groupCompetition.GCBattleCommonReqMsg>(MsgDef.Command.GROUP_COMPETITION_BATTLE)
+                    .Exists(q => q.reqType == groupCompetition.GCBattleReqType.BATTLE_END), 60);
+
+                Assert.Equal(194001, battle.BattleInfo.Instance.CopyID);
+                Assert.Equal(groupCompetition.GCBattleResult.WIN, s.Requests<groupCompetition.GCBattleCommonReqMsg>(MsgDef.Command.GROUP_COMPETITION_BATTLE)
+                    .Find(q => q.reqType == groupCompetition.GCBattleReqType.BATTLE_END).battleEndReq.result);
+            }
+        }
+
         // The guild privileges, as the server pushes them.
         internal static void SyncGroupPrivilege(GameSession s, int challenges)
         {
@@ -153,7 +229,8 @@ namespace Game.Tests
         static string Member(string userId, string name, bool leader, bool ready)
         {
             return "{\"userId\":\"" + userId + "\",\"isLeader\":" + (leader ? "true" : "false") + ",\"isReady\":" + (ready ? "true" : "false")
-                + ",\"armyInfo\":{\"playerName\":\"" + name + "\",\"teamFighting\":1000}}";
+                + ",\"armyInfo\":{\"playerName\":\"" + name + "\",\"teamFighting\":1000,\"player\":{\"id\":\"" + userId + "\",\"modeId\":1001,\"level\":20,\"starLevel\":1,\"qualityId\":\"1\"},"
+                + "\"armyMagic\":{\"id\":\"m-" + userId + "\",\"modelId\":602001,\"level\":1}}}";
         }
 
         static System.Type Game(string name)
