@@ -919,14 +919,22 @@ namespace Game.Tests
                 "3,,7,50,2~50,1\r\n";
             MagicScoreRankCfgHelper ranks = MagicScoreRankCfgHelper.instance;
             ranks.ReLoad();
-
-            List<tagItemData> first = ranks.getCurrentReward(1);
-            Assert.Equal(new[] { 2, 30001 }, first.ConvertAll(i => i.modelId));
-            Assert.Equal(new[] { 500, 2 }, first.ConvertAll(i => i.count));
-            Assert.Equal(200, ranks.getCurrentReward(2)[0].count);
-            Assert.Equal(50, ranks.getCurrentReward(11)[0].count);
-            Assert.Null(ranks.getCurrentReward(51));
-            Assert.Equal(2, ranks.getTopTenInfos().Count);
+            try
+            {
+                List<tagItemData> first = ranks.getCurrentReward(1);
+                Assert.Equal(new[] { 2, 30001 }, first.ConvertAll(i => i.modelId));
+                Assert.Equal(new[] { 500, 2 }, first.ConvertAll(i => i.count));
+                Assert.Equal(200, ranks.getCurrentReward(2)[0].count);
+                Assert.Equal(50, ranks.getCurrentReward(11)[0].count);
+                Assert.Null(ranks.getCurrentReward(51));
+                Assert.Equal(2, ranks.getTopTenInfos().Count);
+            }
+            finally
+            {
+                // The packaged table again for the tests after this one.
+                Assets.Script.NetMsg.NetMsg_Config.ServerConfigDic.Remove("magicScoreRank.csv");
+                ranks.ReLoad();
+            }
         }
     }
 }
