@@ -68,6 +68,19 @@ namespace Game.Tests
             }
         }
 
+        // The server's answers on a trial card's way: the trials' attempts, the copy's team, our army (hero h1, 1101) and the
+        // result's reply.
+        static void AnswerTrialFight(GameSession s, CopyTrialService.MsgTrialResponse trials)
+        {
+            s.Reply(MsgDef.Command.TRIAL, trials);
+            s.Reply(MsgDef.Command.Copy_Request_Cmd, new CopyService.MsgCopyResponse { eResultType = CopyService.EResultType.Team });
+            BattleServer.BattleServerResponse army = new BattleServer.BattleServerResponse { resultType = BattleServer.EBattleServerResultType.Success };
+            army.myArmyInfo.Add("{\"heroList\":[" + PveBattleGameTests.Hero("h1", 1101, 300, "100101", "100102") + "]}");
+            s.Reply(MsgDef.Command.BATTLE_SVR_REQ, army);
+            s.Reply(MsgDef.Command.Copy_Result_REQ, new CopyService.MsgCopyResponse { eResultType = CopyService.EResultType.BATTLE_CLEAR,
+                tagBattleClearingResult = new CopyService.TagBattleClearingResult() });
+        }
+
         // The trial of stars' easy card (copy 20101, level type 2) enters through the trial embattle; the battle
         // fights the copy's wave (20101_1, a wolf) under the AI to the win, whose result goes to the server
         // (Copy_Result_REQ) and whose reply shows the win view.
@@ -84,13 +97,7 @@ namespace Game.Tests
                     trialResultType = CopyTrialService.eTrialResultType.SUCCESS
                 };
                 trials.trialData.Add(new CopyTrialService.TrialData { infoId = 201, copyCount = 2, resetCount = 0 });
-                s.Reply(MsgDef.Command.TRIAL, trials);
-                s.Reply(MsgDef.Command.Copy_Request_Cmd, new CopyService.MsgCopyResponse { eResultType = CopyService.EResultType.Team });
-                BattleServer.BattleServerResponse army = new BattleServer.BattleServerResponse { resultType = BattleServer.EBattleServerResultType.Success };
-                army.myArmyInfo.Add("{\"heroList\":[" + PveBattleGameTests.Hero("h1", 1101, 300, "100101", "100102") + "]}");
-                s.Reply(MsgDef.Command.BATTLE_SVR_REQ, army);
-                s.Reply(MsgDef.Command.Copy_Result_REQ, new CopyService.MsgCopyResponse { eResultType = CopyService.EResultType.BATTLE_CLEAR,
-                    tagBattleClearingResult = new CopyService.TagBattleClearingResult() });
+                AnswerTrialFight(s, trials);
                 object settled = null;
                 int monsters = 0;
                 System.Action stop = UIEventSystem.UIEventMgr.Register(battle.BattleEnums.eBattleStatus.Settle.ToString(), (type, status) => settled = status);
@@ -140,13 +147,7 @@ namespace Game.Tests
             {
                 CopyTrialService.MsgTrialResponse trials = new CopyTrialService.MsgTrialResponse { trialResultType = CopyTrialService.eTrialResultType.SUCCESS };
                 trials.trialData.Add(new CopyTrialService.TrialData { infoId = 301, copyCount = 2, resetCount = 0 });
-                s.Reply(MsgDef.Command.TRIAL, trials);
-                s.Reply(MsgDef.Command.Copy_Request_Cmd, new CopyService.MsgCopyResponse { eResultType = CopyService.EResultType.Team });
-                BattleServer.BattleServerResponse army = new BattleServer.BattleServerResponse { resultType = BattleServer.EBattleServerResultType.Success };
-                army.myArmyInfo.Add("{\"heroList\":[" + PveBattleGameTests.Hero("h1", 1101, 300, "100101", "100102") + "]}");
-                s.Reply(MsgDef.Command.BATTLE_SVR_REQ, army);
-                s.Reply(MsgDef.Command.Copy_Result_REQ, new CopyService.MsgCopyResponse { eResultType = CopyService.EResultType.BATTLE_CLEAR,
-                    tagBattleClearingResult = new CopyService.TagBattleClearingResult() });
+                AnswerTrialFight(s, trials);
 
                 Assert.True(UICamera.Click(ModesTests.FindIn(ModesTests.OpenExercise(s).transform, "PveItem_5").gameObject));
                 s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UIPVETrial2));
