@@ -50,18 +50,14 @@ namespace Player
             {
                 // "Class" goes on the root of the scene's name (a name that is no class is a blank object of the
                 // scene); "Object/Child=Class" on that object of the scene, made as needed.
-                int eq = entry.IndexOf('=');
-                string name = eq < 0 ? entry : entry.Substring(eq + 1);
-                Type type = FindType(name);
-                if (type == null && eq < 0)
+                if (entry.IndexOf('=') >= 0)
                 {
-                    GameObject.CreatePlaceholder(name);
+                    AddSceneObject(entry);
                     continue;
                 }
-                if (type == null) throw new ArgumentException("No class " + name + " in the game.");
-                GameObject target = eq < 0 ? root : SceneObject(entry.Substring(0, eq));
-                target.AddComponent(type);
-                if (target.name == "Main Camera" && type == typeof(Camera)) target.tag = "MainCamera";
+                Type type = FindType(entry);
+                if (type == null) GameObject.CreatePlaceholder(entry);
+                else root.AddComponent(type);
             }
         }
 
@@ -120,7 +116,7 @@ namespace Player
             // its public fields.
             // The scene's other objects that SceneRoots names for the class, there before the root's Awake.
             string[] objects;
-            if (SceneRoots.TryGetValue(className, out objects)) foreach (string entry in objects) FirstSceneObject(entry);
+            if (SceneRoots.TryGetValue(className, out objects)) foreach (string entry in objects) AddSceneObject(entry);
             string saved = System.IO.Path.Combine(Application.dataPath, "Scenes", type.Name + ".json");
             if (!System.IO.File.Exists(saved))
             {
@@ -146,10 +142,10 @@ namespace Player
         }
 
         /// <summary>
-        /// An object of the first scene: "Object/Child=Class" that object with the class, any other name a blank object;
+        /// An object of a scene: "Object/Child=Class" that object with the class, any other name a blank object;
         /// a camera named "Main Camera" is tagged MainCamera, as the engine's default scene camera is.
         /// </summary>
-        static void FirstSceneObject(string entry)
+        static void AddSceneObject(string entry)
         {
             int eq = entry.IndexOf('=');
             if (eq < 0) { GameObject.CreatePlaceholder(entry); return; }
