@@ -32,7 +32,7 @@ public class TimeUtil
     {
         TimeSpan span = DateTime.UtcNow - serverStartTime;
         // The timeBefore argument is never used; Month is always passed.
-        int second = (int)(span.TotalMilliseconds - time) / 1000;
+        int second = (int)((span.TotalMilliseconds - time) / 1000);
 
         return GetTimeDesc(second, eTimeBefore.Month);
     }

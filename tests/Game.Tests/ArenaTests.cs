@@ -103,8 +103,8 @@ namespace Game.Tests
         }
 
         // The records button asks for the arena's records and lists them newest first: the
-        // opponent, the places won or lost, how long ago and the result, and the mark of the suit
-        // an opponent wears (fashion icon table).
+        // opponent, the places won or lost, how long ago (a record 30 days old too) and the result,
+        // and the mark of the suit an opponent wears (fashion icon table).
         [Fact]
         public void ArenaRecordsListTheServersRecordsNewestFirst()
         {
@@ -115,6 +115,7 @@ namespace Game.Tests
                     if (req.arenaType != ArenaService.eArenaType.ARENA_RECORD) return null;
                     long now = (long)(DateTime.UtcNow - new DateTime(1970, 1, 1)).TotalMilliseconds;
                     ArenaService.MsgArenaResponse rsp = new ArenaService.MsgArenaResponse();
+                    rsp.listRecord.Add(new ArenaService.ArenaRecord { recordId = 3, userId = "r-c", name = "Oldest", level = 20, placeUp = 1, win = 1, time = now - 30 * 86400000L });
                     rsp.listRecord.Add(new ArenaService.ArenaRecord { recordId = 1, userId = "r-a", name = "Older", level = 20, placeUp = 3, win = 1, time = now - 3 * 86400000L });
                     rsp.listRecord.Add(new ArenaService.ArenaRecord { recordId = 2, userId = "r-b", name = "Newer", level = 25, placeUp = -4, win = 0, time = now - 2 * 3600000L - 60000,
                         sex = 1, fashionUsed = new FashionService.FashionUsed { SuitId = 102 } });
@@ -125,7 +126,7 @@ namespace Game.Tests
 
                 Assert.NotNull(SentOf<ArenaService.MsgArenaRequest>(s, MsgDef.Command.PVP_BATTLE_ARENA, r => r.arenaType == ArenaService.eArenaType.ARENA_RECORD));
                 Transform grid = View(ViewID.UIArenaRecord).Find("offset/Scroll View/Grid");
-                Assert.Equal(2, grid.childCount);
+                Assert.Equal(3, grid.childCount);
                 Assert.Equal("Newer", Label(grid.GetChild(0), "PlayerName"));
                 Assert.Equal("4", Label(grid.GetChild(0), "PlaceUp"));
                 Assert.Equal("2h ago", Label(grid.GetChild(0), "Time"));
@@ -134,6 +135,7 @@ namespace Game.Tests
                 Assert.Equal("Older", Label(grid.GetChild(1), "PlayerName"));
                 Assert.Equal("3d ago", Label(grid.GetChild(1), "Time"));
                 Assert.Equal("ect_up", grid.GetChild(1).Find("IconUp").GetComponent<UISprite>().spriteName);
+                Assert.Equal("4w ago", Label(grid.GetChild(2), "Time"));
             }
         }
 
