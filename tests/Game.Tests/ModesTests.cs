@@ -140,8 +140,8 @@ namespace Game.Tests
         }
 
         // The chapter's reward (its chest gift and chapter reward row): with both stages passed the copy map shows the chapter's
-        // silk bag, which opens the chapter reward screen on the chest's item; the chest's click claims the chapter's reward, and
-        // the server's record of the claim shows the chest opened.
+        // silk bag, which opens the chapter reward screen on the chest's item and its task (its last stage in green); the chest's
+        // click claims the chapter's reward, and the server's record of the claim shows the chest opened.
         [Fact]
         public void ChapterRewardOfAFinishedChapterIsClaimedFromItsSilkBag()
         {
@@ -166,6 +166,7 @@ namespace Game.Tests
                 Transform reward = UIManager.Instance.GetView(ViewID.UI_CopyChapterReward).transform;
                 Assert.Equal("Exp Pill", reward.Find("offset/Background/Task/Head/name").GetComponent<UILabel>().text);
                 Assert.Equal("---The village elder", reward.Find("offset/Background/Content/From").GetComponent<UILabel>().text);
+                Assert.Equal("Clear [96FF00]Stage 1-2[-] to claim", reward.Find("offset/Background/Task/task").GetComponent<UILabel>().text);
 
                 Transform chest = reward.Find("offset/Background/Task/ChestPos").GetChild(0);
                 Assert.True(UICamera.Click(chest.gameObject));
