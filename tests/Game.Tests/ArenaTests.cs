@@ -384,8 +384,8 @@ namespace Game.Tests
             }
         }
 
-        // A click on an enemy of the choice of enemies asks for that enemy (ENEMY_INFO) and its info
-        // view shows the server's answer: name, place, guild, wins, power and a slot for each team.
+        // The choice of enemies shows the server's three enemies, a slot each; a click on the third asks for that enemy
+        // (ENEMY_INFO) and its info view shows the server's answer: name, place, guild, wins, power and a slot for each team.
         [Fact]
         public void PeakArenaEnemyClickedShowsItsInfo()
         {
@@ -395,7 +395,11 @@ namespace Game.Tests
                 {
                     PeakArenaService.MsgArenaResponse rsp = new PeakArenaService.MsgArenaResponse();
                     if (req.arenaType == PeakArenaService.eArenaType.CHANGE_ENEMY)
+                    {
+                        rsp.listInfo.Add(new PeakArenaService.ArenaInfo { userId = "enemy3", name = "Ann", place = 1, level = 30 });
+                        rsp.listInfo.Add(new PeakArenaService.ArenaInfo { userId = "enemy2", name = "Bob", place = 3, level = 25 });
                         rsp.listInfo.Add(new PeakArenaService.ArenaInfo { userId = "enemy1", name = "Rival", place = 2, level = 28 });
+                    }
                     else if (req.arenaType == PeakArenaService.eArenaType.ENEMY_INFO)
                     {
                         rsp.arenaData = new PeakArenaService.ArenaData { userId = "enemy1", name = "Rival", place = 2, groupName = "Wolves", winCount = 7, fighting = 4200 };
@@ -407,7 +411,9 @@ namespace Game.Tests
                 Assert.True(UICamera.Click(FindIn(OpenPeakArena(s), "Btn_Dekaron").gameObject));
                 s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UIPeakArenaEnemys));
 
-                Assert.True(UICamera.Click(View(ViewID.UIPeakArenaEnemys).Find("offset/group/Item0/bg").gameObject));
+                Transform choice = View(ViewID.UIPeakArenaEnemys).Find("offset/group");
+                Assert.Equal(new[] { "Ann", "Bob", "Rival" }, Array.ConvertAll(new[] { 0, 1, 2 }, i => Label(choice.GetChild(i), "EnemyName")));
+                Assert.True(UICamera.Click(choice.Find("Item2/bg").gameObject));
                 s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UIPeakArenaEnemyInfo));
                 Transform info = View(ViewID.UIPeakArenaEnemyInfo).Find("offset");
                 Assert.Equal("enemy1", PeakSent(s, PeakArenaService.eArenaType.ENEMY_INFO).userId);
