@@ -135,8 +135,8 @@ namespace Game.Tests
         }
 
         // Competition rewards: the main screen's reward button opens the reward screen on the personal score rewards, a row a rank
-        // range of the score reward table (the top three by sprite, then 4 to 10); its champion tab lists the champion guild's
-        // rewards, a row a post.
+        // range of the score reward table (the top three by sprite, then 4 to 10) with its coins and guild coins; its champion
+        // tab lists the champion guild's rewards, a row a post.
         [Fact]
         public void RewardsListTheScoreRanksAndTheChampionsPosts()
         {
@@ -154,6 +154,9 @@ namespace Game.Tests
                 Assert.Equal(4, rows.Length);
                 Assert.Equal("font_2nd", rows[1].transform.Find("RankSign").GetComponent<UISprite>().spriteName);
                 Assert.Equal("10", rows[3].transform.Find("RankTable/RankLabel2").GetComponent<UILabel>().text);
+                PartItemIcon[] first = rows[0].GetComponentsInChildren<PartItemIcon>();
+                Assert.Equal(new[] { "Coin", "Guild coin" }, Array.ConvertAll(first, icon => icon.transform.Find("Name").GetComponent<UILabel>().text));
+                Assert.Equal("300", first[1].transform.Find("Count").GetComponent<UILabel>().text);
 
                 Transform champion = view.Find("offset/LeftButtonList").GetChild(4);
                 Assert.Equal("Reward champion", champion.Find("Label").GetComponent<UILabel>().text);
