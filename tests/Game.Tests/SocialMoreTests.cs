@@ -76,7 +76,8 @@ namespace Game.Tests
         }
 
         // The guild copy's chapter map (its public call on chapter 1, started) opens on the chapter's stage: the chapter
-        // table's first and last level (130001) give the map its arrows and the stage its icon.
+        // table's first and last level (130001) give the map its arrows and the stage its icon, the boss's upper icon (the
+        // copy's subtype 3), whose click opens the stage's details.
         [Fact]
         public void GuildCopyChapterMapOpensOnItsStage()
         {
@@ -98,6 +99,11 @@ namespace Game.Tests
                 Assert.Equal(1, stages.childCount);
                 Assert.Equal("StagePart_130001", stages.GetChild(0).name);
                 Assert.False(map.Find("Background/RightArrow").gameObject.activeSelf);
+
+                s.Reply(MsgDef.Command.BACK_TO_ROOT_COMMAND_GROUP_COPY_BATTLE, new GroupCopyBattle.GroupCopyBattleComRspMsg { isSuccess = true,
+                    mData = new GroupCopyBattle.GroupCopyMonsterData() });
+                Assert.True(UICamera.Click(stages.GetChild(0).Find("Button/Up").gameObject));
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.GroupCopyDetailsView));
             }
         }
 
