@@ -68,6 +68,56 @@ namespace Game.Tests
             }
         }
 
+        // The battle tower's boss: the server's boss (boss table 70201, Tower Ogre) shows in its slot with its time left; its
+        // challenge opens the boss copy's details, whose team's battle button asks to start the boss (CHALLENGE_BOSS_START) and
+        // fights copy 70201 (level type 25, its wave 70201_1: the Wolf King); won or lost, the boss's end (CHALLENGE_BOSS_END)
+        // is sent with the boss and the result, and the result view shows.
+        [Theory]
+        [InlineData(true)]
+        [InlineData(false)]
+        public void BattleTowerBossFightEndsWithTheBossesEndSent(bool win)
+        {
+            battle.PlayerMgr.Instance.Reset();
+            battle.BattleRoleControl.Instance.Clean();
+            using (GameSession s = InMainCityReadyToFight())
+            {
+                var bodies = new Dictionary<BattleTowerServer.ERequestType, ProtoBuf.IExtensible>
+                {
+                    { BattleTowerServer.ERequestType.CHALLENGE_BOSS_END, new BattleTowerServer.ChallengeBossEndRspMsg() },
+                };
+                var sent = ModesLastTests.BattleTower(s, bodies);
+                BattleServer.BattleServerResponse army = new BattleServer.BattleServerResponse { resultType = BattleServer.EBattleServerResultType.Success };
+                army.myArmyInfo.Add("{\"heroList\":[" + ModesTests.ArmyHero("h1", 1101) + "]}");
+                s.Reply(MsgDef.Command.BATTLE_SVR_REQ, army);
+                BattleTowerServer.OpenMainViewRspMsg open = new BattleTowerServer.OpenMainViewRspMsg { highestFloor = 5, leftResetTimes = 1 };
+                open.bossInfoMsg.Add(new BattleTowerServer.BossInfoMsg { bossId = 9, bossCfgId = 70201, bossRemainTime = 5400, bossInFloor = 1 });
+                Transform boss = ModesLastTests.OpenBattleTower(s, open, bodies).Find("ZuoBian_1/Boss_Table/Boss_0");
+
+                Assert.Equal("Tower Ogre", boss.Find("Label").GetComponent<UILabel>().text);
+                Assert.Matches(@"^01:[23]\d:\d\d left$", boss.Find("LabelTime").GetComponent<UILabel>().text);
+                Assert.True(UICamera.Click(boss.Find("BackBtn").gameObject));
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.CopyLevelDetailsView));
+                Assert.True(UICamera.Click(UIManager.Instance.GetView(ViewID.CopyLevelDetailsView).transform.Find("EnterMercConfig").gameObject));
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.EmbattleView));
+                Assert.True(UICamera.Click(ModesTests.FindIn(UIManager.Instance.GetView(ViewID.EmbattleView).transform, "FuncKey").gameObject));
+                s.StepUntil(() => UnityEngine.SceneManagement.SceneManager.GetActiveScene().name == "200101" && battle.PlayerMgr.Instance.GetPlayerList().Count > 0
+                    && battle.PlayerMgr.Instance.GetMonsterList().Count > 0);
+                Assert.Equal(9, ModesLastTests.Body<BattleTowerServer.ChallengeBossStartReqMsg>(sent, BattleTowerServer.ERequestType.CHALLENGE_BOSS_START).bossId);
+                Assert.Equal(70201, battle.BattleInfo.Instance.CopyID);
+                Assert.Equal(CopyType.COPY_TYPE_BattleTower_Boss, battle.BattleInfo.Instance.LevelType);
+                s.StepUntil(() => Time.time > 1f);
+                UIEventSystem.UIEventMgr.Raise(battle.BattleEnums.eBattleStatus.ImmedSettle.ToString(),
+                    win ? battle.BattleEnums.eBattleStatus.Win : battle.BattleEnums.eBattleStatus.Lose);
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.BattleResultView) && ModesLastTests.Sent(sent, BattleTowerServer.ERequestType.CHALLENGE_BOSS_END));
+
+                BattleTowerServer.ChallengeBossEndReqMsg end = ModesLastTests.Body<BattleTowerServer.ChallengeBossEndReqMsg>(sent, BattleTowerServer.ERequestType.CHALLENGE_BOSS_END);
+                Assert.Equal(9, end.bossId);
+                Assert.Equal(win, end.result);
+                Assert.False(ModesLastTests.Sent(sent, BattleTowerServer.ERequestType.CHALLENGE_END));
+                BattleRun.Leave(s);
+            }
+        }
+
         // The server's answers on a trial card's way: the trials' attempts, the copy's team, our army (hero h1, 1101) and the
         // result's reply.
         static void AnswerTrialFight(GameSession s, CopyTrialService.MsgTrialResponse trials)
