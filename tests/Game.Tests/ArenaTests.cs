@@ -103,8 +103,8 @@ namespace Game.Tests
         }
 
         // The records button asks for the arena's records and lists them newest first: the
-        // opponent, the places won or lost, how long ago and the result, and the mark of the suit
-        // an opponent wears (fashion icon table).
+        // opponent, the places won or lost, how long ago (a record 30 days old too) and the result,
+        // and the mark of the suit an opponent wears (fashion icon table).
         [Fact]
         public void ArenaRecordsListTheServersRecordsNewestFirst()
         {
@@ -115,6 +115,7 @@ namespace Game.Tests
                     if (req.arenaType != ArenaService.eArenaType.ARENA_RECORD) return null;
                     long now = (long)(DateTime.UtcNow - new DateTime(1970, 1, 1)).TotalMilliseconds;
                     ArenaService.MsgArenaResponse rsp = new ArenaService.MsgArenaResponse();
+                    rsp.listRecord.Add(new ArenaService.ArenaRecord { recordId = 3, userId = "r-c", name = "Oldest", level = 20, placeUp = 1, win = 1, time = now - 30 * 86400000L });
                     rsp.listRecord.Add(new ArenaService.ArenaRecord { recordId = 1, userId = "r-a", name = "Older", level = 20, placeUp = 3, win = 1, time = now - 3 * 86400000L });
                     rsp.listRecord.Add(new ArenaService.ArenaRecord { recordId = 2, userId = "r-b", name = "Newer", level = 25, placeUp = -4, win = 0, time = now - 2 * 3600000L - 60000,
                         sex = 1, fashionUsed = new FashionService.FashionUsed { SuitId = 102 } });
@@ -125,7 +126,7 @@ namespace Game.Tests
 
                 Assert.NotNull(SentOf<ArenaService.MsgArenaRequest>(s, MsgDef.Command.PVP_BATTLE_ARENA, r => r.arenaType == ArenaService.eArenaType.ARENA_RECORD));
                 Transform grid = View(ViewID.UIArenaRecord).Find("offset/Scroll View/Grid");
-                Assert.Equal(2, grid.childCount);
+                Assert.Equal(3, grid.childCount);
                 Assert.Equal("Newer", Label(grid.GetChild(0), "PlayerName"));
                 Assert.Equal("4", Label(grid.GetChild(0), "PlaceUp"));
                 Assert.Equal("2h ago", Label(grid.GetChild(0), "Time"));
@@ -134,6 +135,7 @@ namespace Game.Tests
                 Assert.Equal("Older", Label(grid.GetChild(1), "PlayerName"));
                 Assert.Equal("3d ago", Label(grid.GetChild(1), "Time"));
                 Assert.Equal("ect_up", grid.GetChild(1).Find("IconUp").GetComponent<UISprite>().spriteName);
+                Assert.Equal("4w ago", Label(grid.GetChild(2), "Time"));
             }
         }
 
@@ -382,8 +384,8 @@ namespace Game.Tests
             }
         }
 
-        // A click on an enemy of the choice of enemies asks for that enemy (ENEMY_INFO) and its info
-        // view shows the server's answer: name, place, guild, wins, power and a slot for each team.
+        // The choice of enemies shows the server's three enemies, a slot each; a click on the third asks for that enemy
+        // (ENEMY_INFO) and its info view shows the server's answer: name, place, guild, wins, power and a slot for each team.
         [Fact]
         public void PeakArenaEnemyClickedShowsItsInfo()
         {
@@ -393,7 +395,11 @@ namespace Game.Tests
                 {
                     PeakArenaService.MsgArenaResponse rsp = new PeakArenaService.MsgArenaResponse();
                     if (req.arenaType == PeakArenaService.eArenaType.CHANGE_ENEMY)
+                    {
+                        rsp.listInfo.Add(new PeakArenaService.ArenaInfo { userId = "enemy3", name = "Ann", place = 1, level = 30 });
+                        rsp.listInfo.Add(new PeakArenaService.ArenaInfo { userId = "enemy2", name = "Bob", place = 3, level = 25 });
                         rsp.listInfo.Add(new PeakArenaService.ArenaInfo { userId = "enemy1", name = "Rival", place = 2, level = 28 });
+                    }
                     else if (req.arenaType == PeakArenaService.eArenaType.ENEMY_INFO)
                     {
                         rsp.arenaData = new PeakArenaService.ArenaData { userId = "enemy1", name = "Rival", place = 2, groupName = "Wolves", winCount = 7, fighting = 4200 };
@@ -405,7 +411,9 @@ namespace Game.Tests
                 Assert.True(UICamera.Click(FindIn(OpenPeakArena(s), "Btn_Dekaron").gameObject));
                 s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UIPeakArenaEnemys));
 
-                Assert.True(UICamera.Click(View(ViewID.UIPeakArenaEnemys).Find("offset/group/Item0/bg").gameObject));
+                Transform choice = View(ViewID.UIPeakArenaEnemys).Find("offset/group");
+                Assert.Equal(new[] { "Ann", "Bob", "Rival" }, Array.ConvertAll(new[] { 0, 1, 2 }, i => Label(choice.GetChild(i), "EnemyName")));
+                Assert.True(UICamera.Click(choice.Find("Item2/bg").gameObject));
                 s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UIPeakArenaEnemyInfo));
                 Transform info = View(ViewID.UIPeakArenaEnemyInfo).Find("offset");
                 Assert.Equal("enemy1", PeakSent(s, PeakArenaService.eArenaType.ENEMY_INFO).userId);
