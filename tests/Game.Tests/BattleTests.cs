@@ -663,8 +663,8 @@ namespace Game.Tests
                 s.Reply(MsgDef.Command.REQ_ARENA, new ArenaService.MsgArenaResponse { arenaResultType = ArenaService.eArenaResultType.ARENA_SUCCESS,
                     arenaData = new ArenaService.ArenaData { userId = "r-player1" } });
                 BattleServer.BattleServerResponse armies = new BattleServer.BattleServerResponse { resultType = BattleServer.EBattleServerResultType.Success };
-                armies.myArmyInfo.Add(Army("r-player1", 1101, 1000, "100101", "100102"));
-                armies.enemyArmyInfo.Add(Army("enemy1", 1102, 800, "100201"));
+                armies.myArmyInfo.Add(Army("r-player1", 1101, 1000, "100101_1", "100102_1"));
+                armies.enemyArmyInfo.Add(Army("enemy1", 1102, 800, "100201_1"));
                 s.Reply(MsgDef.Command.BATTLE_SVR_REQ, armies);
                 s.Reply(MsgDef.Command.Copy_Result_REQ, new CopyService.MsgCopyResponse { eResultType = CopyService.EResultType.BATTLE_CLEAR,
                     tagBattleClearingResult = new CopyService.TagBattleClearingResult() });
@@ -764,7 +764,7 @@ namespace Game.Tests
                 s.StepUntil(() => NSGameData.GameData.MainRole.Power == 30);
                 s.Reply(MsgDef.Command.COPY, new CopyService.MsgCopyResponse { eResultType = CopyService.EResultType.COPY_BATTLE_SUCCESS });
                 var army = new BattleServer.BattleServerResponse { resultType = BattleServer.EBattleServerResultType.Success };
-                army.myArmyInfo.Add("{\"heroList\":[" + Hero("h1", 1101, 300, "100101", "100102") + "," + Hero("h2", 1102, 200, "100201") + "]}");
+                army.myArmyInfo.Add("{\"heroList\":[" + Hero("h1", 1101, 300, "100101_1", "100102_1") + "," + Hero("h2", 1102, 200, "100201_1") + "]}");
                 s.Reply(MsgDef.Command.BATTLE_SVR_REQ, army);
                 s.Reply(MsgDef.Command.Copy_Result_REQ, new CopyService.MsgCopyResponse { eResultType = CopyService.EResultType.BATTLE_CLEAR,
                     tagBattleClearingResult = new CopyService.TagBattleClearingResult() });

@@ -220,7 +220,7 @@ namespace Game.Tests
                 {
                     groupCompetition.GCBattleCommonRspMsg rsp = new groupCompetition.GCBattleCommonRspMsg { isSuccess = true };
                     rsp.battleStartRsp = new groupCompetition.GCBattleStartRspMsg { matchGroupInfo = new groupCompetition.GCMatchGroupInfo(),
-                        mineArmyInfo = ArenaBattleGameTests.Army("r-player1", 1101, 1000, "100101"), enemyArmyInfo = ArenaBattleGameTests.Army("200101", 1102, 50) };
+                        mineArmyInfo = ArenaBattleGameTests.Army("r-player1", 1101, 1000, "100101_1"), enemyArmyInfo = ArenaBattleGameTests.Army("200101", 1102, 50) };
                     return rsp;
                 });
                 Assert.True(UICamera.Click(view.Find("offset/BtnRandom").gameObject));

@@ -639,8 +639,8 @@ namespace Game.Tests
         // Job 1, heroes, skills: the role screen asks for the skill points as it opens (SKILL_GENERAL_REQUEST query,
         // capped by the hero privileges the server pushes); on the skill tab the upgrade button of the hero's synced
         // skill spends the last point, which sends the SKILL_GENERAL_REQUEST add of the hero and the skill at once, and
-        // the row shows the skill a level up (the server syncs the upgraded skill before its reply, which redraws the row) and the
-        // next level's fee from its table.
+        // the row floats the skill's gain over its level-1 row and shows the skill a level up (the server syncs the upgraded
+        // skill before its reply, which redraws the row) and the next level's fee from its table.
         [Fact]
         public void ASkillUpgradeSpendsThePointAndSendsTheUpgrade()
         {
@@ -654,7 +654,7 @@ namespace Game.Tests
                 s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.RoleMajorData, DataSyn.eSynOpType.SynOp_Update,
                     "{\"id\":\"r-player1\",\"coin\":5000,\"gold\":100}"));
                 s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.ItemSkillData, DataSyn.eSynOpType.SynList,
-                    "{\"id\":\"s1\",\"ownerId\":\"h1\",\"skillId\":\"200201\",\"level\":1,\"order\":0}"));
+                    "{\"id\":\"s1\",\"ownerId\":\"h1\",\"skillId\":\"200201_1\",\"level\":1,\"order\":0}"));
                 UnityEngine.Transform role = RoleScreenOnTheHero(s);
                 UILabel points = role.Find("offset/tabSkill/SkillPointInfo/SkillPoint").GetComponent<UILabel>();
                 PartSkillCell cell = role.Find("offset/tabSkill/ScrollView/SkillList").GetChild(0).GetComponent<PartSkillCell>();
@@ -665,10 +665,13 @@ namespace Game.Tests
                 s.Socket.SetReply(MsgDef.Command.SKILL_GENERAL_REQUEST, req =>
                 {
                     s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.ItemSkillData, DataSyn.eSynOpType.SynSingleUpdate,
-                        "{\"id\":\"s1\",\"ownerId\":\"h1\",\"skillId\":\"200201\",\"level\":2,\"order\":0}"));
+                        "{\"id\":\"s1\",\"ownerId\":\"h1\",\"skillId\":\"200201_2\",\"level\":2,\"order\":0}"));
                     return SkillPoints(SkillService.SkillEventType.ADD, 0);
                 });
                 Assert.True(UICamera.Click(cell.transform.Find("upgradeHeroBtn").gameObject));
+                // The row floats the level-2 row's gain over the level-1 row's (skill 200201_2 over 200201_1).
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.FloatTips)
+                    && UIManager.Instance.GetView(ViewID.FloatTips).GetComponentsInChildren<UILabel>().Any(l => l.text == "Life +100"));
                 // The upgrade sent and the server's answer read (no request left waiting).
                 s.StepUntil(() => s.Request<SkillService.SkillRequest>(MsgDef.Command.SKILL_GENERAL_REQUEST).eventType == SkillService.SkillEventType.ADD
                     && NetworkTaskMgr.Instance.getLastNetworkTask() == null);

@@ -80,7 +80,7 @@ namespace Game.Tests
                     WorldBoss.CommonReqMsg req = Body<WorldBoss.CommonReqMsg>(r);
                     WorldBoss.CommonRspMsg rsp = new WorldBoss.CommonRspMsg { reqType = req.reqType, isSuccess = true };
                     if (req.reqType == WorldBoss.RequestType.FightBegin)
-                        rsp.fightBeginRep = new WorldBoss.FightBeginRep { bossArmy = Army("200101", 1102, 250000, 5000, "100201"), selfArmy = Army("r-player1", 1101, 1000, 300, "100101", "100102") };
+                        rsp.fightBeginRep = new WorldBoss.FightBeginRep { bossArmy = Army("200101", 1102, 250000, 5000, "100201_1"), selfArmy = Army("r-player1", 1101, 1000, 300, "100101_1", "100102_1") };
                     else if (req.reqType == WorldBoss.RequestType.FightEnd)
                         s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.WorldBossUserData, DataSyn.eSynOpType.SynOp_Update,
                             "{\"userId\":\"r-player1\",\"bossVersion\":3,\"totalHurt\":5400,\"lastHurt\":1800,\"lastAwardCoin\":90}"));

@@ -288,8 +288,8 @@ namespace Game.Tests
                 s.Reply(MsgDef.Command.COPY, new CopyService.MsgCopyResponse { eResultType = CopyService.EResultType.COPY_BATTLE_SUCCESS });
                 BattleServer.BattleServerResponse army = new BattleServer.BattleServerResponse { resultType = BattleServer.EBattleServerResultType.Success };
                 army.myArmyInfo.Add("{\"heroList\":[" + ArmyHero("h1", 1101).Replace("\"skillList\":[]",
-                    "\"skillList\":[{\"id\":\"100101\",\"ownerId\":\"h1\",\"skillId\":\"100101\",\"level\":1,\"order\":0,\"skillRate\":1},"
-                    + "{\"id\":\"100103\",\"ownerId\":\"h1\",\"skillId\":\"100103\",\"level\":1,\"order\":1,\"skillRate\":1}],"
+                    "\"skillList\":[{\"id\":\"100101\",\"ownerId\":\"h1\",\"skillId\":\"100101_1\",\"level\":1,\"order\":0,\"skillRate\":1},"
+                    + "{\"id\":\"100103\",\"ownerId\":\"h1\",\"skillId\":\"100103_1\",\"level\":1,\"order\":1,\"skillRate\":1}],"
                     + "\"curAttrData\":{\"id\":\"h1\",\"curLife\":1000,\"maxLife\":1000,\"curEnergy\":1000,\"maxEnergy\":1000}") + "]}");
                 s.Reply(MsgDef.Command.BATTLE_SVR_REQ, army);
 

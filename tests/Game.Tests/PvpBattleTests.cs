@@ -152,8 +152,8 @@ namespace Game.Tests
             using (new DeviceClockAt(12))
             using (GameSession s = GameSession.InMainCity())
             {
-                string ours = ArenaBattleGameTests.Army("r-player1", 1101, 1000, "100101", "100102");
-                string theirs = ArenaBattleGameTests.Army("enemy1", 1102, 800, "100201");
+                string ours = ArenaBattleGameTests.Army("r-player1", 1101, 1000, "100101_1", "100102_1");
+                string theirs = ArenaBattleGameTests.Army("enemy1", 1102, 800, "100201_1");
                 PeakArena(s, theirs);
                 Rounds(s, new[] { ours, theirs }, new[] { ours, theirs });
 
@@ -199,7 +199,7 @@ namespace Game.Tests
         {
             using (GameSession s = GameSession.InMainCity())
             {
-                PeakArena(s, ArenaBattleGameTests.Army("enemy1", 1102, 800, "100201"));
+                PeakArena(s, ArenaBattleGameTests.Army("enemy1", 1102, 800, "100201_1"));
                 GameObject fight = Embattle(s);
                 using (new DeviceClockAt(0))
                 {
@@ -284,9 +284,9 @@ namespace Game.Tests
             {
                 s.Reply(MsgDef.Command.TEAM_BATTLE, new teamBattle.TeamBattleRspMsg { rstType = teamBattle.TBResultType.SUCCESS });
                 BattleServer.BattleServerResponse armies = new BattleServer.BattleServerResponse { resultType = BattleServer.EBattleServerResultType.Success };
-                armies.myArmyInfo.Add(Member(ArenaBattleGameTests.Army("r-player1", 1101, 1000, "100101", "100102"), "Hero1"));
-                armies.myArmyInfo.Add(Member(ArenaBattleGameTests.Army("r-two", 1101, 1000, "100101"), "Two"));
-                armies.myArmyInfo.Add(Member(ArenaBattleGameTests.Army("r-three", 1101, 1000, "100101"), "Three"));
+                armies.myArmyInfo.Add(Member(ArenaBattleGameTests.Army("r-player1", 1101, 1000, "100101_1", "100102_1"), "Hero1"));
+                armies.myArmyInfo.Add(Member(ArenaBattleGameTests.Army("r-two", 1101, 1000, "100101_1"), "Two"));
+                armies.myArmyInfo.Add(Member(ArenaBattleGameTests.Army("r-three", 1101, 1000, "100101_1"), "Three"));
                 s.Reply(MsgDef.Command.BATTLE_SVR_REQ, armies);
                 Transform team = OpenTeamView(s);
 
@@ -331,9 +331,9 @@ namespace Game.Tests
             using (new DeviceClockAt(12))
             using (GameSession s = GameSession.InMainCity())
             {
-                string theirs = ArenaBattleGameTests.Army("enemy1", 1101, 5000, "100101", "100102");
+                string theirs = ArenaBattleGameTests.Army("enemy1", 1101, 5000, "100101_1", "100102_1");
                 PeakArena(s, theirs);
-                Rounds(s, new[] { ArenaBattleGameTests.Army("r-player1", 1102, 50, "100201"), theirs });
+                Rounds(s, new[] { ArenaBattleGameTests.Army("r-player1", 1102, 50, "100201_1"), theirs });
 
                 Challenge(s);
                 FightRound(s, BattleEnums.eBattleStatus.Lose);

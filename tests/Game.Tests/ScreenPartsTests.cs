@@ -229,7 +229,7 @@ namespace Game.Tests
                 // which the mode plays as the monster of its id (the wolf, 200101); ours the stronger for a win, the keeper
                 // for a loss.
                 BattleServer.BattleServerResponse armies = new BattleServer.BattleServerResponse { resultType = BattleServer.EBattleServerResultType.Success };
-                armies.myArmyInfo.Add((win ? ArenaBattleGameTests.Army("r-player1", 1101, 1000, "100101", "100102") : ArenaBattleGameTests.Army("r-player1", 1102, 50, "100201"))
+                armies.myArmyInfo.Add((win ? ArenaBattleGameTests.Army("r-player1", 1101, 1000, "100101_1", "100102_1") : ArenaBattleGameTests.Army("r-player1", 1102, 50, "100201_1"))
                     .Replace("\"heroList\":[]", "\"heroList\":[" + ModesTests.ArmyHero("h1", 2001) + "]"));
                 armies.enemyArmyInfo.Add(ArenaBattleGameTests.Army("200101", 1101, win ? 50 : 5000));
                 s.Reply(MsgDef.Command.BATTLE_SVR_REQ, armies);

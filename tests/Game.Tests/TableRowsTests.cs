@@ -75,7 +75,7 @@ namespace Game.Tests
             s.Reply(MsgDef.Command.TRIAL, trials);
             s.Reply(MsgDef.Command.Copy_Request_Cmd, new CopyService.MsgCopyResponse { eResultType = CopyService.EResultType.Team });
             BattleServer.BattleServerResponse army = new BattleServer.BattleServerResponse { resultType = BattleServer.EBattleServerResultType.Success };
-            army.myArmyInfo.Add("{\"heroList\":[" + PveBattleGameTests.Hero("h1", 1101, 300, "100101", "100102") + "]}");
+            army.myArmyInfo.Add("{\"heroList\":[" + PveBattleGameTests.Hero("h1", 1101, 300, "100101_1", "100102_1") + "]}");
             s.Reply(MsgDef.Command.BATTLE_SVR_REQ, army);
             s.Reply(MsgDef.Command.Copy_Result_REQ, new CopyService.MsgCopyResponse { eResultType = CopyService.EResultType.BATTLE_CLEAR,
                 tagBattleClearingResult = new CopyService.TagBattleClearingResult() });
