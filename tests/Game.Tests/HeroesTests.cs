@@ -172,8 +172,8 @@ namespace Game.Tests
         // Job 1, heroes: the main view's role button (MainViewNewCommand "OnClickBtnRole") lists the main role first, then
         // the synced hero by its table name; a hero whose soul stones reach the summon number is
         // summoned with a HeroCmd request of its model id. The reply opens the gained-hero screen on the hero, its name, first
-        // skill and position from its summon row (2002_1); it plays the show skill of the hero's two-star row (2002_2) and
-        // then shows its confirm button; the confirm closes the screen.
+        // skill with its text and position from its summon row (2002_1); it plays the show skill of the hero's two-star row
+        // (2002_2) and then shows its confirm button; the confirm closes the screen.
         [Fact]
         public void HeroListShowsTheSyncedHeroesAndSummonsOneFromItsSoulStones()
         {
@@ -203,7 +203,8 @@ namespace Game.Tests
                 s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UIGainHeroScene));
                 UnityEngine.Transform gained = UIManager.Instance.GetView(ViewID.UIGainHeroScene).transform;
                 UnityEngine.GameObject sure = gained.Find("SureButton").gameObject;
-                Assert.Equal(new[] { "Archer", "Shot", "Back row" }, new[] { "titleLabel", "Container_Right/Discrib_Right/Skill", "Container_Left/Discrib_left/Psition/Psitions" }
+                Assert.Equal(new[] { "Archer", "Shot", "Shoots an arrow at an enemy far away.", "Back row" }, new[] { "titleLabel",
+                    "Container_Right/Discrib_Right/Skill", "Container_Right/Discrib_Right/UniqueSkill", "Container_Left/Discrib_left/Psition/Psitions" }
                     .Select(l => gained.Find(l).GetComponent<UILabel>().text));
                 s.StepUntil(() => sure.activeInHierarchy);
                 Assert.True(UICamera.Click(sure));
