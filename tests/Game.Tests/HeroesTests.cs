@@ -170,7 +170,8 @@ namespace Game.Tests
         }
 
         // Job 1, heroes: the main view's role button (MainViewNewCommand "OnClickBtnRole") lists the main role first, then
-        // the synced hero by its table name; a hero whose soul stones reach the summon number is
+        // the synced hero by its table name; the hero not owned (the Archer) opens the preview on its row (2002_1): its
+        // four skills, each one's tip its text, and its growths. A hero whose soul stones reach the summon number is
         // summoned with a HeroCmd request of its model id. The reply opens the gained-hero screen on the hero, its name, first
         // skill with its text and position from its summon row (2002_1); it plays the show skill of the hero's two-star row
         // (2002_2) and then shows its confirm button; the confirm closes the screen.
@@ -180,12 +181,33 @@ namespace Game.Tests
             using (GameSession s = GameSession.InMainCity())
             {
                 SyncHeroes(s);
-                SyncItem(s, "i1", 704002, 10);
 
                 AppFacade.Instance.SendMessageCommand("MainViewNewCommand", "OnClickBtnRole");
                 s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.RoleList) && RoleListLogic.curRoleList.Count == 2);
                 Assert.Equal(new[] { "r-player1", "h1" }, RoleListLogic.curRoleList.Select(r => r.UUID));
                 Assert.Equal("Spearman", RoleListLogic.curRoleList[1].Name);
+
+                s.Steps(2);
+                Assert.True(UICamera.Click(UIManager.Instance.GetView(ViewID.RoleList).GetComponentsInChildren<PartRoleListItem>().Single(i => i.name == "roleitem_2002").gameObject));
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.HeroPreview));
+                UnityEngine.Transform preview = UIManager.Instance.GetView(ViewID.HeroPreview).transform;
+                PartSkillIcon[] skills = preview.Find("offset/JiNeng/Grid").GetComponentsInChildren<PartSkillIcon>();
+                Assert.Equal(new[] { "100201_1", "200101_1", "100102_1", "100103_1" }, skills.Select(k => k.Data.SkillId));
+                // Each skill's tip, shown while its icon is pressed, gives the skill's text.
+                Assert.Equal(new[] { "Shoots an arrow at an enemy far away.", "Rakes an enemy with its claws.", "Spins and hits every enemy around.",
+                    "A storm of blades hits every enemy around." }, skills.Select(k =>
+                {
+                    UICamera.Notify(k.gameObject, "OnPress", true);
+                    string text = preview.Find("offset/JiNeng").GetComponentsInChildren<UILabel>().Single(l => l.name == "text1").text;
+                    UICamera.Notify(k.gameObject, "OnPress", false);
+                    s.Steps(1);
+                    return text;
+                }).ToArray());
+                Assert.Equal(new[] { "HP Growth: [fe7200]2[-] ", "MATK Growth: [fe7200]1.8[-] ", "MDEF Growth: [fe7200]0.8[-] " },
+                    preview.Find("offset/ShuXing/Grid").GetComponentsInChildren<UILabel>().Select(l => l.text));
+                Assert.True(UICamera.Click(preview.Find("offset/CloseBtn").gameObject));
+                s.StepUntil(() => !UIManager.Instance.IsOnShowing(ViewID.HeroPreview));
+                SyncItem(s, "i1", 704002, 10);
 
                 HeroService.MsgHeroResponse reply = new HeroService.MsgHeroResponse();
                 reply.eHeroResultType = HeroService.eHeroResultType.SUCCESS;
