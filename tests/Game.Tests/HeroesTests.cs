@@ -1210,7 +1210,7 @@ namespace Game.Tests
         // Job 1, the main role's career, first choice: a role without a career (level 12) opens the career view from the
         // role screen; a click on the magician shows that career's description, and the view's button sends
         // SELECT_CAREER with it. Once the server has synced the career, the main view's fashion button opens the
-        // fashion view on the suits of that career.
+        // fashion view on the suits of that career, and a suit's detail lists its attributes for the career.
         [Fact]
         public void ACareerFirstChosenFromTheRoleScreenIsSentAndOpensTheFashion()
         {
@@ -1237,6 +1237,13 @@ namespace Game.Tests
                 // The suits listed show their icons for the magician (the fashion resource table's rows of the career).
                 Assert.Equal(new[] { "suit_101.png", "suit_102.png" }, grid.Cast<UnityEngine.Transform>().Where(c => c.gameObject.activeSelf)
                     .Select(c => c.Find("offset/Wupin/Icon").GetComponent<UITexture>().mainTexture.name).OrderBy(n => n));
+                // A click on the plain suit opens its detail on the magician's attributes of the suit (its effect row).
+                Assert.True(UICamera.Click(grid.Cast<UnityEngine.Transform>().Single(c => c.gameObject.activeSelf
+                    && c.Find("offset/Wupin/Icon").GetComponent<UITexture>().mainTexture.name == "suit_101.png").gameObject));
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.FashionDetial));
+                s.Steps(2);
+                Assert.Equal(new[] { "Attack +20", "Life +100" }, UIManager.Instance.GetView(ViewID.FashionDetial).transform.Find("Info")
+                    .GetComponentsInChildren<AttrMono>().Select(a => a.transform.Find("attribute").GetComponent<UILabel>().text));
             }
         }
 
