@@ -1013,7 +1013,7 @@ namespace Game.Tests
 
                 UnityEngine.Transform row = grid.GetChild(0);
                 Assert.Equal("Sword Bond Lv.1", row.Find("Label").GetComponent<UILabel>().text);
-                Assert.Equal("[FF7200]Attack +10[-]", row.Find("Bg/table/Label1").GetComponent<UILabel>().text);
+                Assert.Equal("[FF7200]Wield the sword：Attack +10[-]", row.Find("Bg/table/Label1").GetComponent<UILabel>().text);
                 Assert.Equal("[898989]Full level[-]", row.Find("Bg/table/Label2").GetComponent<UILabel>().text);
                 Assert.True(new FetterHeroAndMagic(301).IsActive());
                 Assert.All(FetterIdChangeMgr.Instance.GetChangeInfo(), change => Assert.False(change.CanShowInActiveView()));
@@ -1021,7 +1021,8 @@ namespace Game.Tests
         }
 
         // Job 2, fetters: the role screen's fetter toggle on the hero lists the hero's bond from the bond tables, not yet
-        // active: its name, its bonus, and the two heroes it joins, the Archer (not owned) greyed.
+        // active: its name, its bonus, and the two heroes it joins, the Archer (not owned) greyed; on the main role, its
+        // bond with the sword, its condition and its bonus.
         [Fact]
         public void TheFetterToggleListsTheHerosBond()
         {
@@ -1037,6 +1038,13 @@ namespace Game.Tests
                 Assert.Equal("[898989]       Attack +10[-]", bonds[0].fDescAttr.text);
                 Assert.Equal(new[] { "[FF7200]Spearman[-]", "[898989]Archer[-]" },
                     bonds[0].fTabel.transform.Cast<UnityEngine.Transform>().Select(h => h.Find("Label").GetComponent<UILabel>().text));
+
+                // Back on the main role, its bond with the sword: the condition and, apart, the bonus.
+                Assert.True(UICamera.Click(role.Find("offset/PreBtn").gameObject));
+                s.Steps(2);
+                bonds = role.Find("offset/tabXianYuan/Scroll View/Table").GetComponentsInChildren<PartFettersItem>();
+                Assert.Equal(new[] { "[898989]Sword Bond(inactive)[-]", "[898989]Wield the sword[-]", "[898989]       Attack +10[-]" },
+                    new[] { bonds[0].fName.text, bonds[0].fDesc.text, bonds[0].fDescAttr.text });
             }
         }
 
