@@ -306,7 +306,7 @@ public class MagicSmeltView : MagicBaseView {
             currObj.FindThenScript<UISprite>("Frame").spriteName = frameSpriteName;
             // Shows owned over required. The number is display only; the real check happens on
             // click.
-            currObj.FindThenScript<UILabel>("Num").text = GameData.Instance.GetItemCountByModelId(costInfo.itemID) + "/" + costInfo.itemNum;
+            currObj.FindThenScript<UILabel>("Num").text = MagicUtil.GetCostCountOwner(costInfo.itemID) + "/" + costInfo.itemNum;
             GameUtil.LoadItemIcon(currObj.FindThenScript<UITexture>("Icon"), costInfo.itemID, ViewID.Invaild);
             currObj.ReuseOrAdd<MagicCostItem>().ShowItem(costInfo.itemID);
             m_CostItems.Add(currObj);

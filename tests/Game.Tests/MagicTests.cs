@@ -53,8 +53,8 @@ namespace Game.Tests
 
                 s.Steps(2);
                 Assert.True(UICamera.Click(ViewChild(ViewID.UI_MagicNew, "offset/TopButtonList/BtnMelting").gameObject));
-                // The cost row counts the bag only (coin is checked against the purse on the click).
-                Assert.Equal("0/1000", Label(ViewID.UI_MagicNew, "offset/RightViewRoot/Melting/BottemPanel/Table/item_0/Num"));
+                // The coin cost row counts the role's coin, as the click's check does.
+                Assert.Equal("5000/1000", Label(ViewID.UI_MagicNew, "offset/RightViewRoot/Melting/BottemPanel/Table/item_0/Num"));
 
                 MagicService.MsgMagicResponse smelted = new MagicService.MsgMagicResponse();
                 smelted.eMagicResultType = MagicService.eMagicResultType.SUCCESS;
