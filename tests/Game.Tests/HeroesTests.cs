@@ -170,22 +170,44 @@ namespace Game.Tests
         }
 
         // Job 1, heroes: the main view's role button (MainViewNewCommand "OnClickBtnRole") lists the main role first, then
-        // the synced hero by its table name; a hero whose soul stones reach the summon number is
+        // the synced hero by its table name; the hero not owned (the Archer) opens the preview on its row (2002_1): its
+        // four skills, each one's tip its text, and its growths. A hero whose soul stones reach the summon number is
         // summoned with a HeroCmd request of its model id. The reply opens the gained-hero screen on the hero, its name, first
-        // skill and position from its summon row (2002_1); it plays the show skill of the hero's two-star row (2002_2) and
-        // then shows its confirm button; the confirm closes the screen.
+        // skill with its text and position from its summon row (2002_1); it plays the show skill of the hero's two-star row
+        // (2002_2) and then shows its confirm button; the confirm closes the screen.
         [Fact]
         public void HeroListShowsTheSyncedHeroesAndSummonsOneFromItsSoulStones()
         {
             using (GameSession s = GameSession.InMainCity())
             {
                 SyncHeroes(s);
-                SyncItem(s, "i1", 704002, 10);
 
                 AppFacade.Instance.SendMessageCommand("MainViewNewCommand", "OnClickBtnRole");
                 s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.RoleList) && RoleListLogic.curRoleList.Count == 2);
                 Assert.Equal(new[] { "r-player1", "h1" }, RoleListLogic.curRoleList.Select(r => r.UUID));
                 Assert.Equal("Spearman", RoleListLogic.curRoleList[1].Name);
+
+                s.Steps(2);
+                Assert.True(UICamera.Click(UIManager.Instance.GetView(ViewID.RoleList).GetComponentsInChildren<PartRoleListItem>().Single(i => i.name == "roleitem_2002").gameObject));
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.HeroPreview));
+                UnityEngine.Transform preview = UIManager.Instance.GetView(ViewID.HeroPreview).transform;
+                PartSkillIcon[] skills = preview.Find("offset/JiNeng/Grid").GetComponentsInChildren<PartSkillIcon>();
+                Assert.Equal(new[] { "100201_1", "200101_1", "100102_1", "100103_1" }, skills.Select(k => k.Data.SkillId));
+                // Each skill's tip, shown while its icon is pressed, gives the skill's text.
+                Assert.Equal(new[] { "Shoots an arrow at an enemy far away.", "Rakes an enemy with its claws.", "Spins and hits every enemy around.",
+                    "A storm of blades hits every enemy around." }, skills.Select(k =>
+                {
+                    UICamera.Notify(k.gameObject, "OnPress", true);
+                    string text = preview.Find("offset/JiNeng").GetComponentsInChildren<UILabel>().Single(l => l.name == "text1").text;
+                    UICamera.Notify(k.gameObject, "OnPress", false);
+                    s.Steps(1);
+                    return text;
+                }).ToArray());
+                Assert.Equal(new[] { "HP Growth: [fe7200]2[-] ", "MATK Growth: [fe7200]1.8[-] ", "MDEF Growth: [fe7200]0.8[-] " },
+                    preview.Find("offset/ShuXing/Grid").GetComponentsInChildren<UILabel>().Select(l => l.text));
+                Assert.True(UICamera.Click(preview.Find("offset/CloseBtn").gameObject));
+                s.StepUntil(() => !UIManager.Instance.IsOnShowing(ViewID.HeroPreview));
+                SyncItem(s, "i1", 704002, 10);
 
                 HeroService.MsgHeroResponse reply = new HeroService.MsgHeroResponse();
                 reply.eHeroResultType = HeroService.eHeroResultType.SUCCESS;
@@ -203,7 +225,8 @@ namespace Game.Tests
                 s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UIGainHeroScene));
                 UnityEngine.Transform gained = UIManager.Instance.GetView(ViewID.UIGainHeroScene).transform;
                 UnityEngine.GameObject sure = gained.Find("SureButton").gameObject;
-                Assert.Equal(new[] { "Archer", "Shot", "Back row" }, new[] { "titleLabel", "Container_Right/Discrib_Right/Skill", "Container_Left/Discrib_left/Psition/Psitions" }
+                Assert.Equal(new[] { "Archer", "Shot", "Shoots an arrow at an enemy far away.", "Back row" }, new[] { "titleLabel",
+                    "Container_Right/Discrib_Right/Skill", "Container_Right/Discrib_Right/UniqueSkill", "Container_Left/Discrib_left/Psition/Psitions" }
                     .Select(l => gained.Find(l).GetComponent<UILabel>().text));
                 s.StepUntil(() => sure.activeInHierarchy);
                 Assert.True(UICamera.Click(sure));
@@ -639,8 +662,8 @@ namespace Game.Tests
         // Job 1, heroes, skills: the role screen asks for the skill points as it opens (SKILL_GENERAL_REQUEST query,
         // capped by the hero privileges the server pushes); on the skill tab the upgrade button of the hero's synced
         // skill spends the last point, which sends the SKILL_GENERAL_REQUEST add of the hero and the skill at once, and
-        // the row shows the skill a level up (the server syncs the upgraded skill before its reply, which redraws the row) and the
-        // next level's fee from its table.
+        // the row floats the skill's gain over its level-1 row and shows the skill a level up (the server syncs the upgraded
+        // skill before its reply, which redraws the row) and the next level's fee from its table.
         [Fact]
         public void ASkillUpgradeSpendsThePointAndSendsTheUpgrade()
         {
@@ -654,7 +677,7 @@ namespace Game.Tests
                 s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.RoleMajorData, DataSyn.eSynOpType.SynOp_Update,
                     "{\"id\":\"r-player1\",\"coin\":5000,\"gold\":100}"));
                 s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.ItemSkillData, DataSyn.eSynOpType.SynList,
-                    "{\"id\":\"s1\",\"ownerId\":\"h1\",\"skillId\":\"200201\",\"level\":1,\"order\":0}"));
+                    "{\"id\":\"s1\",\"ownerId\":\"h1\",\"skillId\":\"200201_1\",\"level\":1,\"order\":0}"));
                 UnityEngine.Transform role = RoleScreenOnTheHero(s);
                 UILabel points = role.Find("offset/tabSkill/SkillPointInfo/SkillPoint").GetComponent<UILabel>();
                 PartSkillCell cell = role.Find("offset/tabSkill/ScrollView/SkillList").GetChild(0).GetComponent<PartSkillCell>();
@@ -665,10 +688,13 @@ namespace Game.Tests
                 s.Socket.SetReply(MsgDef.Command.SKILL_GENERAL_REQUEST, req =>
                 {
                     s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.ItemSkillData, DataSyn.eSynOpType.SynSingleUpdate,
-                        "{\"id\":\"s1\",\"ownerId\":\"h1\",\"skillId\":\"200201\",\"level\":2,\"order\":0}"));
+                        "{\"id\":\"s1\",\"ownerId\":\"h1\",\"skillId\":\"200201_2\",\"level\":2,\"order\":0}"));
                     return SkillPoints(SkillService.SkillEventType.ADD, 0);
                 });
                 Assert.True(UICamera.Click(cell.transform.Find("upgradeHeroBtn").gameObject));
+                // The row floats the level-2 row's gain over the level-1 row's (skill 200201_2 over 200201_1).
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.FloatTips)
+                    && UIManager.Instance.GetView(ViewID.FloatTips).GetComponentsInChildren<UILabel>().Any(l => l.text == "Life +100"));
                 // The upgrade sent and the server's answer read (no request left waiting).
                 s.StepUntil(() => s.Request<SkillService.SkillRequest>(MsgDef.Command.SKILL_GENERAL_REQUEST).eventType == SkillService.SkillEventType.ADD
                     && NetworkTaskMgr.Instance.getLastNetworkTask() == null);
@@ -987,7 +1013,7 @@ namespace Game.Tests
 
                 UnityEngine.Transform row = grid.GetChild(0);
                 Assert.Equal("Sword Bond Lv.1", row.Find("Label").GetComponent<UILabel>().text);
-                Assert.Equal("[FF7200]Attack +10[-]", row.Find("Bg/table/Label1").GetComponent<UILabel>().text);
+                Assert.Equal("[FF7200]Wield the sword：Attack +10[-]", row.Find("Bg/table/Label1").GetComponent<UILabel>().text);
                 Assert.Equal("[898989]Full level[-]", row.Find("Bg/table/Label2").GetComponent<UILabel>().text);
                 Assert.True(new FetterHeroAndMagic(301).IsActive());
                 Assert.All(FetterIdChangeMgr.Instance.GetChangeInfo(), change => Assert.False(change.CanShowInActiveView()));
@@ -995,7 +1021,8 @@ namespace Game.Tests
         }
 
         // Job 2, fetters: the role screen's fetter toggle on the hero lists the hero's bond from the bond tables, not yet
-        // active: its name, its bonus, and the two heroes it joins, the Archer (not owned) greyed.
+        // active: its name, its bonus, and the two heroes it joins, the Archer (not owned) greyed; on the main role, its
+        // bond with the sword, its condition and its bonus.
         [Fact]
         public void TheFetterToggleListsTheHerosBond()
         {
@@ -1011,6 +1038,13 @@ namespace Game.Tests
                 Assert.Equal("[898989]       Attack +10[-]", bonds[0].fDescAttr.text);
                 Assert.Equal(new[] { "[FF7200]Spearman[-]", "[898989]Archer[-]" },
                     bonds[0].fTabel.transform.Cast<UnityEngine.Transform>().Select(h => h.Find("Label").GetComponent<UILabel>().text));
+
+                // Back on the main role, its bond with the sword: the condition and, apart, the bonus.
+                Assert.True(UICamera.Click(role.Find("offset/PreBtn").gameObject));
+                s.Steps(2);
+                bonds = role.Find("offset/tabXianYuan/Scroll View/Table").GetComponentsInChildren<PartFettersItem>();
+                Assert.Equal(new[] { "[898989]Sword Bond(inactive)[-]", "[898989]Wield the sword[-]", "[898989]       Attack +10[-]" },
+                    new[] { bonds[0].fName.text, bonds[0].fDesc.text, bonds[0].fDescAttr.text });
             }
         }
 
@@ -1184,7 +1218,7 @@ namespace Game.Tests
         // Job 1, the main role's career, first choice: a role without a career (level 12) opens the career view from the
         // role screen; a click on the magician shows that career's description, and the view's button sends
         // SELECT_CAREER with it. Once the server has synced the career, the main view's fashion button opens the
-        // fashion view on the suits of that career.
+        // fashion view on the suits of that career, and a suit's detail lists its attributes for the career.
         [Fact]
         public void ACareerFirstChosenFromTheRoleScreenIsSentAndOpensTheFashion()
         {
@@ -1211,6 +1245,13 @@ namespace Game.Tests
                 // The suits listed show their icons for the magician (the fashion resource table's rows of the career).
                 Assert.Equal(new[] { "suit_101.png", "suit_102.png" }, grid.Cast<UnityEngine.Transform>().Where(c => c.gameObject.activeSelf)
                     .Select(c => c.Find("offset/Wupin/Icon").GetComponent<UITexture>().mainTexture.name).OrderBy(n => n));
+                // A click on the plain suit opens its detail on the magician's attributes of the suit (its effect row).
+                Assert.True(UICamera.Click(grid.Cast<UnityEngine.Transform>().Single(c => c.gameObject.activeSelf
+                    && c.Find("offset/Wupin/Icon").GetComponent<UITexture>().mainTexture.name == "suit_101.png").gameObject));
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.FashionDetial));
+                s.Steps(2);
+                Assert.Equal(new[] { "Attack +20", "Life +100" }, UIManager.Instance.GetView(ViewID.FashionDetial).transform.Find("Info")
+                    .GetComponentsInChildren<AttrMono>().Select(a => a.transform.Find("attribute").GetComponent<UILabel>().text));
             }
         }
 
