@@ -184,8 +184,9 @@ public class UIGamble : UIBaseView, ITimerBehaviour
             cfgMapping[i] = ICfgHelper<GambleCfgHelper, GambleCfg>.instance.getGambleCfg(gambleTy);
 
             // The advanced draw and every type after it in enum order are skipped while it is
-            // closed; their cfgMapping entry is still filled but frontCards stays null.
-            if (gambleTy == GambleService.EGambleType.ADVANCED && !advIsOpen)
+            // closed, and the types after it (no cards: ROGUE_GAMBLE_TYPE_NORMAL) always; their
+            // cfgMapping entry is still filled but frontCards stays null.
+            if (gambleTy > GambleService.EGambleType.ADVANCED || gambleTy == GambleService.EGambleType.ADVANCED && !advIsOpen)
             {
                 break;
             }

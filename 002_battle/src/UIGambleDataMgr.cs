@@ -119,12 +119,12 @@ public class UIGambleDataMgr
             // null.
             switch (gambleTy)
             {
-                case GambleService.EGambleType.gambleTypeNormal:
+                case GambleService.EGambleType.PRIMARY:
                     {
                         dropType = 1;
                     }
                     break;
-                case GambleService.EGambleType.gambleTypeSenior:
+                case GambleService.EGambleType.MIDDLE:
                     {
                         dropType = 2;
                     }
@@ -189,12 +189,12 @@ public class UIGambleDataMgr
 
             switch (gambleTy)
             {
-                case GambleService.EGambleType.gambleTypeNormal:
+                case GambleService.EGambleType.PRIMARY:
                     {
                         idxPos = 0;
                     }
                     break;
-                case GambleService.EGambleType.gambleTypeSenior:
+                case GambleService.EGambleType.MIDDLE:
                     {
                         idxPos = 1;
                     }

@@ -63,12 +63,12 @@ public sealed class UIGamblePreview : BaseView<UIGamblePreview, IUIGamblePreview
         {
             switch (data.GambleType) 
             {
-                case GambleService.EGambleType.GambleCoin:
+                case GambleService.EGambleType.PRIMARY:
                     // Uses the localized string when present, falling back to code config entry
                     // "457".
                     title = CONFIG_chineseString.ChineseString.GetWithDefault("GambleCoinPreviewTitle", ICfgHelper<CodeChineseHelper, CodeChineseCfg>.instance.GetCfg("457").Text);
                     break;
-                case GambleService.EGambleType.GambleGold:
+                case GambleService.EGambleType.MIDDLE:
                     title = CONFIG_chineseString.ChineseString.GetWithDefault("GambleGoldPreviewTitle", ICfgHelper<CodeChineseHelper, CodeChineseCfg>.instance.GetCfg("458").Text);
                     break;
             }

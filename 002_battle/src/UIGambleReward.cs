@@ -279,7 +279,7 @@ public static class UIGambleRewardItem
         // otherwise only heroes.
         if (mStageID >= eQualityType.Blue)
         {
-            if (gambleType == GambleService.EGambleType.GambleCoin)
+            if (gambleType == GambleService.EGambleType.PRIMARY)
             {
                 isShowBaoXiang = true;
             }

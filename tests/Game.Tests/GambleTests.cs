@@ -100,5 +100,56 @@ namespace Game.Tests
                 Assert.Equal(0, s.Count(MsgDef.Command.MysteryShopBuy));
             }
         }
+
+        static GambleService.PreviewData Preview(int dropType, string hero)
+        {
+            GambleService.PreviewData preview = new GambleService.PreviewData { dropType = dropType, minLevel = 1, maxLevel = 99 };
+            preview.heroList.Add(new GambleService.ItemPreviewData { itemId = hero });
+            return preview;
+        }
+
+        /// <summary>A card's back, as its click opens the preview (view 114); the preview shown, then closed.</summary>
+        static string[] PreviewOf(GameSession s, Transform card)
+        {
+            Assert.True(UICamera.Click(card.Find("Sprite").gameObject));
+            s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UIGamblePreview));
+            Transform preview = UIManager.Instance.GetView(ViewID.UIGamblePreview).transform;
+            Transform grid = preview.Find("offset/Scroll View/Grid");
+            s.StepUntil(() => grid.childCount > 0, 5, false);
+            string[] shown = new string[grid.childCount + 1];
+            shown[0] = preview.Find("offset/Background/Title/Label").GetComponent<UILabel>().text;
+            for (int i = 0; i < grid.childCount; i++) shown[i + 1] = grid.GetChild(i).GetComponent<PartRoleHeadIcon>().RoleId;
+            Assert.True(UICamera.Click(preview.Find("offset/Btn_Close").gameObject));
+            s.StepUntil(() => !UIManager.Instance.IsOnShowing(ViewID.UIGamblePreview));
+            return shown;
+        }
+
+        // With the advanced card open (isOpenAdvanced) the view lays out its three cards; each card's preview
+        // shows its title and the server's rows for its drop type, and the pity tips the server's counts.
+        [Fact]
+        public void TheCardsPreviewsAndPityTipsShowTheServersDataWithTheAdvancedCardOpen()
+        {
+            using (GameSession s = GameSession.InMainCity())
+            {
+                GambleService.GambleResponse cache = new GambleService.GambleResponse();
+                cache.gambleData = new GambleService.GambleData { primaryTime = 0, middleTime = 600, isOpenAdvanced = true };
+                cache.guaranteenLeftCountList.AddRange(new[] { 3, 0 });
+                cache.previewDataList.Add(Preview(1, "2001_1"));
+                cache.previewDataList.Add(Preview(2, "2002_1"));
+                cache.previewDataList.Add(Preview(3, "1101_1"));
+                s.Reply(MsgDef.Command.BACK_TO_ROOT_COMMAND_ROGUE_GAMBLE, cache);
+                AppFacade.Instance.SendMessageCommand("MainViewNewCommand", "OnClickBtnGamble");
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UIGamble));
+                Transform cards = UIManager.Instance.GetView(ViewID.UIGamble).transform.Find("TableVip");
+                s.StepUntil(() => cards.gameObject.activeInHierarchy);
+                Assert.True(cards.Find("Advanced").gameObject.activeSelf);
+
+                Assert.Equal("a purple hero guaranteed in 3 draws", cards.Find("Primary/Tips").GetComponent<UILabel>().text);
+                Assert.Equal("Next draw guarantees a golden hero", cards.Find("Middle/Tips").GetComponent<UILabel>().text);
+                Assert.Equal(new[] { "Coin draw preview", "2001_1" }, PreviewOf(s, cards.Find("Primary")));
+                Assert.Equal(new[] { "Diamond draw preview", "2002_1" }, PreviewOf(s, cards.Find("Middle")));
+                Assert.Equal(new[] { "", "1101_1" }, PreviewOf(s, cards.Find("Advanced")));
+            }
+        }
     }
 }

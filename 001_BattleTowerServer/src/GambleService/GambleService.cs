@@ -54,16 +54,8 @@ namespace GambleService
 			
 			[global::ProtoBuf.ProtoEnum(Name=@"ADVANCED", Value=3)]
 			ADVANCED = 3,
-			[global::ProtoBuf.ProtoEnum(Name=@"GambleCoin", Value=7)]
-			GambleCoin = 7,
-			[global::ProtoBuf.ProtoEnum(Name=@"GambleGold", Value=8)]
-			GambleGold = 8,
 			[global::ProtoBuf.ProtoEnum(Name=@"ROGUE_GAMBLE_TYPE_NORMAL", Value=9)]
 			ROGUE_GAMBLE_TYPE_NORMAL = 9,
-			[global::ProtoBuf.ProtoEnum(Name=@"gambleTypeNormal", Value=11)]
-			gambleTypeNormal = 11,
-			[global::ProtoBuf.ProtoEnum(Name=@"gambleTypeSenior", Value=12)]
-			gambleTypeSenior = 12,
 		}
 	
 		/// <summary>
