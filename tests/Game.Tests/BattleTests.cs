@@ -749,6 +749,25 @@ namespace Game.Tests
                 + "\"skillList\":[" + skillList + "],\"positionOffset\":{\"x\":0,\"y\":0,\"z\":0}}";
         }
 
+        // Stage 1-1's challenge from the main view's battle button, answered with the battle's start, the battle server's reply
+        // carrying our army and the result's clearing; runs until the battle scene loads.
+        static void ChallengeStage(GameSession s, string ourArmy)
+        {
+            s.Reply(MsgDef.Command.COPY, new CopyService.MsgCopyResponse { eResultType = CopyService.EResultType.COPY_BATTLE_SUCCESS });
+            var army = new BattleServer.BattleServerResponse { resultType = BattleServer.EBattleServerResultType.Success };
+            army.myArmyInfo.Add(ourArmy);
+            s.Reply(MsgDef.Command.BATTLE_SVR_REQ, army);
+            s.Reply(MsgDef.Command.Copy_Result_REQ, new CopyService.MsgCopyResponse { eResultType = CopyService.EResultType.BATTLE_CLEAR,
+                tagBattleClearingResult = new CopyService.TagBattleClearingResult() });
+            GameFramework.AppFacade.Instance.SendMessageCommand("MainViewNewCommand", "OnClickBtnBattle");
+            s.StepUntil(() => GameFramework.UIManager.Instance.IsOnShowing(ViewID.MainCopyView));
+            UnityEngine.Transform stages = Find(GameFramework.UIManager.Instance.GetView(ViewID.MainCopyView).transform, "ButtonList");
+            UICamera.Click(stages.GetChild(0).Find("Button/Down").gameObject);
+            s.StepUntil(() => GameFramework.UIManager.Instance.IsOnShowing(ViewID.CopyLevelDetailsView));
+            UICamera.Click(GameFramework.UIManager.Instance.GetView(ViewID.CopyLevelDetailsView).transform.Find("EnterMercConfig").gameObject);
+            s.StepUntil(() => UnityEngine.SceneManagement.SceneManager.GetActiveScene().name == "200101");
+        }
+
         // Job 1, PVE: stage 1-1's challenge (COPY_BATTLE) is answered with the battle's start; the battle
         // server request's reply carries our army (heroes 1101 and 1102) as ArmyInfo JSON; the battle scene
         // 200101 loads, the level's opening plot (its storyLevel names one at point 0) plays, the heroes
@@ -761,13 +780,11 @@ namespace Game.Tests
             {
                 s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.RoleGameData, DataSyn.eSynOpType.SynOp_Update,
                     "{\"userId\":\"r-player1\",\"power\":30}"));
-                s.StepUntil(() => NSGameData.GameData.MainRole.Power == 30);
-                s.Reply(MsgDef.Command.COPY, new CopyService.MsgCopyResponse { eResultType = CopyService.EResultType.COPY_BATTLE_SUCCESS });
-                var army = new BattleServer.BattleServerResponse { resultType = BattleServer.EBattleServerResultType.Success };
-                army.myArmyInfo.Add("{\"heroList\":[" + Hero("h1", 1101, 300, "100101", "100102") + "," + Hero("h2", 1102, 200, "100201") + "]}");
-                s.Reply(MsgDef.Command.BATTLE_SVR_REQ, army);
-                s.Reply(MsgDef.Command.Copy_Result_REQ, new CopyService.MsgCopyResponse { eResultType = CopyService.EResultType.BATTLE_CLEAR,
-                    tagBattleClearingResult = new CopyService.TagBattleClearingResult() });
+                // The two heroes as the role's data holds them (the win view's rows read them), h1 a level up since the fight began.
+                foreach (string hero in new[] { "{\"id\":\"h1\",\"modeId\":1101,\"level\":11,\"curExp\":40,\"starLevel\":1,\"qualityId\":\"1_1\"}",
+                    "{\"id\":\"h2\",\"modeId\":1102,\"level\":10,\"curExp\":0,\"starLevel\":1,\"qualityId\":\"1_1\"}" })
+                    s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.RoleBaseData, DataSyn.eSynOpType.UPDATE, hero));
+                s.StepUntil(() => NSGameData.GameData.MainRole.Power == 30 && NSGameData.GameData.Instance.GetHeroByUUId("h2") != null);
                 object settled = null;
                 int monsters = 0;
                 int[] heroes = null;
@@ -775,14 +792,7 @@ namespace Game.Tests
                 System.Action stop = UIEventSystem.UIEventMgr.Register(BattleEnums.eBattleStatus.Settle.ToString(), (type, status) => settled = status);
                 try
                 {
-                    GameFramework.AppFacade.Instance.SendMessageCommand("MainViewNewCommand", "OnClickBtnBattle");
-                    s.StepUntil(() => GameFramework.UIManager.Instance.IsOnShowing(ViewID.MainCopyView));
-                    UnityEngine.Transform stages = Find(GameFramework.UIManager.Instance.GetView(ViewID.MainCopyView).transform, "ButtonList");
-                    UICamera.Click(stages.GetChild(0).Find("Button/Down").gameObject);
-                    s.StepUntil(() => GameFramework.UIManager.Instance.IsOnShowing(ViewID.CopyLevelDetailsView));
-                    UICamera.Click(GameFramework.UIManager.Instance.GetView(ViewID.CopyLevelDetailsView).transform.Find("EnterMercConfig").gameObject);
-
-                    s.StepUntil(() => UnityEngine.SceneManagement.SceneManager.GetActiveScene().name == "200101");
+                    ChallengeStage(s, "{\"heroList\":[" + Hero("h1", 1101, 300, "100101", "100102") + "," + Hero("h2", 1102, 200, "100201") + "]}");
                     Assert.Equal(10101, battle.BattleInfo.Instance.CopyID);
                     Assert.False(PlotPlayMgr.instance.IsPlotComplete("10101_0"));
                     s.StepUntil(() =>
@@ -811,6 +821,47 @@ namespace Game.Tests
                 Assert.Equal(10101, result.tagBattleData.levelId);
                 Assert.Equal(CopyService.EBattleStatus.WIN, result.tagBattleData.battleStatus);
                 Assert.Equal(new[] { "h1", "h2" }, result.tagBattleData.heroId);
+                // The win view lists a progress row for each hero who fought: its level now, and h1's level-up glow.
+                s.StepUntil(() => GameFramework.UIManager.Instance.IsOnShowing(ViewID.BattleResultView));
+                UnityEngine.Transform rows = GameFramework.UIManager.Instance.GetView(ViewID.BattleResultView).transform.Find("Win/HeroList");
+                Assert.Equal(new[] { "11:True", "10:False" }, System.Linq.Enumerable.ToArray(System.Linq.Enumerable.Select(System.Linq.Enumerable.Range(0, rows.childCount),
+                    i => rows.GetChild(i).Find("Level").GetComponent<UILabel>().text + ":" + rows.GetChild(i).Find("fx_Hero_ExpItem_LevelUp").gameObject.activeSelf)));
+                BattleRun.Leave(s);
+            }
+        }
+
+        // The main role fighting stage 1-1 alone (the army's player, one life point): the battle finds it as the main
+        // role (PlayerMgr.GetMainPlayer) and the bottom bar shows its head; the wolves kill it, and its death greys its
+        // icon and empties its health and energy bars; the fight is lost.
+        [Fact]
+        public void TheMainRolesDeathInACopyFightGreysItsIconAndEmptiesItsBars()
+        {
+            using (GameSession s = GameSession.InMainCity())
+            {
+                s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.RoleGameData, DataSyn.eSynOpType.SynOp_Update,
+                    "{\"userId\":\"r-player1\",\"power\":30}"));
+                s.StepUntil(() => NSGameData.GameData.MainRole.Power == 30);
+                object settled = null;
+                System.Action stop = UIEventSystem.UIEventMgr.Register(BattleEnums.eBattleStatus.Settle.ToString(), (type, status) => settled = status);
+                try
+                {
+                    ChallengeStage(s, ArenaBattleGameTests.Army("r-player1", 1101, 1, "100101"));
+                    Character main = null;
+                    s.StepUntil(() => (main = PlayerMgr.Instance.GetMainPlayer()) != null && GameFramework.UIManager.Instance.IsOnShowing(ViewID.BattleNormalView));
+                    Assert.Equal("r-player1", main.UUID);
+                    UnityEngine.Transform head = Find(GameFramework.UIManager.Instance.GetView(ViewID.BattleNormalView).transform, "PlayerIconLayer").Find("Head");
+                    Assert.True(head.gameObject.activeInHierarchy);
+                    s.StepUntil(() => settled != null, 120, true, false);
+                    Assert.True(main.IsDie());
+                    Assert.Equal(UnityEngine.Color.magenta, head.Find("frontLayer/MainIcon").GetComponent<UITexture>().color);
+                    Assert.Equal(0f, head.Find("frontLayer/blood").GetComponent<UISlider>().value);
+                    Assert.Equal(0f, head.Find("frontLayer/anger").GetComponent<UISlider>().value);
+                }
+                finally
+                {
+                    stop();
+                }
+                Assert.Equal(BattleEnums.eBattleStatus.Lose, settled);
                 BattleRun.Leave(s);
             }
         }

@@ -36,8 +36,7 @@ namespace BattleCommon
 		ALLIANCE = 11,
 		[global::ProtoBuf.ProtoEnum(Name=@"ASSIST", Value=12)]
 		ASSIST = 12,
-		[global::ProtoBuf.ProtoEnum(Name=@"BOSS", Value=13)]
-		BOSS = 13,
+		BOSS = ePlayerType_Boss,
 		[global::ProtoBuf.ProtoEnum(Name=@"Cat", Value=14)]
 		Cat = 14,
 		[global::ProtoBuf.ProtoEnum(Name=@"CommonSummon", Value=15)]
@@ -52,12 +51,10 @@ namespace BattleCommon
 		E_TYPE_CAMERA = 19,
 		[global::ProtoBuf.ProtoEnum(Name=@"E_TYPE_COMMANDER", Value=20)]
 		E_TYPE_COMMANDER = 20,
-		[global::ProtoBuf.ProtoEnum(Name=@"E_TYPE_HERO", Value=21)]
-		E_TYPE_HERO = 21,
+		E_TYPE_HERO = ePlayerType_Hero,
 		[global::ProtoBuf.ProtoEnum(Name=@"E_TYPE_NPC", Value=22)]
 		E_TYPE_NPC = 22,
-		[global::ProtoBuf.ProtoEnum(Name=@"Hero", Value=23)]
-		Hero = 23,
+		Hero = ePlayerType_Hero,
 		[global::ProtoBuf.ProtoEnum(Name=@"LEAD_ROLE", Value=24)]
 		LEAD_ROLE = 24,
 		[global::ProtoBuf.ProtoEnum(Name=@"MainHero", Value=25)]
@@ -82,8 +79,7 @@ namespace BattleCommon
 		PLAYER_MAIN = 34,
 		[global::ProtoBuf.ProtoEnum(Name=@"Path", Value=35)]
 		Path = 35,
-		[global::ProtoBuf.ProtoEnum(Name=@"Player", Value=36)]
-		Player = 36,
+		Player = ePlayerType_Me,
 		[global::ProtoBuf.ProtoEnum(Name=@"RUN_SUMMON", Value=37)]
 		RUN_SUMMON = 37,
 		[global::ProtoBuf.ProtoEnum(Name=@"RandomHero", Value=38)]
@@ -118,8 +114,7 @@ namespace BattleCommon
 		ePlayerType_Runner = 52,
 		[global::ProtoBuf.ProtoEnum(Name=@"ePlayerType_Summon", Value=53)]
 		ePlayerType_Summon = 53,
-		[global::ProtoBuf.ProtoEnum(Name=@"eType_Boss", Value=54)]
-		eType_Boss = 54,
+		eType_Boss = ePlayerType_Boss,
 		[global::ProtoBuf.ProtoEnum(Name=@"eUserPlayer", Value=55)]
 		eUserPlayer = 55,
 		[global::ProtoBuf.ProtoEnum(Name=@"eUserFellow", Value=56)]
