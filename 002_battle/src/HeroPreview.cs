@@ -310,7 +310,7 @@ public class HeroPreview : UIBaseView
                 int result = 0;
                 int.TryParse(temp.p2, out result);
                 double stringValue = System.Math.Round(result / 100.0, 2);
-                GameObject newObj = GameUtil.AddChild(growUpGridTF.gameObject, lable);
+                GameObject newObj = NGUITools.AddChild(growUpGridTF.gameObject, lable);
                 newObj.SetActive(true);
                 newObj.GetComponent<UILabel>().text = string.Format(GROW_UP_DESC, cfg.english, stringValue);
             }
