@@ -143,6 +143,8 @@ namespace Game.Tests
                 Transform cards = UIManager.Instance.GetView(ViewID.UIGamble).transform.Find("TableVip");
                 s.StepUntil(() => cards.gameObject.activeInHierarchy);
                 Assert.True(cards.Find("Advanced").gameObject.activeSelf);
+                Assert.Equal("300", cards.Find("Advanced/MoneyValueSix").GetComponent<UILabel>().text);
+                Assert.Equal("2700", cards.Find("Advanced/MoneyValueTen").GetComponent<UILabel>().text);
 
                 Assert.Equal("a purple hero guaranteed in 3 draws", cards.Find("Primary/Tips").GetComponent<UILabel>().text);
                 Assert.Equal("Next draw guarantees a golden hero", cards.Find("Middle/Tips").GetComponent<UILabel>().text);

@@ -83,9 +83,7 @@ namespace GambleService
 			ELT_MIDDLEL = 7,
 			[global::ProtoBuf.ProtoEnum(Name=@"ROGUE_LOTTERY_TYPE_CARD", Value=9)]
 			ROGUE_LOTTERY_TYPE_CARD = 9,
-			[global::ProtoBuf.ProtoEnum(Name=@"lotteryTypeMulti", Value=12)]
-			lotteryTypeMulti = 12,
-			[global::ProtoBuf.ProtoEnum(Name=@"lotteryTypeMultiTen", Value=13)]
-			lotteryTypeMultiTen = 13,
+			lotteryTypeMulti = SIX,
+			lotteryTypeMultiTen = TEN,
 		}
 }
