@@ -138,7 +138,7 @@ namespace UnityEngine
         public void DetachChildren() { foreach (Transform c in ChildList.ToArray()) c.SetParent(null); }
         public bool IsChildOf(Transform p) { for (Transform t = this; t != null; t = t.m_Parent) if (t == (object)p) return true; return false; }
 
-        /// <summary>Finds a child by name or by a path of names; under a placeholder a missing child is made blank.</summary>
+        /// <summary>Finds a child by name or by a path of names; under a placeholder a missing child is made blank (but for a view's mask).</summary>
         public Transform Find(string n)
         {
             if (n == null) return null;
@@ -149,8 +149,9 @@ namespace UnityEngine
                 Transform found = null;
                 foreach (Transform c in t.ChildList) if (c.name == part) { found = c; break; }
                 // A blank child looked up by a single name has no child of its own name, so a depth-first search by
-                // name under a placeholder ends; a path names each level ("MainCamera/MainCamera").
-                if (found == null && t.gameObject.IsPlaceholder && !(n.IndexOf('/') < 0 && t.gameObject.IsBlankChild && t.name == part))
+                // name under a placeholder ends; a path names each level ("MainCamera/MainCamera"). A view's mask
+                // (ViewBg) is the UI code's own: as in the engine, the code finds none and builds it with its click.
+                if (found == null && t.gameObject.IsPlaceholder && part != "ViewBg" && !(n.IndexOf('/') < 0 && t.gameObject.IsBlankChild && t.name == part))
                 {
                     GameObject blank = GameObject.CreatePlaceholder(part);
                     blank.IsBlankChild = true;
