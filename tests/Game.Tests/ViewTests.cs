@@ -52,4 +52,80 @@ namespace Game.Tests
             Assert.False(UIManager.Instance.IsOnShowing(ViewID.UIPVETrialTipView));
         }
     }
+
+    /// <summary>
+    /// Closing views in the running game, from the main city: a pop-up closes on a tap beside it, on the mask that
+    /// the UI code builds for it (UIUtility.AddColliderBgToTarget).
+    /// </summary>
+    [Collection("Game")]
+    public class ViewGameTests
+    {
+        /// <summary>A touch in the screen's corner, beside a pop-up, where only a view's mask lies: what it landed on.</summary>
+        static string TapBeside()
+        {
+            GameObject hit = UICamera.Tap(new Vector3(5, 5, 0));
+            return hit != null ? hit.name : null;
+        }
+
+        static Transform MainViewButton(string name)
+        {
+            return ModesTests.FindIn(UIManager.Instance.GetView(ViewID.UI_MainViewNew).transform, name);
+        }
+
+        /// <summary>
+        /// The main city on a role of its own, one whose unlocks this device has not announced yet: the login's unlock
+        /// tip shows, plays its effect and closes itself.
+        /// </summary>
+        static GameSession InMainCityAfterTheUnlockTip(string account)
+        {
+            GameSession s = GameSession.InMainCity(account);
+            s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.FunctionUnlockTip));
+            s.StepUntil(() => !UIManager.Instance.IsOnShowing(ViewID.FunctionUnlockTip));
+            return s;
+        }
+
+        /// <summary>Runs until the pop-up shows over the views, with no guide's overlay over it (the guide shows a while on the login and a level-up).</summary>
+        static void StepUntilShownAlone(GameSession s, ViewID popUp)
+        {
+            s.StepUntil(() => UIManager.Instance.IsOnShowing(popUp) && !UIManager.Instance.IsOnShowing(ViewID.GuidanceView));
+        }
+
+        // After a level-up, the unlock pop-up the level-up view opens and then the level-up view itself (its OK button
+        // has no click of its own), the unlock tip from the main view's unlock button and the tips of a signed day of the
+        // sign-in view each close on a tap beside them: the tap lands on the top pop-up's mask, named after the pop-up
+        // once its click is bound, and the view under it stays.
+        [Fact]
+        public void ATapBesideAPopUpClosesIt()
+        {
+            using (GameSession s = InMainCityAfterTheUnlockTip("popups"))
+            {
+                s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.RoleBaseData, DataSyn.eSynOpType.UPDATE,
+                    "{\"id\":\"r-popups\",\"modeId\":1001,\"starLevel\":1,\"level\":11}"));
+                StepUntilShownAlone(s, ViewID.UIOpenLevelUnlock);
+                Assert.Equal("UIOpenLevelUnlock", TapBeside());
+                s.StepUntil(() => !UIManager.Instance.IsOnShowing(ViewID.UIOpenLevelUnlock));
+                Assert.Equal("RoleLevelUpgrade", TapBeside());
+                s.StepUntil(() => !UIManager.Instance.IsOnShowing(ViewID.RoleLevelUpgrade));
+
+                Assert.True(UICamera.Click(MainViewButton("Btn_Unlock").gameObject));
+                StepUntilShownAlone(s, ViewID.FunctionUnlockTip);
+                Assert.Equal("FunctionUnlockTip", TapBeside());
+                s.StepUntil(() => !UIManager.Instance.IsOnShowing(ViewID.FunctionUnlockTip));
+
+                SignService.MsgSignResponse month = new SignService.MsgSignResponse();
+                month.resultype = SignService.EResultType.ERT_SIGN_FINISH;
+                month.year = 2023;
+                month.month = 11;
+                month.tagSignData.Add("2023_11_1,0,0");
+                s.Reply(MsgDef.Command.PLAYER_SIGN, month);
+                Assert.True(UICamera.Click(MainViewButton("BtnSign").gameObject));
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UISign));
+                Assert.True(UICamera.Click(UIManager.Instance.GetView(ViewID.UISign).transform.Find("offset/ScrollView/Grid").GetChild(0).gameObject));
+                StepUntilShownAlone(s, ViewID.UI_Common_Tips);
+                Assert.Equal("UI_Common_Tips", TapBeside());
+                s.StepUntil(() => !UIManager.Instance.IsOnShowing(ViewID.UI_Common_Tips));
+                Assert.True(UIManager.Instance.IsOnShowing(ViewID.UISign));
+            }
+        }
+    }
 }

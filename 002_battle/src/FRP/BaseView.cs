@@ -107,12 +107,13 @@ public abstract class BaseView<ViewClass, IView, IData> : UIBaseView
 	/// <summary>
 	/// Opens the screen on a data stream and the setup of its reactive events, handed to InitData
 	/// through the shared ViewData. With clearOnHide, the default (callers that keep them pass false), the
-	/// reactive events are cleared each time the screen hides, so a screen shown again sets them up once.
+	/// reactive events are cleared each time the screen hides, so a screen shown again sets them up once. A screen
+	/// shown without a setup gets an empty one, so that its close stream is still heard and closes it.
 	/// </summary>
 	public static void Show(IEventStream<IData> dataStream, Action<ViewClass> setReactive = null, bool clearOnHide = true)
 	{
 		forceClear = clearOnHide;
-		_data.data = FP.Tuple.Create(dataStream, setReactive);
+		_data.data = FP.Tuple.Create(dataStream, setReactive ?? delegate { });
 		UIManager.Instance.ShowView<ViewClass>(BaseView<ViewClass,IView,IData>.ViewID, _data);
 	}
 
@@ -267,6 +268,8 @@ public abstract class BaseView<ViewClass, IView, IData> : UIBaseView
         LateClearReactiveEvents();
         _HideEvt = _HideEvt.CloseOnceNull();
         hasInitReactive = false;
+        // The type's close subscription is on this screen's close stream: the next screen of the type makes its own.
+        cancelCloseSub = cancelCloseSub.DoOnceNull();
     }
 
     void ClearOnClose(object arg1, bool isClose)
