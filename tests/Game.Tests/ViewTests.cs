@@ -55,7 +55,8 @@ namespace Game.Tests
 
     /// <summary>
     /// Closing views in the running game, from the main city: a pop-up closes on a tap beside it, on the mask that
-    /// the UI code builds for it (UIUtility.AddColliderBgToTarget).
+    /// the UI code builds for it (UIUtility.AddColliderBgToTarget); a screen that hid the others brings the main view
+    /// back when it closes, though a pop-up is still up.
     /// </summary>
     [Collection("Game")]
     public class ViewGameTests
@@ -125,6 +126,36 @@ namespace Game.Tests
                 Assert.Equal("UI_Common_Tips", TapBeside());
                 s.StepUntil(() => !UIManager.Instance.IsOnShowing(ViewID.UI_Common_Tips));
                 Assert.True(UIManager.Instance.IsOnShowing(ViewID.UISign));
+            }
+        }
+
+        // The copy map, opened from the main view while the unlock tip is up, hides the main view; the chapter's silk bag
+        // view opens over the map and closes. The map's Back then brings the main view back with its buttons, the tip
+        // still over it: the tip, a pop-up, was taken for the view left when the silk bag closed, so nothing came back.
+        [Fact]
+        public void TheCopyMapsBackReturnsToTheMainViewWhileAPopUpIsUp()
+        {
+            using (GameSession s = InMainCityAfterTheUnlockTip("copymap"))
+            {
+                s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.TYPE_SYNDATA_COPY_LEVEL, DataSyn.eSynOpType.OP_RELOAD,
+                    "{\"levelId\":10101,\"passStar\":3}", "{\"levelId\":10102,\"passStar\":3}"));
+                s.StepUntil(() => CopyDataMgr.Instance.IsFinishMap(101));
+                Assert.True(UICamera.Click(MainViewButton("Btn_Unlock").gameObject));
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.FunctionUnlockTip));
+
+                Assert.True(UICamera.Click(MainViewButton("BtnBattle").gameObject));
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.MainCopyView) && !UIManager.Instance.IsOnShowing(ViewID.UI_MainViewNew));
+                Transform map = UIManager.Instance.GetView(ViewID.MainCopyView).transform;
+                Assert.True(UICamera.Click(map.Find("SilkBagbg/111/BtnSilkBag").gameObject));
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UI_CopyChapterReward));
+                Assert.True(UICamera.Click(UIManager.Instance.GetView(ViewID.UI_CopyChapterReward).transform.Find("offset/BtnClose").gameObject));
+                s.StepUntil(() => !UIManager.Instance.IsOnShowing(ViewID.UI_CopyChapterReward));
+
+                Assert.True(UICamera.Click(map.Find("BackPanel/BackBtn").gameObject));
+                s.StepUntil(() => !UIManager.Instance.IsOnShowing(ViewID.MainCopyView));
+                Assert.True(UIManager.Instance.IsOnShowing(ViewID.UI_MainViewNew));
+                Assert.True(MainViewButton("BtnBattle").gameObject.activeInHierarchy);
+                Assert.True(UIManager.Instance.IsOnShowing(ViewID.FunctionUnlockTip));
             }
         }
     }

@@ -421,7 +421,9 @@ namespace GameFramework
                 View top = null;
                 foreach (View shown in m_ShownViews.Values)
                 {
-                    if (shown.CanSetCurrentView && (top == null || shown.MinDepth > top.MinDepth)) top = shown;
+                    // The top normal view: a pop-up left over nothing, taken as current, kept the default view from
+                    // coming back when that view closed.
+                    if (shown.CanSetCurrentView && shown.ViewType == UIViewType.Normal && (top == null || shown.MinDepth > top.MinDepth)) top = shown;
                 }
                 if (top != null) m_CurrentViewId = top.ID;
             }
