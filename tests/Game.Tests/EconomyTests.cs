@@ -1300,9 +1300,11 @@ namespace Game.Tests
             }
             finally
             {
-                // The shipped table again for the tests after this one (the server's table is kept for the process).
+                // The shipped table again for the tests after this one (the server's table is kept for the process): the
+                // helper is made anew, and so reads it, on its next use in a running game; a reload here, with no game
+                // running to load the packaged table, left it empty (a later level-up asked for VIP 0 and got an error box).
                 NetMsg_Config.ServerConfigDic.Remove("PrivilegeCfg.csv");
-                vip.ReLoad();
+                typeof(VipCfgHelper).GetField("m_instance", System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic).SetValue(null, null);
             }
         }
 
