@@ -759,12 +759,7 @@ namespace Game.Tests
             s.Reply(MsgDef.Command.BATTLE_SVR_REQ, army);
             s.Reply(MsgDef.Command.Copy_Result_REQ, new CopyService.MsgCopyResponse { eResultType = CopyService.EResultType.BATTLE_CLEAR,
                 tagBattleClearingResult = new CopyService.TagBattleClearingResult() });
-            GameFramework.AppFacade.Instance.SendMessageCommand("MainViewNewCommand", "OnClickBtnBattle");
-            s.StepUntil(() => GameFramework.UIManager.Instance.IsOnShowing(ViewID.MainCopyView));
-            UnityEngine.Transform stages = Find(GameFramework.UIManager.Instance.GetView(ViewID.MainCopyView).transform, "ButtonList");
-            UICamera.Click(stages.GetChild(0).Find("Button/Down").gameObject);
-            s.StepUntil(() => GameFramework.UIManager.Instance.IsOnShowing(ViewID.CopyLevelDetailsView));
-            UICamera.Click(GameFramework.UIManager.Instance.GetView(ViewID.CopyLevelDetailsView).transform.Find("EnterMercConfig").gameObject);
+            UICamera.Click(ModesTests.OpenFirstStage(s).transform.Find("EnterMercConfig").gameObject);
             s.StepUntil(() => UnityEngine.SceneManagement.SceneManager.GetActiveScene().name == "200101");
         }
 

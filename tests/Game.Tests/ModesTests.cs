@@ -73,7 +73,7 @@ namespace Game.Tests
 
         // The main view's battle button opens the copy map at the open chapter; its first stage's
         // button opens the stage's details, whose battle button asks the server for the stage's battle.
-        private static GameFramework.View OpenFirstStage(GameSession s)
+        internal static GameFramework.View OpenFirstStage(GameSession s)
         {
             AppFacade.Instance.SendMessageCommand("MainViewNewCommand", "OnClickBtnBattle");
             s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.MainCopyView));
