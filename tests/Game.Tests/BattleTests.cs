@@ -486,10 +486,10 @@ namespace Game.Tests
             }
 
             // The arena copy (190001, a PVP level) fought our hero 1101 against the enemy army's 1102, both built
-            // from the role table; each side hit the other, and the fight settled with one side wiped out.
-            Assert.True(oursHit && theirsHit);
+            // from the role table, and the fight settled with one side hit until it was wiped out. Rolls decide the
+            // side, and a winner may end it untouched (2 fights in 1000 here): only the loser's hits are sure.
             Assert.NotNull(settled);
-            Assert.True(settled.Equals(BattleEnums.eBattleStatus.Win) ? ours > 0 && theirs == 0 : ours == 0 && theirs > 0);
+            Assert.True(settled.Equals(BattleEnums.eBattleStatus.Win) ? theirsHit && ours > 0 && theirs == 0 : oursHit && ours == 0 && theirs > 0);
         }
 }
 }
