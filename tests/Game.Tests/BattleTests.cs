@@ -825,7 +825,7 @@ namespace Game.Tests
             }
         }
 
-        // The main role fighting stage 1-1 alone (the army's player, one life point): the battle finds it as the main
+        // The main role fighting stage 1-1 alone (the army's player, one life point, one attack point): the battle finds it as the main
         // role (PlayerMgr.GetMainPlayer) and the bottom bar shows its head; the wolves kill it, and its death greys its
         // icon and empties its health and energy bars; the fight is lost.
         [Fact]
@@ -840,7 +840,8 @@ namespace Game.Tests
                 System.Action stop = UIEventSystem.UIEventMgr.Register(BattleEnums.eBattleStatus.Settle.ToString(), (type, status) => settled = status);
                 try
                 {
-                    ChallengeStage(s, ArenaBattleGameTests.Army("r-player1", 1101, 1, "100101_1"));
+                    // An attack of 1: with the army's 300 it killed both wolves before their first blow in 8 fights of 160.
+                    ChallengeStage(s, ArenaBattleGameTests.Army("r-player1", 1101, 1, "100101_1").Replace("\"physiqueAttack\":300", "\"physiqueAttack\":1"));
                     Character main = null;
                     s.StepUntil(() => (main = PlayerMgr.Instance.GetMainPlayer()) != null && GameFramework.UIManager.Instance.IsOnShowing(ViewID.BattleNormalView));
                     Assert.Equal("r-player1", main.UUID);
