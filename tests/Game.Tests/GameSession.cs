@@ -28,12 +28,17 @@ namespace Game.Tests
         {
             IDisposable[] servers = Player.ScenePlayer.StartServer();
             Socket = (GameServer.SocketServer)servers[1];
-            System.Threading.Thread keep = new System.Threading.Thread(() =>
-            {
-                foreach (request.Request req in Socket.Requests.GetConsumingEnumerable()) m_Requests.Enqueue(req);
-            });
-            keep.IsBackground = true;
-            keep.Start();
+        }
+
+        /// <summary>
+        /// The requests the stand-in has read, in order, taken from its queue as they are asked for: it queues a request
+        /// before it answers, so a reply the game has had always stands with its request.
+        /// </summary>
+        request.Request[] Read()
+        {
+            request.Request req;
+            while (Socket.Requests.TryTake(out req)) m_Requests.Enqueue(req);
+            return m_Requests.ToArray();
         }
 
         /// <summary>
@@ -49,8 +54,8 @@ namespace Game.Tests
             FreshProcess();
             FrameLoop.Reset();
             ForgetDestroyed();
-            request.Request ignored;
-            while (s_Game.m_Requests.TryDequeue(out ignored)) { }
+            s_Game.Read();
+            s_Game.m_Requests.Clear();
             Player.ScenePlayer.BuildScene("Main");
             s_Game.StepUntil(() => UIManager.Instance != null && UIManager.Instance.IsOnShowing(ViewID.UILoginAndRegist));
             return s_Game;
@@ -60,7 +65,8 @@ namespace Game.Tests
         /// What a logout and the end of the process would clear: the requests the last start left waiting and its connection;
         /// the network events it left queued; the UI-thread pump, which initialises once and keeps the first Main's
         /// coroutine; the SDK's init, done once, which the login waits for; the login server's address, resolved once
-        /// from the first version reply; the role's data; the stories played; the engine's time scale; and the guild settings' tab.
+        /// from the first version reply; the role's data; the stories played; the engine's time scale; the exercise entry's last ask;
+        /// and the guild settings' tab.
         /// </summary>
         static void FreshProcess()
         {
@@ -88,6 +94,8 @@ namespace Game.Tests
                 held.GetType().GetMethod("Clear").Invoke(held, null);
             }
             Time.timeScale = 1f;
+            // The exercise entry's last ask for the activities, on the game's clock, which a new start begins again.
+            typeof(PVEEntryLogic).GetField("lastSend", statics).SetValue(null, 0f);
             // The guild settings' view data, which its logic keeps for the process (the tab last shown).
             typeof(GroupSettingLogic).GetField("groupSettingViewData", statics).SetValue(null, new GroupSettingViewData());
         }
@@ -264,7 +272,7 @@ namespace Game.Tests
         public List<T> Requests<T>(MsgDef.Command command) where T : class
         {
             List<T> read = new List<T>();
-            foreach (request.Request req in m_Requests.ToArray())
+            foreach (request.Request req in Read())
             {
                 if (req.header.command == command)
                     read.Add(Serializer.Deserialize<T>(new MemoryStream(req.body.serialized_content ?? new byte[0])));
@@ -276,7 +284,7 @@ namespace Game.Tests
         public List<PlotView.PlotProgress> PlotProgressSent()
         {
             List<PlotView.PlotProgress> sent = new List<PlotView.PlotProgress>();
-            foreach (request.Request req in m_Requests.ToArray())
+            foreach (request.Request req in Read())
             {
                 if (req.header.clientGenerated != null) sent.AddRange(req.header.clientGenerated.plotProg);
             }
@@ -287,7 +295,7 @@ namespace Game.Tests
         public int Count(MsgDef.Command command)
         {
             int n = 0;
-            foreach (request.Request req in m_Requests.ToArray()) if (req.header.command == command) n++;
+            foreach (request.Request req in Read()) if (req.header.command == command) n++;
             return n;
         }
 

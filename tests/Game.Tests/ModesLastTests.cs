@@ -32,7 +32,6 @@ namespace Game.Tests
             s.Reply(MsgDef.Command.SYS_PVE, pve);
             System.Reflection.FieldInfo lastSendField = typeof(PVEEntryLogic).GetField("lastSend",
                 System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static);
-            if ((float)lastSendField.GetValue(null) > Time.time) lastSendField.SetValue(null, 0f);
             float lastSend = (float)lastSendField.GetValue(null);
             s.StepUntil(() => Time.time - lastSend >= 3f);
             AppFacade.Instance.SendMessageCommand("MainViewNewCommand", "OnClickBtnExercise");

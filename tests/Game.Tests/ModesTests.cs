@@ -446,11 +446,8 @@ namespace Game.Tests
             s.Reply(MsgDef.Command.SYS_PVE, pve);
             // The entry asks for the activities at most once in 3 s of the game's clock, counted from
             // its last ask (kept by the game across starts of the game in one process).
-            // A last ask later than the game's clock is one of an earlier start in this process (a
-            // game's clock only runs on): it is put back to its value at a fresh start.
             System.Reflection.FieldInfo lastSendField = typeof(PVEEntryLogic).GetField("lastSend",
                 System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static);
-            if ((float)lastSendField.GetValue(null) > Time.time) lastSendField.SetValue(null, 0f);
             float lastSend = (float)lastSendField.GetValue(null);
             s.StepUntil(() => Time.time - lastSend >= 3f);
             AppFacade.Instance.SendMessageCommand("MainViewNewCommand", "OnClickBtnExercise");

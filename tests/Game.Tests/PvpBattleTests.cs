@@ -300,6 +300,8 @@ namespace Game.Tests
                     Assert.Equal(new[] { "r-player1", "r-two", "r-three" }, TeamBattleBattleViewData.Instance().GetCurData().OwnerArmy.Keys.Select(a => a.Player.RoleBaseInfo.Id).ToArray());
                     s.StepUntil(() => settled != null, 120, true, false);
                     s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UI_TeamBattleWinView));
+                    // The finish goes out as the win view opens; the stand-in reads it on its own thread.
+                    s.StepUntil(() => s.Requests<teamBattle.TeamBattleReqMsg>(MsgDef.Command.TEAM_BATTLE).Any(q => q.reqType == teamBattle.TBRequestType.TB_BATTLE_FINISH));
                 }
                 finally
                 {
