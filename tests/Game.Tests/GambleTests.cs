@@ -115,7 +115,7 @@ namespace Game.Tests
             s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UIGamblePreview));
             Transform preview = UIManager.Instance.GetView(ViewID.UIGamblePreview).transform;
             Transform grid = preview.Find("offset/Scroll View/Grid");
-            s.StepUntil(() => grid.childCount > 0, 5, false);
+            s.StepUntil(() => grid.childCount > 0);
             string[] shown = new string[grid.childCount + 1];
             shown[0] = preview.Find("offset/Background/Title/Label").GetComponent<UILabel>().text;
             for (int i = 0; i < grid.childCount; i++) shown[i + 1] = grid.GetChild(i).GetComponent<PartRoleHeadIcon>().RoleId;
