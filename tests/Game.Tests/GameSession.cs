@@ -66,7 +66,7 @@ namespace Game.Tests
         /// the network events it left queued; the UI-thread pump, which initialises once and keeps the first Main's
         /// coroutine; the SDK's init, done once, which the login waits for; the login server's address, resolved once
         /// from the first version reply; the role's data; the stories played; the engine's time scale; the exercise entry's last ask;
-        /// and the guild settings' tab.
+        /// the daily tasks' list; and the guild settings' tab.
         /// </summary>
         static void FreshProcess()
         {
@@ -96,6 +96,8 @@ namespace Game.Tests
             Time.timeScale = 1f;
             // The exercise entry's last ask for the activities, on the game's clock, which a new start begins again.
             typeof(PVEEntryLogic).GetField("lastSend", statics).SetValue(null, 0f);
+            // The daily tasks' list, which its manager keeps for the process: a wait on its count must not pass on an earlier test's.
+            typeof(DailyActivityMgr).GetField("m_Instance", statics).SetValue(null, null);
             // The guild settings' view data, which its logic keeps for the process (the tab last shown).
             typeof(GroupSettingLogic).GetField("groupSettingViewData", statics).SetValue(null, new GroupSettingViewData());
         }
