@@ -702,6 +702,8 @@ namespace Game.Tests
                 Assert.True(theirsHit);
                 Assert.Equal(BattleEnums.eBattleStatus.Win, settled);
                 Assert.Equal(0, PlayerMgr.Instance.GetMonsterList().FindAll(u => !u.IsDie()).Count);
+                // The finish goes out after the result, whose reply opens the result view; the stand-in reads it on its own thread.
+                s.StepUntil(() => s.Requests<ArenaService.MsgArenaRequest>(MsgDef.Command.REQ_ARENA).Exists(q => q.arenaType == ArenaService.eArenaType.ARENA_FIGHT_FINISH));
                 ArenaService.MsgArenaRequest finish = s.Request<ArenaService.MsgArenaRequest>(MsgDef.Command.REQ_ARENA);
                 Assert.Equal(ArenaService.eArenaType.ARENA_FIGHT_FINISH, finish.arenaType);
                 Assert.Equal("enemy1", finish.userId);

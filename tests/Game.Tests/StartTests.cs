@@ -171,9 +171,13 @@ namespace Game.Tests
                 int before = s.Count(MsgDef.Command.HEART_BEAT);
                 s.StepUntil(() => s.Count(MsgDef.Command.HEART_BEAT) > before, 60, false, false);
                 Assert.True(s.Count(MsgDef.Command.HEART_BEAT) > before, "no heart beat; connected: " + NetworkManager.Instance.IsConnect());
-                float first = Time.realtimeSinceStartup;
+                // The beats' times as the game sent them: the stand-in reads a beat on its own thread, while the
+                // frames run on the game's clock.
+                System.Reflection.FieldInfo sentAt = typeof(GameController).GetField("m_fLastHeartBeatTime",
+                    System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
+                float first = (float)sentAt.GetValue(GameController.Instance());
                 s.StepUntil(() => s.Count(MsgDef.Command.HEART_BEAT) > before + 1, 60, true, false);
-                Assert.InRange(Time.realtimeSinceStartup - first, 29.5f, 31f);
+                Assert.InRange((float)sentAt.GetValue(GameController.Instance()) - first, 29.5f, 31f);
             }
         }
 
