@@ -65,8 +65,8 @@ namespace Game.Tests
         /// What a logout and the end of the process would clear: the requests the last start left waiting and its connection;
         /// the network events it left queued; the UI-thread pump, which initialises once and keeps the first Main's
         /// coroutine; the SDK's init, done once, which the login waits for; the login server's address, resolved once
-        /// from the first version reply; the role's data; the stories played; the engine's time scale; the exercise entry's last ask;
-        /// the daily tasks' list; and the guild settings' tab.
+        /// from the first version reply; the role's data; the stories played; the engine's time scale; the exercise entry's last ask and
+        /// the last heart beat; the daily tasks' list; and the guild settings' tab.
         /// </summary>
         static void FreshProcess()
         {
@@ -96,6 +96,9 @@ namespace Game.Tests
             Time.timeScale = 1f;
             // The exercise entry's last ask for the activities, on the game's clock, which a new start begins again.
             typeof(PVEEntryLogic).GetField("lastSend", statics).SetValue(null, 0f);
+            // So the controller's last heart beat (kept with the controller for the process): the first beat comes 30 s into the start.
+            typeof(GameController).GetField("m_fLastHeartBeatTime", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+                .SetValue(GameController.Instance(), 0f);
             // The daily tasks' list, which its manager keeps for the process: a wait on its count must not pass on an earlier test's.
             typeof(DailyActivityMgr).GetField("m_Instance", statics).SetValue(null, null);
             // The guild settings' view data, which its logic keeps for the process (the tab last shown).
