@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
@@ -20,7 +19,7 @@ namespace Game.Tests
 
         static GameSession s_Game;
 
-        readonly ConcurrentQueue<request.Request> m_Requests = new ConcurrentQueue<request.Request>();
+        readonly List<request.Request> m_Requests = new List<request.Request>();
 
         public readonly GameServer.SocketServer Socket;
 
@@ -37,7 +36,7 @@ namespace Game.Tests
         request.Request[] Read()
         {
             request.Request req;
-            while (Socket.Requests.TryTake(out req)) m_Requests.Enqueue(req);
+            while (Socket.Requests.TryTake(out req)) m_Requests.Add(req);
             return m_Requests.ToArray();
         }
 
@@ -96,7 +95,7 @@ namespace Game.Tests
             Time.timeScale = 1f;
             // The exercise entry's last ask for the activities, on the game's clock, which a new start begins again.
             typeof(PVEEntryLogic).GetField("lastSend", statics).SetValue(null, 0f);
-            // So the controller's last heart beat (kept with the controller for the process): the first beat comes 30 s into the start.
+            // The controller's last heart beat, kept with the controller for the process: a new start's first beat comes 30 s in.
             typeof(GameController).GetField("m_fLastHeartBeatTime", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
                 .SetValue(GameController.Instance(), 0f);
             // The daily tasks' list, which its manager keeps for the process: a wait on its count must not pass on an earlier test's.
