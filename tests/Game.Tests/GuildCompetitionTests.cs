@@ -135,8 +135,8 @@ namespace Game.Tests
         }
 
         // Competition rewards: the main screen's reward button opens the reward screen on the personal score rewards, a row a rank
-        // range of the score reward table (the top three by sprite, then 4 to 10) with its coins and guild coins; its champion
-        // tab lists the champion guild's rewards, a row a post.
+        // range of the score reward table (the top three by sprite, then 4 to 10) with its coins and guild coins; the win
+        // streak and kill tabs give coins and guild coins too; its champion tab lists the champion guild's rewards, a row a post.
         [Fact]
         public void RewardsListTheScoreRanksAndTheChampionsPosts()
         {
@@ -157,6 +157,15 @@ namespace Game.Tests
                 PartItemIcon[] first = rows[0].GetComponentsInChildren<PartItemIcon>();
                 Assert.Equal(new[] { "Coin", "Guild coin" }, Array.ConvertAll(first, icon => icon.transform.Find("Name").GetComponent<UILabel>().text));
                 Assert.Equal("300", first[1].transform.Find("Count").GetComponent<UILabel>().text);
+
+                // The win streak and kill tabs: rank 1 gives 3000 coins and 200 guild coins.
+                foreach (int tab in new[] { 1, 2 })
+                {
+                    Assert.True(UICamera.Click(view.Find("offset/LeftButtonList").GetChild(tab).gameObject));
+                    first = view.GetComponentsInChildren<GCompRewardItem>()[0].GetComponentsInChildren<PartItemIcon>();
+                    Assert.Equal(new[] { "Coin", "Guild coin" }, Array.ConvertAll(first, icon => icon.transform.Find("Name").GetComponent<UILabel>().text));
+                    Assert.Equal("200", first[1].transform.Find("Count").GetComponent<UILabel>().text);
+                }
 
                 Transform champion = view.Find("offset/LeftButtonList").GetChild(4);
                 Assert.Equal("Reward champion", champion.Find("Label").GetComponent<UILabel>().text);
