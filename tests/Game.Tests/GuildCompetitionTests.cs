@@ -158,12 +158,13 @@ namespace Game.Tests
                 Assert.Equal(new[] { "Coin", "Guild coin" }, Array.ConvertAll(first, icon => icon.transform.Find("Name").GetComponent<UILabel>().text));
                 Assert.Equal("300", first[1].transform.Find("Count").GetComponent<UILabel>().text);
 
-                // The win streak and kill tabs: rank 1 gives 3000 coins and 200 guild coins.
+                // The win streak and kill tabs: rank 1 gives 3000 coins (the coin's icon) and 200 guild coins.
                 foreach (int tab in new[] { 1, 2 })
                 {
                     Assert.True(UICamera.Click(view.Find("offset/LeftButtonList").GetChild(tab).gameObject));
                     first = view.GetComponentsInChildren<GCompRewardItem>()[0].GetComponentsInChildren<PartItemIcon>();
                     Assert.Equal(new[] { "Coin", "Guild coin" }, Array.ConvertAll(first, icon => icon.transform.Find("Name").GetComponent<UILabel>().text));
+                    Assert.Equal("ect_gold.png", first[0].transform.Find("Icon").GetComponent<UITexture>().mainTexture.name);
                     Assert.Equal("200", first[1].transform.Find("Count").GetComponent<UILabel>().text);
                 }
 
