@@ -310,7 +310,8 @@ namespace Game.Tests
         }
 
         // Job 1, sweep: a stage with 3 stars shows its sweep panel; one sweep (a sweep ticket held)
-        // asks the server for one clearing and the sweep view lists the reply's rewards by run.
+        // asks the server for one clearing and the sweep view lists the reply's rewards by run, each under its
+        // run's label (texts 418 and 419 around the run's number).
         [Fact]
         public void CopySweepOfAThreeStarStageShowsTheRewardsOfEachRun()
         {
@@ -338,6 +339,7 @@ namespace Game.Tests
                 Assert.Equal(10101, req.levelId);
                 Assert.Equal(1, req.tagBattleData.battleClearingTime);
                 Transform first = UIManager.Instance.GetView(ViewID.CopySweepView).transform.Find("offset/SweepBox/Scroll View/SweepGrid").GetChild(0);
+                Assert.Equal("No. 1 rewards", first.Find("BattleOrderLabel").GetComponent<UILabel>().text);
                 Assert.Equal("+40", first.Find("ExpLabel").GetComponent<UILabel>().text);
                 Assert.Equal("+90", first.Find("GoldLabel").GetComponent<UILabel>().text);
                 Assert.Equal(1, first.Find("PART_ItemList/Scroll View/ItemGrid").childCount);

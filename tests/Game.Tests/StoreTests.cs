@@ -15,7 +15,7 @@ namespace Game.Tests
         }
 
         /// <summary>The general store as the server syncs it: ten potions (1001, 10 left) and a gold pack (1002, 100 left).</summary>
-        static void SyncGeneralStore(GameSession s)
+        internal static void SyncGeneralStore(GameSession s)
         {
             s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.STORE_DATASYN, DataSyn.eSynOpType.eSynOpTypeUpdateSingle,
                 "{\"id\":\"s1\",\"type\":0,\"refreshNum\":1,\"existType\":0,\"commodity\":[{\"id\":1002,\"count\":100,\"solt\":2},{\"id\":1001,\"count\":10,\"solt\":1}]}"));
@@ -26,7 +26,7 @@ namespace Game.Tests
         /// The black market and the secret store as the server syncs them: timed stores (60 minutes from the server's
         /// login time), one good each (diamonds 1101 at 300, gold 1201 at 40).
         /// </summary>
-        static void SyncTimedStores(GameSession s)
+        internal static void SyncTimedStores(GameSession s)
         {
             s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.STORE_DATASYN, DataSyn.eSynOpType.eSynOpTypeUpdateSingle,
                 "{\"id\":\"s2\",\"type\":1,\"refreshNum\":1,\"existType\":1,\"lastRefreshTime\":1700000000000,\"commodity\":[{\"id\":1101,\"count\":1,\"solt\":1}]}"));
@@ -36,7 +36,7 @@ namespace Game.Tests
         }
 
         /// <summary>Clicks the store's tab of the type.</summary>
-        static void ClickTab(eStoreType type)
+        internal static void ClickTab(eStoreType type)
         {
             Transform tabs = ViewChild(ViewID.UIStoreView, "offset/Scroll View/ButtonList");
             Transform tab = tabs.Cast<Transform>().Single(t => t.gameObject.activeSelf && t.GetComponent<StoreButtonItem>().GetStoreType() == type);
@@ -61,7 +61,7 @@ namespace Game.Tests
         }
 
         /// <summary>The main view's store button opens the store on its synced goods.</summary>
-        static Transform OpenStore(GameSession s)
+        internal static Transform OpenStore(GameSession s)
         {
             AppFacade.Instance.SendMessageCommand("MainViewNewCommand", "OnClickBtnStore");
             s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UIStoreView));

@@ -128,5 +128,26 @@ namespace Game.Tests
                     UIManager.Instance.GetView(ViewID.PrecisionMarketMainView).transform.Find("offset/GoldCleanTime").GetComponent<UILabel>().text);
             }
         }
+
+        // A VIP 6 role in the black market (a timed store that shows its refresh time from VIP 5, refreshed at 21:00):
+        // the store's refresh line reads text 947, then today's or tomorrow's (939, 941) time and 940, each with its
+        // space ("Next refresh:tomorrow21:00" before).
+        [Fact]
+        public void AVipsTimedStoreShowsItsNextRefreshTime()
+        {
+            using (GameSession s = GameSession.InMainCity())
+            {
+                s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.RoleData, DataSyn.eSynOpType.SynOp_Update,
+                    "{\"userId\":\"r-player1\",\"userName\":\"Hero1\",\"level\":10,\"zoneId\":7,\"vip\":6}"));
+                s.StepUntil(() => NSGameData.GameData.MainRole.Vip == 6);
+                StoreTests.SyncGeneralStore(s);
+                StoreTests.SyncTimedStores(s);
+                StoreTests.OpenStore(s);
+                StoreTests.ClickTab(eStoreType.Blackmark);
+                UILabel refresh = UIManager.Instance.GetView(ViewID.UIStoreView).transform.Find("offset/Store/RefreshTime").GetComponent<UILabel>();
+                s.StepUntil(() => refresh.text.StartsWith("Next refresh"));
+                Assert.Contains(refresh.text, new[] { "Next refresh: today 21:00 ", "Next refresh: tomorrow 21:00 " });
+            }
+        }
     }
 }
