@@ -686,7 +686,7 @@ namespace Game.Tests
                 s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.RBMainView));
 
                 Transform boss = FindIn(View(ViewID.RBMainView), "Part_MoShenTaoFa_0");
-                Assert.Equal("Crusades:0/3", Label(boss, "crusadeTimes"));
+                Assert.Equal("Crusades: 0/3", Label(boss, "crusadeTimes"));
                 Assert.True(UICamera.Click(boss.Find("Button1").gameObject));
                 s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.RBCrusadeView));
                 Transform crusade = View(ViewID.RBCrusadeView);
@@ -724,7 +724,7 @@ namespace Game.Tests
                 Assert.True(UICamera.Click(FindIn(View(ViewID.RBMainView), "Part_MoShenTaoFa_0").Find("Button2").gameObject));
                 s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.RBRecommendView));
                 Transform rows = View(ViewID.RBRecommendView).Find("offset/Scroll View/Grid");
-                Assert.Equal("To:Stronger", Label(rows.Find("Part_YaoQingZhuZhan_0"), "Left/head/Name"));
+                Assert.Equal("To: Stronger", Label(rows.Find("Part_YaoQingZhuZhan_0"), "Left/head/Name"));
                 Assert.True(rows.Find("Part_YaoQingZhuZhan_1/Right/Sprite").gameObject.activeSelf);
 
                 Assert.True(UICamera.Click(rows.Find("Part_YaoQingZhuZhan_1/Right").gameObject));

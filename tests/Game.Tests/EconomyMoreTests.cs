@@ -45,9 +45,9 @@ namespace Game.Tests
                 PressMainButton("BtnLimit");
                 s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UI_LimitHero));
                 Transform view = UIManager.Instance.GetView(ViewID.UI_LimitHero).transform;
-                s.StepUntil(() => view.Find("offset/IntegralRank/CurrentRank").GetComponent<UILabel>().text == "Rank:2");
+                s.StepUntil(() => view.Find("offset/IntegralRank/CurrentRank").GetComponent<UILabel>().text == "Rank: 2");
                 Assert.Equal(limitHeroType.RequestType.VIEW_RANK, s.Request<limitHeroType.ActivityCommonReqMsg>(MsgDef.Command.CS_REQUEST_LIMIT_HERO).reqType);
-                Assert.Equal("Points:120", view.Find("offset/IntegralRank/MyIntegral").GetComponent<UILabel>().text);
+                Assert.Equal("Points: 120", view.Find("offset/IntegralRank/MyIntegral").GetComponent<UILabel>().text);
                 Assert.Equal("0", view.Find("offset/BuyOnce/Spend/number").GetComponent<UILabel>().text);
                 Assert.Equal("2500", view.Find("offset/BuyTenth/Spend/number").GetComponent<UILabel>().text);
 

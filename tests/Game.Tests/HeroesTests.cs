@@ -1034,7 +1034,7 @@ namespace Game.Tests
                 s.Steps(1);
                 PartFettersItem[] bonds = role.Find("offset/tabXianYuan/Scroll View/Table").GetComponentsInChildren<PartFettersItem>();
                 Assert.Single(bonds);
-                Assert.Equal("[898989]Brothers in Arms(inactive)[-]", bonds[0].fName.text);
+                Assert.Equal("[898989]Brothers in Arms (inactive)[-]", bonds[0].fName.text);
                 Assert.Equal("[898989]       Attack +10[-]", bonds[0].fDescAttr.text);
                 Assert.Equal(new[] { "[FF7200]Spearman[-]", "[898989]Archer[-]" },
                     bonds[0].fTabel.transform.Cast<UnityEngine.Transform>().Select(h => h.Find("Label").GetComponent<UILabel>().text));
@@ -1043,7 +1043,7 @@ namespace Game.Tests
                 Assert.True(UICamera.Click(role.Find("offset/PreBtn").gameObject));
                 s.Steps(2);
                 bonds = role.Find("offset/tabXianYuan/Scroll View/Table").GetComponentsInChildren<PartFettersItem>();
-                Assert.Equal(new[] { "[898989]Sword Bond(inactive)[-]", "[898989]Wield the sword[-]", "[898989]       Attack +10[-]" },
+                Assert.Equal(new[] { "[898989]Sword Bond (inactive)[-]", "[898989]Wield the sword[-]", "[898989]       Attack +10[-]" },
                     new[] { bonds[0].fName.text, bonds[0].fDesc.text, bonds[0].fDescAttr.text });
             }
         }

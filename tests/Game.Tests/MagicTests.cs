@@ -49,7 +49,7 @@ namespace Game.Tests
                 Assert.Equal(2, grid.Cast<UnityEngine.Transform>().Count(t => t.gameObject.activeSelf));
                 Assert.True(grid.Find("Part_MagicButton_0/info/Fight").gameObject.activeSelf);
                 Assert.False(grid.Find("Part_MagicButton_1/info/Fight").gameObject.activeSelf);
-                Assert.Equal("Power:400", Label(ViewID.UI_MagicNew, "offset/RightViewRoot/Upgrade/RightPanel/MagicInfo/Fighting"));
+                Assert.Equal("Power: 400", Label(ViewID.UI_MagicNew, "offset/RightViewRoot/Upgrade/RightPanel/MagicInfo/Fighting"));
 
                 s.Steps(2);
                 Assert.True(UICamera.Click(ViewChild(ViewID.UI_MagicNew, "offset/TopButtonList/BtnMelting").gameObject));

@@ -255,7 +255,7 @@ namespace Game.Tests
                 Assert.Equal(FriendService.EFriendRequestType.FRIEND_LIST, s.Request<FriendService.FriendRequest>(MsgDef.Command.MSG_FRIEND_DATA).requestType);
                 Assert.Equal(chargeProto.RequestType.GetFriendMonthCardInfo, s.Request<chargeProto.ChargeServiceCommonReqMsg>(MsgDef.Command.WEB_CHARGE_SERVICE).reqType);
                 SendCardFriendPartItem[] rows = UIManager.Instance.GetView(ViewID.UI_GiveMonthCard).GetComponentsInChildren<SendCardFriendPartItem>();
-                Assert.Equal(new[] { "To:Ann", "To:Bob" }, System.Array.ConvertAll(rows, r => r.transform.Find("Head/Name").GetComponent<UILabel>().text));
+                Assert.Equal(new[] { "To: Ann", "To: Bob" }, System.Array.ConvertAll(rows, r => r.transform.Find("Head/Name").GetComponent<UILabel>().text));
                 Assert.Equal("Lv.20", rows[0].transform.Find("Head/Level").GetComponent<UILabel>().text);
             }
         }
