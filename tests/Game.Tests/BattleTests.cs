@@ -863,5 +863,38 @@ namespace Game.Tests
                 BattleRun.Leave(s);
             }
         }
+
+        // The main role (model 1001, row 1001_1) beside the summoned Archer (model 2002) in stage 1-1: each has its clips
+        // (charatorclips.json), so each attacks the wolves that come at them and hits them; the main role's model carries its
+        // bind points, so its health bar is made over its head.
+        [Fact]
+        public void TheMainRoleAndTheSummonedArcherEachReachTheWolvesAndHitThem()
+        {
+            using (GameSession s = GameSession.InMainCity())
+            {
+                s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.RoleGameData, DataSyn.eSynOpType.SynOp_Update,
+                    "{\"userId\":\"r-player1\",\"power\":30}"));
+                s.StepUntil(() => NSGameData.GameData.MainRole.Power == 30);
+                object settled = null;
+                System.Action stop = UIEventSystem.UIEventMgr.Register(BattleEnums.eBattleStatus.Settle.ToString(), (type, status) => settled = status);
+                try
+                {
+                    ChallengeStage(s, ArenaBattleGameTests.Army("r-player1", 1001, 1000, "100101_1").Replace("\"heroList\":[]",
+                        "\"heroList\":[" + Hero("h1", 2002, 200, "100201_1") + "]"));
+                    Character main = null, archer = null;
+                    s.StepUntil(() => (main = PlayerMgr.Instance.GetMainPlayer()) != null
+                        && (archer = PlayerMgr.Instance.GetPlayerList().Find(u => u.ModelId == 2002)) != null);
+                    s.StepUntil(() => settled != null, 120, true, false);
+                    Assert.True(main.m_DamageValue > 0);
+                    Assert.True(archer.m_DamageValue > 0);
+                    Assert.NotNull(main.m_UIUnit);
+                }
+                finally
+                {
+                    stop();
+                }
+                BattleRun.Leave(s);
+            }
+        }
     }
 }
