@@ -753,7 +753,7 @@ namespace Game.Tests
 
         // Stage 1-1's challenge from the main view's battle button, answered with the battle's start, the battle server's reply
         // carrying our army and the result's clearing; runs until the battle scene loads.
-        static void ChallengeStage(GameSession s, string ourArmy)
+        internal static void ChallengeStage(GameSession s, string ourArmy)
         {
             s.Reply(MsgDef.Command.COPY, new CopyService.MsgCopyResponse { eResultType = CopyService.EResultType.COPY_BATTLE_SUCCESS });
             var army = new BattleServer.BattleServerResponse { resultType = BattleServer.EBattleServerResultType.Success };

@@ -234,6 +234,29 @@ namespace Game.Tests
             }
         }
 
+        // Job 1, PVE, the spearman's first skill: in stage 1-1 the spearman (hero 2001), its army listing its Spear Thrust
+        // (200201_1) alone, so that every blow is the thrust's, releases the skill (effect row 200201, an auto skill) and hits a wolf.
+        [Fact]
+        public void TheSpearmanReleasesItsSpearThrustInACopyFightAndHitsAWolf()
+        {
+            using (GameSession s = GameSession.InMainCity())
+            {
+                s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.RoleGameData, DataSyn.eSynOpType.SynOp_Update,
+                    "{\"userId\":\"r-player1\",\"power\":30}"));
+                s.StepUntil(() => GameData.MainRole.Power == 30);
+                PveBattleGameTests.ChallengeStage(s, "{\"heroList\":[" + PveBattleGameTests.Hero("h1", 2001, 300, "200201_1") + "]}");
+                battle.Character spearman = null;
+                bool released = false;
+                s.StepUntil(() =>
+                {
+                    spearman = spearman ?? battle.PlayerMgr.Instance.GetPlayerList().Find(u => u.ModelId == 2001);
+                    released |= spearman != null && spearman.skillControl.GetCurrent() != null && spearman.skillControl.GetCurrent().GetEffectCfg().Id == 200201;
+                    return released && battle.PlayerMgr.Instance.GetMonsterList().Exists(w => w.fightForceControl.Data.curLife < w.fightForceControl.Data.life);
+                }, 60);
+                BattleRun.Leave(s);
+            }
+        }
+
         static string TipText()
         {
             return UIManager.Instance.GetView(ViewID.MsgTips).transform.Find("LblContent").GetComponent<UILabel>().text;
