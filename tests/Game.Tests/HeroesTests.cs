@@ -686,7 +686,8 @@ namespace Game.Tests
         // capped by the hero privileges the server pushes); on the skill tab the upgrade button of the hero's synced
         // skill spends the last point, which sends the SKILL_GENERAL_REQUEST add of the hero and the skill at once, and
         // the row floats the skill's gain over its level-1 row and shows the skill a level up (the server syncs the upgraded
-        // skill before its reply, which redraws the row) and the next level's fee from its table.
+        // skill before its reply, which redraws the row) and the next level's fee from its table; the upgraded skill's tip
+        // gives what its level gives.
         [Fact]
         public void ASkillUpgradeSpendsThePointAndSendsTheUpgrade()
         {
@@ -730,6 +731,10 @@ namespace Game.Tests
                 Assert.Equal("Lv.2", cell.transform.Find("skillLevel").GetComponent<UILabel>().text);
                 Assert.Equal("0", points.text);
                 Assert.Equal("200", cell.transform.Find("Label").GetComponent<UILabel>().text);
+                // The upgraded skill's tip, shown while its icon is pressed, gives on its second line what the level gives.
+                UICamera.Notify(cell.Icon.gameObject, "OnPress", true);
+                Assert.Equal("Life +100", cell.Icon.GetComponentsInChildren<UILabel>().Single(l => l.name == "text2").text);
+                UICamera.Notify(cell.Icon.gameObject, "OnPress", false);
             }
         }
 
