@@ -234,6 +234,29 @@ namespace Game.Tests
             }
         }
 
+        // Job 1, PVE, the spearman's first skill: in stage 1-1 the spearman (hero 2001), its army listing its Spear Thrust
+        // (200201_1) alone, so that every blow is the thrust's, releases the skill (effect row 200201, an auto skill) and hits a wolf.
+        [Fact]
+        public void TheSpearmanReleasesItsSpearThrustInACopyFightAndHitsAWolf()
+        {
+            using (GameSession s = GameSession.InMainCity())
+            {
+                s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.RoleGameData, DataSyn.eSynOpType.SynOp_Update,
+                    "{\"userId\":\"r-player1\",\"power\":30}"));
+                s.StepUntil(() => GameData.MainRole.Power == 30);
+                PveBattleGameTests.ChallengeStage(s, "{\"heroList\":[" + PveBattleGameTests.Hero("h1", 2001, 300, "200201_1") + "]}");
+                battle.Character spearman = null;
+                bool released = false;
+                s.StepUntil(() =>
+                {
+                    spearman = spearman ?? battle.PlayerMgr.Instance.GetPlayerList().Find(u => u.ModelId == 2001);
+                    released |= spearman != null && spearman.skillControl.GetCurrent() != null && spearman.skillControl.GetCurrent().GetEffectCfg().Id == 200201;
+                    return released && battle.PlayerMgr.Instance.GetMonsterList().Exists(w => w.fightForceControl.Data.curLife < w.fightForceControl.Data.life);
+                }, 60);
+                BattleRun.Leave(s);
+            }
+        }
+
         static string TipText()
         {
             return UIManager.Instance.GetView(ViewID.MsgTips).transform.Find("LblContent").GetComponent<UILabel>().text;
@@ -663,7 +686,8 @@ namespace Game.Tests
         // capped by the hero privileges the server pushes); on the skill tab the upgrade button of the hero's synced
         // skill spends the last point, which sends the SKILL_GENERAL_REQUEST add of the hero and the skill at once, and
         // the row floats the skill's gain over its level-1 row and shows the skill a level up (the server syncs the upgraded
-        // skill before its reply, which redraws the row) and the next level's fee from its table.
+        // skill before its reply, which redraws the row) and the next level's fee from its table; the upgraded skill's tip
+        // gives what its level gives.
         [Fact]
         public void ASkillUpgradeSpendsThePointAndSendsTheUpgrade()
         {
@@ -707,6 +731,10 @@ namespace Game.Tests
                 Assert.Equal("Lv.2", cell.transform.Find("skillLevel").GetComponent<UILabel>().text);
                 Assert.Equal("0", points.text);
                 Assert.Equal("200", cell.transform.Find("Label").GetComponent<UILabel>().text);
+                // The upgraded skill's tip, shown while its icon is pressed, gives on its second line what the level gives.
+                UICamera.Notify(cell.Icon.gameObject, "OnPress", true);
+                Assert.Equal("Life +100", cell.Icon.GetComponentsInChildren<UILabel>().Single(l => l.name == "text2").text);
+                UICamera.Notify(cell.Icon.gameObject, "OnPress", false);
             }
         }
 
