@@ -45,8 +45,7 @@ namespace BattleCommon
 		Dummy = 16,
 		[global::ProtoBuf.ProtoEnum(Name=@"ELITE", Value=17)]
 		ELITE = 17,
-		[global::ProtoBuf.ProtoEnum(Name=@"ENEMY", Value=18)]
-		ENEMY = 18,
+		ENEMY = ePlayerType_Boss,
 		[global::ProtoBuf.ProtoEnum(Name=@"E_TYPE_CAMERA", Value=19)]
 		E_TYPE_CAMERA = 19,
 		[global::ProtoBuf.ProtoEnum(Name=@"E_TYPE_COMMANDER", Value=20)]

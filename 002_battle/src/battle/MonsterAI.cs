@@ -29,7 +29,8 @@ namespace battle
             npcAIAgent = new NpcAIAgent(monster, conditionChecker, 0f, true);  
             m_dieControl = new CharacterDieEvent(monster);
 
-            // Only enemies start in battle. Other monsters wait for the IN_BATTLE event.
+            // Only the boss (ENEMY) starts in battle, so that it hides and plays its entrance while
+            // ProcessBossEnter waits for it. Other monsters wait for the IN_BATTLE event.
             if (monster.m_playerType == BattleCommon.ePlayerType.ENEMY)
             {
                 monster.m_status = BattleEnums.eUnitBattleStatus.Inbattle;
