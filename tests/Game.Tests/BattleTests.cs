@@ -751,9 +751,9 @@ namespace Game.Tests
                 + "\"skillList\":[" + skillList + "],\"positionOffset\":{\"x\":0,\"y\":0,\"z\":0}}";
         }
 
-        // Stage 1-1's challenge from the main view's battle button, answered with the battle's start, the battle server's reply
-        // carrying our army and the result's clearing; runs until the battle scene loads.
-        static void ChallengeStage(GameSession s, string ourArmy)
+        // Stage 1-1's (or the chapter's given stage's) challenge from the main view's battle button, answered with the battle's start,
+        // the battle server's reply carrying our army and the result's clearing; runs until the battle scene loads.
+        internal static void ChallengeStage(GameSession s, string ourArmy, int stage = 0)
         {
             s.Reply(MsgDef.Command.COPY, new CopyService.MsgCopyResponse { eResultType = CopyService.EResultType.COPY_BATTLE_SUCCESS });
             var army = new BattleServer.BattleServerResponse { resultType = BattleServer.EBattleServerResultType.Success };
@@ -761,7 +761,7 @@ namespace Game.Tests
             s.Reply(MsgDef.Command.BATTLE_SVR_REQ, army);
             s.Reply(MsgDef.Command.Copy_Result_REQ, new CopyService.MsgCopyResponse { eResultType = CopyService.EResultType.BATTLE_CLEAR,
                 tagBattleClearingResult = new CopyService.TagBattleClearingResult() });
-            UICamera.Click(ModesTests.OpenFirstStage(s).transform.Find("EnterMercConfig").gameObject);
+            UICamera.Click(ModesTests.OpenFirstStage(s, stage).transform.Find("EnterMercConfig").gameObject);
             s.StepUntil(() => UnityEngine.SceneManagement.SceneManager.GetActiveScene().name == "200101");
         }
 

@@ -71,16 +71,16 @@ namespace Game.Tests
             return null;
         }
 
-        // The main view's battle button opens the copy map at the open chapter; its first stage's
+        // The main view's battle button opens the copy map at the open chapter; its first (or given) stage's
         // button opens the stage's details, whose battle button asks the server for the stage's battle.
-        internal static GameFramework.View OpenFirstStage(GameSession s)
+        internal static GameFramework.View OpenFirstStage(GameSession s, int stage = 0)
         {
             AppFacade.Instance.SendMessageCommand("MainViewNewCommand", "OnClickBtnBattle");
             s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.MainCopyView));
             Transform stages = FindIn(UIManager.Instance.GetView(ViewID.MainCopyView).transform, "ButtonList");
             // The chapter's two stages, then stage 1-1's box.
             Assert.Equal(3, stages.childCount);
-            Assert.True(UICamera.Click(stages.GetChild(0).Find("Button/Down").gameObject));
+            Assert.True(UICamera.Click(stages.GetChild(stage).Find("Button/Down").gameObject));
             s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.CopyLevelDetailsView));
             return UIManager.Instance.GetView(ViewID.CopyLevelDetailsView);
         }
@@ -1051,6 +1051,74 @@ namespace Game.Tests
                 // The packaged table again for the tests after this one.
                 Assets.Script.NetMsg.NetMsg_Config.ServerConfigDic.Remove("magicScoreRank.csv");
                 ranks.ReLoad();
+            }
+        }
+    }
+
+    /// <summary>
+    /// A boss fight: a copy wave whose stage row (battle/stage.csv) is a boss battle.
+    /// </summary>
+    [Collection("Game")]
+    public class BossBattleGameTests
+    {
+        // Stage 1-2, the map's boss stage: its wave (10102_1, BossBattle 1) is the Wolf King, of the boss type. The heroes hide
+        // while it enters; the battle view shows the boss's bar, not the round label; the bar falls with the boss's life as the
+        // heroes hit it, and its death (StateDie marks the boss dead) ends the fight with a win.
+        [Fact]
+        public void StageOneTwosBossEntersUnderItsBarWhichFallsToItsDeathAndTheWin()
+        {
+            using (GameSession s = GameSession.InMainCity())
+            {
+                s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.RoleGameData, DataSyn.eSynOpType.SynOp_Update,
+                    "{\"userId\":\"r-player1\",\"power\":30}"));
+                s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.TYPE_SYNDATA_COPY_LEVEL, DataSyn.eSynOpType.OP_RELOAD,
+                    "{\"levelId\":10101,\"passStar\":3}"));
+                s.StepUntil(() => NSGameData.GameData.MainRole.Power == 30 && CopyDataMgr.Instance.IsOpenLevel(10102));
+                object settled = null;
+                bool bossDead = false;
+                System.Action stop = UIEventSystem.UIEventMgr.Register(battle.BattleEnums.eBattleStatus.Settle.ToString(), (type, status) =>
+                {
+                    settled = status;
+                    bossDead = battle.BattleInfo.Instance.IsBossDead;
+                });
+                try
+                {
+                    // Attacks of 150: the boss's 600 life takes several blows, so its bar is seen between full and empty.
+                    PveBattleGameTests.ChallengeStage(s, "{\"heroList\":[" + PveBattleGameTests.Hero("h1", 1101, 150, "100101_1", "100102_1") + ","
+                        + PveBattleGameTests.Hero("h2", 1102, 150, "100201_1") + "]}", 1);
+                    Assert.Equal(10102, battle.BattleInfo.Instance.CopyID);
+                    Assert.True(battle.BattleInfo.Instance.IsBossMode);
+                    battle.Character boss = null;
+                    bool enteredUnseen = false, barFell = false;
+                    s.StepUntil(() => (boss = battle.PlayerMgr.Instance.GetBoss()) != null);
+                    Assert.Equal("200102", boss.TemplateId);
+                    s.StepUntil(() =>
+                    {
+                        enteredUnseen |= boss.animatorControl.GetCurrentState() == battle.CharacterEvent.Enter
+                            && battle.PlayerMgr.Instance.GetPlayerList().TrueForAll(p => p.IsHide);
+                        return UIManager.Instance.IsOnShowing(ViewID.BattleNormalView);
+                    });
+                    Transform view = UIManager.Instance.GetView(ViewID.BattleNormalView).transform;
+                    UISlider bar = view.Find("Boss_HP").GetComponent<UISlider>();
+                    s.StepUntil(() => bar.gameObject.activeSelf);
+                    Assert.False(view.Find("Round").gameObject.activeSelf);
+                    s.StepUntil(() =>
+                    {
+                        float life = boss.fightForceControl.Data.HpPercent;
+                        barFell |= !boss.IsDie() && life < 1f && System.Math.Abs(bar.value - life) < 1e-4;
+                        return boss.IsDie() && settled != null;
+                    }, 120);
+                    Assert.True(enteredUnseen);
+                    Assert.True(barFell);
+                    Assert.Equal(0f, bar.value);
+                }
+                finally
+                {
+                    stop();
+                }
+                Assert.True(bossDead);
+                Assert.Equal(battle.BattleEnums.eBattleStatus.Win, settled);
+                BattleRun.Leave(s);
             }
         }
     }
