@@ -77,9 +77,12 @@ namespace Game.Tests
 
         // The guild copy's chapter map (its public call on chapter 1, started) opens on the chapter's stage: the chapter
         // table's first and last level (130001) give the map its arrows and the stage its icon, the boss's upper icon (the
-        // copy's subtype 3), whose click opens the stage's details.
+        // copy's subtype 3), whose click opens the stage's details. The stage's fight (details, lineup, the battle service's
+        // monster state: the Wolf King at 600 of 600) is a guild boss fight: the heroes kill the boss, the win sends the
+        // boss's life (0) as the stage's result, and the result view shows the damage, the gold, the last hit's price and the
+        // stage's guild experience.
         [Fact]
-        public void GuildCopyChapterMapOpensOnItsStage()
+        public void GuildCopyChapterMapsStageIsFoughtToAWinWhoseResultIsSentAndShown()
         {
             using (GameSession s = InMainCityAtLevel(20))
             {
@@ -89,7 +92,11 @@ namespace Game.Tests
                     "{\"id\":\"1\",\"chaterID\":\"1\",\"status\":7,\"curLevelID\":\"130001\"}"));
                 s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.GroupCommonCopyLevel, DataSyn.eSynOpType.SOT_AddList,
                     "{\"id\":\"130001\",\"levelID\":\"130001\"}"));
-                s.StepUntil(() => GroupCopyMapRecordHolder.Instance.GetRecord("1") != null && GroupCopyLevelRecordHolder.Instance.getRecord("130001") != null);
+                s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.RoleAttrData, DataSyn.eSynOpType.UpdateSingle, "{\"heroId\":\"r-player1\",\"fighting\":1200}"));
+                s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.MagicData, DataSyn.eSynOpType.E_SYN_UPDATE,
+                    "{\"id\":\"m-player1\",\"modelId\":602001,\"allExtendAttr\":{\"27\":\"1\"}}"));
+                s.StepUntil(() => GroupCopyMapRecordHolder.Instance.GetRecord("1") != null && GroupCopyLevelRecordHolder.Instance.getRecord("130001") != null
+                    && NSGameData.GameData.GetAttrDatabyDataHolder("r-player1") != null && NSGameData.GameData.MainRole.GetMagic() != null);
 
                 GroupCopyMapLogic.Show("1");
                 s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.GroupCopyMapView));
@@ -100,10 +107,39 @@ namespace Game.Tests
                 Assert.Equal("StagePart_130001", stages.GetChild(0).name);
                 Assert.False(map.Find("Background/RightArrow").gameObject.activeSelf);
 
-                s.Reply(MsgDef.Command.BACK_TO_ROOT_COMMAND_GROUP_COPY_BATTLE, new GroupCopyBattle.GroupCopyBattleComRspMsg { isSuccess = true,
-                    mData = new GroupCopyBattle.GroupCopyMonsterData() });
+                // The battle service: the fight's begin, its opening with the boss's state, and the result's rewards.
+                s.Socket.SetReply(MsgDef.Command.BACK_TO_ROOT_COMMAND_GROUP_COPY_BATTLE, r =>
+                {
+                    GroupCopyBattle.RequestType type = Body<GroupCopyBattle.GroupCopyBattleComReqMsg>(r).reqType;
+                    GroupCopyBattle.GroupCopyBattleComRspMsg rsp = new GroupCopyBattle.GroupCopyBattleComRspMsg { isSuccess = true, mData = new GroupCopyBattle.GroupCopyMonsterData() };
+                    if (type == GroupCopyBattle.RequestType.eOpenUI)
+                        rsp.mData.monsterData.Add("{\"id\":\"200102\",\"totalHP\":600,\"curHP\":600,\"totalMP\":1000,\"curMP\":0}");
+                    if (type == GroupCopyBattle.RequestType.SetResult)
+                        rsp.dropInfo = new GroupCopyBattle.CopyRewardInfo { gold = 120, finalHitPrice = 50 };
+                    return rsp;
+                });
+                BattleServer.BattleServerResponse army = new BattleServer.BattleServerResponse { resultType = BattleServer.EBattleServerResultType.Success };
+                army.myArmyInfo.Add("{\"heroList\":[" + PveBattleGameTests.Hero("h1", 1101, 300, "100101_1", "100102_1") + "]}");
+                s.Reply(MsgDef.Command.BATTLE_SVR_REQ, army);
                 Assert.True(UICamera.Click(stages.GetChild(0).Find("Button/Up").gameObject));
                 s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.GroupCopyDetailsView));
+                Assert.True(UICamera.Click(UIManager.Instance.GetView(ViewID.GroupCopyDetailsView).transform.Find("EnterMercConfig").gameObject));
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.EmbattleView));
+                Assert.True(UICamera.Click(ModesTests.FindIn(UIManager.Instance.GetView(ViewID.EmbattleView).transform, "FuncKey").gameObject));
+                battle.Character wolfKing = null;
+                s.StepUntil(() => (wolfKing = battle.PlayerMgr.Instance.GetBoss()) != null);
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.GroupCopyBattleExit), 120, true, false);
+
+                Assert.True(wolfKing.IsDie());
+                GroupCopyBattle.GroupCopyBattleComReqMsg result = s.Request<GroupCopyBattle.GroupCopyBattleComReqMsg>(MsgDef.Command.BACK_TO_ROOT_COMMAND_GROUP_COPY_BATTLE);
+                Assert.Equal(GroupCopyBattle.RequestType.SetResult, result.reqType);
+                Assert.Equal("130001", result.level);
+                GroupCopyMonsterSynStruct boss = DataSynHelper.ToNoOptObj<GroupCopyMonsterSynStruct>(result.mData.monsterData[0]);
+                Assert.Equal("200102:0:600", boss.Id + ":" + boss.CurHP + ":" + boss.TotalHP);
+                Transform view = UIManager.Instance.GetView(ViewID.GroupCopyBattleExit).transform;
+                Assert.Equal(new[] { "600", "120", "50", "10" }, Array.ConvertAll(new[] { "offset/Damage/Value", "offset/Damage/Price", "offset/Label/ExPrice",
+                    "offset/GroupExp/value" }, p => view.Find(p).GetComponent<UILabel>().text));
+                BattleRun.Leave(s);
             }
         }
 
