@@ -79,8 +79,8 @@ namespace Game.Tests
         // table's first and last level (130001) give the map its arrows and the stage its icon, the boss's upper icon (the
         // copy's subtype 3), whose click opens the stage's details. The stage's fight (details, lineup, the battle service's
         // monster state: the Wolf King at 600 of 600) is a guild boss fight: the heroes kill the boss, the win sends the
-        // boss's life (0) as the stage's result, and the result view shows the damage, the gold, the last hit's price and the
-        // stage's guild experience.
+        // boss's life (0) as the stage's result, and the result view shows the damage, the gold, the last hit's price, the
+        // stage's guild experience and the reward the server gave with its count.
         [Fact]
         public void GuildCopyChapterMapsStageIsFoughtToAWinWhoseResultIsSentAndShown()
         {
@@ -107,7 +107,7 @@ namespace Game.Tests
                 Assert.Equal("StagePart_130001", stages.GetChild(0).name);
                 Assert.False(map.Find("Background/RightArrow").gameObject.activeSelf);
 
-                // The battle service: the fight's begin, its opening with the boss's state, and the result's rewards.
+                // The battle service: the fight's begin, its opening with the boss's state, and the result's rewards (guild coins).
                 s.Socket.SetReply(MsgDef.Command.BACK_TO_ROOT_COMMAND_GROUP_COPY_BATTLE, r =>
                 {
                     GroupCopyBattle.RequestType type = Body<GroupCopyBattle.GroupCopyBattleComReqMsg>(r).reqType;
@@ -115,7 +115,10 @@ namespace Game.Tests
                     if (type == GroupCopyBattle.RequestType.eOpenUI)
                         rsp.mData.monsterData.Add("{\"id\":\"200102\",\"totalHP\":600,\"curHP\":600,\"totalMP\":1000,\"curMP\":0}");
                     if (type == GroupCopyBattle.RequestType.SetResult)
+                    {
                         rsp.dropInfo = new GroupCopyBattle.CopyRewardInfo { gold = 120, finalHitPrice = 50 };
+                        rsp.dropInfo.personalReward.Add(new GroupCopyBattle.CopyRewardStruct { itemID = 7, count = 30 });
+                    }
                     return rsp;
                 });
                 BattleServer.BattleServerResponse army = new BattleServer.BattleServerResponse { resultType = BattleServer.EBattleServerResultType.Success };
@@ -139,6 +142,9 @@ namespace Game.Tests
                 Transform view = UIManager.Instance.GetView(ViewID.GroupCopyBattleExit).transform;
                 Assert.Equal(new[] { "600", "120", "50", "10" }, Array.ConvertAll(new[] { "offset/Damage/Value", "offset/Damage/Price", "offset/Label/ExPrice",
                     "offset/GroupExp/value" }, p => view.Find(p).GetComponent<UILabel>().text));
+                PartItemIcon reward = view.Find("ScrollView/Grid").GetComponentInChildren<PartItemIcon>();
+                Assert.Equal("Guild coin", reward.transform.Find("Name").GetComponent<UILabel>().text);
+                Assert.Equal("30", reward.transform.Find("Count").GetComponent<UILabel>().text);
                 BattleRun.Leave(s);
             }
         }

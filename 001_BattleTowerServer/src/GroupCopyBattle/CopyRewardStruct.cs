@@ -5,11 +5,11 @@ namespace GroupCopyBattle
   {
     public CopyRewardStruct() {}
 
-    private bool? _count;
+    private int? _count;
     [global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"count", DataFormat = global::ProtoBuf.DataFormat.Default)]
-    public bool count
+    public int count
     {
-      get { return _count ?? default(bool); }
+      get { return _count ?? default(int); }
       set { _count = value; }
     }
     [global::System.Xml.Serialization.XmlIgnore]
@@ -17,7 +17,7 @@ namespace GroupCopyBattle
     public bool countSpecified
     {
       get { return _count != null; }
-      set { if (value == (_count == null)) _count = value ? this.count : (bool?)null; }
+      set { if (value == (_count == null)) _count = value ? this.count : (int?)null; }
     }
     private bool ShouldSerializecount() { return countSpecified; }
     private void Resetcount() { countSpecified = false; }
