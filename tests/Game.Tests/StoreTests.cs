@@ -232,6 +232,29 @@ namespace Game.Tests
             }
         }
 
+        // The arena's exchange: in the arena opened from the main city, the exchange button opens the store on the arena
+        // store the server synced: its goods at their arena coin prices, and its reset time (a reset store, 21:00).
+        [Fact]
+        public void TheArenasExchangeOpensTheArenaStore()
+        {
+            using (GameSession s = GameSession.InMainCity("player1", "Hero1", 30))
+            {
+                ArenaGameTests.ArenaReplies(s, req => null);
+                s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.STORE_DATASYN, DataSyn.eSynOpType.eSynOpTypeUpdateSingle,
+                    "{\"id\":\"s5\",\"type\":4,\"refreshNum\":0,\"existType\":0,\"commodity\":[{\"id\":1402,\"count\":1,\"solt\":2},{\"id\":1401,\"count\":1,\"solt\":1}]}"));
+                s.StepUntil(() => GameData.Instance.getStoreByType(eStoreType.ArenaStore) != null);
+                Assert.True(UICamera.Click(ArenaGameTests.OpenArena(s).Find("btns/BtnExchange").gameObject));
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UIStoreView));
+
+                Transform[] goods = ViewChild(ViewID.UIStoreView, "offset/Store/Scroll View/Grid").Cast<Transform>().Where(t => t.gameObject.activeSelf).ToArray();
+                Assert.Equal(new[] { "100", "30" }, goods.Select(t => t.Find("Cost").GetComponent<UILabel>().text));
+                Assert.EndsWith("Swordsman Stone[-]", goods[0].Find("name").GetComponent<UILabel>().text);
+                Assert.Equal("arenacoin", goods[0].Find("CostType").GetComponent<UISprite>().spriteName);
+                Assert.Contains(ViewChild(ViewID.UIStoreView, "offset/Store/RefreshTime").GetComponent<UILabel>().text,
+                    new[] { "Reset: today 21:00 ", "Reset: tomorrow 21:00 " });
+            }
+        }
+
         /// <summary>Presses the store's refresh button and agrees to the price it asks.</summary>
         static UIMsgBox AgreeToRefresh(GameSession s)
         {
