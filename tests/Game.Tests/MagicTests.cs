@@ -325,7 +325,7 @@ namespace Game.Tests
             }
         }
 
-        // Job 5, magic weapon inherit: the magic view's inherit tab on the carried weapon (level 2); its add
+        // Job 5, magic weapon inherit: the magic view on the carried weapon (level 2, its level's power); its inherit tab's add
         // button opens the inherit select view on the role's lower-level weapons; picking one shows it as the
         // target, raised to the level the source's experience buys, at that level's coin cost. The inherit
         // button sends a MAGIC_WEAPON INHERIT request of the source and the target; its success ends on the inherit sign.
@@ -345,6 +345,8 @@ namespace Game.Tests
 
                 AppFacade.Instance.SendMessageCommand("MainViewNewCommand", "OnClickBtnMagic");
                 s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UI_MagicNew));
+                // The level-2 Sword's power, from its level's fighting row: above the level-0 Sword's 400.
+                Assert.Equal("Power: 1000", Label(ViewID.UI_MagicNew, "offset/RightViewRoot/Upgrade/RightPanel/MagicInfo/Fighting"));
                 s.Steps(2);
                 Assert.True(UICamera.Click(ViewChild(ViewID.UI_MagicNew, "offset/TopButtonList/BtnInherit").gameObject));
                 s.Steps(1);
