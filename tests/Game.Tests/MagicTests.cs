@@ -377,7 +377,7 @@ namespace Game.Tests
         }
 
         // Job 5, magic weapon forge: in the new magic view a weapon picked from the left list is forged
-        // (strengthened) on its upgrade tab: the cost row shows its level's materials from the MagicExp table; with the role above
+        // (strengthened) on its upgrade tab, which shows its model: the cost row shows its level's materials from the MagicExp table; with the role above
         // the weapon's level and the coin in the purse, the strengthen button sends a MAGIC_WEAPON EVOLUTION
         // request of its id, and the reply's success plays the strengthen effect, which ends on the upgrade sign.
         [Fact]
@@ -394,8 +394,11 @@ namespace Game.Tests
                 AppFacade.Instance.SendMessageCommand("MainViewNewCommand", "OnClickBtnMagic");
                 s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UI_MagicNew));
                 s.Steps(2);
+                int errors = UnityEngine.Debug.ErrorCount;
                 Assert.True(UICamera.Click(ViewChild(ViewID.UI_MagicNew, "offset/LeftButtonList/Scroll View/Table/Part_MagicButton_0/Grid/Part_MagicButton_1/info/Bg").gameObject));
                 s.Steps(1);
+                // The Fan's model loads from its prefab; the only error is the coin cost icon's missing art.
+                Assert.Equal(errors + 1, UnityEngine.Debug.ErrorCount);
                 Assert.Equal("0/100", Label(ViewID.UI_MagicNew, "offset/RightViewRoot/Upgrade/RightPanel/Goods/Scroll View/Grid/GoodsHead_0/Label"));
 
                 MagicService.MsgMagicResponse done = new MagicService.MsgMagicResponse();
