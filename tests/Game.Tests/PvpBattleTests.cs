@@ -273,7 +273,7 @@ namespace Game.Tests
         // Job 2, team battle: the team view's challenge (a full team of three) asks to go into battle (InBattle
         // with the difficulty, the boss and its wave 1), then asks the battle server for the wave's copy
         // (monster combination 3001_1: copy 180001, level type 8); the reply's three armies, paired with the team's
-        // members by their ids, fight the wave's monsters (battle 180001_1) until they fall. The win opens the team
+        // members by their ids, fight the wave's Ogre King (battle 180001_1) until it falls. The win opens the team
         // battle's win view (the members and their hurt) and sends the battle's finish (TB_BATTLE_FINISH with the
         // win, difficulty, boss and wave). The team's id goes out empty in both: the challenge view's data never
         // sets CurTeamID (its own comments say so), left as it is.
@@ -297,6 +297,10 @@ namespace Game.Tests
                     Assert.True(UICamera.Click(team.Find("offset/BtnList/BtnDekaron").gameObject));
                     s.StepUntil(() => PlayerMgr.Instance.GetPlayerList().Count > 0 && PlayerMgr.Instance.GetMonsterList().Count > 0);
                     Assert.Equal(8, BattleInfo.Instance.LevelType);
+                    // The wave's enemy is the boss the team battle's screens name: the Ogre King (monster 200103) on model 3001.
+                    Assert.Equal(new[] { "200103:3001" }, PlayerMgr.Instance.GetMonsterList().Select(m => m.TemplateId + ":" + m.ModelId).ToArray());
+                    s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UI_Battle_TeamBattle));
+                    Assert.Equal("Ogre King", UIManager.Instance.GetView(ViewID.UI_Battle_TeamBattle).transform.Find("Round/blue/name").GetComponent<UILabel>().text);
                     Assert.Equal(new[] { "r-player1", "r-two", "r-three" }, TeamBattleBattleViewData.Instance().GetCurData().OwnerArmy.Keys.Select(a => a.Player.RoleBaseInfo.Id).ToArray());
                     s.StepUntil(() => settled != null, 120, true, false);
                     s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UI_TeamBattleWinView));
