@@ -68,7 +68,7 @@ namespace Game.Tests
             }
         }
 
-        // The battle tower's boss: the server's boss (boss table 70201, Tower Ogre) shows in its slot with its time left; its
+        // The battle tower's boss: the server's boss (boss table 70201, named as the Wolf King it fights) shows in its slot with its time left; its
         // challenge opens the boss copy's details, whose team's battle button asks to start the boss (CHALLENGE_BOSS_START) and
         // fights copy 70201 (level type 25, its wave 70201_1: the Wolf King); won or lost, the boss's end (CHALLENGE_BOSS_END)
         // is sent with the boss and the result, and the result view shows.
@@ -93,7 +93,7 @@ namespace Game.Tests
                 open.bossInfoMsg.Add(new BattleTowerServer.BossInfoMsg { bossId = 9, bossCfgId = 70201, bossRemainTime = 5400, bossInFloor = 1 });
                 Transform boss = ModesLastTests.OpenBattleTower(s, open, bodies).Find("ZuoBian_1/Boss_Table/Boss_0");
 
-                Assert.Equal("Tower Ogre", boss.Find("Label").GetComponent<UILabel>().text);
+                Assert.Equal("Wolf King", boss.Find("Label").GetComponent<UILabel>().text);
                 Assert.Matches(@"^01:[23]\d:\d\d left$", boss.Find("LabelTime").GetComponent<UILabel>().text);
                 Assert.True(UICamera.Click(boss.Find("BackBtn").gameObject));
                 s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.CopyLevelDetailsView));
@@ -105,6 +105,7 @@ namespace Game.Tests
                 Assert.Equal(9, ModesLastTests.Body<BattleTowerServer.ChallengeBossStartReqMsg>(sent, BattleTowerServer.ERequestType.CHALLENGE_BOSS_START).bossId);
                 Assert.Equal(70201, battle.BattleInfo.Instance.CopyID);
                 Assert.Equal(CopyType.COPY_TYPE_BattleTower_Boss, battle.BattleInfo.Instance.LevelType);
+                Assert.Equal(new[] { "Wolf King" }, battle.PlayerMgr.Instance.GetMonsterList().Select(m => battle.MonsterCfgMgr.Instance.GetById(m.TemplateId).name).ToArray());
                 s.StepUntil(() => Time.time > 1f);
                 UIEventSystem.UIEventMgr.Raise(battle.BattleEnums.eBattleStatus.ImmedSettle.ToString(),
                     win ? battle.BattleEnums.eBattleStatus.Win : battle.BattleEnums.eBattleStatus.Lose);
