@@ -130,7 +130,7 @@ namespace Game.Tests
                 Assert.Equal("3/10", view.Find("offset/Base/icon_fire/Label").GetComponent<UILabel>().text);
                 // The privilege's two challenges open two slots to search; the others wait for the privilege's vip level.
                 Assert.Equal("Click to search", view.Find("offset/MainTable/Part_InvitationItems1/Scroll View/Tips").GetComponent<UILabel>().text);
-                Assert.Equal("Opens at 3", view.Find("offset/MainTable/Part_InvitationItems2/Scroll View/Tips").GetComponent<UILabel>().text);
+                Assert.Equal("Opens at VIP 3", view.Find("offset/MainTable/Part_InvitationItems2/Scroll View/Tips").GetComponent<UILabel>().text);
             }
         }
 
