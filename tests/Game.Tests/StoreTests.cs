@@ -70,7 +70,8 @@ namespace Game.Tests
 
         // Job 1, the general store: its goods show in slot order with their table prices; a good opens its detail, whose
         // buy button sends the PLAYER_STORE buy of that good (one), and the server's reply closes the detail and shows
-        // the good's remaining count as sold out.
+        // the good's remaining count as sold out. Its goods are priced in gold, so its currency corner is hidden; its
+        // refresh at refreshNum 1 asks its second refresh's price (20 gold) and, agreed, sends the refresh.
         [Fact]
         public void AGoodIsBoughtFromTheGeneralStore()
         {
@@ -101,6 +102,23 @@ namespace Game.Tests
                 Assert.Equal(0, GameData.Instance.getStoreByType(eStoreType.General).commodity[0].count);
                 Assert.True(goods[0].Find("SellOut").gameObject.activeSelf);
                 Assert.Equal("Bought", UIManager.Instance.GetView(ViewID.MsgTips).transform.Find("LblContent").GetComponent<UILabel>().text);
+
+                Assert.False(ViewChild(ViewID.UIStoreView, "offset/Store/Speed").gameObject.activeSelf);
+                SyncPurse(s, 1000, 100);
+                Store.StoreResponse refreshed = new Store.StoreResponse();
+                refreshed.requestType = Store.eStoreRequestType.EST_REFRESH_STORE;
+                refreshed.storeType = (int)eStoreType.General;
+                s.Socket.SetReply(MsgDef.Command.PLAYER_STORE, req =>
+                {
+                    s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.STORE_DATASYN, DataSyn.eSynOpType.eSynOpTypeUpdateSingle,
+                        "{\"id\":\"s1\",\"type\":0,\"refreshNum\":2,\"existType\":0,\"commodity\":[{\"id\":1002,\"count\":100,\"solt\":2},{\"id\":1001,\"count\":10,\"solt\":1}]}"));
+                    s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.RoleMajorData, DataSyn.eSynOpType.SynOp_Update, "{\"id\":\"r-player1\",\"gold\":80}"));
+                    return refreshed;
+                });
+                AgreeToRefresh(s);
+                s.StepUntil(() => s.Count(MsgDef.Command.PLAYER_STORE) == 2
+                    && UIManager.Instance.IsOnShowing(ViewID.MsgTips) && ViewChild(ViewID.MsgTips, "LblContent").GetComponent<UILabel>().text == "Store refreshed");
+                Assert.Equal(Store.eStoreRequestType.EST_REFRESH_STORE, s.Request<Store.StoreRequest>(MsgDef.Command.PLAYER_STORE).requestType);
             }
         }
 
