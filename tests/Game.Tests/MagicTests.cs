@@ -379,7 +379,8 @@ namespace Game.Tests
         // Job 5, magic weapon forge: in the new magic view a weapon picked from the left list is forged
         // (strengthened) on its upgrade tab, which shows its model: the cost row shows its level's materials from the MagicExp table; with the role above
         // the weapon's level and the coin in the purse, the strengthen button sends a MAGIC_WEAPON EVOLUTION
-        // request of its id, and the reply's success plays the strengthen effect, which ends on the upgrade sign.
+        // request of its id, and the reply's success (after the server's sync of the Fan at level 3) plays the strengthen
+        // effect, which ends on the upgrade sign over the view redrawn at level 3, with its skill's level-3 row.
         [Fact]
         public void ForgeStrengthensTheBagWeaponAtItsLevelsCost()
         {
@@ -388,7 +389,7 @@ namespace Game.Tests
                 s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.RoleMajorData, DataSyn.eSynOpType.SynOp_Update,
                     "{\"id\":\"r-player1\",\"coin\":5000,\"gold\":0}"));
                 s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.ItemBagData, DataSyn.eSynOpType.UPDATE,
-                    "{\"id\":\"m2\",\"modelId\":602002,\"count\":1,\"allExtendAttr\":{\"2\":\"1\",\"8\":\"10\"}}"));
+                    "{\"id\":\"m2\",\"modelId\":602002,\"count\":1,\"allExtendAttr\":{\"2\":\"2\",\"8\":\"10\"}}"));
                 s.StepUntil(() => GameData.MainRole.Coin == 5000 && GameData.Instance.GetItemCountByModelId(602002) == 1);
 
                 AppFacade.Instance.SendMessageCommand("MainViewNewCommand", "OnClickBtnMagic");
@@ -399,11 +400,16 @@ namespace Game.Tests
                 s.Steps(1);
                 // The Fan's model loads from its prefab; the only error is the coin cost icon's missing art.
                 Assert.Equal(errors + 1, UnityEngine.Debug.ErrorCount);
-                Assert.Equal("0/100", Label(ViewID.UI_MagicNew, "offset/RightViewRoot/Upgrade/RightPanel/Goods/Scroll View/Grid/GoodsHead_0/Label"));
+                Assert.Equal("0/200", Label(ViewID.UI_MagicNew, "offset/RightViewRoot/Upgrade/RightPanel/Goods/Scroll View/Grid/GoodsHead_0/Label"));
 
                 MagicService.MsgMagicResponse done = new MagicService.MsgMagicResponse();
                 done.eMagicResultType = MagicService.eMagicResultType.SUCCESS;
-                s.Reply(MsgDef.Command.MAGIC_WEAPON, done);
+                s.Socket.SetReply(MsgDef.Command.MAGIC_WEAPON, req =>
+                {
+                    s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.ItemBagData, DataSyn.eSynOpType.UPDATE,
+                        "{\"id\":\"m2\",\"modelId\":602002,\"count\":1,\"allExtendAttr\":{\"2\":\"3\",\"8\":\"0\"}}"));
+                    return done;
+                });
                 Assert.True(UICamera.Click(ViewChild(ViewID.UI_MagicNew, "offset/RightViewRoot/Upgrade/RightPanel/Goods/BtnStrong").gameObject));
                 s.StepUntil(() => s.Count(MsgDef.Command.MAGIC_WEAPON) == 1);
                 MagicService.MsgMagicRequest sent = s.Request<MagicService.MsgMagicRequest>(MsgDef.Command.MAGIC_WEAPON);
@@ -414,6 +420,7 @@ namespace Game.Tests
                     .Single(t => t.name.StartsWith("part_magicsuccess", StringComparison.OrdinalIgnoreCase)).Find("Sign");
                 s.StepUntil(() => sign.gameObject.activeInHierarchy, 30, true, false);
                 Assert.Equal("MagicUpdateSucc", sign.GetComponent<UISprite>().spriteName);
+                Assert.Equal("0/300", Label(ViewID.UI_MagicNew, "offset/RightViewRoot/Upgrade/RightPanel/Goods/Scroll View/Grid/GoodsHead_0/Label"));
             }
         }
 }
