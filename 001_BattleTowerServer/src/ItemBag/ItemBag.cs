@@ -200,21 +200,17 @@ namespace ItemBag
 			[global::ProtoBuf.ProtoEnum(Name=@"SpecialItem", Value=11)]
 			SpecialItem = 11,
 			CONSUMABLE = ITEM_TYPE_CONSUMABLE,
-			[global::ProtoBuf.ProtoEnum(Name=@"CONSUME", Value=13)]
-			CONSUME = 13,
+			CONSUME = ITEM_TYPE_CONSUMABLE,
 			[global::ProtoBuf.ProtoEnum(Name=@"Card", Value=14)]
 			Card = 14,
-			[global::ProtoBuf.ProtoEnum(Name=@"Currency", Value=15)]
-			Currency = 15,
-			[global::ProtoBuf.ProtoEnum(Name=@"EIT_Book", Value=16)]
-			EIT_Book = 16,
+			Currency = ITEM_TYPE_SPECIAL,
+			EIT_Book = ITEM_TYPE_MAGIC,
 			EIT_CONSUME = ITEM_TYPE_CONSUMABLE,
 			EIT_EQUIP = ITEM_TYPE_EQUIP,
 			[global::ProtoBuf.ProtoEnum(Name=@"EIT_ESSENTIAL", Value=19)]
 			EIT_ESSENTIAL = 19,
 			EIT_Equip = ITEM_TYPE_EQUIP,
-			[global::ProtoBuf.ProtoEnum(Name=@"EIT_FuseMaterial", Value=21)]
-			EIT_FuseMaterial = 21,
+			EIT_FuseMaterial = ITEM_TYPE_STONE,
 			EIT_HEROPIECE = ITEM_TYPE_PIECE,
 			[global::ProtoBuf.ProtoEnum(Name=@"EIT_INVALID", Value=23)]
 			EIT_INVALID = 23,
@@ -223,25 +219,19 @@ namespace ItemBag
 			EIT_MAGICPIECE = 25,
 			EIT_STONE = ITEM_TYPE_STONE,
 			EItemType_INLAYMENT = ITEM_TYPE_STONE,
-			[global::ProtoBuf.ProtoEnum(Name=@"EMagic", Value=28)]
-			EMagic = 28,
+			EMagic = ITEM_TYPE_MAGIC,
 			EQUIP = ITEM_TYPE_EQUIP,
 			E_MAGIC = ITEM_TYPE_MAGIC,
 			Equip = ITEM_TYPE_EQUIP,
 			[global::ProtoBuf.ProtoEnum(Name=@"Error", Value=32)]
 			Error = 32,
-			[global::ProtoBuf.ProtoEnum(Name=@"Fragment", Value=33)]
-			Fragment = 33,
+			Fragment = ITEM_TYPE_PIECE,
 			[global::ProtoBuf.ProtoEnum(Name=@"Hero", Value=34)]
 			Hero = 34,
-			[global::ProtoBuf.ProtoEnum(Name=@"HolyStone", Value=35)]
-			HolyStone = 35,
-			[global::ProtoBuf.ProtoEnum(Name=@"INVAILD", Value=36)]
-			INVAILD = 36,
-			[global::ProtoBuf.ProtoEnum(Name=@"ITEMTYPE_MAGIC", Value=37)]
-			ITEMTYPE_MAGIC = 37,
-			[global::ProtoBuf.ProtoEnum(Name=@"ITEM_FABAO", Value=38)]
-			ITEM_FABAO = 38,
+			HolyStone = ITEM_TYPE_SOUL_STONE,
+			INVAILD = EIT_INVALID,
+			ITEMTYPE_MAGIC = ITEM_TYPE_MAGIC,
+			ITEM_FABAO = ITEM_TYPE_MAGIC,
 			[global::ProtoBuf.ProtoEnum(Name=@"ITEM_HERODEBRIS", Value=39)]
 			ITEM_HERODEBRIS = 39,
 			[global::ProtoBuf.ProtoEnum(Name=@"ITEM_TYPE_CONSUMABLE", Value=40)]
@@ -252,57 +242,45 @@ namespace ItemBag
 			ITEM_TYPE_ELITEDUP = 42,
 			[global::ProtoBuf.ProtoEnum(Name=@"ITEM_TYPE_EQUIP", Value=43)]
 			ITEM_TYPE_EQUIP = 43,
-			[global::ProtoBuf.ProtoEnum(Name=@"ITEM_TYPE_MAGIC", Value=44)]
-			ITEM_TYPE_MAGIC = 44,
+			ITEM_TYPE_MAGIC = Magic,
 			[global::ProtoBuf.ProtoEnum(Name=@"ITEM_TYPE_PIECE", Value=45)]
 			ITEM_TYPE_PIECE = 45,
 			[global::ProtoBuf.ProtoEnum(Name=@"ITEM_TYPE_SKILLUNLOCK", Value=46)]
 			ITEM_TYPE_SKILLUNLOCK = 46,
-			[global::ProtoBuf.ProtoEnum(Name=@"ITEM_TYPE_SOUL_STONE", Value=47)]
-			ITEM_TYPE_SOUL_STONE = 47,
+			ITEM_TYPE_SOUL_STONE = SoulStone,
 			[global::ProtoBuf.ProtoEnum(Name=@"ITEM_TYPE_SPECIAL", Value=48)]
 			ITEM_TYPE_SPECIAL = 48,
 			[global::ProtoBuf.ProtoEnum(Name=@"ITEM_TYPE_STONE", Value=49)]
 			ITEM_TYPE_STONE = 49,
 			Invalid = None,
-			[global::ProtoBuf.ProtoEnum(Name=@"MAGIC", Value=51)]
-			MAGIC = 51,
+			MAGIC = ITEM_TYPE_MAGIC,
 			[global::ProtoBuf.ProtoEnum(Name=@"Material", Value=52)]
 			Material = 52,
 			[global::ProtoBuf.ProtoEnum(Name=@"Role", Value=53)]
 			Role = 53,
-			[global::ProtoBuf.ProtoEnum(Name=@"SOUL", Value=54)]
-			SOUL = 54,
+			SOUL = ITEM_TYPE_SOUL_STONE,
 			[global::ProtoBuf.ProtoEnum(Name=@"SOUL_GRIND", Value=55)]
 			SOUL_GRIND = 55,
 			[global::ProtoBuf.ProtoEnum(Name=@"SOUL_STONE", Value=56)]
 			SOUL_STONE = 56,
-			[global::ProtoBuf.ProtoEnum(Name=@"SPRITE_PIECE", Value=57)]
-			SPRITE_PIECE = 57,
+			SPRITE_PIECE = ITEM_TYPE_PIECE,
 			[global::ProtoBuf.ProtoEnum(Name=@"Stone", Value=58)]
 			Stone = 58,
 			[global::ProtoBuf.ProtoEnum(Name=@"TreasureBox", Value=59)]
 			TreasureBox = 59,
-			[global::ProtoBuf.ProtoEnum(Name=@"VIRTUAL", Value=60)]
-			VIRTUAL = 60,
-			[global::ProtoBuf.ProtoEnum(Name=@"eCommon", Value=61)]
-			eCommon = 61,
+			VIRTUAL = ITEM_TYPE_SPECIAL,
+			eCommon = ITEM_TYPE_CONSUMABLE,
 			eGem = ITEM_TYPE_STONE,
-			[global::ProtoBuf.ProtoEnum(Name=@"eItemTypeHeroSoul", Value=63)]
-			eItemTypeHeroSoul = 63,
-			[global::ProtoBuf.ProtoEnum(Name=@"eItemTypeMagic", Value=64)]
-			eItemTypeMagic = 64,
-			[global::ProtoBuf.ProtoEnum(Name=@"eItemTypeSummonScroll", Value=65)]
-			eItemTypeSummonScroll = 65,
+			eItemTypeHeroSoul = ITEM_TYPE_SOUL_STONE,
+			eItemTypeMagic = ITEM_TYPE_MAGIC,
+			eItemTypeSummonScroll = ITEM_TYPE_PIECE,
 			[global::ProtoBuf.ProtoEnum(Name=@"eItem_GEM", Value=66)]
 			eItem_GEM = 66,
 			[global::ProtoBuf.ProtoEnum(Name=@"eItem_STUFF", Value=67)]
 			eItem_STUFF = 67,
 			eMagic = ITEM_TYPE_MAGIC,
-			[global::ProtoBuf.ProtoEnum(Name=@"eMagicStone", Value=69)]
-			eMagicStone = 69,
+			eMagicStone = ITEM_TYPE_SOUL_STONE,
 			ePiece = ITEM_TYPE_PIECE,
-			[global::ProtoBuf.ProtoEnum(Name=@"price", Value=71)]
-			price = 71,
+			price = ITEM_TYPE_SPECIAL,
 		}
 }
