@@ -325,10 +325,11 @@ namespace Game.Tests
             }
         }
 
-        // Job 5, magic weapon inherit: the magic view on the carried weapon (level 2, its level's power); its inherit tab's add
-        // button opens the inherit select view on the role's lower-level weapons; picking one shows it as the
-        // target, raised to the level the source's experience buys, at that level's coin cost. The inherit
-        // button sends a MAGIC_WEAPON INHERIT request of the source and the target; its success ends on the inherit sign.
+        // Job 5, magic weapon inherit: the bag Fan at level 3, picked from the magic view's left list (its level's power);
+        // its inherit tab's add button opens the inherit select view on the role's lower-level weapons; picking the
+        // carried level-2 Sword shows it as the target, raised to the level the Fan's experience buys (3, the table's last
+        // row), at that level's coin cost. The inherit button sends a MAGIC_WEAPON INHERIT request of the source and
+        // the target; the server syncs both weapons' new levels before its success reply, which ends on the inherit sign.
         [Fact]
         public void InheritPicksALowerWeaponAndSendsTheInheritRequest()
         {
@@ -339,36 +340,45 @@ namespace Game.Tests
                 s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.MagicData, DataSyn.eSynOpType.E_SYN_UPDATE,
                     "{\"id\":\"m-player1\",\"modelId\":602001,\"allExtendAttr\":{\"2\":\"2\"}}"));
                 s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.ItemBagData, DataSyn.eSynOpType.UPDATE,
-                    "{\"id\":\"m2\",\"modelId\":602002,\"count\":1,\"allExtendAttr\":{\"2\":\"1\"}}"));
+                    "{\"id\":\"m2\",\"modelId\":602002,\"count\":1,\"allExtendAttr\":{\"2\":\"3\",\"8\":\"10\"}}"));
                 s.StepUntil(() => GameData.MainRole.Coin == 5000 && GameData.Instance.GetItemCountByModelId(602002) == 1
                     && GameData.MainRole.GetMagic().GetLevel() == 2);
 
                 AppFacade.Instance.SendMessageCommand("MainViewNewCommand", "OnClickBtnMagic");
                 s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UI_MagicNew));
-                // The level-2 Sword's power, from its level's fighting row: above the level-0 Sword's 400.
-                Assert.Equal("Power: 1000", Label(ViewID.UI_MagicNew, "offset/RightViewRoot/Upgrade/RightPanel/MagicInfo/Fighting"));
                 s.Steps(2);
+                Assert.True(UICamera.Click(ViewChild(ViewID.UI_MagicNew, "offset/LeftButtonList/Scroll View/Table/Part_MagicButton_0/Grid/Part_MagicButton_1/info/Bg").gameObject));
+                s.Steps(1);
+                // The level-3 Fan's power at aptitude 10, from its level's fighting row.
+                Assert.Equal("Power: 1300", Label(ViewID.UI_MagicNew, "offset/RightViewRoot/Upgrade/RightPanel/MagicInfo/Fighting"));
                 Assert.True(UICamera.Click(ViewChild(ViewID.UI_MagicNew, "offset/TopButtonList/BtnInherit").gameObject));
                 s.Steps(1);
                 Assert.True(UICamera.Click(ViewChild(ViewID.UI_MagicNew, "offset/RightViewRoot/Inherit/After/Add").gameObject));
                 s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UI_MagicInheritSelect));
                 UnityEngine.Transform row = ViewChild(ViewID.UI_MagicInheritSelect, "offset/Scroll View/Table/Part_MagicItem_0");
-                Assert.Equal("Lv.1", row.Find("Level").GetComponent<UILabel>().text);
+                Assert.Equal("Lv.2", row.Find("Level").GetComponent<UILabel>().text);
                 Assert.True(UICamera.Click(row.gameObject));
                 s.StepUntil(() => !UIManager.Instance.IsOnShowing(ViewID.UI_MagicInheritSelect));
-                Assert.Equal("Fan", Label(ViewID.UI_MagicNew, "offset/RightViewRoot/Inherit/After/Info/Name"));
-                Assert.Equal("2", Label(ViewID.UI_MagicNew, "offset/RightViewRoot/Inherit/After/Info/LevelPanel/AfterLevel"));
-                Assert.Equal("[FFBB00]200", Label(ViewID.UI_MagicNew, "offset/RightViewRoot/Inherit/Speed/number"));
+                Assert.Equal("Sword", Label(ViewID.UI_MagicNew, "offset/RightViewRoot/Inherit/After/Info/Name"));
+                Assert.Equal("3", Label(ViewID.UI_MagicNew, "offset/RightViewRoot/Inherit/After/Info/LevelPanel/AfterLevel"));
+                Assert.Equal("[FFBB00]300", Label(ViewID.UI_MagicNew, "offset/RightViewRoot/Inherit/Speed/number"));
 
                 MagicService.MsgMagicResponse done = new MagicService.MsgMagicResponse();
                 done.eMagicResultType = MagicService.eMagicResultType.SUCCESS;
-                s.Reply(MsgDef.Command.MAGIC_WEAPON, done);
+                s.Socket.SetReply(MsgDef.Command.MAGIC_WEAPON, req =>
+                {
+                    s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.ItemBagData, DataSyn.eSynOpType.UPDATE,
+                        "{\"id\":\"m2\",\"modelId\":602002,\"count\":1,\"allExtendAttr\":{\"2\":\"1\",\"8\":\"10\"}}"));
+                    s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.MagicData, DataSyn.eSynOpType.E_SYN_UPDATE,
+                        "{\"id\":\"m-player1\",\"modelId\":602001,\"allExtendAttr\":{\"2\":\"3\"}}"));
+                    return done;
+                });
                 Assert.True(UICamera.Click(ViewChild(ViewID.UI_MagicNew, "offset/RightViewRoot/Inherit/Speed/BtnInherit").gameObject));
                 s.StepUntil(() => s.Count(MsgDef.Command.MAGIC_WEAPON) == 1);
                 MagicService.MsgMagicRequest sent = s.Request<MagicService.MsgMagicRequest>(MsgDef.Command.MAGIC_WEAPON);
                 Assert.Equal(MagicService.eMagicType.Magic_Inherit, sent.MagicType);
-                Assert.Equal("m-player1", sent.inheritReqMsg.id);
-                Assert.Equal("m2", sent.inheritReqMsg.toId);
+                Assert.Equal("m2", sent.inheritReqMsg.id);
+                Assert.Equal("m-player1", sent.inheritReqMsg.toId);
                 UnityEngine.Transform sign = ViewChild(ViewID.UI_MagicNew, "offset").Cast<UnityEngine.Transform>()
                     .Single(t => t.name.StartsWith("part_magicsuccess", StringComparison.OrdinalIgnoreCase)).Find("Sign");
                 s.StepUntil(() => sign.gameObject.activeInHierarchy, 30, true, false);
