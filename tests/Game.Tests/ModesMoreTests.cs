@@ -63,14 +63,17 @@ namespace Game.Tests
         }
 
         // Job 7, the world boss's fight end: in the ready zone the boss opens the embattle, whose
-        // battle button asks to begin the fight; the reply's armies (the boss, monster 200101 in
-        // model 1102, and the role, 1101) fight in the boss's battle (copy 200001, scene 200101) until the boss kills the
-        // role; the damage dealt meanwhile goes to the server (FightUpdate), the end to the server
-        // (FightEnd), and the fight end view shows the role's boss data as the server syncs it: the
-        // total damage, this fight's damage and its coin reward.
+        // battle button asks to begin the fight; the reply's armies (the boss, the synced monster
+        // 200101 with the server's life, and the role, 1101) fight in the boss's battle (copy 200001,
+        // a PVE fight, scene 200101) until the boss kills the role; the damage dealt meanwhile goes to
+        // the server (FightUpdate), the end to the server (FightEnd), and the fight end view shows the
+        // role's boss data as the server syncs it: the total damage, this fight's damage and its coin
+        // reward. Back in the ready zone, a second fight that neither side can finish counts its clock
+        // down from 01:30 and ends at time-up: FightEnd is sent and the fight end view shows.
         [Fact]
-        public void WorldBossFightEndsWhenTheBossKillsTheRoleAndShowsItsDamageAndReward()
+        public void WorldBossFightEndsWhenTheBossKillsTheRoleAndAtTimeUp()
         {
+            int fights = 0;
             battle.PlayerMgr.Instance.Reset();
             battle.BattleRoleControl.Instance.Clean();
             using (GameSession s = InMainCityWith(100, 100))
@@ -79,8 +82,10 @@ namespace Game.Tests
                 {
                     WorldBoss.CommonReqMsg req = Body<WorldBoss.CommonReqMsg>(r);
                     WorldBoss.CommonRspMsg rsp = new WorldBoss.CommonRspMsg { reqType = req.reqType, isSuccess = true };
-                    if (req.reqType == WorldBoss.RequestType.FightBegin)
+                    if (req.reqType == WorldBoss.RequestType.FightBegin && ++fights == 1)
                         rsp.fightBeginRep = new WorldBoss.FightBeginRep { bossArmy = Army("200101", 1102, 250000, 5000, "100201_1"), selfArmy = Army("r-player1", 1101, 1000, 300, "100101_1", "100102_1") };
+                    else if (req.reqType == WorldBoss.RequestType.FightBegin)
+                        rsp.fightBeginRep = new WorldBoss.FightBeginRep { bossArmy = Army("200101", 1102, 250000, 1, "100201_1"), selfArmy = Army("r-player1", 1101, 1000000, 1, "100101_1") };
                     else if (req.reqType == WorldBoss.RequestType.FightEnd)
                         s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.WorldBossUserData, DataSyn.eSynOpType.SynOp_Update,
                             "{\"userId\":\"r-player1\",\"bossVersion\":3,\"totalHurt\":5400,\"lastHurt\":1800,\"lastAwardCoin\":90}"));
@@ -104,7 +109,9 @@ namespace Game.Tests
                 Assert.True(UICamera.Click(ModesTests.FindIn(View(ViewID.EmbattleView), "FuncKey").gameObject));
                 s.StepUntil(() => battle.PlayerMgr.Instance.GetPlayerList().Count > 0 && battle.PlayerMgr.Instance.GetMonsterList().Count > 0);
                 Assert.Equal("200101", UnityEngine.SceneManagement.SceneManager.GetActiveScene().name);
-                Assert.Equal(new[] { 1102 }, battle.PlayerMgr.Instance.GetMonsterList().ConvertAll(u => u.ModelId).ToArray());
+                battle.Character bossUnit = Assert.Single(battle.PlayerMgr.Instance.GetMonsterList());
+                Assert.Equal(WBDataHolder.Instance.Get().MonsterCfgId, bossUnit.TemplateId);
+                Assert.Equal(250000, bossUnit.fightForceControl.Data.life);
                 s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.WB_FightEndView), 120, true, false);
 
                 Assert.True(battle.PlayerMgr.Instance.GetPlayerList().TrueForAll(u => u.IsDie()));
@@ -124,6 +131,17 @@ namespace Game.Tests
                 Assert.True(UICamera.Click(end.Find("Win/ToIndex").gameObject));
                 s.StepUntil(() => UnityEngine.SceneManagement.SceneManager.GetActiveScene().name == "WorldBoss"
                     && UIManager.Instance.IsOnShowing(ViewID.WB_BattleView) && battle.PlayerMgr.Instance.GetAllUnitList().Count == 0);
+
+                Assert.True(UICamera.Click(GameObject.Find("Boss").GetComponentsInChildren<UIEventListener>(true)[0].gameObject));
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.EmbattleView));
+                Assert.True(UICamera.Click(ModesTests.FindIn(View(ViewID.EmbattleView), "FuncKey").gameObject));
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UI_Battle_WorldBoss) && battle.PlayerMgr.Instance.GetMonsterList().Count > 0);
+                Transform clock = View(ViewID.UI_Battle_WorldBoss).Find("Time/font");
+                Assert.Equal("01:30", clock.GetComponent<UILabel>().text);
+                s.StepUntil(() => clock.GetComponent<UILabel>().text == "01:00", 120, true, false);
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.WB_FightEndView), 120, true, false);
+                Assert.Equal(2, SentAll<WorldBoss.CommonReqMsg>(s, MsgDef.Command.WORLD_BOSS, q => q.reqType == WorldBoss.RequestType.FightEnd).Count);
+                Assert.False(battle.PlayerMgr.Instance.GetPlayerList().TrueForAll(u => u.IsDie()));
                 BattleRun.Leave(s);
             }
         }
