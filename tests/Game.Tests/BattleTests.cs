@@ -864,6 +864,50 @@ namespace Game.Tests
             }
         }
 
+        // The carried Sword (magic.csv 602001) in stage 1-1, beside a main role too weak to hurt the wolves: its bar starts at the
+        // Sword's initial energy and fills by itself, per second in battle, well inside the fight's 90 s; the full bar lights the
+        // magic button, whose click casts the Sword's level-1 skill (9001_1): the bar drops, the glow goes out and the wolves lose about 300 life.
+        [Fact]
+        public void TheMagicBarFillsInAStageFightAndTheMagicButtonCastsOnTheWolves()
+        {
+            using (GameSession s = GameSession.InMainCity())
+            {
+                s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.RoleGameData, DataSyn.eSynOpType.SynOp_Update,
+                    "{\"userId\":\"r-player1\",\"power\":30}"));
+                s.StepUntil(() => NSGameData.GameData.MainRole.Power == 30);
+                object settled = null;
+                System.Action stop = UIEventSystem.UIEventMgr.Register(BattleEnums.eBattleStatus.Settle.ToString(), (type, status) => settled = status);
+                try
+                {
+                    ChallengeStage(s, ArenaBattleGameTests.Army("r-player1", 1001, 100000, "100101_1").Replace("\"physiqueAttack\":300", "\"physiqueAttack\":1"));
+                    Character main = null;
+                    s.StepUntil(() => (main = PlayerMgr.Instance.GetMainPlayer()) != null && GameFramework.UIManager.Instance.IsOnShowing(ViewID.BattleNormalView));
+                    Assert.Equal(0.2f, main.fightForceControl.Data.MagicPercent);
+                    Assert.Equal("9001_1", main.skillControl.GetSkillWithType(SkillType.MagicSkill).SkillId);
+                    UnityEngine.Transform magic = Find(GameFramework.UIManager.Instance.GetView(ViewID.BattleNormalView).transform, "PlayerIconLayer").Find("Magic");
+                    s.StepUntil(() => magic.Find("MagicButton/fx_energy").gameObject.activeSelf, 60, true, false);
+                    Assert.Equal(1f, main.fightForceControl.Data.MagicPercent);
+                    Assert.Equal(1f, magic.Find("bg/Highlight").GetComponent<UISprite>().fillAmount);
+                    Assert.True(UIBattleMgr.instance.GetRestTime() > 60);
+                    System.Collections.Generic.List<Character> wolves = PlayerMgr.Instance.GetMonsterList();
+                    System.Func<long> wolvesLife = () => wolves[0].fightForceControl.Data.curLife + wolves[1].fightForceControl.Data.curLife;
+                    Assert.Equal(600, wolvesLife());
+
+                    Assert.True(UICamera.Click(magic.Find("MagicButton").gameObject));
+                    s.StepUntil(() => main.fightForceControl.Data.MagicPercent < 1f, 30, true, false);
+                    Assert.False(magic.Find("MagicButton/fx_energy").gameObject.activeSelf);
+                    // The main role's blows of attack 1 take no whole life point; the cast takes about 300.
+                    s.StepUntil(() => wolvesLife() < 400, 30, true, false);
+                    s.StepUntil(() => settled != null, 120, true, false);
+                }
+                finally
+                {
+                    stop();
+                }
+                BattleRun.Leave(s);
+            }
+        }
+
         // The main role (model 1001, row 1001_1) beside the summoned Archer (model 2002) in stage 1-1: each has its clips
         // (charatorclips.json), so each attacks the wolves that come at them and hits them; the main role's model carries its
         // bind points, so its health bar is made over its head.

@@ -212,7 +212,7 @@ namespace Game.Tests
         /// <summary>
         /// The game server's answer to the game login of an account whose role has played the prologue (or with the
         /// reply given, such as a created role's): the role's data synced first (the role, its game data, heroes, base
-        /// data and magic weapon, the daily gift and the guild competition state that the main view reads), then the
+        /// data and magic weapon (the Sword at level 1, of its first aptitude 10), the daily gift and the guild competition state that the main view reads), then the
         /// login reply.
         /// </summary>
         public void AnswerGameLoginWithRole(string account, string roleName, int level, int zoneId, GameLogin.GameLoginResponse game = null)
@@ -229,7 +229,7 @@ namespace Game.Tests
                 Socket.Push(MsgDef.Command.SyncData, Syn(DataSyn.eSynType.RoleBaseData, DataSyn.eSynOpType.UPDATE,
                     "{\"id\":\"" + id + "\",\"modeId\":1001,\"starLevel\":1,\"qualityId\":\"0_1\",\"level\":" + level + "}"));
                 Socket.Push(MsgDef.Command.SyncData, Syn(DataSyn.eSynType.MagicData, DataSyn.eSynOpType.E_SYN_UPDATE,
-                    "{\"id\":\"m-" + account + "\",\"modelId\":602001}"));
+                    "{\"id\":\"m-" + account + "\",\"modelId\":602001,\"allExtendAttr\":{\"2\":\"1\",\"8\":\"10\"}}"));
                 DailyGif.DailyGifResponse gift = new DailyGif.DailyGifResponse();
                 gift.type = DailyGif.EType.eGT_INQUIRY;
                 Socket.Push(MsgDef.Command.gift, gift);

@@ -49,7 +49,9 @@ namespace Game.Tests
                 Assert.Equal(2, grid.Cast<UnityEngine.Transform>().Count(t => t.gameObject.activeSelf));
                 Assert.True(grid.Find("Part_MagicButton_0/info/Fight").gameObject.activeSelf);
                 Assert.False(grid.Find("Part_MagicButton_1/info/Fight").gameObject.activeSelf);
-                Assert.Equal("Power: 400", Label(ViewID.UI_MagicNew, "offset/RightViewRoot/Upgrade/RightPanel/MagicInfo/Fighting"));
+                Assert.Equal("Power: 700", Label(ViewID.UI_MagicNew, "offset/RightViewRoot/Upgrade/RightPanel/MagicInfo/Fighting"));
+                // A whole weapon (magicType 2): its cost row is its level's strengthen materials.
+                Assert.Equal("0/100", Label(ViewID.UI_MagicNew, "offset/RightViewRoot/Upgrade/RightPanel/Goods/Scroll View/Grid/GoodsHead_0/Label"));
 
                 s.Steps(2);
                 Assert.True(UICamera.Click(ViewChild(ViewID.UI_MagicNew, "offset/TopButtonList/BtnMelting").gameObject));
@@ -337,7 +339,7 @@ namespace Game.Tests
                 s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.RoleMajorData, DataSyn.eSynOpType.SynOp_Update,
                     "{\"id\":\"r-player1\",\"coin\":5000,\"gold\":0}"));
                 s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.MagicData, DataSyn.eSynOpType.E_SYN_UPDATE,
-                    "{\"id\":\"m-player1\",\"modelId\":602001,\"allExtendAttr\":{\"2\":\"2\"}}"));
+                    "{\"id\":\"m-player1\",\"modelId\":602001,\"allExtendAttr\":{\"2\":\"2\",\"8\":\"10\"}}"));
                 s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.ItemBagData, DataSyn.eSynOpType.UPDATE,
                     "{\"id\":\"m2\",\"modelId\":602002,\"count\":1,\"allExtendAttr\":{\"2\":\"1\"}}"));
                 s.StepUntil(() => GameData.MainRole.Coin == 5000 && GameData.Instance.GetItemCountByModelId(602002) == 1
@@ -345,7 +347,7 @@ namespace Game.Tests
 
                 AppFacade.Instance.SendMessageCommand("MainViewNewCommand", "OnClickBtnMagic");
                 s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UI_MagicNew));
-                // The level-2 Sword's power, from its level's fighting row: above the level-0 Sword's 400.
+                // The level-2 Sword's power, from its level's fighting row: above the level-1 Sword's 700.
                 Assert.Equal("Power: 1000", Label(ViewID.UI_MagicNew, "offset/RightViewRoot/Upgrade/RightPanel/MagicInfo/Fighting"));
                 s.Steps(2);
                 Assert.True(UICamera.Click(ViewChild(ViewID.UI_MagicNew, "offset/TopButtonList/BtnInherit").gameObject));
@@ -398,8 +400,8 @@ namespace Game.Tests
                 int errors = UnityEngine.Debug.ErrorCount;
                 Assert.True(UICamera.Click(ViewChild(ViewID.UI_MagicNew, "offset/LeftButtonList/Scroll View/Table/Part_MagicButton_0/Grid/Part_MagicButton_1/info/Bg").gameObject));
                 s.Steps(1);
-                // The Fan's model loads from its prefab; the only error is the coin cost icon's missing art.
-                Assert.Equal(errors + 1, UnityEngine.Debug.ErrorCount);
+                // The Fan's model loads from its prefab, with no error (the coin cost icon's missing art was logged with the Sword's cost row).
+                Assert.Equal(errors, UnityEngine.Debug.ErrorCount);
                 Assert.Equal("0/200", Label(ViewID.UI_MagicNew, "offset/RightViewRoot/Upgrade/RightPanel/Goods/Scroll View/Grid/GoodsHead_0/Label"));
 
                 MagicService.MsgMagicResponse done = new MagicService.MsgMagicResponse();
