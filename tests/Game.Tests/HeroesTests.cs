@@ -262,12 +262,11 @@ namespace Game.Tests
             return UIManager.Instance.GetView(ViewID.MsgTips).transform.Find("LblContent").GetComponent<UILabel>().text;
         }
 
-        // Job 3, items and bag: the main view's bag button (MainViewNewCommand "OnClickBtnBackPack",
-        // open from level 1) shows the bag over the synced items, each kind from its table's id
-        // range; selling sends an ItemBagCmd sell request of the slot and count, and its reply
-        // shows the sold tip.
+        // Job 3, items and bag: the side menu's bag button (open from level 1) shows the bag on its All
+        // page, its tab lit, listing the synced items, each kind from its table's id range; selling
+        // sends an ItemBagCmd sell request of the slot and count, and its reply shows the sold tip.
         [Fact]
-        public void BagOpensFromTheMainViewKeepsItemsByKindAndSellsOne()
+        public void BagOpensFromTheSideMenuOnTheAllPageAndSellsOne()
         {
             using (GameSession s = GameSession.InMainCity())
             {
@@ -275,8 +274,15 @@ namespace Game.Tests
                 SyncItem(s, "i1", 801001, 5);
                 SyncItem(s, "i2", 704002, 3);
 
-                AppFacade.Instance.SendMessageCommand("MainViewNewCommand", "OnClickBtnBackPack");
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.FixLayerView));
+                UnityEngine.Transform menu = UIManager.Instance.GetView(ViewID.FixLayerView).transform.Find("PART_SlideMenu");
+                Assert.True(UICamera.Click(menu.Find("PullDown/pulldown").gameObject));
+                Assert.True(UICamera.Click(menu.Find("RightMainMenu/backPack").gameObject));
                 s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UIItemBag));
+                UnityEngine.Transform bag = UIManager.Instance.GetView(ViewID.UIItemBag).transform;
+                Assert.Equal("lable_01_h_01", bag.Find("offset/ButtonList/AllBtn").GetComponent<UIButton>().normalSprite);
+                Assert.Equal(new[] { "Cell_704002", "Cell_801001" }, bag.GetComponentsInChildren<UnityEngine.Transform>()
+                    .Select(t => t.name).Where(n => n.StartsWith("Cell_")).OrderBy(n => n));
                 Assert.Equal(new[] { 801001 }, GameData.Instance.GetItemDataByType(ItemBag.EItemTypeDef.ITEM_TYPE_CONSUMABLE).Select(i => i.modelId));
                 Assert.Equal(new[] { 704002 }, GameData.Instance.GetItemDataByType(ItemBag.EItemTypeDef.ITEM_TYPE_SOUL_STONE).Select(i => i.modelId));
 
