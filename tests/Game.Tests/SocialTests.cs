@@ -293,7 +293,8 @@ namespace Game.Tests
             }
         }
 
-        // Job 3, mail: a letter with an attachment (100 gold) opens with its attachment shown and the take button; the take button asks the
+        // Job 3, mail: a letter with an attachment (250 gold, 1200 coins, two soul stones 704001) opens with its title, the attachment
+        // (the item's slot with its count) and the take button; the take button asks the
         // server for that letter's attachment. The server syncs the mail list with the letter taken (the mail push), then answers: the
         // reward shows and the letter is kept as taken.
         [Fact]
@@ -304,8 +305,7 @@ namespace Game.Tests
                 EmailProtos.EmailResponse list = new EmailProtos.EmailResponse();
                 list.resultType = EmailProtos.EmailResultType.SUCCESS;
                 EmailProtos.EmailInfo gift = Mail("m3", "Gift", false, 1700000000000L);
-                // 100 gold (an item attachment is left out: ItemSlot draws nothing without a show info).
-                gift.emailAttachment = "2~100";
+                gift.emailAttachment = "2~250,1~1200,704001~2";
                 list.emailList.Add(gift);
                 s.Reply(MsgDef.Command.EmailMessage, list);
 
@@ -317,7 +317,9 @@ namespace Game.Tests
                 Transform letter = UIManager.Instance.GetView(ViewID.EmailContent).transform;
                 Assert.True(letter.Find("offset/Scroll View/Table/attachment").gameObject.activeSelf);
                 Assert.Equal("Take", letter.Find("offset/ReceiveButton/Label").GetComponent<UILabel>().text);
-                Assert.Equal("X100", letter.Find("offset/Scroll View/Table/attachment/accessorys/accessory").GetChild(0).Find("icon/Label").GetComponent<UILabel>().text);
+                Assert.Equal("Gift", letter.Find("offset/Scroll View/Table/titleLabel").GetComponent<UILabel>().text);
+                Assert.Equal("X250", letter.Find("offset/Scroll View/Table/attachment/accessorys/accessory").GetChild(0).Find("icon/Label").GetComponent<UILabel>().text);
+                Assert.Equal("2", letter.Find("offset/Scroll View/Table/attachment/items/itemGrid").GetChild(0).Find("Count").GetComponent<UILabel>().text);
 
                 s.Socket.SetReply(MsgDef.Command.EmailMessage, req =>
                 {
@@ -325,7 +327,7 @@ namespace Game.Tests
                     synced.resultType = EmailProtos.EmailResultType.SUCCESS;
                     synced.requestType = EmailProtos.EmailRequestType.Email_List;
                     EmailProtos.EmailInfo taken = Mail("m3", "Gift", true, 1700000000000L);
-                    taken.emailAttachment = "2~100";
+                    taken.emailAttachment = "2~250,1~1200,704001~2";
                     taken.isReceive = true;
                     synced.emailList.Add(taken);
                     s.Socket.Push(MsgDef.Command.EmailMessage, synced);

@@ -143,7 +143,7 @@ namespace ItemNameSpace
     /// <summary>
     /// 格子显示信息
     /// </summary>
-    public class ItemShowInfo
+    public struct ItemShowInfo
     {
         public SlotSelectType _selectType;     //格子选中时的方式
         public SlotShowType _showType;         //格子显示方式

@@ -213,7 +213,7 @@ namespace ItemNameSpace
             ItemInfo info = new ItemInfo(itemID);
         }
 
-        void InitData(ItemInfo info, ItemShowInfo showInfo = null, BtnEventHandler selectCallback = null, BtnEventHandler reduceCallback = null)
+        void InitData(ItemInfo info, ItemShowInfo showInfo = default, BtnEventHandler selectCallback = null, BtnEventHandler reduceCallback = null)
         {
             _itemInfo = info;
             _showInfo = showInfo;
@@ -225,7 +225,7 @@ namespace ItemNameSpace
         /// Builds an ItemInfo from the id alone, then follows the same path as the ItemInfo
         /// overload.
         /// </summary>
-        public void UpdateWithData(int itemID, ItemShowInfo showInfo = null, BtnEventHandler selectCallback = null, BtnEventHandler reduceCallback = null)
+        public void UpdateWithData(int itemID, ItemShowInfo showInfo = default, BtnEventHandler selectCallback = null, BtnEventHandler reduceCallback = null)
         {
             var info = new ItemInfo(itemID);
 
@@ -236,7 +236,7 @@ namespace ItemNameSpace
         /// Order matters: data and handlers first, then drawing, then tips, which read _showInfo
         /// and _itemInfo.
         /// </summary>
-        public void UpdateWithData(ItemInfo info, ItemShowInfo showInfo = null, BtnEventHandler selectCallback = null, BtnEventHandler reduceCallback = null)
+        public void UpdateWithData(ItemInfo info, ItemShowInfo showInfo = default, BtnEventHandler selectCallback = null, BtnEventHandler reduceCallback = null)
         {
             InitData(info, showInfo, selectCallback, reduceCallback);
 
@@ -246,8 +246,8 @@ namespace ItemNameSpace
         }
 
         /// <summary>
-        /// _showInfo is dereferenced without a check, so a null showInfo passed to UpdateWithData
-        /// fails here and in UpdateSlot.
+        /// With no showInfo passed to UpdateWithData, _showInfo holds the struct's zero values: no
+        /// tip, the basic layout and no select mark.
         /// </summary>
         public void InitTips()
         {
