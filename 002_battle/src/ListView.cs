@@ -105,7 +105,7 @@ public class ListView : MonoBehaviour
         Layout(scroll);
     }
 
-    /// <summary>Takes a cell of that identifier that is out of view, or null when there is none.</summary>
+    /// <summary>Takes a cell of that identifier that is out of view, handed back active, or null when there is none.</summary>
     public Cell CellForReuseIndentify(string identify)
     {
         List<Cell> cells;
@@ -115,6 +115,7 @@ public class ListView : MonoBehaviour
         }
         Cell cell = cells[cells.Count - 1];
         cells.RemoveAt(cells.Count - 1);
+        cell.content.SetActive(true);
         return cell;
     }
 

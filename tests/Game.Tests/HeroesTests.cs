@@ -263,7 +263,8 @@ namespace Game.Tests
         }
 
         // Job 3, items and bag: the side menu's bag button (open from level 1) shows the bag on its All
-        // page, its tab lit, listing the synced items, each kind from its table's id range; selling
+        // page, its tab lit, listing the synced items, each kind from its table's id range, each once again
+        // after the Consume tab and back; selling
         // sends an ItemBagCmd sell request of the slot and count, and its reply shows the sold tip.
         [Fact]
         public void BagOpensFromTheSideMenuOnTheAllPageAndSellsOne()
@@ -271,8 +272,11 @@ namespace Game.Tests
             using (GameSession s = GameSession.InMainCity())
             {
                 SyncHeroes(s);
-                SyncItem(s, "i1", 801001, 5);
-                SyncItem(s, "i2", 704002, 3);
+                SyncItem(s, "i1", 801003, 5);
+                SyncItem(s, "i2", 801004, 1);
+                SyncItem(s, "i3", 704001, 3);
+                SyncItem(s, "i4", 702001, 1);
+                SyncItem(s, "i5", 800001, 1);
 
                 s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.FixLayerView));
                 UnityEngine.Transform menu = UIManager.Instance.GetView(ViewID.FixLayerView).transform.Find("PART_SlideMenu");
@@ -281,15 +285,20 @@ namespace Game.Tests
                 s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UIItemBag));
                 UnityEngine.Transform bag = UIManager.Instance.GetView(ViewID.UIItemBag).transform;
                 Assert.Equal("lable_01_h_01", bag.Find("offset/ButtonList/AllBtn").GetComponent<UIButton>().normalSprite);
-                Assert.Equal(new[] { "Cell_704002", "Cell_801001" }, bag.GetComponentsInChildren<UnityEngine.Transform>()
-                    .Select(t => t.name).Where(n => n.StartsWith("Cell_")).OrderBy(n => n));
-                Assert.Equal(new[] { 801001 }, GameData.Instance.GetItemDataByType(ItemBag.EItemTypeDef.ITEM_TYPE_CONSUMABLE).Select(i => i.modelId));
-                Assert.Equal(new[] { 704002 }, GameData.Instance.GetItemDataByType(ItemBag.EItemTypeDef.ITEM_TYPE_SOUL_STONE).Select(i => i.modelId));
+                System.Func<string[]> cells = () => bag.GetComponentsInChildren<UnityEngine.Transform>()
+                    .Select(t => t.name).Where(n => n.StartsWith("Cell_")).OrderBy(n => n).ToArray();
+                string[] all = { "Cell_702001", "Cell_704001", "Cell_800001", "Cell_801003", "Cell_801004" };
+                Assert.Equal(all, cells());
+                Assert.True(UICamera.Click(bag.Find("offset/ButtonList/ConsumeBtn").gameObject));
+                Assert.True(UICamera.Click(bag.Find("offset/ButtonList/AllBtn").gameObject));
+                Assert.Equal(all, cells());
+                Assert.Equal(new[] { 801003, 801004 }, GameData.Instance.GetItemDataByType(ItemBag.EItemTypeDef.ITEM_TYPE_CONSUMABLE).Select(i => i.modelId).OrderBy(i => i));
+                Assert.Equal(new[] { 704001 }, GameData.Instance.GetItemDataByType(ItemBag.EItemTypeDef.ITEM_TYPE_SOUL_STONE).Select(i => i.modelId));
 
                 ItemBag.MsgItemBagResponse sold = new ItemBag.MsgItemBagResponse();
                 sold.eventType = ItemBag.EItemBagEventType.ItemBag_Sell;
                 s.Reply(MsgDef.Command.ItemBagCmd, sold);
-                NetMsg_ItemBag.SellItemRequest(801001, 2, "i1");
+                NetMsg_ItemBag.SellItemRequest(801003, 2, "i1");
                 s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.MsgTips));
 
                 Assert.Equal("Sold", TipText());
