@@ -348,7 +348,7 @@ public class MagicUpgradeView : MagicBaseView
             BaseItemCfg itemCfg = ItemCfgHelper.instance.GetConfig(tagCost.itemID);
             string spriteName = SpriteUtil.GetGoodsQuality(itemCfg.quality);
             item.FindThenScript<UISprite>("Frame").spriteName = spriteName;
-            int ownCount = NSGameData.GameData.Instance.GetItemCountByModelId(tagCost.itemID);
+            long ownCount = MagicUtil.GetCostCountOwner(tagCost.itemID);
             item.FindThenScript<UILabel>("Label").text = $"{ownCount}/{tagCost.itemNum}";
             GameUtil.LoadItemIcon(item.FindThenScript<UITexture>("Icon"), tagCost.itemID);
             item.ReuseOrAdd<MagicCostItem>().ShowItem(tagCost.itemID);

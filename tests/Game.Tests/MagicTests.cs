@@ -51,7 +51,7 @@ namespace Game.Tests
                 Assert.False(grid.Find("Part_MagicButton_1/info/Fight").gameObject.activeSelf);
                 Assert.Equal("Power: 700", Label(ViewID.UI_MagicNew, "offset/RightViewRoot/Upgrade/RightPanel/MagicInfo/Fighting"));
                 // A whole weapon (magicType 2): its cost row is its level's strengthen materials.
-                Assert.Equal("0/100", Label(ViewID.UI_MagicNew, "offset/RightViewRoot/Upgrade/RightPanel/Goods/Scroll View/Grid/GoodsHead_0/Label"));
+                Assert.Equal("5000/100", Label(ViewID.UI_MagicNew, "offset/RightViewRoot/Upgrade/RightPanel/Goods/Scroll View/Grid/GoodsHead_0/Label"));
 
                 s.Steps(2);
                 Assert.True(UICamera.Click(ViewChild(ViewID.UI_MagicNew, "offset/TopButtonList/BtnMelting").gameObject));
@@ -389,9 +389,9 @@ namespace Game.Tests
         }
 
         // Job 5, magic weapon forge: in the new magic view a weapon picked from the left list is forged
-        // (strengthened) on its upgrade tab, which shows its model: the cost row shows its level's materials from the MagicExp table; with the role above
+        // (strengthened) on its upgrade tab, which shows its model: the cost row shows its level's materials from the MagicExp table against the role's coin; with the role above
         // the weapon's level and the coin in the purse, the strengthen button sends a MAGIC_WEAPON EVOLUTION
-        // request of its id, and the reply's success (after the server's sync of the Fan at level 3) plays the strengthen
+        // request of its id, and the reply's success (after the server's sync of the spent coin and the Fan at level 3) plays the strengthen
         // effect, which ends on the upgrade sign over the view redrawn at level 3, with its skill's level-3 row.
         [Fact]
         public void ForgeStrengthensTheBagWeaponAtItsLevelsCost()
@@ -412,12 +412,14 @@ namespace Game.Tests
                 s.Steps(1);
                 // The Fan's model loads from its prefab, with no error (the coin cost icon's missing art was logged with the Sword's cost row).
                 Assert.Equal(errors, UnityEngine.Debug.ErrorCount);
-                Assert.Equal("0/200", Label(ViewID.UI_MagicNew, "offset/RightViewRoot/Upgrade/RightPanel/Goods/Scroll View/Grid/GoodsHead_0/Label"));
+                Assert.Equal("5000/200", Label(ViewID.UI_MagicNew, "offset/RightViewRoot/Upgrade/RightPanel/Goods/Scroll View/Grid/GoodsHead_0/Label"));
 
                 MagicService.MsgMagicResponse done = new MagicService.MsgMagicResponse();
                 done.eMagicResultType = MagicService.eMagicResultType.SUCCESS;
                 s.Socket.SetReply(MsgDef.Command.MAGIC_WEAPON, req =>
                 {
+                    s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.RoleMajorData, DataSyn.eSynOpType.SynOp_Update,
+                        "{\"id\":\"r-player1\",\"coin\":4800,\"gold\":0}"));
                     s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.ItemBagData, DataSyn.eSynOpType.UPDATE,
                         "{\"id\":\"m2\",\"modelId\":602002,\"count\":1,\"allExtendAttr\":{\"2\":\"3\",\"8\":\"0\"}}"));
                     return done;
@@ -432,7 +434,7 @@ namespace Game.Tests
                     .Single(t => t.name.StartsWith("part_magicsuccess", StringComparison.OrdinalIgnoreCase)).Find("Sign");
                 s.StepUntil(() => sign.gameObject.activeInHierarchy, 30, true, false);
                 Assert.Equal("MagicUpdateSucc", sign.GetComponent<UISprite>().spriteName);
-                Assert.Equal("0/300", Label(ViewID.UI_MagicNew, "offset/RightViewRoot/Upgrade/RightPanel/Goods/Scroll View/Grid/GoodsHead_0/Label"));
+                Assert.Equal("4800/300", Label(ViewID.UI_MagicNew, "offset/RightViewRoot/Upgrade/RightPanel/Goods/Scroll View/Grid/GoodsHead_0/Label"));
             }
         }
 }
