@@ -529,11 +529,11 @@ namespace Game.Tests
                 s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.RoleBaseData, DataSyn.eSynOpType.UPDATE,
                     "{\"id\":\"h1\",\"modeId\":2001,\"level\":5,\"starLevel\":1,\"qualityId\":\"1_1\"}"));
                 s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.MagicData, DataSyn.eSynOpType.E_SYN_UPDATE,
-                    "{\"id\":\"m-player1\",\"modelId\":602001,\"allExtendAttr\":{\"27\":\"1\"}}"));
+                    "{\"id\":\"m-player1\",\"modelId\":602001,\"allExtendAttr\":{\"2\":\"1\",\"8\":\"10\"}}"));
                 foreach (string hero in new[] { "{\"heroId\":\"r-player1\",\"fighting\":1200}", "{\"heroId\":\"h1\",\"fighting\":800}" })
                     s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.RoleAttrData, DataSyn.eSynOpType.UpdateSingle, hero));
                 s.StepUntil(() => NSGameData.GameData.Instance.GetHeroByUUId("h1") != null && NSGameData.GameData.GetAttrDatabyDataHolder("h1") != null
-                    && NSGameData.GameData.MainRole.GetMagic().getExtendAttr(ItemBag.EItemAttributeType.MAGIC_NUM) == "1");
+                    && NSGameData.GameData.MainRole.GetMagic().getExtendAttr(ItemBag.EItemAttributeType.Magic_Level) == "1");
                 s.Socket.SetReply(MsgDef.Command.BATTLE_COMMON_REQ_CMD, req =>
                 {
                     BattleCommon.BattleCommonReqMsg save = ProtobufHelper.DeSerialize<BattleCommon.BattleCommonReqMsg>(req.body.serialized_content);
@@ -654,7 +654,7 @@ namespace Game.Tests
             {
                 s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.RoleAttrData, DataSyn.eSynOpType.UpdateSingle, "{\"heroId\":\"r-player1\",\"fighting\":1200}"));
                 s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.MagicData, DataSyn.eSynOpType.E_SYN_UPDATE,
-                    "{\"id\":\"m-player1\",\"modelId\":602001,\"allExtendAttr\":{\"27\":\"1\"}}"));
+                    "{\"id\":\"m-player1\",\"modelId\":602001,\"allExtendAttr\":{\"2\":\"1\",\"8\":\"10\"}}"));
                 s.StepUntil(() => NSGameData.GameData.GetAttrDatabyDataHolder("r-player1") != null && NSGameData.GameData.MainRole.GetMagic() != null);
                 ArenaService.MsgArenaResponse prepare = new ArenaService.MsgArenaResponse();
                 prepare.arenaData = new ArenaService.ArenaData { userId = "enemy1" };

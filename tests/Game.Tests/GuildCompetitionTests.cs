@@ -199,9 +199,9 @@ namespace Game.Tests
                 s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.RoleAttrData, DataSyn.eSynOpType.UpdateSingle,
                     "{\"heroId\":\"r-player1\",\"fighting\":1200}"));
                 s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.MagicData, DataSyn.eSynOpType.E_SYN_UPDATE,
-                    "{\"id\":\"m-player1\",\"modelId\":602001,\"allExtendAttr\":{\"27\":\"1\"}}"));
+                    "{\"id\":\"m-player1\",\"modelId\":602001,\"allExtendAttr\":{\"2\":\"1\",\"8\":\"10\"}}"));
                 s.StepUntil(() => GCompMatchHolder.Instance.GetMyMatch() != null && NSGameData.GameData.GetAttrDatabyDataHolder("r-player1") != null
-                    && NSGameData.GameData.MainRole.GetMagic().getExtendAttr(ItemBag.EItemAttributeType.MAGIC_NUM) == "1");
+                    && NSGameData.GameData.MainRole.GetMagic().getExtendAttr(ItemBag.EItemAttributeType.Magic_Level) == "1");
                 s.Reply(MsgDef.Command.GCOMPETITION_COMMON_GET_DATA_REQ, new groupCompetition.CommonGetDataRspMsg { rstType = groupCompetition.GCResultType.SUCCESS });
                 // The prepare area's server lets the role in, the one player there.
                 groupCompetition.CommonRspMsg enter = new groupCompetition.CommonRspMsg { rstType = groupCompetition.GCResultType.SUCCESS };

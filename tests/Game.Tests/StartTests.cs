@@ -66,8 +66,9 @@ namespace Game.Tests
         // its view, a random name is asked for the chosen sex and typed in, and the create button sends the
         // game login again as CREATE_ROLE with that name. The server syncs the new role and answers with no plot
         // progress, so the prologue scene plays the prologue story to its end; the first battle (story battle
-        // 110000: the role and four heroes against copy 110000's two waves) is fought by the AI to the win, which
-        // goes straight to the main city, and the prologue's save reaches the server with the next request.
+        // 110000: the role and four heroes against copy 110000's two waves, the role with the story's Sword at level 1,
+        // whose skill is 9001_1) is fought by the AI to the win, which goes straight to the main city, and the
+        // prologue's save reaches the server with the next request.
         [Fact]
         public void ANewAccountCreatesItsRoleAndGoesThroughThePrologueAndTheFirstBattleToTheMainCity()
         {
@@ -97,13 +98,14 @@ namespace Game.Tests
                 created.version = "1.0.0";
                 s.AnswerGameLoginWithRole("player2", "Rand1", 1, 7, created);
                 object settled = null;
-                string battleScene = null;
+                string battleScene = null, magicSkill = null;
                 int copy = 0;
                 Action stop = UIEventSystem.UIEventMgr.Register(battle.BattleEnums.eBattleStatus.Settle.ToString(), (type, status) =>
                 {
                     settled = status;
                     battleScene = UnityEngine.SceneManagement.SceneManager.GetActiveScene().name;
                     copy = battle.BattleInfo.Instance.CopyID;
+                    magicSkill = battle.PlayerMgr.Instance.GetMainPlayer().skillControl.GetSkillWithType(battle.SkillType.MagicSkill).SkillId;
                 });
                 try
                 {
@@ -124,6 +126,7 @@ namespace Game.Tests
                 Assert.Equal("Rand1", NSGameData.GameData.GetUserDataByDataHolder().UserName);
                 Assert.Equal("201801", battleScene);
                 Assert.Equal(110000, copy);
+                Assert.Equal("9001_1", magicSkill);
                 Assert.Equal(battle.BattleEnums.eBattleStatus.Win, settled);
                 s.StepUntil(() => s.PlotProgressSent().Count > 0);
                 PlotView.PlotProgress saved = Assert.Single(s.PlotProgressSent());

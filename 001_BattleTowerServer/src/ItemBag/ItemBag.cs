@@ -90,28 +90,20 @@ namespace ItemBag
 			Magic_AdvanceLevel = 9,
 			[global::ProtoBuf.ProtoEnum(Name=@"ColumnIndex", Value=10)]
 			ColumnIndex = 10,
-			[global::ProtoBuf.ProtoEnum(Name=@"Data1", Value=13)]
-			Data1 = 13,
-			[global::ProtoBuf.ProtoEnum(Name=@"EIAT_LEVEL", Value=14)]
-			EIAT_LEVEL = 14,
-			[global::ProtoBuf.ProtoEnum(Name=@"EIAT_TEMP", Value=16)]
-			EIAT_TEMP = 16,
-			[global::ProtoBuf.ProtoEnum(Name=@"Equip_Type_Lv", Value=19)]
-			Equip_Type_Lv = 19,
+			Data1 = Magic_Level,
+			EIAT_LEVEL = Magic_Level,
+			EIAT_TEMP = Magic_Level,
+			Equip_Type_Lv = Magic_Level,
 			[global::ProtoBuf.ProtoEnum(Name=@"Excellent", Value=20)]
 			Excellent = 20,
-			[global::ProtoBuf.ProtoEnum(Name=@"LEVEL", Value=25)]
-			LEVEL = 25,
-			[global::ProtoBuf.ProtoEnum(Name=@"MAGIC_NUM", Value=27)]
-			MAGIC_NUM = 27,
-			[global::ProtoBuf.ProtoEnum(Name=@"Magic", Value=28)]
-			Magic = 28,
+			LEVEL = Magic_Level,
+			MAGIC_NUM = Magic_Level,
+			Magic = Magic_Level,
 			[global::ProtoBuf.ProtoEnum(Name=@"Type", Value=31)]
 			Type = 31,
 			[global::ProtoBuf.ProtoEnum(Name=@"VISIBLE", Value=32)]
 			VISIBLE = 32,
-			[global::ProtoBuf.ProtoEnum(Name=@"value2", Value=34)]
-			value2 = 34,
+			value2 = Magic_Level,
 		}
 	
 		/// <summary>
