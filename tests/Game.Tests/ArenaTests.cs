@@ -546,10 +546,8 @@ namespace Game.Tests
         {
             using (GameSession s = InMainCityWithGold(100, false))
             {
-                // The role's own attributes and magic weapon, which its lineup shows.
+                // The role's own attributes, which its lineup shows beside the magic weapon of the login sync.
                 s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.RoleAttrData, DataSyn.eSynOpType.UpdateSingle, "{\"heroId\":\"r-player1\",\"fighting\":1200}"));
-                s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.MagicData, DataSyn.eSynOpType.E_SYN_UPDATE,
-                    "{\"id\":\"m-player1\",\"modelId\":602001,\"allExtendAttr\":{\"2\":\"1\",\"8\":\"10\"}}"));
                 s.StepUntil(() => NSGameData.GameData.GetAttrDatabyDataHolder("r-player1") != null && NSGameData.GameData.MainRole.GetMagic() != null);
                 Transform ready = EnterReadyZone(s, OpenWorldBoss(s, "{\"userId\":\"r-player1\",\"bossVersion\":3,\"buffCfgIdList\":[\"1\"]}"));
 

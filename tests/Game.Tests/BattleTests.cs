@@ -528,8 +528,6 @@ namespace Game.Tests
                     "{\"id\":\"r-player1\",\"careerType\":1,\"modeId\":1001,\"level\":10,\"starLevel\":1,\"qualityId\":\"1_1\"}"));
                 s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.RoleBaseData, DataSyn.eSynOpType.UPDATE,
                     "{\"id\":\"h1\",\"modeId\":2001,\"level\":5,\"starLevel\":1,\"qualityId\":\"1_1\"}"));
-                s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.MagicData, DataSyn.eSynOpType.E_SYN_UPDATE,
-                    "{\"id\":\"m-player1\",\"modelId\":602001,\"allExtendAttr\":{\"2\":\"1\",\"8\":\"10\"}}"));
                 foreach (string hero in new[] { "{\"heroId\":\"r-player1\",\"fighting\":1200}", "{\"heroId\":\"h1\",\"fighting\":800}" })
                     s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.RoleAttrData, DataSyn.eSynOpType.UpdateSingle, hero));
                 s.StepUntil(() => NSGameData.GameData.Instance.GetHeroByUUId("h1") != null && NSGameData.GameData.GetAttrDatabyDataHolder("h1") != null
@@ -653,8 +651,6 @@ namespace Game.Tests
             using (GameSession s = GameSession.InMainCity())
             {
                 s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.RoleAttrData, DataSyn.eSynOpType.UpdateSingle, "{\"heroId\":\"r-player1\",\"fighting\":1200}"));
-                s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.MagicData, DataSyn.eSynOpType.E_SYN_UPDATE,
-                    "{\"id\":\"m-player1\",\"modelId\":602001,\"allExtendAttr\":{\"2\":\"1\",\"8\":\"10\"}}"));
                 s.StepUntil(() => NSGameData.GameData.GetAttrDatabyDataHolder("r-player1") != null && NSGameData.GameData.MainRole.GetMagic() != null);
                 ArenaService.MsgArenaResponse prepare = new ArenaService.MsgArenaResponse();
                 prepare.arenaData = new ArenaService.ArenaData { userId = "enemy1" };

@@ -195,11 +195,9 @@ namespace Game.Tests
                 s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.SYN_GROUP_COMPETITION_MATCH_INFO, DataSyn.eSynOpType.UPDATE_SINGLE,
                     "{\"id\":\"m\",\"matchId\":5,\"matches\":[{\"matchId\":5,\"curStatus\":2,"
                     + "\"groupA\":{\"groupId\":\"g1\",\"groupName\":\"Dragons\"},\"groupB\":{\"groupId\":\"g2\",\"groupName\":\"Wolves\"}}]}"));
-                // The role's fighting and magic weapon, which its team setup reads.
+                // The role's fighting, which its team setup reads with the login sync's magic weapon.
                 s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.RoleAttrData, DataSyn.eSynOpType.UpdateSingle,
                     "{\"heroId\":\"r-player1\",\"fighting\":1200}"));
-                s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.MagicData, DataSyn.eSynOpType.E_SYN_UPDATE,
-                    "{\"id\":\"m-player1\",\"modelId\":602001,\"allExtendAttr\":{\"2\":\"1\",\"8\":\"10\"}}"));
                 s.StepUntil(() => GCompMatchHolder.Instance.GetMyMatch() != null && NSGameData.GameData.GetAttrDatabyDataHolder("r-player1") != null
                     && NSGameData.GameData.MainRole.GetMagic().getExtendAttr(ItemBag.EItemAttributeType.Magic_Level) == "1");
                 s.Reply(MsgDef.Command.GCOMPETITION_COMMON_GET_DATA_REQ, new groupCompetition.CommonGetDataRspMsg { rstType = groupCompetition.GCResultType.SUCCESS });

@@ -36,15 +36,13 @@ namespace Game.Tests
             return t.Find(path).GetComponent<UILabel>().text;
         }
 
-        // The role at level 30 with its coin and gold, its attributes and magic weapon synced.
+        // The role at level 30 with its coin and gold, its attributes synced (its magic weapon came with the login sync).
         private static GameSession InMainCityWith(int coin, int gold)
         {
             GameSession s = GameSession.InMainCity("player1", "Hero1", 30);
             s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.RoleMajorData, DataSyn.eSynOpType.SynOp_Update,
                 "{\"coin\":" + coin + ",\"gold\":" + gold + "}"));
             s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.RoleAttrData, DataSyn.eSynOpType.UpdateSingle, "{\"heroId\":\"r-player1\",\"fighting\":1200}"));
-            s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.MagicData, DataSyn.eSynOpType.E_SYN_UPDATE,
-                "{\"id\":\"m-player1\",\"modelId\":602001,\"allExtendAttr\":{\"2\":\"1\",\"8\":\"10\"}}"));
             s.StepUntil(() => NSGameData.GameData.MainRole.Gold == gold && NSGameData.GameData.MainRole.Coin == coin
                 && NSGameData.GameData.GetAttrDatabyDataHolder("r-player1") != null && NSGameData.GameData.MainRole.GetMagic() != null);
             return s;

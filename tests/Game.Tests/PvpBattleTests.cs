@@ -20,8 +20,6 @@ namespace Game.Tests
         static void PeakArena(GameSession s, string enemyArmy)
         {
             s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.RoleAttrData, DataSyn.eSynOpType.UpdateSingle, "{\"heroId\":\"r-player1\",\"fighting\":1200}"));
-            s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.MagicData, DataSyn.eSynOpType.E_SYN_UPDATE,
-                "{\"id\":\"m-player1\",\"modelId\":602001,\"allExtendAttr\":{\"2\":\"1\",\"8\":\"10\"}}"));
             s.StepUntil(() => NSGameData.GameData.GetAttrDatabyDataHolder("r-player1") != null && NSGameData.GameData.MainRole.GetMagic() != null);
             s.Socket.SetReply(MsgDef.Command.PeakArena, req =>
             {
@@ -253,8 +251,6 @@ namespace Game.Tests
                     member.Replace("{0}", "r-player1").Replace("{1}", "Hero1").Replace("{2}", "r-player1"),
                     member.Replace("{0}", "r-two").Replace("{1}", "Two").Replace("{2}", "r-two"),
                     member.Replace("{0}", "r-three").Replace("{1}", "Three").Replace("{2}", "r-three")) + "]}"));
-            s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.MagicData, DataSyn.eSynOpType.E_SYN_UPDATE,
-                "{\"id\":\"m-player1\",\"modelId\":602001,\"allExtendAttr\":{\"2\":\"1\",\"8\":\"10\"}}"));
             s.StepUntil(() => UserTeamBattleDataHolder.Instance.get() != null && UserTeamBattleDataHolder.Instance.get().TeamID == "t9"
                 && TBTeamItemHolder.Instance.get() != null && TBTeamItemHolder.Instance.get().TeamMembers.Count == 3 && NSGameData.GameData.MainRole.GetMagic() != null);
             s.Reply(MsgDef.Command.SYS_PVE, new PveService.PveServiceResponse());

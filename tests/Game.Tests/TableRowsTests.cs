@@ -12,8 +12,8 @@ namespace Game.Tests
     [Collection("Game")]
     public class TableRowsTests
     {
-        // A level 30 role in the main city as the server syncs what its team setup reads: its fighting value, its
-        // model (1001) and its magic weapon's level.
+        // A level 30 role in the main city as the server syncs what its team setup reads: its fighting value and its
+        // model (1001), beside the login sync's magic weapon at level 1.
         internal static GameSession InMainCityReadyToFight()
         {
             GameSession s = ModesTests.InMainCityAsRole(30, 30);
@@ -21,8 +21,6 @@ namespace Game.Tests
                 "{\"heroId\":\"r-player1\",\"fighting\":1200}"));
             s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.RoleBaseData, DataSyn.eSynOpType.UPDATE,
                 "{\"id\":\"r-player1\",\"careerType\":1,\"modeId\":1001,\"level\":30,\"starLevel\":1,\"qualityId\":\"1_1\"}"));
-            s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.MagicData, DataSyn.eSynOpType.E_SYN_UPDATE,
-                "{\"id\":\"m-player1\",\"modelId\":602001,\"allExtendAttr\":{\"2\":\"1\",\"8\":\"10\"}}"));
             s.StepUntil(() => NSGameData.GameData.GetAttrDatabyDataHolder("r-player1") != null && NSGameData.GameData.MainRole.TemplateId == "1001_1"
                 && NSGameData.GameData.MainRole.GetMagic().getExtendAttr(ItemBag.EItemAttributeType.Magic_Level) == "1");
             return s;
