@@ -346,6 +346,30 @@ namespace Game.Tests
             }
         }
 
+        // Stage drops and enemies (copy/itemsshow.csv, copy/enemys.csv): stage 1-1, not yet passed, lists its two
+        // first-clear drops before its four drops, and one wolf's head, no boss; once passed, stage 1-2's one head,
+        // the Wolf King, carries the boss mark.
+        [Fact]
+        public void StageDetailsShowTheDropsAndTheEnemyHeadsWithTheBossMark()
+        {
+            using (GameSession s = InMainCityAsRole(10, 30))
+            {
+                Transform details = OpenFirstStage(s).transform;
+                Assert.Equal(6, details.Find("CanAchiv/List").childCount);
+                Transform enemies = details.Find("Enemy/List");
+                Assert.Equal(1, enemies.childCount);
+                Assert.False(enemies.GetChild(0).Find("BossBg").gameObject.activeSelf);
+
+                UIManager.Instance.CloseView(ViewID.CopyLevelDetailsView);
+                s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.TYPE_SYNDATA_COPY_LEVEL, DataSyn.eSynOpType.OP_RELOAD,
+                    "{\"levelId\":10101,\"passStar\":3}"));
+                s.StepUntil(() => CopyDataMgr.Instance.IsOpenLevel(10102));
+                enemies = OpenFirstStage(s, 1).transform.Find("Enemy/List");
+                Assert.Equal(1, enemies.childCount);
+                Assert.True(enemies.GetChild(0).Find("BossBg").gameObject.activeSelf);
+            }
+        }
+
         // Job 1, chapter boxes and map gifts: chapter 1's boxes open at 2, 4 and 6 stars (stars of its
         // boss stage 1-2 count: 3). The chapter's box on the map opens its boxes; the first is taken
         // (ReqMapGift of box 1) and its rewards show; the second, short of stars, is refused: it

@@ -58,6 +58,8 @@ namespace Game.Tests
                 s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.GroupCopyDetailsView));
                 // The role has no fights of the chapter yet: the stage's chapter (its copy's map, 1) gives the fights left.
                 Assert.Equal("3", UIManager.Instance.GetView(ViewID.GroupCopyDetailsView).transform.Find("SweepNumLabel/SweepNum").GetComponent<UILabel>().text);
+                // The stage's drop (guild coins).
+                Assert.Equal(1, UIManager.Instance.GetView(ViewID.GroupCopyDetailsView).transform.Find("CanAchiv/List").childCount);
                 Assert.True(UICamera.Click(UIManager.Instance.GetView(ViewID.GroupCopyDetailsView).transform.Find("EnterMercConfig").gameObject));
                 s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.EmbattleView));
                 GroupCopyBattle.GroupCopyBattleComReqMsg start = s.Request<GroupCopyBattle.GroupCopyBattleComReqMsg>(MsgDef.Command.BACK_TO_ROOT_COMMAND_GROUP_COPY_BATTLE);

@@ -205,7 +205,10 @@ namespace Game.Tests
                 Assert.Equal(CopyType.COPY_TYPE_FORTUNE, asked.copyType);
                 Assert.True(UICamera.Click(UIManager.Instance.GetView(ViewID.UIPVETrial2).transform.Find("offset/Scroll View/NanDu/PART_Degree1").gameObject));
                 s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UIPVETrialIntro));
-                Assert.True(UICamera.Click(UIManager.Instance.GetView(ViewID.UIPVETrialIntro).transform.Find("offset/BtnEnter").gameObject));
+                // The intro lists the copy's drop (its gold) and its monster (a wolf).
+                Transform intro = UIManager.Instance.GetView(ViewID.UIPVETrialIntro).transform;
+                Assert.Equal(new[] { 1, 1 }, new[] { "offset/ItemGrid", "offset/TableEnemy" }.Select(p => intro.Find(p).childCount));
+                Assert.True(UICamera.Click(intro.Find("offset/BtnEnter").gameObject));
                 s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.EmbattleView));
                 Assert.True(UICamera.Click(ModesTests.FindIn(UIManager.Instance.GetView(ViewID.EmbattleView).transform, "FuncKey").gameObject));
                 s.StepUntil(() => UnityEngine.SceneManagement.SceneManager.GetActiveScene().name == "200101");
