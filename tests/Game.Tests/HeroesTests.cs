@@ -579,7 +579,7 @@ namespace Game.Tests
         /// The hero menu's way to a hero (GotoUtil TO_HERO opens the role screen on the main role, its next button
         /// turns to the next hero of the list): the role screen showing the synced hero h1.
         /// </summary>
-        static UnityEngine.Transform RoleScreenOnTheHero(GameSession s)
+        internal static UnityEngine.Transform RoleScreenOnTheHero(GameSession s)
         {
             SyncHeroes(s);
             SyncTeamTotals(s);

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using GameFramework;
 using groupCompetition;
 using UnityEngine;
@@ -367,6 +368,47 @@ namespace Game.Tests
                 enemies = OpenFirstStage(s, 1).transform.Find("Enemy/List");
                 Assert.Equal(1, enemies.childCount);
                 Assert.True(enemies.GetChild(0).Find("BossBg").gameObject.activeSelf);
+            }
+        }
+
+        // Where to get a piece (item/itemgain.csv's levelIds, item/itemsort.csv): the hero's first slot wants a sword
+        // made of pieces; a piece of its compose panel lists the two chapter stages that drop it (both open, so the
+        // sort reads the copy's sort row); stage 1-1's button opens its details, whose sweep shows the piece's tips
+        // with the run's piece against the one wanted (text 420).
+        [Fact]
+        public void APiecesWhereToGetLeadsToTheStageWhoseSweepTipsThePiece()
+        {
+            using (GameSession s = GameSession.InMainCity())
+            {
+                s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.TYPE_SYNDATA_COPY_LEVEL, DataSyn.eSynOpType.OP_RELOAD,
+                    "{\"levelId\":10101,\"passStar\":3}"));
+                HeroesGameTests.SyncItem(s, "t1", 806001, 2);
+                Transform role = HeroesGameTests.RoleScreenOnTheHero(s);
+                Assert.True(UICamera.Click(role.Find("offset/tabEquip/Equip").GetChild(0).gameObject));
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.EquipInfo));
+                Transform info = UIManager.Instance.GetView(ViewID.EquipInfo).transform;
+                Assert.True(UICamera.Click(FindIn(info, "MateGrid").GetChild(0).gameObject));
+                Transform way = FindIn(info, "10101");
+                Assert.Equal(new[] { "10101", "10102" }, way.parent.Cast<Transform>().Select(t => t.name));
+
+                CopyService.MsgCopyResponse sweep = new CopyService.MsgCopyResponse { eResultType = CopyService.EResultType.COPY_BATTLE_END, levelId = 10101 };
+                CopyService.TagSweepInfo run = new CopyService.TagSweepInfo { times = 1 };
+                run.tagItemList.Add("702001,1");
+                sweep.tagSweepInfoList.Add(run);
+                s.Socket.SetReply(MsgDef.Command.COPY, r =>
+                {
+                    s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.ItemBagData, DataSyn.eSynOpType.UPDATE,
+                        "{\"id\":\"t1\",\"modelId\":806001,\"count\":1}", "{\"id\":\"p1\",\"modelId\":702001,\"count\":1}"));
+                    return sweep;
+                });
+                s.Steps(2); // the way's button is bound at its Start
+                Assert.True(UICamera.Click(way.Find("Btn").gameObject));
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.CopyLevelDetailsView));
+                Assert.True(UICamera.Click(UIManager.Instance.GetView(ViewID.CopyLevelDetailsView).transform.Find("SweepPanel/Sweep_Once").gameObject));
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.CopySweepView));
+                Transform tips = UIManager.Instance.GetView(ViewID.CopySweepView).transform.Find("offset/GainItemTips");
+                Assert.True(tips.gameObject.activeSelf);
+                s.StepUntil(() => tips.Find("descLabel").GetComponent<UILabel>().text == "Sword Piece gained: 1. Target reached");
             }
         }
 
