@@ -250,6 +250,38 @@ namespace Game.Tests
             }
         }
 
+        // The awaken store's draw: with one awaken key and its free draw used, the awaken tab's Draw once shows the draw
+        // table's key price (1 key) and Draw ten its gold price (900, fewer than 10 keys), the tip counts to the table's
+        // sure reward (10), and Draw once sends the key as its currency.
+        [Fact]
+        public void TheAwakenDrawShowsTheTablesPricesAndSendsItsCurrency()
+        {
+            using (GameSession s = GameSession.InMainCity())
+            {
+                SyncGeneralStore(s);
+                s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.RoleGameData, DataSyn.eSynOpType.SynOp_Update,
+                    "{\"userId\":\"r-player1\",\"wakenKey\":1}"));
+                s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.STORE_DATASYN, DataSyn.eSynOpType.eSynOpTypeUpdateSingle,
+                    "{\"id\":\"s9\",\"type\":8,\"refreshNum\":1,\"existType\":0,\"drawTime\":1,\"commodity\":[{\"id\":2001,\"count\":1,\"solt\":1}]}"));
+                s.StepUntil(() => GameData.Instance.getStoreByType(eStoreType.Waken) != null && GameData.MainRole.WakenKey == 1);
+                OpenStore(s);
+                ClickTab(eStoreType.Waken);
+
+                Assert.Equal("1", ViewChild(ViewID.UIStoreView, "offset/Awaken/BuyOnce/Speed/num").GetComponent<UILabel>().text);
+                Assert.Equal("wakenkey", ViewChild(ViewID.UIStoreView, "offset/Awaken/BuyOnce/Speed/ect").GetComponent<UISprite>().spriteName);
+                Assert.Equal("900", ViewChild(ViewID.UIStoreView, "offset/Awaken/BuyTenth/Speed/num").GetComponent<UILabel>().text);
+                Assert.Equal("gold", ViewChild(ViewID.UIStoreView, "offset/Awaken/BuyTenth/Speed/ect").GetComponent<UISprite>().spriteName);
+                Assert.Equal("9 more draws to a sure reward", ViewChild(ViewID.UIStoreView, "offset/Awaken/BuyOnce/Current").GetComponent<UILabel>().text);
+
+                Assert.True(UICamera.Click(ViewChild(ViewID.UIStoreView, "offset/Awaken/BuyOnce/Btn_BuyOnce").gameObject));
+                s.StepUntil(() => s.Count(MsgDef.Command.PLAYER_STORE) == 1);
+                Store.StoreRequest sent = s.Request<Store.StoreRequest>(MsgDef.Command.PLAYER_STORE);
+                Assert.Equal(Store.eStoreRequestType.EST_WAKEN_REWARD, sent.requestType);
+                Assert.Equal(Store.eWakenRewardDrawType.WANKEN_REWARD_DRAW_ONE, sent.drawType);
+                Assert.Equal((int)eSpecialItemId.WAKEN_KEY, sent.consumeType);
+            }
+        }
+
         // The arena's exchange: in the arena opened from the main city, the exchange button opens the store on the arena
         // store the server synced: its goods at their arena coin prices, and its reset time (a reset store, 21:00).
         [Fact]
