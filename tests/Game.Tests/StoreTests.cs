@@ -60,6 +60,20 @@ namespace Game.Tests
             return s.Request<Store.StoreRequest>(MsgDef.Command.PLAYER_STORE);
         }
 
+        /// <summary>
+        /// The general store and the awaken store as the server syncs them (the awaken store's free draw used, drawTime
+        /// 1), and the store opened from the main view on its awaken tab.
+        /// </summary>
+        static void OpenAwakenTab(GameSession s)
+        {
+            SyncGeneralStore(s);
+            s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.STORE_DATASYN, DataSyn.eSynOpType.eSynOpTypeUpdateSingle,
+                "{\"id\":\"s9\",\"type\":8,\"refreshNum\":1,\"existType\":0,\"drawTime\":1,\"commodity\":[{\"id\":2001,\"count\":1,\"solt\":1}]}"));
+            s.StepUntil(() => GameData.Instance.getStoreByType(eStoreType.Waken) != null);
+            OpenStore(s);
+            ClickTab(eStoreType.Waken);
+        }
+
         /// <summary>The main view's store button opens the store on its synced goods.</summary>
         internal static Transform OpenStore(GameSession s)
         {
@@ -234,12 +248,7 @@ namespace Game.Tests
         {
             using (GameSession s = GameSession.InMainCity())
             {
-                SyncGeneralStore(s);
-                s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.STORE_DATASYN, DataSyn.eSynOpType.eSynOpTypeUpdateSingle,
-                    "{\"id\":\"s9\",\"type\":8,\"refreshNum\":1,\"existType\":0,\"commodity\":[{\"id\":2001,\"count\":1,\"solt\":1}]}"));
-                s.StepUntil(() => GameData.Instance.getStoreByType(eStoreType.Waken) != null);
-                OpenStore(s);
-                ClickTab(eStoreType.Waken);
+                OpenAwakenTab(s);
                 Assert.True(UICamera.Click(ViewChild(ViewID.UIStoreView, "offset/Awaken/Btn_Reward").gameObject));
                 s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.StoreWatchView));
 
@@ -258,14 +267,10 @@ namespace Game.Tests
         {
             using (GameSession s = GameSession.InMainCity())
             {
-                SyncGeneralStore(s);
                 s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.RoleGameData, DataSyn.eSynOpType.SynOp_Update,
                     "{\"userId\":\"r-player1\",\"wakenKey\":1}"));
-                s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.STORE_DATASYN, DataSyn.eSynOpType.eSynOpTypeUpdateSingle,
-                    "{\"id\":\"s9\",\"type\":8,\"refreshNum\":1,\"existType\":0,\"drawTime\":1,\"commodity\":[{\"id\":2001,\"count\":1,\"solt\":1}]}"));
-                s.StepUntil(() => GameData.Instance.getStoreByType(eStoreType.Waken) != null && GameData.MainRole.WakenKey == 1);
-                OpenStore(s);
-                ClickTab(eStoreType.Waken);
+                s.StepUntil(() => GameData.MainRole.WakenKey == 1);
+                OpenAwakenTab(s);
 
                 Assert.Equal("1", ViewChild(ViewID.UIStoreView, "offset/Awaken/BuyOnce/Speed/num").GetComponent<UILabel>().text);
                 Assert.Equal("wakenkey", ViewChild(ViewID.UIStoreView, "offset/Awaken/BuyOnce/Speed/ect").GetComponent<UISprite>().spriteName);
