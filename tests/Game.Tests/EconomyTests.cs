@@ -464,20 +464,30 @@ namespace Game.Tests
             }
         }
 
+        /// <summary>
+        /// What the VIP view reads: the packaged privilege table (no copy from the server), the role's charged gold as the
+        /// server syncs it, and the server's answer with the charges given to the charge list that the view asks for.
+        /// </summary>
+        static void AnswerCharges(GameSession s, int charged, params chargeProto.ChargeCfgData[] offered)
+        {
+            NetMsg_Config.ServerConfigDic.Remove("PrivilegeCfg.csv");
+            VipCfgHelper.Instance.ReLoad();
+            s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.eSyT_ChargeInfo, DataSyn.eSynOpType.SOT_UpdateSingle,
+                "{\"totalChargeGold\":" + charged + ",\"isChargeOn\":true}"));
+            s.StepUntil(() => ChargeInfoHolder.Instance.get() != null && ChargeInfoHolder.Instance.get().TotalChargeGold == charged);
+            chargeProto.ChargeServiceCommonRspMsg charges = new chargeProto.ChargeServiceCommonRspMsg();
+            charges.reqType = chargeProto.RequestType.GetChargeCfg;
+            charges.isSuccess = true;
+            charges.allChargeCfgs.AddRange(offered);
+            s.Reply(MsgDef.Command.CHARGE_SERVICE_COMMON, charges);
+        }
+
         [Fact]
         public void VipButtonShowsTheChargeToTheNextLevelAndAPurchaseStaysUnpaid()
         {
             using (GameSession s = GameSession.InMainCity())
             {
-                // The packaged privilege table (VIP 1 at 60 gold, VIP 2 at 300): no copy from the server.
-                NetMsg_Config.ServerConfigDic.Remove("PrivilegeCfg.csv");
-                VipCfgHelper.Instance.ReLoad();
-                s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.eSyT_ChargeInfo, DataSyn.eSynOpType.SOT_UpdateSingle,
-                    "{\"totalChargeGold\":30,\"isChargeOn\":true}"));
-                s.StepUntil(() => ChargeInfoHolder.Instance.get() != null && ChargeInfoHolder.Instance.get().TotalChargeGold == 30);
-                chargeProto.ChargeServiceCommonRspMsg charges = new chargeProto.ChargeServiceCommonRspMsg();
-                charges.reqType = chargeProto.RequestType.GetChargeCfg;
-                charges.isSuccess = true;
+                // The packaged privilege table: VIP 1 at 60 gold, VIP 2 at 300.
                 chargeProto.ChargeCfgData sixty = new chargeProto.ChargeCfgData();
                 sixty.key = sixty.id = "c60";
                 sixty.chargeType = (int)ChargeType.Normal;
@@ -486,8 +496,7 @@ namespace Game.Tests
                 sixty.goldCount = 60;
                 sixty.displayMoney = "6";
                 sixty.icon = "Vip/charge60";
-                charges.allChargeCfgs.Add(sixty);
-                s.Reply(MsgDef.Command.CHARGE_SERVICE_COMMON, charges);
+                AnswerCharges(s, 30, sixty);
 
                 PressMainButton("BtnVip");
                 s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.Vip));
@@ -1185,15 +1194,7 @@ namespace Game.Tests
         {
             using (GameSession s = GameSession.InMainCity())
             {
-                NetMsg_Config.ServerConfigDic.Remove("PrivilegeCfg.csv");
-                VipCfgHelper.Instance.ReLoad();
-                s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.eSyT_ChargeInfo, DataSyn.eSynOpType.SOT_UpdateSingle,
-                    "{\"totalChargeGold\":0,\"isChargeOn\":true}"));
-                s.StepUntil(() => ChargeInfoHolder.Instance.get() != null && ChargeInfoHolder.Instance.get().TotalChargeGold == 0);
-                chargeProto.ChargeServiceCommonRspMsg charges = new chargeProto.ChargeServiceCommonRspMsg();
-                charges.reqType = chargeProto.RequestType.GetChargeCfg;
-                charges.isSuccess = true;
-                s.Reply(MsgDef.Command.CHARGE_SERVICE_COMMON, charges);
+                AnswerCharges(s, 0);
 
                 // The main view's first-recharge button while the first charge is pending.
                 FirstChargeLogic.ShowView();
@@ -1206,6 +1207,29 @@ namespace Game.Tests
                 s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.Vip));
                 Assert.Equal(chargeProto.RequestType.GetChargeCfg, s.Request<chargeProto.ChargeServiceCommonReqMsg>(MsgDef.Command.CHARGE_SERVICE_COMMON).reqType);
                 Assert.Equal("Privileges", UIManager.Instance.GetView(ViewID.Vip).transform.Find("offset/BtnOption/Label").GetComponent<UILabel>().text);
+            }
+        }
+
+        // The VIP gift: at VIP 0 the main view's VIP button opens the privilege tab on page 1, whose gift panel lists the
+        // gift's items (gift 5101: ten exp pills) at its original and current gold prices (200, 100); its buy button tells
+        // the level it needs.
+        [Fact]
+        public void VipPageOneListsItsGiftAndItsBuyTellsTheLevelNeeded()
+        {
+            using (GameSession s = GameSession.InMainCity())
+            {
+                AnswerCharges(s, 0);
+                PressMainButton("BtnVip");
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.Vip));
+                Transform gift = UIManager.Instance.GetView(ViewID.Vip).transform.Find("offset/Bg_bottem");
+                PartItemIcon item = Assert.Single(gift.Find("Table").GetComponentsInChildren<PartItemIcon>());
+                Assert.Equal(801001, item.ModelId);
+                Assert.Equal("10", item.transform.Find("Count").GetComponent<UILabel>().text);
+                Assert.Equal("200", gift.Find("bg/Original_price/Label").GetComponent<UILabel>().text);
+                Assert.Equal("100", gift.Find("bg/Current_price/Label").GetComponent<UILabel>().text);
+                Assert.True(UICamera.Click(gift.Find("Btn_buy").gameObject));
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.MsgTips));
+                Assert.Equal("Needs VIP 1", UIManager.Instance.GetView(ViewID.MsgTips).transform.Find("LblContent").GetComponent<UILabel>().text);
             }
         }
 
