@@ -60,6 +60,20 @@ namespace Game.Tests
             return s.Request<Store.StoreRequest>(MsgDef.Command.PLAYER_STORE);
         }
 
+        /// <summary>
+        /// The general store and the awaken store as the server syncs them (the awaken store's free draw used, drawTime
+        /// 1), and the store opened from the main view on its awaken tab.
+        /// </summary>
+        static void OpenAwakenTab(GameSession s)
+        {
+            SyncGeneralStore(s);
+            s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.STORE_DATASYN, DataSyn.eSynOpType.eSynOpTypeUpdateSingle,
+                "{\"id\":\"s9\",\"type\":8,\"refreshNum\":1,\"existType\":0,\"drawTime\":1,\"commodity\":[{\"id\":2001,\"count\":1,\"solt\":1}]}"));
+            s.StepUntil(() => GameData.Instance.getStoreByType(eStoreType.Waken) != null);
+            OpenStore(s);
+            ClickTab(eStoreType.Waken);
+        }
+
         /// <summary>The main view's store button opens the store on its synced goods.</summary>
         internal static Transform OpenStore(GameSession s)
         {
@@ -234,12 +248,7 @@ namespace Game.Tests
         {
             using (GameSession s = GameSession.InMainCity())
             {
-                SyncGeneralStore(s);
-                s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.STORE_DATASYN, DataSyn.eSynOpType.eSynOpTypeUpdateSingle,
-                    "{\"id\":\"s9\",\"type\":8,\"refreshNum\":1,\"existType\":0,\"commodity\":[{\"id\":2001,\"count\":1,\"solt\":1}]}"));
-                s.StepUntil(() => GameData.Instance.getStoreByType(eStoreType.Waken) != null);
-                OpenStore(s);
-                ClickTab(eStoreType.Waken);
+                OpenAwakenTab(s);
                 Assert.True(UICamera.Click(ViewChild(ViewID.UIStoreView, "offset/Awaken/Btn_Reward").gameObject));
                 s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.StoreWatchView));
 
@@ -247,6 +256,34 @@ namespace Game.Tests
                 Assert.EndsWith("Exp Pill[-]", grid.Cast<Transform>().Single(t => t.gameObject.activeSelf).Find("Name").GetComponent<UILabel>().text);
                 Assert.True(UICamera.Click(ViewChild(ViewID.StoreWatchView, "offset/Btn_Fixequip").gameObject));
                 Assert.EndsWith("Sword Piece[-]", grid.Cast<Transform>().Single(t => t.gameObject.activeSelf).Find("Name").GetComponent<UILabel>().text);
+            }
+        }
+
+        // The awaken store's draw: with one awaken key and its free draw used, the awaken tab's Draw once shows the draw
+        // table's key price (1 key) and Draw ten its gold price (900, fewer than 10 keys), the tip counts to the table's
+        // sure reward (10), and Draw once sends the key as its currency.
+        [Fact]
+        public void TheAwakenDrawShowsTheTablesPricesAndSendsItsCurrency()
+        {
+            using (GameSession s = GameSession.InMainCity())
+            {
+                s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.RoleGameData, DataSyn.eSynOpType.SynOp_Update,
+                    "{\"userId\":\"r-player1\",\"wakenKey\":1}"));
+                s.StepUntil(() => GameData.MainRole.WakenKey == 1);
+                OpenAwakenTab(s);
+
+                Assert.Equal("1", ViewChild(ViewID.UIStoreView, "offset/Awaken/BuyOnce/Speed/num").GetComponent<UILabel>().text);
+                Assert.Equal("wakenkey", ViewChild(ViewID.UIStoreView, "offset/Awaken/BuyOnce/Speed/ect").GetComponent<UISprite>().spriteName);
+                Assert.Equal("900", ViewChild(ViewID.UIStoreView, "offset/Awaken/BuyTenth/Speed/num").GetComponent<UILabel>().text);
+                Assert.Equal("gold", ViewChild(ViewID.UIStoreView, "offset/Awaken/BuyTenth/Speed/ect").GetComponent<UISprite>().spriteName);
+                Assert.Equal("9 more draws to a sure reward", ViewChild(ViewID.UIStoreView, "offset/Awaken/BuyOnce/Current").GetComponent<UILabel>().text);
+
+                Assert.True(UICamera.Click(ViewChild(ViewID.UIStoreView, "offset/Awaken/BuyOnce/Btn_BuyOnce").gameObject));
+                s.StepUntil(() => s.Count(MsgDef.Command.PLAYER_STORE) == 1);
+                Store.StoreRequest sent = s.Request<Store.StoreRequest>(MsgDef.Command.PLAYER_STORE);
+                Assert.Equal(Store.eStoreRequestType.EST_WAKEN_REWARD, sent.requestType);
+                Assert.Equal(Store.eWakenRewardDrawType.WANKEN_REWARD_DRAW_ONE, sent.drawType);
+                Assert.Equal((int)eSpecialItemId.WAKEN_KEY, sent.consumeType);
             }
         }
 
