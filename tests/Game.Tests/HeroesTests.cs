@@ -753,6 +753,39 @@ namespace Game.Tests
             }
         }
 
+        // Issue 64, item 4: the Archer (hero 2002, opened from the role list's row) has learned its Shot (100201_1, of
+        // property 1); pressed in the Skill tab, its tip's third line names the property from the magic property table.
+        [Fact]
+        public void TheArchersLearnedShotTipNamesItsProperty()
+        {
+            using (GameSession s = GameSession.InMainCity())
+            {
+                SyncHeroes(s);
+                s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.RoleBaseData, DataSyn.eSynOpType.UPDATE,
+                    "{\"id\":\"h2\",\"modeId\":2002,\"level\":5,\"starLevel\":1,\"qualityId\":\"1_1\"}"));
+                s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.ItemSkillData, DataSyn.eSynOpType.SynList,
+                    "{\"id\":\"s2\",\"ownerId\":\"h2\",\"skillId\":\"100201_1\",\"level\":1,\"order\":0}"));
+                s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.RoleAttrData, DataSyn.eSynOpType.UpdateSingle,
+                    "{\"heroId\":\"h2\",\"fighting\":100,\"roleBaseTotalData\":{\"life\":800},\"totalData\":{\"life\":800}}"));
+                SyncTeamTotals(s);
+                s.StepUntil(() => GameData.GetAttrDatabyDataHolder("h2") != null && GameData.Instance.GetHeroSkillList("h2").Count == 1);
+                AppFacade.Instance.SendMessageCommand("MainViewNewCommand", "OnClickBtnRole");
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.RoleList) && RoleListLogic.curRoleList.Count == 3);
+                s.Steps(2);
+                Assert.True(UICamera.Click(UIManager.Instance.GetView(ViewID.RoleList).GetComponentsInChildren<PartRoleListItem>().Single(i => i.name == "roleitem_2002").gameObject));
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.Role));
+                UnityEngine.Transform role = UIManager.Instance.GetView(ViewID.Role).transform;
+                Assert.True(UICamera.Click(role.Find("offset/skillBtn").gameObject));
+                PartSkillCell cell = role.Find("offset/tabSkill/ScrollView/SkillList").GetChild(0).GetComponent<PartSkillCell>();
+                s.StepUntil(() => role.Find("offset/tabSkill").gameObject.activeInHierarchy && cell.skill != null && cell.skill.OwnerId == "h2");
+
+                UICamera.Notify(cell.Icon.gameObject, "OnPress", true);
+                UILabel third = cell.Icon.GetComponentsInChildren<UILabel>().Single(l => l.name == "text3");
+                Assert.Equal("Sharp", third.transform.Find("Sprite/text").GetComponent<UILabel>().text);
+                UICamera.Notify(cell.Icon.gameObject, "OnPress", false);
+            }
+        }
+
         /// <summary>
         /// The bag's close button, as a player leaves the bag: the bag drops what it listens to (item use and sale
         /// events), which a later game in this process would otherwise still call.
