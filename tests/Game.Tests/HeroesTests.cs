@@ -786,6 +786,48 @@ namespace Game.Tests
             }
         }
 
+        // Issue 64, item 6: with no skill points left (and the hero privilege SKILL_POINT_NUM on), the Skill tab's buy
+        // button asks with the skill point table's first purchase (10 points for 20 gold); yes sends the
+        // SKILL_GENERAL_REQUEST buy, and the server's answer (gold and purchases synced first) gives the points.
+        [Fact]
+        public void WithNoSkillPointsTheBuyButtonAsksTheTablesPriceAndSendsTheBuy()
+        {
+            using (GameSession s = GameSession.InMainCity())
+            {
+                s.Reply(MsgDef.Command.SKILL_GENERAL_REQUEST, SkillPoints(SkillService.SkillEventType.QUERY, 0));
+                Privilege.AllPrivilege privileges = new Privilege.AllPrivilege { hero = new Privilege.PrivilegeProperty() };
+                privileges.hero.kv.Add(new Privilege.PrivilegeValue { name = "SKILL_POINT_MAX", value = "10" });
+                privileges.hero.kv.Add(new Privilege.PrivilegeValue { name = "SKILL_POINT_NUM", value = "10" });
+                s.Socket.Push(MsgDef.Command.SYS_PRIVILEGE, privileges);
+                s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.RoleMajorData, DataSyn.eSynOpType.SynOp_Update,
+                    "{\"id\":\"r-player1\",\"coin\":5000,\"gold\":100}"));
+                UnityEngine.Transform role = RoleScreenOnTheHero(s);
+                Assert.True(UICamera.Click(role.Find("offset/skillBtn").gameObject));
+                UILabel points = role.Find("offset/tabSkill/SkillPointInfo/SkillPoint").GetComponent<UILabel>();
+                UnityEngine.GameObject buy = role.Find("offset/tabSkill/buySkillBtn").gameObject;
+                s.StepUntil(() => points.text == "0" && buy.activeInHierarchy && GameData.MainRole.Gold == 100
+                    && Privilege.PrivilegeDataMgr.CheckIsEnable(Privilege.HeroPrivilegeNames.SKILL_POINT_NUM, false));
+
+                Assert.True(UICamera.Click(buy));
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UIMsgBox));
+                UnityEngine.Transform box = UIManager.Instance.GetView(ViewID.UIMsgBox).transform;
+                Assert.Equal("Buy [caa787]10[-] skill points for [caa787]20[-] gold?", box.Find("offset/content").GetComponent<UILabel>().text);
+                s.Socket.SetReply(MsgDef.Command.SKILL_GENERAL_REQUEST, req =>
+                {
+                    s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.RoleMajorData, DataSyn.eSynOpType.SynOp_Update,
+                        "{\"id\":\"r-player1\",\"coin\":5000,\"gold\":80}"));
+                    s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.RoleGameData, DataSyn.eSynOpType.SynOp_Update,
+                        "{\"userId\":\"r-player1\",\"power\":30,\"buySkillTimes\":1}"));
+                    return SkillPoints(SkillService.SkillEventType.BUY_POINT, 10);
+                });
+                Assert.True(UICamera.Click(box.Find("offset/RightButton").gameObject));
+                s.StepUntil(() => points.text == "10");
+
+                Assert.Equal(SkillService.SkillEventType.BUY_POINT, s.Request<SkillService.SkillRequest>(MsgDef.Command.SKILL_GENERAL_REQUEST).eventType);
+                Assert.Equal(1, GameData.MainRole.BuyHeroSkillTimes);
+            }
+        }
+
         /// <summary>
         /// The bag's close button, as a player leaves the bag: the bag drops what it listens to (item use and sale
         /// events), which a later game in this process would otherwise still call.
