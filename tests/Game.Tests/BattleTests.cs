@@ -894,12 +894,38 @@ namespace Game.Tests
                     Assert.False(magic.Find("MagicButton/fx_energy").gameObject.activeSelf);
                     // The main role's blows of attack 1 take no whole life point; the cast takes about 300.
                     s.StepUntil(() => wolvesLife() < 400, 30, true, false);
+                    // The cast's effect (900101) has its magic row, a strike, as MagicMgr.DoMagic looks it up.
+                    Assert.Equal((int)eMagicType.Strike, MagicConfigMgr.Instance.GetById(main.skillControl.GetSkillWithType(SkillType.MagicSkill).GetEffectCfg().Id.ToString()).magicType);
                     s.StepUntil(() => settled != null, 120, true, false);
                 }
                 finally
                 {
                     stop();
                 }
+                BattleRun.Leave(s);
+            }
+        }
+
+        // The fight's speed button (the battle view's RateBg) in stage 1-1: x2 plays the fight at time scale 2 (battleratecfg row 2),
+        // x3 at 3; a third click is back at x1, the rate the role keeps for its next fight.
+        [Fact]
+        public void TheSpeedButtonSetsTheFightsTimeScale()
+        {
+            using (GameSession s = GameSession.InMainCity())
+            {
+                s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.RoleGameData, DataSyn.eSynOpType.SynOp_Update,
+                    "{\"userId\":\"r-player1\",\"power\":30}"));
+                s.StepUntil(() => NSGameData.GameData.MainRole.Power == 30);
+                ChallengeStage(s, ArenaBattleGameTests.Army("r-player1", 1101, 100000, "100101_1"));
+                s.StepUntil(() => GameFramework.UIManager.Instance.IsOnShowing(ViewID.BattleNormalView));
+                UnityEngine.Transform rate = Find(GameFramework.UIManager.Instance.GetView(ViewID.BattleNormalView).transform, "RateBg");
+                Assert.True(UICamera.Click(rate.gameObject));
+                Assert.Equal("X2", rate.Find("Rate").GetComponent<UILabel>().text);
+                Assert.Equal(2f, UnityEngine.Time.timeScale);
+                UICamera.Click(rate.gameObject);
+                Assert.Equal(3f, UnityEngine.Time.timeScale);
+                UICamera.Click(rate.gameObject);
+                Assert.Equal(1f, UnityEngine.Time.timeScale);
                 BattleRun.Leave(s);
             }
         }
