@@ -212,7 +212,7 @@ namespace Game.Tests
         /// <summary>
         /// The game server's answer to the game login of an account whose role has played the prologue (or with the
         /// reply given, such as a created role's): the role's data synced first (the role, its game data, heroes, base
-        /// data and magic weapon (the Sword at level 1, of its first aptitude 10), the daily gift and the guild competition state that the main view reads), then the
+        /// data and magic weapon (the Sword at level 1, of its first aptitude 10), the daily gift, the guild competition state that the main view reads and the VIP data, no gift taken), then the
         /// login reply.
         /// </summary>
         public void AnswerGameLoginWithRole(string account, string roleName, int level, int zoneId, GameLogin.GameLoginResponse game = null)
@@ -234,6 +234,7 @@ namespace Game.Tests
                 gift.type = DailyGif.EType.eGT_INQUIRY;
                 Socket.Push(MsgDef.Command.gift, gift);
                 Socket.Push(MsgDef.Command.SyncData, Syn(DataSyn.eSynType.SYN_GROUP_COMPETITION_BASE_INFO, DataSyn.eSynOpType.UPDATE_SINGLE, "{}"));
+                Socket.Push(MsgDef.Command.SyncData, Syn(DataSyn.eSynType.VipData, DataSyn.eSynOpType.UPDATE_SINGLE, "{}"));
                 return game;
             });
         }

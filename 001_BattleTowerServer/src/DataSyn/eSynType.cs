@@ -224,5 +224,7 @@ namespace DataSyn
     WorldBossData = 108,
     [global::ProtoBuf.ProtoEnum(Name=@"WorldBossUserData", Value=109)]
     WorldBossUserData = 109,
+    [global::ProtoBuf.ProtoEnum(Name=@"VipData", Value=110)]
+    VipData = 110,
   }
 }
