@@ -59,19 +59,19 @@ namespace Game.Tests
         }
 
         // A leftward swipe pans the city camera from the middle stop to the right one (camroletrans.csv rows 2 and 3:
-        // x 0 and 15). The swipe's handler, the city's ClickMonitor, reads only Input.GetMouseButtonDown/Up, which the
-        // engine stand-in never reports (NGUI's touches do not reach it), and the main view the city opens has no arrows;
-        // so the pan goes through MainCity.MoveToRight, the old main view's right arrow, which makes the same
-        // UpdateCamState(Right) call as the swipe's action.
+        // x 0 and 15). The swipe's reader, the city's ClickMonitor, reads Input.GetMouseButtonDown/Up, which the engine
+        // stand-in never reports, so the test hands the swipe's distance to the action the city registered on it.
         [Fact]
-        public void PanningRightMovesTheCityCameraToTheNextStop()
+        public void ALeftwardSwipeMovesTheCityCameraToTheNextStop()
         {
             using (GameSession s = GameSession.InMainCity())
             {
                 MainCity city = Object.FindObjectOfType<MainCity>();
                 Transform cam = city.transform.Find("Main Camera");
                 Assert.Equal(0f, cam.position.x);
-                city.MoveToRight();
+                var swipe = (System.Action<float>)typeof(ClickMonitor).GetField("pushMoveAction",
+                    System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(city.GetComponent<ClickMonitor>());
+                swipe(-Screen.width / 2f);
                 s.StepUntil(() => MainCityCamera.CameraState == CamState.StopAtRight, 5);
                 Assert.Equal(15f, cam.position.x);
             }
