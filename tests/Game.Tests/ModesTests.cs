@@ -349,7 +349,7 @@ namespace Game.Tests
 
         // Stage drops and enemies (copy/itemsshow.csv, copy/enemys.csv): stage 1-1, not yet passed, lists its two
         // first-clear drops before its four drops, and one wolf's head, no boss; once passed, stage 1-2's one head,
-        // the Wolf King, carries the boss mark.
+        // the Wolf King, carries the boss mark and the frame of its quality 2 (role/rolequalitycolorcfg.csv).
         [Fact]
         public void StageDetailsShowTheDropsAndTheEnemyHeadsWithTheBossMark()
         {
@@ -368,6 +368,7 @@ namespace Game.Tests
                 enemies = OpenFirstStage(s, 1).transform.Find("Enemy/List");
                 Assert.Equal(1, enemies.childCount);
                 Assert.True(enemies.GetChild(0).Find("BossBg").gameObject.activeSelf);
+                Assert.Equal("Quality_Green", enemies.GetChild(0).Find("Head/HeadExtBox").GetComponent<UISprite>().spriteName);
             }
         }
 
