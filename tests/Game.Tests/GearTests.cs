@@ -398,6 +398,31 @@ namespace Game.Tests
             }
         }
 
+        // Where to get a gear: the hero's second slot wants a white Helmet (700002) the bag lacks, so its info opens
+        // on the where-to-get panel, which lists the helmet's stage (10101); the panel's Back closes it, and the info's
+        // where-to-get button opens it again.
+        [Fact]
+        public void AWhiteGearsWhereToGetListsItsStageAndBackClosesIt()
+        {
+            using (GameSession s = GameSession.InMainCity())
+            {
+                UnityEngine.Transform role = HeroesGameTests.RoleScreenOnTheHero(s);
+                Assert.True(UICamera.Click(role.Find("offset/tabEquip/Equip").GetChild(1).gameObject));
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.EquipInfo));
+                EquipInfoView info = (EquipInfoView)UIManager.Instance.GetView(ViewID.EquipInfo);
+                Func<UnityEngine.Transform> stages = () => info.components[EquipInfoLogic.ComponentType.ItemGain].transform.Find("offset/part/Scroll View/Grid");
+                Assert.Equal(new[] { "10101" }, stages().Cast<UnityEngine.Transform>().Select(t => t.name));
+                UnityEngine.GameObject gain = info.components[EquipInfoLogic.ComponentType.ItemGain];
+                Assert.Equal("Helmet: where to get it", gain.transform.Find("offset/part/TxtName").GetComponent<UILabel>().text);
+
+                Assert.True(UICamera.Click(gain.transform.Find("offset/BackBtn").gameObject));
+                s.Steps(1);
+                Assert.True(gain == null);
+                Assert.True(UICamera.Click(info.transform.Find("offset/EquipBtn").gameObject));
+                Assert.Equal(new[] { "10101" }, stages().Cast<UnityEngine.Transform>().Select(t => t.name));
+            }
+        }
+
         // Exchange limit: a good with 2 of its 3 exchanges used lets the buy view raise the count to 1 only, at one
         // piece price.
         [Fact]
