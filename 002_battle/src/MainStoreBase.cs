@@ -93,6 +93,8 @@ public class MainStoreBase
         NotificationCenter.AddObserver(eNotification.BackToMainCity, MainSceneSwitch);
 
         cancel.DoOnceNull();
+        cancel = UIEventSystem.UIEventMgr.Register(Store.StoreEvents.TriggerStore.ToString(), (t, p) => TriggerStore((eStoreType)p))
+            + UIEventSystem.UIEventMgr.Register(Store.StoreEvents.CloseStore.ToString(), (t, p) => HideStore((eStoreType)(int)p));
     }
 
     private void Rotation(Vector3 rotation)
@@ -149,6 +151,8 @@ public class MainStoreBase
 
     void TriggerWalk()
     {
+        if (ShowStoreNpc())
+            SetNpcWalk();
     }
 
     //NPC行走至位置

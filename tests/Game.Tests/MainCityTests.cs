@@ -1,3 +1,4 @@
+using System.Linq;
 using GameFramework;
 using UnityEngine;
 using Xunit;
@@ -55,6 +56,43 @@ namespace Game.Tests
                 Assert.Equal("300", bar.Find("AddDiamond/diamond/mount").GetComponent<UILabel>().text);
                 Assert.Equal("50", bar.Find("AddPower/chicken/Prisent_mount").GetComponent<UILabel>().text);
                 Assert.Equal("/80", bar.Find("AddPower/chicken/Largest_mount").GetComponent<UILabel>().text);
+            }
+        }
+
+        // The server's probability notice (PLAYER_STORE EPT_Open) of the secret store, whose goods it has synced, brings its
+        // keeper (MainSecretStore, registered by NotificationMgr at the start) walking to its camroletrans row (13: -5, 0, 6);
+        // the walk's end gives the city the store's title and the keeper as its SecretStore object, whose click opens the
+        // secret store on its good (gold 1201 at 40). The close notice (EPT_Close) takes the keeper and the title away.
+        [Fact]
+        public void TheSecretStoresOpenNoticeBringsItsKeeperAndTheCloseNoticeTakesItAway()
+        {
+            using (GameSession s = GameSession.InMainCity())
+            {
+                StoreTests.SyncTimedStores(s);
+                MainCity city = Object.FindObjectOfType<MainCity>();
+                Store.StoreResponse notice = new Store.StoreResponse();
+                notice.requestType = Store.eStoreRequestType.EST_PROBABILITY_TRIGGERSHOP;
+                notice.storeType = (int)eStoreType.Secret;
+                notice.probType = Store.eProbType.EPT_Open;
+                notice.reslutType = Store.eStoreResultType.EST_NORMAL;
+                s.Socket.Push(MsgDef.Command.PLAYER_STORE, notice);
+                s.StepUntil(() => city.GetGameObjectByCityType(eCityType.SecretStore) != null
+                    && UIMainTitleRule.instance.GetMainTitleDic().ContainsKey(eCityType.SecretStore));
+                GameObject keeper = city.GetGameObjectByCityType(eCityType.SecretStore);
+                Assert.Same(MainStoreBase.CityDic[eCityType.SecretStore].go, keeper);
+                Assert.Equal(new Vector3(-5, 0, 6), keeper.transform.position);
+
+                Assert.True(UICamera.Click(keeper));
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UIStoreView));
+                Transform good = UIManager.Instance.GetView(ViewID.UIStoreView).transform.Find("offset/Store/Scroll View/Grid")
+                    .Cast<Transform>().Single(t => t.gameObject.activeSelf);
+                Assert.Equal("40", good.Find("Cost").GetComponent<UILabel>().text);
+
+                notice.probType = Store.eProbType.EPT_Close;
+                s.Socket.Push(MsgDef.Command.PLAYER_STORE, notice);
+                s.StepUntil(() => keeper == null);
+                Assert.Null(city.GetGameObjectByCityType(eCityType.SecretStore));
+                Assert.False(UIMainTitleRule.instance.GetMainTitleDic().ContainsKey(eCityType.SecretStore));
             }
         }
 
