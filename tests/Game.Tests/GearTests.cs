@@ -423,6 +423,30 @@ namespace Game.Tests
             }
         }
 
+        // Back from a where-to-get's stage: the white Helmet's where-to-get row opens stage 1-1's details over the role
+        // screen; the details' back shows the gear's info over the role screen again, and the info's close leaves the
+        // role screen shown and current.
+        [Fact]
+        public void AWhiteGearsWhereToGetStageGoesBackToTheRoleScreen()
+        {
+            using (GameSession s = GameSession.InMainCity())
+            {
+                UnityEngine.Transform role = HeroesGameTests.RoleScreenOnTheHero(s);
+                Assert.True(UICamera.Click(role.Find("offset/tabEquip/Equip").GetChild(1).gameObject));
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.EquipInfo));
+                EquipInfoView info = (EquipInfoView)UIManager.Instance.GetView(ViewID.EquipInfo);
+                s.Steps(2); // the row's button is bound at its Start
+                Assert.True(UICamera.Click(info.components[EquipInfoLogic.ComponentType.ItemGain].transform.Find("offset/part/Scroll View/Grid/10101/Btn").gameObject));
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.CopyLevelDetailsView));
+                Assert.False(UIManager.Instance.IsOnShowing(ViewID.Role));
+
+                Assert.True(UICamera.Click(UIManager.Instance.GetView(ViewID.CopyLevelDetailsView).transform.Find("Intro_BackBt").gameObject));
+                Assert.True(UIManager.Instance.IsOnShowing(ViewID.EquipInfo) && UIManager.Instance.IsOnShowing(ViewID.Role));
+                Assert.True(UICamera.Click(info.transform.Find("offset/EquipCloseBtn").gameObject));
+                Assert.Equal(ViewID.Role, UIManager.Instance.GetCurrentShownViewId());
+            }
+        }
+
         // Exchange limit: a good with 2 of its 3 exchanges used lets the buy view raise the count to 1 only, at one
         // piece price.
         [Fact]

@@ -252,6 +252,12 @@ namespace GameFramework
             {
                 HideOthersFor(view, recordBack);
             }
+            // A view that needs its background view keeps the Normal view it is drawn over.
+            View current = GetCurrentShownView();
+            if (view.NeedToShowBackView && current != null && current != view && current.ViewType == UIViewType.Normal)
+            {
+                view.SetPreViewId(current.ID);
+            }
 
             PlaceOnTop(view);
             AddColliderBgForView(view);
@@ -439,6 +445,9 @@ namespace GameFramework
                 View back = GetView(data.backShowTarget.viewId);
                 if (back != null)
                 {
+                    // Its background view comes back under it.
+                    View pre = back.NeedToShowBackView ? GetView(back.PreViewID) : null;
+                    if (pre != null && !IsOnShowing(pre.ID)) ShowPreparedView(pre, false);
                     if (data.backShowTarget.recoverEvent != null) back.RecoverEvent = data.backShowTarget.recoverEvent;
                     ShowPreparedView(back, false);
                 }
