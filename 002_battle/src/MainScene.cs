@@ -45,6 +45,10 @@ public class MainScene : MonoBehaviour {
 
 
         FixLayer.FixLayerMgr.InitMgr();
+        // The store keepers that the stores hold come back on each entry into the city (a scene load destroyed them).
+        MainSecretStore.instance.Init();
+        MainBlackmarkStore.instance.Init();
+        MainViewDataMgr.Instance.isMainScene = true;
     }
 
     private void TestAAA(AAA.EnumAAA type, object obj)
@@ -55,7 +59,7 @@ public class MainScene : MonoBehaviour {
     // 更新.
     void Update()
     {
-
+        MainViewDataMgr.Instance.Update();
     }
 
 

@@ -96,6 +96,54 @@ namespace Game.Tests
             }
         }
 
+        // With the secret store's keeper standing in the city (its open notice, as above), stage 1-1's fight, won at once, and
+        // its win view's continue (ToIndex) load the city again, where MainScene's entry shows the keepers that the stores hold:
+        // the keeper stands at its place (-5, 0, 6) as the city's SecretStore object, with the store's title drawn anew, and
+        // its click opens the secret store on its good. The close notice then takes it away (the stores outlive a test).
+        [Fact]
+        public void AStageFightAndTheWayBackBringTheStoreKeeperBackToItsPlace()
+        {
+            using (GameSession s = GameSession.InMainCity())
+            {
+                s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.RoleGameData, DataSyn.eSynOpType.SynOp_Update,
+                    "{\"userId\":\"r-player1\",\"power\":30}"));
+                StoreTests.SyncTimedStores(s);
+                Store.StoreResponse notice = new Store.StoreResponse { requestType = Store.eStoreRequestType.EST_PROBABILITY_TRIGGERSHOP,
+                    storeType = (int)eStoreType.Secret, probType = Store.eProbType.EPT_Open, reslutType = Store.eStoreResultType.EST_NORMAL };
+                s.Socket.Push(MsgDef.Command.PLAYER_STORE, notice);
+                s.StepUntil(() => Object.FindObjectOfType<MainCity>().GetGameObjectByCityType(eCityType.SecretStore) != null);
+                MainTitleData title = UIMainTitleRule.instance.GetMainTitleData(eCityType.SecretStore);
+
+                PveBattleGameTests.ChallengeStage(s, "{\"heroList\":[" + PveBattleGameTests.Hero("h1", 1101, 300, "100101_1") + "]}");
+                s.StepUntil(() => battle.PlayerMgr.Instance.GetPlayerList().Count > 0 && Time.time > 1f);
+                UIEventSystem.UIEventMgr.Raise(battle.BattleEnums.eBattleStatus.ImmedSettle.ToString(), battle.BattleEnums.eBattleStatus.Win);
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.BattleResultView));
+                GameObject toCity = UIManager.Instance.GetView(ViewID.BattleResultView).transform.Find("ToIndex").gameObject;
+                s.StepUntil(() => toCity.activeInHierarchy, 30, true, false);
+                Assert.True(UICamera.Click(toCity));
+                // The city comes back under the stage map (the views' stack), whose back button shows the city.
+                s.StepUntil(() => UnityEngine.SceneManagement.SceneManager.GetActiveScene().name == "MainCitynew" && UIManager.Instance.IsOnShowing(ViewID.MainCopyView));
+                Assert.True(UICamera.Click(UIManager.Instance.GetView(ViewID.MainCopyView).transform.Find("BackPanel/BackBtn").gameObject));
+                s.StepUntilMainCity();
+
+                MainCity city = Object.FindObjectOfType<MainCity>();
+                s.StepUntil(() => city.GetGameObjectByCityType(eCityType.SecretStore) != null);
+                GameObject keeper = city.GetGameObjectByCityType(eCityType.SecretStore);
+                Assert.Same(MainStoreBase.CityDic[eCityType.SecretStore].go, keeper);
+                Assert.Equal(new Vector3(-5, 0, 6), keeper.transform.position);
+                Assert.NotSame(title, UIMainTitleRule.instance.GetMainTitleData(eCityType.SecretStore));
+                Assert.True(UICamera.Click(keeper));
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UIStoreView));
+                Transform good = UIManager.Instance.GetView(ViewID.UIStoreView).transform.Find("offset/Store/Scroll View/Grid")
+                    .Cast<Transform>().Single(t => t.gameObject.activeSelf);
+                Assert.Equal("40", good.Find("Cost").GetComponent<UILabel>().text);
+
+                notice.probType = Store.eProbType.EPT_Close;
+                s.Socket.Push(MsgDef.Command.PLAYER_STORE, notice);
+                s.StepUntil(() => keeper == null);
+            }
+        }
+
         // A leftward swipe pans the city camera from the middle stop to the right one (camroletrans.csv rows 2 and 3:
         // x 0 and 15). The swipe's reader, the city's ClickMonitor, reads Input.GetMouseButtonDown/Up, which the engine
         // stand-in never reports, so the test hands the swipe's distance to the action the city registered on it.
