@@ -59,6 +59,31 @@ namespace Game.Tests
             }
         }
 
+        // The secret store's goods synced, then the server's probability notice that opens it (EPT_Open), returned for its close.
+        static Store.StoreResponse OpenTheSecretStore(GameSession s)
+        {
+            StoreTests.SyncTimedStores(s);
+            Store.StoreResponse notice = new Store.StoreResponse { requestType = Store.eStoreRequestType.EST_PROBABILITY_TRIGGERSHOP,
+                storeType = (int)eStoreType.Secret, probType = Store.eProbType.EPT_Open, reslutType = Store.eStoreResultType.EST_NORMAL };
+            s.Socket.Push(MsgDef.Command.PLAYER_STORE, notice);
+            return notice;
+        }
+
+        // The keeper is the store's and the city's SecretStore object at its place (-5, 0, 6), and its click opens the secret
+        // store on its good (at 40).
+        static GameObject TheSecretKeeperStandsAndOpensItsStore(GameSession s, MainCity city)
+        {
+            GameObject keeper = city.GetGameObjectByCityType(eCityType.SecretStore);
+            Assert.Same(MainStoreBase.CityDic[eCityType.SecretStore].go, keeper);
+            Assert.Equal(new Vector3(-5, 0, 6), keeper.transform.position);
+            Assert.True(UICamera.Click(keeper));
+            s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UIStoreView));
+            Transform good = UIManager.Instance.GetView(ViewID.UIStoreView).transform.Find("offset/Store/Scroll View/Grid")
+                .Cast<Transform>().Single(t => t.gameObject.activeSelf);
+            Assert.Equal("40", good.Find("Cost").GetComponent<UILabel>().text);
+            return keeper;
+        }
+
         // The server's probability notice (PLAYER_STORE EPT_Open) of the secret store, whose goods it has synced, brings its
         // keeper (MainSecretStore, registered by NotificationMgr at the start) walking to its camroletrans row (13: -5, 0, 6);
         // the walk's end gives the city the store's title and the keeper as its SecretStore object, whose click opens the
@@ -68,25 +93,11 @@ namespace Game.Tests
         {
             using (GameSession s = GameSession.InMainCity())
             {
-                StoreTests.SyncTimedStores(s);
                 MainCity city = Object.FindObjectOfType<MainCity>();
-                Store.StoreResponse notice = new Store.StoreResponse();
-                notice.requestType = Store.eStoreRequestType.EST_PROBABILITY_TRIGGERSHOP;
-                notice.storeType = (int)eStoreType.Secret;
-                notice.probType = Store.eProbType.EPT_Open;
-                notice.reslutType = Store.eStoreResultType.EST_NORMAL;
-                s.Socket.Push(MsgDef.Command.PLAYER_STORE, notice);
+                Store.StoreResponse notice = OpenTheSecretStore(s);
                 s.StepUntil(() => city.GetGameObjectByCityType(eCityType.SecretStore) != null
                     && UIMainTitleRule.instance.GetMainTitleDic().ContainsKey(eCityType.SecretStore));
-                GameObject keeper = city.GetGameObjectByCityType(eCityType.SecretStore);
-                Assert.Same(MainStoreBase.CityDic[eCityType.SecretStore].go, keeper);
-                Assert.Equal(new Vector3(-5, 0, 6), keeper.transform.position);
-
-                Assert.True(UICamera.Click(keeper));
-                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UIStoreView));
-                Transform good = UIManager.Instance.GetView(ViewID.UIStoreView).transform.Find("offset/Store/Scroll View/Grid")
-                    .Cast<Transform>().Single(t => t.gameObject.activeSelf);
-                Assert.Equal("40", good.Find("Cost").GetComponent<UILabel>().text);
+                GameObject keeper = TheSecretKeeperStandsAndOpensItsStore(s, city);
 
                 notice.probType = Store.eProbType.EPT_Close;
                 s.Socket.Push(MsgDef.Command.PLAYER_STORE, notice);
@@ -107,10 +118,7 @@ namespace Game.Tests
             {
                 s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.RoleGameData, DataSyn.eSynOpType.SynOp_Update,
                     "{\"userId\":\"r-player1\",\"power\":30}"));
-                StoreTests.SyncTimedStores(s);
-                Store.StoreResponse notice = new Store.StoreResponse { requestType = Store.eStoreRequestType.EST_PROBABILITY_TRIGGERSHOP,
-                    storeType = (int)eStoreType.Secret, probType = Store.eProbType.EPT_Open, reslutType = Store.eStoreResultType.EST_NORMAL };
-                s.Socket.Push(MsgDef.Command.PLAYER_STORE, notice);
+                Store.StoreResponse notice = OpenTheSecretStore(s);
                 s.StepUntil(() => Object.FindObjectOfType<MainCity>().GetGameObjectByCityType(eCityType.SecretStore) != null);
                 MainTitleData title = UIMainTitleRule.instance.GetMainTitleData(eCityType.SecretStore);
 
@@ -128,15 +136,8 @@ namespace Game.Tests
 
                 MainCity city = Object.FindObjectOfType<MainCity>();
                 s.StepUntil(() => city.GetGameObjectByCityType(eCityType.SecretStore) != null);
-                GameObject keeper = city.GetGameObjectByCityType(eCityType.SecretStore);
-                Assert.Same(MainStoreBase.CityDic[eCityType.SecretStore].go, keeper);
-                Assert.Equal(new Vector3(-5, 0, 6), keeper.transform.position);
                 Assert.NotSame(title, UIMainTitleRule.instance.GetMainTitleData(eCityType.SecretStore));
-                Assert.True(UICamera.Click(keeper));
-                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UIStoreView));
-                Transform good = UIManager.Instance.GetView(ViewID.UIStoreView).transform.Find("offset/Store/Scroll View/Grid")
-                    .Cast<Transform>().Single(t => t.gameObject.activeSelf);
-                Assert.Equal("40", good.Find("Cost").GetComponent<UILabel>().text);
+                GameObject keeper = TheSecretKeeperStandsAndOpensItsStore(s, city);
 
                 notice.probType = Store.eProbType.EPT_Close;
                 s.Socket.Push(MsgDef.Command.PLAYER_STORE, notice);
