@@ -308,10 +308,10 @@ namespace FashionService
       this.SuitIdSpecified = data.SuitIdSpecified;
       this.WingIdSpecified = data.WingIdSpecified;
       this.PetIdSpecified = data.PetIdSpecified;
-      this._SuitId = data.SuitId;
-      this._WingId = data.WingId;
-      this._PetId = data.PetId;
-      this._SpecialEffectId = data.SpecialEffectId;
+      this._SuitId = data._SuitId;
+      this._WingId = data._WingId;
+      this._PetId = data._PetId;
+      this._SpecialEffectId = data._SpecialEffectId;
     }
 
     /// <summary>
