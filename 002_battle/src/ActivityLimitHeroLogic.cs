@@ -233,7 +233,7 @@ public class ActivityLimitHeroLogic
         if (CSharpFunctionToLua.Check("ActivityLimitHeroLogic", "GetViewData"))
         {
             var b = CSharpFunctionToLua.CallLuaFunction("ActivityLimitHeroLogic", "GetViewData");
-            return (ActivityLimitHeroViewData)CSharpFunctionToLua.ConvertReturnValue(b, "bool");
+            return (ActivityLimitHeroViewData)CSharpFunctionToLua.ConvertReturnValue(b, "ActivityLimitHeroViewData");
         }
         return viewData;
     }
