@@ -32,13 +32,13 @@ public class ActivityMainLogic
             }
             return curActiId;
         }
-        // The value is not passed to Lua, so Lua and C# are each told separately; curActiId is
+        // The value is passed to Lua, so Lua and C# are each told separately; curActiId is
         // always updated here as well.
         set
         {
             if (CSharpFunctionToLua.Check("ActivityMainLogic", "SetCurActiId"))
             {
-                CSharpFunctionToLua.CallLuaFunction("ActivityMainLogic", "SetCurActiId", new object[0]);
+                CSharpFunctionToLua.CallLuaFunction("ActivityMainLogic", "SetCurActiId", new object[] { value });
             }
             curActiId = value;
         }
@@ -61,6 +61,7 @@ public class ActivityMainLogic
         if (CSharpFunctionToLua.Check("ActivityMainLogic", "Show"))
         {
             CSharpFunctionToLua.CallLuaFunction("ActivityMainLogic", "Show", new object[] { targetActiId });
+            return;
         }
         if (!CheckHasActivityOpen())
         {
