@@ -96,13 +96,17 @@ public class ActivityMainView : UIBaseView, ListViewInterface
             }
         }
 
-        // Updates only while the current activity is still open; otherwise it leaves the screen as
-        // it was.
+        // Updates the current activity while it is still open; otherwise it selects another open
+        // activity.
         if (selectedView != null && item != null)
         {
             selectedView.UpdateWhenDataChange(item);
-            ShowActivities(actis);
         }
+        else if (actis.Count > 0)
+        {
+            UpdateItemView();
+        }
+        ShowActivities(actis);
     }
 
     private void UpdateItemView()
