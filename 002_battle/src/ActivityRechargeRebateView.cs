@@ -120,8 +120,8 @@ public class ActivityRechargeRebateView : IActivityItemView
         segment.content = baseItem.Cfg.ActivityDetail;
         listCfg.Add(segment);
 
-        // A row is created only for sections beyond the existing child count. i is never advanced,
-        // so the rows shown depend on how many children the table already had.
+        // A row is created only for sections beyond the existing child count; existing rows are
+        // rewritten in place with the current section text.
         int i = 0;
         foreach (Segment t in listCfg)
         {
@@ -131,6 +131,11 @@ public class ActivityRechargeRebateView : IActivityItemView
                 GameFramework.UIUtility.AddChildToTarget(m_table.gameObject, obj, false, ViewID.Invaild);
                 SetContent(obj, t.title, t.content);
             }
+            else
+            {
+                SetContent(tr.GetChild(i).gameObject, t.title, t.content);
+            }
+            i++;
         }
 
     }
