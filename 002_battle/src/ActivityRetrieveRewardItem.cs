@@ -119,6 +119,7 @@ public class ActivityRetrieveRewardItem : MonoBehaviour
                 // has.
                 itemInstantiated.transform.localScale = Vector3.one * 0.8f;
             }
+            itemInstantiated.SetActive(true);
             PartRewardItem item = itemInstantiated.ReuseOrAdd<PartRewardItem>();
             item.SetData(rewards[i].itemID, rewards[i].itemNum, false, true);
         }
