@@ -59,7 +59,7 @@ public class ActivityRetrieveRewardSynItem : SynItem,IActivityItem
             // change between calls.
             datas.Sort((ActivityRetrieveRewardSubItemData d1, ActivityRetrieveRewardSubItemData d2) =>
             {
-                return !d1.m_Geted ? (!d2.m_Geted ? 0 : -1) : 1;
+                return d1.m_Geted == d2.m_Geted ? 0 : (d1.m_Geted ? 1 : -1);
             });
             return datas;
         }
@@ -88,7 +88,7 @@ public class ActivityRetrieveRewardSynItem : SynItem,IActivityItem
             }
             datas.Sort((ActivityRetrieveRewardSubItemData d1, ActivityRetrieveRewardSubItemData d2) =>
             {
-                return !d1.m_Geted ? (!d2.m_Geted ? 0 : -1) : 1;
+                return d1.m_Geted == d2.m_Geted ? 0 : (d1.m_Geted ? 1 : -1);
             });
             return datas;
         }
