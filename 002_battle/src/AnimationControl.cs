@@ -34,7 +34,7 @@ public class AnimationControl : MonoBehaviour
             if (oneAnimationTime == 0f)
             {
                 var state = animator.GetCurrentAnimatorClipInfo(0);
-                if (state[0].clip.name.Equals(m_animationName))//动画名
+                if (state.Length > 0 && state[0].clip.name.Equals(m_animationName))//动画名
                 {
                     oneAnimationTime = state[0].clip.length;
                     if (animationLengthGotCallback != null)
