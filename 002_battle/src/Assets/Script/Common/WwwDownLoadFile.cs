@@ -30,7 +30,8 @@ namespace Assets.Script.Common
             {
                 if (_instance == null)
                 {
-                    new WwwDownLoadFile();
+                    var go = new GameObject("WwwDownLoadFile");
+                    _instance = go.AddComponent<WwwDownLoadFile>();
                 }
                 return _instance;
             }
@@ -203,7 +204,7 @@ namespace Assets.Script.Common
                     Clear(false);
                     return;
                 }
-                else
+                else if (_downloadWww.progress > _lastProgress)
                 {
                     _lastTime = Time.realtimeSinceStartup;
                 }
