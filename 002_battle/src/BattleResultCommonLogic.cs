@@ -117,11 +117,11 @@ public class BattleResultCommonLogic
     /// </summary>
     public static void AddItemsToScrollView(CopyCfg copyCfg, BattleClearingData battleClearingData, GameObject parent, bool show = true)
     {
-        // Checks and calls the Lua function named AddHerosToScrollView, passing the extra show
+        // Checks and calls the Lua function named AddItemsToScrollView, passing the extra show
         // flag.
-        if (CSharpFunctionToLua.Check("BattleResultCommonLogic", "AddHerosToScrollView"))
+        if (CSharpFunctionToLua.Check("BattleResultCommonLogic", "AddItemsToScrollView"))
         {
-            CSharpFunctionToLua.CallLuaFunction("BattleResultCommonLogic", "AddHerosToScrollView", copyCfg, battleClearingData, parent, show);
+            CSharpFunctionToLua.CallLuaFunction("BattleResultCommonLogic", "AddItemsToScrollView", copyCfg, battleClearingData, parent, show);
             return;
         }
 
