@@ -77,6 +77,10 @@ public class BattleTowerFriendItem : MonoBehaviour
         labelRank.text = infoMsg.rankIndex.ToString();
 
         UpdateMagic(infoMsg);
+        foreach (var heroItem in heroItems)
+        {
+            if (heroItem) { heroItem.gameObject.SetActive(false); }
+        }
         var index = 0;
         // The index rises even for null entries, so each hero keeps its list position.
         foreach (var item in infoMsg.RankingHeroInfoMsgList)
