@@ -56,6 +56,13 @@ public class BattleTowerStrategyItem : MonoBehaviour
         labelDesc.text = string.Format(STR, infoMsg.highestFloor - 2, infoMsg.highestFloor);
         UpdateMagic(infoMsg);
 
+        foreach (var slot in heroItems)
+        {
+            if (slot)
+            {
+                slot.gameObject.SetActive(false);
+            }
+        }
         var index = 0;
         // Each hero goes into the slot with the same index; more heroes than collected slots would
         // index past heroItems.
