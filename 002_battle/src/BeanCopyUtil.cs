@@ -196,8 +196,8 @@ public class BeanCopyUtil
 				//获取对象对应的属性
 				object value = field.GetValue(target);
 				
-				// A null field value throws here; the outer method has no catch.
-				Type valueType = value.GetType();
+				// A null field value has no runtime type; it is passed on as null.
+				Type valueType = value != null ? value.GetType() : null;
 				Type propertyType = sourceProperty.PropertyType;
 				// Only int, long, double and float targets are converted; any other type mismatch
 				// reaches SetValue unchanged and may throw.
