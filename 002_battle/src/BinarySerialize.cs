@@ -10,7 +10,7 @@ public class BinarySerialize  {
         MemoryStream ms = new MemoryStream();
         BinaryFormatter bf = new BinaryFormatter();
         bf.Serialize(ms, t);//将type对象序列化到ms数据流中
-        return ms.GetBuffer();
+        return ms.ToArray();
     }
     /// <summary>
     /// 将byte[] 转化为需要的数据
