@@ -110,6 +110,6 @@ public static class BossInfoMsgExt
     {
         //屏蔽的层数boss不关注
         //剩余时间大于7200的boss也不关注
-        return bossInfo != null && (sweepFloor <= 0 || bossInfo.bossInFloor <= sweepFloor || bossInfo.bossRemainTime <= 7200);
+        return bossInfo != null && (sweepFloor <= 0 || bossInfo.bossInFloor <= sweepFloor) && bossInfo.bossRemainTime <= 7200;
     }
 }
