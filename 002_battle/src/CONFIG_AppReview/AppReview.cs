@@ -260,6 +260,7 @@ namespace CONFIG_AppReview
 		{
 			Dictionary< string, AppReview>  tmp = cfgdict;
 			cfgdict = null;
+			viewMap.Clear();
 			return tmp;
 		}
 		
