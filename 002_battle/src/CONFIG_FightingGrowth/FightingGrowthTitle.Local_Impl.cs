@@ -28,8 +28,8 @@ namespace CONFIG_FightingGrowth
         }
 
 		/// <summary>
-		/// The Headers indices used here (3, 4, 5, 6, 10) must stay in line with the positions used
-		/// by the CSV constructor.
+		/// The Headers indices used here (3, 4, 5, 6, 9) pick the columns by name; Headers lists
+		/// privilegeDec at 9, while the CSV file holds it in column 10.
 		/// </summary>
 		public FightingGrowthTitle(ConfigHelper.Adapter adapter)
         {
@@ -39,7 +39,7 @@ namespace CONFIG_FightingGrowth
             adapter.tryGetFieldValue(headers[4], out fightingRequired);
             itemRequired = adapter.getFieldValue(headers[5]);
             rewards = adapter.getFieldValue(headers[6]);
-            privilegeDec = adapter.getFieldValue(headers[10]);
+            privilegeDec = adapter.getFieldValue(headers[9]);
             WhenConstructed();
         }
 		#endregion
