@@ -50,16 +50,15 @@ namespace CONFIG_FuncUnlock
 		}
 		
 		/// <summary>
-		/// Looks up "key", which is not among Headers ("id" is), so sources must supply that field;
-		/// a duplicate key throws and aborts the load.
+		/// Keys each entry by its "id" field; a duplicate id throws and aborts the load.
 		/// </summary>
 		public static System.Collections.Generic.Dictionary<int, ShowEntryCfg> Create(System.Collections.Generic.IEnumerable<ConfigHelper.Adapter> sources)
 		{
 			var dict = new System.Collections.Generic.Dictionary<int, ShowEntryCfg>();
 			foreach (var adapter in sources)
 			{
-				var key = adapter.getFieldValue<int>("key");
-				dict.Add(key, new ShowEntryCfg(adapter));
+				var item = new ShowEntryCfg(adapter);
+				dict.Add(item.id, item);
 			}
 			return dict;
 		}
