@@ -180,7 +180,7 @@ namespace CONFIG_FuncUnlock
 				// "key".
 				dict.Add(key, new UnlockCfg(source));
 			}
-			return null;
+			return dict;
 		}
 
 		/// <summary>
