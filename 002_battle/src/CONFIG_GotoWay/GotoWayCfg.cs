@@ -133,7 +133,7 @@ namespace CONFIG_GotoWay
 				// Dictionary.Add throws if two sources share the same key.
 				dict.Add(key, new GotoWayCfg(source));
 			}
-			return null;
+			return dict;
 		}
 
 		/// <summary>
