@@ -85,6 +85,7 @@ namespace CONFIG_Guidance
             },
             (int code, string msg) =>
             {
+                UserID = null;
                 savedAct = savedAct.DoOnceNull();
             });
         }
