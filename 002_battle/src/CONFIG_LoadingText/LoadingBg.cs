@@ -326,6 +326,8 @@ namespace CONFIG_LoadingText
 		public static LoadingBg GetRandomBg()
 		{
 			Load ();
+			if (tipList == null)
+				dba ();
 			var data = NSGameData.GameData.GetUserDataByDataHolder ();
 			int level = 0;
 			int vip = 0;
