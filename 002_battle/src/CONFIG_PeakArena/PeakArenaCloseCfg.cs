@@ -531,8 +531,8 @@ public class PeakArenaCloseCfg:Common.MachineBase
         var nowMin = now.Minute;
 
         if ((startHour < nowHour && nowHour < endHour) ||
-            nowHour == startHour && nowMin >= startMin ||
-            nowHour == endHour && nowMin <= endMin
+            nowHour == startHour && nowMin >= startMin && (nowHour != endHour || nowMin <= endMin) ||
+            nowHour == endHour && nowMin <= endMin && (nowHour != startHour || nowMin >= startMin)
             )
             return true;
         else
