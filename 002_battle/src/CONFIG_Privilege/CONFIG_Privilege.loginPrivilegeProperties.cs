@@ -78,7 +78,7 @@ namespace CONFIG_Privilege
 				Privilege.LoginPrivilegeNames key = adapter.getFieldValue<Privilege.LoginPrivilegeNames> ( "key" );
 				sz.Add ( key,new loginPrivilegeProperties ( adapter ) );
 			}
-			return null;
+			return sz;
 		}
 		
 		// FieldHeaders
