@@ -74,10 +74,10 @@ namespace CONFIG_Privilege
 			var sz = new Dictionary<Privilege.PeakArenaPrivilegeNames,peakArenaPrivilegeProperties>();
 			foreach( ConfigHelper.Adapter adapter in sources )
 			{
-				Privilege.PeakArenaPrivilegeNames key = adapter.getFieldValue<Privilege.PeakArenaPrivilegeNames> ( "key" );
+				Privilege.PeakArenaPrivilegeNames key = adapter.getFieldValue<Privilege.PeakArenaPrivilegeNames> ( Headers[ 0 ] );
 				sz.Add ( key,new peakArenaPrivilegeProperties ( adapter ) );
 			}
-			return null;
+			return sz;
 		}
 		
 		// FieldHeaders
