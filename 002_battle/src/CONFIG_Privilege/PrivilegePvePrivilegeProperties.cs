@@ -108,9 +108,8 @@ public class pvePrivilegeProperties : Common.MachineBase, IPrivilegeProperty
         var dict = new System.Collections.Generic.Dictionary<Privilege.PvePrivilegeNames, pvePrivilegeProperties>();
         foreach(var row in sources)
         {
-            // This adapter path reads its key from a field named "key", while Headers and the
-            // constructor use "name".
-            var key = row.getFieldValue<Privilege.PvePrivilegeNames>("key");
+            // This adapter path reads its key from the same field as the constructor, Headers[0].
+            var key = row.getFieldValue<Privilege.PvePrivilegeNames>(Headers[0]);
             // A duplicate key throws out of this method and no table is stored.
             dict.Add(key, new pvePrivilegeProperties(row)) ;
         }
