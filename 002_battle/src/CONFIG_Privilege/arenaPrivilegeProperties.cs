@@ -69,9 +69,9 @@ namespace CONFIG_Privilege {
 
             foreach (var source in sources)
             {
-                // The dictionary key is read from a field called key, separately from the name
-                // field set in the constructor; a repeated key throws out of Add.
-                var key= source.getFieldValue<Privilege.ArenaPrivilegeNames>("key");
+                // The dictionary key is read from the same column as the name field set in the
+                // constructor; a repeated key throws out of Add.
+                var key= source.getFieldValue<Privilege.ArenaPrivilegeNames>(Headers[0]);
                 dict.Add(key,new arenaPrivilegeProperties(source));
             }
 
