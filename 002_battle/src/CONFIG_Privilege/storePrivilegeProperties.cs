@@ -91,9 +91,8 @@ namespace CONFIG_Privilege
             
             foreach (var adapter in sources)
             {
-                // Looks up the field "key", while the row layout in Headers names its first column
-                // "name".
-                var key = adapter.getFieldValue<StorePrivilegeNames>("key");
+                // Looks up the key under the first column name in Headers, "name".
+                var key = adapter.getFieldValue<StorePrivilegeNames>("name");
                 result.Add(key, new storePrivilegeProperties(adapter));
             }
             
