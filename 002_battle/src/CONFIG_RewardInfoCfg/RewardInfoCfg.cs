@@ -102,7 +102,7 @@ namespace CONFIG_RewardInfoCfg {
         public static Dictionary<RewardID, RewardInfoCfg> Create(IEnumerable<Adapter> sources) {
             var dict = new Dictionary<RewardID, RewardInfoCfg>();
             foreach (var item in sources) {
-                var key = item.getFieldValue<RewardID>("key");
+                var key = item.getFieldValue<RewardID>(Headers[0]);
                 dict.Add(key, new RewardInfoCfg(item));
             }
             return dict;
