@@ -607,7 +607,7 @@ namespace CONFIG_fashion
 
 			foreach (var one in sources)
 			{
-				var key = one.getFieldValue<int>("key");
+				var key = one.getFieldValue<int>(fashionPetModelCfgController.Column_ModelID);
 				dict.Add(key, new PetModelCfg(one));
 			}
 
