@@ -307,6 +307,7 @@ namespace CONFIG_plot
 		{
 			var tmp = cfgdict;
 			cfgdict = null;
+			assistHeroInfoMap.Clear();
 			return tmp;
 		}
 
