@@ -59,8 +59,8 @@ namespace CONFIG_plot {
 		}
 
 		/// <summary>
-		/// Filled from WhenConstructed, not from Load, and never cleared by UnLoad, so loading
-		/// again after UnLoad appends each row to its level a second time.
+		/// Filled from WhenConstructed, not from Load, and cleared by UnLoad, so loading
+		/// again after UnLoad rebuilds each level's list.
 		/// </summary>
 		private static Dictionary<int, List<AssistInFightingPlot>> assistInFightingPlotMap = new Dictionary<int, List<AssistInFightingPlot>>();
 
@@ -234,6 +234,7 @@ namespace CONFIG_plot {
         {
 	    Dictionary<string, AssistInFightingPlot> ret = cfgdict;
 	    cfgdict = null;
+	    assistInFightingPlotMap.Clear();
 			return ret;
 		}
 		
