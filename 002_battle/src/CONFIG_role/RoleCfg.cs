@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Globalization;
 using UnityEngine;
 using ConfigHelper;
 
@@ -464,7 +465,7 @@ namespace CONFIG_role
 			int.TryParse(csv[14], out positionType);
 			int.TryParse(csv[15], out careerType);
 			int.TryParse(csv[16], out soulStoneId);
-			float.TryParse(csv[17], out volumeRadius);
+			float.TryParse(csv[17], NumberStyles.Float, CultureInfo.InvariantCulture, out volumeRadius);
 			goodAt = csv[18];
 			bustImage = csv[19];
 			int.TryParse(csv[20], out summonFlag);
@@ -501,10 +502,10 @@ namespace CONFIG_role
 			int.TryParse(csv[51], out attackEnergy);
 			int.TryParse(csv[52], out beatenEnergy);
 			int.TryParse(csv[53], out struckEnergy);
-			float.TryParse(csv[54], out attackDistance);
+			float.TryParse(csv[54], NumberStyles.Float, CultureInfo.InvariantCulture, out attackDistance);
 			int.TryParse(csv[55], out attackSpeed);
-			float.TryParse(csv[56], out moveSpeed);
-			float.TryParse(csv[57], out viewRange);
+			float.TryParse(csv[56], NumberStyles.Float, CultureInfo.InvariantCulture, out moveSpeed);
+			float.TryParse(csv[57], NumberStyles.Float, CultureInfo.InvariantCulture, out viewRange);
 			int.TryParse(csv[58], out lifeGrowUp);
 			int.TryParse(csv[59], out attackGrowUp);
 			int.TryParse(csv[60], out physicqueDefGrowUp);
@@ -525,21 +526,21 @@ namespace CONFIG_role
 			nameIcon = csv[75];
 			int.TryParse(csv[76], out upNeedCoin);
 			voice = csv[77];
-			float.TryParse(csv[78], out reactionTime);
+			float.TryParse(csv[78], NumberStyles.Float, CultureInfo.InvariantCulture, out reactionTime);
 			int.TryParse(csv[79], out attackHurt);
 			int.TryParse(csv[80], out cutHurt);
 			int.TryParse(csv[81], out cutCritHurt);
 			int.TryParse(csv[82], out resist);
 			int.TryParse(csv[83], out addCure);
 			int.TryParse(csv[84], out cutCure);
-			float.TryParse(csv[85], out doHurt);
-			float.TryParse(csv[86], out hardStraight);
+			float.TryParse(csv[85], NumberStyles.Float, CultureInfo.InvariantCulture, out doHurt);
+			float.TryParse(csv[86], NumberStyles.Float, CultureInfo.InvariantCulture, out hardStraight);
 			actionName = csv[87];
 			soundName = csv[88];
 			int.TryParse(csv[89], out canShow);
 			statInfo = csv[90];
 			int.TryParse(csv[91], out sortNum);
-			float.TryParse(csv[92], out totalTimePerNormAtk);
+			float.TryParse(csv[92], NumberStyles.Float, CultureInfo.InvariantCulture, out totalTimePerNormAtk);
 			// Columns 93 to 96 (physiqueAttack, spiritAttack, pAttackGrowUp, sAttackGrowUp) are
 			// passed over, so the index jumps from 92 to 97. The trailing ff1 and ff2 columns are
 			// never read either.
@@ -717,7 +718,7 @@ namespace CONFIG_role
                 data.Add(key, new RoleCfg(adapter));
             }
 
-	        return null;
+	        return data;
 		}
 
 		/// <summary>
