@@ -50,13 +50,20 @@ public class CSVResourceOperate
         filesList.Clear();
         AppFacade.Instance.SendMessageCommand("UpdateMessage", getProcessTips(0));
 
-        // Runs on completion whether or not the Maybe holds an exception, so the flag is set and
-        // the file list saved even after a failure.
+        // Runs on completion; the flag is set and the file list saved only when extraction
+        // succeeded.
         Action<FP.Maybe<Exception>> asyncCallback = (FP.Maybe<Exception> obj) =>
         {
             AppFacade.Instance.SendMessageCommand("UpdateMessage", getProcessTips(2));
-            SetUnzipFlag(1);
-            saveFilesList();
+            if (obj.isNothing())
+            {
+                SetUnzipFlag(1);
+                saveFilesList();
+            }
+            else
+            {
+                SetUnzipFlag(0);
+            }
             AppFacade.Instance.SendMessageCommand("ResExtractEnd", null);
             //删除临时压缩包;
             if (!string.IsNullOrEmpty(csvZipPath) && File.Exists(csvZipPath))
