@@ -56,8 +56,8 @@ class ChannelChatData
 
 
         // 更新数据的下标
-        int preInValid = preEnd - start;
-         // Old messages that survive now end at preEnd minus start, so newer data begins there. If
+        int preInValid = updateIndex - start;
+         // The first unread message moves down by start, as that many were dropped from the front. If
          // the previous messages were all pushed out, everything counts as new (index 0).
          updateIndex = preInValid > 0 ? preInValid : 0;
 
@@ -145,9 +145,12 @@ class ChatData
         UIEventSystem.UIEventMgr.Register (Main.GameMainEvent.OnLogout.ToString (), (string typ, object arg) =>
         {
 
-            // On logout, the chatDataMap history and the mini panel buffer are not cleared here.
+            // On logout, the chatDataMap history and the mini panel buffer are cleared as well.
             if (typ.Equals (Main.GameMainEvent.OnLogout.ToString ()))
             {
+                this.chatDataMap.Clear ();
+                this.minChatMessageData.Clear ();
+                this.minChatOffSize = 0;
                 this.chatData.Clear ();
                 this.updateInfo.Clear ();
                 this.channelValue.Clear ();
@@ -360,7 +363,7 @@ class ChatData
 
 
         // 更新数据的下标
-        int preInValid = preEnd - start;
+        int preInValid = minChatOffSize - start;
         // The same rule as ChannelChatData: entries from this index onward are unread by the mini
         // panel.
         minChatOffSize = preInValid > 0 ? preInValid : 0;
