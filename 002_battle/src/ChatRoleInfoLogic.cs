@@ -282,11 +282,12 @@ class ChatRoleInfoLogic
             return;
         }
 
+        string userName = infoData.userName;
         NetMsg_Praise.SendPraiseToSomeoneMsg(infoData.userId, () =>
         {
             // Shows the count plus one on success without asking the server again.
             chatRoleInfoView.SetPopularityLabelText(popularity + 1);
-            UIMsgTips.ShowText(String.Format(TIP,infoData.userName));
+            UIMsgTips.ShowText(String.Format(TIP,userName));
         });
     }
 
