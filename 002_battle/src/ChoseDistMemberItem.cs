@@ -53,6 +53,7 @@ public class ChoseDistMemberItem : MonoBehaviour {
         // 0 and animates toward targetValue in Update.
         if (maxDamage == 0 || memberInfo.damage == 0)
         {
+            targetValue = 0;
             m_Slider.value =0;
             m_Damage.text = "0";
         }
