@@ -18,7 +18,11 @@ public class ClickMonitor : MonoBehaviour
     /// Worked number: on a 1080-pixel-wide screen the threshold is 1080 / 22 = 49 pixels (integer
     /// division).
     /// </summary>
-    private int m_SkipScreenVal = Screen.width / 22;//22:切到下一个建筑(海假定的)所必须滑动的距离, 下一个建筑移动到屏幕正中间
+    private int m_SkipScreenVal;
+    private void Awake()
+    {
+        m_SkipScreenVal = Screen.width / 22;//22:切到下一个建筑(海假定的)所必须滑动的距离, 下一个建筑移动到屏幕正中间
+    }
     public void setAction(System.Action<float> pushMoveActionP)
     {
         pushMoveAction = pushMoveActionP;
