@@ -5,7 +5,7 @@ public static class ClientSvnRevNum
     public const string SvnRevFileName = "SVNREV.txt";
     public static int GetSVNRevNumFileName()
     {
-        TextAsset revfiletext = Resources.Load<TextAsset> (SvnRevFileName);
+        TextAsset revfiletext = Resources.Load<TextAsset> (System.IO.Path.GetFileNameWithoutExtension (SvnRevFileName));
         int revBuildNumber = -1;
         if (revfiletext != null) {
             var revText = revfiletext.text;
