@@ -248,13 +248,13 @@ public class ComposeMgr
             else
             {
                 int curCount = GameData.Instance.GetItemCountByModelId(mate.id);
-                if (curCount >= mate.count)
+                if (curCount >= mate.count * num)
                 {
                     // Owned intermediates cover the whole need, so their own materials are not
                     // counted.
                     continue;
                 }
-                CalComposeMate(newId, ref dic, mate.count - curCount);
+                CalComposeMate(newId, ref dic, mate.count * num - curCount);
             }
         }
     }
