@@ -304,7 +304,7 @@ public class ConfigMgr
 	public string m_ChargeRebateCfg = "Assets/Config/Activity/chargeRebate.csv";
 
 	//世界BOSS
-	public string m_WBTaskCfg = "Assets/Config/worldBoss/WBCfg.csv";
+	public string m_WBTaskCfg = "Assets/Config/worldBoss/WBTaskCfg.csv";
 	public string m_WBRankAwardCfg = "Assets/Config/worldBoss/WBRankAwardCfg.csv";
 	public string m_WBCfg = "Assets/Config/worldBoss/WBCfg.csv";
 	public string m_WBBuyBuffCfg = "Assets/Config/worldBoss/WBBuyBuffCfg.csv";
