@@ -257,7 +257,7 @@ public class CopyBattleResultView : UIBaseView
         else 
         {
             m_jiFen.SetActive(false);
-            m_ScrollViewCenter.SetActive(true);
+            m_ScrollViewCenter.SetActive(!m_ScrollViewLeft.activeSelf);
         }
         
     }
