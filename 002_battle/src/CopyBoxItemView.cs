@@ -67,6 +67,8 @@ public class CopyBoxItemView{
 			UISprite renderUi = m_CloseStatObj.transform.Find("Chest").GetComponent<UISprite>();
 			GameUtil.SetSpriteName(renderUi, CommonConst.COPY_BOX_IMAGE_NAME_PREFIX + 8);
 			m_CloseStatObj.transform.Find ("lizi").gameObject.SetActive (false);
+			BoxRoleModel boxModel = m_CloseStatObj.GetComponent<BoxRoleModel>();
+			if (boxModel != null) boxModel.SetActive(false);
 		} else if (stat == 1) {
 			m_CanTakeObj.SetActive (false);
 			m_CloseStatObj.SetActive (true);
