@@ -187,6 +187,7 @@ public class CopyChapterRewardSimpleView : UIBaseView
     private void StopMoveSlider()
     {
         CancelInvoke("MoveSlider");
+        CancelInvoke("PlayProcessSound");
         fxSlider.gameObject.SetActive(false);
         StopSound(audioProcess);
     }
