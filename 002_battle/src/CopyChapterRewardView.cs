@@ -284,8 +284,9 @@ public class CopyChapterRewardView: UIBaseView {
     {
         base.OnHideView (callbackAction);
 
-        // Stops the repeating slider update so it does not keep running while hidden.
+        // Stops the repeating slider update and the seal sound so they do not keep running while hidden.
         StopMove();
+        StopSound();
     }
 
     #endregion view基本的属性
