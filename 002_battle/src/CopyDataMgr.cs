@@ -513,7 +513,7 @@ public partial class CopyDataMgr {
             for (int index = 0; index < msgDataSyn.SynData.Count; ++index) {
                 DataSyn.SynData synData = msgDataSyn.SynData[index];
                 var record = DataSynHelper.ToObject<MapRecord>(synData.jsonData, jsonOpt);
-                // giftStates must be a comma list of ints; an empty string fails int.Parse.
+                // giftStates is a comma list of ints; an empty string gives an empty list.
                 record.listGift = GeneralListWithString(record.giftStates);
                 dicMap[record.mapId] = record;
             }
@@ -539,6 +539,9 @@ public partial class CopyDataMgr {
     }
 
     List<int> GeneralListWithString(string str) {
+        if (string.IsNullOrEmpty(str)) {
+            return new List<int>();
+        }
         string[] B =str.Split(',');
         List<int> giftStates=new List<int>();
         for (int i = 0; i < B.Length; i++) {
