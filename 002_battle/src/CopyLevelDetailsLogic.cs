@@ -242,11 +242,12 @@ public class CopyLevelDetailsLogic
             CSharpFunctionToLua.CallLuaFunction("CopyLevelDetailsLogic", "EnterEmbattleCallback", new object[0]);
             return;
         }
-        // A closed level only shows a tip; execution continues to the stamina and power checks
-        // below.
+        // A closed level only shows a tip and stops; otherwise the stamina and power checks
+        // below run.
         if(!CopyDataMgr.Instance.IsOpenLevel(m_CurrentCopyCfg.levelID))
         {
             UIMsgTips.Show(CommonConst.COPY_STAGE_NO_OPEN);
+            return;
         }
         // 正常情况
         if (CheckCanBattle(1) && CheckBattlePower(m_CurrentCopyCfg,requestCopyBattle))
