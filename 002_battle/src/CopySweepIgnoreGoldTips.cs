@@ -13,7 +13,11 @@ public class CopySweepIgnoreGoldTips {
 
         // Example: saved 03:00 gives a cutoff of 05:00 the same day; saved 10:00 gives 05:00 the
         // next day.
-        DateTime AlertTime = Convert.ToDateTime(timeStr);
+        DateTime AlertTime;
+        if (!DateTime.TryParse(timeStr, out AlertTime))
+        {
+            return true;
+        }
         DateTime NowResetTime = new DateTime(AlertTime.Year,AlertTime.Month, AlertTime.Day, 5, 0, 0);
         if (AlertTime >= NowResetTime)
         {
