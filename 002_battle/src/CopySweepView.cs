@@ -595,6 +595,20 @@ public class CopySweepView : UIBaseView
         var extraRewards = levelData.extraRewards.Split(new char[] { ',' });
         var extraRewardsNum = levelData.extraRewardsNum.Split(new char[] { ',' });
 
+        int lastIndex = -1;
+        for (int k = 0; k < extraRewards.Length; k++)
+        {
+            if (!extraRewards[k].Equals(string.Empty))
+            {
+                lastIndex = k;
+            }
+        }
+
+        if (lastIndex < 0 && animation)
+        {
+            NextBattleResult();
+        }
+
         for (int i = 0; i < extraRewards.Length; i++)
         {
             if (extraRewards[i].Equals(string.Empty))
@@ -614,9 +628,9 @@ public class CopySweepView : UIBaseView
 
             var item = CreateItem(itemInfo, ItemListPanel);
 
-            // The total passed here includes skipped empty entries. When the last entry is empty,
-            // no item matches index + 1 == total.
-            PlayItemAppearAction(item, itemGrid, i, extraRewards.Length, animation);
+            // The total passed here ends at the last non-empty entry, so that item advances the
+            // sweep.
+            PlayItemAppearAction(item, itemGrid, i, lastIndex + 1, animation);
         }
 
         return m_SweepExtraPanel;
