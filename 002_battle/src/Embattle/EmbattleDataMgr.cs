@@ -289,7 +289,7 @@ namespace Embattle
 
         public bool UpdateMagic(tagMagicData magic)
         {
-            if(data.teams == null)
+            if(data.teams == null || data.curTeamIndex < 0 || data.curTeamIndex >= data.teams.Count)
             {
                 return false;
             }
