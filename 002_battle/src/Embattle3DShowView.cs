@@ -138,6 +138,14 @@ public class Embattle3DShowView
             {
                 SetEffectAttribute(modelObject);
             }
+            else
+            {
+                GameObject oldEffect = modelObject.FindCom(EMBATTLE_EFFECT);
+                if (oldEffect != null)
+                {
+                    oldEffect.SetActive(false);
+                }
+            }
 
             exhibitions.Add(modelObject);
 
