@@ -25,6 +25,7 @@ public class EmojiExtension : MonoBehaviour
     int labelWidth;
     int spacingX;
     int spacingY;
+    int baseSpacingY;
 
     Vector3 localPos;
 
@@ -54,6 +55,7 @@ public class EmojiExtension : MonoBehaviour
         labelWidth = cacheLabel.width;
         spacingX = cacheLabel.spacingX;
         spacingY = cacheLabel.spacingY;
+        baseSpacingY = spacingY;
         localPos = cacheLabel.transform.localPosition;
         labelDepth = cacheLabel.depth;
         textureSize = fontSize;
@@ -92,6 +94,8 @@ public class EmojiExtension : MonoBehaviour
         // Clears emoji textures left over from the last message, because the label object is
         // reused.
         GameUtil.DeleteAllChild(cacheLabel.transform);
+        spacingY = baseSpacingY;
+        cacheLabel.spacingY = spacingY;
 
         cacheLabel.UpdateNGUIText();
         NGUIText.finalSize = cacheLabel.fontSize;
