@@ -58,6 +58,10 @@ public class EquipAttachMaterial
                 }
                 TweenBegin();
             }
+            else
+            {
+                ClearMaterials();
+            }
         }
     }
     public void DoGridGC()
