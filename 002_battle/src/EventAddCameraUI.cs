@@ -145,7 +145,7 @@ public class EventAddCameraUI : UIBaseUGUI
     }
 
     /// <summary>
-    /// With no data, path keeps the value from the previously shown event.
+    /// With no data, path is cleared so the previously shown event's value is not reused.
     /// </summary>
     public void RefreshUI(PlotEventInterface plotevent)
     {
@@ -158,6 +158,7 @@ public class EventAddCameraUI : UIBaseUGUI
         }
         else
         {
+            path = null;
             TextCreateSuccess.gameObject.SetActive(false);
             TextPath.text = "path";
             TextCameraWriteResult.text = "(坐标记录结果)";
