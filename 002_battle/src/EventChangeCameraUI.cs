@@ -84,14 +84,16 @@ public class EventChangeCameraUI : UIBaseUGUI
         else
         {
             InputFieldEventID.text = string.Empty;
+            changeToOriginCamera = 0;
+            ButtonOrginCamera.GetComponent<Image>().color = Color.white;
             TextBindReslut.gameObject.SetActive(false);
             TextBindReslutCamera.gameObject.SetActive(false);
         }
     }
 
     /// <summary>
-    /// There is no control here that sets the flag back to 0; it is reset only when saved data with
-    /// "isorigin" other than "1" is loaded.
+    /// There is no control here that sets the flag back to 0; it is reset when saved data with
+    /// "isorigin" other than "1" is loaded, or when an event without data is refreshed.
     /// </summary>
     void OnClickButtonOrginCamera(GameObject sender)
     {
