@@ -59,16 +59,16 @@ public class EventShowHideObjUI : UIBaseUGUI
         Dictionary<string, string> dic = m_plotevent.GetPlotEventData();
         if (dic != null)
         {
-            // Reads only "bindid"; int.Parse throws if the stored ID is not numeric.
+            // Reads "bindid" and "show"; int.Parse throws if the stored ID is not numeric.
             InputFieldEventID.text = dic["bindid"];
+            InputFieldHideShow.text = dic["show"];
             PlotEventInterface anchorevent = PlotAnimationManager.Instance.GetPlotEventByID(int.Parse(InputFieldEventID.text));
             if (anchorevent != null)
             {
                 TextBindReslut.gameObject.SetActive(true);
 
-                // This tests the input field's current text, not the stored "show" value, so the
-                // labels reflect whatever the field already holds. Values other than "1" or "0"
-                // change neither label.
+                // This tests the input field's text, loaded from the stored "show" value above.
+                // Values other than "1" or "0" change neither label.
                 if (InputFieldHideShow.text.Equals("1"))
                 {
                     TextBindReslutShow.gameObject.SetActive(true);
