@@ -105,7 +105,7 @@ public sealed class FSScrollView
     }
     /// <summary>
     /// Stopping the loop first keeps Validate from touching cells while they are destroyed. Pooled
-    /// objects are kept.
+    /// objects are dropped as well.
     /// </summary>
     public void Clear()
     {
@@ -115,6 +115,7 @@ public sealed class FSScrollView
             this.cellList.Clear();
         }
         this.cellList = null;
+        this.itemPool.Clear();
         // Cells are assumed to be children of the scroll view's first child, and all of that
         // child's children are destroyed.
         Transform child = this.scrollView.gameObject.transform.GetChild(0);
