@@ -199,6 +199,7 @@ public class FilesUtil
         catch (Exception e)
         {
             Debug.Log("unzip file exception:" + e.Message);
+            throw;
         }
     }
 
