@@ -41,6 +41,7 @@ public class FirstChargeLogic
     public void InitView(FirstChargeView view)
     {
         if (CSharpFunctionToLua.Check("FirstChargeLogic", "InitView")) { CSharpFunctionToLua.CallLuaFunction("FirstChargeLogic", "InitView"); return; }
+        logic.view = view;
         view.CloseView(HideView);
         view.ViewBtnClick(OnViewBtnClick);
     }
