@@ -349,11 +349,12 @@ public class FixEquipItemData
             // int.Parse throw.
             if (keyValues.Length == 2)
             {
-                // The existing key is looked up by the raw name, but the sum is written under the
-                // English name when one exists, so names are matched before translation.
-                if (propertyList.ContainsKey(keyValues[0]))
+                // The existing key is looked up under the same name the sum is written under: the
+                // English name when one exists, else the raw name.
+                string key = getPropertyKey(keyValues[0]);
+                if (propertyList.ContainsKey(key))
                 {
-                    propertyList.TryGetValue(keyValues[0], out num);
+                    propertyList.TryGetValue(key, out num);
                     num += int.Parse(keyValues[1]);
                     AttributeLanguageCfg attributeLanguageCfg = AttributeLanguageCfg.GetCfgByChineseName(keyValues[0]);
                     if (keyValues[0] == string.Empty || attributeLanguageCfg.english == null)
@@ -384,6 +385,15 @@ public class FixEquipItemData
                 }
             }
         }
+    }
+    private static string getPropertyKey(string name)
+    {
+        if (name == string.Empty)
+        {
+            return name;
+        }
+        AttributeLanguageCfg cfg = AttributeLanguageCfg.GetCfgByChineseName(name);
+        return cfg.english == null ? name : cfg.english;
     }
     public static void UpdateNormLvPropertyList(int lvPlanId, int lv, ref Dictionary<string, int> propertyList)
     {
