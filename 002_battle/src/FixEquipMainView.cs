@@ -903,7 +903,7 @@ public class FixEquipMainView : UIBaseView
     private void onAwakenToggleChange()
     {
         m_AwakenRoot.gameObject.SetActive(m_ToggleAwaken.value);
-        if (m_ToggleAwaken.value)
+        if (m_ToggleAwaken.value && m_CurrentSelectItem)
         {
             onAwakenPanelUpdate(m_CurrentSelectItem.ItemData);
         }
