@@ -58,6 +58,8 @@ public class FragmentBuyView:UIBaseView
         btnReduce = tFragmentBuy.Find("offset/ChangeNum/BtnReduce").gameObject;
         btnAdd = tFragmentBuy.Find("offset/ChangeNum/BtnAdd").gameObject;
         btnMax = tFragmentBuy.Find("offset/ChangeNum/BtnMax").gameObject;
+        buyButtonBackgroud = btnBuy.GetComponentInChildren<UISprite>(true);
+        lblBuyText = btnBuy.GetComponentInChildren<UILabel>(true);
 
         descLabel = tFragmentBuy.Find("offset/Spit").GetComponent<UILabel>();
 
@@ -116,8 +118,7 @@ public class FragmentBuyView:UIBaseView
 
     public void SetBuyButtonText(string value)
     {
-        // lblBuyText and buyButtonBackgroud are never bound in OnBindViewElements, so these
-        // setters use them as they stand.
+        // lblBuyText and buyButtonBackgroud are bound from the buy button in OnBindViewElements.
         lblBuyText.text = value;
     }
 
