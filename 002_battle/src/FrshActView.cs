@@ -630,10 +630,13 @@ public class FrshActView : UIBaseView, ListViewInterface
                 Animator animator = obj.GetComponent<Animator>();
                 animator.Play(cfg.actionName);
                 AnimationClip clip = FindCurrentClip(animator, cfg.actionName);
-                cancel = MultiTasks.AsynUITask.Run(clip.length, () =>
+                if (clip != null)
                 {
-                    ContinueAction(obj);
-                });
+                    cancel = MultiTasks.AsynUITask.Run(clip.length, () =>
+                    {
+                        ContinueAction(obj);
+                    });
+                }
             }
         }
     }
