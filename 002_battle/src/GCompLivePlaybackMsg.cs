@@ -84,6 +84,7 @@ public class GCompLivePlaybackMsg : UnityEngine.MonoBehaviour
             anItem.SetActive(false);
             return;
         }
+        anItem.SetActive(true);
         UILabel labelFighting = anItem.FindCom("Fighting").GetComponent<UILabel>();
         UILabel labelCurrentStreak = anItem.FindCom("CurrentStreak").GetComponent<UILabel>();
         UILabel labelPersonalPoint = anItem.FindCom("PersonalPoint").GetComponent<UILabel>();
