@@ -53,10 +53,11 @@ public class GainHeroLogic
 	void ShowFinish ()
 	{
 		showHeroList.Clear();
-		// The callback is cleared after it runs so it fires only once per batch.
+		// The callback is cleared before it runs so it fires only once per batch.
 		if (showFinishAction != null) {
-			showFinishAction ();
+			System.Action action = showFinishAction;
 			showFinishAction = null;
+			action ();
 		}
 	}
 
