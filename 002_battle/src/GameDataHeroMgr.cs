@@ -172,9 +172,10 @@ public class tagItemData
         data.id = this.id;
         data.count = this.count;
         data.type = this.type;
-        // The attribute dictionary is shared, not copied: setting an attribute on the clone also
-        // changes the original. star and NewState are not copied.
-        data.allExtendAttr = this.allExtendAttr;
+        data.star = this.star;
+        // The attribute dictionary is copied, so the clone's attributes are independent of the
+        // original. NewState is not copied.
+        data.allExtendAttr = new Dictionary<string, string>(this.allExtendAttr);
 
         return data;
     }
