@@ -224,8 +224,8 @@ public static class GameObjectExtension {
         for (int i = 0; i < titleHits.Length; ++i) {
             Collider c = titleHits[i].collider;
             // The argument order matters: this asks whether the hit collider's object is target or
-            // an ancestor of target.
-            if (c.gameObject.isAncestor(target)) {
+            // a descendant of target.
+            if (target.isAncestor(c.gameObject)) {
                 return true;
             }
         }
