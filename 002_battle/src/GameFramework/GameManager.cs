@@ -228,6 +228,9 @@ namespace GameFramework {
 
             for (int i = 0; i < files.Length; i++) {
                 string lineText = files[i];
+                if (lineText.Trim().Length == 0) {
+                    continue;
+                }
                 lineText = TextCipher.Decrypt(lineText, "O(∩_∩)O~~");
                 string[] fs = lineText.Split('|');
                 // Only the path part is used here; the checksum is ignored during copying.
