@@ -140,7 +140,14 @@ namespace GameFramework
 
             // Every call adds a listener. The closure passes the registered object to Lua, not the
             // argument the click event supplies.
-            LuaBridge.AddUIClickEvent(go, o => luafunc.Call(go));
+            LuaBridge.AddUIClickEvent(go, o =>
+            {
+                LuaFunction current;
+                if (buttons.TryGetValue(go.name, out current) && current == luafunc)
+                {
+                    luafunc.Call(go);
+                }
+            });
         }
 
         public void RemoveClick(GameObject go)
