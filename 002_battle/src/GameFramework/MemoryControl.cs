@@ -68,7 +68,8 @@ public class MemoryControl
 			Animator[] psArr = Resources.FindObjectsOfTypeAll<Animator>();
 			foreach (Animator ps in psArr)
 			{
-				Resources.UnloadAsset(ps.GetComponent<Animation>());
+				Animation anim = ps.GetComponent<Animation>();
+				if(anim && anim.clip) Resources.UnloadAsset(anim.clip);
 				Resources.UnloadAsset(ps.runtimeAnimatorController);
 			}
 		}
