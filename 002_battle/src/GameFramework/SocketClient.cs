@@ -176,7 +176,7 @@ namespace GameFramework
         private void OnConnect(IAsyncResult asr)
         {
             ConnectEvent thisEvent = asr.AsyncState as ConnectEvent;
-            if (m_Client != null && m_Client.Connected)
+            if (m_Client != null && m_Client.Connected && thisEvent.handleOutTime == false)
             {
                 try
                 {
