@@ -427,8 +427,8 @@ namespace GameFramework
                         continue;
                     }
 
-                    // Restoring always uses the background volume, whatever kind of sound this is.
-                    aSource.volume = isReduceVolume ? soundPriority.reduceVolume : m_fCurrBgAudioVol;
+                    // Restoring uses the background volume for the background source and the effect volume otherwise.
+                    aSource.volume = isReduceVolume ? soundPriority.reduceVolume : (aSource == bgSound ? m_fCurrBgAudioVol : m_fCurrEffectAudioVol);
                 }
             }
         }
@@ -767,6 +767,10 @@ namespace GameFramework
                 ResumeBgSound();
                 return;
             }
+            if (bgSound) {
+                bgSound.Stop();
+                bgSound.clip = null;
+            }
             curBgSoundPath = soundPath;
             bgSound =PlaySound(soundPath, CONFIG_Sound.SoundPriority.SoundType.BG_SOUND, false,false,bLoop); ;
             
@@ -946,12 +950,12 @@ namespace GameFramework
 
             AudioSource aSource = soundProperty.AudioResource;
             aSource.clip = audioClip;
-            // Every sound, background included, starts at the effect volume. The ducking pass
-            // below may change it.
-            aSource.volume = m_fCurrEffectAudioVol;
+            // Background sounds start at the background volume, others at the effect volume. The
+            // ducking pass below may change it.
+            aSource.volume = type == CONFIG_Sound.SoundPriority.SoundType.BG_SOUND ? m_fCurrBgAudioVol : m_fCurrEffectAudioVol;
             aSource.loop = isLoop;  
 
-            soundProperty.Priority = soundPriority.priority;
+            soundProperty.Priority = soundPriority != null ? soundPriority.priority : -1;
             soundProperty.LastUseTime = (long)Time.realtimeSinceStartup;
 
             // Only the latest started sound's end is watched, because each start cancels the
