@@ -291,11 +291,11 @@ namespace GameFramework
                 return;
             }
 
-            // HasMask is cleared even when no background is found. Only a direct child named
-            // ViewBgName is looked up. Destroy takes effect at the end of the frame, so the node
+            // HasMask is cleared even when no background is found. The whole subtree is searched
+            // for ViewBgName. Destroy takes effect at the end of the frame, so the node
             // can still be found until then.
             baseView.HasMask = false;
-            Transform transBg = baseView.transform.Find(ViewBgName);
+            Transform transBg = UIUtility.FindDeepChild(baseView.transform, ViewBgName);
             if (transBg)
             {
                 GameObject.Destroy(transBg.gameObject);
@@ -307,7 +307,7 @@ namespace GameFramework
             // Assumes the background's first child is the sprite that carries the collider and the
             // click handler.
             if (!baseView.HasMask) return null;
-            Transform transBg = baseView.transform.Find(ViewBgName);
+            Transform transBg = UIUtility.FindDeepChild(baseView.transform, ViewBgName);
             if (!transBg)
             {
                 return null;
