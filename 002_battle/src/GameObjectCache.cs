@@ -43,11 +43,11 @@ public class GameObjectCache
     public GameObject GetItemFromPool()
     {
         GameObject obj;
-        // An empty pool hands out the prefab itself, not a copy, so the caller then activates and
-        // holds the shared prefab object.
+        // An empty pool hands out a new copy of the prefab, which the caller then activates and
+        // holds.
         if (itemPool.Count <= 0)
         {
-            obj = prefabObject;
+            obj = GameObject.Instantiate(prefabObject) as GameObject;
         }
         else
         {
