@@ -204,6 +204,7 @@ public static class GameUtil
         if (spt != null)
         {
             spt.spriteName = relativePath;
+            spt.enabled = true;
             return spt;
         }
 
