@@ -159,8 +159,8 @@ public class GroupCopyDetailsLogic
     /// </summary>
     private void ShowServerDamageRank()
     {
-        // Uses the record from InitView; if there is no record for this level, this throws.
-        ServerDamageViewLogic.ShowView(this.record.LevelID);
+        // Uses the level id from the current copy config, so it works before any level record exists.
+        ServerDamageViewLogic.ShowView(m_CurrentCopyCfg.levelID.ToString());
     }
 
     /// <summary>
