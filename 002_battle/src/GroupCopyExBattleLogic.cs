@@ -58,7 +58,7 @@ public class GroupCopyExBattleLogic
         // The bars show how much of the boss is already depleted. With total 1000, before 800 and
         // current 500: bar B is at 0.2, bar A at 0.5, and the text shows 0.3. A total of zero
         // would divide by zero.
-        view.SetBeforeProcess((float)((totalHp - beforeHp) / totalHp));
+        view.SetBeforeProcess((float)(beforeHp == 0 ? 0 : (totalHp - beforeHp) / totalHp));
         view.SetCurProcess((float)((totalHp - currentHp) / totalHp));
         view.SetProgressText((float)(damage / totalHp));
         view.UpDateView(dropInfo, lvCfg);
