@@ -127,11 +127,12 @@ public class GroupCopyExBattleView : UIBaseView
         }
 
          m_Reward.text = rewardInfo.gold.ToString();
+         GameUtil.DeleteAllChildrenToCommonPool(m_Grid.transform);
          if (rewardInfo.personalReward != null && rewardInfo.personalReward.Count>0)
          {
              foreach (CopyRewardStruct reward in rewardInfo.personalReward)
              {
-                 // Icons are added without clearing the grid first, so calling this twice repeats
+                 // Icons are added to a grid cleared above, so calling this twice does not repeat
                  // the items.
                  PartItemIcon rperb = PartItemIcon.GetItemIcon(m_Grid.transform, true);
                  rperb.bPressShowTip = true;
