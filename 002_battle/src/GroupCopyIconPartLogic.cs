@@ -74,7 +74,7 @@ public class GroupCopyIconPartLogic
 
 		partView.UpdateView(m_TargetCopyCfg, m_StageState);
         // A stage whose Process is 1 is always drawn gray, whatever was passed in.
-        partView.SetGray((m_BuffRecord.Process == 1) ? true : gray);
+        partView.SetGray((m_BuffRecord != null && m_BuffRecord.Process == 1) ? true : gray);
 	}
 
 	private void SetEventDelegate()
@@ -100,7 +100,7 @@ public class GroupCopyIconPartLogic
 			m_StageState = StageState.CURRENT;
 			return;
 		}
-		if (m_BuffRecord.Process>=1)
+		if (m_BuffRecord != null && m_BuffRecord.Process>=1)
 		{
 			m_StageState = StageState.PASS;
 			return;
