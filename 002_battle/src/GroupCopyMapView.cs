@@ -438,11 +438,11 @@ public class GroupCopyWarPriceItemCompoment
     }
 
     /// <summary>
-    /// The argument is ignored and the row is always hidden.
+    /// Shows or hides the row.
     /// </summary>
     public void SetActive(bool p)
     {
-        this.itemGo.SetActive(false);
+        this.itemGo.SetActive(p);
     }
 
     public void SetBtnDetailDelegate(Action callBack)
@@ -565,6 +565,7 @@ public class GroupCopyWarPriceItemListLogic
         });
         int itemCount = temp != null ? this.GetItemCount(temp.DropInfoList) : 0;
         com.UpdateView(rolsApplyIndex, count, itemCount, id);
+        com.SetActive(true);
 
         // The last row where the player was found wins. The server allows only one application per
         // player.
