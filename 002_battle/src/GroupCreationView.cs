@@ -84,9 +84,9 @@ public class GroupCreationView : FRP.BaseView<GroupCreationView, IGuildCreationV
 
     string GetName(UIButton btn)
     {
-        // The name is read from the inner "inputName" label rather than nameInput.value, so the
-        // create event carries the label's displayed text.
-        return nameInput.gameObject.FindThenScript<UILabel>("inputName").text;
+        // The name is read from nameInput.value, so the create event carries the typed text and
+        // not the label's placeholder.
+        return nameInput.value;
     }
 
     string GetInquiryID(UIButton btn)

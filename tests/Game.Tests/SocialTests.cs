@@ -418,7 +418,7 @@ namespace Game.Tests
                 s.Steps(2);
                 Assert.True(UICamera.Click(creation.transform.Find("offset/AnNiu/chuanzjian").gameObject));
                 s.StepUntil(() => creation.transform.Find("offset/BangPai_2").gameObject.activeInHierarchy);
-                creation.transform.Find("offset/BangPai_2/Label1/input/inputName").GetComponent<UILabel>().text = "Ravens";
+                creation.transform.Find("offset/BangPai_2/Label1/input").GetComponent<UIInput>().Insert("Ravens");
                 Assert.True(UICamera.Click(creation.transform.Find("offset/BangPai_2/Label3/ChuangJian").gameObject));
                 s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.GroupMainView));
 
@@ -806,12 +806,12 @@ namespace Game.Tests
                 Assert.True(UICamera.Click(creation.Find("offset/AnNiu/chuanzjian").gameObject));
                 s.StepUntil(() => creation.Find("offset/BangPai_2").gameObject.activeInHierarchy);
                 GameObject create = creation.Find("offset/BangPai_2/Label3/ChuangJian").gameObject;
-                creation.Find("offset/BangPai_2/Label1/input/inputName").GetComponent<UILabel>().text = string.Empty;
+                creation.Find("offset/BangPai_2/Label1/input").GetComponent<UIInput>().value = string.Empty;
                 Assert.True(UICamera.Click(create));
                 s.Steps(5);
                 Assert.False(UIManager.Instance.IsOnShowing(ViewID.UIMsgBox));
 
-                creation.Find("offset/BangPai_2/Label1/input/inputName").GetComponent<UILabel>().text = "Ravens";
+                creation.Find("offset/BangPai_2/Label1/input").GetComponent<UIInput>().Insert("Ravens");
                 Assert.True(UICamera.Click(create));
                 s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UIMsgBox));
                 s.Steps(5);
