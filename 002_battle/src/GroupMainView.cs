@@ -241,6 +241,7 @@ public sealed class GroupMainView :
 		leaveEvt = leaveEvt.CloseOnceNull();
 		closeEvt = closeEvt.CloseOnceNull();
 		gfightEvt = gfightEvt.CloseOnceNull();
+		timeCancel = timeCancel.DoOnceNull();
 	}
 	
 	protected override void LateBindElements()
@@ -441,10 +442,10 @@ public sealed class GroupMainView :
 		
 		GameUtil.GrayBtn(donateBtn, true, grayBtnColor);
 		donateDownTimeLabel.text = TimeUtil.GetCDTime(cdRestTime, eCDTime.Format);
-		timeCancel.DoOnceNull();
-		// Schedules the next tick after one second; a fresh UpdateUI starts another chain
-		// alongside any pending one.
-		MultiTasks.AsynUITask.Run(1f, StartDonwTimeDonate, null);
+		timeCancel = timeCancel.DoOnceNull();
+		// Schedules the next tick after one second; a fresh UpdateUI cancels any pending one
+		// before starting its own.
+		timeCancel = MultiTasks.AsynUITask.Run(1f, StartDonwTimeDonate, null);
 	}
 	
 	/// <summary>
