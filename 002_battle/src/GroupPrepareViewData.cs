@@ -205,11 +205,15 @@ public class GroupPrepareViewData
     }
 
     /// <summary>
-    /// Index 0 is the player's own row pinned at the top, and index n maps to list entry n-1. Index
-    /// 0 can return null when myRankSyn is null.
+    /// Index 0 is the player's own row pinned at the top, and index n maps to list entry n-1. When
+    /// myRankSyn is null there is no pinned row and index n maps to list entry n.
     /// </summary>
     public GCompMixRankSyn GetMixRankByIndex(int index)
     {
+        if (myRankSyn == null)
+        {
+            return rankItemList[index];
+        }
         if (index == 0)
         {
             return myRankSyn;
