@@ -134,6 +134,7 @@ public class GroupSecretEmChangeTeam : EmbattleBaseLogic
                     if (!posList.Contains(i))
                     {
                         heroData.Position = i;
+                        posList.Add(i);
                         break;
                     }
                 }
