@@ -141,6 +141,11 @@ public class GroupSecretEntryView : UIBaseView
 
         // Hides the plunder effect so it is not showing when the view opens again.
         fxCont.gameObject.SetActive(false);
+        plunderBtn.GetComponent<BoxCollider>().enabled = true;
+        foreach (var temp in this.secretItems)
+        {
+            temp.EnableClickEvent();
+        }
 
     }
 
