@@ -3,8 +3,8 @@ using System.Collections;
 using UnityEngine;
 
 /// <summary>
-/// Plays the cloud-and-magnifier search effect; one pending callback is shared by both start and
-/// end sequences.
+/// Plays the cloud-and-magnifier search effect; the start and end sequences each keep their own
+/// pending callback.
 /// </summary>
 public class GroupSecretFxController : MonoBehaviour {
     private GameObject forgeBegin;
@@ -13,6 +13,7 @@ public class GroupSecretFxController : MonoBehaviour {
     private GameObject hideAllEvent;
 
     private Action afterEffect;
+    private Action afterEndEffect;
 
     private void Awake(){
         forgeBegin = gameObject.FindCom("fx_yunwu_begin");
@@ -22,14 +23,14 @@ public class GroupSecretFxController : MonoBehaviour {
     }
 
     public void MatchStart(Action callback = null){
-        // A later call replaces any callback not yet fired, so overlapping start and end calls
+        // A later start call replaces any start callback not yet fired, so overlapping start calls
         // lose the earlier one.
         afterEffect = callback;
         StartCoroutine(DoMatchStartEffect());
     }
 
     public void MatchEnd(Action callback = null){
-        afterEffect = callback;
+        afterEndEffect = callback;
         StartCoroutine(DoMatchEndEffect());
     }
 
@@ -55,9 +56,9 @@ public class GroupSecretFxController : MonoBehaviour {
         magnifying.SetActive(false);
         yield return new WaitForSeconds(1.5f);
         forgeEnd.SetActive(false);
-        if(afterEffect != null){
-            afterEffect();
-            afterEffect = null;
+        if(afterEndEffect != null){
+            afterEndEffect();
+            afterEndEffect = null;
         }
         // Unblocks input only after the callback, so the callback runs while the screen is still
         // covered.
