@@ -37,6 +37,7 @@ public class GroupSecretRecordLogic
     /// </summary>
     private void InitView(GroupSecretRecordView view)
     {
+        HideViewCallBack();
         var removeListener = UIEventSystem.UIEventMgr.Register(DefendRecordEvent.REOCRD_UPDATE.ToString(), (eventName, eventData) =>
         {
             // The view may already be destroyed or hidden when the event arrives, so it is only
@@ -53,6 +54,7 @@ public class GroupSecretRecordLogic
         view.OnAutoGetBtnClick(GetReward);
         view.OnBtnCloseClick(() =>
         {
+            HideViewCallBack();
             UIManager.Instance.CloseView(view);
         });
         view.UpdateView();
