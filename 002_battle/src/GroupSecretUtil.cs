@@ -233,10 +233,9 @@ public class GroupSecretUtil
         {
             if (e == null) continue;
 
-            // Because lastMatchLevel starts at the role level, only an entry whose level equals
-            // the role level can pass the first time; after that the check lets any entry at or
-            // below the role level replace the result, so it depends on the order of Values().
-            if (cfg.LevelGroupId == e.levelGroupId && roleLevel >= e.level && roleLevel >= lastMatchLevel)
+            // The first entry at or below the role level is taken; after that only an entry with a
+            // level not lower than the last match replaces it, so the highest such level wins.
+            if (cfg.LevelGroupId == e.levelGroupId && roleLevel >= e.level && (result == null || e.level >= lastMatchLevel))
             {
                 lastMatchLevel = e.level;
 
