@@ -75,6 +75,7 @@ public class GroupSkillLogic
         // here uses set semantics except Register, which adds one more listener on each call.
         view.SetCloseDelegate(() =>
         {
+            m_ViewData.Remove(view.UpdateView);
             UIManager.Instance.CloseView(ViewID.GroupSkillView);
         });
         SetSkillTableState(view);
@@ -84,6 +85,7 @@ public class GroupSkillLogic
 
         // Register appends with +=, so opening the screen again adds another UpdateView handler
         // unless Remove is called.
+        m_ViewData.Remove(view.UpdateView);
         m_ViewData.Register(view.UpdateView);
     }
 
