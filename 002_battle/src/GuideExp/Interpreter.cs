@@ -21,10 +21,11 @@ namespace GuideExp
         }
 
         /// <summary>
-        /// Keyed only by source text, so text compiled with one context is reused for every other
-        /// context too.
+        /// Keyed by source text; an entry is reused only for the context it was compiled with.
         /// </summary>
         static Dictionary<string, Func<object, SemanticValue>> cache = new Dictionary<string, Func<object, SemanticValue>>();
+
+        static Dictionary<string, IntpContext> cacheCtx = new Dictionary<string, IntpContext>();
 
         static GameDebug.Color debuglvl = GameDebug.Color.red;
 
@@ -57,7 +58,8 @@ namespace GuideExp
 
                 // Failed parses are not cached, so bad text is parsed again and logs again on
                 // every call.
-                if (cache.TryGetValue(code, out res))
+                IntpContext cachedCtx;
+                if (cache.TryGetValue(code, out res) && cacheCtx.TryGetValue(code, out cachedCtx) && ReferenceEquals(cachedCtx, ctx))
                 {
                     return res;
                 }
@@ -68,9 +70,9 @@ namespace GuideExp
                     if (p == null)
                         return null;
                     var v = p.Accept(ExpInterpreter.instance, ctx);
-                    // Add throws if another thread inserted the same key first; that exception is
-                    // caught below, and null is returned.
-                    cache.Add(code, v);
+                    // The entry replaces any one compiled for another context.
+                    cacheCtx[code] = ctx;
+                    cache[code] = v;
                     return v;
 
                 }
