@@ -23,9 +23,11 @@ public class AutoRecordGuideConfig : MonoBehaviour
     private static string targetNm;
     private static bool is2Ds;
     private static bool hideMMs;
+    private static bool hasBackup;
 
     void backup()
     {
+        hasBackup = true;
         actid = actionId;
         contid = contressId;
         targetNm = target;
@@ -45,8 +47,16 @@ public class AutoRecordGuideConfig : MonoBehaviour
     void Awake()
     {
         // On Awake the fields are set from the static copies, which replaces the inspector values;
-        // before any backup these are 0, null or false.
-        restore();
+        // before any backup the inspector values are kept.
+        if (hasBackup)
+        {
+            restore();
+        }
+    }
+
+    void OnDestroy()
+    {
+        backup();
     }
 }
 
