@@ -514,6 +514,13 @@ namespace GuideView
             System.Action<bool, UnityEngine.Vector3, System.Action> clear = (TargetIsHit, clickPos, beforeResend) =>
             {
                 cancel = cancel.DoOnceNull();
+                var fireCb = TargetIsHit ? onFire : null;
+                var cancelCb = TargetIsHit ? onCancel : null;
+                if (TargetIsHit)
+                {
+                    onFire = null;
+                    onCancel = null;
+                }
                 uiManager.CloseView(this);
                 beforeResend();
 
@@ -526,7 +533,11 @@ namespace GuideView
                     // onCancel.
                     preventCancel();
                     this.CallOnClick(targetObject, true);
+                    onFire = fireCb;
+                    onCancel = cancelCb;
                     ClickLogicCallback();
+                    onFire = null;
+                    onCancel = null;
                 }
                 else
                 {
@@ -1151,7 +1162,7 @@ namespace GuideView
                     cancelLoopingMonitor = monitor.SetLoopAlarm(15, () =>
                     {
                         loopCount++;
-                        if (loopCount > 10)
+                        if (loopCount <= 10)
                         {
                             AllPlayData.instance.Update();
                         }
