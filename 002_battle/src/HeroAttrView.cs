@@ -41,6 +41,7 @@ public class HeroAttrView : UIBaseView
             return;
         }
         List<CONFIG_AttributeLanguage.AttributeLanguageCfg> langList = CONFIG_AttributeLanguage.AttributeLanguageCfg.Values().ToList();
+        int slot = 0;
         for (int index = 0; index < langList.Count; index++)
         {
             CONFIG_AttributeLanguage.AttributeLanguageCfg cfg = langList[index];
@@ -49,9 +50,9 @@ public class HeroAttrView : UIBaseView
             {
                 continue;
             }
-            // The cache slot is indexed by position in the config list, so skipped entries leave
-            // their slots unused and the order has to stay stable between updates.
-            HeroAttrItem item = GetPartFromCache(index, (AttrType)cfg.classify).GetComponent<HeroAttrItem>();
+            // The cache slot is indexed by position among the shown entries, so skipped entries use
+            // no slot and the order has to stay stable between updates.
+            HeroAttrItem item = GetPartFromCache(slot++, (AttrType)cfg.classify).GetComponent<HeroAttrItem>();
             string chinese = langList[index].chinese;
             CONFIG_AttributeLanguage.AttributeLanguageCfg langCfg = CONFIG_AttributeLanguage.AttributeLanguageCfg.GetCfgByChineseName(chinese);
             item.SetData(langCfg.english, CalAttrValue(cfg, viewData));
