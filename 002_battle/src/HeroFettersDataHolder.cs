@@ -133,9 +133,9 @@ internal class HeroFettersDataHolder
                 }
 
                 var oldItem = itemOld.OpenList[newItem.Key];
-                // Equals on List is a reference comparison, so any freshly deserialised condition
-                // list counts as changed.
-                if (!newItem.Value.SynConditionList.Equals(oldItem.SynConditionList))
+                // The condition lists are compared element by element, so only a change in content
+                // counts as changed.
+                if (oldItem.SynConditionList == null || !newItem.Value.SynConditionList.SequenceEqual(oldItem.SynConditionList))
                 {
                     updateIdList.Add(newItem.Key);
                 }
