@@ -51,6 +51,7 @@ public class HurtInfoView : GameFramework.UIBaseView
         List<HurtValue> rightMonsterTeams = new List<HurtValue>();
         List<HurtValue> leftTeam = new List<HurtValue>();
         Dictionary<int, HurtValue> rightMonsterDics = new Dictionary<int, HurtValue>();
+        Dictionary<int, float> rightMonsterOrigins = new Dictionary<int, float>();
         foreach(var hurtValue in hurtValueList)
         {
             if (hurtValue.m_Camp == BattleCommon.ePlayerCamp.LEFTCAMP)
@@ -60,25 +61,32 @@ public class HurtInfoView : GameFramework.UIBaseView
                 Monster monster = MonsterCfgMgr.Instance.GetById(hurtValue.roleId);
                 if (rightMonsterDics.ContainsKey(monster.modeId))
                 {
-                    // This changes the first HurtValue in place, so the caller's list sees the
-                    // summed value too.
+                    // This changes the first HurtValue in place; its own value is put back once
+                    // the rows are set.
                     rightMonsterDics[monster.modeId].value += hurtValue.value;
                 }
                 else
                 {
-                    // The bar fraction is computed later from m_MaxHurtValue, which SetBaseInfo
-                    // took before merging, so a merged row can exceed 1.
+                    // The first entry's own value is kept so it can be put back after the rows
+                    // are shown.
                     rightMonsterDics[monster.modeId] = hurtValue;
+                    rightMonsterOrigins[monster.modeId] = hurtValue.value;
                 }
             }
         }
         // Sort on List is not stable, so rows with equal rank may change order between calls.
         leftTeam.Sort(SortHero);
         foreach (var pair in rightMonsterDics)
+        {
             rightMonsterTeams.Add(pair.Value);
+            if (m_MaxHurtValue < pair.Value.value)
+                m_MaxHurtValue = pair.Value.value;
+        }
         rightMonsterTeams.Sort(SortMonster);
         SetLeftTeam(leftTeam);
         SetRightMonsterTeam(rightMonsterTeams);
+        foreach (var pair in rightMonsterOrigins)
+            rightMonsterDics[pair.Key].value = pair.Value;
         m_bSetValueDone = true;
     }
 
