@@ -153,7 +153,13 @@ namespace InterLayer
         /// </summary>
         private void DirectLoad()
         {
+            SceneManager.sceneLoaded += OnDirectSceneLoaded;
             SceneManager.LoadScene(m_CurrentSceneName);
+        }
+
+        private void OnDirectSceneLoaded(Scene scene, LoadSceneMode mode)
+        {
+            SceneManager.sceneLoaded -= OnDirectSceneLoaded;
             LoadFinish();
         }
 
@@ -230,7 +236,7 @@ namespace InterLayer
             {
                 www = new WWW(m_CurrentSceneURL);
                 yield return www;
-                sceneBundle = www.assetBundle;
+                sceneBundle = string.IsNullOrEmpty(www.error) ? www.assetBundle : null;
             }
             AsyncOperation operation = SceneManager.LoadSceneAsync(m_CurrentSceneName);
 			// Activation is held back so the bar and the after-event can finish before the scene
@@ -286,7 +292,10 @@ namespace InterLayer
             if (!(string.IsNullOrEmpty(m_CurrentSceneURL)))
             {
                 // Unload(false) frees only the bundle data and keeps the loaded scene's objects.
-                sceneBundle.Unload(false);
+                if (sceneBundle != null)
+                {
+                    sceneBundle.Unload(false);
+                }
                 www.Dispose();
             }
             LoadFinish();							//加载完成，清除加载资源
