@@ -76,7 +76,7 @@ namespace ItemNameSpace
         {
             SetName (_itemInfo.getName ());
 
-            m_Quality.spriteName = SpriteUtil.GetGoodsQuality((int)_itemInfo.GetQuality());
+            m_Quality.spriteName = ItemCfgHelper.instance.GetConfig(_itemInfo.itemID) == null ? string.Empty : SpriteUtil.GetGoodsQuality((int)_itemInfo.GetQuality());
 
             SetItemCountLabel();
 
