@@ -8,6 +8,12 @@ public class LifeCycleController : MonoBehaviour {
     private float timeDelta = 0;
     private bool end = false;
 
+    void OnEnable()
+    {
+        timeDelta = 0;
+        end = false;
+    }
+
     void Update()
     {
         if (!end)
