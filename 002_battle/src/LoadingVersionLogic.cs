@@ -38,15 +38,19 @@ public class LoadingVersionLogic: ITimerBehaviour
     }
 
     /// <summary>
-    /// The timer is created only once per singleton, so showing the splash again reuses the first
-    /// duration and does not reset counter.
+    /// The timer is created only once per singleton; showing the splash again resets counter and
+    /// duration and restarts the existing timer.
     /// </summary>
     private void InitTimerInfo()
     {
-        if (timeInfo == null)
+        counter = 0;
+        max = cfg.duration;
+        if (timeInfo != null)
         {
-            max = cfg.duration;
-
+            timeInfo.stop = false;
+        }
+        else
+        {
             timeInfo = new TimerInfo(this, each, 0f, false);
             timeInfo.stop = false;
             TimerManager.Instance.AddTimerEvent(timeInfo);
