@@ -97,7 +97,7 @@ public static class LocalStoreHelper
 		if (PlayerPrefs.HasKey(tkey))
         {
             var type = typeof(T);
-            if (type.IsPrimitive)
+            if (type.IsPrimitive || type == typeof(string))
             {
                 var tc = Type.GetTypeCode(type);
                 switch (tc)
