@@ -72,6 +72,12 @@ public class LogMgr
                 Debug.Log("Send Log Fail, RequestHttpPost is empty or null.");
                 sendLogResult.BlnSuccess = false;
                 sendLogResult.Result = result;
+                Action<LogInterface, SendLogResult> fail = Fail;
+                Success = null;
+                Fail = null;
+                if (fail != null)
+                    fail(_log, sendLogResult);
+                return;
             }
             else
             {
