@@ -465,13 +465,14 @@ public class MagicAdvanceView : MagicBaseView
     /// </summary>
     void ShowEffect()
     {
-        for (int i = 0; i < m_CostItems.Count; i++)
+        for (int i = 0; i <= m_CostItems.Count; i++)
         {
-            m_CostItems[i].FindCom("fx_jinhua").SetActive(true);
+            if (i < m_CostItems.Count)
+                m_CostItems[i].FindCom("fx_jinhua").SetActive(true);
 
-            // The timer chain starts only once, on the last slot, so it is not started once for
+            // The timer chain starts only once, after the last slot, so it is not started once for
             // each material.
-            if (i == m_CostItems.Count - 1)
+            if (i == m_CostItems.Count)
             {
                 TimerManager.Instance.CallDelay(1.0f, () =>
                 {
