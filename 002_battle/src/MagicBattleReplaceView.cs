@@ -129,8 +129,8 @@ public class MagicBattleReplaceView : GameFramework.UIBaseView
 
         var total = m_GridObject.transform.childCount;
         // Hides the leftover rows from a longer earlier list. With 3 magics and 5 children,
-        // indices 3 and 4 are hidden; index 0 never exists as a row.
-        for (int i = magics.Count; i < total; ++i)
+        // indices 3, 4 and 5 are hidden; index 0 never exists as a row.
+        for (int i = magics.Count; i <= total; ++i)
         {
             var itemName = string.Format(m_ItemName, i);
             var item = m_GridObject.FindCom(itemName);
