@@ -161,7 +161,7 @@ public class MagicFamChapterDataHolder
                         {
                             // Within the current chapter, finishing fewer stages than the furthest
                             // recorded one allows a sweep.
-                            int lastStageFinished = chapterInfo.FinishedStages.Count;
+                            int lastStageFinished = chapterInfo.FinishedStages != null ? chapterInfo.FinishedStages.Count : 0;
                             if (stage >= 1 && lastStageFinished < stage)
                             {
                                 return MagicFamState.Sweep;
