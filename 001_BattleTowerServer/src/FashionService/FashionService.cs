@@ -196,8 +196,8 @@ namespace FashionService
   {}
 
   /// <summary>
-  /// The Suit, Wing and Pet ids are copied as raw nullable fields, so an unset one stays unset in
-  /// the copy. Extension data and gender/career are not copied.
+  /// The Suit, Wing, Pet and special effect ids are copied as raw nullable fields, so an unset
+  /// one stays unset in the copy. Extension data and gender/career are not copied.
   /// </summary>
   private FashionUsed(FashionUsed data)
   {
@@ -207,7 +207,7 @@ namespace FashionService
     this._SuitId = data._SuitId;
     this._WingId = data._WingId;
     this._PetId = data._PetId;
-    this._SpecialEffectId = data.SpecialEffectId;
+    this._SpecialEffectId = data._SpecialEffectId;
   }
     
     private int? _SuitId;
