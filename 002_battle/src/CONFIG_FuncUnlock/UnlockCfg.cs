@@ -175,9 +175,9 @@ namespace CONFIG_FuncUnlock
 			Dictionary<int, UnlockCfg> dict = new Dictionary<int, UnlockCfg>();
 			foreach (var source in sources)
 			{
-				int key = source.getFieldValue<int>("key");
+				int key = source.getFieldValue<int>(Headers[0]);
 				// Dictionary.Add throws on a duplicate key, so every source must carry a distinct
-				// "key".
+				// "id".
 				dict.Add(key, new UnlockCfg(source));
 			}
 			return dict;
