@@ -86,7 +86,7 @@ namespace CONFIG_fashion
         {
             var __l_dict_rv = new Dictionary<int, FashionCommonCfg> ();
             foreach(var adapter in sources) {
-                var key = adapter.getFieldValue<int>("key");
+                var key = adapter.getFieldValue<int>(Headers[0]);
                 __l_dict_rv.Add(key,  new FashionCommonCfg(adapter));
             }
             return __l_dict_rv;
