@@ -127,7 +127,7 @@ namespace CONFIG_fashion
             {
                 // Nothing is caught here, unlike the CSV path. A duplicate key makes Add throw out
                 // of Load, leaving cfgdict null, so the next Load call tries again.
-                var id = adapter.getFieldValue<int>("key");
+                var id = adapter.getFieldValue<int>(Headers[0]);
                 dict.Add(id, new FashionQuantityEffectCfg(adapter));
             }
             return dict;
