@@ -161,9 +161,8 @@ namespace CONFIG_openLevelLimit
 
             foreach (var adapter in sources)
             {
-                // Reads the field "key", which is not one of the Headers names, where the CSV path
-                // uses column 0.
-                string key = adapter.getFieldValue("key");
+                // Reads the field of column 0, "id", as the CSV path does.
+                string key = adapter.getFieldValue(Headers[0]);
                 // Dictionary.Add throws on a duplicate key, and nothing in this loop catches it.
                 result.Add(key, new openLevelLimit(adapter));
             }
