@@ -75,7 +75,7 @@ namespace CONFIG_Privilege
 			var sz = new Dictionary<Privilege.LoginPrivilegeNames,loginPrivilegeProperties>();
 			foreach( ConfigHelper.Adapter adapter in sources )
 			{
-				Privilege.LoginPrivilegeNames key = adapter.getFieldValue<Privilege.LoginPrivilegeNames> ( "key" );
+				Privilege.LoginPrivilegeNames key = adapter.getFieldValue<Privilege.LoginPrivilegeNames> ( Headers[ 0 ] );
 				sz.Add ( key,new loginPrivilegeProperties ( adapter ) );
 			}
 			return sz;
