@@ -70,9 +70,9 @@ namespace CONFIG_Privilege
 		{
 			var create = new Dictionary<GeneralPrivilegeNames,generalPrivilegeProperties>();
 			foreach(var one in sources){
-				// The lookup reads field "key" while the constructor reads "name". A duplicate key
+				// The lookup reads field "name", as the constructor does. A duplicate key
 				// throws from Add and aborts the build.
-				var key=one.getFieldValue<GeneralPrivilegeNames>("key");
+				var key=one.getFieldValue<GeneralPrivilegeNames>(Headers[0]);
 				create.Add(key,new generalPrivilegeProperties(one));
 			}
 		
