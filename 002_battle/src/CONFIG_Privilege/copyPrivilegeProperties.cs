@@ -72,9 +72,9 @@ namespace CONFIG_Privilege
 		{
 			var create = new Dictionary<CopyPrivilegeNames,copyPrivilegeProperties>();
 			foreach(var one in sources){
-				// The key comes from a field named "key", not from headers[0] ("name"). A
+				// The key comes from headers[0] ("name"), as in the constructor. A
 				// duplicate key makes Dictionary.Add throw and stops the whole build.
-				var key=one.getFieldValue<CopyPrivilegeNames>("key");
+				var key=one.getFieldValue<CopyPrivilegeNames>(Headers[0]);
 				create.Add(key,new copyPrivilegeProperties(one));
 			}
 		
