@@ -42,8 +42,7 @@ using FP;
         public heroPrivilegeProperties(ConfigHelper.Adapter adapter)
         {
             var headers = Headers;
-            // The name comes from the "name" header, while Create(IEnumerable) keys the entry by a
-            // separate "key" field.
+            // The name comes from the "name" header, which Create(IEnumerable) keys the entry by too.
             this.name = adapter.getFieldValue<Privilege.HeroPrivilegeNames>(headers[0]);
             this.buyTip = adapter.getFieldValue(headers[3]);
             this.nomoreTip = adapter.getFieldValue(headers[4]);
@@ -79,7 +78,7 @@ using FP;
             var dict = new Dictionary<Privilege.HeroPrivilegeNames, heroPrivilegeProperties>();
             foreach (var source in sources)
             {
-                 var name = source.getFieldValue<Privilege.HeroPrivilegeNames>("key");
+                 var name = source.getFieldValue<Privilege.HeroPrivilegeNames>(Headers[0]);
                  // A duplicate key throws out of Add and stops the whole adapter load.
                  dict.Add(name, new heroPrivilegeProperties(source));
             }
