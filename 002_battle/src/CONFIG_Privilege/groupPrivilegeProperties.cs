@@ -44,8 +44,7 @@ using FP;
         public groupPrivilegeProperties(ConfigHelper.Adapter adapter)
         {
             var headers = Headers;
-            // Header 0 is "name", but Create(IEnumerable) takes the dictionary key from a "key"
-            // field, so an adapter source needs both fields.
+            // Header 0 is "name", from which Create(IEnumerable) takes the dictionary key too.
             this.name = adapter.getFieldValue<Privilege.GroupPrivilegeNames>(headers[0]);
             this.buyTip = adapter.getFieldValue(headers[3]);
             this.nomoreTip = adapter.getFieldValue(headers[4]);
@@ -87,7 +86,7 @@ using FP;
             var dict = new Dictionary<Privilege.GroupPrivilegeNames, groupPrivilegeProperties>();
             foreach (var source in sources)
             {
-                 var name = source.getFieldValue<Privilege.GroupPrivilegeNames>("key");
+                 var name = source.getFieldValue<Privilege.GroupPrivilegeNames>(Headers[0]);
                  // Dictionary.Add throws on a duplicate key. Here that aborts the whole load,
                  // because nothing in this loop catches it.
                  dict.Add(name, new groupPrivilegeProperties(source));
