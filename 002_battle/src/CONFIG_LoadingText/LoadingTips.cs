@@ -401,6 +401,8 @@ namespace CONFIG_LoadingText {
 		public static string GetRandomTip()
 		{
 			Load ();
+			if (tipList == null)
+				tipList = new List<LoadingTips> (cfgdict.Values).ToArray ();
 			// Next's upper bound is exclusive, so with 4 tips num is in 0..3. An empty table makes
 			// the bound 0, num is 0, and the index throws.
 			int num = r.Next (0, tipList.Length);
