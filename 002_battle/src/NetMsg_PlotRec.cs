@@ -47,8 +47,7 @@ public static class NetMsg_PlotRec
             return;
         }
 
-        // Set before the reply arrives, so a failed fetch is not retried for this user until
-        // logout.
+        // Set before the reply arrives; a failed fetch clears it, so the next call retries.
         UserID = GameData.MainRole.UserId;
         
         GetVerifyProgress(onFinished);
@@ -78,6 +77,7 @@ public static class NetMsg_PlotRec
         }, (code, msg) =>
         {
             GameDebug.LogWithFormat(GameDebug.LogLevel.ERROR, "failed to get plot progress records! code={0},msg={1}", code, msg);
+            UserID = null;
             nextAct = nextAct.DoOnceNull();
         }, false);
     }
