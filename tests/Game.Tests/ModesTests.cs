@@ -344,6 +344,9 @@ namespace Game.Tests
                 Assert.Equal("+40", first.Find("ExpLabel").GetComponent<UILabel>().text);
                 Assert.Equal("+90", first.Find("GoldLabel").GetComponent<UILabel>().text);
                 Assert.Equal(1, first.Find("PART_ItemList/Scroll View/ItemGrid").childCount);
+                // Stage 1-1 has no extra rewards (copy/copy.csv): the sweep still ends, with its again button enabled.
+                UIButton again = UIManager.Instance.GetView(ViewID.CopySweepView).transform.Find("offset/Btns/Btn_Again").GetComponent<UIButton>();
+                s.StepUntil(() => again.enabled, 10);
             }
         }
 
