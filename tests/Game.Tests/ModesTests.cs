@@ -178,6 +178,19 @@ namespace Game.Tests
             }
         }
 
+        // A chapter with no gift claimed yet comes with an empty gift list (giftStates ""): its record is still kept.
+        [Fact]
+        public void MapRecordWithNoGiftClaimedYetIsKept()
+        {
+            using (GameSession s = InMainCityAsRole(10, 30))
+            {
+                s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.TYPE_SYNDATA_MAP_RECORD, DataSyn.eSynOpType.OP_RELOAD,
+                    "{\"mapId\":101,\"receiveChapterReward\":true,\"giftStates\":\"\"}"));
+                s.StepUntil(() => CopyDataMgr.Instance.GetMapRecord(101).receiveChapterReward, 10);
+                Assert.Empty(CopyDataMgr.Instance.GetMapRecord(101).listGift);
+            }
+        }
+
         // An elite stage whose 3 attempts are used (the server's records: stage 1-1 passed opens elite 1-1) shows
         // its buy button; the box names the first buy's price (copy buy-level table: 20 gold), its YES sends the
         // buy, and after the server's success and record sync the details show the 3 attempts again.
