@@ -78,7 +78,7 @@ public class FieldTypeHelper
         {
             try
             {
-                return double.Parse(value);
+                return double.Parse(value, CultureInfo.InvariantCulture);
             }
             catch (Exception e)
             {
