@@ -187,8 +187,8 @@ public static class GameObjectExtension {
     }
 
     public static bool isAncestor(this GameObject org, GameObject testChild, Action<GameObject> traverseAct) {
-        // When testChild is org, the action runs only on that match. The recursive call below
-        // passes no action, so it never runs for a parent found higher up.
+        // The action runs on each object on the way up from testChild, org included once it is
+        // met; the recursive call passes it on.
         if (testChild == org) {
             if (traverseAct != null)
                 traverseAct(testChild);
@@ -200,7 +200,9 @@ public static class GameObjectExtension {
         if (tmpParent == testChild) {
             return false;
         }
-        return isAncestor(org, testChild.parent());
+        if (traverseAct != null)
+            traverseAct(testChild);
+        return isAncestor(org, testChild.parent(), traverseAct);
     }
 
     /// <summary>
