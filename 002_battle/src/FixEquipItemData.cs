@@ -349,51 +349,22 @@ public class FixEquipItemData
             // int.Parse throw.
             if (keyValues.Length == 2)
             {
-                // The existing key is looked up under the same name the sum is written under: the
-                // English name when one exists, else the raw name.
-                string key = getPropertyKey(keyValues[0]);
+                // The sum is looked up and written under one name: the English name when one
+                // exists, else the raw name.
+                AttributeLanguageCfg attributeLanguageCfg = AttributeLanguageCfg.GetCfgByChineseName(keyValues[0]);
+                string key = keyValues[0] == string.Empty || attributeLanguageCfg.english == null ? keyValues[0] : attributeLanguageCfg.english;
                 if (propertyList.ContainsKey(key))
                 {
                     propertyList.TryGetValue(key, out num);
                     num += int.Parse(keyValues[1]);
-                    AttributeLanguageCfg attributeLanguageCfg = AttributeLanguageCfg.GetCfgByChineseName(keyValues[0]);
-                    if (keyValues[0] == string.Empty || attributeLanguageCfg.english == null)
-                    {
-                        propertyList.Replace<string, int>(keyValues[0], num);
-                    }
-                    else 
-                    {
-                        propertyList.Replace<string, int>(attributeLanguageCfg.english, num);
-                    }
+                    propertyList.Replace<string, int>(key, num);
                 }
                 else if (propertyList.Count < 2)
                 {
-                    AttributeLanguageCfg attributeLanguageCfg = AttributeLanguageCfg.GetCfgByChineseName(keyValues[0]);
-                    if (keyValues[0] == string.Empty || attributeLanguageCfg.english == null)
-                    {
-                        propertyList.Add(keyValues[0], int.Parse(keyValues[1]));
-                    }
-                    else 
-                    {
-                        // Guards against a duplicate when two source names map to the same English
-                        // name.
-                        if(!propertyList.ContainsKey(attributeLanguageCfg.english))
-                        {
-                            propertyList.Add(attributeLanguageCfg.english, int.Parse(keyValues[1]));
-                        }
-                    }
+                    propertyList.Add(key, int.Parse(keyValues[1]));
                 }
             }
         }
-    }
-    private static string getPropertyKey(string name)
-    {
-        if (name == string.Empty)
-        {
-            return name;
-        }
-        AttributeLanguageCfg cfg = AttributeLanguageCfg.GetCfgByChineseName(name);
-        return cfg.english == null ? name : cfg.english;
     }
     public static void UpdateNormLvPropertyList(int lvPlanId, int lv, ref Dictionary<string, int> propertyList)
     {
