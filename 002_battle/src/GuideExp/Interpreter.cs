@@ -21,11 +21,10 @@ namespace GuideExp
         }
 
         /// <summary>
-        /// Keyed by source text; an entry is reused only for the context it was compiled with.
+        /// Keyed by source text; an entry holds the context it was compiled with and is reused only
+        /// for that context.
         /// </summary>
-        static Dictionary<string, Func<object, SemanticValue>> cache = new Dictionary<string, Func<object, SemanticValue>>();
-
-        static Dictionary<string, IntpContext> cacheCtx = new Dictionary<string, IntpContext>();
+        static Dictionary<string, KeyValuePair<IntpContext, Func<object, SemanticValue>>> cache = new Dictionary<string, KeyValuePair<IntpContext, Func<object, SemanticValue>>>();
 
         static GameDebug.Color debuglvl = GameDebug.Color.red;
 
@@ -54,14 +53,13 @@ namespace GuideExp
 
 
         public static Func<object,SemanticValue> interprete(string code, IntpContext ctx){
-                Func<object, SemanticValue> res;
+                KeyValuePair<IntpContext, Func<object, SemanticValue>> cached;
 
                 // Failed parses are not cached, so bad text is parsed again and logs again on
                 // every call.
-                IntpContext cachedCtx;
-                if (cache.TryGetValue(code, out res) && cacheCtx.TryGetValue(code, out cachedCtx) && ReferenceEquals(cachedCtx, ctx))
+                if (cache.TryGetValue(code, out cached) && ReferenceEquals(cached.Key, ctx))
                 {
-                    return res;
+                    return cached.Value;
                 }
 
                 try
@@ -71,8 +69,7 @@ namespace GuideExp
                         return null;
                     var v = p.Accept(ExpInterpreter.instance, ctx);
                     // The entry replaces any one compiled for another context.
-                    cacheCtx[code] = ctx;
-                    cache[code] = v;
+                    cache[code] = new KeyValuePair<IntpContext, Func<object, SemanticValue>>(ctx, v);
                     return v;
 
                 }
