@@ -52,12 +52,15 @@ namespace CONFIG_LoadingText {
 			r = new System.Random ();
 			// Runs after any Load overload builds cfgdict. Reloading after UnLoad depends on
 			// DoOnceNull, and on whether it lets this run again.
-			OnDictionaryCreated = () => {
-				Dictionary<int, LoadingTips>.ValueCollection temp = cfgdict.Values;
-				tipList = new LoadingTips[temp.Count];
-				temp.CopyTo (tipList, 0);
-			};
+			OnDictionaryCreated = FillTipList;
 			
+		}
+
+		static void FillTipList ()
+		{
+			Dictionary<int, LoadingTips>.ValueCollection temp = cfgdict.Values;
+			tipList = new LoadingTips[temp.Count];
+			temp.CopyTo (tipList, 0);
 		}
 
 		/// <summary>
@@ -402,7 +405,7 @@ namespace CONFIG_LoadingText {
 		{
 			Load ();
 			if (tipList == null)
-				tipList = new List<LoadingTips> (cfgdict.Values).ToArray ();
+				FillTipList ();
 			// Next's upper bound is exclusive, so with 4 tips num is in 0..3. An empty table makes
 			// the bound 0, num is 0, and the index throws.
 			int num = r.Next (0, tipList.Length);
