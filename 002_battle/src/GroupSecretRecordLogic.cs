@@ -32,8 +32,8 @@ public class GroupSecretRecordLogic
     }
 
     /// <summary>
-    /// Can run twice for one opening, once from the activate event and once directly in Show, so a
-    /// listener may be added each time.
+    /// Can run twice for one opening, once from the activate event and once directly in Show; the
+    /// listener of an earlier run is removed first, so one stays.
     /// </summary>
     private void InitView(GroupSecretRecordView view)
     {
