@@ -73,10 +73,7 @@ public class MagicFamEmbattleLogic : EmbattleBaseLogic
         {
             tagItemData data = NSGameData.GameData.MainRole.GetMagic();
             m_EmbattleView.SetMagicAttribute(data);
-            if (data != null)
-            {
-                m_MagicData = data.Clone();
-            }
+            m_MagicData = data != null ? data.Clone() : null;
             
         }
         else
