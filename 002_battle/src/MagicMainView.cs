@@ -147,8 +147,9 @@ public class MagicMainView : UIBaseView
   protected override void ViewWillDestroy()
   {
     base.ViewWillDestroy();
-    // Assumes UpdateView ran at least once; otherwise m_SelectShowView is still null here.
-    m_SelectShowView.DestroyView();
+    // m_SelectShowView stays null until UpdateView has run at least once.
+    if (m_SelectShowView != null)
+      m_SelectShowView.DestroyView();
     m_SelectShowView = null;
     if (m_ViewWillDestroyEvent != null)
       m_ViewWillDestroyEvent();
