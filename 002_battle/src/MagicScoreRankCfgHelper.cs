@@ -50,7 +50,7 @@ public class MagicScoreRankCfgHelper : ICfgHelper<MagicScoreRankCfgHelper, Magic
             for (int i = 0; i < str.Length; ++i) {
                 int id, num;
                 string[] temp = str[i].Split('~');
-                if (int.TryParse(temp[1], out num) && int.TryParse(temp[0], out id)) {
+                if (temp.Length > 1 && int.TryParse(temp[1], out num) && int.TryParse(temp[0], out id)) {
                     tagItemData data = new tagItemData();
                     data.count = num;
                     data.modelId = id;
