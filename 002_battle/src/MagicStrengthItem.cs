@@ -100,7 +100,7 @@ public class MagicStrengthItem : MonoBehaviour {
 
 	public void SetOnClick(System.Action<int> action){
 		UIEventListener.Get (addGo.gameObject).onPress = (GameObject go, bool isPress) => {
-			if (action != null) {
+			if (!isPress && action != null) {
 				// Sends the slot's model id parsed from the GameObject name.
 				action (int.Parse(name));
 			}
