@@ -248,6 +248,10 @@ public class MagicUpgradeView : MagicBaseView
             item.FindThenScript<UILabel>("UnLock/Num/Before").text = MagicUtil.GetPlusAttrValue(curSkills[i], aptitude, m_CurMagic.GetLevel()).ToString();
             item.FindThenScript<UILabel>("UnLock/Num/After").text = MagicUtil.GetPlusAttrValue(nextSkills[i], aptitude, m_CurMagic.GetLevel() + 1).ToString();
         }
+        for (int i = Mathf.Min(curSkills.Count, nextSkills.Count); i < Mathf.Max(curSkills.Count, nextSkills.Count) && i < m_ProperttyList.Count; i++)
+        {
+            m_ProperttyList[i].SetActive(false);
+        }
 
         List<MagicAdvanceData> unLockSkills = MagicUtil.GetUnLockSkills(cfg);
         for (int i = 0; i < unLockSkills.Count; i++)
@@ -265,9 +269,8 @@ public class MagicUpgradeView : MagicBaseView
             item.FindThenScript<UILabel>("Lock/Advance/Label").text = string.Format(ICfgHelper<CodeChineseHelper, CodeChineseCfg>.instance.GetCfg("831").Text, unLockSkills[i].magicName);
         }
 
-        // Hiding starts at current count plus locked count. If the next-level list is longer, this
-        // start can differ from the slots that were actually filled.
-        for (int i = curSkills.Count + unLockSkills.Count; i < m_ProperttyList.Count; i++)
+        // Hiding starts after the last locked row, which follows the larger of the two skill counts.
+        for (int i = Mathf.Max(curSkills.Count, nextSkills.Count) + unLockSkills.Count; i < m_ProperttyList.Count; i++)
         {
             m_ProperttyList[i].SetActive(false);
         }
