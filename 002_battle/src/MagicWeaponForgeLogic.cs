@@ -498,6 +498,7 @@ internal class MagicWeaponForgeLogic
 
         enhancePlanCfg = planCfg;
         enhanceCount = 0;
+        count = 0;
         seed = MagicDataMgr.GetInstance().RandomSeed;
         tmpseed = seed;
         groupIndex = 0;
