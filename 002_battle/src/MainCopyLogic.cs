@@ -81,7 +81,7 @@ public class MainCopyLogic
         // InitViewWithId runs before the null check so that it logs the missing config; with null
         // it returns right away and nothing is opened.
         m_MainCopyLogic.InitViewWithId(copyCfg);
-        if(copyCfg == null)
+        if(copyCfg == null || !m_MainCopyLogic.m_ViewInited)
         {
             return false;
         }
@@ -250,6 +250,7 @@ public class MainCopyLogic
 
     public void InitViewWithId(CopyCfg copyCfg)
     {
+        m_ViewInited = false;
         if(copyCfg == null)
         {
             Debug.LogError("MainCopyLogic::InitViewWithId 配置为空");
@@ -270,6 +271,7 @@ public class MainCopyLogic
         {
             return;
         }
+        m_ViewInited = true;
     }
 
 	// 默认返回按钮回调	
@@ -575,6 +577,8 @@ public class MainCopyLogic
     WorldMapCfg m_OldEliteWorldMapCfg;
 
     bool m_RefreshCurrentCopyCfg;
+
+    bool m_ViewInited;
 
 	public MainCopyView m_MainCopyView;
 	
