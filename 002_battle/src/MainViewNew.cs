@@ -240,10 +240,13 @@ public class MainViewNew : UIBaseModeFramework {
         } else {
             maincityObj = MainCityTransformCache.maincityCache.gameObject;
         }
-        // This adds a new MainCityNew component each time the view is bound, and the same scene
-        // object is reused.
-        maincity = maincityObj.AddComponent<MainCityNew>();
-        maincity.Init();
+        // The MainCityNew component is added only once, and the same scene object and component
+        // are reused.
+        maincity = maincityObj.GetComponent<MainCityNew>();
+        if (maincity == null) {
+            maincity = maincityObj.AddComponent<MainCityNew>();
+            maincity.Init();
+        }
         m_camera3D = maincityObj.transform.Find("ScenesBuilding/CityCamera").GetComponent<Camera>();
         FirstRechargeIcon = FirstRecharge.Find("BtnFirstRecharge/Icon").GetComponent<UITexture>();
         // Buttons and listeners are bound before AddRedPoint, and AddRedPoint fills the switch and
@@ -496,6 +499,7 @@ public class MainViewNew : UIBaseModeFramework {
         // click.
         if (popupDelayCal * 1000 > battleBtnAniCfg.DelayTime && !showingPopup) {
             showingPopup = true;
+            MainviewNotice.gameObject.SetActive(true);
             LabelMainviewNotice.text = battleBtnAniCfg.TipContent;
             TweenAlphaMainviewNotice.enabled = true;
             TweenAlphaMainviewNotice.ResetToBeginning();
