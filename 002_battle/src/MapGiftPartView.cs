@@ -83,7 +83,7 @@ public class MapGiftPartView
             if(curStarNum >= worldMapCfg.rewardStarList[i])
             {
                 float limitValue = stepValue * (i + 1);
-                process = process < limitValue ? process : limitValue;
+                process = process > limitValue ? process : limitValue;
             }
             else
             {
