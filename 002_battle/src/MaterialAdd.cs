@@ -87,6 +87,12 @@ public class MaterialAdd : MonoBehaviour
 	void ResetRenderer(int index)
 	{
 		Renderer ren = m_TargetUnit.listRender[index];
+		Material[] current = ren.sharedMaterials;
+		for (int j = m_TargetUnit.listMaterialsOrigin[index].Length; j < current.Length; j++) {
+			if (current[j] == null) continue;
+			if (Application.isPlaying) Destroy(current[j]);
+			else DestroyImmediate(current[j]);
+		}
 		ren.materials = m_TargetUnit.listMaterialsOrigin[index];
 	}
 
