@@ -170,8 +170,7 @@ public class ModelCreater
                     // found.
                     for (int i = 0; i < layerCount; i++)
                     {
-                        AnimatorStateInfo info = anim.GetCurrentAnimatorStateInfo(i);
-                        if (info.IsName(wingActionName))
+                        if (anim.HasState(i, Animator.StringToHash(wingActionName)))
                         {
                             bFind = true;
                         }
@@ -222,7 +221,7 @@ public class ModelCreater
 
         var modelPath = string.Format("{0}{1}{2}", "Assets/Model/Charactor/Prefab/", cfg.modleId, ".prefab");
 
-        // The loaded asset is reparented and renamed directly, not instantiated through
+        // LoadRes hands back an instance, which is reparented and renamed directly, not through
         // AddChildToTarget as the wing is.
         var go = (GameObject)AssetManager.Instance.LoadRes(modelPath, typeof(GameObject));
 

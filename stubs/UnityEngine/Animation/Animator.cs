@@ -21,7 +21,7 @@ namespace UnityEngine
         public AnimatorCullingMode cullingMode { get; set; }
         public int layerCount { get { return 1; } }
 
-        internal static int StringToHash(string name) { return name == null ? 0 : FnvHash(name); }
+        public static int StringToHash(string name) { return name == null ? 0 : FnvHash(name); }
         static int FnvHash(string s)
         {
             unchecked
@@ -61,6 +61,15 @@ namespace UnityEngine
                 foreach (AnimationClip c in runtimeAnimatorController.animationClips)
                     if (c != null && c.name == stateName && c.length > 0) return c.length;
             return 1f;
+        }
+
+        /// <summary>A layer holds a state for each clip of its controller.</summary>
+        public bool HasState(int layer, int stateID)
+        {
+            if (layer < 0 || layer >= layerCount || runtimeAnimatorController == null) return false;
+            foreach (AnimationClip c in runtimeAnimatorController.animationClips)
+                if (c != null && StringToHash(c.name) == stateID) return true;
+            return false;
         }
 
         public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex)
