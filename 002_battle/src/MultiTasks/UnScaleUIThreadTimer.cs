@@ -103,7 +103,14 @@ namespace MultiTasks
                     // the fourth update, once acc reaches 0.6.
                     if (task.isCancel == false && task.acc >= task.time)
                     {
-                        task.act();
+                        try
+                        {
+                            task.act();
+                        }
+                        catch (Exception e)
+                        {
+                            Debug.LogException(e);
+                        }
                         if (task.isLoop == false)
                         {
                             task.isCancel = true;
