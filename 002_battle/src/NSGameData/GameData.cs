@@ -96,7 +96,10 @@ namespace NSGameData
             var hero = tagRoleData.CreateByRoleBaseData(info);
             var exist = m_heroList.Find(s => s.UUID == hero.UUID);
             if (exist != null)
+            {
+                exist.CancelAllListeners();
                 m_heroList.Remove(exist);
+            }
             m_heroList.Add(hero);
         }
         #endregion
