@@ -20,7 +20,7 @@ public class FetterRoleCfgHelper : ICfgHelper<FetterRoleCfgHelper, NSfetter.Fett
 {
     Dictionary<string,List<string>> m_RoleFetterDic = new Dictionary<string, List<string>>();    // key:roleTemplateId  value:羁绊列表
     /// <summary>
-    /// Cache from a bond id to the model ids that carry it. A null value means the lookup was
+    /// Cache from a bond id to the model ids that carry it. An empty list means the lookup was
     /// already done and nothing was found.
     /// </summary>
     Dictionary<string,List<string>> m_BuffIdFetterDic = new Dictionary<string, List<string>>();    // key:N53 value:modelID lIst
@@ -44,8 +44,13 @@ public class FetterRoleCfgHelper : ICfgHelper<FetterRoleCfgHelper, NSfetter.Fett
         List<NSfetter.FetterRoleCfg> list = GetAllCfg();
         foreach (NSfetter.FetterRoleCfg data in list)
         {
-            // Split does no trimming, so "a, b" yields " b". An empty fetters field gives a list
-            // holding one empty string.
+            // Split does no trimming, so "a, b" yields " b". An empty fetters field is left out
+            // of the map.
+            if(data.fetters.Equals(string.Empty))
+            {
+                m_RoleFetterDic.Remove(data.modelId.ToString());
+                continue;
+            }
             List<string> fetters = new List<string>(data.fetters.Split(','));
             m_RoleFetterDic[data.modelId.ToString()] = fetters;
         }
@@ -54,7 +59,7 @@ public class FetterRoleCfgHelper : ICfgHelper<FetterRoleCfgHelper, NSfetter.Fett
     // 获取N53这个buff 被那个modeler使用了
     public List<string> getBuffModers(string buffid)
     {
-        // A cached miss returns null here, while the first miss returns an empty list.
+        // A cached miss returns an empty list here, as the first miss does.
         if(m_BuffIdFetterDic.ContainsKey(buffid))
             return m_BuffIdFetterDic[buffid];
     
@@ -66,12 +71,7 @@ public class FetterRoleCfgHelper : ICfgHelper<FetterRoleCfgHelper, NSfetter.Fett
                 retlist.Add(val.Key);
             }
         }
-        if(retlist.Count > 0)
-        {
-            m_BuffIdFetterDic.Add(buffid, retlist);
-        }else{
-            m_BuffIdFetterDic.Add(buffid, null);
-        }
+        m_BuffIdFetterDic.Add(buffid, retlist);
         return retlist;
     }
 
