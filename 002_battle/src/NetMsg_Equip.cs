@@ -88,14 +88,21 @@ public class NetMsg_Equip
         var requestMsg = new EquipService.EquipRequest();
         requestMsg.eventType = EquipService.EquipEventType.Equip_Compose;
         requestMsg.equipId = m_nId;
-        // The reply's error code is not checked here; any non-null response counts as a successful
-        // compose.
+        // A non-null response counts as a successful compose only when its error code is SUCCESS;
+        // otherwise the error is shown as a tip.
         Action<int, int, EquipService.EquipResponse> successCallback = (cmd, seqID, arg3) =>
         {
             GameDebug.LogWithFormat(GameDebug.Color.red, "equip Compose request success,cmd={0},seqID={1},response={2}", cmd, seqID, arg3);
             if (arg3 != null)
             {
-                EquipComposeLogic.ComposeSucceed();
+                if (arg3.error == ErrorService.ErrorType.SUCCESS)
+                {
+                    EquipComposeLogic.ComposeSucceed();
+                }
+                else
+                {
+                    UIMsgTips.Show(arg3.error);
+                }
             }
         };
         // With no error callback, a failed send gives no feedback from this method.
