@@ -109,8 +109,11 @@ public class NetMsg_Fashion
             {
                 handleResp(msgRecv);
             }
-            // Runs onSuccess after any reply, even one carrying an error code.
-            successCallback.DoOnceNull();
+            // Runs onSuccess only for a reply whose error code is SUCCESS.
+            if (msgRecv != null && msgRecv.error == ErrorService.ErrorType.SUCCESS)
+            {
+                successCallback.DoOnceNull();
+            }
 
             // Server tips are only logged, never shown to the player.
             if (msgRecv != null && msgRecv.tipsSpecified && !string.IsNullOrEmpty(msgRecv.tips))
