@@ -37,6 +37,7 @@ public class NetMsg_GroupCopyCmd {
                 sucCallBack();
             }
         });
+        send(msg, rspCallBack);
     }
     
     
