@@ -199,7 +199,10 @@ public class NetMsg_Login
                         PlotView.PlotResponse plotResponse = RecvMsg.plot;
                         NetMsg_PlotRec.SetProgress(plotResponse);
 
-                        enterMainCity(RecvMsg);
+                        if (!enterMainCity(RecvMsg))
+                        {
+                            return false;
+                        }
                     }
                     break;
 
@@ -215,8 +218,8 @@ public class NetMsg_Login
                     {
                         UIMsgBox.Show(RecvMsg.error, "!@#$%^&*()", eMsgBoxType.MB_OK, null);
                         CreateRoleView.CreateBtnEnable = true;
+                        return false;
                     }
-                    break;
 
                 case GameLogin.eLoginResultType.LOGIN_RESULT_ENTER_SUCCESS: //重连
                     {
@@ -243,7 +246,7 @@ public class NetMsg_Login
         return true; 
     }
     /// <param name="RecvMsg"></param>
-    private static void enterMainCity(GameLogin.GameLoginResponse RecvMsg)
+    private static bool enterMainCity(GameLogin.GameLoginResponse RecvMsg)
     {
         string sVersion = RecvMsg.version;
 
@@ -251,7 +254,7 @@ public class NetMsg_Login
         if (!checkVersion(sVersion))
         {
             GameDebug.Log("[OnMsgLoadMainCity] login version is not correct ...");
-            return;
+            return false;
         }
         LoadGameLogic.CloseShow();
         LoginBackGoundLogic.CloseShow();
@@ -263,7 +266,7 @@ public class NetMsg_Login
         Debug.Log("chushihua sdk wanjia xinxi");
         //触发游戏场景加载
         UIEventMgr.Raise(Main.GameMainEvent.OnLogin.ToString());
-
+        return true;
     }
     /// <summary>
     /// 校验客户端version
@@ -450,6 +453,8 @@ public class NetMsg_Login
             GameDebug.LogWithFormat(GameDebug.Color.red, "MSG_LOGIN_PLATFORM success,cmd={0},seqID={1},response={2}", cmd, seqID, arg3);
             cancel = DelegateExtension.DoOnceNull(cancel);
             NetMsg_Login.OnMsgPlatform(arg3);
+            if (arg3 == null || arg3.resultType != AccountLogin.eLoginResultType.SUCCESS)
+                return;
             saveAcount(accountId, password);
 
             Debug.Log("账号" + accountId);
