@@ -51,7 +51,7 @@ public class NetMsg_Task
 				seqID,
 				arg3
 			});
-			if (arg3 != null)
+			if (arg3 != null && !(arg3.reslutTypeSpecified && arg3.reslutType == eTaskResultType.Task_General))
 			{
 				// RewardSucceed can run from both this callback and the pushed message for the
 				// same reward.
