@@ -124,9 +124,9 @@ public class NetMsg_Tower
             if (arg3 != null)
             {
                 TowerMgr.instance.SetTowerData(arg3.towerData);
-                // towerData is dereferenced without a null check on this reply path. When enemys
+                // A reply without towerData only shows SetTowerData's error. When enemys
                 // is present, the next enemy's army is cached for enemyTowerID ahead of time.
-                if (arg3.towerData.enemys != null)
+                if (arg3.towerData != null && arg3.towerData.enemys != null)
                 {
                     // need generate enemy data
 
