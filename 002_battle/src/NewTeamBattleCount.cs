@@ -295,9 +295,9 @@ public class TeamBattleTipMessages
         {
             string message = string.Empty;
             TBTipsInfo curData = m_Messages[0];
-            // This age limit is 60 in the units GetServerTime returns, the same clock the 10 *
+            // This age limit is 60 seconds in the units GetServerTime returns, the same clock the 10 *
             // 1000 check above treats as milliseconds.
-            if (curData.m_InviteTime != 0 && TimeUtil.GetServerTime() - curData.m_InviteTime > 60)
+            if (curData.m_InviteTime != 0 && TimeUtil.GetServerTime() - curData.m_InviteTime > 60 * 1000)
             {
                 // Expired prompts are dropped and the next one is tried, which ends once the queue
                 // is empty.
@@ -355,9 +355,9 @@ public class TeamBattleTipMessages
             else
             {
                 UIMsgTips.Show(arg.tipMsg);
-                // On failure the front prompt is removed and the next one is shown after 2
+                // On failure this prompt is removed and the next one is shown after 2
                 // seconds, leaving time to read the tip.
-                m_Messages.RemoveAt(0);
+                RemoveMessage(info);
                 GameFramework.TimerManager.Instance.CallDelay(2.0f, () =>
                 {
                     CheckAndShowMessage();
