@@ -78,8 +78,8 @@ public class NoticeMainLogic
         }
 
         NoticeMsg.NoticeRequest request = new NoticeMsg.NoticeRequest();
-        // list2 collects types 0 and 1 but is not read; the whole response list goes to
-        // ShowNotice, so every type reaches the view.
+        // list2 collects types 0 and 1, and only that list goes to ShowNotice, so other types
+        // do not reach the view.
         Action<int, int, NoticeMsg.NoticeResponse> successCB = delegate(int cmd, int sseqID, NoticeMsg.NoticeResponse arg)
         {
             if (arg != null)
@@ -97,7 +97,7 @@ public class NoticeMainLogic
                     }
                 }
                 // -1 means no fixed notice, so the tab with the smallest sort value opens.
-                ShowNotice(notice, -1);
+                ShowNotice(list2, -1);
             }
         };
 
@@ -142,7 +142,7 @@ public class NoticeMainLogic
                 }
 
                 // A positive noticeID opens that notice's tab; if no notice has that id, the
-                // current tab stays null after SetNoticeList.
+                // first tab opens instead.
                 ShowNotice(notice, noticeID);
             }
         };
@@ -243,6 +243,7 @@ public class NoticeMainLogic
                 if (m_ViewData.CurTabData == null)
                 {
                     GameDebug.LogError(new object[] { "打开固定公告失败：" + noticeID });
+                    m_ViewData.SetCurTabData(noticeList[0]);
                 }
             }
             else
