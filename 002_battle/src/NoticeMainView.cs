@@ -170,6 +170,7 @@ public class NoticeMainView : UIBaseView
                     UIUtility.AddChildToTarget(this.m_SelectGridObject, target, false, ViewID.Invaild);
                     target.name = str;
                 }
+                target.SetActive(true);
                 NoticeViewTab tab = target.ReuseOrAdd<NoticeViewTab>();
                 bool select = noticeList[i].noticeId == data.CurTabData.noticeId;
                 tab.ShowItem(noticeList[i], select);
