@@ -79,7 +79,7 @@ public class NotificationCenter
     {
         if (delegateList.ContainsKey(notification))
         {
-           foreach (var observerDelegate in (delegateList[notification]))
+           foreach (var observerDelegate in new List<Delegate>(delegateList[notification]))
             {
                 if (observerDelegate != null)
                 {
