@@ -60,10 +60,11 @@ public class ParabolaMove
         float distanceZ = TargetPositon.z - StartPosition.z;
         float distanceY = StartPosition.y - TargetPositon.y;
 
-        // Horizontal speeds are set so that x and z would cover their distances in 0.6 s. The fall
-        // time itself depends only on ySpeed and gravity.
-        XAxisSpeed = distanceX / 0.6f;
-        ZAxisSpeed = distanceZ / 0.6f;
+        // Horizontal speeds are set so that x and z cover their distances in the fall time. The fall
+        // time itself depends on ySpeed, gravity and the drop height.
+        float fallTime = (YAxisSpeed + Mathf.Sqrt(YAxisSpeed * YAxisSpeed + 2f * m_Gravity * distanceY)) / m_Gravity;
+        XAxisSpeed = distanceX / fallTime;
+        ZAxisSpeed = distanceZ / fallTime;
 
         m_MoveObj.transform.position = StartPosition;
     }
