@@ -188,10 +188,10 @@ public class PartEquipCompose : MonoBehaviour {
         // Further steps are started from here, so each step waits for the one before it to finish.
         if (effectShowIndex < needComposeIds.Count) {
             StarAction();
-            yield return null;
+            yield break;
         }
 
-        // The finish callback is reached after every step, not just the last one.
+        // The finish callback is reached only after the last step.
         if (effectFinish != null) {
             DelegateExtension.DoOnceNull(effectFinish);
         }
