@@ -79,9 +79,10 @@ public class PartFrshFinalRewardItem : MonoBehaviour
                 else
                 {
                     item = itemChild.gameObject;
+                    item.SetActive(true);
                 }
-                // A reused child is not set active again here, so a cell hidden by an earlier call
-                // with fewer rewards stays hidden.
+                // A reused child is set active again here, so a cell hidden by an earlier call
+                // with fewer rewards shows again.
                 goodsCell = new GoodsCell(item);
             }
             else
