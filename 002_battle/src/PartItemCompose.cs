@@ -42,6 +42,7 @@ public class PartItemCompose : MonoBehaviour
 
     public void SetData(int mateId, bool showNewCount = true)
     {//只能是材料奇偶为魔晶或碎片并且策划一定要给材料ID
+        Init();
         ComposeCfg cfg = ItemCfgHelper.instance.GetItemComposeCfg(mateId);
 
         if (cfg == null)
