@@ -128,6 +128,7 @@ public class PartItemIcon : RecycleComponent {
             item.HotActive = false;
             item.NameActive = false;
             item.CutActive = false;
+            item.BindEvent();
         }
             
         return item;
