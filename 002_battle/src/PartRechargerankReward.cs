@@ -109,11 +109,10 @@ public class PartRechargerankReward : MonoBehaviour
             cell.SetScale(0.65f);
             index++;
         }
-        // Only the first leftover cell is hidden; any further cells from an earlier, larger tier
-        // stay visible.
-        if (childCount > index)
+        // Any leftover cells from an earlier, larger tier are hidden.
+        for (int i = index; i < childCount; i++)
         {
-            Transform itemTf = itemTable.GetChild(index);
+            Transform itemTf = itemTable.GetChild(i);
             itemTf.gameObject.SetActive(false);
         }
         tabelItem.Reposition();
