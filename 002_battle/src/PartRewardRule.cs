@@ -53,6 +53,7 @@ public class PartRewardRule : MonoBehaviour
             item.bPressShowTip = true;
             item.SetScale(0.8f);
             item.SetData(list[i].itemID, list[i].itemNum, false);
+            item.transform.SetSiblingIndex(i);
         }
 
         int cnt = m_Table.transform.childCount;
