@@ -240,7 +240,10 @@ public class PartRoleHeadIcon : RecycleComponent
                 texPath = string.Format(texPath, "SSS");
                 break;
         }
-        m_HeroGrade.LoadTexture(texPath);
+        if (m_HeroGrade != null)
+        {
+            m_HeroGrade.LoadTexture(texPath);
+        }
     }
 
     /// <summary>
@@ -600,7 +603,10 @@ public class PartRoleHeadIcon : RecycleComponent
         UISlider blood = m_XueTiao.FindCom("blood").GetComponent<UISlider>();
         UISlider anger = m_XueTiao.FindCom("anger").GetComponent<UISlider>();
 
-        m_CareerIcon.gameObject.SetActive(false);
+        if (m_CareerIcon != null)
+        {
+            m_CareerIcon.gameObject.SetActive(false);
+        }
         if (showLeftInfo)
         {
             if (hero.HeroLeftInfoSynData == null)
