@@ -396,11 +396,11 @@ public class RoleListLogic
     /// </summary>
     private int compareIds(CONFIG_role.RoleCfg a, CONFIG_role.RoleCfg b)
     {
-        if(a.sex!=-1)
+        if(a.sex!=-1 && b.sex==-1)
         {
             return -1;
         }
-        if (b.sex != -1)
+        if (b.sex != -1 && a.sex==-1)
         {
             return 1;
         }
