@@ -1017,7 +1017,7 @@ namespace PeakArena {
             }
 
             public static bool ISCDTimeCounting() {
-                return timeCancel == null;
+                return timeCancel != null;
             }
 
             public static EmbattleLogic embattleLogic;
