@@ -222,6 +222,10 @@ public class PetFollowingMgr : MonoBehaviour
 
     void initPos()
     {
+        if (petPosition == null)
+        {
+            return;
+        }
         Vector3 vector = character.transform.localPosition;
         vector = ComputeMovingPos(vector);
         transform.localPosition = new Vector3(vector.x, 0f, vector.z);
