@@ -52,12 +52,15 @@ public class PlotEventChangeCamera : PlotEventBase
                 int id = int.Parse(plotEventData["bindid"]);
                 PlotEventInterface plotEvent = PlotAnimationManager.Instance.GetPlotEventByID(id);
                 PlotAnimationCameraManager.Instance.currentCammera = plotEvent.GetEventTransform();
-                PlotAnimationCameraManager.Instance.currentCammera.gameObject.SetActive(true);
+                if (PlotAnimationCameraManager.Instance.currentCammera != null)
+                {
+                    PlotAnimationCameraManager.Instance.currentCammera.gameObject.SetActive(true);
+                }
                 SetEventTransform(plotEvent.GetEventTransform());
                 if (GetEventTransform() != null)
                 {
                     targetAnimationControl = GetEventTransform().GetComponentInChildren<AnimationControl>();
-                    if (PlotAnimationManager.Instance.isPlayMode)
+                    if (PlotAnimationManager.Instance.isPlayMode && targetAnimationControl != null)
                     {
                         targetAnimationControl.TransferToAnimation("Play");
                         plotEventState = PlotEventState.Finished;
@@ -83,7 +86,7 @@ public class PlotEventChangeCamera : PlotEventBase
             }
             else
             {
-                Debug.LogError("targetAnimationControl == null  " + GetEventTransform().name);
+                Debug.LogError("targetAnimationControl == null  " + (GetEventTransform() != null ? GetEventTransform().name : "null"));
             }
         }
 
