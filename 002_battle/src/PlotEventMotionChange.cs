@@ -76,7 +76,7 @@ public class PlotEventMotionChange : PlotEventBase
             }
             else
             {
-                Debug.LogError("targetAnimationControl == null  " + GetEventTransform().name);
+                Debug.LogError("targetAnimationControl == null  " + (GetEventTransform() != null ? GetEventTransform().name : "null"));
             }
         }
     }
