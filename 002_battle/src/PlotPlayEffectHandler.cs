@@ -30,9 +30,12 @@ class PlotPlayEffectHandler : PlotEventHandler
             GameObject gameObject = effectObject;
             if (!string.IsNullOrEmpty(cfg.effectBind))
             {
-                // A name that matches no object makes parentObject null and throws.
+                // A name that matches no object makes parentObject null, and the effect stays unparented.
                 GameObject parentObject = GameObject.Find(cfg.effectBind);
-                gameObject.transform.parent = parentObject.transform;
+                if (parentObject != null)
+                {
+                    gameObject.transform.parent = parentObject.transform;
+                }
             }
 
             // The position is local, so it is relative to the bound parent when there is one.
