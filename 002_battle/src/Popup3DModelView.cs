@@ -58,11 +58,11 @@ internal class Popup3DModelView
         if (animator != null)
         {
             var state = animator.GetCurrentAnimatorStateInfo(0);
-            // Plays the requested action unless it is already running. When there is no action, or
-            // the action is already playing, the model falls back to idle.
+            // Plays the requested action unless it is already running. When there is no action, the
+            // model falls back to idle.
             if (!string.IsNullOrEmpty(action) && !state.IsName(action))
                 animator.Play(action);
-            else
+            else if (string.IsNullOrEmpty(action))
                 animator.Play(IDLE_NAME);
         }
 
