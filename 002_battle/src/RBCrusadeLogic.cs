@@ -77,17 +77,21 @@ public class RBCrusadeLogic
                     string selfUserID = GameData.MainRole.UserId;
                     newsDatas.Sort((BattleNewsData d1, BattleNewsData d2) =>
                     {
-                        if (d1.RoleID == selfUserID)
+                        if (d1.RoleID == selfUserID && d2.RoleID != selfUserID)
                         {
                             return 1;
                         }
-                        else if (d2.RoleID == selfUserID)
+                        else if (d2.RoleID == selfUserID && d1.RoleID != selfUserID)
                         {
                             return -1;
                         }
+                        else if (d1.BattleTime == d2.BattleTime)
+                        {
+                            return 0;
+                        }
                         else
                         {
-                            return d1.BattleTime <= d2.BattleTime ? 1 : -1;
+                            return d1.BattleTime < d2.BattleTime ? 1 : -1;
                         }
                     });
                 }
