@@ -321,15 +321,16 @@ public class RBRecommendLogic
                 fs.Add(temp);
             }
         }
-        // Ordered by level descending, then by fighting descending. Equal fighting returns 1
-        // either way, so the comparer is not symmetric for ties, and the order among exact ties is
-        // not defined.
+        // Ordered by level descending, then by fighting descending. Exact ties return 0, and the
+        // order among exact ties is not defined.
         fs.Sort((RBInviteFriendDetatilInfo data1, RBInviteFriendDetatilInfo data2) => {
                 if (data1.friendInfo.level > data2.friendInfo.level) {
                     return -1;
                 } else if (data1.friendInfo.level == data2.friendInfo.level) {
                     if (data1.friendInfo.fighting > data2.friendInfo.fighting) {
                         return -1;
+                    } else if (data1.friendInfo.fighting == data2.friendInfo.fighting) {
+                        return 0;
                     } else {
                         return 1;
                     }
@@ -356,6 +357,8 @@ public class RBRecommendLogic
                 } else if (data1.groupMemberInfo.Level == data2.groupMemberInfo.Level) {
                     if (data1.groupMemberInfo.Fighting > data2.groupMemberInfo.Fighting) {
                         return -1;
+                    } else if (data1.groupMemberInfo.Fighting == data2.groupMemberInfo.Fighting) {
+                        return 0;
                     } else {
                         return 1;
                     }
