@@ -80,7 +80,8 @@ namespace RamdomSeqGen
 
 			currentPlan = helper.getPlan (targetSeqPlanId);
 
-			seqIndex %= currentPlan.Length;
+			if (currentPlan != null && currentPlan.Length > 0)
+				seqIndex %= currentPlan.Length;
 		}
 
 		int findNextGroup()
@@ -115,12 +116,14 @@ namespace RamdomSeqGen
 		}
 
 		/// <summary>
-		/// Linear step (seed*ctl + 31) % range; a large seed*ctl overflows int and can turn
-		/// negative.
+		/// Linear step (seed*ctl + 31) % range; a large seed*ctl overflows int, and a negative
+		/// remainder is moved into [0, range).
 		/// </summary>
 		int GeneratePsudoRandomSeq(int seed, int ctl, int range)
 		{            
 			var nextSeed = ((seed * ctl) + deltaCtl) % range;
+			if (nextSeed < 0)
+				nextSeed += range;
 			return nextSeed;
 		}
 	}
