@@ -75,8 +75,8 @@ public class ReleaseSkillTipsLogic
 	}
 
 	/// <summary>
-	/// Only the hero whose tip was requested can close it. The early returns also keep a pending
-	/// delayed show alive while no view exists.
+	/// Only the hero whose tip was requested can close it. While no view exists, a pending
+	/// delayed show for that hero is cancelled instead.
 	/// </summary>
 	public void HideTips(int heroModelId)
 	{
@@ -88,6 +88,11 @@ public class ReleaseSkillTipsLogic
             ReleaseSkillTipsView releaseSkillTipsView = GameFramework.UIManager.Instance.GetView(ViewID.UI_RleaseSkillTips) as ReleaseSkillTipsView;
 		if (releaseSkillTipsView == null)
 		{
+			if (heroModelId == this.viewData.HeroModelId && this.showViewAction != null)
+			{
+				this.showViewAction = this.showViewAction.DoOnceNull();
+				this.showViewAction = null;
+			}
 			return;
 		}
 		if (heroModelId != this.viewData.HeroModelId)
