@@ -176,17 +176,17 @@ public class ResUpdateData
             UpdateLatestVersion(resServerInfo);
             isUpdate = true;
         }
-        else if (versionInfo.Sub < resServerInfo.Sub)
+        else if (versionInfo.Main == resServerInfo.Main && versionInfo.Sub < resServerInfo.Sub)
         {
             UpdateLatestVersion(resServerInfo);
             isUpdate = true;
         }
-        else if (versionInfo.Third < resServerInfo.Third)
+        else if (versionInfo.Main == resServerInfo.Main && versionInfo.Sub == resServerInfo.Sub && versionInfo.Third < resServerInfo.Third)
         {
             UpdateLatestVersion(resServerInfo);
             isUpdate = true;
         }
-        else if (versionInfo.Patch < resServerInfo.Patch)
+        else if (versionInfo.Main == resServerInfo.Main && versionInfo.Sub == resServerInfo.Sub && versionInfo.Third == resServerInfo.Third && versionInfo.Patch < resServerInfo.Patch)
         {
             UpdateLatestVersion(resServerInfo);
             isUpdate = true;
