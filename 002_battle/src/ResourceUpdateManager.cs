@@ -208,10 +208,12 @@ public class ResourceUpdateManager
             if (type == 1)
             {
                 luaVerifyResponse = _filesJson;
+                _filesJson = null;
             }
             else
             {
                luaVerifyResponse = _luaZipJson;
+               _luaZipJson = null;
             }
             if (luaVerifyResponse == null)
             {
