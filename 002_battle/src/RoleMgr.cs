@@ -335,11 +335,11 @@ public class RoleMgr
 
     public static int CompareHas(tagRoleData a, tagRoleData b)
     {
-        // The player data always sorts first. If both arguments are tagPlayerData this returns -1
-        // either way, so the order is not symmetric.
+        // The player data always sorts first. If both arguments are tagPlayerData they compare
+        // equal.
         if (a is tagPlayerData)
         {
-            return -1;
+            return b is tagPlayerData ? 0 : -1;
         }
         if (b is tagPlayerData)
         {
