@@ -247,6 +247,7 @@ public class RoleModelView : MonoBehaviour
             }
             GameFramework.Pools.DeleteFromModelPool(model);
             model = null;
+            m_nModelId = 0;
         }
     }
 
