@@ -1030,11 +1030,21 @@ class RoleView : global::GameFramework.UIBaseView
     {
         base.OnHideView(callbackAction);
         Clear();
+        if (cancelAction != null)
+        {
+            cancelAction();
+            cancelAction = null;
+        }
     }
 
     private void OnDestroy()
     {
         Clear();
+        if (cancelAction != null)
+        {
+            cancelAction();
+            cancelAction = null;
+        }
     }
     /// <summary>
     /// Strips leftover tweens so reused icons do not keep animating after hide; the icon is assumed
@@ -1213,8 +1223,8 @@ class RoleView : global::GameFramework.UIBaseView
             this.OnShow();
         }
 
-        // The returned unregister action is combined into cancelAction; this file never calls it,
-        // and each show adds another registration.
+        // The returned unregister action is combined into cancelAction, which is called and
+        // cleared when the view hides or is destroyed.
         cancelAction += UIEventMgr.Register(CommonSoulEvents.ExchangeSucc.ToString(), (string a, object b) =>
         {
             RoleLogic.RefreshStrong();
