@@ -71,7 +71,7 @@ public class SceneGroupPrepare : MonoBehaviour
         {
             // onPress fires on both press and release. Only a fresh press counts: a touch in the
             // Began phase on iOS, or the mouse-down frame elsewhere.
-            if (isPress)
+            if (isPress && canClick)
             {
                 bool isPoint = false;
                 if (isIos)
