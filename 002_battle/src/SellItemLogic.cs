@@ -161,7 +161,7 @@ class SellItemLogic
             sellItemView.SetSubBtnDis(true);
             sellItemView.SetAddBtnDis(false);
             sellItemView.SetMaxNumBtnDis(false);
-            sellItemView.SetSellBtnDis(true);
+            sellItemView.SetSellBtnDis(false);
         }
         else if (this.selectSellNum >= haveSellNum)
         {
