@@ -75,6 +75,8 @@ public class ServerDamageRankView : UIBaseView
         }
         else
         {
+            m_FirstKill.SetActive(true);
+            m_Table.repositionNow = true;
             UpdateFirstKillUI(data.FirstKillInfo);
         }
 
