@@ -123,8 +123,7 @@ public class ServerRankItemCompoment
             {
                 if (i >= armyList.Count)
                 {
-                    // Hidden icons are never shown again here, even when a later refresh has more
-                    // heroes.
+                    // UdateItem shows hidden icons again when a later refresh has more heroes.
                     team[i].SetActive(false);
                 }
                 else
