@@ -11,6 +11,7 @@ public class SimpleShowFps : MonoBehaviour {
 
 	public void Start()
 	{
+		m_Label = GetComponentInChildren<UILabel>();
 		lastInterval = Time.realtimeSinceStartup;
 		frames = 0;
 	}
