@@ -40,11 +40,11 @@ public class SoundProperty : MonoBehaviour, System.IComparable<SoundProperty>
         }
         else
         {
-            if (!AudioResource.isPlaying)
+            if (!AudioResource.isPlaying && other.AudioResource.isPlaying)
             {
                 return 1;
             }
-            if(!other.AudioResource.isPlaying)
+            if(AudioResource.isPlaying && !other.AudioResource.isPlaying)
             {
                 return -1;
             }
