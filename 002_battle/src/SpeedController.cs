@@ -35,8 +35,8 @@ public class SpeedController : MonoBehaviour
         if (m_Time >= pair.x)
         {
             m_Step++;
-            // Stepping onto the last entry sets the scale to 1 instead of that entry's y.
-            if (m_Step == SpeedStep.Count - 1)
+            // Passing the last entry sets the scale back to 1 instead of that entry's y.
+            if (m_Step == SpeedStep.Count)
             {
                 Time.timeScale = 1;
             }
