@@ -40,6 +40,7 @@ public class StagePartView
     private Vector2 bossTexSize;
     private UILabel bossNameLabel;
     private GameFramework.TimerTask timerTask;
+    private int circleTimerId;
 
     public GameObject GetViewRoot()
     {
@@ -488,9 +489,13 @@ public class StagePartView
         EffectHandStart();
         // The circle turns off after 1 second of unscaled time; the hand stays on until
         // HideCircleLightEffetFromTask.
+        int id = ++circleTimerId;
         MultiTasks.UnScaleUIThreadTimer.Schedule(1.0f, () =>
         {
-            EffectCircleEnd();
+            if (id == circleTimerId && m_ViewRoot != null)
+            {
+                EffectCircleEnd();
+            }
         });
     }
 
