@@ -164,6 +164,7 @@ public class StoreViewLogic
         CountDown(this.storeType);
         BindingStoreView();
         RefreshView();
+        cancelTimer = cancelTimer.DoOnceNull();
         RefreshTime();
     }
     /// <summary>
