@@ -30,7 +30,9 @@ public class StoreWatchItem : MonoBehaviour {
 
     private void OnEnable()
     {
-        // A fresh icon is taken on each enable and returned to the shared pool on disable.
+        // An icon is taken on enable unless one is already held, and returned to the shared pool on disable.
+        if (goods != null)
+            return;
         GameObject icon = tItem.Find("CurItem").gameObject;
         goods = PartItemIcon.GetItemIcon(icon.transform);
         goods.GetComponent<BoxCollider>().enabled = true;
@@ -39,6 +41,7 @@ public class StoreWatchItem : MonoBehaviour {
     private void OnDisable()
     {
         GameFramework.Pools.DeleteFromCommonPool(goods.gameObject);
+        goods = null;
     }
 
     public void SetData(int goodId, int count)
@@ -52,6 +55,8 @@ public class StoreWatchItem : MonoBehaviour {
             return;
         }
 
+        if (goods == null)
+            this.OnEnable();
         goods.bPressShowTip = true;
 
 
