@@ -151,7 +151,7 @@ public class TBTeamItemHolder : ITimerBehaviour
         {
             InitEvent();
         }
-        if (teamItem4.TeamMembers.Count < 3)
+        if (teamItem4.TeamMembers != null && teamItem4.TeamMembers.Count < 3)
         {
             // Resetting passTime makes every count change restart the full wait before the next
             // bot request.
