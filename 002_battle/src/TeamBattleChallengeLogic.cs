@@ -461,9 +461,12 @@ public class TeamBattleChallengeLogic
         UserTeamBattleData me = UserTeamBattleDataHolder.Instance.get();
         TBTeamItem other = TBTeamItemHolder.Instance.get();
         List<StaticMemberTeamInfo> infos = new List<StaticMemberTeamInfo>();
-        // Reading other.TeamMembers here throws when the team item is null, even though other is
-        // checked for null below. The padded list is not used afterwards.
-        infos = new List<StaticMemberTeamInfo>(other.TeamMembers);
+        // other.TeamMembers is read only when the team item exists. The padded list is not used
+        // afterwards.
+        if (other != null)
+        {
+            infos = new List<StaticMemberTeamInfo>(other.TeamMembers);
+        }
         for (int i = infos.Count; i < 3; i++)
         {
             infos.Add(null);
