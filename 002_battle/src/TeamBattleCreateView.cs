@@ -127,6 +127,8 @@ public class TeamBattleCreateView : UIBaseView
                     itemObject.name = partName;
                 }
 
+                itemObject.SetActive(true);
+
                 var item = itemObject.ReuseOrAdd<TeamBattleCreatePartItem>();
 
                 item.ShowItem(cell.Key, data.SelectHardID);
@@ -135,8 +137,7 @@ public class TeamBattleCreateView : UIBaseView
         }
 
         int childCount = m_TableObject.transform.childCount;
-        // Reused rows are reactivated by this code only through the pool, so a row hidden earlier
-        // may stay hidden when it is reused.
+        // Rows hidden here are reactivated when they are reused above.
         for (int i = cellCount; i < childCount; i++)
         {
             string partName = string.Format(m_ItemName, i);
