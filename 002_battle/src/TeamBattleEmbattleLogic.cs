@@ -81,8 +81,8 @@ public class TeamBattleEmbattleLogic : EmbattleBaseLogic
 
             m_EmbattleView.SetMagicAttribute(itemData);
 
-            // A null magic item leaves m_MagicData as it was; RequestCopyBattle reads
-            // m_MagicData.id.
+            // A null magic item leaves m_MagicData as it was; while it is null, RequestCopyBattle
+            // sends no magic id.
             if (itemData != null)
                 m_MagicData = itemData.Clone();
         }
@@ -207,7 +207,7 @@ public class TeamBattleEmbattleLogic : EmbattleBaseLogic
 
         // Only the magic id and the ordered hero id list go to the server as JSON. The positions
         // dictionary is filled but not sent.
-        TBArmyHerosInfo temp2 = new TBArmyHerosInfo(m_MagicData.id, heroIds);
+        TBArmyHerosInfo temp2 = new TBArmyHerosInfo(m_MagicData != null ? m_MagicData.id : null, heroIds);
 
         var aa = DataSynHelper.ToJson(temp2);
         
