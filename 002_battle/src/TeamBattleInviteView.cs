@@ -225,7 +225,7 @@ public class TeamBattleInviteView : UIBaseView
         CONFIG_role.RoleCfg roleData = ICfgHelper<RoleCfgHelper, CONFIG_role.RoleCfg>.instance.GetByModelId(roleID);
         TeamBattleTeamCfg teamData = TeamBattleTeamCfgHelper.instance.GetCfg(data.HardID);
 
-        m_WorldInviteDes.text = string.Format(targetMap, roleData.name, teamData.LimitLevel);
+        m_WorldInviteDes.text = string.Format(targetMap, roleData.name, null != teamData ? (object)teamData.LimitLevel : string.Empty);
 
         // World invites have a 10-second cooldown: an invite sent at 100.0 s keeps the gray button
         // shown until 110.0 s.
