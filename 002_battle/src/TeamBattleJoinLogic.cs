@@ -109,11 +109,10 @@ public class TeamBattleJoinLogic
             }
             else
             {
-                // For any stage, the team and stage come from the holders the server reply
-                // updated, not from the view selection.
-                string teamId = UserTeamBattleDataHolder.Instance.get().TeamID;
+                // For any stage, the stage comes from the team the server reply updated, not from
+                // the view selection; its monster comes from the enemy map, as above.
                 string tmpHardId = TBTeamItemHolder.Instance.get().HardID;
-                KeyValuePair<string, string> teamData = new KeyValuePair<string, string>(teamId, tmpHardId);
+                KeyValuePair<string, string> teamData = new KeyValuePair<string, string>(tmpHardId, UserTeamBattleDataHolder.Instance.get().EnimyMap[tmpHardId]);
 
                 TeamBattleChallengeLogic.Show(teamData, 1);
             }
