@@ -243,8 +243,8 @@ public class TeamBattleMainView : UIBaseView
     }
 
     /// <summary>
-    /// Items are reused by index name. Items past the current page's count are not hidden, so a
-    /// shorter last page still shows the earlier page's extra items, with stale data.
+    /// Items are reused by index name. Items past the current page's count are hidden, so a
+    /// shorter last page shows only its own items.
     /// </summary>
     private void UpdateBossItem(TeamBattleMainViewData data)
     {
@@ -263,6 +263,7 @@ public class TeamBattleMainView : UIBaseView
                 UIUtility.AddChildToTarget(gridObject, item, false, ViewID.Invaild);
                 item.name = itemName;
             }
+            item.SetActive(true);
 
             TeamBattlePartBossItem comp = item.GetComponent<TeamBattlePartBossItem>();
             if (null == comp)
@@ -275,6 +276,16 @@ public class TeamBattleMainView : UIBaseView
             finishedHard.TryGetValue(hardAndMonster.Key, out hardInfo);
             comp.ShowItem(data, hardAndMonster, hardInfo);
             index++;
+        }
+
+        int childNum = gridObject.transform.childCount;
+        for (int i = index; i < childNum; i++)
+        {
+          GameObject extra = gridObject.FindCom("Part_OragnizeTeamItem_" + i);
+            if (null != extra)
+            {
+              extra.SetActive(false);
+            }
         }
 
       gridComponent.repositionNow = true;
