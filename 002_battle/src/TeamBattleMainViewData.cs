@@ -64,12 +64,12 @@ public class TeamBattleMainViewData
     }
 
     /// <summary>
-    /// Replaces the page's state wholesale; allData is never stored, so ShowInfo keeps whatever
-    /// dictionary it already held.
+    /// Replaces the page's state wholesale; allData becomes the dictionary that ShowInfo returns.
     /// </summary>
     public void SetViewData(Dictionary<int, Dictionary<string, string>> allData, Dictionary<string, string> hardMonster,
         string teamId, string hardId, List<int> finished)
     {
+        showInfo = allData;
         hardAndMonster = hardMonster;
         curTeamID = teamId;
         hardID = hardId;
