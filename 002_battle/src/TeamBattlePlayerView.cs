@@ -168,7 +168,8 @@ public class TeamBattlePlayerView : UIBaseView
                     UIUtility.AddChildToTarget(mGridGameObject, itemObject, false);
                     itemObject.name = itemName;
                 }
-                // Items that were hidden earlier are reused but not reactivated here.
+                // Items that were hidden earlier are reused and reactivated here.
+                itemObject.SetActive(true);
                 itemObject.transform.localScale = Vector3.one * 0.8f;
                 GameObject grid = itemObject.FindCom("Stars");
                 // Clears up to seven star slots before the star count is redrawn.
