@@ -26,6 +26,7 @@ public class TestMemRelease : MonoBehaviour
 
     void Awake()
     {
+        dic["aaa"] = objAsset;
         obj = Instantiate(dic["aaa"]) as GameObject;
     }
     // Use this for initialization
