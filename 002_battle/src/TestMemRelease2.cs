@@ -19,12 +19,12 @@ public class TestMemRelease2 : MonoBehaviour {
         // names held by its static fields on every frame.
         if(timeCal > 6)
         {
-            Debug.LogError("transform.GetComponent<TestMemRelease>().obj  " + TestMemRelease.obj.name);
-            Debug.LogError("transform.GetComponent<TestMemRelease>().obj  " + TestMemRelease.obj1.name);
-            Debug.LogError("transform.GetComponent<TestMemRelease>().obj  " + TestMemRelease.obj2.name);
-            Debug.LogError("transform.GetComponent<TestMemRelease>().obj  " + TestMemRelease.obj3.name);
-            Debug.LogError("transform.GetComponent<TestMemRelease>().obj  " + TestMemRelease.obj4.name);
-            Debug.LogError("transform.GetComponent<TestMemRelease>().obj  " + TestMemRelease.obj5.name);
+            Debug.LogError("transform.GetComponent<TestMemRelease>().obj  " + (TestMemRelease.obj != null ? TestMemRelease.obj.name : "null"));
+            Debug.LogError("transform.GetComponent<TestMemRelease>().obj  " + (TestMemRelease.obj1 != null ? TestMemRelease.obj1.name : "null"));
+            Debug.LogError("transform.GetComponent<TestMemRelease>().obj  " + (TestMemRelease.obj2 != null ? TestMemRelease.obj2.name : "null"));
+            Debug.LogError("transform.GetComponent<TestMemRelease>().obj  " + (TestMemRelease.obj3 != null ? TestMemRelease.obj3.name : "null"));
+            Debug.LogError("transform.GetComponent<TestMemRelease>().obj  " + (TestMemRelease.obj4 != null ? TestMemRelease.obj4.name : "null"));
+            Debug.LogError("transform.GetComponent<TestMemRelease>().obj  " + (TestMemRelease.obj5 != null ? TestMemRelease.obj5.name : "null"));
         }
 	}
 }
