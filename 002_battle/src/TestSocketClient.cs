@@ -176,9 +176,14 @@ public class TestSocketClient
             try
             {
                 // Reads the two-byte length header into the start of the shared receive buffer; a
-                // short read ends the connection.
-                nRecvCount = m_Socket.Receive(m_RecvBuff, packet_head_size, SocketFlags.None);//循环获取头部为packet_head_size的数据
-                if (nRecvCount != packet_head_size || nPacketSize < 0)
+                // closed connection before the header is complete ends the connection.
+                int nHeadRead = 0;
+                do
+                {
+                    nRecvCount = m_Socket.Receive(m_RecvBuff, nHeadRead, packet_head_size - nHeadRead, SocketFlags.None);//循环获取头部为packet_head_size的数据
+                    nHeadRead += nRecvCount;
+                } while (nRecvCount > 0 && nHeadRead < packet_head_size);
+                if (nHeadRead != packet_head_size || nPacketSize < 0)
                 {
                     Close();
                     break;
