@@ -59,8 +59,8 @@ public class TimerMgr
         timer.Tick = tick;
         timer.bOnce = bOnce;
         m_Keys.Add(timer);
-        // The key is the list index. Removing an earlier timer shifts later indices, so keys held
-        // elsewhere can point at a different timer.
+        // The key is the list index. Removing a timer leaves its slot empty, so keys held
+        // elsewhere keep pointing at the same timer.
         return m_Keys.Count - 1;
     }
 
@@ -73,7 +73,7 @@ public class TimerMgr
         // Indices out of range are ignored.
         if (m_Keys.Count > key && key > -1)
         {
-            m_Keys.RemoveAt(key);
+            m_Keys[key] = null;
         }
     }
 
@@ -82,12 +82,11 @@ public class TimerMgr
         for (int i = 0; i < m_Keys.Count; i++)
         {
             CTimer timer = m_Keys[i];
+            if (timer == null) continue;
             timer.Update();
             if (timer.hasTick)
             {
                 RemoveTimer(i);
-                // Steps back so the element that moved into slot i is still updated this frame.
-                i--;
             }
         }
     }
