@@ -278,7 +278,7 @@ public class TowerMgr {
         // life and zero energy.
         if (heroChageList.Count > 0)
         {
-            TagTowerHeroChange mainRoleChange = null;
+            TagTowerHeroChange mainRoleChange = heroChageList.Find(s => s.userId == mainRoleData.UUID);
             //添加所有积分赛英雄的属性
             foreach (tagRoleData roleData in allHeroList)
             {
