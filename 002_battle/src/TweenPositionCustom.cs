@@ -51,13 +51,8 @@ public class TweenPositionCustom : MonoBehaviour
             }
             else
             {
-                if (finishCallBack != null)
-                {
-                    // The callback runs before the snap to dstPos, so during the callback the
-                    // object is not yet at the target.
-                    finishCallBack();
-                    finishCallBack = null;
-                }
+                Action callback = finishCallBack;
+                finishCallBack = null;
                 isAnimating = false;
                 if (m_worldspace)
                 {
@@ -66,6 +61,12 @@ public class TweenPositionCustom : MonoBehaviour
                 else
                 {
                     this.transform.localPosition = dstPos; 
+                }
+                // The callback runs after the snap to dstPos, so the object is at the target
+                // and the callback may start a new movement.
+                if (callback != null)
+                {
+                    callback();
                 }
             }
         }
