@@ -32,6 +32,7 @@ public class UIAutoSellView : UILogicNode
     {
         // Components are looked up by child path, so renaming a child in the prefab leaves the
         // field null.
+        m_left_cols = transform._GetComponent<UIAutoSellCommodity>("Left/EquipList");
         m_right_cols = transform._GetComponent<UIAutoSellCommodity>("Right/EquipList");
 
         m_addRight = transform._GetComponent<UIButton>("Middle/Add");
