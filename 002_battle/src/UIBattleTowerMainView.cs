@@ -26,10 +26,11 @@ public sealed class UIBattleTowerMainView : BaseView<UIBattleTowerMainView, IUIB
     /// </summary>
     public void SetCountdownTiming(IEventStream<object> timing)
     {
-        // timingStream is never assigned here, so this early return only fires when both are null.
+        // Passing the stream that is already subscribed keeps the current subscription.
         if (ReferenceEquals(timingStream, timing))
             return;
         cancelTiming = cancelTiming.DoOnceNull();
+        timingStream = timing;
         if (timing == null)
             return;
         cancelTiming = timing.Subscribe(this.CountDownRefresh);
@@ -41,7 +42,10 @@ public sealed class UIBattleTowerMainView : BaseView<UIBattleTowerMainView, IUIB
     private void CountDownRefresh(object arg, bool isClose)
     {
         if (isClose)
+        {
             cancelTiming = cancelTiming.DoOnceNull();
+            timingStream = null;
+        }
         if (!this.IsVisible())
             return;
         var data = DataSample;
