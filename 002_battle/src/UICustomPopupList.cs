@@ -167,7 +167,10 @@ public class UICustomPopupList : MonoBehaviour
 		// Can't trigger list when no items are present
 
 		if (items == null || items.Count <= 0)
+		{
+			state = closeAction;
 			return;
+		}
 
 		// Make sure the atlas and font is valid
 		if (atlas == null)
@@ -183,6 +186,7 @@ public class UICustomPopupList : MonoBehaviour
 		
 		if(cachePanel == null)
 		{
+			state = closeAction;
 			return;
 		}
 		
