@@ -146,7 +146,7 @@ class UIDynamicTextView : UIBaseView
         label.fontSize = 18;
         label.overflowMethod = UILabel.Overflow.ResizeHeight;
         label.keepCrispWhenShrunk = UILabel.Crispness.Never;
-        label.width = 841;
+        label.width = width;
         label.height = height;
         label.pivot = pivot;
         // Float spacing is switched on only when a padding is set. Otherwise the font's own
