@@ -74,9 +74,9 @@ public class UIEffectToWidget : MonoBehaviour
                         for (int j = 0; j < rendder.materials.Length; j++)
                         {
                             rendder.materials[j].renderQueue = parentRenderQueue;
-                            if (needClip && parentWidget.panel && !_initMatCache.Contains(rendder.materials[j].name))
+                            if (needClip && parentWidget.panel && !_initMatCache.Contains(rendder.materials[j].GetInstanceID().ToString()))
                             {
-                                _initMatCache.Add(rendder.materials[j].name);
+                                _initMatCache.Add(rendder.materials[j].GetInstanceID().ToString());
                                 UpdateMaterialClipInfo(parentWidget.panel, rendder.materials[j]);
                             }
                         }
