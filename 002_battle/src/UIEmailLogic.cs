@@ -75,10 +75,10 @@ public class UIEmailLogic
     {
         get
         {
-            // The Lua check looks up "UIDailyGifLogic", not "UIEmailLogic".
-            if (CSharpFunctionToLua.Check("UIDailyGifLogic", "GetIsShow"))
+            // The Lua check looks up "UIEmailLogic".
+            if (CSharpFunctionToLua.Check("UIEmailLogic", "GetIsShow"))
             {
-                object retobj = CSharpFunctionToLua.CallLuaFunction("UIDailyGifLogic", "GetIsShow");
+                object retobj = CSharpFunctionToLua.CallLuaFunction("UIEmailLogic", "GetIsShow");
                 return (bool)CSharpFunctionToLua.ConvertReturnValue(retobj, "bool");
             }
             return view && view.IsOnShowing;
