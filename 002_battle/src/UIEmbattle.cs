@@ -140,7 +140,7 @@ public sealed partial class UIEmbattle
                 // caller's own cleanup has run.
                 dip.FireNonNull(null);
             });
-        m_ModelContainer.Clear();
+        OnDestory();
     }
 
 
@@ -368,9 +368,9 @@ public sealed partial class UIEmbattle
 
         UpdateStanceAndFetter(data.MidTeamHeros, data.CurSelectHero);
 
-        // A rival team, non-null UpTeamInfo, means a challenge. Index 2 is taken as the last of
-        // three teams.
-        UpdateBtns(teamInfo != null, data.CurTeamIndex == 2);
+        // A rival team, non-null UpTeamInfo, means a challenge. The last team is the one at index
+        // TeamCnt - 1.
+        UpdateBtns(teamInfo != null, data.CurTeamIndex >= data.TeamCnt - 1);
 
         var heroId = data.CurSelectHero;
         if (heroId != null)
