@@ -43,6 +43,7 @@ public class UIExchangeCodeWin : UIBaseView
     protected override void OnBindViewElements()
     {
         base.OnBindViewElements();
+        view = this;
         initView();
         // Whatever way the view closes, the typed code is wiped, because OnHideView always passes
         // this action to the base.
