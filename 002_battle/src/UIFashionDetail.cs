@@ -125,8 +125,9 @@ public sealed class UIFashionDetail : BaseView<UIFashionDetail, IUIFashionDetail
 
         int count = 0;
         var attrCfg = CONFIG_fashion.FashionEffectCfg.GetMainRoleEffectByFashionID(fashionID);
-        // Without an effect config, the method returns before the attribute list and the Kuang
-        // frame are set, so both keep their previous state.
+        this.Kuang.spriteName = SpriteUtil.GetGoodsQuality(fashionCfg.rank);
+        infoTable.gameObject.FastVisible(attrCfg != null);
+        // Without an effect config, the attribute list is hidden and the method returns.
         if (attrCfg == null)
         {
             return;
@@ -141,7 +142,6 @@ public sealed class UIFashionDetail : BaseView<UIFashionDetail, IUIFashionDetail
             {
                 mono.UpdateAttr(t);
             }, false);
-        this.Kuang.spriteName = SpriteUtil.GetGoodsQuality(fashionCfg.rank);
     }
 
     protected override void UpdateDataAndUI(IFashionData data)
