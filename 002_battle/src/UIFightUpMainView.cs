@@ -486,8 +486,9 @@ public sealed class UIFightUpMainView : BaseView<UIFightUpMainView, IUIFightUpMa
         // goes to slot 3, item 3 to slot 4, and so on. Item 6 goes to slot 7 % 7 = 0, and item 1
         // ends at slot 9 % 7 = 2.
         int titleListCount = titleList.Count;
-        int doneCount = currentTitleKey + titleList.Count;
-        for (int i = currentTitleKey, j = 3; i < doneCount; i++, j++)
+        int startKey = currentTitleKey < 0 ? 0 : currentTitleKey;
+        int doneCount = startKey + titleList.Count;
+        for (int i = startKey, j = 3; i < doneCount; i++, j++)
         {
             int k = 0;
             int l = 0;
