@@ -239,7 +239,7 @@ public class UIGainHeroScene : UIBaseView
                 // targets. For "Tank;0.8;0.5;0.6", infos.Length is 4, so the array holds 4 values
                 // and only the first three are used by the three sliders.
                 m_StatData = new float[infos.Length <= 4 ? infos.Length : 3];
-                for (int i = 1; i < infos.Length; i++)
+                for (int i = 1; i < infos.Length && i <= m_StatData.Length; i++)
                 {
                     m_StatData[i - 1] = float.Parse(infos[i]);
                 }
