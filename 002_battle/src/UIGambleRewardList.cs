@@ -210,8 +210,7 @@ public class UIGambleRewardList
     }
 
     /// <summary>
-    /// Removes clones by the count of the current page, so it only reaches as many slots as that
-    /// page filled.
+    /// Removes the clones of all ten grid slots, whatever the count of the current page.
     /// </summary>
     private void DestroyItems()
     {
@@ -219,7 +218,7 @@ public class UIGambleRewardList
         {
             return;
         }
-        for(int i = 0; i < _showList.Count; i++)
+        for(int i = 0; i < 10; i++)
         {
             GameObject itemGo = rewardGo.FindDeepChild("CellClone" + (i + 1));
             if(itemGo != null)
@@ -325,7 +324,16 @@ public class UIGambleRewardList
             if (itemGo == null) continue;
 
             GambleService.GambleRewardData rewardData = _showList[i];
+            itemGo.SetVisible(true);
             UIGambleRewardItem.ShowRewardItem(itemGo, rewardData, gambleType);
+        }
+        for (int i = _showList.Count; i < 10; i++)
+        {
+            GameObject extraGo = rewardGo.FindCom("Grid/CellClone" + (i + 1));
+            if (extraGo != null)
+            {
+                extraGo.SetVisible(false);
+            }
         }
     }
 
