@@ -177,12 +177,12 @@ public class UIHeroCampTips : UIBaseView
     {
         PartRoleHeadIcon headIconX = x.GetComponent<PartRoleHeadIcon>();
         PartRoleHeadIcon headIconY = y.GetComponent<PartRoleHeadIcon>();
-        // Returns 1 when either entry lacks a head icon or when x is not owned, and -1 when only y
-        // is not owned; two owned heroes fall to RoleMgr.CompareHas.
+        // Returns 1 when either entry lacks a head icon or when only x is not owned, 0 when neither
+        // is owned, and -1 when only y is not owned; two owned heroes fall to RoleMgr.CompareHas.
         if (headIconX == null || headIconY == null) return 1;
         int xmodelId = int.Parse(headIconX.name);
         int ymodelId = int.Parse(headIconY.name);
-        if (hasHeroModerList.IndexOf(xmodelId) == -1) return 1;
+        if (hasHeroModerList.IndexOf(xmodelId) == -1) return hasHeroModerList.IndexOf(ymodelId) == -1 ? 0 : 1;
         if (hasHeroModerList.IndexOf(ymodelId) == -1) return -1;
         tagRoleData xtagdata = NSGameData.GameData.Instance.GetRoleDataByModelId(xmodelId);
         tagRoleData ytagdata = NSGameData.GameData.Instance.GetRoleDataByModelId(ymodelId);
