@@ -112,7 +112,11 @@ public class UIMagicEnergy
 
 		public void Finish()
 		{
-			DesPoint();
+			if (m_Point != null)
+			{
+				Pools.DeleteFromBattlePool(m_Point);
+				m_Point = null;
+			}
 		}
 
 		public void DesPoint()
