@@ -21,6 +21,8 @@ public class UIMagicFamChestView : UIBaseView
 
     bool Is_OrdinaryAnimator = false;
     bool Is_SeniorAnimtor = false;
+    int ordinaryOpenCount = 0;
+    int seniorOpenCount = 0;
 
 
     UILabel tipLabel;
@@ -122,9 +124,9 @@ public class UIMagicFamChestView : UIBaseView
                 // or snap back while the request goes out.
                 ordinaryOpenAnimator.enabled = false;
                 Is_OrdinaryAnimator = false;
-                // Waits 0.3 seconds after the animation before sending the request; both chests
-                // share this method, so two animations finishing together send two requests.
-                Invoke("ActiveBoxAction", 0.3f);
+                // Waits 0.3 seconds after the animation before sending this chest's request; each
+                // chest has its own method, so two animations finishing together send two requests.
+                Invoke("ActiveOrdinaryBoxAction", 0.3f);
             }
         }
         if (Is_SeniorAnimtor)
@@ -134,15 +136,27 @@ public class UIMagicFamChestView : UIBaseView
             {
                 seniorOpenAnimator.enabled = false;
                 Is_SeniorAnimtor = false;
-                Invoke("ActiveBoxAction", 0.3f);
+                Invoke("ActiveSeniorBoxAction", 0.3f);
             }
         }
     }
 
     /// <summary>
-    /// Reads the open id and count stored by ShowOpenEffent, so that data must not change between
-    /// the click and this delayed call.
+    /// Each chest stores its own id and count in the chest logic again just before the request, so
+    /// a chest opened in between does not change what this one sends.
     /// </summary>
+    void ActiveOrdinaryBoxAction()
+    {
+        UIMagicFamChestLogic.SetViewOpenData(1, ordinaryOpenCount);
+        ActiveBoxAction();
+    }
+
+    void ActiveSeniorBoxAction()
+    {
+        UIMagicFamChestLogic.SetViewOpenData(2, seniorOpenCount);
+        ActiveBoxAction();
+    }
+
     void ActiveBoxAction()
     {
         ordinaryEffectEnd.SetActive(false);
@@ -161,6 +175,7 @@ public class UIMagicFamChestView : UIBaseView
         UIMagicFamChestLogic.SetViewOpenData(boxid, num);
         if (boxid == 1)
         {
+            ordinaryOpenCount = num;
             ordinaryOpenAnimator.enabled = true;
             ordinaryOpenAnimator.Play(AnimaTorName);
             Is_OrdinaryAnimator = true;
@@ -168,6 +183,7 @@ public class UIMagicFamChestView : UIBaseView
 
         if (boxid == 2)
         {
+            seniorOpenCount = num;
             seniorOpenAnimator.enabled = true;
             seniorOpenAnimator.Play(AnimaTorName);
             Is_SeniorAnimtor = true;
