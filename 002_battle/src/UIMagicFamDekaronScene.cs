@@ -397,7 +397,7 @@ public class UIMagicFamDekaronScene
 				{
 					modIds.Add(string.Empty);
 				}
-				else if (diArray[i].EnimyTeam != null && diArray[i].EnimyTeam.Hero != null && diArray[i].EnimyTeam.Hero[0].BaseInfo != null)
+				else if (diArray[i].EnimyTeam != null && diArray[i].EnimyTeam.Hero != null && diArray[i].EnimyTeam.Hero.Count > 0 && diArray[i].EnimyTeam.Hero[0].BaseInfo != null)
 				{
 					// The prefab id is the part of TmpId before the first '_'. A TmpId with no '_'
 					// is used whole.
@@ -415,9 +415,9 @@ public class UIMagicFamDekaronScene
 			showView.HideOtherDi();
 			modIds.Add(string.Empty);
 			
-			// Hero[0] is read without a count check, so a non-null but empty Hero list throws
-			// here.
-			if (diArray[0].EnimyTeam != null && diArray[0].EnimyTeam.Hero != null && diArray[0].EnimyTeam.Hero[0].BaseInfo != null)
+			// Hero[0] is read only when the Hero list has at least one entry; otherwise the slot
+			// stays empty.
+			if (diArray[0].EnimyTeam != null && diArray[0].EnimyTeam.Hero != null && diArray[0].EnimyTeam.Hero.Count > 0 && diArray[0].EnimyTeam.Hero[0].BaseInfo != null)
 			{
 				var heroInfos = diArray[0].EnimyTeam.Hero[0].BaseInfo.TmpId.Split('_');
 				modIds.Add(heroInfos[0]);
