@@ -72,6 +72,11 @@ public class UIMagicFamIntegralRankingRoleInfoLogic
         // selectDifficulty is one-based, so difficulty 1 maps to SelectableDungeons[0].
         MSDungeonInfo gameInfo = infos.currentStageInfo.SelectableDungeons[infos.selectDifficulty - 1];
         DungeonsDataCfg dCfg = ICfgHelper<DungeonDataCfgHelper, DungeonsDataCfg>.instance.GetCfg(gameInfo.DungeonKey);
+        // With no config for the key there is no copy to line up for, so nothing opens.
+        if (dCfg == null)
+        {
+            return;
+        }
         // DungeonKey is read as "stage_difficulty", for example "1023_2" gives stage 1023 and
         // difficulty 2; a key without an underscore throws here.
         string[] k = gameInfo.DungeonKey.Split('_');
