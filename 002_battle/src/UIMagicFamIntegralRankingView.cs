@@ -81,6 +81,7 @@ public class UIMagicFamIntegralRankingView : UIBaseView
                     UIUtility.AddChildToTarget(table, s);
                 }
                 s.name = name;
+                s.SetActive(true);
                 UIMagicFamIntegralRankingItem gift = s.GetComponent<UIMagicFamIntegralRankingItem>();
                 if (null == gift)
                 {
