@@ -94,7 +94,7 @@ public class UIMagicFragmentView : MonoBehaviour
         {
             // Empty entries, for example from a trailing comma, are skipped, but i still advances,
             // so later rows keep a gap.
-            if (split[i] == string.Empty)
+            if (split[i] == string.Empty || split[i] == "0")
                 continue;
 
             // Each entry is "skillId_skillLevel_quality"; one with fewer than three parts throws.
