@@ -476,8 +476,8 @@ public class UIMagicStrengthView : UIBaseView
 			td = null;
 			itemId = int.Parse (materialIds [i].Split ('_') [0]);
 			for (int j = 0, max = list.Count; j < max; j++) {
-				td = list [j];
-				if(td.modelId==itemId){
+				if(list [j].modelId==itemId){
+					td = list [j];
 					allValue += td.count;
 				}
 			}
@@ -487,7 +487,7 @@ public class UIMagicStrengthView : UIBaseView
 				maxValue=(int)allValue;
 				mzsi.gameObject.name =itemId+"";
 				mzsi.gameObject.SetActive (true);
-				// td is the last list entry scanned, not necessarily one matching itemId.
+				// td is the last list entry matching itemId, or null if none matches.
 				mzsi.UpdateItemToUpgrade (td, needV, maxValue);
 				mzsi.SetAdvanced (true);
 				if (maxValue < needV)
