@@ -94,10 +94,10 @@ public class UIMainPowerTips {
     }
 
     /// <summary>
-    /// Does nothing while no tip is shown or while it is hidden.
+    /// Does nothing while no tip is shown. While hidden, the countdown still advances.
     /// </summary>
     public static void UpdateTip(bool isInit = false) {
-        if (_ins == null || !_ins.uiGo.IsTruelyActive())
+        if (_ins == null || _ins.uiGo == null)
             return;
         if (_ins.content != null) {
             _ins.content.text = getPowerTip(isInit);
