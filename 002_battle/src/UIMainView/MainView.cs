@@ -47,6 +47,7 @@ namespace UIMainView
 		Action cancel = null;
 		Action aniCancel = null;
 		bool isRunFinished = true;
+		bool isViewActive = false;
 		FRP.EventStreamPower<bool> activeState = FRP.EventStream.Create<bool>();
 
 		public FRP.IEventStream<bool> ActiveState { get { return activeState; } }
@@ -185,11 +186,12 @@ namespace UIMainView
             if (city3DUI != null)
             {
                 city3DUI.playSound();
+                isViewActive = true;
                 // Clicks on the city are enabled after 0.2 s, and only when the guide allows this
                 // view and chat reports updateState. Clicks are disabled again in OnDeactive.
                 MultiTasks.AsynUITask.Run(0.2f, () =>
                 {
-                    if (GuideSupporter.Instance.CheckClickableView(ViewID.MainView)
+                    if (isViewActive && GuideSupporter.Instance.CheckClickableView(ViewID.MainView)
                         && MainChatLogic.updateState.Sample())
                     {
                         city3DUI.EnableClick();
@@ -211,6 +213,7 @@ namespace UIMainView
         protected override void OnDeactive()
 		{
 			activeState.Fire(false);
+            isViewActive = false;
             if (city3DUI != null)
             {
                 city3DUI.DisableClick();
