@@ -135,6 +135,10 @@ public class UIMsgBox : UIBaseView
             view.ShowView(szContent, string.Empty, eMsgBoxType.MB_OK, callback, () =>
             {
                 view.ClearData();
+                if (OnHide != null)
+                {
+                    OnHide();
+                }
             });
             view.UpdateCountTime(countTime);
         }
