@@ -106,7 +106,7 @@ public class UIMySpriteAnimation : MonoBehaviour
                         {
                             // Past the last frame, looping goes back to frame 0.
                             m_Index = 0;
-                            m_Timer = 0f;
+                            m_Timer = PlayTime;
                             m_SpriteDown.GetComponent<UI2DSprite>().sprite2D = frames[m_Index];
                             m_SpriteUp.GetComponent<TweenAlpha>().PlayReverse();
                             m_SpriteDown.GetComponent<TweenAlpha>().PlayForward();
@@ -123,7 +123,7 @@ public class UIMySpriteAnimation : MonoBehaviour
                         else
                         {
                             m_Index = 0;
-                            m_Timer = 0f;
+                            m_Timer = PlayTime;
                             m_SpriteUp.GetComponent<UI2DSprite>().sprite2D = frames[m_Index];
                             m_SpriteDown.GetComponent<TweenAlpha>().PlayReverse();
                             m_SpriteUp.GetComponent<TweenAlpha>().PlayForward();
