@@ -246,6 +246,11 @@ public class UIOtherRoleInfoView : UIBaseView
                         lvLabel.text = ICfgHelper<CodeChineseHelper, CodeChineseCfg>.instance.GetCfg("197").Text + skillInfo.level;
                     }
                 }
+                else
+                {
+                    nameLabel.text = "";
+                    lvLabel.text = "";
+                }
             }
         }
         else
