@@ -125,6 +125,10 @@ public class UIPVECelesTialIntroView : UIBaseView
         m_MapID = copyCfg.mapID;
         m_LabelTitle.text = copyCfg.name;
 
+        ClearChildren(m_ListGridItems);
+        ClearChildren(m_ListTableHero);
+        ClearChildren(m_ListTableEnemy);
+
         //显示首通奖励
         List<string[]> firstPrives = ItemUtils.GetDegreeFirstPrizeItems(m_copyLevel.firstPrize);
         for (int i = 0; i < firstPrives.Count; i++)
@@ -257,6 +261,28 @@ public class UIPVECelesTialIntroView : UIBaseView
 
         m_SweepPanel.SetData(m_TrialData.copyCount, m_copyLevel.levelID);      
        
+    }
+
+    /// <summary>
+    /// Item icons go back to the common pool they came from; other cells are taken off and
+    /// destroyed, so the grid lays out only the new ones.
+    /// </summary>
+    private void ClearChildren(Transform parent)
+    {
+        for (int i = parent.childCount - 1; i >= 0; i--)
+        {
+            Transform child = parent.GetChild(i);
+            child.parent = null;
+            PartItemIcon icon = child.GetComponent<PartItemIcon>();
+            if (icon != null)
+            {
+                icon.GC();
+            }
+            else
+            {
+                Destroy(child.gameObject);
+            }
+        }
     }
 
     #endregion
