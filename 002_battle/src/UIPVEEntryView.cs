@@ -21,6 +21,7 @@ public class UIPVEEntryView : UIBaseView
 
     private List<PveItem> items = new List<PveItem>();
     private List<CONFIG_pve.copyEntry> copyList;
+    private List<CONFIG_pve.copyEntry> itemCfgs = new List<CONFIG_pve.copyEntry>();
 
     public Hashtable itemList = new Hashtable();
 
@@ -98,6 +99,7 @@ public class UIPVEEntryView : UIBaseView
                 var item = go.AddComponent<PveItem>();
                 item.SetData(cfg);
                 items.Add(item);
+                itemCfgs.Add(cfg);
             }
             else
             {
@@ -107,6 +109,7 @@ public class UIPVEEntryView : UIBaseView
                 var item = go.AddComponent<PveItem>();
                 item.SetData(cfg);
                 items.Add(item);
+                itemCfgs.Add(cfg);
             }
         }
         // Both grids need a reposition after children are added, or the pooled items stay stacked
@@ -128,9 +131,8 @@ public class UIPVEEntryView : UIBaseView
         {
             info = null;
             var item = items[i];
-            // Pairs items[i] with copyList[i], so the pairing only lines up while no config entry
-            // was skipped during binding.
-            var cfg = copyList[i];
+            // Pairs items[i] with the config it was bound with, so skipped entries do not shift it.
+            var cfg = itemCfgs[i];
             if (item == null || cfg == null) continue;
 
             for (int j = 0, jmax = list.Count; j < jmax; j++)
