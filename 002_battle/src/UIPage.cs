@@ -23,7 +23,7 @@ public class UIPage
         UIEventListener uIEventListener2 = UIEventListener.Get(pagePerfab.transform.Find("rightButton").gameObject);
         uIEventListener2.onClick = new Action<GameObject>(this.OnRightClick);
         this.pageLabel = pagePerfab.transform.Find("pageLabel").GetComponent<UILabel>();
-        // The label is only written when curPage changes, so it can stay unset after construction.
+        // Setting the range writes the label.
         this.SetPageRange(min, max);
     }
     private void OnLeftClick(GameObject go)
@@ -116,6 +116,10 @@ public class UIPage
             if (this._maxPage < this._curPage)
             {
                 this.curPage = this._maxPage;
+            }
+            else
+            {
+                this.pageLabel.text = this._curPage + "/" + this._maxPage;
             }
         }
     }
