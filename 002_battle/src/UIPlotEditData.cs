@@ -350,7 +350,7 @@ public class UIPlotEditData : UIPlotEditBase
         int value = int.Parse(_AddInsertLabel.value);
         // A number at or beyond the last step is rejected here. Appending is handled by the add
         // button instead.
-        if (value > 0 && value >= maxOrder)
+        if (value <= 0 || value >= maxOrder)
         {
             return;
         }
@@ -725,6 +725,7 @@ public class UIPlotEditData : UIPlotEditBase
         curPlotCfg.sSayDictionary = (eSayDirection)(int)sSayDictionaryList.data;
         curPlotCfg.sUse3DMode = sUse3DMode.value;
         curPlotCfg.sCameraSize = sCameraSize.value;
+        curPlotCfg.canNotSkip = canNotSkip.value;
         curPlotCfg.sActionName = sActionNameLabel.value;
         curPlotCfg.noneStopGame = noneStopGame.value;
         curPlotCfg.soundManPath = soundManInput.value;
