@@ -27,10 +27,10 @@ public class UIPlotPopupSayLogic
 
     public void Show(PlotCfg cfg, System.Action clickAction)
     {
-        // A registered Lua override replaces the C# path entirely and is called with no arguments.
+        // A registered Lua override replaces the C# path entirely and is called with the config and click action.
         if (CSharpFunctionToLua.Check("UIPlotPopupSayLogic", "Show"))
         {
-            CSharpFunctionToLua.CallLuaFunction("UIPlotPopupSayLogic", "Show", new object[0]);
+            CSharpFunctionToLua.CallLuaFunction("UIPlotPopupSayLogic", "Show", new object[] { cfg, clickAction });
             return;
         }
 
