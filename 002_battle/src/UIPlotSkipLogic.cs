@@ -164,7 +164,7 @@ public class UIPlotSkipLogic
         List<int> maskArr = new List<int>();
         List<int> outArr = new List<int>();
 
-        for (int i = 1; i <= val; i *= 2)
+        for (int i = 1; i > 0 && i <= val; i *= 2)
         {
             maskArr.Add(i);
         }
@@ -195,7 +195,7 @@ public class UIPlotSkipLogic
                 outArr.Add(val);
                 break;
             }
-            else if (arr[i] < val && arr[i + 1] > val)
+            else if ((uint)arr[i] < val && (uint)arr[i + 1] > val)
             {
                 RecirsiveCalcMask(val - arr[i], arr, ref outArr);
                 outArr.Add(arr[i]);
