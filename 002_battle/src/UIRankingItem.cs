@@ -73,6 +73,7 @@ public class UIRankingItem
         // different rank type or gang row.
         UISprite headframe = transform.Find("Head/Quality").GetComponent<UISprite>();
         headframe.gameObject.SetActive(true);
+        transform.Find("Head/BG").gameObject.SetActive(true);
         SpriteUtil.SetHeadFrameImage(headframe, m_rankInfo.headbox);
         UILabel descLabel = m_desInfo.transform.GetComponent<UILabel>();
         UILabel fightingLabel = m_desInfo.transform.Find("Label").GetComponent<UILabel>();
