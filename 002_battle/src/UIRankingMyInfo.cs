@@ -129,6 +129,8 @@ public class UIRankingMyInfo
         }      
         //头像框
         UISprite headBox = m_myInfo.transform.Find("Head/Quality").GetComponent<UISprite>();
+        headBox.gameObject.SetActive(true);
+        m_myInfo.transform.Find("Head/BG").gameObject.SetActive(true);
         SpriteUtil.SetHeadFrameImage(headBox, rankInfo.headbox);
         UILabel des = m_desInfo.transform.GetComponent<UILabel>();
         UILabel desLabel = m_desInfo.transform.Find("Label").GetComponent<UILabel>();
