@@ -142,7 +142,10 @@ public class UISelectServer : UIBaseView
 
         // Selects the first group item (index 0) so one list is always shown on open. With no
         // groups and no characters this object is null.
-        this.serverGroupOnClick(m_RecommandObj);
+        if (m_RecommandObj != null)
+        {
+            this.serverGroupOnClick(m_RecommandObj);
+        }
     }
 
     /// <summary>
@@ -262,9 +265,8 @@ public class UISelectServer : UIBaseView
     }
 
     /// <summary>
-    /// Fills the server grid. New items are created only when the grid started with no children.
-    /// When the grid already had children, this method stops as soon as the list outgrows them, and
-    /// the trailing hide loop and reposition are then skipped.
+    /// Fills the server grid, reusing existing children by index and creating new items only past
+    /// the existing count.
     /// </summary>
     private void addServerItems(List<tagZoneInfo> groupList)
     {
@@ -280,7 +282,7 @@ public class UISelectServer : UIBaseView
         foreach (tagZoneInfo info in groupList)
         {
             Transform transform = null;
-            if ( childIndex >= butCount && butCount == 0 )
+            if ( childIndex >= butCount )
             {
                 GameObject pabItem = GameFramework.UIPoolManager.Instance.GetUIPrefab(pathSelectViewItem, ViewID.UISelectServer);
                 if (pabItem.GetComponents<tagUserData>() == null)
@@ -388,7 +390,7 @@ public class UISelectServer : UIBaseView
         else
         {
             GameObject pabItem = GameFramework.UIPoolManager.Instance.GetUIPrefab(pathServerGroupItem, ViewID.UISelectServer);
-            if (pabItem.GetComponents<tagUserData>() == null)
+            if (pabItem.GetComponent<tagUserData>() == null)
             {
                 pabItem.AddComponent<tagUserData>();
             } 
@@ -418,7 +420,7 @@ public class UISelectServer : UIBaseView
     {
         tagUserData us = obj.GetComponent<tagUserData>();
         tagSelectServerData data = (tagSelectServerData)us.m_objValue;
-        if (!data.zoneInfo.zoneId.Equals(string.Empty))
+        if (data.zoneInfo != null && !data.zoneInfo.zoneId.Equals(string.Empty))
         {
             ZoneListMgr.instance.LastZone = data.zoneInfo;
         }
