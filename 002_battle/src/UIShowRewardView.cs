@@ -254,9 +254,8 @@ class UIShowRewardView : UIBaseView, IViewAnimation
         if (index > curCount - 1)
         {
             var item = UIPoolManager.Instance.GetUIPrefab(PART_REWARDITEM, ViewID.UIRewardInfo);
-            // This new item always goes into the scrolling grid, even when the compact grid is
-            // showing.
-            UIUtility.AddChildToTarget(ds_RewardInfoGrid.gameObject, item);
+            // This new item goes into the grid that is showing.
+            UIUtility.AddChildToTarget(showGrid.gameObject, item);
             var script = item.GetComponent<PartRewardItem>();
             if (script == null)
             {
@@ -337,9 +336,12 @@ class UIShowRewardView : UIBaseView, IViewAnimation
     {
         if (ds_TweenScale)
         {
-            // The callback is not attached to the reverse tween, so it only runs when there is no
-            // TweenScale.
+            // The callback runs when the reverse tween finishes.
             ds_TweenScale.PlayReverse();
+            if (onComplete != null)
+            {
+                EventDelegate.Set(ds_TweenScale.onFinished, onComplete);
+            }
         }
         else if (onComplete != null)
         {
