@@ -227,8 +227,8 @@ public class UISignLogic
                 NetMsg_Sign.sendSignMsg(SignService.ERequestType.MSG_SIGN, currentSignId);
             }
 
-            // isSecondGain is never reset here. Once set, it stays true for later claims that read
-            // it.
+            // isSecondGain is not reset here. OnClickSignBtn clears it on each day click, so it
+            // holds only for the current claim.
             isSecondGain = true;
         }
         else
@@ -278,6 +278,7 @@ public class UISignLogic
         // The clicked day is stored before dispatch, because ShowDouble and SendResignMsg send
         // currentSignId and not their argument.
         uisignLogic.currentSignId = value;
+        uisignLogic.isSecondGain = false;
 
         switch (status)
         {
