@@ -266,6 +266,7 @@ public class UIStoreView : UIBaseView
             else
             {
                 GameObject iGameObject = childlist.GetChild(dataIndex).gameObject;
+                iGameObject.SetActive(true);
                 iGameObject.name = "Cell_" + item;
                 cell = new GoodsCell(iGameObject);
             }
@@ -282,8 +283,7 @@ public class UIStoreView : UIBaseView
             for (int i = dataIndex; i < childCount; i++)
             {
                 GameObject iGameObject = childlist.GetChild(i).gameObject;
-                // Cells are only deactivated here, and reused cells are never reactivated in this
-                // method.
+                // Surplus cells are deactivated here; reused cells are reactivated when bound above.
                 iGameObject.SetActive(false);
             }
         }
@@ -452,6 +452,8 @@ public class UIStoreView : UIBaseView
     {
         StoreButtonItem item;
         storeButtonList.TryGetValue(type, out item);
+        if (item == null)
+            return;
         float moveDistanceRate = (float)(item.Index + 1) / (float)storeButtonList.Count;
         GameUtil.ScrollTo(buttonScrollView, 0f, moveDistanceRate);
     }
