@@ -29,13 +29,16 @@ public class UIVersionRewardView : UIBaseView
         gridReward = tVersionReward.Find("offset/Scroll View/Grid").GetComponent<UIGrid>();
         btnCancel = tVersionReward.Find("offset/Cancel").GetComponent<UIButton>();
         btnConfirm = tVersionReward.Find("offset/Sure").GetComponent<UIButton>();
+        itemTemplate = gridReward.transform.Find("item");
     }
 
     protected override void OnHideView(Action callbackAction = null)
     {
-        // Destroys every generated reward child on hide, including the template, so SetRewardItem
-        // must find the "item" node again before the next show.
+        // Destroys every generated reward child on hide, keeping the template, so SetRewardItem
+        // can find the "item" node again before the next show.
+        itemTemplate.parent = tVersionReward;
         GameUtil.DeleteAllChild(gridReward.transform);
+        itemTemplate.parent = gridReward.transform;
         base.OnHideView(callbackAction);
     }
 
@@ -92,6 +95,8 @@ public class UIVersionRewardView : UIBaseView
                 {
                     item = GameObject.Instantiate<GameObject>(rewardItem).AddComponent<RewardItem>();
                     UIUtility.AddChildToTarget(gridReward.gameObject, item.gameObject, false);
+                    item.transform.SetSiblingIndex(index);
+                    t.gameObject.SetActive(false);
                 }
             }
             item.gameObject.SetActive(true);
@@ -125,6 +130,7 @@ public class UIVersionRewardView : UIBaseView
     UIGrid gridReward;
     UIButton btnCancel;
     UIButton btnConfirm;
+    Transform itemTemplate;
 
     #endregion
 
