@@ -85,6 +85,7 @@ public class UnlockFuncLogic
             }
         }));
         cancelUnlockListener += UnlockDataStream.Subscribe(CheckUnlockFunc);
+        cancelUnlockListener += HideIconDataStream.Subscribe(CheckHideIcon);
         Reposition();
         // Applies the current state at once rather than waiting for the next fire.
         CheckUnlockFunc(UnlockDataStream.Sample(), false);
