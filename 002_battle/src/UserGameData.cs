@@ -287,7 +287,7 @@ public class UserGameDataHolder
 	}
 	
 	/// <summary>
-	/// Returns false even when the sync works; callers cannot tell success from a caught error.
+	/// Returns true when the sync is applied and false when an error is caught.
 	/// </summary>
 	public bool SynData(DataSyn.MsgDataSyn msgDataSyn)
 	{
@@ -313,7 +313,7 @@ public class UserGameDataHolder
 			}
 			// Not reached when parsing throws, so a failed sync keeps the old version.
 			version = msgDataSyn.version;
-			ret = false;
+			ret = true;
 		}catch(Exception e){
 			Debug.LogError("UserGameDataHolder[SynData] error, ex:" + e.Message);
 		}
