@@ -281,6 +281,7 @@ public class WBBattleReadyView : UIBaseView
         GameUtil.LoadHeadIcon(m_BossHead.gameObject, monster.imageName, ViewID.Invaild);
         m_BossName.spriteName = cfg.BossName;
         UpdateBossHP(data);
+        m_BossLeaveTips.gameObject.SetActive(true);
         if (data.State == WBState.PreStart)
         {
             m_BossLeaveTips.text = string.Format(ICfgHelper<CodeChineseHelper, CodeChineseCfg>.instance.GetCfg("1051").Text, TimeUtil.GetTimeStrInDay(data.StartTime));
@@ -291,7 +292,7 @@ public class WBBattleReadyView : UIBaseView
         }
         else
         {
-            // Only hides the label; it is not reactivated here when the state later returns to
+            // Only hides the label; it is reactivated above when the state later returns to
             // PreStart or FightStart.
             m_BossLeaveTips.gameObject.SetActive(false);
         }
