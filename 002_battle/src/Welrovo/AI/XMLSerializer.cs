@@ -49,6 +49,7 @@ namespace Welrovo.AI
                         // constructor and fills it from the nested dictionary.
                         object sub = Activator.CreateInstance(fieldInfo.FieldType);
                         From(entry.Value as Dictionary<string, object>, sub);
+                        fieldInfo.SetValue(ret, sub);
                     }
                     else
                     {
@@ -78,6 +79,7 @@ namespace Welrovo.AI
                         // Same as the field case, using the property type.
                         object sub = Activator.CreateInstance(propInfo.PropertyType);
                         From(entry.Value as Dictionary<string, object>, sub);
+                        propInfo.SetValue(ret, sub, null);
                     }
                     else
                     {
@@ -208,17 +210,17 @@ namespace Welrovo.AI
 
                     if (entry.Value is string)
                     {
-                        // The index is the key's second character only. For example "a3" gives 3,
-                        // and index 10 and above cannot be written. A key shorter than two
-                        // characters throws. A repeated index makes Add throw.
-                        tmp.Add(uint.Parse(entry.Key[1].ToString()), entry.Value);
+                        // The index is the key after its first character. For example "a3" gives 3
+                        // and "a12" gives 12. A key shorter than two characters throws. A repeated
+                        // index makes Add throw.
+                        tmp.Add(uint.Parse(entry.Key.Substring(1)), Configer.GetValueOfType(entry.Value as string, elementType));
                     }
                     else if (entry.Value is Dictionary<string, object>)
                     {
                         // Each nested dictionary becomes a new element instance filled by the
                         // object overload.
                         Object subObj = Activator.CreateInstance(elementType);
-                        tmp.Add(uint.Parse(entry.Key[1].ToString()), From(entry.Value as Dictionary<string, object>, subObj));
+                        tmp.Add(uint.Parse(entry.Key.Substring(1)), From(entry.Value as Dictionary<string, object>, subObj));
                     }
                 }
 
