@@ -219,9 +219,15 @@ public class ZoneListMgr
             ServerPage sp = serverPages[i];
             List<int> zoneIds = sp.ZoneIds;
 
-            // Every page maps to the same allZone list object, not to a filtered list, so all
-            // groups share one list.
-            res.Add(sp.PageName, allZone);
+            // Each page gets its own list holding only the zones named in its id list.
+            List<tagZoneInfo> pageZones = new List<tagZoneInfo>();
+            for (int j = 0; j < zoneIds.Count; j++)
+            {
+                tagZoneInfo pageZone;
+                if (allZoneMap.TryGetValue(zoneIds[j], out pageZone))
+                    pageZones.Add(pageZone);
+            }
+            res.Add(sp.PageName, pageZones);
         }
 
         return res;
