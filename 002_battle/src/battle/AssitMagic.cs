@@ -9,6 +9,7 @@ namespace battle
         private float m_duration;
         private float m_oldTimeCount;
         private GameObject m_scenceObject;
+        private bool m_sceneChanged;
 
         /// <summary>
         /// Schedules the scene change at 0.5 s and the fade-out at duration. Finish comes at
@@ -66,6 +67,7 @@ namespace battle
             // Paired with the decrement in BackToScenceBuilding, so each scene change must be
             // followed by exactly one return.
             SkillMaskStatusMgr.Instance.SceneChangeCount += 1;
+            m_sceneChanged = true;
             RenderSettings.fog = false;
             string prefabName = m_MagicConfig.effectName;
             m_scenceObject = EffectPrefabLoader.Load(m_owner,m_MagicConfig.id, prefabName);
@@ -87,7 +89,11 @@ namespace battle
         public void BackToScenceBuilding()
         {
             Debug.Log("[AssitMagic] ScenceChangeBack");
-            SkillMaskStatusMgr.Instance.SceneChangeCount -= 1;
+            if (m_sceneChanged)
+            {
+                SkillMaskStatusMgr.Instance.SceneChangeCount -= 1;
+                m_sceneChanged = false;
+            }
             UIBattleMgr.instance.CloseMagicTime();
             RenderSettings.fog = true;
             GameFramework.Pools.DeleteFromBattlePool(m_scenceObject);
