@@ -124,11 +124,11 @@ namespace battle
         private void handleEveryTimeEvent(Character attacker, Character triggerTarget)
         {
             int currentValue = (int)(triggerTarget.fightForceControl.Data.HpPercent * 100);
-            // Thresholds the health has climbed back to are forgotten, so they can fire again on
+            // Thresholds the health has climbed back above are forgotten, so they can fire again on
             // the next drop. The loop runs backwards so removals do not skip entries.
             for (int i = _recordData.Count - 1; i >= 0; i--)
             {
-                if (currentValue >= _recordData[i])
+                if (currentValue > _recordData[i])
                 {
                     _recordData.Remove(_recordData[i]);
                 }
