@@ -175,11 +175,11 @@ namespace battle
                 }
             });
 
-            // Percent values multiply by 1 plus or minus p, so undoing +0.2 with -0.2 does not
-            // return the original value: 100 becomes 120, then 96.
+            // Percent values multiply by 1 plus p, and are undone by dividing by 1 plus p:
+            // 100 becomes 120, then 100 again.
             precentAttrDataMap.foreachNoLeak((key, value) =>
             {
-                cvalue = isUp ? (float)value : -(float)value;
+                cvalue = isUp ? (float)value : 1f / (1f + (float)value) - 1f;
                 name = key;
 
                 if (!propertyInfoMap.ContainsKey(name))
