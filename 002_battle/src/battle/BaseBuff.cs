@@ -46,6 +46,7 @@ namespace battle
         private float m_Duration; //! 当前阶段预执行时间
         private float m_Count; //! 计时器
         private float m_LoopTickCount;
+        private bool m_LoopTriggered; //! 进入循环阶段后是否已触发
         private bool m_IsInvalid; //! 判断Buff是否可释放
         /// <summary>
         /// When false, phase timing stops, so a buff with negative LoopDuration stays in LOOP until
@@ -231,13 +232,16 @@ namespace battle
 
 
         /// <summary>
-        /// Fires once on entering LOOP, while m_Count is still 0, then every LoopTick seconds; a
+        /// Fires once on entering LOOP, then every LoopTick seconds; a
         /// LoopTick of 0 or less gives only the first fire.
         /// </summary>
         private void RunForTrigger()
         {
-            if (m_Count == 0)
+            if (!m_LoopTriggered)
+            {
+                m_LoopTriggered = true;
                 OnTriggerInLoop();
+            }
 
             if (m_BufferCfg.LoopTick <= 0)
                 return;
@@ -270,8 +274,7 @@ namespace battle
 
             if (CanTurnToNextState())
             {
-                // Resets the timer so that the entering phase starts from 0, which also makes
-                // RunForTrigger fire its first LOOP tick.
+                // Resets the timer so that the entering phase starts from 0.
                 m_Count = 0f;
 
                 switch (m_BuffStep)
@@ -286,6 +289,7 @@ namespace battle
                     case eBuffStep.PRE:
 
                         m_BuffStep = eBuffStep.LOOP;
+                        m_LoopTriggered = false;
                         if (m_PreBuffer != null)
                             Pools.DeleteFromBattlePool(m_PreBuffer);
 
@@ -469,8 +473,9 @@ namespace battle
                     Pools.DeleteFromBattlePool(m_EndBuffer);
 
                 m_Count = 0;
-                m_Duration = m_BufferCfg.LoopDuration;
                 m_BuffStep = eBuffStep.LOOP;
+                OnLoopStart();
+                PlayLoopBuffer();
             }
         }
 
