@@ -177,6 +177,10 @@ namespace battle
 				}
 				
 				SkillCfg skillCfg = ICfgHelper<SkillCfgHelper,SkillCfg>.instance.GetCfg(skillIdList[i]);
+				if (skillCfg == null)
+				{
+					continue;
+				}
 				
 				// Listener ids are stored as one string separated by '|'; empty parts are kept
 				// here, unlike in CreateSkillItems.
