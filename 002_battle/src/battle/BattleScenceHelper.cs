@@ -8,6 +8,7 @@ namespace battle
     {
 
         GameObject m_ScenesBuilding;
+        Camera m_MainCamera;
         /// <summary>
         /// 返回本类的实例.
         /// </summary>
@@ -63,9 +64,13 @@ namespace battle
         /// </summary>
         public void ShowMainCamera()
         {
-            if (Camera.main != null)
+            if (m_MainCamera == null)
             {
-                Camera.main.gameObject.SetActive(true);
+                m_MainCamera = Camera.main;
+            }
+            if (m_MainCamera != null)
+            {
+                m_MainCamera.gameObject.SetActive(true);
             }
         }
 
@@ -74,11 +79,15 @@ namespace battle
         /// </summary>
         public void HideMainCamera()
         {
-            // Camera.main only finds active cameras tagged MainCamera, so once hidden,
-            // ShowMainCamera can no longer find it.
+            // Camera.main only finds active cameras tagged MainCamera, so the camera is
+            // kept here for ShowMainCamera.
             if (Camera.main != null)
             {
-                Camera.main.gameObject.SetActive(false);
+                m_MainCamera = Camera.main;
+            }
+            if (m_MainCamera != null)
+            {
+                m_MainCamera.gameObject.SetActive(false);
             }
         }
 
