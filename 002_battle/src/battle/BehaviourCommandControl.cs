@@ -75,8 +75,13 @@ namespace battle
                 return;
             }
 
-            // Does not check for a null magic skill before reading its config.
-            var skill = unit.skillControl.GetSkillWithType(SkillType.MagicSkill).GetEffectCfg();
+            // Returns quietly when the unit has no magic skill before reading its config.
+            var magicSkill = unit.skillControl.GetSkillWithType(SkillType.MagicSkill);
+            if (magicSkill == null)
+            {
+                return;
+            }
+            var skill = magicSkill.GetEffectCfg();
             if (!unit.skillControl.CanDoSkill(skill) || !unit.targetControl.HasTarget())
             {
                 return;
