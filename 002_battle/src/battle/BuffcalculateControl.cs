@@ -78,9 +78,9 @@ namespace battle
             if (_map[type].Count <= 0)
                 return;
 
-            // The live list is iterated, so handlers that add or remove for the same type change
-            // this pass.
-            List<Func<object, object>> oldlist = _map[type];
+            // A copy of the list is iterated, so handlers that add or remove for the same type take
+            // effect from the next pass.
+            List<Func<object, object>> oldlist = new List<Func<object, object>>(_map[type]);
 
             for (int i = 0; i < oldlist.Count; i++)
             {
