@@ -39,6 +39,7 @@ namespace battle
 
         private float m_XAxis;
         private float m_YAxis;
+        private float m_PitchAxis;
 
         private bool _isInit = false;
         private bool _isInBattle;
@@ -135,6 +136,7 @@ namespace battle
                 // from the configured angle instead of jumping back to zero.
                 m_XAxis = stageCfg.camRotateY;
                 m_YAxis = stageCfg.camRotateZ;
+                m_PitchAxis = stageCfg.camRotateX;
             }
         }
         bool haveTouch;
@@ -287,8 +289,8 @@ namespace battle
             m_YAxis = ClampAngle(m_YAxis, MinAxisY, MaxAxisY);
 
             // Horizontal swipe drives yaw and vertical swipe drives roll around the Z axis; pitch
-            // is always zero.
-            transform.localRotation = Quaternion.Euler(0, m_XAxis, m_YAxis);
+            // keeps the configured stage value.
+            transform.localRotation = Quaternion.Euler(m_PitchAxis, m_XAxis, m_YAxis);
         }
 
         public static float ClampAngle(float angle, float min, float max)
