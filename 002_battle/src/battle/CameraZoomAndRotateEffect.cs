@@ -103,7 +103,7 @@ namespace battle
             }
             else if(_time > _totalTime * (_param[6] + _param[7]))
             {
-                _currZoom += _backZoomOffset * Time.unscaledDeltaTime;
+                _currZoom -= _backZoomOffset * Time.unscaledDeltaTime;
             }
             return result;
         }
@@ -150,9 +150,9 @@ namespace battle
             _totalTime = _param[5];
             _time = 0;
 
-            // The half sum of the absolute zooms is spread over each phase. For example, 30 and 40
-            // over 2 s with [6]=0.25 gives 35/0.5 = 70 per second.
-            float zoomGap = (Math.Abs(_param[3]) + Math.Abs(_param[4])) / 2;
+            // The gap from the start zoom to the end zoom is spread over each phase. For example, 30
+            // and 40 over 2 s with [6]=0.25 gives 10/0.5 = 20 per second.
+            float zoomGap = _param[4] - _param[3];
             _frontZoomOffset = zoomGap / (_param[6] * _totalTime);
             _backZoomOffset = zoomGap / ((1 - _param[6] - _param[7]) * _totalTime);
             _frontQuaternion = Quaternion.LookRotation(_lookAtTarget.position - _mainCamera.transform.position);
