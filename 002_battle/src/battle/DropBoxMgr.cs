@@ -249,7 +249,7 @@ namespace battle
 
                 rul += bNum;
 
-                if (bNum >= 1)
+                for (int k = 0; k < bNum; k++)
                 {
                     if (m_DropItemList.Count < j)
                         continue;
