@@ -24,6 +24,7 @@ namespace battle
 		private skillEffect m_SkillEffectCfg;
 
 		private float m_speed = 1;
+		private float[] m_startLifetimeList;
 
 		private bool m_paused = false;
 		public bool m_IsIdle = false;
@@ -66,6 +67,13 @@ namespace battle
 			{
 				// Clearing the reference makes later Destroy, update, pause and resume calls
 				// no-ops.
+				for (int i = 0; i < m_particleSystemList.Length; ++i)
+				{
+					if (m_particleSystemList[i] != null)
+					{
+						m_particleSystemList[i].startLifetime = m_startLifetimeList[i];
+					}
+				}
 				Pools.DeleteFromBattlePool(m_effectObject);
 				m_effectObject = null;
 				m_effectFlyWings = null;
@@ -163,6 +171,7 @@ namespace battle
 
 		private void InitEffectSpeed()
 		{
+			m_startLifetimeList = new float[m_particleSystemList.Length];
 			for (int i = 0; i < m_particleSystemList.Length; ++i)
 			{
 				ParticleSystem system = m_particleSystemList[i];
@@ -170,6 +179,7 @@ namespace battle
 				{
 					// Example: a start lifetime of 2 at speed 2 becomes 1; a speed of zero would
 					// divide by zero.
+					m_startLifetimeList[i] = system.startLifetime;
 					system.startLifetime = system.startLifetime / m_speed;
 				}
 			}
