@@ -152,8 +152,8 @@ namespace battle
 			{
 				effectObject.transform.forward = owner.transform.forward;
 
-				// Unlike InitBindInfo, UnitInfo is not checked for null on this path.
-				Transform bindingTransform = owner.UnitInfo.FindBoneByName(bindPoint);
+				// As in InitBindInfo, UnitInfo is checked for null on this path.
+				Transform bindingTransform = owner.UnitInfo != null ? owner.UnitInfo.FindBoneByName(bindPoint) : null;
 
 				if (bindingTransform != null)
 				{
