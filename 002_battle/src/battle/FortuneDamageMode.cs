@@ -173,9 +173,8 @@ namespace battle
                 }
                 if (hurt > max)
                 {
-                    // A fully passed band adds max*factor, not (max-min)*factor, so bands not
-                    // starting at 0 pay for their full max.
-                    gold += max * factor;
+                    // A fully passed band adds (max-min)*factor, its width times its factor.
+                    gold += (max - min) * factor;
                 }
                 else
                 {
