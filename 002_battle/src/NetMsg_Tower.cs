@@ -324,7 +324,7 @@ public class NetMsg_Tower
             case eTowerType.FIGHT_OVER:
                 {
                     TowerMgr.instance.SetTowerData(response.towerData);
-                    if (response.towerData.enemys != null)
+                    if (response.towerData != null && response.towerData.enemys != null)
                     {
                         // need generate enemy data
 
