@@ -332,9 +332,8 @@ public class TeamBattleTipMessages
 
             box.SetLeftBtnClickedDelegate((GameObject a) =>
             {
-                // Decline always drops index 0, so it relies on the shown prompt still being at
-                // the front.
-                m_Messages.RemoveAt(0);
+                // Decline drops the shown prompt, wherever the queue has moved it.
+                RemoveMessage(curData);
                 CheckAndShowMessage();
             });
         }
