@@ -658,6 +658,29 @@ namespace Game.Tests
             }
         }
 
+        // A team battle invitation that another player sent 5 s ago in the team channel (a team of
+        // difficulty 1, where the role has challenges left) comes up in the main city as a prompt
+        // naming the inviter and the boss.
+        [Fact]
+        public void TeamBattleInvitationSentSecondsAgoShowsItsPrompt()
+        {
+            using (GameSession s = GameSession.InMainCity("player1", "Hero1", 30))
+            {
+                s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.USER_TEAM_BATTLE_DATA, DataSyn.eSynOpType.SynOp_Update,
+                    "{\"id\":\"r-player1\",\"enimyMap\":{\"1\":\"3001\"},\"finishedHardMap\":{\"1\":{\"hardID\":\"1\",\"finishTimes\":0,\"buyTimes\":0}}}"));
+                s.StepUntil(() => UserTeamBattleDataHolder.Instance.GetLeftChallengeTime("1") == 3);
+                ChatService.ChatMessageData invite = new ChatService.ChatMessageData { message = "", time = TimeUtil.GetServerTime() - 5000 };
+                invite.sendMessageUserInfo = new ChatService.MessageUserInfo { userId = "r-x" };
+                invite.attachItem.Add(new ChatService.ChatAttachItem { type = 7, id = "1_r-x", extraInfo = "Wei Lan_Ogre King_2" });
+                ChatService.MsgChatResponse team = new ChatService.MsgChatResponse { chatType = ChatService.eChatType.Team, chatResultType = ChatService.eChatResultType.SUCCESS };
+                team.listMessage.Add(invite);
+                s.Socket.Push(MsgDef.Command.ChatMessage, team);
+
+                UIMsgBox box = MsgBox(s);
+                Assert.Equal("Wei Lan invites you to fight Ogre King. Join?", Label(box.transform, "offset/content"));
+            }
+        }
+
         // A random boss found by the role (synced) shows on the random boss view; its crusade
         // button shows the boss's rewards, and the crusade tab asks the server for the fight's
         // reports by the boss's id and lists them, the role's own report last.
