@@ -195,10 +195,10 @@ public class RechargeRankView : ListViewInterface, IActivityItemView
             cell.SetScale(0.8f);
             index++;
         }
-        // Only one surplus cell is hidden, the same as in PartRechargerankReward.
-        if (childCount > index)
+        // Any leftover cells are hidden.
+        for (int i = index; i < childCount; i++)
         {
-            Transform itemTf = itemTable.GetChild(index);
+            Transform itemTf = itemTable.GetChild(i);
             itemTf.gameObject.SetActive(false);
         }
         rewardTable.Reposition();
