@@ -136,9 +136,8 @@ public class TeamBattleChallengeView : UIBaseView
     {
         
         TeamBattleTeamCfg cfg = TeamBattleTeamCfgHelper.instance.GetCfg(data.HardID);
-        // This throws if no team config exists for the HardID, or no role exists for the MonsterID
-        // below.
-        m_LimitLevel.text = CodeChineseHelper.instance.GetCfg("971").Text + cfg.LimitLevel;
+        // This throws if no role exists for the MonsterID below.
+        m_LimitLevel.text = CodeChineseHelper.instance.GetCfg("971").Text + (null != cfg ? cfg.LimitLevel.ToString() : string.Empty);
         string str = RoleCfgHelper.instance.GetByModelId(data.MonsterID).name;
         m_BossName.text = str;
     }
