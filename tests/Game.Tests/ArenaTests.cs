@@ -681,6 +681,37 @@ namespace Game.Tests
             }
         }
 
+        // The join view's fast join for all targets (its target list's first row): once the server
+        // has put the role in a team (synced), the team view opens on that team's difficulty and
+        // boss.
+        [Fact]
+        public void TeamBattleFastJoinOfAllTargetsOpensTheTeamsBoss()
+        {
+            using (GameSession s = GameSession.InMainCity("player1", "Hero1", 30))
+            {
+                s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.USER_TEAM_BATTLE_DATA, DataSyn.eSynOpType.SynOp_Update,
+                    "{\"id\":\"r-player1\",\"enimyMap\":{\"1\":\"3001\"},\"score\":12}"));
+                s.StepUntil(() => UserTeamBattleDataHolder.Instance.get() != null && UserTeamBattleDataHolder.Instance.get().EnimyMap.Count == 1);
+                s.Socket.SetReply(MsgDef.Command.TEAM_BATTLE, new teamBattle.TeamBattleRspMsg { rstType = teamBattle.TBResultType.SUCCESS });
+                Assert.True(UICamera.Click(FindIn(OpenTeamBattle(s), "Part_OragnizeTeamItem_0").Find("Icon").gameObject));
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UI_TeamBattleJoinView));
+
+                Transform join = View(ViewID.UI_TeamBattleJoinView);
+                Assert.True(UICamera.Click(join.Find("offset/Target/BtnSelect").gameObject));
+                Assert.True(UICamera.Click(join.Find("offset/Target/selectList/Scroll View/Grid/target_0").gameObject));
+                s.StepUntil(() => Label(join, "offset/Target/TargetName") == "All targets");
+
+                s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.TB_TEAM_ITEM, DataSyn.eSynOpType.SynOp_Update,
+                    "{\"teamID\":\"t9\",\"hardID\":\"1\",\"leaderID\":\"r-player1\",\"teamMembers\":[{\"userID\":\"r-player1\"," +
+                    "\"userStaticTeam\":{\"playerName\":\"Hero1\",\"player\":{\"id\":\"h1\",\"modeId\":1,\"level\":30,\"starLevel\":2}}}]}"));
+                s.StepUntil(() => TBTeamItemHolder.Instance.get() != null);
+                Assert.True(UICamera.Click(join.Find("offset/BtnFastJoin").gameObject));
+                Assert.True(string.IsNullOrEmpty(SentOf<teamBattle.TeamBattleReqMsg>(s, MsgDef.Command.TEAM_BATTLE, q => q.reqType == teamBattle.TBRequestType.FastEntry).hardID));
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UI_TeamBattleTeamView));
+                Assert.Equal("Ogre King", Label(View(ViewID.UI_TeamBattleTeamView), "offset/Tagret/TagretName"));
+            }
+        }
+
         // A random boss found by the role (synced) shows on the random boss view; its crusade
         // button shows the boss's rewards, and the crusade tab asks the server for the fight's
         // reports by the boss's id and lists them, the role's own report last.
