@@ -170,9 +170,10 @@ namespace Game.Tests
         // and hero have left) are sent and the result view shows. Leaving it, the city recovers the tower view (saved as
         // the battle began) on its floors; after a loss the floor's next embattle brings the main role back.
         [Theory]
-        [InlineData(true)]
-        [InlineData(false)]
-        public void ATowerFloorsFightPanelStartsItsFightFoughtToItsEndWithItsResultSent(bool win)
+        [InlineData(true, false)]
+        [InlineData(false, false)]
+        [InlineData(false, true)]
+        public void ATowerFloorsFightPanelStartsItsFightFoughtToItsEndWithItsResultSent(bool win, bool heroFirst)
         {
             battle.PlayerMgr.Instance.Reset();
             battle.BattleRoleControl.Instance.Clean();
@@ -197,7 +198,8 @@ namespace Game.Tests
                     TowerService.MsgTowerResponse rsp = new TowerService.MsgTowerResponse { towerType = req.towerType, towerID = req.towerID };
                     rsp.towerData = new TowerService.TagTowerData { currTowerID = 0 };
                     if (req.towerType == TowerService.eTowerType.FIGHT_OVER) changes = req.towerData.heroChageMap;
-                    rsp.towerData.heroChageMap.AddRange(changes);
+                    // heroFirst: the server lists the hero's change before the main role's.
+                    rsp.towerData.heroChageMap.AddRange(heroFirst ? changes.AsEnumerable().Reverse() : changes);
                     for (int i = 0; i < 15; i++)
                     {
                         rsp.towerData.towerOpenList.Add(i == 0);
