@@ -41,6 +41,38 @@ namespace Game.Tests
             }
         }
 
+        // A zone list longer than at the zone list's last opening shows every zone: the rows made then are
+        // reused and the rest are added.
+        [Fact]
+        public void TheZoneListShowsZonesAddedSinceItLastOpened()
+        {
+            using (GameSession s = GameSession.AtLoginScreen())
+            {
+                s.LogIn("player1", "secret", 7);
+                Transform loadGame = UIManager.Instance.GetView(ViewID.UILoadGame).transform;
+                Transform grid = null;
+                foreach (int count in new[] { 1, 2 })
+                {
+                    AccountLogin.AccountLoginResponse zones = new AccountLogin.AccountLoginResponse();
+                    zones.loginType = AccountLogin.eAccountLoginType.ZONE_LIST;
+                    zones.resultType = AccountLogin.eLoginResultType.SUCCESS;
+                    for (int id = 7; id < 7 + count; id++)
+                        zones.zoneList.Add(new AccountLogin.ZoneInfo { zoneId = id, zoneName = "zone" + id, serverIp = "127.0.0.1", port = s.Socket.Port.ToString(), isOpen = 1 });
+                    s.Reply(MsgDef.Command.LOGIN_PLATFORM, zones);
+                    Assert.True(UICamera.Click(loadGame.Find("Sprite/selectServerLabel").gameObject));
+                    s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UISelectServer));
+                    grid = UIManager.Instance.GetView(ViewID.UISelectServer).transform.Find("offset/SelectServerScrollView/Grid");
+                    s.StepUntil(() => grid.Cast<Transform>().Count(row => row.gameObject.activeSelf) == count);
+                    if (count == 1)
+                    {
+                        Assert.True(UICamera.Click(grid.GetChild(0).gameObject));
+                        s.StepUntil(() => !UIManager.Instance.IsOnShowing(ViewID.UISelectServer));
+                    }
+                }
+                Assert.Equal(new[] { "S7", "S8" }, grid.Cast<Transform>().Select(row => row.Find("serverNum").GetComponent<UILabel>().text));
+            }
+        }
+
         // The bag's sell button opens the sell view on the selected item; its add button raises the count to sell
         // and its sell button sends the bag's sell request of that count.
         [Fact]
