@@ -271,13 +271,13 @@ namespace battle
                 // random and takes the rest.
                 if (bNum > 0)
                 {
-                    for (int i = 0; i < mArr.Count; ++i)
+                    for (int i = 0; i < mArr.Count * bNum; ++i)
                     {
                         if (m_DropItemList.Count < j)
                             continue;
 
                         TagItemInfo dropItem = m_DropItemList[j];
-                        boxAddForMonster(mArr[i], dropItem);
+                        boxAddForMonster(mArr[i % mArr.Count], dropItem);
                         j++;
                     }
                 }
