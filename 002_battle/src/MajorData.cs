@@ -71,8 +71,7 @@ public class MajorDataHolder
 			}
 			// Not reached when parsing throws, so a failed sync keeps the old version.
 			version = msgDataSyn.version;
-			// The return value is false even on success.
-			ret = false;
+			ret = true;
 		}catch(Exception e){
 			Debug.LogError("MajorDataHolder[SynData] error, ex" + e.Message);
 		}
