@@ -81,10 +81,9 @@ public class TeamBattleEmbattleLogic : EmbattleBaseLogic
 
             m_EmbattleView.SetMagicAttribute(itemData);
 
-            // A null magic item leaves m_MagicData as it was; while it is null, RequestCopyBattle
-            // sends no magic id.
-            if (itemData != null)
-                m_MagicData = itemData.Clone();
+            // While the role has no magic item, m_MagicData is null and RequestCopyBattle sends no
+            // magic id.
+            m_MagicData = itemData != null ? itemData.Clone() : null;
         }
         else
         {
