@@ -1030,21 +1030,13 @@ class RoleView : global::GameFramework.UIBaseView
     {
         base.OnHideView(callbackAction);
         Clear();
-        if (cancelAction != null)
-        {
-            cancelAction();
-            cancelAction = null;
-        }
+        cancelAction = cancelAction.DoOnceNull();
     }
 
     private void OnDestroy()
     {
         Clear();
-        if (cancelAction != null)
-        {
-            cancelAction();
-            cancelAction = null;
-        }
+        cancelAction = cancelAction.DoOnceNull();
     }
     /// <summary>
     /// Strips leftover tweens so reused icons do not keep animating after hide; the icon is assumed
