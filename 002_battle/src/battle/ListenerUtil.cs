@@ -61,7 +61,7 @@ namespace battle
         /// </summary>
         private static List<object> GetBufferTargetParams(eListenerTargetType type, ListenerCfg cfg)
         {
-            string[] split = cfg.selectTargetParam.Split(new char[] { '|' });
+            string[] split = cfg.selectTargetParam.Split(new char[] { '|' }, StringSplitOptions.RemoveEmptyEntries);
 
             List<object> args = new List<object>();
 
@@ -71,8 +71,8 @@ namespace battle
                 {
                     case eListenerTargetType.SELF_CENTER_RANGE:
                     case eListenerTargetType.TARGET_CENTER_RANGE:
-                        // Each '|' segment of selectTargetParam must parse, and an empty string
-                        // throws here.
+                        // Each non-empty '|' segment of selectTargetParam must parse; empty
+                        // segments are dropped by the split.
                         args.Add(float.Parse(split[i]));
                         break;
                     default:
