@@ -48,9 +48,13 @@ namespace battle
 
             TagCopyLevelRecord copyRecord = CopyDataMgr.Instance.GetCopyLevelRecordByLevelID(BattleInfo.Instance.CopyID);
             // A level already passed with at least one star gets no new cutscenes; the old trigger
-            // lists are left as they were, not rebuilt.
+            // lists are emptied, not rebuilt.
             if (copyRecord != null && copyRecord.passStar > 0)
             {
+                m_PlotTrigger = new int[0];
+                m_TimeTrigger.Clear();
+                m_RoleTrigger.Clear();
+                assistInFightingTrigger = new List<string>();
                 return;
             }
             
