@@ -36,7 +36,7 @@ namespace battle
             this.OnAwake();
         }
 
-        void OnDestoryed()
+        void OnDestroy()
         {
             this.OnDestory();
         }
