@@ -47,6 +47,7 @@ namespace battle
            {
                _startToScaleTransform = false;
                _scaleTime = 0;
+               _targetScale = Vector3.one;
            }
         }
 
@@ -92,6 +93,7 @@ namespace battle
         protected override void OnLoopEnd()
         {
             _scaleTime = m_BuffEffect.EndDuration;
+            _targetScale = Vector3.one;
             // With no end duration the model stays scaled until OnDisable snaps it.
             if (_scaleTime > 0)
             {
