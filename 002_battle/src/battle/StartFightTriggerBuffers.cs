@@ -122,11 +122,11 @@ namespace battle
                     continue;
                 }
 
-                for (int j = 0; j < output.buffers.Count; j++)
+                for (int j = output.buffers.Count - 1; j >= 0; j--)
                 {
-                    // Always passes the first instance; the loop bound is read from
-                    // output.buffers.Count on every pass.
-                    Buffer buff = output.buffers[0];
+                    // Walks the instances from the last one back, so each is passed once even
+                    // if the list shrinks.
+                    Buffer buff = output.buffers[j];
                     unit.m_BuffMgr.DisableBuffer(buff);
                 }
             }
