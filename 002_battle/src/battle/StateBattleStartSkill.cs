@@ -51,10 +51,10 @@ namespace battle
         private SkillCfgWraper skillCfgWraper = null;
 
         /// <summary>
-        /// Holds the undo for the status added on Enter. Exit invokes it once and then clears it,
-        /// so the status is never removed twice.
+        /// Holds, per fighter, the undo for the status added on Enter. Exit invokes it once and then
+        /// clears it, so the status is never removed twice.
         /// </summary>
-        private System.Action cancleAction = null;
+        private Dictionary<AnimatorControl, System.Action> cancleActions = new Dictionary<AnimatorControl, System.Action>();
 
         /// <summary>
         /// The RELEASE_START_SKILL status is added and targets are re-searched even when the clip
@@ -68,7 +68,9 @@ namespace battle
             {
                 CONFIG_battle.skillEffect cfg = skillCfgWraper.GetEffectCfg();
                 result = role.containsClip(cfg.ModelActionName);
-                cancleAction += role.GetParent().statusControl.AddStatus(RoleStatusEnum.RELEASE_START_SKILL);
+                System.Action undo;
+                cancleActions.TryGetValue(role, out undo);
+                cancleActions[role] = undo + role.GetParent().statusControl.AddStatus(RoleStatusEnum.RELEASE_START_SKILL);
                 UIEventSystem.UIEventMgr.Raise(eAIEvent.ANEW_FIND_VIEW_TARGET.ToString(), null);
             }
             
@@ -91,10 +93,14 @@ namespace battle
         /// </summary>
         public bool Exit(AnimatorControl role)
         {
-            if(null != cancleAction)
+            System.Action undo;
+            if(cancleActions.TryGetValue(role, out undo))
             {
-               cancleAction();
-               cancleAction = null;
+               cancleActions.Remove(role);
+               if (null != undo)
+               {
+                   undo();
+               }
             }           
             
             UIEventSystem.UIEventMgr.Raise(eAIEvent.ANEW_FIND_VIEW_TARGET.ToString(), null);
