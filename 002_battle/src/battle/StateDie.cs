@@ -22,6 +22,7 @@ namespace battle
         }
 
         private List<FSMTransition> transitionList = null;
+        private CharacterEvent lastTransferEvent = CharacterEvent.Die;
 
         public IStateBase tranfer(CharacterEvent battleEvent)
         {
@@ -37,6 +38,7 @@ namespace battle
                 if (this.transitionList[i].getBattleEvent() == battleEvent   )
                 {
                     t = this.transitionList[i].getNextState();
+                    this.lastTransferEvent = battleEvent;
                     break;
                 }
             }
@@ -77,8 +79,9 @@ namespace battle
 
         public  bool Exit(AnimatorControl role)
         {
-            // The boss-dead flag is set on leaving death, not on entering it.
-            if (role.GetParent().m_playerType == BattleCommon.ePlayerType.BOSS)
+            // The boss-dead flag is set on leaving death to finish, not on entering it.
+            if (role.GetParent().m_playerType == BattleCommon.ePlayerType.BOSS
+                && this.lastTransferEvent == CharacterEvent.StateFinish)
             {
                 BattleInfo.Instance.IsBossDead = true;
             }
