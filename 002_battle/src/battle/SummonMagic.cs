@@ -115,6 +115,8 @@ namespace battle
 
 		private void summonStartAction()
 		{
+			if (!m_SummonUnit)
+				return;
 			if (isCameraEffectOpen)
 			{
 				scenceChangeBack();
