@@ -194,9 +194,8 @@ namespace battle
                         hMove = 0;
                     }
 
-                    // Only positive offsets are applied. When moveDirect is -1 the X move never
-                    // happens.
-                    if (xMove > 0)
+                    // Only nonzero offsets are applied, in either direction.
+                    if (xMove != 0)
                     {
                         Vector3 pos = m_OriPosition;
                         pos.x += xMove;//轨迹上x坐标
