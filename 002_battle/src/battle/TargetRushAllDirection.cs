@@ -117,6 +117,8 @@ namespace battle
             if (m_Owner == null)
             {
                 initMove();
+                if (m_Owner == null)
+                    return;
             }
 
             // Stops only after both events have been raised.
@@ -135,7 +137,7 @@ namespace battle
             {
                 m_Owner.transform.position += vectorSpeed * TimeHelper.GetSystemDeltaTime();
             }
-            else if (timeCal > rushDelay + rushTime && timeCal <= rushDelay + rushTime + jumpDelay && rushing)
+            else if (timeCal > rushDelay + rushTime && rushing)
             {
                 rushing = false;
                 UIEventSystem.UIEventMgr.Raise(TargetRushEvent.finished.ToString(), m_Owner);
