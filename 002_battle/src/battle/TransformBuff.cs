@@ -58,6 +58,10 @@ namespace battle
         protected override void BeenClear()
         {
             _beenClear = true;
+            _startToScaleTransform = false;
+            _isInTransformAnimation = false;
+            _canScale = false;
+            m_TargetUnit.transform.localScale = Vector3.one;
            
             recoverUnit();
             Pools.DeleteFromBattlePool(_transformModelObject);
@@ -224,6 +228,10 @@ namespace battle
                 _startToScaleTransform = true;
                 _targetScale = Vector3.one;
             }
+            else if (!_beenClear)
+            {
+                m_TargetUnit.transform.localScale = Vector3.one;
+            }
 
             // Disable only restores the unit after the loop has ended.
             _canDisable = true;
@@ -246,8 +254,12 @@ namespace battle
 
         private void recoverUnit()
         {
-            // Assumes createModel has run; the original model is shown before the fields are
-            // restored.
+            // Nothing to restore when createModel did not save the original; otherwise the
+            // original model is shown before the fields are restored.
+            if (_originInfo == null)
+            {
+                return;
+            }
             _originInfo.modelObj.SetActive(true);
             m_TargetUnit.ModelId = _originInfo.modelId;
             m_TargetUnit.UnitInfo = _originInfo.unitInfo;
