@@ -128,7 +128,7 @@ namespace battle
 
             // Parenting happens after the local transform is reset, so the local values set above
             // are reinterpreted relative to the unit.
-            modelGo.transform.parent = target.transform;
+            modelGo.transform.SetParent(target.transform, false);
 
             return modelGo;
         }
