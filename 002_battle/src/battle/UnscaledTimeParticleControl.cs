@@ -27,7 +27,7 @@ namespace battle
             {
                 // Simulate is called with restart false, so each call adds this frame's delta to
                 // the current state.
-                _particleArr[i].Simulate(Time.unscaledDeltaTime,true,false);
+                _particleArr[i].Simulate(Time.unscaledDeltaTime,false,false);
             }
         }
     }
