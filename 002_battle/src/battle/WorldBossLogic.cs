@@ -15,6 +15,7 @@ namespace battle
     {
         private WorldBossBattleView _battleView;
         private long _oldDamageValue;
+        private bool _damageRequestPending;
         private System.Action _cancleAction;
         private Character _boss;
         private GameFramework.TimerInfo m_TimeInfo;
@@ -96,19 +97,28 @@ namespace battle
         {
             long totalDamage = DamageStatistics.Instance.GetOutTeamTotalDamage();
             long changeValue = totalDamage - _oldDamageValue;
-            if (changeValue <= 0)
+            if (changeValue <= 0 || _damageRequestPending)
             {
                 return;
             }
             WorldBoss.CommonReqMsg msg = NetMsg_WorldBoss.GetCommonReqMsg(WorldBoss.RequestType.FightUpdate);
             msg.fightUpdateParam = new WorldBoss.FightUpdateParam();
             msg.fightUpdateParam.hurt = changeValue;
-            // The baseline moves forward only on a reply, so a lost request is folded into the
-            // next delta instead of being dropped.
+            // The baseline moves forward only on a reply, and no new request is sent until that
+            // reply arrives, so each damage delta is sent once; a refused request is folded into
+            // the next delta, while a timed-out one is resent after the reconnect.
+            _damageRequestPending = true;
             NetMsg_WorldBoss.SendInBackgroud(msg, (WorldBoss.CommonRspMsg rsp) =>
             {
                 _oldDamageValue = totalDamage;
-            }, null);
+                _damageRequestPending = false;
+            }, (int errorCode, string errorMsg) =>
+            {
+                if (errorCode != (int)NetworkManager.ResponseCode.RESPONSE_ERROR_TIMEOUT)
+                {
+                    _damageRequestPending = false;
+                }
+            });
         }
 
         #endregion
