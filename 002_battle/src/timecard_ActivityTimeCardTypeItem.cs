@@ -42,8 +42,8 @@ public class ActivityTimeCardTypeItem : SynItem,IActivityItem
     }
 
     /// <summary>
-    /// Only this getter checks for a null SubItemList. GetExtrItem does not, so it throws before
-    /// the first sync while this one returns null.
+    /// Both item getters return null while SubItemList is null: before the card's first sync, or
+    /// after the server removed it.
     /// </summary>
     public ActivityTimeCardTypeSubItem GetNormalItem()
     {
@@ -62,6 +62,10 @@ public class ActivityTimeCardTypeItem : SynItem,IActivityItem
     }
     public ActivityTimeCardTypeSubItem GetExtrItem()
     {
+        if (null == subItemList)
+        {
+            return null;
+        }
         foreach (ActivityTimeCardTypeSubItem sub in subItemList)
         {
             if (sub.TimeCardType == MonthCardType.Extr)
@@ -251,6 +255,10 @@ public class ActivityTimecardTypeItemHolder
             if(cardTimeItemMap.ContainsKey(item.CfgId))
             {
                 item.SubItemList = cardTimeItemMap[item.CfgId].SubItemList;
+            }
+            else
+            {
+                item.SubItemList = null;
             }
         }
 
