@@ -313,6 +313,33 @@ namespace Game.Tests
             Assert.Equal(BattleEnums.eBattleStatus.Lose, new PVEStatusChecker().OutBattleEventCheck());
             PlayerMgr.Instance.Reset();
         }
+
+        // A scale buff (value 2, 0.1 s to grow, no end time) made by the buff factory grows the unit's model, and
+        // once it ends the model is back at its normal size.
+        [Fact]
+        public void AScaleBuffWithNoEndTimeLeavesTheModelAtNormalSizeWhenItEnds()
+        {
+            FrameLoop.Reset();
+            Character unit = Unit(1000, 1000);
+            var cfg = new BufferCfg();
+            var effect = new BufferEffect();
+            typeof(BufferCfg).GetField("BuffValue").SetValue(cfg, "2");
+            typeof(BufferCfg).GetField("LoopDuration").SetValue(cfg, 0.1f);
+            typeof(BufferEffect).GetField("PreDuration").SetValue(effect, 0.1f);
+            BaseBuff buff = BuffFactory.instance.BufferFactory(eBuffType.SCALE);
+            buff.Init(unit, unit, cfg, effect, 1, eBuffType.SCALE);
+            Transform model = unit.transform.Find("0");
+            float largest = 0;
+            for (int i = 0; i < 300 && !buff.IsInvalid(); i++)
+            {
+                FrameLoop.Step();
+                buff.OnUpdate();
+                largest = Mathf.Max(largest, model.localScale.x);
+            }
+            Assert.True(buff.IsInvalid());
+            Assert.Equal(2f, largest, 3);
+            Assert.Equal(Vector3.one, model.localScale);
+        }
     
         // ---- the battle test scenes, started as the engine starts a scene root ----
         static bool AllEngaged()
