@@ -933,6 +933,33 @@ namespace Game.Tests
             }
         }
 
+        // Two heroes in the shared battle-start skill state at once (their AI casts it as the fight starts): the first
+        // one's exit takes off only its own release status (which keeps the enemy AI off a hero casting it), not the other's.
+        [Fact]
+        public void OneHerosStartSkillEndingLeavesTheOthersReleaseStatus()
+        {
+            using (GameSession s = GameSession.InMainCity())
+            {
+                var heroes = new Character[2];
+                for (int i = 0; i < 2; i++)
+                {
+                    // A unit as BaseUnitCreator builds it: its model child, its Animator, InitData.
+                    var root = new GameObject("hero");
+                    new GameObject("1101").transform.parent = root.transform;
+                    root.AddComponent<Animator>();
+                    heroes[i] = root.AddComponent<Character>();
+                    heroes[i].ModelId = 1101;
+                    heroes[i].InitData();
+                    heroes[i].skillControl.GetSkillBox().AddStart(new SkillCfgWraper(new CONFIG_battle.skillEffect(null, null, 0f, 0f, 0, 2f)));
+                    StateBattleStartSkill.Instance.Enter(heroes[i].animatorControl);
+                }
+                StateBattleStartSkill.Instance.Exit(heroes[0].animatorControl);
+                Assert.False(heroes[0].statusControl.IsContainStatus(RoleStatusEnum.RELEASE_START_SKILL));
+                Assert.True(heroes[1].statusControl.IsContainStatus(RoleStatusEnum.RELEASE_START_SKILL));
+                StateBattleStartSkill.Instance.Exit(heroes[1].animatorControl);
+            }
+        }
+
         // The fight's speed button (the battle view's RateBg) in stage 1-1: x2 plays the fight at time scale 2 (battleratecfg row 2),
         // x3 at 3; a third click is back at x1, the rate the role keeps for its next fight.
         [Fact]
