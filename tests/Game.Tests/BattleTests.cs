@@ -78,6 +78,24 @@ namespace Game.Tests
             life.setMaxTime(5f);
             Assert.True(life.timesUP());
         }
+
+        // A dash effect on a unit, its jump delay left at the default 0: once the dash time is past it
+        // tells the pushed targets it has finished (TargetBeenPushed stops following on that event).
+        [Fact]
+        public void ADashWithNoJumpDelayStillRaisesFinished()
+        {
+            FrameLoop.Reset();
+            Character unit = Unit(1000, 1000);
+            var fx = new GameObject("dash");
+            fx.transform.parent = unit.transform;
+            fx.AddComponent<TargetRushAllDirection>().rushTime = 0.1f;
+            var finished = new List<object>();
+            System.Action stop = UIEventSystem.UIEventMgr.Register(TargetRushEvent.finished.ToString(), (t, arg) => finished.Add(arg));
+            for (int i = 0; i < 10; i++) FrameLoop.Step();
+            stop();
+            Assert.Equal(new object[] { unit }, finished);
+        }
+
             // ---- a unit as BaseUnitCreator builds it: a model child named after its model id, InitData, fight data ----
         static Character Unit(long life, long curLife)
         {
