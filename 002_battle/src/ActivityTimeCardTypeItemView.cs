@@ -88,17 +88,16 @@ public class ActivityTimeCardTypeItemView:IActivityItemView
         descLabel.text = item.Cfg.SubTitle;
     }
     /// <summary>
-    /// These helpers read from both the data item and the config. GetNormalItem returns null before
-    /// the first sync, and GetExtrItem throws if SubItemList is null, so they should only be called
-    /// once data has arrived.
+    /// These helpers read from both the data item and the config. A tier with no synced item (before
+    /// the card's first sync, or after the server removed it) has zero days left: not bought.
     /// </summary>
     int TimeCardNormalDayLeft()
     {
-        return item.GetNormalItem().DayLeft;
+        return null == item.GetNormalItem() ? 0 : item.GetNormalItem().DayLeft;
     }
     int TimeCardExtrDayLeft()
     {
-        return item.GetExtrItem().DayLeft;
+        return null == item.GetExtrItem() ? 0 : item.GetExtrItem().DayLeft;
     }
     int TimeCardNormalDayLimit()
     {
