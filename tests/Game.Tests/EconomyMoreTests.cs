@@ -137,6 +137,28 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void MonthCardRemovedByTheServerOpensAsNotBought()
+        {
+            using (GameSession s = GameSession.InMainCity("player1", "Hero1", 40))
+            {
+                s.StepUntil(() => NSGameData.GameData.MainRole.Level == 40);
+                // Both tiers owned, then the server removes the card (its sync id, 1).
+                s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.K_ACTIVITY_TIMECARD_TYPE, DataSyn.eSynOpType.SOT_AddSingle,
+                    "{\"id\":\"1\",\"cfgId\":\"901\",\"subItemList\":[{\"id\":\"9011\",\"dayLeft\":12,\"timeCardType\":1},{\"id\":\"9012\",\"dayLeft\":5,\"timeCardType\":2}]}"));
+                s.StepUntil(() => ActivityTimecardTypeItemHolder.Instance.GetItemList().Exists(c => c.GetNormalItem() != null));
+                s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.K_ACTIVITY_TIMECARD_TYPE, DataSyn.eSynOpType.SOT_RemoveSingle, "{}"));
+                s.Steps(10);
+
+                ActivityMainLogic.Instance.Show("901");
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.ActivityMain));
+                Transform view = UIManager.Instance.GetView(ViewID.ActivityMain).transform;
+                Transform card = EconomyGameTests.Named(view, "bg_monthcard1").Find(t => t.gameObject.activeInHierarchy);
+                Assert.Equal("Not bought", card.Find("ResidualTime1").GetComponent<UILabel>().text);
+                EconomyGameTests.CloseActivities(s, view);
+            }
+        }
+
+        [Fact]
         public void RechargeRebateOpensFromLevel45WithinItsDatesAndShowsItsSections()
         {
             // Table row 150001: 14 to 21 November 2023 (the server's clock is in between), from level 45.
