@@ -93,11 +93,13 @@ public class ActivityTimeCardTypeItemView:IActivityItemView
     /// </summary>
     int TimeCardNormalDayLeft()
     {
-        return null == item.GetNormalItem() ? 0 : item.GetNormalItem().DayLeft;
+        ActivityTimeCardTypeSubItem sub = item.GetNormalItem();
+        return null == sub ? 0 : sub.DayLeft;
     }
     int TimeCardExtrDayLeft()
     {
-        return null == item.GetExtrItem() ? 0 : item.GetExtrItem().DayLeft;
+        ActivityTimeCardTypeSubItem sub = item.GetExtrItem();
+        return null == sub ? 0 : sub.DayLeft;
     }
     int TimeCardNormalDayLimit()
     {

@@ -94,11 +94,10 @@ namespace battle
         {
             _scaleTime = m_BuffEffect.EndDuration;
             _targetScale = Vector3.one;
-            // With no end duration the model stays scaled until OnDisable snaps it.
+            // With no end duration the model stays scaled until OnDisable snaps it back to normal size.
             if (_scaleTime > 0)
             {
                 _startToScaleTransform = true;
-                _targetScale = Vector3.one;
             }
         }
     }
