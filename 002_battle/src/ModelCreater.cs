@@ -1,225 +1,242 @@
-using System;
+using FashionService;
+using GameFramework;
 using UnityEngine;
 
-using FashionService;
-using LuaInterface;
-
-public partial class ModelCreater
+/// <summary>
+/// Builds role, pet, wing and magic models from fashion data; prefab paths are
+/// "&lt;folder&gt;&lt;modelId&gt;.prefab", e.g. model 1001 loads
+/// Assets/Model/Charactor/Prefab/1001.prefab.
+/// </summary>
+public class ModelCreater
 {
-    #region 角色 和宠物
-    public static GameObject CreateRoleAndPetModelWithDefault(FashionUsed slotFU, int parentAttachPoint, GameObject parent, eCareerType eCareer, eSex eSex, ViewID viewID)
+    public static GameObject CreateRoleAndPetModelWithDefault(FashionUsed fashData, int defaultModelID, GameObject parent, eCareerType career, eSex gender, ViewID vid)
     {
-        return null;
+        // The role model is built before the pet, and the pet is attached to the same parent, so
+        // both end up as siblings under it.
+        var model = CreateRoleModelWithDefault(fashData, defaultModelID, parent, career, gender);
+        CreatePet(fashData,parent,vid);
+        return model;
     }
 
-    /// <summary>
-    /// 销毁宠物模型
-    /// </summary>
-    public static void DeletePet(GameObject role)
+    //上一个pet将返回对象池
+    public static void DeletePet( GameObject parent)
     {
-        if (role == null)
-            return;
-
-        // Inactive children are included so a hidden pet root is still found and removed.
-        Transform[] talents = role.GetComponentsInChildren<Transform>(true);
-        for (int i = 0; i < talents.Length; i++)
+        // The pet is looked up by the name "pet", the name CreatePet gives it; a pet object
+        // renamed elsewhere will not be returned to the pool.
+        var oldPet = parent.FindCom("pet");
+        ReturnToModelPool(oldPet);
+    }
+    /// <summary>
+    /// 创建Pet模型, 将自动删除之前的Pet模型
+    /// </summary>
+    /// <param name="fashData"></param>
+    /// <param name="parent"></param>
+    public static GameObject CreatePet(FashionUsed fashData, GameObject parent, ViewID vid)
+    {
+        GameObject petObj = null;
+        // The old pet goes back to the pool even when the new pet id is 0, so a fashion with no
+        // pet clears the pet.
+        DeletePet(parent);
+        var petModeId = fashData.GetPetModelId();
+        if (petModeId != 0)
         {
-            // Only the first child named KeyWords.PET_ANIM_ROOT is destroyed; any further match
-            // stays on the role.
-            if (talents[i].name == KeyWords.PET_ANIM_ROOT)
+            petObj = CreatModelFromPool(parent, petModeId);
+            petObj.name = "pet";            
+            var cfg = CONFIG_fashion.PetByHeroCfg.BestMatch(petModeId, vid);
+            if (cfg != null)
             {
-                GameObject petModel = talents[i].gameObject;
-                // AttachScript.DestroyModel runs before GameObject.Destroy so the model is handled
-                // while the object is still intact.
-                AttachScript.DestroyModel(petModel);
-                GameObject.Destroy(petModel);
-                break;
+                // The transform is applied in a later UI-thread task, so for one tick the pet
+                // keeps the pool's default placement; the null check covers a pet destroyed before
+                // that task runs.
+                MultiTasks.AsynUITask.Run(() =>
+                {
+                    if (petObj != null)
+                    {
+                        var traPet = petObj.transform;
+                        traPet.localPosition = cfg.Pos;
+                        traPet.localScale = cfg.LocalScale;
+                        traPet.localEulerAngles = cfg.Rot;
+                    }
+                });
+            }
+            else
+            {
+                GameDebug.LogWithFormat(GameDebug.LogLevel.ERROR, "PetByHeroCfg not found:petId={0},vid={1}",petModeId, vid);
             }
         }
-        // DontRequireReceiver lets a role with no RemoveProtoPetHandler method pass without an
-        // error.
-        role.SendMessage("RemoveProtoPetHandler", SendMessageOptions.DontRequireReceiver);
-    }
-
-    public static GameObject CreatePet(FashionUsed fu, GameObject role, ViewID viewId)
-    {
-        if (role == null)
-        {
-            Debuger.LogError("无效参数 role = null");
-            return null;
-        }
-
-        return null;
-    }
-
-    #endregion
-
-    #region 角色
-    public static GameObject CreateRoleModelWithDefault(FashionUsed slotFU, int parentAttachPoint, GameObject parent, eCareerType eCareer, eSex eSex)
-    {
-        return null;
+        // Null when the fashion has no pet; callers must check the result.
+        return petObj;
     }
 
     /// <summary>
-    /// 从对象池中返回模型
+    /// 创建一个角色
+    /// 根据时装id取得模型id，如果时装id无效，则使用默认的模型id
     /// </summary>
-    public static GameObject ReturnToModelPool(GameObject model)
+    public static GameObject CreateRoleModelWithDefault(FashionUsed fashData, int defaultModelID, GameObject parent, eCareerType career, eSex gender)
     {
-        //角色模型 因为Core模型特殊性
-        //1：对象池销毁需要角色子物体数量，判断Core和父脚本结合；
-        //2：还会销毁挂到Core物体上的子物体（角色动态拼接药水，翅膀）；
-        //3：确保不能销毁Core子物体；
-        GameObject newModel = null;
-        if (model != null)
+        var suitMoelId = fashData.GetSuitModelId(career, gender);
+        // Any id of zero or below counts as "no suit" and falls back to the default model.
+        if (suitMoelId <= 0)
         {
-            // The model must have a parent, because the parent is what goes back to the pool; a
-            // root model throws here.
-            newModel = model.transform.parent.gameObject;
-            FashionManager fm = newModel.GetComponentInParent<FashionManager>();
+            suitMoelId = defaultModelID;
+        }
+        var model = CreatModelFromPool(parent, suitMoelId);
 
-            //销毁角色挂载的子物体
-            if (newModel.transform.childCount > 0)
-            {
-                // Destroy is deferred to the end of the frame, so childCount does not drop during
-                // this loop and every non-Core child is visited.
-                for (int i = 0; i < newModel.transform.childCount; i++)
+        // Wings are attached to the model that was just built, so a fallback empty GameObject (no
+        // "wingpoint") only logs an error.
+        CreateWingFashion(model, fashData);
+        return model;
+    }
+
+    public static GameObject ReturnToModelPool(GameObject go)
+    {
+        if (go != null)
+        {
+            Pools.DeleteFromModelPool(go);
+        }
+        
+        // Always returns null so callers can write "x = ReturnToModelPool(x)" and drop their
+        // reference in one step.
+        return null;
+    }
+
+    public static GameObject CreatModelFromPool(GameObject parent, int modelId)
+    {
+        string path = string.Concat("Assets/Model/Charactor/Prefab/", modelId, ".prefab");
+        var go = Pools.CreateFromModelPool(path, parent);
+        if (!go)
+        {
+            Debug.LogError("[Creator] CreateModel Error modelId : " + modelId);
+            // An empty GameObject is returned instead of null so callers can keep using the
+            // result; it is not parented and is never pool-managed.
+            return new GameObject();
+        }
+        return go;
+    }
+    
+
+    public static void CreateWingFashion(GameObject model, FashionUsed fashion)
+    {
+        string wingActionName;
+        var wingModelId = fashion.GetWingModelID(out wingActionName);
+        CreateWingFashion(model, wingModelId, wingActionName);
+    }
+
+    /// <summary>
+    /// 创建翅膀
+    /// </summary>
+    public static void CreateWingFashion(GameObject model, int modelID, string wingActionName)
+    {
+        if (model == null)
+        {
+            return;
+        }
+        var strWingName = "wing";
+        //先找到原始对象，如果有则销毁
+        GameObject curWingObj = model.FindChildRecursive(strWingName);
+        if (curWingObj != null)
+        {
+            GameObject.DestroyImmediate(curWingObj);
+        }
+
+        if (modelID <= 0)
+            return;
+
+        //挂接父物体
+        GameObject parentObj = model.FindChildRecursive("wingpoint");
+        if (parentObj == null)
+        {
+            GameDebug.LogError("cannot find parentObj by path : {0}",
+                "wingpoint");
+            return;
+        }
+
+
+        //挂接物体
+        var wingPath = "Assets/Model/Fashion/Prefab/" + modelID + ".prefab";
+        var go = AssetManager.Instance.LoadRes(wingPath, typeof(GameObject)) as GameObject;
+        if (go != null)
+        {
+            curWingObj = GameFramework.UIUtility.AddChildToTarget(parentObj, go);
+
+		    if (!string.IsNullOrEmpty(wingActionName))
+		    {
+                Animator anim = curWingObj.GetComponent<Animator>();
+                if (anim != null)
                 {
-                    Transform tform = newModel.transform.GetChild(i);
-                    // The Core child is kept because the pooled model is rebuilt around it.
-                    if (!tform.gameObject.name.Equals("Core"))
+                    bool bFind = false;
+                    int layerCount = anim.layerCount;
+                    // Every layer is scanned, so a state name that exists on any layer counts as
+                    // found.
+                    for (int i = 0; i < layerCount; i++)
                     {
-                        GameObject obj = tform.gameObject;
-                        GameObject.Destroy(obj);
+                        if (anim.HasState(i, Animator.StringToHash(wingActionName)))
+                        {
+                            bFind = true;
+                        }
+                    }
+
+                    if (bFind)
+                    {
+                        // Play is issued only when layer 0 is not already in that state, which
+                        // keeps a running wing animation from restarting.
+                        if (!anim.GetCurrentAnimatorStateInfo(0).IsName(wingActionName))
+                        {
+                            anim.Play(wingActionName);
+                        }
                     }
                 }
             }
 
-            // fm is used without a null check, so the parent chain must hold a FashionManager.
-            fm.CreateCloneBeforePoolGen(newModel);
-
-            GmModelManager gmm = newModel.GetComponentInParent<GmModelManager>();
-            // The role pool is fetched lazily on first use and then shared by push and pop.
-            if (memPool == null)
-                memPool = GmModelPool.GetRoleModelPool();
-            gmm.pool = memPool;
-            memPool.PushModel(gmm);
-            // Children are deactivated only after the push, so the pooled model stays hidden until
-            // it is taken out again.
-            for (int i = 0; i < fm.transform.childCount; ++i)
+            if (!string.IsNullOrEmpty(strWingName))
             {
-                Transform child = fm.transform.GetChild(i);
-                child.gameObject.SetActive(false);
+                curWingObj.name = strWingName;
             }
+
         }
-        return newModel;
     }
 
-    /// <summary>
-    /// 从对象池中创建模型
-    /// </summary>
-    public static GameObject CreatModelFromPool(GameObject role, int parentAttachPoint)
+    public static void CreateMagicModel(GameObject modelGo, int modelId)
     {
-        GameObject newRole = null;
-        if (memPool == null)
-            memPool = GmModelPool.GetRoleModelPool();
-        var rmm = memPool.PopModel();
-        // The popped model is destroyed at once and newRole stays null, so callers always get null
-        // back here.
-        GameObject.DestroyImmediate(rmm.gameObject);
-        FashionManager.RevetModelToUnEquip(role);
-        return newRole;
-    }
-    #endregion
-
-    #region 翅膀 
-    /// <summary>
-    /// 替换翅膀特效
-    /// 主要用于动态更换 由于std特殊性，需要重新去创建特效
-    /// </summary>
-    /// <param name="model">翅膀模型</param>
-    /// <param name="slotFU">翅膀特效模型</param>
-    public static void CreateWingFashion(GameObject model, FashionUsed slotFU)
-    {
-        if (slotFU == null)
-            return;
-
-        // model must not be null: its name is read before any null check.
-        Debuger.Log("Try Create model wing for: {0} with wing: {1}", model.name, (slotFU == null ? "<none>" : slotFU.ToString()));
-        FashionManager mgr = AttachScript.GetFashionManager(model);
-
-        // The wing slot index is one past FashionSlot.TypeLArm.
-        int slotIdx = (int)FashionSlot.TypeLArm + 1;
-        FashionSubInfo subInfo = mgr.GetFashionSub(slotIdx);
-        GmModelManager gmm = subInfo.used.item as GmModelManager;
-        if (gmm == null)
+        // FindChild only searches direct children, unlike the recursive wing lookup.
+        var preMagicGo = modelGo.transform.FindChild("magic");
+        if (preMagicGo != null)
         {
-            string debug_msg = string.Format("Invalid gmm for type={0} subinfo={1} fu={2}", eAlienSlot.ASTWing, subInfo, (slotFU == null ? "<none>" : slotFU.ToString()));
-            Debuger.LogError(debug_msg);
-            mgr.FailTryLoadPartInfo(debug_msg, slotIdx);
+            GameObject.DestroyImmediate(preMagicGo.gameObject);
+        }
+
+        // Zero removes the magic model; a non-zero id whose config is not a MagicCfg also leaves
+        // none.
+        if (modelId == 0)
+        {
             return;
         }
-        if (slotFU != null)
+
+        var cfg = ItemCfgHelper.instance.GetConfig(modelId) as MagicCfg;
+
+        if (cfg == null)
         {
-            // If the asset ID equals the current one, nothing is rebuilt, so an unchanged wing
-            // keeps its existing core.
-            if (slotFU.item.assetID == gmm.assetID)
-            {
-                // skip same
-                Debuger.LogWarning("skip same wing {0}", subInfo.used.item.assetID);
-                return;
-            }
-            FashionUsed newFU = gmm.CreateFashionToNewGmmAsTail(slotFU.item.assetID);
-
-            // The old core and FashionUsed are captured before subInfo.used is replaced, so they
-            // can be released after the new one is placed.
-            UnityEngine.Object oldCore = subInfo.used.Get<GameObject>(FashionPart.PartCore);
-            FashionUsed oldFU = subInfo.used;
-            subInfo.used = newFU;
-            MonoBase.SetModelPostion(subInfo.used.Get<GameObject>(FashionPart.PartCore), (AttachPoint)subInfo.used.attachPoint);
-            AttachScript.DestroyModel(oldCore as GameObject);
-            GameObject.DestroyImmediate(oldCore);
-            oldFU.Dispose();
-
-            Transform wingAnimRoot = model.transform.FindChild(KeyWords.WING_STD_ROOT);
-            // The new wing is only reparented when the model has a WING_STD_ROOT child and the
-            // slot is not None.
-            if (wingAnimRoot && subInfo.slot != (int)FashionSlot.None)
-            {
-                GameObject newWing = newFU.Get<GameObject>(FashionPart.PartCore);
-                FashionManager.AttachChild(newWing, wingAnimRoot.gameObject);
-            }
-        }
-    }
-
-    public static void CreateWingFashion(GameObject gameObject, int enhance_level, string WingUID)
-    {
-    }
-    #endregion
-
-    #region 魔幻武器
-    public static void CreateMagicModel(GameObject target, int modelID)
-    {
-        if (target == null)
             return;
-        // target is destroyed immediately, before the new model is built, so it cannot be reused
-        // even if creation fails.
-        GameObject.DestroyImmediate(target);
-        GmModelManager gmm = GmModelManager._GetInstance(modelID, false);
-        try
-        {
-            FashionUsed fu;
-            fu = gmm.CreateFashionToStandAlonedGmmAsHead();
-            GameObject core = fu.Get<GameObject>(FashionPart.PartCore);
-            MonoBase.SetModelPostion(core, (AttachPoint)fu.attachPoint);
+        }
 
-            Debuger.Log("End CreateMagicModel()");
-        }
-        catch (Exception ex)
+        var modelPath = string.Format("{0}{1}{2}", "Assets/Model/Charactor/Prefab/", cfg.modleId, ".prefab");
+
+        // LoadRes hands back an instance, which is reparented and renamed directly, not through
+        // AddChildToTarget as the wing is.
+        var go = (GameObject)AssetManager.Instance.LoadRes(modelPath, typeof(GameObject));
+
+        if (go == null)
         {
-            // Exceptions from the build are reported through MessageBox and not rethrown, so Lua
-            // callers see no error.
-            MessageBox.ScriptError(ex);
+            return;
         }
+
+        go.name = "magic";
+
+        // Setting parent keeps the world pose, so local position, scale and rotation are reset
+        // afterwards to sit exactly at the model's origin.
+        go.transform.parent = modelGo.transform;
+        go.transform.localPosition = Vector3.zero;
+        go.transform.localScale = Vector3.one;
+        go.transform.localRotation = Quaternion.identity;
     }
-    #endregion
 }
