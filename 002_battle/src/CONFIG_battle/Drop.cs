@@ -138,7 +138,7 @@ namespace CONFIG_battle
         }
 
         static private XTable cfgdict;
-        static System.Action cqf;
+        static System.Action loadAction;
 
         public bool GetByFieldName<T>(string fieldName, out T value)
         {
@@ -347,16 +347,16 @@ namespace CONFIG_battle
 
         static public void LoadAsyn(Action act)
         {
-            if (cqf == null)
+            if (loadAction == null)
             {
                 // The same delegate is reused for every call.
-                cqf = () =>
+                loadAction = () =>
                 {
                     Load();
                 };
             }
             // Loads off the UI thread. Failures are logged, and act runs either way.
-            MultiTasks.UIThreadEventMgr.RunNonUITask(cqf, (result) =>
+            MultiTasks.UIThreadEventMgr.RunNonUITask(loadAction, (result) =>
             {
                 result.doIfSomething((arg) =>
                 {
