@@ -28,7 +28,7 @@ namespace CONFIG_battle
 		/// Cached delegate, so that every LoadAsyn call hands the same Load callback to the task
 		/// runner instead of allocating a new one.
 		/// </summary>
-		private static Action cqh = null;
+		private static Action loadAction = null;
 		
 		/// <summary>
 		/// Column layout follows Headers. Column 0 is the key and column 1 holds remarks, so both
@@ -229,13 +229,13 @@ namespace CONFIG_battle
 		/// </summary>
 		public static void LoadAsyn(Action act) 
 		{
-			if(cqh == null)
+			if(loadAction == null)
 			{
-				cqh =   (()=>{
+				loadAction =   (()=>{
 					Load();
 				});
 			}
-			MultiTasks.UIThreadEventMgr.RunNonUITask (cqh, (Maybe<Exception> result) => {
+			MultiTasks.UIThreadEventMgr.RunNonUITask (loadAction, (Maybe<Exception> result) => {
 				result.doIfSomething ((Exception arg) => {
 					GameDebug.LogException (arg);
 				});
