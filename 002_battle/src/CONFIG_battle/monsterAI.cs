@@ -300,18 +300,18 @@ namespace CONFIG_battle
 			return oldData;
 		}
 
-		static Action cqp;
+		static Action loadAction;
 		public static void LoadAsyn(Action act)
 		{
 			// The load delegate is made once and reused. Errors from the background load are
 			// logged, and act is still called afterwards.
-			if (cqp == null) {
-				cqp = () => {
+			if (loadAction == null) {
+				loadAction = () => {
 					Load();
 				};
 			}
 
-			MultiTasks.UIThreadEventMgr.RunNonUITask(cqp, (Maybe<Exception> result) => 
+			MultiTasks.UIThreadEventMgr.RunNonUITask(loadAction, (Maybe<Exception> result) => 
 					{
 						result.doIfSomething(arg => 
 								{
