@@ -603,16 +603,16 @@ namespace CONFIG_battle
 		/// <summary>
 		/// Caches the background delegate so repeated async loads reuse one instance.
 		/// </summary>
-		static Action cqr;
+		static Action loadAction;
 
 		//---------------------------------------
 		public static void LoadAsyn( Action act)
 		{
-			if( null == cqr)
-				cqr = () => Load();
+			if( null == loadAction)
+				loadAction = () => Load();
 			// The load runs off the UI thread. Any error is logged before the callback, and the
 			// callback still runs after a failure.
-			MultiTasks.UIThreadEventMgr.RunNonUITask(cqr, (result) => {
+			MultiTasks.UIThreadEventMgr.RunNonUITask(loadAction, (result) => {
 				result.doIfSomething( arg => GameDebug.LogException(arg));
 				if( null != act)
 					act();
