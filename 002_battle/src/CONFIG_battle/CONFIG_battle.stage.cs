@@ -275,14 +275,14 @@ public partial class stage
 		return result;
 	}
 	
-	static Action cqt;
+	static Action loadAction;
 	/// <summary>
 	/// Load runs off the UI thread. act runs after it finishes, even if Load threw; the exception
 	/// is only logged.
 	/// </summary>
 	public static void LoadAsyn(Action act) {
-		if(cqt == null) cqt = () => Load();
-		MultiTasks.UIThreadEventMgr.RunNonUITask(cqt, ( result)=>{
+		if(loadAction == null) loadAction = () => Load();
+		MultiTasks.UIThreadEventMgr.RunNonUITask(loadAction, ( result)=>{
 			result.doIfSomething((arg)=>{ GameDebug.LogException(arg); });
 			if(act != null) act();
 			});			
