@@ -206,15 +206,15 @@ namespace CONFIG_battle //做成这种结构 可以转到值的定义 CONFIG_bas
 			return retdict;
 		}
 		
-		static private Action cqw;
+		static private Action loadAction;
 		public static void LoadAsyn( Action act)
         {
-            if (cqw == null)
+            if (loadAction == null)
             {
-                cqw = () => { Load(); };
+                loadAction = () => { Load(); };
             }
             MultiTasks.UIThreadEventMgr.RunNonUITask(
-                cqw,
+                loadAction,
                 result =>
                 {
                     result.doIfSomething(arg => GameDebug.LogException(arg));
