@@ -36,7 +36,7 @@ namespace CONFIG_entranceConfig
 
 		private static Dictionary<ViewID, EntranceCfg> cfgdict;
 
-		static Action cyr;
+		static Action loadAction;
 
 		#region Constructors
 
@@ -267,14 +267,14 @@ namespace CONFIG_entranceConfig
 		/// </summary>
 		public static void LoadAsyn(Action act)
 		{
-			if(cyr == null)
+			if(loadAction == null)
 			{
-				cyr = () => {
+				loadAction = () => {
 					Load();
 				};
 			}
 
-			MultiTasks.UIThreadEventMgr.RunNonUITask(cyr, result => 
+			MultiTasks.UIThreadEventMgr.RunNonUITask(loadAction, result => 
 			                                         { 	
 				result.doIfSomething(arg => GameDebug.LogException(arg));
 				
