@@ -26,7 +26,7 @@ namespace CONFIG_fashion
 
         private static Dictionary<int, FashionCommonCfg> cfgdict;
 
-        private static Action cyx;
+        private static Action loadAction;
 
         private FashionCommonCfg(CsvReader csv)
         {
@@ -282,15 +282,15 @@ namespace CONFIG_fashion
 
         public static void LoadAsyn(Action act)
         {
-            if (cyx == null)
+            if (loadAction == null)
             {
-                cyx = () =>
+                loadAction = () =>
                 {
                     Load();
                 };
             }
 
-            UIThreadEventMgr.RunNonUITask(cyx, result =>
+            UIThreadEventMgr.RunNonUITask(loadAction, result =>
             {
                 result.doIfSomething(arg =>
                 {
