@@ -37,7 +37,7 @@ namespace CONFIG_fashion
 
         private List<string> attrList;
 
-        private static Action cyz;
+        private static Action loadAction;
 
         private FashionEffectCfg(CsvReader csv)
         {
@@ -329,15 +329,15 @@ namespace CONFIG_fashion
 
         public static void LoadAsyn(Action act)
         {
-            if (cyz == null)
+            if (loadAction == null)
             {
-                cyz = () =>
+                loadAction = () =>
                 {
                     Load();
                 };
             }
 
-            UIThreadEventMgr.RunNonUITask(cyz, result =>
+            UIThreadEventMgr.RunNonUITask(loadAction, result =>
             {
                 result.doIfSomething(arg =>
                 {
