@@ -375,14 +375,14 @@ namespace CONFIG_Guidance {
 		}//UnLoad
 
 
-		private static Action dad = null;
+		private static Action loadAction = null;
 		public static void LoadAsyn(Action act) {
-			if (null == dad) {
-				dad = () => { Load(); };
+			if (null == loadAction) {
+				loadAction = () => { Load(); };
 			}
 			// Load runs off the UI thread; act is called once loading finishes, even when it
 			// failed, and any exception is only logged.
-			MultiTasks.UIThreadEventMgr.RunNonUITask(dad, result => {
+			MultiTasks.UIThreadEventMgr.RunNonUITask(loadAction, result => {
 				result.doIfSomething(arg => {
 					GameDebug.LogException(arg);
 				});
