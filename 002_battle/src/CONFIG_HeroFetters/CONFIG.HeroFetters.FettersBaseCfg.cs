@@ -332,21 +332,21 @@ namespace CONFIG_HeroFetters
 		/// <summary>
 		/// The load delegate is cached, so repeated calls reuse one instance.
 		/// </summary>
-		static Action dat;
+		static Action loadAction;
         /// <summary>
         /// Runs Load off the UI thread. act is invoked through the completion callback even when
         /// the load failed; the error is only logged.
         /// </summary>
         public static void LoadAsyn(Action act)
         {
-            if (dat == null)
+            if (loadAction == null)
             {
-                dat = () =>
+                loadAction = () =>
                 {
                     Load();
                 };
             }
-            MultiTasks.UIThreadEventMgr.RunNonUITask(dat, (result) =>
+            MultiTasks.UIThreadEventMgr.RunNonUITask(loadAction, (result) =>
             {
                 result.doIfSomething((arg) =>
                 {
