@@ -341,21 +341,21 @@ namespace CONFIG_HeroFetters
 		/// <summary>
 		/// The background load delegate is cached and reused across calls.
 		/// </summary>
-		static Action dav;
+		static Action loadAction;
         /// <summary>
         /// Loads on a non-UI task. act runs after completion even if Load threw; the exception is
         /// only logged.
         /// </summary>
         public static void LoadAsyn(Action act)
         {
-            if (dav == null)
+            if (loadAction == null)
             {
-                dav = () =>
+                loadAction = () =>
                 {
                     Load();
                 };
             }
-            MultiTasks.UIThreadEventMgr.RunNonUITask(dav, (result) =>
+            MultiTasks.UIThreadEventMgr.RunNonUITask(loadAction, (result) =>
             {
                 result.doIfSomething((arg) =>
                 {
