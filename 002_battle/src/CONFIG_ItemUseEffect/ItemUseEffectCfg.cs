@@ -232,21 +232,21 @@ namespace CONFIG_ItemUseEffect
 		/// <summary>
 		/// The load delegate is cached so repeated async loads reuse one instance.
 		/// </summary>
-		static Action dax;
+		static Action loadAction;
 		/// <summary>
 		/// Load the specified callback.
 		/// </summary>
 		/// <param name="act">Callback.</param>
 		public static void LoadAsyn (Action act)
 		{
-			if (dax == null) {
-				dax = () => {
+			if (loadAction == null) {
+				loadAction = () => {
 					Load ();
 				};
 			}
 			// Load runs off the UI thread. The callback is invoked even when loading threw, after
 			// the exception is logged.
-			MultiTasks.UIThreadEventMgr.RunNonUITask (dax, (result) => {
+			MultiTasks.UIThreadEventMgr.RunNonUITask (loadAction, (result) => {
 				result.doIfSomething ((arg) => {
 					GameDebug.LogException (arg);
 				});
