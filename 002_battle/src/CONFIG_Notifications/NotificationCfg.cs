@@ -223,12 +223,12 @@ namespace CONFIG_Notifications
             return temp;
         }
 
-        static System.Action dbo;
+        static System.Action loadAction;
         public static void LoadAsyn(Action act)
         {
             // The delegate is cached so repeated calls reuse one instance.
-            if (dbo == null) dbo = () => { Load(); };
-            MultiTasks.UIThreadEventMgr.RunNonUITask(dbo,
+            if (loadAction == null) loadAction = () => { Load(); };
+            MultiTasks.UIThreadEventMgr.RunNonUITask(loadAction,
          result =>
         {
             result.doIfSomething(arg => GameDebug.LogException(arg));
