@@ -358,14 +358,14 @@ public class peakArenaBuyCost:Common.MachineBase
     public static void LoadAsyn(System.Action act)
     {
         // The delegate is created once and reused on every async load.
-        if (dbs==null) {
-            dbs = () => {
+        if (loadAction==null) {
+            loadAction = () => {
             Load();
             };
         }
 
         // The completion callback logs any error and then always invokes act.
-        MultiTasks.UIThreadEventMgr.RunNonUITask(dbs, (result) => {
+        MultiTasks.UIThreadEventMgr.RunNonUITask(loadAction, (result) => {
 
             result.doIfSomething( arg=>{
                 GameDebug.LogException(arg);
@@ -467,7 +467,7 @@ public class peakArenaBuyCost:Common.MachineBase
     /// <summary>
     /// cache for DoOnce
     /// </summary>
-    static System.Action dbs;
+    static System.Action loadAction;
 
 }
 }
