@@ -271,19 +271,19 @@ namespace CONFIG_PeakArena
         return t;
     }
 
-    static Action dbu;
+    static Action loadAction;
     public static void LoadAsyn( Action act)
     {
-        if (dbu == null)
+        if (loadAction == null)
         {
-            dbu = () =>
+            loadAction = () =>
             {
                 Load();
             };
         }
         // Load runs off the UI thread; act is invoked even when loading threw, after the exception
         // is logged.
-        UIThreadEventMgr.RunNonUITask(dbu, result =>
+        UIThreadEventMgr.RunNonUITask(loadAction, result =>
         {
             result.doIfSomething(arg =>
             {
