@@ -253,18 +253,18 @@ namespace CONFIG_PeakArena
         return t;
     }
 
-    static Action dbw;
+    static Action loadAction;
     public static void LoadAsyn( Action act)
     {
-        if (dbw == null)
+        if (loadAction == null)
         {
-            dbw = () =>
+            loadAction = () =>
             {
                 Load();
             };
         }
         // act is invoked even if loading threw, after the exception is logged.
-        UIThreadEventMgr.RunNonUITask(dbw, result =>
+        UIThreadEventMgr.RunNonUITask(loadAction, result =>
         {
             result.doIfSomething(arg =>
             {
