@@ -311,13 +311,13 @@ namespace CONFIG_plot
 			return tmp;
 		}
 
-		static Action dcc;
+		static Action loadAction;
 		public static void LoadAsyn(Action act)
 		{
 			// The delegate is cached once and reused for every asynchronous load.
-			if(dcc == null)
-				dcc = () => Load();
-			MultiTasks.UIThreadEventMgr.RunNonUITask(dcc, result =>
+			if(loadAction == null)
+				loadAction = () => Load();
+			MultiTasks.UIThreadEventMgr.RunNonUITask(loadAction, result =>
 			{
 				result.doIfSomething(ex=>GameDebug.LogException(ex));
 				// Runs after the load even if it threw; the exception is only logged.
