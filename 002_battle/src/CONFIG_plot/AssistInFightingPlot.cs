@@ -28,7 +28,7 @@ namespace CONFIG_plot {
 		/// whole file.
 		/// </summary>
 		static Dictionary<string, AssistInFightingPlot> cfgdict = null;
-		static Action dce;
+		static Action loadAction;
 
 		private AssistInFightingPlot(CsvReader csv)  {
 			// TryParse leaves a field at 0 when its cell is empty or malformed; no row is rejected
@@ -239,13 +239,13 @@ namespace CONFIG_plot {
 		}
 		
        public static void LoadAsyn(Action act) {
-           if(dce == null) {
+           if(loadAction == null) {
            // Cached so repeated async loads reuse one delegate.
-           dce = () => Load();
+           loadAction = () => Load();
            }
            // Load runs off the UI thread; act still runs when loading failed, after the error is
            // logged.
-           MultiTasks.UIThreadEventMgr.RunNonUITask(dce, (result) => {
+           MultiTasks.UIThreadEventMgr.RunNonUITask(loadAction, (result) => {
 			     result.doIfSomething(
                    (arg) => GameDebug.LogException(arg));
 		       if (act != null ) {
