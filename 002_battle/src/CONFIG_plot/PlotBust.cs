@@ -427,7 +427,7 @@ namespace CONFIG_plot {
             cfgdict = null;
             return result;
         }
-        static Action dcg;
+        static Action loadAction;
         /// <summary>
         /// The load runs off the UI thread. The callback runs whether or not the load failed; a
         /// failure is only logged first.
@@ -435,9 +435,9 @@ namespace CONFIG_plot {
         public static void LoadAsyn(Action act)
         {
             // The delegate is created once and reused on every call.
-            if (dcg == null)
-                dcg = () => { Load(); };
-            UIThreadEventMgr.RunNonUITask(dcg, (result) =>
+            if (loadAction == null)
+                loadAction = () => { Load(); };
+            UIThreadEventMgr.RunNonUITask(loadAction, (result) =>
             {
                 result.doIfSomething((arg) =>
                 {
