@@ -278,16 +278,16 @@ namespace CONFIG_Privilege {
             cfgdict = null;
             return result;
         }
-        static Action dci;
+        static Action loadAction;
         /// <summary>
         /// The load runs on a non-UI task. The callback always runs afterward, even after a logged
         /// failure.
         /// </summary>
         public static void LoadAsyn(Action act)
         {
-            if (dci == null)
-                dci = () => { Load(); };
-            UIThreadEventMgr.RunNonUITask(dci, (result) =>
+            if (loadAction == null)
+                loadAction = () => { Load(); };
+            UIThreadEventMgr.RunNonUITask(loadAction, (result) =>
             {
                 result.doIfSomething((arg) =>
                 {
