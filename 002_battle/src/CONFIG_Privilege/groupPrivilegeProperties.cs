@@ -28,7 +28,7 @@ using FP;
 		/// Cached background-load delegate, created once on the first LoadAsyn call and reused
 		/// after that.
 		/// </summary>
-		static Action dco;
+		static Action loadAction;
 
 		groupPrivilegeProperties(CsvReader csv)
 		{
@@ -270,9 +270,9 @@ using FP;
 
 		public static void LoadAsyn(Action act)
 		{
-			if(null == dco)
+			if(null == loadAction)
 			{
-				dco = ()=>
+				loadAction = ()=>
 				{
 					Load();
 				};
@@ -280,7 +280,7 @@ using FP;
 
 			// Load runs off the UI thread, and the callback reports any exception. act runs even
 			// when loading failed.
-			MultiTasks.UIThreadEventMgr.RunNonUITask(dco, result=> { 
+			MultiTasks.UIThreadEventMgr.RunNonUITask(loadAction, result=> { 
 				result.doIfSomething((arg)=>{ 
 					GameDebug.LogException(arg); //在这里处理异常
 				});
