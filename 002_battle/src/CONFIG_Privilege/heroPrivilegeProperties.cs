@@ -27,7 +27,7 @@ using FP;
 		/// <summary>
 		/// Cached background-load delegate, created once and reused for every LoadAsyn call.
 		/// </summary>
-		static Action dcq;
+		static Action loadAction;
 
 		heroPrivilegeProperties(CsvReader csv)
 		{
@@ -251,9 +251,9 @@ using FP;
 
 		public static void LoadAsyn(Action act)
 		{
-			if(null == dcq)
+			if(null == loadAction)
 			{
-				dcq = ()=>
+				loadAction = ()=>
 				{
 					Load();
 				};
@@ -261,7 +261,7 @@ using FP;
 
 			// act runs after the background load whether or not it threw; any exception is only
 			// logged.
-			MultiTasks.UIThreadEventMgr.RunNonUITask(dcq, result=> { 
+			MultiTasks.UIThreadEventMgr.RunNonUITask(loadAction, result=> { 
 				result.doIfSomething((arg)=>{ 
 					GameDebug.LogException(arg); //在这里处理异常
 				});
