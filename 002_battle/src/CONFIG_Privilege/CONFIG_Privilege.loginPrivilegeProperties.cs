@@ -270,17 +270,17 @@ namespace CONFIG_Privilege
 			return ret;
 		}
 		
-		private static System.Action dcs;
+		private static System.Action loadAction;
 		public static void LoadAsyn ( System.Action act )
 		{
-			if ( null == dcs )
+			if ( null == loadAction )
 			{
 				// The delegate is cached and reused by every call.
-				dcs = () =>Load(); 
+				loadAction = () =>Load(); 
 			}
 			// Load runs off the UI thread. act is called after it, even when Load failed and the
 			// failure was only logged.
-			MultiTasks.UIThreadEventMgr.RunNonUITask( dcs
+			MultiTasks.UIThreadEventMgr.RunNonUITask( loadAction
 			                                             , result => {
 			                                             	result.doIfSomething ( arg => {
 			                                             		GameDebug.LogException ( arg );
