@@ -263,16 +263,16 @@ namespace CONFIG_Privilege
 			return ret;
 		}
 		
-		private static System.Action dcu;
+		private static System.Action loadAction;
 		public static void LoadAsyn ( System.Action act )
 		{
-			if ( null == dcu )
+			if ( null == loadAction )
 			{
-				dcu = () =>Load(); 
+				loadAction = () =>Load(); 
 			}
 			// Load runs on a worker thread. act is called afterwards whether or not Load
 			// succeeded.
-			MultiTasks.UIThreadEventMgr.RunNonUITask( dcu
+			MultiTasks.UIThreadEventMgr.RunNonUITask( loadAction
 			                                             , result => {
 			                                             	result.doIfSomething ( arg => {
 			                                             		GameDebug.LogException ( arg );
