@@ -299,22 +299,22 @@ public class privilegeCommonTips : Common.MachineBase
 		return dict;
 	}
 
-    static Action dcw = null;
+    static Action loadAction = null;
 
     public static
     void LoadAsyn(Action act )
     {
-        if(null == dcw)
+        if(null == loadAction)
         {
             // The delegate is cached so repeated calls reuse one instance.
-            dcw = () =>
+            loadAction = () =>
                 {
                     Load();
                 };
         }
 
         // Load runs off the UI thread; an exception is logged, and act still runs in that case.
-        MultiTasks.UIThreadEventMgr.RunNonUITask(dcw, result =>
+        MultiTasks.UIThreadEventMgr.RunNonUITask(loadAction, result =>
             {
                 result.doIfSomething(arg =>
                     {
