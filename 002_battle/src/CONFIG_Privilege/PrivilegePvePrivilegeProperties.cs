@@ -308,14 +308,14 @@ public class pvePrivilegeProperties : Common.MachineBase, IPrivilegeProperty
 		return dict;
 	}
 
-    static Action dcy = null;
+    static Action loadAction = null;
 
     public static
     void LoadAsyn(Action act )
     {
-        if(null == dcy)
+        if(null == loadAction)
         {
-            dcy = () =>
+            loadAction = () =>
                 {
                     Load();
                 };
@@ -323,7 +323,7 @@ public class pvePrivilegeProperties : Common.MachineBase, IPrivilegeProperty
 
         // Load runs as a non-UI task; act runs after it finishes, even if loading threw, and the
         // exception is logged.
-        MultiTasks.UIThreadEventMgr.RunNonUITask(dcy, result =>
+        MultiTasks.UIThreadEventMgr.RunNonUITask(loadAction, result =>
             {
                 result.doIfSomething(arg =>
                     {
