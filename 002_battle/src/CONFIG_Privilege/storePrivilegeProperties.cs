@@ -25,7 +25,7 @@ namespace CONFIG_Privilege
         public readonly string enableTip;
 
         static Dictionary<StorePrivilegeNames, storePrivilegeProperties> cfgdict = null;
-        static Action dda;
+        static Action loadAction;
 
         /// <summary>
         /// Reads by column position, so the CSV column order must match Headers; columns 1 and 2
@@ -309,9 +309,9 @@ namespace CONFIG_Privilege
         /// </summary>
         static public void LoadAsyn(Action act)
         {
-            if (dda == null)
-                dda = () => { Load(); };
-            UIThreadEventMgr.RunNonUITask(dda, (result)=> 
+            if (loadAction == null)
+                loadAction = () => { Load(); };
+            UIThreadEventMgr.RunNonUITask(loadAction, (result)=> 
                 {
                     result.doIfSomething(e => GameDebug.LogException(e));
                     if (act != null)
