@@ -28,7 +28,7 @@ namespace CONFIG_pve
         public readonly string consume;
 
         static Dictionary<string, copyEntry> cfgdict = null;
-        static Action ddc;
+        static Action loadAction;
 
         /// <summary>
         /// Columns 0 and 1 are skipped here; the key comes from column 0 in the loader. A number
@@ -314,9 +314,9 @@ namespace CONFIG_pve
         /// </summary>
         static public void LoadAsyn(Action act)
         {
-            if (ddc == null)
-                ddc = () => { Load(); };
-            UIThreadEventMgr.RunNonUITask(ddc, (result)=> 
+            if (loadAction == null)
+                loadAction = () => { Load(); };
+            UIThreadEventMgr.RunNonUITask(loadAction, (result)=> 
                 {
                     result.doIfSomething(e => GameDebug.LogException(e));
                     if (act != null)
