@@ -1336,7 +1336,7 @@ else if (string.Compare(fieldName, "energyAfterRelease", true) == 0)
 			return old;
 		}
 
-		private static Action ddo;
+		private static Action loadAction;
 
 		/// <summary>
 		/// 异常信息进入log，使用回调报告异常或完成
@@ -1345,13 +1345,13 @@ else if (string.Compare(fieldName, "energyAfterRelease", true) == 0)
 		public static void LoadAsyn(Action act)
 		{
 			// The background delegate is created once and reused for every call.
-			if (ddo == null)
-				ddo = new Action(() => {Load();});
+			if (loadAction == null)
+				loadAction = new Action(() => {Load();});
 
 			// Load runs off the UI thread. The completion callback is raised whether or not Load
 			// threw, and any exception is logged first, so callers cannot tell success from
 			// failure through act alone.
-			MultiTasks.UIThreadEventMgr.RunNonUITask(ddo, (ex) =>
+			MultiTasks.UIThreadEventMgr.RunNonUITask(loadAction, (ex) =>
 				{
 					ex.doIfSomething((arg) => GameDebug.LogException(arg));
 					if (act != null) act();
