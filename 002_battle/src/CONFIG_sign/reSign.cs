@@ -202,20 +202,20 @@ namespace CONFIG_sign
             return olddict;
         }
 
-        private static Action dds;
+        private static Action loadAction;
 		public static void LoadAsyn(Action act)
 		{
             // The cached delegate is created once and reused for every asynchronous load.
-            if (dds == null)
+            if (loadAction == null)
             {
-                dds = new Action(() =>
+                loadAction = new Action(() =>
                                  {
                                      reSign.Load();
                                  });
             }
 
 		    MultiTasks.UIThreadEventMgr.RunNonUITask(
-                dds,
+                loadAction,
                 result =>
                 {
                     // Load errors are logged, and act still runs afterwards, so it may see an
