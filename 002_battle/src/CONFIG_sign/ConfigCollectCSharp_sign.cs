@@ -30,7 +30,7 @@ namespace CONFIG_sign
         public readonly int itemType;
 
         static Dictionary<string, sign> cfgdict = null;
-        static Action ddu;
+        static Action loadAction;
 
         /// <summary>
         /// Reads by column position, so the CSV columns must stay in the order given by Headers;
@@ -284,15 +284,15 @@ namespace CONFIG_sign
 
         public static void LoadAsyn(Action act)
         {
-            if (ddu == null)
+            if (loadAction == null)
             {
                 // The delegate is cached in a static field, so repeated calls reuse one instance.
-                ddu = () =>
+                loadAction = () =>
                 {
                     Load();
                 };
             }
-            MultiTasks.UIThreadEventMgr.RunNonUITask(ddu, result =>
+            MultiTasks.UIThreadEventMgr.RunNonUITask(loadAction, result =>
             {
                 // Any exception from the background load is logged here, and act still runs, so
                 // act must not assume the table loaded.
