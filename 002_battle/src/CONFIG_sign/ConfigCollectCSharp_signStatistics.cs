@@ -25,7 +25,7 @@ namespace CONFIG_sign
         public readonly string reward;
 
         static Dictionary<string, signStatistics> cfgdict = null;
-        static Action ddw;
+        static Action loadAction;
 
         /// <summary>
         /// Reads by column position, so the CSV columns must stay in the order given by Headers;
@@ -263,14 +263,14 @@ namespace CONFIG_sign
 
         public static void LoadAsyn(Action act)
         {
-            if (ddw == null)
+            if (loadAction == null)
             {
-                ddw = () =>
+                loadAction = () =>
                 {
                     Load();
                 };
             }
-            MultiTasks.UIThreadEventMgr.RunNonUITask(ddw, result =>
+            MultiTasks.UIThreadEventMgr.RunNonUITask(loadAction, result =>
             {
                 // Errors from the background load are logged and act still runs, so act must not
                 // assume the table loaded.
