@@ -249,11 +249,11 @@ namespace CONFIG_Sound {
     /// <summary>
     /// The delegate is cached so repeated async loads reuse one instance.
     /// </summary>
-    static Action ddy;
+    static Action loadAction;
     public static void LoadAsyn(Action act)
     {
-        if (ddy == null) {
-            ddy = () =>
+        if (loadAction == null) {
+            loadAction = () =>
             {
                 Load();
             };
@@ -261,7 +261,7 @@ namespace CONFIG_Sound {
         
         // Load runs off the UI thread. Any exception is logged in the completion callback, and act
         // still runs either way.
-        MultiTasks.UIThreadEventMgr.RunNonUITask(ddy, result =>
+        MultiTasks.UIThreadEventMgr.RunNonUITask(loadAction, result =>
         {
             result.doIfSomething(arg =>
             {
