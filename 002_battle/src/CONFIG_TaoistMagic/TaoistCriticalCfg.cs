@@ -21,7 +21,7 @@ public class TaoistCriticalCfg : Common.MachineBase
 	public readonly int key;  // key
 	public readonly string spriteName;  // 皮肤
 	private static Dictionary<int, TaoistCriticalCfg> cfgdict = null;
-	private static Action dee = null;
+	private static Action loadAction = null;
 	#endregion
 
 	#region ctor
@@ -253,15 +253,15 @@ WhenConstructed(); // 构造完成后调用
 	// 异步加载数据
 	public static void LoadAsyn(Action act)
 	{
-		if (dee == null)
+		if (loadAction == null)
 		{
 			// The delegate is built once and reused by every background load.
-			dee = () =>
+			loadAction = () =>
 			{
 				Load();
 			};
 		}
-		MultiTasks.UIThreadEventMgr.RunNonUITask(dee, result =>
+		MultiTasks.UIThreadEventMgr.RunNonUITask(loadAction, result =>
 		{
 			result.doIfSomething(arg =>
 			{
