@@ -24,7 +24,7 @@ public class TaoistCriticalPlanCfg : Common.MachineBase
 	/// Filled by WhenConstructed from sequence, e.g. "3,1,2" gives {3, 1, 2}.
 	/// </summary>
 	private int[] plans;
-	private static Action deh = null;
+	private static Action loadAction = null;
 	#endregion
 
 	#region ctor
@@ -251,14 +251,14 @@ WhenConstructed(); // 构造完成后调用
 	// 异步加载数据
 	public static void LoadAsyn(Action act)
 	{
-		if (deh == null)
+		if (loadAction == null)
 		{
-			deh = () =>
+			loadAction = () =>
 			{
 				Load();
 			};
 		}
-		MultiTasks.UIThreadEventMgr.RunNonUITask(deh, result =>
+		MultiTasks.UIThreadEventMgr.RunNonUITask(loadAction, result =>
 		{
 			result.doIfSomething(arg =>
 			{
