@@ -135,7 +135,7 @@ namespace CONFIG_VersionInfo
             CreateByMeta(cfgfilename, oneLine);
         }
 
-        private static Action deq;
+        private static Action loadAction;
 
         /// <summary>
         /// count is 1-based and counts data rows only, the header row excluded.
@@ -232,19 +232,19 @@ namespace CONFIG_VersionInfo
         }
         
         /// <summary>
-        /// deq is built once and reused, so every call runs the same Load on a worker thread; act
+        /// loadAction is built once and reused, so every call runs the same Load on a worker thread; act
         /// runs after it, even if Load failed.
         /// </summary>
         public static void LoadAsyn(Action act)
         {
-            if(deq == null)
+            if(loadAction == null)
             {
-                deq = () =>
+                loadAction = () =>
                 {
                     Load();
                 };
             }
-            UIThreadEventMgr.RunNonUITask(deq, (result) =>
+            UIThreadEventMgr.RunNonUITask(loadAction, (result) =>
             {
                 result.doIfSomething(arg =>
                 {
