@@ -338,7 +338,7 @@ value = (T)v;
 			cfgdict = null;
 			return ret;
 		}
-		static Action det;
+		static Action loadAction;
 		/// <summary>
 		/// 异步开启线程进行读取并创建
 		/// 读取、创建均在新的独立线程中进行, ，创建完成后会调用回调
@@ -347,12 +347,12 @@ value = (T)v;
 		public static void LoadAsyn(Action act)
 		{
 			// The load delegate is created once and reused for every LoadAsyn call.
-			if (det == null) {
-				det = new Action (() => {
+			if (loadAction == null) {
+				loadAction = new Action (() => {
 					Load ();
 				});
 			}
-			MultiTasks.UIThreadEventMgr.RunNonUITask (det, (result) => {
+			MultiTasks.UIThreadEventMgr.RunNonUITask (loadAction, (result) => {
 				// Exceptions from the background load are logged, and act still runs afterwards,
 				// so act cannot assume the table loaded.
 				result.doIfSomething(arg => { GameDebug.LogException(arg); });
