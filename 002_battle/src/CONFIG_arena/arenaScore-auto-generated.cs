@@ -229,7 +229,7 @@ value = (T)v;
 			cfgdict = null;
 			return ret;
 		}
-		static Action dev;
+		static Action loadAction;
 		/// <summary>
 		/// 异步开启线程进行读取并创建
 		/// 读取、创建均在新的独立线程中进行, ，创建完成后会调用回调
@@ -237,12 +237,12 @@ value = (T)v;
 		/// <param name="act">Act.</param>
 		public static void LoadAsyn(Action act)
 		{
-			if (dev == null) {
-				dev = new Action (() => {
+			if (loadAction == null) {
+				loadAction = new Action (() => {
 					Load ();
 				});
 			}
-			MultiTasks.UIThreadEventMgr.RunNonUITask (dev, (result) => {
+			MultiTasks.UIThreadEventMgr.RunNonUITask (loadAction, (result) => {
 				// Load errors are logged and act is still called, even if the table did not load.
 				result.doIfSomething(arg => { GameDebug.LogException(arg); });
 				if (act != null)
