@@ -19,7 +19,7 @@ namespace CONFIG_battleTower
 		/// </summary>
 		public const string cfgfilename = @"Assets/Config/battleTower/BattleTowerCommonCfg.csv"; 
 		static Dictionary<string,BattleTowerCommonCfg> cfgdict;
-		static Action dfb;
+		static Action loadAction;
 		
 		/// <summary>
 		/// Reads no columns, so a row keeps only its key in the dictionary.
@@ -247,14 +247,14 @@ namespace CONFIG_battleTower
         }
 		static public void LoadAsyn(Action act)
 		{
-			if(dfb == null)
-				dfb = ()=>
+			if(loadAction == null)
+				loadAction = ()=>
 				{
 					Load();
 				};
 			// Load runs off the UI thread; act still runs even when Load threw, after the
 			// exception is logged.
-			UIThreadEventMgr.RunNonUITask(dfb,(result)=>{
+			UIThreadEventMgr.RunNonUITask(loadAction,(result)=>{
 				result.doIfSomething(arg=>{GameDebug.LogException(arg);});
 				if(act != null)
 					act();
