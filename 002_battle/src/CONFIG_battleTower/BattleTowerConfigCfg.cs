@@ -23,7 +23,7 @@ namespace CONFIG_battleTower
 		/// <summary>
 		/// Cached so repeated LoadAsyn calls reuse one delegate.
 		/// </summary>
-		static Action dfd;
+		static Action loadAction;
 		public readonly int theSweepTime4PerFloor;
 		//第一层BOSS到回头出现得差异时间，及波BOSS出现相距分钟时间
 		public readonly int bossShowTime;
@@ -254,13 +254,13 @@ namespace CONFIG_battleTower
         }
 		static public void LoadAsyn(Action act)
 		{
-			if(dfd == null)
-				dfd = ()=>
+			if(loadAction == null)
+				loadAction = ()=>
 				{
 					Load();
 				};
 			// The callback runs whether or not Load succeeded; failures are only logged.
-			UIThreadEventMgr.RunNonUITask(dfd,(result)=>{
+			UIThreadEventMgr.RunNonUITask(loadAction,(result)=>{
 				result.doIfSomething(arg=>{GameDebug.LogException(arg);});
 				if(act != null)
 					act();
