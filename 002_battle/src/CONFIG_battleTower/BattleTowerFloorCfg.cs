@@ -19,7 +19,7 @@ namespace CONFIG_battleTower
 		/// </summary>
 		public const string cfgfilename = @"Assets/Config/battleTower/BattleTowerFloorCfg.csv"; 
 		static Dictionary<string,BattleTowerFloorCfg> cfgdict;
-		static Action dff;
+		static Action loadAction;
 		/// <summary>
 		/// Floor number parsed from column 2; a non-numeric cell leaves it 0.
 		/// </summary>
@@ -262,13 +262,13 @@ namespace CONFIG_battleTower
         }
 		static public void LoadAsyn(Action act)
 		{
-			if(dff == null)
-				dff = ()=>
+			if(loadAction == null)
+				loadAction = ()=>
 				{
 					Load();
 				};
 			// Loads on a background task, then runs act even if loading failed.
-			UIThreadEventMgr.RunNonUITask(dff,(result)=>{
+			UIThreadEventMgr.RunNonUITask(loadAction,(result)=>{
 				result.doIfSomething(arg=>{GameDebug.LogException(arg);});
 				if(act != null)
 					act();
