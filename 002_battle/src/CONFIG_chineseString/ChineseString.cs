@@ -285,20 +285,20 @@ namespace CONFIG_chineseString
 			return ret;
 		}
 
-		static Action dfl;
+		static Action loadAction;
 		/// <summary>
 		/// The load runs off the UI thread. act still runs after a failure, once the exception has
 		/// been logged, so callers cannot assume the table is loaded.
 		/// </summary>
 		public static void LoadAsyn(Action act)
 		{
-			if(dfl == null)
-				dfl = new Action(() =>
+			if(loadAction == null)
+				loadAction = new Action(() =>
 					{
 					    Load();
 					});
 
-			MultiTasks.UIThreadEventMgr.RunNonUITask(dfl, result => {
+			MultiTasks.UIThreadEventMgr.RunNonUITask(loadAction, result => {
 
 				result.doIfSomething(
 					arg =>
