@@ -192,19 +192,19 @@ namespace CONFIG_fighting
 			return ret;
 		}
 
-		static Action dfn;
+		static Action loadAction;
 		/// <summary>
 		/// The callback runs even if the background load failed.
 		/// </summary>
 		public static void LoadAsyn(Action act)
 		{
-			if(dfn == null)
-				dfn = new Action(() =>
+			if(loadAction == null)
+				loadAction = new Action(() =>
 					{
 					    Load();
 					});
 
-			MultiTasks.UIThreadEventMgr.RunNonUITask(dfn, result => {
+			MultiTasks.UIThreadEventMgr.RunNonUITask(loadAction, result => {
 
 				result.doIfSomething(
 					arg =>
