@@ -277,19 +277,19 @@ namespace CONFIG_fightup
 			return ret;
 		}
 
-		static Action dfp;
+		static Action loadAction;
 		/// <summary>
 		/// The callback runs even after a failed load.
 		/// </summary>
 		public static void LoadAsyn(Action act)
 		{
-			if(dfp == null)
-				dfp = new Action(() =>
+			if(loadAction == null)
+				loadAction = new Action(() =>
 					{
 					    Load();
 					});
 
-			MultiTasks.UIThreadEventMgr.RunNonUITask(dfp, result => {
+			MultiTasks.UIThreadEventMgr.RunNonUITask(loadAction, result => {
 
 				result.doIfSomething(
 					arg =>
