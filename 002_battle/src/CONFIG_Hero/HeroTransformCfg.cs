@@ -285,7 +285,7 @@ namespace CONFIG_Hero
 			return result;
 		}
 
-		private static System.Action dfr = null;
+		private static System.Action loadAction = null;
 
 		/// <summary>
 		/// The load runs off the UI thread; the callback runs after it even if it failed, once the
@@ -293,9 +293,9 @@ namespace CONFIG_Hero
 		/// </summary>
 		public static void LoadAsyn(Action act)
 		{
-			if (dfr == null)
-				dfr = () => Load();
-			MultiTasks.UIThreadEventMgr.RunNonUITask(dfr, e =>
+			if (loadAction == null)
+				loadAction = () => Load();
+			MultiTasks.UIThreadEventMgr.RunNonUITask(loadAction, e =>
 			{
 				e.doIfSomething(arg => GameDebug.LogException(arg));
 				if (act != null)
