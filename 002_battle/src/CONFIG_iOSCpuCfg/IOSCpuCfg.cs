@@ -221,13 +221,13 @@ namespace CONFIG_iOSCpuCfg
 			return result;
 		}
 
-		private static System.Action dft = null;
+		private static System.Action loadAction = null;
 
 		public static void LoadAsyn(Action act)
 		{
-			if (dft == null)
-				dft = () => Load();
-			MultiTasks.UIThreadEventMgr.RunNonUITask(dft, e =>
+			if (loadAction == null)
+				loadAction = () => Load();
+			MultiTasks.UIThreadEventMgr.RunNonUITask(loadAction, e =>
 			{
 				e.doIfSomething(arg => GameDebug.LogException(arg));
 				if (act != null)
