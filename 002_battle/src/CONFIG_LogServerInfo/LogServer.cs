@@ -150,18 +150,18 @@ namespace CONFIG_LogServerInfo
 			cfgdict = null;
 			return old;
 		}
-		private static System.Action dfv;
+		private static System.Action loadAction;
 		/// <summary>
 		/// The load delegate is cached in a static and built only once; errors from the background
 		/// run are logged before act is called.
 		/// </summary>
 		public static void LoadAsyn(System.Action act)
 		{
-			if(dfv == null)
+			if(loadAction == null)
 			{
-				dfv = () => Load();
+				loadAction = () => Load();
 			}
-			MultiTasks.UIThreadEventMgr.RunNonUITask(dfv,result =>
+			MultiTasks.UIThreadEventMgr.RunNonUITask(loadAction,result =>
 			{
 				result.doIfSomething(arg => GameDebug.LogException(arg));					
 
