@@ -162,18 +162,18 @@ namespace CONFIG_mainCity
 			cfgdict = null;
 			return old;
 		}
-		private static System.Action dfx;
+		private static System.Action loadAction;
 		/// <summary>
 		/// The load delegate is cached in a static and built only once; errors from the background
 		/// run are logged before act is called.
 		/// </summary>
 		public static void LoadAsyn(System.Action act)
 		{
-			if(dfx == null)
+			if(loadAction == null)
 			{
-				dfx = () => Load();
+				loadAction = () => Load();
 			}
-			MultiTasks.UIThreadEventMgr.RunNonUITask(dfx,result =>
+			MultiTasks.UIThreadEventMgr.RunNonUITask(loadAction,result =>
 			{
 				result.doIfSomething(arg => GameDebug.LogException(arg));					
 
