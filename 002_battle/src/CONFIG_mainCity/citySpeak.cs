@@ -168,18 +168,18 @@ namespace CONFIG_mainCity
 			cfgdict = null;
 			return old;
 		}
-		private static System.Action dfz;
+		private static System.Action loadAction;
 		/// <summary>
 		/// The load delegate is cached in a static and built only once; errors from the background
 		/// run are logged before act is called.
 		/// </summary>
 		public static void LoadAsyn(System.Action act)
 		{
-			if(dfz == null)
+			if(loadAction == null)
 			{
-				dfz = () => Load();
+				loadAction = () => Load();
 			}
-			MultiTasks.UIThreadEventMgr.RunNonUITask(dfz,result =>
+			MultiTasks.UIThreadEventMgr.RunNonUITask(loadAction,result =>
 			{
 				result.doIfSomething(arg => GameDebug.LogException(arg));					
 
