@@ -166,17 +166,17 @@ namespace CONFIG_mainmsg
       return ret;
     }
 
-    static System.Action dgf;
+    static System.Action loadAction;
     public static void LoadAsyn(System.Action act)
     {
-      if (dgf == null)
+      if (loadAction == null)
       {
-        dgf = ()=>{
+        loadAction = ()=>{
           Load();
         };
       }
 
-      MultiTasks.UIThreadEventMgr.RunNonUITask(dgf, (result)=>{
+      MultiTasks.UIThreadEventMgr.RunNonUITask(loadAction, (result)=>{
         result.doIfSomething(arg => GameDebug.LogException(arg));
         if (act != null) act();
       });
