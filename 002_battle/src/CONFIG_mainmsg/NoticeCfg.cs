@@ -310,14 +310,14 @@ namespace CONFIG_mainmsg
             return ret;
         }
 
-        private static Action dgh;
+        private static Action loadAction;
         public static void LoadAsyn(Action act)
         {
             // The delegate is cached so every background load reuses the same instance.
-            if (dgh == null)
-                dgh = () => Load();
+            if (loadAction == null)
+                loadAction = () => Load();
             // Load runs off the UI thread; the callback logs any failure and then calls act.
-            MultiTasks.UIThreadEventMgr.RunNonUITask(dgh, (result) =>
+            MultiTasks.UIThreadEventMgr.RunNonUITask(loadAction, (result) =>
             {
                 result.doIfSomething((arg) =>
                 {
