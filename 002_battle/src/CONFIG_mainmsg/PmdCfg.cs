@@ -228,13 +228,13 @@ namespace CONFIG_mainmsg
             return ret;
         }
 
-        private static Action dgj;
+        private static Action loadAction;
         public static void LoadAsyn(Action act)
         {
-            if (dgj == null)
-                dgj = () => Load();
+            if (loadAction == null)
+                loadAction = () => Load();
             // Runs Load in the background, then logs any failure and calls act.
-            MultiTasks.UIThreadEventMgr.RunNonUITask(dgj, (result) =>
+            MultiTasks.UIThreadEventMgr.RunNonUITask(loadAction, (result) =>
             {
                 result.doIfSomething((arg) =>
                 {
