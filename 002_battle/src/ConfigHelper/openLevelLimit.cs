@@ -392,19 +392,19 @@ namespace CONFIG_openLevelLimit
         /// <summary>
         /// The delegate is cached so repeated LoadAsyn calls reuse one instance.
         /// </summary>
-        static Action dgl;
+        static Action loadAction;
         public static void LoadAsyn(Action act)
         {
-            if(dgl==null)
+            if(loadAction==null)
             {
-                dgl = delegate()
+                loadAction = delegate()
                 {
                     Load();
                 };
             }
             // Loading runs off the UI thread; act runs whether or not the load failed, and a
             // failure is only logged.
-            MultiTasks.UIThreadEventMgr.RunNonUITask(dgl,delegate(FP.Maybe<Exception> result)
+            MultiTasks.UIThreadEventMgr.RunNonUITask(loadAction,delegate(FP.Maybe<Exception> result)
             {
                 result.doIfSomething(arg=>
                 {
