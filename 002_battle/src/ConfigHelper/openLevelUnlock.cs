@@ -281,18 +281,18 @@ namespace CONFIG_openLevelLimit
             return tmp;
         }
 
-        static Action dgn;
+        static Action loadAction;
         public static void LoadAsyn(Action act)
         {
-            if(dgn==null)
+            if(loadAction==null)
             {
-                dgn = delegate()
+                loadAction = delegate()
                 {
                     Load();
                 };
             }
             // act runs after the background load even if it failed; the exception is only logged.
-            MultiTasks.UIThreadEventMgr.RunNonUITask(dgn,delegate(FP.Maybe<Exception> result)
+            MultiTasks.UIThreadEventMgr.RunNonUITask(loadAction,delegate(FP.Maybe<Exception> result)
             {
                 result.doIfSomething(arg=>
                 {
