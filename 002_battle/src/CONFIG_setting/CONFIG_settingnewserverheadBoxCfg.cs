@@ -21,7 +21,7 @@ namespace CONFIG_setting
 		public readonly string littleThing;
 		public readonly int type;
 		private static Dictionary<string, headBoxCfg> cfgdict;
-		private static Action dgp = null;
+		private static Action loadAction = null;
 		static headBoxCfg()
 		{
 		}
@@ -222,16 +222,16 @@ namespace CONFIG_setting
     }
     public static void LoadAsyn(Action act)
     {
-      if(dgp == null)
+      if(loadAction == null)
 	  {
 	    // The delegate is created once and reused on later calls.
-	    dgp = () => {
+	    loadAction = () => {
           Load();
         };
       }
       // Load runs off the UI thread, then the result callback logs any exception and always calls
       // act.
-      MultiTasks.UIThreadEventMgr.RunNonUITask(dgp, (result) =>
+      MultiTasks.UIThreadEventMgr.RunNonUITask(loadAction, (result) =>
   	  {
         result.doIfSomething((arg) =>
    		{
