@@ -22,7 +22,7 @@ namespace CONFIG_setting
 		public readonly int sex;
 		public readonly int type;
 		private static Dictionary<string, headCfg> cfgdict;
-		private static Action dgr = null;
+		private static Action loadAction = null;
 		static headCfg()
 		{
 		}
@@ -222,14 +222,14 @@ namespace CONFIG_setting
     }
     public static void LoadAsyn(Action act)
     {
-      if(dgr == null)
+      if(loadAction == null)
 	  {
-	    dgr = () => {
+	    loadAction = () => {
           Load();
         };
       }
       // act is called after the background load even if it failed. The failure is only logged.
-      MultiTasks.UIThreadEventMgr.RunNonUITask(dgr, (result) =>
+      MultiTasks.UIThreadEventMgr.RunNonUITask(loadAction, (result) =>
   	  {
         result.doIfSomething((arg) =>
    		{
