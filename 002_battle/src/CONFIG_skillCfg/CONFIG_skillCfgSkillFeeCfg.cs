@@ -20,7 +20,7 @@ namespace CONFIG_skillCfg
 		public readonly int coin;
 		public readonly int potential;
 		private static Dictionary<string, SkillFeeCfg> cfgdict;
-		private static Action dgt = null;
+		private static Action loadAction = null;
 		public SkillFeeCfg()
 		{
 		}
@@ -211,13 +211,13 @@ namespace CONFIG_skillCfg
     /// </summary>
     public static void LoadAsyn(Action act)
     {
-      if(dgt == null)
+      if(loadAction == null)
 	  {
-	    dgt = () => {
+	    loadAction = () => {
           Load();
         };
       }
-      MultiTasks.UIThreadEventMgr.RunNonUITask(dgt, (result) =>
+      MultiTasks.UIThreadEventMgr.RunNonUITask(loadAction, (result) =>
   	  {
         result.doIfSomething((arg) =>
    		{
