@@ -337,7 +337,7 @@ adapter.tryGetFieldValue(headers[15],out this.freeTime);
     }
 
 
-    static System.Action dgv = null;
+    static System.Action loadAction = null;
 
     /// <summary>
     /// The load runs off the UI thread, and act runs after it completes even when it failed, so
@@ -345,13 +345,13 @@ adapter.tryGetFieldValue(headers[15],out this.freeTime);
     /// </summary>
     public static void LoadAsyn(System.Action act)
     {
-        if ( dgv == null)
+        if ( loadAction == null)
         {
             
-                dgv = () => WakenLotteryDrawCfg.Load();
+                loadAction = () => WakenLotteryDrawCfg.Load();
             
         }
-        MultiTasks.UIThreadEventMgr.RunNonUITask(dgv, (result) => 
+        MultiTasks.UIThreadEventMgr.RunNonUITask(loadAction, (result) => 
                 {
                     result.doIfSomething(arg => GameDebug.LogException(arg));
                     if (act != null) act ();
