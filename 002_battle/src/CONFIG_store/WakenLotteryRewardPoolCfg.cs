@@ -327,18 +327,18 @@ namespace CONFIG_store
 		/// The delegate is cached and made on the first call, so later calls reuse the same
 		/// instance.
 		/// </summary>
-		private static System.Action dgx;
+		private static System.Action loadAction;
 
 		public static void LoadAsyn(Action act)
 		{
-			if (dgx == null)
+			if (loadAction == null)
 			{
-				dgx = () => Load();
+				loadAction = () => Load();
 			}
 
 			// Load runs off the UI thread. Any exception it throws is logged before the callback
 			// runs, and the callback runs either way.
-			MultiTasks.UIThreadEventMgr.RunNonUITask(dgx, (result) => 
+			MultiTasks.UIThreadEventMgr.RunNonUITask(loadAction, (result) => 
 			{
 				result.doIfSomething((arg) => GameDebug.LogException(arg));
 				if (act != null)
