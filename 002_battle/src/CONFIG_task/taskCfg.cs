@@ -383,18 +383,18 @@ namespace CONFIG_task
 			return back;
 		}
 
-		private static System.Action dgz;
+		private static System.Action loadAction;
 
 		public static void LoadAsyn(Action act)
 		{
-			if (dgz == null)
+			if (loadAction == null)
 			{
-				dgz = () => Load();
+				loadAction = () => Load();
 			}
 
 			// The callback runs after the load finishes, even if the load threw. The exception is
 			// only logged.
-			MultiTasks.UIThreadEventMgr.RunNonUITask(dgz, (result) => 
+			MultiTasks.UIThreadEventMgr.RunNonUITask(loadAction, (result) => 
 			{
 				result.doIfSomething((arg) => GameDebug.LogException(arg));
 				if (act != null)
