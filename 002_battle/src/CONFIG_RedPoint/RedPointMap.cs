@@ -94,7 +94,7 @@ namespace CONFIG_RedPoint
 		public readonly string relativeChain;
 
 		static Dictionary<string, RedPointMap> cfgdict;
-		static Action dmt;
+		static Action loadAction;
 
 		private RedPointMap(CsvReader csv)
 			{
@@ -396,15 +396,15 @@ namespace CONFIG_RedPoint
 		/// </summary>
 		public static void LoadAsyn(Action act)
 			{
-			if (dmt == null)
+			if (loadAction == null)
 				{
-				dmt = () =>
+				loadAction = () =>
 						{
 							Load();
 						};
 				}
 
-			MultiTasks.UIThreadEventMgr.RunNonUITask(dmt, result =>
+			MultiTasks.UIThreadEventMgr.RunNonUITask(loadAction, result =>
 				{
 				result.doIfSomething(arg=>{
 					GameDebug.LogException(arg);
