@@ -20,7 +20,7 @@ namespace CONFIG_copy
             public readonly string image;
 
         private static Dictionary<string, FortuneResult> cfgdict;
-        private static Action eou;
+        private static Action loadAction;
 
         private FortuneResult(CsvReader csv):base()
         {
@@ -204,13 +204,13 @@ namespace CONFIG_copy
 
         public static void LoadAsyn(Action act)
         {
-            if (eou == null)
+            if (loadAction == null)
             {
                 // The task delegate is cached and reused by later calls; Load's null check keeps
                 // repeated async requests from reloading.
-                eou = () => { Load(); };
+                loadAction = () => { Load(); };
             }
-            MultiTasks.UIThreadEventMgr.RunNonUITask(eou, (Maybe<Exception> result) =>
+            MultiTasks.UIThreadEventMgr.RunNonUITask(loadAction, (Maybe<Exception> result) =>
             {
                 result.doIfSomething((arg) =>
                 {
