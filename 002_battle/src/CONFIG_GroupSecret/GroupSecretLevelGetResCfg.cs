@@ -341,7 +341,7 @@ namespace CONFIG_GroupSecret
             return dict;
         }
 
-        private static Action fhe;
+        private static Action loadAction;
 
         /// <summary>
         /// The load delegate is built once and reused. act runs after the background task even if
@@ -349,15 +349,15 @@ namespace CONFIG_GroupSecret
         /// </summary>
         public static void LoadAsyn(Action act)
         {
-            if (fhe == null)
+            if (loadAction == null)
             {
-                fhe = () =>
+                loadAction = () =>
                 {
                     Load();
                 };
             }
 
-            MultiTasks.UIThreadEventMgr.RunNonUITask(fhe, result => {
+            MultiTasks.UIThreadEventMgr.RunNonUITask(loadAction, result => {
                 result.doIfSomething(arg => GameDebug.LogException(arg));
                 if (act != null)
                 {
