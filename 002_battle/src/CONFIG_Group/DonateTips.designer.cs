@@ -34,7 +34,7 @@ public readonly string desc;
 
 static Dictionary<key, DonateTips> cfgdict = null;
 
-static Action fiu = null;   //Finished in update instance
+static Action loadAction = null;   //Finished in update instance
 
 private DonateTips(LumenWorks.Framework.IO.Csv.CsvReader csv)
 {
@@ -254,10 +254,10 @@ public static Dictionary<key, DonateTips> UnLoad()
 
 public static void LoadAsyn(Action act)
 {
-	if (fiu == null)
-		fiu = () => { Load(); };
+	if (loadAction == null)
+		loadAction = () => { Load(); };
 
-	UIThreadEventMgr.RunNonUITask(fiu, result =>
+	UIThreadEventMgr.RunNonUITask(loadAction, result =>
 	{
 			 result.doIfSomething(arg => GameDebug.LogException(arg));
 			 if(act != null)  act();
