@@ -259,18 +259,18 @@ namespace CONFIG_battleTower
 				return result;
 			}
 
-		static Action dex;
+		static Action loadAction;
 		///异步Action。
 		public static void LoadAsyn(Action act)
 		{
 			// The Load delegate is created once and reused for every async request.
-			if(dex == null)
-				dex = ()=>{
+			if(loadAction == null)
+				loadAction = ()=>{
 					Load();
 				};
 			// Load runs off the UI thread; act runs after any error is logged, so it is still
 			// called when loading failed.
-			MultiTasks.UIThreadEventMgr.RunNonUITask(dex, result => {
+			MultiTasks.UIThreadEventMgr.RunNonUITask(loadAction, result => {
 				result.doIfSomething(arg=>{
 					GameDebug.LogException(arg);
 				});
@@ -630,15 +630,15 @@ namespace CONFIG_battleTower
 				return result;
 			}
 
-		static Action dez;
+		static Action loadAction;
 		///异步Action。
 		public static void LoadAsyn(Action act)
 		{
-			if(dez == null)
-				dez = ()=>{
+			if(loadAction == null)
+				loadAction = ()=>{
 					Load();
 				};
-			MultiTasks.UIThreadEventMgr.RunNonUITask(dez, result => {
+			MultiTasks.UIThreadEventMgr.RunNonUITask(loadAction, result => {
 				result.doIfSomething(arg=>{
 					GameDebug.LogException(arg);
 				});
