@@ -188,20 +188,20 @@ namespace CONFIG_mainCity
       return ret;
     }
 
-    static System.Action dgb;
+    static System.Action loadAction;
     public static void LoadAsyn(System.Action act)
     {
       // The delegate is cached so each call passes the same instance to the task runner.
-      if (dgb == null)
+      if (loadAction == null)
       {
-        dgb = ()=>{
+        loadAction = ()=>{
           Load();
         };
       }
 
       // The callback runs after the load finishes; any exception in result is logged, and act is
       // still called.
-      MultiTasks.UIThreadEventMgr.RunNonUITask(dgb, (result)=>{
+      MultiTasks.UIThreadEventMgr.RunNonUITask(loadAction, (result)=>{
         result.doIfSomething(arg => GameDebug.LogException(arg));
         if (act != null) act();
       });
@@ -497,17 +497,17 @@ namespace CONFIG_mainCity
       return ret;
     }
 
-    static System.Action dgd;
+    static System.Action loadAction;
     public static void LoadAsyn(System.Action act)
     {
-      if (dgd == null)
+      if (loadAction == null)
       {
-        dgd = ()=>{
+        loadAction = ()=>{
           Load();
         };
       }
 
-      MultiTasks.UIThreadEventMgr.RunNonUITask(dgd, (result)=>{
+      MultiTasks.UIThreadEventMgr.RunNonUITask(loadAction, (result)=>{
         result.doIfSomething(arg => GameDebug.LogException(arg));
         if (act != null) act();
       });
