@@ -294,7 +294,7 @@ namespace CONFIG_LoadingText
 
 		//以下为非系统生成代码，由LoadingBg配置类专用，记得执行python脚本来覆盖本文件
 		#region Custom
-		static Action dba = () => {
+		static Action fillTipList = () => {
 			//当装载全部pack时被调用
 			var aaa = cfgdict.Values;
 			tipList = new LoadingBg[aaa.Count];
@@ -305,7 +305,7 @@ namespace CONFIG_LoadingText
 		{
 			// Assigning the shared static hook overwrites whatever other config class set before,
 			// so it depends on which static constructor ran last.
-			Common.MachineBase.OnDictionaryCreated = dba;
+			Common.MachineBase.OnDictionaryCreated = fillTipList;
 		}
 
 		static LoadingBg[] tipList;
@@ -327,7 +327,7 @@ namespace CONFIG_LoadingText
 		{
 			Load ();
 			if (tipList == null)
-				dba ();
+				fillTipList ();
 			var data = NSGameData.GameData.GetUserDataByDataHolder ();
 			int level = 0;
 			int vip = 0;
