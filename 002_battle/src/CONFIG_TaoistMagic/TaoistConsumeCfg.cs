@@ -49,7 +49,7 @@ namespace CONFIG_TaoistMagic
 
     private static Dictionary<FP.Tuple<int, int>, TaoistConsumeCfg> consumeLevelMap;
     private static Dictionary<int, int> consumeMaxLevelMap;
-    static Action dea;
+    static Action buildIndex;
     static Action deb;
   	
     /// <summary>
@@ -58,8 +58,8 @@ namespace CONFIG_TaoistMagic
     /// </summary>
     static TaoistConsumeCfg()
     {
-        if(dea == null){
-        dea = () =>
+        if(buildIndex == null){
+        buildIndex = () =>
         {
             consumeLevelMap = new Dictionary<FP.Tuple<int, int>, TaoistConsumeCfg>(cfgdict.Count);
             consumeMaxLevelMap = new Dictionary<int, int>();
@@ -89,7 +89,7 @@ namespace CONFIG_TaoistMagic
             }
         };
         }
-        OnDictionaryCreated = dea; 
+        OnDictionaryCreated = buildIndex; 
       }
   	
   	public static string[] Headers
