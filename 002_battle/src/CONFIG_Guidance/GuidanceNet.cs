@@ -11,22 +11,22 @@ namespace CONFIG_Guidance
 	{
 		private static string UserID = null;
 
-		private static Action<string, object> dkh;
+		private static Action<string, object> logoutHandler;
 
 		public static void Init()
 		{
 			string changeLoginWnd = Main.GameMainEvent.OnLogout.ToString();
 			// One handler instance is kept so repeated Init calls register the same delegate.
-			if(dkh == null)
+			if(logoutHandler == null)
 			{
-				dkh = (string arg1, object arg2) =>
+				logoutHandler = (string arg1, object arg2) =>
 				{
 					// Clearing the user on logout forces the next GetProgress to fetch again.
 					if (arg1.Equals(Main.GameMainEvent.OnLogout.ToString()))
 						UserID = null;
 				};
 			}
-			UIEventSystem.UIEventMgr.Register (changeLoginWnd, dkh);
+			UIEventSystem.UIEventMgr.Register (changeLoginWnd, logoutHandler);
 		}
 			
 		/// <summary>
