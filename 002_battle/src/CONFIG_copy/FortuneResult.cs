@@ -26,12 +26,12 @@ namespace CONFIG_copy
         {
             // Columns 0 (key) and 1 (Remarks) are not stored; fields start at index 2, matching
             // the order in Headers.
-            id = (string)(csv[2]);
-            percent = (string)(csv[3]);
+            id = csv[2];
+            percent = csv[3];
             // If max does not parse, or the cell is null, it stays 0 and no error is raised.
             int.TryParse(csv[4], out max);
             
-            image = (string)(csv[5]);
+            image = csv[5];
             
             WhenConstructed();
         }
