@@ -222,7 +222,7 @@ using FP;
             var value = CreateFrom(csv);
             if (linePred != null && !linePred(value))
                 return;
-            dict.Add((Privilege.GroupPrivilegeNames)key, value);
+            dict.Add(key, value);
         }
         static Dictionary<Privilege.GroupPrivilegeNames, groupPrivilegeProperties> CreateByFilter(CsvReader csv, Dictionary<Privilege.GroupPrivilegeNames, groupPrivilegeProperties> dict,
             Predicate<Privilege.GroupPrivilegeNames> keyPred, Predicate<groupPrivilegeProperties> linePred = null)
