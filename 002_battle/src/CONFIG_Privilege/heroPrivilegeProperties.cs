@@ -205,7 +205,7 @@ using FP;
             var value = CreateFrom(csv);
             if (linePred != null && !linePred(value))
                 return;
-            dict.Add((Privilege.HeroPrivilegeNames)key, value);
+            dict.Add(key, value);
         }
         static Dictionary<Privilege.HeroPrivilegeNames, heroPrivilegeProperties> CreateByFilter(CsvReader csv, Dictionary<Privilege.HeroPrivilegeNames, heroPrivilegeProperties> dict,
             Predicate<Privilege.HeroPrivilegeNames> keyPred, Predicate<heroPrivilegeProperties> linePred = null)
