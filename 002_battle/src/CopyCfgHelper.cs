@@ -268,12 +268,11 @@ public class CopyCfgHelper
     /// </summary>
     public int[] getWarfareCopyIDByTypeID()
     {
-        // 6 is the value of CopyType.COPY_TYPE_WARFARE.
         List<int> list = new List<int>();
         foreach (KeyValuePair<int, CopyCfg> item in dicCopy)
         {
             CopyCfg cfg = item.Value;
-            if (cfg != null && cfg.levelType == 6)
+            if (cfg != null && cfg.levelType == CopyType.COPY_TYPE_WARFARE)
             {
                 list.Add(cfg.levelID);
             }
