@@ -38,7 +38,7 @@ public class ArenaCfgHelper
         // copyType 21 marks the normal arena and 22 the peak arena; the first match is returned.
         foreach (arenaInfo info in arenaInfo.Values())
         {
-            if (info != null && info.copyType == 21)
+            if (info != null && info.copyType == CopyType.COPY_TYPE_ARENA)
             {
                 return info;
             }
@@ -49,7 +49,7 @@ public class ArenaCfgHelper
     {
         foreach (arenaInfo info in arenaInfo.Values())
         {
-            if (info != null && info.copyType == 22)
+            if (info != null && info.copyType == CopyType.COPY_TYPE_PEAK_ARENA)
             {
                 return info;
             }
