@@ -403,16 +403,16 @@ namespace CONFIG_plot {
 				// other values must equal the given model id.
 				switch (assistInFightingPlot.triggerHeroModelId)
 				{
-					case 1:
+					case (int)TriggerHeroType.MAIN_HERO:
 						if (!isMainRole)
 							continue;
 						break;
-					case 2:
+					case (int)TriggerHeroType.OTHER_HERO:
 						if (isMainRole)
 							continue;
 						break;
-					case 0:
-					case 3:
+					case (int)TriggerHeroType.NONE:
+					case (int)TriggerHeroType.ALL_HERO:
 						break;
 					default:
 						if (assistInFightingPlot.triggerHeroModelId != triggerHeroModelId)
