@@ -69,7 +69,6 @@ public class ActivityDailyDiscountItemCfg {
 		if (!string.IsNullOrEmpty(result))
 			str = result;
 		var temp = str.Split('_');
-		var good = new ActivityCfgGoods(int.Parse(temp[0]), int.Parse(temp[1]));
-		return good;
+		return new ActivityCfgGoods(int.Parse(temp[0]), int.Parse(temp[1]));
 	}
 }
