@@ -226,7 +226,6 @@ public class ActivityExchangeTypeSubCfg
             reward = dateStr;
         }
         string[] goods = reward.Split('_');
-        ActivityCfgGoods g = new ActivityCfgGoods(int.Parse(goods[0]), int.Parse(goods[1]));
-        return g;
+        return new ActivityCfgGoods(int.Parse(goods[0]), int.Parse(goods[1]));
     }
 }
