@@ -36,8 +36,7 @@ public abstract class BaseCfgHelper
         }
 
         string jsonStrCfg = jsonCfg[Id].ToJson();
-        T cfg = LitJson.JsonMapper.ToObject<T>(jsonStrCfg);
-        return cfg;
+        return LitJson.JsonMapper.ToObject<T>(jsonStrCfg);
     }
     
 }
