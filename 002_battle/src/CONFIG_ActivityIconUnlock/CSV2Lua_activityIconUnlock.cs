@@ -121,8 +121,7 @@ namespace CONFIG_ActivityIconUnlock
 		
 		private static ActivityIconUnlock CreateFrom( CsvReader csv)
 		{
-			ActivityIconUnlock oneLine = new ActivityIconUnlock( csv);
-			return oneLine;
+			return new ActivityIconUnlock( csv);
 		}
 		
 		/// <summary>
