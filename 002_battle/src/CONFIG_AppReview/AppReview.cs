@@ -114,8 +114,7 @@ namespace CONFIG_AppReview
 		
 		private static AppReview CreateFrom( CsvReader csv)
 		{
-			AppReview oneLine = new AppReview( csv);
-			return oneLine;
+			return new AppReview( csv);
 		}
 		
 		/// <summary>
