@@ -131,8 +131,7 @@ adapter.getFieldValue(Headers[3])
 
         private static ChatEmo CreateFrom(CsvReader csv)
         {
-            ChatEmo item = new ChatEmo (csv);
-            return item;
+            return new ChatEmo (csv);
         }
 
         private static void CreateByLine(CsvReader csv, Action<string[], CsvReader, int> oneLine)
