@@ -160,8 +160,7 @@ namespace CONFIG_FightingGrowth
 
         static FightingGrowthTitle CreateFrom(LumenWorks.Framework.IO.Csv.CsvReader csv)
         {
-            var item = new FightingGrowthTitle(csv);
-            return item;
+            return new FightingGrowthTitle(csv);
         }
 
         /// <summary>
