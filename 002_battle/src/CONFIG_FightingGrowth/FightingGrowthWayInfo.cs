@@ -132,8 +132,7 @@ namespace CONFIG_FightingGrowth
 		}
 		private static FightingGrowthWayInfo CreateFrom(LumenWorks.Framework.IO.Csv.CsvReader csv)
 		{
-			var item = new FightingGrowthWayInfo(csv);
-			return item;
+			return new FightingGrowthWayInfo(csv);
 		}
 
 
