@@ -104,8 +104,7 @@ namespace CONFIG_FuncUnlock
 		}
 		private static ShowEntryCfg CreateFrom(LumenWorks.Framework.IO.Csv.CsvReader csv)
 		{
-			var item = new ShowEntryCfg(csv);
-			return item;
+			return new ShowEntryCfg(csv);
 		}
 
 
