@@ -142,8 +142,7 @@ namespace CONFIG_FuncUnlock
 			get{
 				// Order matters: the constructors index this array by position. A new array is
 				// built on every call, so a caller that changes it never affects other callers.
-				string[] headers = new string[] { "id", "Remarks", "iconPath", "funcName", "intro", "tip", "target", "level", "vipLevel", "checkpoint", "priority" };
-				return headers;
+				return new string[] { "id", "Remarks", "iconPath", "funcName", "intro", "tip", "target", "level", "vipLevel", "checkpoint", "priority" };
 			}
 		}
 
@@ -249,8 +248,7 @@ namespace CONFIG_FuncUnlock
 		/// <returns>The from.</returns>
 		private static UnlockCfg CreateFrom(CsvReader csv)
 		{
-			var unlockCfg = new UnlockCfg(csv);
-			return unlockCfg;
+			return new UnlockCfg(csv);
 		}
 
 
