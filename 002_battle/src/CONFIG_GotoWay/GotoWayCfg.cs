@@ -97,8 +97,7 @@ namespace CONFIG_GotoWay
 			get{
 				// Order matters: the constructors index this array by position. A new array is
 				// built on every call.
-				string[] headers = new string[] { "key", "comment", "typdId", "icon", "showName", "getName" };
-				return headers;
+				return new string[] { "key", "comment", "typdId", "icon", "showName", "getName" };
 			}
 		}
 
@@ -192,8 +191,7 @@ namespace CONFIG_GotoWay
 		/// <returns>The from.</returns>
 		private static GotoWayCfg CreateFrom(CsvReader csv)
 		{
-			var gotoWayCfg = new GotoWayCfg(csv);
-			return gotoWayCfg;
+			return new GotoWayCfg(csv);
 		}
 
 
