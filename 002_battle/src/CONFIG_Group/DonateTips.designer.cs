@@ -118,8 +118,7 @@ public bool GetByFieldName<T>(string fieldName, out T value)
 
 private static DonateTips CreateFrom(LumenWorks.Framework.IO.Csv.CsvReader csv)
 {
-	DonateTips da = new DonateTips(csv);
-	return da;
+	return new DonateTips(csv);
 }
 
 private static void CreateByLine(LumenWorks.Framework.IO.Csv.CsvReader csv, Action<string[], LumenWorks.Framework.IO.Csv.CsvReader, int> oneLine)
