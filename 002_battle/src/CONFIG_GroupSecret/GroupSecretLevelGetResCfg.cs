@@ -186,8 +186,7 @@ namespace CONFIG_GroupSecret
 
 
         private static GroupSecretLevelGetResCfg CreateFrom(LumenWorks.Framework.IO.Csv.CsvReader csv){
-            var cfg = new GroupSecretLevelGetResCfg(csv);
-            return cfg;
+            return new GroupSecretLevelGetResCfg(csv);
         }
 
         /// <summary>
