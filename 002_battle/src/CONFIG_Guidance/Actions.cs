@@ -129,8 +129,7 @@ namespace CONFIG_Guidance {
 		public static string[] Headers {
 			get {
 				// Order must match the column indices used by the CSV constructor.
-				var ret = new string[]{"key","Remarks","target","guideActType","extraParam","openConditionalID","skipConditionalID","offsetX","offsetY","handDirection","viewID","suspressDarkLayer","skipable","delayTime","checkTarget","jumpNext","isFadeIn","targetPosition","autoClickTime"};
-				return ret;
+				return new string[]{"key","Remarks","target","guideActType","extraParam","openConditionalID","skipConditionalID","offsetX","offsetY","handDirection","viewID","suspressDarkLayer","skipable","delayTime","checkTarget","jumpNext","isFadeIn","targetPosition","autoClickTime"};
 			}
 		}//Headers
 
@@ -470,8 +469,7 @@ namespace CONFIG_Guidance {
 				return null;
 
 			float cooldowntime = (delayAct.delayTime >= largestDelayTime ? largestDelayTime : delayAct.delayTime);
-			Actions ret = new Actions(DelayActionID, delayAct.viewID, delayAct.target, cooldowntime, delayAct.openConditionalID);
-			return ret;
+			return new Actions(DelayActionID, delayAct.viewID, delayAct.target, cooldowntime, delayAct.openConditionalID);
 		}//CreateCommandFrom
 
 
