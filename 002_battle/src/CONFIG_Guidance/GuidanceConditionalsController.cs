@@ -124,8 +124,7 @@ namespace CONFIG_Guidance {
 		#region Custom Loader interface
 
 		private static Conditionals CreateFrom(CsvReader csv) {
-			Conditionals y = new Conditionals(csv);
-			return y;
+			return new Conditionals(csv);
 		}
 
 		private static void CreateByLine(CsvReader csv, System.Action<string[], CsvReader, int> oneLine) {
