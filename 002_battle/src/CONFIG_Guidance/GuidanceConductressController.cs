@@ -125,8 +125,7 @@ namespace CONFIG_Guidance {
 		#region Custom Loader interface
 
 		private static Conductress CreateFrom(CsvReader csv) {
-			Conductress y = new Conductress(csv);
-			return y;
+			return new Conductress(csv);
 		}
 
 		private static void CreateByLine(CsvReader csv, System.Action<string[], CsvReader, int> oneLine) {
