@@ -144,8 +144,7 @@ namespace CONFIG_Hero
 
 		private static HeroTransformCfg CreateFrom(CsvReader csv)
 		{
-			var cfg = new HeroTransformCfg(csv);
-            return cfg;
+			return new HeroTransformCfg(csv);
 		}
 
 		private static void CreateByLine(CsvReader csv, Action<string[], CsvReader, int> oneLine)
