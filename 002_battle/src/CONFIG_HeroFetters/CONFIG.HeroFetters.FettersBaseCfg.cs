@@ -159,8 +159,7 @@ namespace CONFIG_HeroFetters
 		}
         private static FettersBaseCfg CreateFrom(CsvReader csv)
         {
-            FettersBaseCfg cfg = new FettersBaseCfg(csv);
-            return cfg;
+            return new FettersBaseCfg(csv);
         }
 
         /// <summary>
