@@ -169,8 +169,7 @@ namespace CONFIG_HeroFetters
 		}
         private static FettersConditionCfg CreateFrom(CsvReader csv)
         {
-            FettersConditionCfg cfg = new FettersConditionCfg(csv);
-            return cfg;
+            return new FettersConditionCfg(csv);
         }
 
         /// <summary>
