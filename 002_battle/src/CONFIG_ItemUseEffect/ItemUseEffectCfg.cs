@@ -89,8 +89,7 @@ namespace CONFIG_ItemUseEffect
 		}
 		private static ItemUseEffectCfg CreateFrom (CsvReader csv)
 		{
-			ItemUseEffectCfg result = new ItemUseEffectCfg (csv);
-			return result;
+			return new ItemUseEffectCfg (csv);
 		}
 		/// <summary>
 		/// a simple process to read the csv file
