@@ -91,8 +91,7 @@ namespace CONFIG_LoadingText
 		}
 		private static LoadingBg CreateFrom (CsvReader csv)
 		{
-			LoadingBg result = new LoadingBg (csv);
-			return result;
+			return new LoadingBg (csv);
 		}
 		/// <summary>
 		/// a simple process to read the csv file
