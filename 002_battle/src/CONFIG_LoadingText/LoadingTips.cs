@@ -147,8 +147,7 @@ namespace CONFIG_LoadingText {
 
 		static LoadingTips CreateFrom(CsvReader csv)
 		{
-			var tmp = new LoadingTips (csv);
-			return tmp;
+			return new LoadingTips (csv);
 		}
 
 		static void CreateByLine(CsvReader csv, Action<string[],CsvReader,int> oneLine)
