@@ -140,8 +140,7 @@ namespace CONFIG_LoadingVersion {
 
 		static LoadingVersion CreateFrom(CsvReader csv)
 		{
-			var tmp = new LoadingVersion (csv);
-			return tmp;
+			return new LoadingVersion (csv);
 		}
 
 		static void CreateByLine(CsvReader csv, Action<string[],CsvReader,int> oneLine)
