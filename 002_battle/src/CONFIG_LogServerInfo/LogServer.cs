@@ -53,8 +53,7 @@ namespace CONFIG_LogServerInfo
 #region 系统生成函数
 		private static LogServer CreateFrom( LumenWorks.Framework.IO.Csv.CsvReader csv )
 		{
-			var one = new LogServer(csv);
-			return one;
+			return new LogServer(csv);
 		}
 		/// <summary>
 		/// Each row runs inside its own try, so a bad row is logged with its one-based row number
