@@ -121,8 +121,7 @@ namespace CONFIG_MagicWeapon {
 
 		static CriticalEnhance CreateFrom(CsvReader csv)
 		{
-			var tmp = new CriticalEnhance (csv);
-			return tmp;
+			return new CriticalEnhance (csv);
 		}
 
 		static void CreateByLine(CsvReader csv, Action<string[],CsvReader,int> oneLine)
