@@ -98,8 +98,7 @@ namespace CONFIG_MagicWeapon
 
         private static CriticalSeq CreateFrom(CsvReader csv)
         {
-            CriticalSeq newone = new CriticalSeq(csv);
-            return newone;
+            return new CriticalSeq(csv);
         }
 
         private static void CreateByLine(CsvReader csv, Action<string[], CsvReader, int> oneLine)
