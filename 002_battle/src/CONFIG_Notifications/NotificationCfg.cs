@@ -104,8 +104,7 @@ namespace CONFIG_Notifications
 
         private static NotificationCfg CreateFrom(CsvReader csv)
         {
-            NotificationCfg newone = new NotificationCfg(csv);
-            return newone;
+            return new NotificationCfg(csv);
         }
 
         private static void CreateByLine(CsvReader csv, Action<string[], CsvReader, int> oneLine)
