@@ -243,8 +243,7 @@ public class PeakArenaCloseCfg:Common.MachineBase
 
     static PeakArenaCloseCfg CreateFrom(fastCSV.CsvReader csv)
     {
-        PeakArenaCloseCfg cfgItem = new PeakArenaCloseCfg(csv);
-        return cfgItem;
+        return new PeakArenaCloseCfg(csv);
     }
 
     static void CreateByLine(fastCSV.CsvReader csv,Action<string[],fastCSV.CsvReader,int> oneLine)
