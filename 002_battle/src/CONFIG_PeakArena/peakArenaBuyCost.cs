@@ -187,8 +187,7 @@ public class peakArenaBuyCost:Common.MachineBase
 
     static peakArenaBuyCost CreateFrom(fastCSV.CsvReader csv)
     {
-        peakArenaBuyCost cfgItem = new peakArenaBuyCost(csv);
-        return cfgItem;
+        return new peakArenaBuyCost(csv);
     }
 
     static void CreateByLine(fastCSV.CsvReader csv,Action<string[],fastCSV.CsvReader,int> oneLine)
