@@ -123,8 +123,7 @@ namespace CONFIG_PeakArena
 
     static peakArenaHideRule CreateFrom(CsvReader csv)
     {
-      var o = new peakArenaHideRule(csv);
-      return o;
+      return new peakArenaHideRule(csv);
     }
 
     static void CreateByLine(CsvReader csv, Action<string[], CsvReader, int> oneLine)
