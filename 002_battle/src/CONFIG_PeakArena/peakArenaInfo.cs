@@ -112,8 +112,7 @@ namespace CONFIG_PeakArena
 
     static peakArenaInfo CreateFrom(CsvReader csv)
     {
-      var o = new peakArenaInfo(csv);
-      return o;
+      return new peakArenaInfo(csv);
     }
 
     static void CreateByLine(CsvReader csv, Action<string[], CsvReader, int> oneLine)
