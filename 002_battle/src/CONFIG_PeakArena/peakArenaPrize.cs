@@ -119,8 +119,7 @@ namespace CONFIG_PeakArena
 
         static peakArenaPrize CreateFrom(CsvReader csv)
         {
-		    peakArenaPrize cfg_data = new peakArenaPrize(csv);
-            return cfg_data;
+		    return new peakArenaPrize(csv);
         }
 
 
