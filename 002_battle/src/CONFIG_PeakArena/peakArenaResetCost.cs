@@ -118,8 +118,7 @@ namespace CONFIG_PeakArena
 
         static peakArenaResetCost CreateFrom(CsvReader csv)
         {
-		    peakArenaResetCost cfg_data = new peakArenaResetCost(csv);
-            return cfg_data;
+		    return new peakArenaResetCost(csv);
         }
 
 
