@@ -52,8 +52,7 @@ namespace CONFIG_Privilege
 		{
 			get
 			{
-				string[] ret = new string[]{ "name","Remarks","threshold","buyTip","nomoreTip","enableTip" } ;
-				return ret ;
+				return new string[]{ "name","Remarks","threshold","buyTip","nomoreTip","enableTip" };
 			}
 		}	
 		#region configdata manager,
@@ -126,8 +125,7 @@ namespace CONFIG_Privilege
 		
 		private static loginPrivilegeProperties CreateFrom ( LumenWorks.Framework.IO.Csv.CsvReader csv )
 		{
-			var ret = new loginPrivilegeProperties ( csv );
-			return ret;
+			return new loginPrivilegeProperties ( csv );
 		}
 		
 		// 直接通过CsvReader 加载
