@@ -52,8 +52,7 @@ namespace CONFIG_Privilege
 		{
 			get
 			{
-				string[] ret = new string[]{ "name","Remarks","threshold","buyTip","nomoreTip","enableTip" } ;
-				return ret ;
+				return new string[]{ "name","Remarks","threshold","buyTip","nomoreTip","enableTip" };
 			}
 		}	
 		#region configdata manager,
@@ -125,8 +124,7 @@ namespace CONFIG_Privilege
 		
 		private static peakArenaPrivilegeProperties CreateFrom ( LumenWorks.Framework.IO.Csv.CsvReader csv )
 		{
-			var ret = new peakArenaPrivilegeProperties ( csv );
-			return ret;
+			return new peakArenaPrivilegeProperties ( csv );
 		}
 		
 		// 直接通过CsvReader 加载
