@@ -156,8 +156,7 @@ public class privilegeCommonTips : Common.MachineBase
     private static
     privilegeCommonTips CreateFrom(CsvReader csv)
     {
-		var item = new privilegeCommonTips(csv);
-        return item;
+		return new privilegeCommonTips(csv);
     }
     
     private static
