@@ -166,8 +166,7 @@ public class pvePrivilegeProperties : Common.MachineBase, IPrivilegeProperty
     private static
     pvePrivilegeProperties CreateFrom(CsvReader csv)
     {
-		var item = new pvePrivilegeProperties(csv);
-        return item;
+		return new pvePrivilegeProperties(csv);
     }
     
     private static
