@@ -118,8 +118,7 @@ namespace CONFIG_Privilege {
         }
         static arenaPrivilegeProperties CreateFrom(CsvReader csv)
         {
-            var new_obj = new arenaPrivilegeProperties(csv);
-            return new_obj;
+            return new arenaPrivilegeProperties(csv);
         }
 
         /// <summary>
