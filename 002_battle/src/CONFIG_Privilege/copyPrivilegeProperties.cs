@@ -108,8 +108,7 @@ namespace CONFIG_Privilege
 		}
 		private static copyPrivilegeProperties CreateFrom(CsvReader csv)
 		{
-			var value=new copyPrivilegeProperties(csv);
-			return value;
+			return new copyPrivilegeProperties(csv);
 		}
 		private static void CreateByLine(CsvReader csv,Action<string[], CsvReader,int> oneLine)
 		{
@@ -289,8 +288,7 @@ namespace CONFIG_Privilege
 		{
 			Load();
 			try{
-				var result=cfgdict.Values;
-				return result;
+				return cfgdict.Values;
 			}catch(Exception e){
 				GameDebug.LogException(e);
 				return null;
