@@ -106,8 +106,7 @@ namespace CONFIG_Privilege
 		}
 		private static generalPrivilegeProperties CreateFrom(CsvReader csv)
 		{
-			var value=new generalPrivilegeProperties(csv);
-			return value;
+			return new generalPrivilegeProperties(csv);
 		}
 		private static void CreateByLine(CsvReader csv,Action<string[], CsvReader,int> oneLine)
 		{
@@ -265,8 +264,7 @@ namespace CONFIG_Privilege
 		{
 			Load();
 			try{
-				var result=cfgdict.Keys;
-				return  result;
+				return cfgdict.Keys;
 			}catch(Exception e){
 				GameDebug.LogException(e);
 				return null;
@@ -276,8 +274,7 @@ namespace CONFIG_Privilege
 		{
 			Load();
 			try{
-				var result=cfgdict.Values;
-				return result;
+				return cfgdict.Values;
 			}catch(Exception e){
 				GameDebug.LogException(e);
 				return null;
