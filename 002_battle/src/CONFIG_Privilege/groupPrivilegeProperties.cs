@@ -132,8 +132,7 @@ using FP;
         // 数据读取并构造资源
         static groupPrivilegeProperties CreateFrom(CsvReader csv)
         {
-            groupPrivilegeProperties info = new CONFIG_Privilege.groupPrivilegeProperties(csv);
-            return info;
+            return new CONFIG_Privilege.groupPrivilegeProperties(csv);
         }
 
         static void CreateByLine(CsvReader csv, Action<string[], CsvReader, int> oneLine)
