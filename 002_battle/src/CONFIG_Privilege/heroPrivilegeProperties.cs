@@ -122,8 +122,7 @@ using FP;
         // 数据读取并构造资源
         static heroPrivilegeProperties CreateFrom(CsvReader csv)
         {
-            heroPrivilegeProperties info = new CONFIG_Privilege.heroPrivilegeProperties(csv);
-            return info;
+            return new CONFIG_Privilege.heroPrivilegeProperties(csv);
         }
 
         static void CreateByLine(CsvReader csv, Action<string[], CsvReader, int> oneLine)
