@@ -143,8 +143,7 @@ namespace CONFIG_Privilege
 
         static storePrivilegeProperties CreateFrom(CsvReader csv)
         {
-            var result = new storePrivilegeProperties(csv);
-            return result;
+            return new storePrivilegeProperties(csv);
         }
 
         /// <summary>
