@@ -144,8 +144,7 @@ namespace CONFIG_RewardInfoCfg {
             return getValue;
         }
         private static RewardInfoCfg CreateFrom(CsvReader csv) {
-            var result = new RewardInfoCfg(csv);
-            return result;
+            return new RewardInfoCfg(csv);
         }
         private static void CreateByLine(CsvReader csv, Action<string[], CsvReader, int> oneLine) {
             int rowCount = 0;
