@@ -133,8 +133,7 @@ namespace CONFIG_Sound {
     }
   	
   	static SoundPriority CreateFrom(CsvReader csv) {
-      var result = new SoundPriority(csv);
-      return result;
+      return new SoundPriority(csv);
   	}
   	
   	static void CreateByLine(CsvReader csv, Action<string[], CsvReader, int> oneLine) {
