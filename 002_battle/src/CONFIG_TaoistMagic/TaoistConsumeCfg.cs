@@ -157,8 +157,7 @@ namespace CONFIG_TaoistMagic
     }
   	
   	static TaoistConsumeCfg CreateFrom(CsvReader csv) {
-      var result = new TaoistConsumeCfg(csv);
-      return result;
+      return new TaoistConsumeCfg(csv);
   	}
   	
   	static void CreateByLine(CsvReader csv, Action<string[], CsvReader, int> oneLine) {
