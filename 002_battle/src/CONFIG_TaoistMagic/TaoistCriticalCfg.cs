@@ -49,8 +49,7 @@ WhenConstructed(); // 构造完成后调用
 	{
 		get
 		{
-			string[] headers = new string[]{"key", "remarks", "spriteName"};
-			return headers;
+			return new string[]{"key", "remarks", "spriteName"};
 		}
 	}
 	public static void Load(IEnumerable<ConfigHelper.Adapter> sources)
@@ -112,8 +111,7 @@ WhenConstructed(); // 构造完成后调用
 	#region Unit by csv
 	static TaoistCriticalCfg CreateFrom(LumenWorks.Framework.IO.Csv.CsvReader csv)
 	{
-		var cfg = new TaoistCriticalCfg(csv);
-		return cfg;
+		return new TaoistCriticalCfg(csv);
 	}
 
 	static void CreateByLine(LumenWorks.Framework.IO.Csv.CsvReader csv, Action<string[], LumenWorks.Framework.IO.Csv.CsvReader, int> oneLine)
