@@ -49,8 +49,7 @@ WhenConstructed(); // 构造完成后调用
 	{
 		get
 		{
-			string[] headers = new string[]{"key", "remarks", "sequence"};
-			return headers;
+			return new string[]{"key", "remarks", "sequence"};
 		}
 	}
 	public static void Load(IEnumerable<ConfigHelper.Adapter> sources)
@@ -111,8 +110,7 @@ WhenConstructed(); // 构造完成后调用
 	#region Unit by csv
 	static TaoistCriticalPlanCfg CreateFrom(LumenWorks.Framework.IO.Csv.CsvReader csv)
 	{
-		var cfg = new TaoistCriticalPlanCfg(csv);
-		return cfg;
+		return new TaoistCriticalPlanCfg(csv);
 	}
 
 	static void CreateByLine(LumenWorks.Framework.IO.Csv.CsvReader csv, Action<string[], LumenWorks.Framework.IO.Csv.CsvReader, int> oneLine)
