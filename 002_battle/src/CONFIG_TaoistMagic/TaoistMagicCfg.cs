@@ -274,8 +274,7 @@ namespace CONFIG_TaoistMagic
 
         private static TaoistMagicCfg CreateFrom(CsvReader csv)
         {
-             var result = new TaoistMagicCfg(csv);
-            return result;
+             return new TaoistMagicCfg(csv);
         }
         #endregion // 静态全局操作
 
@@ -695,8 +694,7 @@ namespace CONFIG_TaoistMagic
                 return null;
             }
             
-            int[] ret = TaoistConsumeCfg.getCriticalPlanIdList(cfg.consumeId, level);
-            return ret;
+            return TaoistConsumeCfg.getCriticalPlanIdList(cfg.consumeId, level);
         }
         #endregion 
     }
