@@ -100,8 +100,7 @@ namespace CONFIG_VersionInfo
 
         private static VersionInfo CreateFrom(CsvReader csv)
         {
-            var info = new VersionInfo(csv);
-            return info;
+            return new VersionInfo(csv);
         }
 
         public static void CreateByMeta(string configName, Action<string[], CsvReader, int> oneLine)
