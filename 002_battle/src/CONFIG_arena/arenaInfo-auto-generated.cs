@@ -204,8 +204,7 @@ value = (T)v;
 			return ret;
 		}
 		static CONFIG_arena.arenaInfo CreateFrom(LumenWorks.Framework.IO.Csv.CsvReader csv){
-			var ret = new arenaInfo(csv);
-			return ret;
+			return new arenaInfo(csv);
 		}
 		private static void CreateByLine(CsvReader csv, Action<String[], CsvReader, int> oneLine)
 		{
