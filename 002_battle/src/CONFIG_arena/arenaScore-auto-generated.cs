@@ -106,8 +106,7 @@ value = (T)v;
 			return ret;
 		}
 		static CONFIG_arena.arenaScore CreateFrom(LumenWorks.Framework.IO.Csv.CsvReader csv){
-			var ret = new arenaScore(csv);
-			return ret;
+			return new arenaScore(csv);
 		}
 		private static void CreateByLine(CsvReader csv, Action<String[], CsvReader, int> oneLine)
 		{
