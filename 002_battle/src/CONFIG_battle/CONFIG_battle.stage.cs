@@ -160,8 +160,7 @@ public partial class stage
 	}
 
 	static stage CreateFrom(LumenWorks.Framework.IO.Csv.CsvReader csv) {
-		var onecfg = new stage(csv);
-		return onecfg;
+		return new stage(csv);
 	}
 
 	/// <summary>
