@@ -197,8 +197,7 @@ namespace CONFIG_battle
 
         static private Drop CreateFrom(CsvReader csv)
         {
-            Drop one = new Drop(csv);
-            return one;
+            return new Drop(csv);
         }
 
         static private void CreateByLine(CsvReader csv, Action<string[], CsvReader, int> oneLine)
