@@ -48,8 +48,7 @@ namespace CONFIG_battle
 
 		public static string[] Headers {
 			get{
-				string[] headers = new string[]{"key", "Remarks", "id", "level", "max", "factor"};
-				return headers;
+				return new string[]{"key", "Remarks", "id", "level", "max", "factor"};
 			}
 		}
 
@@ -98,8 +97,7 @@ namespace CONFIG_battle
 
 		private static FortuneDamage CreateFrom(LumenWorks.Framework.IO.Csv.CsvReader csv)
 		{
-			FortuneDamage res = new FortuneDamage(csv);
-			return res;
+			return new FortuneDamage(csv);
 		}
 		/// <summary>
 		/// rowCount counts data records only, so the first record after the header is row 1. A
