@@ -116,8 +116,7 @@ namespace CONFIG_battle
 		#region cfgdictcreate
 		private static FortuneDrop CreateFrom(CsvReader csv)
 		{
-			FortuneDrop block = new FortuneDrop(csv);
-			return block;
+			return new FortuneDrop(csv);
 		}
 
 		private static void CreateByLine(CsvReader csv, Action<string[], CsvReader, int> oneLine)
