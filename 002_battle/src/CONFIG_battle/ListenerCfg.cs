@@ -161,8 +161,7 @@ namespace CONFIG_battle
 		#region cfgdictcreate
 		private static ListenerCfg CreateFrom(CsvReader csv)
 		{
-			ListenerCfg block = new ListenerCfg(csv);
-			return block;
+			return new ListenerCfg(csv);
 		}
 
 		/// <summary>
