@@ -47,8 +47,7 @@ namespace CONFIG_battle //做成这种结构 可以转到值的定义 CONFIG_bas
 		{
 		    get
 		    {
-		        String[] headers = new string[] { "key", "Remarks", "id", "magicType", "relatedEffectId", "summonId", "effectName", "duration"};
-		        return headers;
+		        return new string[] { "key", "Remarks", "id", "magicType", "relatedEffectId", "summonId", "effectName", "duration"};
 		    }
 		}
 
@@ -88,8 +87,7 @@ namespace CONFIG_battle //做成这种结构 可以转到值的定义 CONFIG_bas
 		// return by value
 		private static magicCfg CreateFrom(CsvReader csv)
         {
-			magicCfg instance = new magicCfg(csv);
-            return instance;
+			return new magicCfg(csv);
 		}
 
 
@@ -253,8 +251,7 @@ namespace CONFIG_battle //做成这种结构 可以转到值的定义 CONFIG_bas
 
 			try
 			{
-			    var ret = cfgdict.Filter(match);
-			    return ret;
+			    return cfgdict.Filter(match);
 			}
 			catch (Exception ex)
 			{
@@ -270,8 +267,7 @@ namespace CONFIG_battle //做成这种结构 可以转到值的定义 CONFIG_bas
 
 			    try
 			    {
-			        var ret = cfgdict.Keys;
-			        return ret;
+			        return cfgdict.Keys;
 			    }
 			    catch (Exception ex)
 			    {
@@ -287,8 +283,7 @@ namespace CONFIG_battle //做成这种结构 可以转到值的定义 CONFIG_bas
 
 				try
 				{
-				    var ret = cfgdict.Values;
-				    return ret;
+				    return cfgdict.Values;
 				}
 				catch (Exception ex)
 				{
