@@ -178,8 +178,7 @@ namespace CONFIG_battle
 
 		static private monsterAI CreateFrom(CsvReader csv)
 		{
-			var data = new monsterAI(csv);
-			return data;
+			return new monsterAI(csv);
 		}
 
 		static void CreateByLine(CsvReader csv, Action<string[], CsvReader , int> oneLine)
