@@ -83,8 +83,7 @@ namespace CONFIG_battleRateCfg
 		#region cfgdictcreate
 		private static battleRateCfg CreateFrom(CsvReader csv)
 		{
-			battleRateCfg block = new battleRateCfg(csv);
-			return block;
+			return new battleRateCfg(csv);
 		}
 
 		/// <summary>
