@@ -39,8 +39,7 @@ namespace CONFIG_battleTower
 		public static string[] Headers
 		{
 			get{
-				var headers = new string[]{"Name","Remarks","Value",};
-				return headers;
+				return new string[]{"Name","Remarks","Value",};
 			}
 		}
 		
@@ -106,8 +105,7 @@ namespace CONFIG_battleTower
 		
 		static BattleTowerCommonCfg CreateFrom(CsvReader csv)
 		{
-			var oneline = new BattleTowerCommonCfg(csv);
-			return oneline;
+			return new BattleTowerCommonCfg(csv);
 		}
 		
 		//先不作为公共接口使用
