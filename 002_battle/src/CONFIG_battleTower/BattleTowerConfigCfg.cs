@@ -55,8 +55,7 @@ namespace CONFIG_battleTower
 			get{
 				// Order matches the CSV columns; only indexes 3 and 6 are read, the rest are
 				// unused.
-				var headers = new string[]{"key","Remarks","strategyCacheRecordSize","theSweepTime4PerFloor","perPageFriendSize","perDayBossSize","bossShowTime","bossNumInTheSameTime","copperKeyDropIds","silverKeyDropIds","goldKeyDropIds",};
-				return headers;
+				return new string[]{"key","Remarks","strategyCacheRecordSize","theSweepTime4PerFloor","perPageFriendSize","perDayBossSize","bossShowTime","bossNumInTheSameTime","copperKeyDropIds","silverKeyDropIds","goldKeyDropIds",};
 			}
 		}
 		
@@ -121,8 +120,7 @@ namespace CONFIG_battleTower
 		
 		static BattleTowerConfigCfg CreateFrom(CsvReader csv)
 		{
-			var oneline = new BattleTowerConfigCfg(csv);
-			return oneline;
+			return new BattleTowerConfigCfg(csv);
 		}
 		
 		//先不作为公共接口使用
