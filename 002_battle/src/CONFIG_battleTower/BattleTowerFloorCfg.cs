@@ -57,8 +57,7 @@ namespace CONFIG_battleTower
 		{
 			get{
 				// Only floor, groupId and enemyies are read; the other columns are skipped.
-				var headers = new string[]{"key","Remarks","floor","groupId","bossPro","markId","bossBreakEvenNum","enemyies",};
-				return headers;
+				return new string[]{"key","Remarks","floor","groupId","bossPro","markId","bossBreakEvenNum","enemyies",};
 			}
 		}
 		
@@ -124,8 +123,7 @@ namespace CONFIG_battleTower
 		
 		static BattleTowerFloorCfg CreateFrom(CsvReader csv)
 		{
-			var oneline = new BattleTowerFloorCfg(csv);
-			return oneline;
+			return new BattleTowerFloorCfg(csv);
 		}
 		
 		//先不作为公共接口使用
