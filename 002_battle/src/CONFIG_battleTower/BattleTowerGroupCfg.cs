@@ -104,8 +104,7 @@ public class BattleTowerGroupCfg  : Common.MachineBase
 	
     private static BattleTowerGroupCfg CreateFrom(LumenWorks.Framework.IO.Csv.CsvReader csv)
     {
-        BattleTowerGroupCfg cfg = new BattleTowerGroupCfg(csv);
-        return cfg;
+        return new BattleTowerGroupCfg(csv);
     }
 
     /// <summary>
