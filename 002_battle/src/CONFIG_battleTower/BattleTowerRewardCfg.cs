@@ -136,8 +136,7 @@ public class BattleTowerRewardCfg  : Common.MachineBase
 	
     private static BattleTowerRewardCfg CreateFrom(LumenWorks.Framework.IO.Csv.CsvReader csv)
     {
-        BattleTowerRewardCfg cfg = new BattleTowerRewardCfg(csv);
-        return cfg;
+        return new BattleTowerRewardCfg(csv);
     }
 
     /// <summary>
