@@ -118,8 +118,7 @@ namespace CONFIG_battleTower
 		//读取一行 
 		private static BattleTowerBossCfg CreateFrom (CsvReader csv)
 		{
-			BattleTowerBossCfg attr = new BattleTowerBossCfg(csv);
-			return attr;
+			return new BattleTowerBossCfg(csv);
 		}
 		private static void CreateByLine(CsvReader csv, Action<string[], CsvReader, int> oneLine)
 		{
@@ -504,8 +503,7 @@ namespace CONFIG_battleTower
 		//读取一行 
 		private static BattleTowerChestCfg CreateFrom (CsvReader csv)
 		{
-			BattleTowerChestCfg attr = new BattleTowerChestCfg(csv);
-			return attr;
+			return new BattleTowerChestCfg(csv);
 		}
 		private static void CreateByLine(CsvReader csv, Action<string[], CsvReader, int> oneLine)
 		{
