@@ -43,8 +43,7 @@ namespace CONFIG_chineseString
 		{
 			get
 			{
-				var headers = new string[]{"id","Remarks","cnKey","value"};
-				return headers;
+				return new string[]{"id","Remarks","cnKey","value"};
 			}
 		}
 
@@ -111,8 +110,7 @@ namespace CONFIG_chineseString
 		private static ChineseString CreateFrom(CsvReader csv)
 		{
 
-			var cfgdata = new ChineseString(csv);
-			return cfgdata;
+			return new ChineseString(csv);
 		}
 
 		/// <summary>
@@ -339,8 +337,7 @@ namespace CONFIG_chineseString
 			Load();
 			try
 			{
-				var result = cfgdict.Filter(match);
-				return result;
+				return cfgdict.Filter(match);
 			}
 			catch(Exception e)
 			{
@@ -355,8 +352,7 @@ namespace CONFIG_chineseString
 
 			try
 			{
-				var result = cfgdict.Keys;
-				return result;
+				return cfgdict.Keys;
 			}
 			catch(Exception e)
 			{
@@ -371,8 +367,7 @@ namespace CONFIG_chineseString
 
 			try
 			{
-				var result = cfgdict.Values;
-				return result;
+				return cfgdict.Values;
 			}
 			catch(Exception e)
 			{
