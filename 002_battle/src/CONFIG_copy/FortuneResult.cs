@@ -96,8 +96,7 @@ namespace CONFIG_copy
 
         private static FortuneResult CreateFrom(CsvReader csv)
         {
-            var instance = new FortuneResult(csv);
-            return instance;
+            return new FortuneResult(csv);
         }
         private static void CreateByLine(CsvReader csv, Action<string[], CsvReader, int> oneLine)
         {
