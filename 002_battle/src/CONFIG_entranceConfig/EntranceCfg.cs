@@ -118,8 +118,7 @@ namespace CONFIG_entranceConfig
 
 		static EntranceCfg CreateFrom(CsvReader csv)
 		{
-			EntranceCfg ret = new EntranceCfg(csv);
-			return ret;
+			return new EntranceCfg(csv);
 		}
 
 		/// <summary>
