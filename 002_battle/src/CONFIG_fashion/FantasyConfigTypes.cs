@@ -130,8 +130,7 @@ namespace CONFIG_fashion
 		#region static 
 		private static PetByHeroCfg CreateFrom(CsvReader csv)
 		{
-			var one = new PetByHeroCfg(csv);
-			return one;
+			return new PetByHeroCfg(csv);
 		}
 
 		/// <summary>
@@ -322,8 +321,7 @@ namespace CONFIG_fashion
 			Load();
 			try
 			{
-				var res = cfgdict.Filter(match);
-				return res;
+				return cfgdict.Filter(match);
 			}
 			catch (Exception ex)
 			{
@@ -661,8 +659,7 @@ namespace CONFIG_fashion
 		#region static 
 		private static PetModelCfg CreateFrom(CsvReader csv)
 		{
-			var one = new PetModelCfg(csv);
-			return one;
+			return new PetModelCfg(csv);
 		}
 
 		private static void CreateByLine(CsvReader csv, Action<string[], CsvReader, int> oneLine)
@@ -824,8 +821,7 @@ namespace CONFIG_fashion
 			Load();
 			try
 			{
-				var res = cfgdict.Filter(match);
-				return res;
+				return cfgdict.Filter(match);
 			}
 			catch (Exception ex)
 			{
