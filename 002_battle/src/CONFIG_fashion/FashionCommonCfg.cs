@@ -138,8 +138,7 @@ namespace CONFIG_fashion
 
         private static FashionCommonCfg CreateFrom(CsvReader csv)
         {
-            var _new = new FashionCommonCfg(csv);
-            return _new;
+            return new FashionCommonCfg(csv);
         }
 
         private static void CreateByLine (CsvReader csv, Action<string[], CsvReader, int> oneLine)
@@ -354,8 +353,7 @@ namespace CONFIG_fashion
 
         public FashionResCfg GetResCfg(eCareerType career, eSex gender)
         {
-            FashionResCfg resCfg = FashionResCfg.GetCfg(id, career, gender);
-            return resCfg;
+            return FashionResCfg.GetCfg(id, career, gender);
         }
 
         public int GetModelID(eCareerType career, eSex gender)
