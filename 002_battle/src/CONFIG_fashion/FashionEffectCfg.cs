@@ -185,8 +185,7 @@ namespace CONFIG_fashion
 
         private static FashionEffectCfg CreateFrom(CsvReader csv)
         {
-            var _new = new FashionEffectCfg(csv);
-            return _new;
+            return new FashionEffectCfg(csv);
         }
 
         private static void CreateByLine (CsvReader csv, Action<string[], CsvReader, int> oneLine)
