@@ -104,8 +104,7 @@ namespace CONFIG_fashion
         {
             get
             {
-                var headers = new string[]{"quantity","Remarks","attrData","precentAttrData","attrDesc","attrName1","attrValue1","attrValueType1","attrName2","attrValue2","attrValueType2","attrName3","attrValue3","attrValueType3","attrName4","attrValue4","attrValueType4","attrName5","attrValue5","attrValueType5",};
-                return headers;
+                return new string[]{"quantity","Remarks","attrData","precentAttrData","attrDesc","attrName1","attrValue1","attrValueType1","attrName2","attrValue2","attrValueType2","attrName3","attrValue3","attrValueType3","attrName4","attrValue4","attrValueType4","attrName5","attrValue5","attrValueType5",};
             }
         }
 
