@@ -63,8 +63,7 @@ namespace CONFIG_fashion
             {
                 // Positions match the column indexes the CSV constructor reads. A new array is
                 // built on every call.
-                var headers = new string[]{"key","Remarks","CareerType","Gender","fashionID","icon","model",};
-                return headers;
+                return new string[]{"key","Remarks","CareerType","Gender","fashionID","icon","model",};
             }
         }
 
