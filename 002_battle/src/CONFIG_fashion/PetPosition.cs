@@ -177,8 +177,7 @@ namespace CONFIG_fashion
 
         static PetPosition CreateFrom(LumenWorks.Framework.IO.Csv.CsvReader csv)
         {
-            var item = new PetPosition(csv);
-            return item;
+            return new PetPosition(csv);
         }
 
         /// <summary>
