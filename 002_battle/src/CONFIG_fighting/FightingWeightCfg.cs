@@ -29,8 +29,7 @@ namespace CONFIG_fighting
 		{
 			get
 			{
-				var headers = new string[]{"key","remarks","attrName","weight"};
-				return headers;
+				return new string[]{"key","remarks","attrName","weight"};
 			}
 		}
 
@@ -67,8 +66,7 @@ namespace CONFIG_fighting
 		private static FightingWeightCfg CreateFrom(CsvReader csv)
 		{
 
-			var cfgdata = new FightingWeightCfg(csv);
-			return cfgdata;
+			return new FightingWeightCfg(csv);
 		}
 
 		/// <summary>
@@ -245,8 +243,7 @@ namespace CONFIG_fighting
 			Load();
 			try
 			{
-				var result = cfgdict.Filter(match);
-				return result;
+				return cfgdict.Filter(match);
 			}
 			catch(Exception e)
 			{
@@ -261,8 +258,7 @@ namespace CONFIG_fighting
 
 			try
 			{
-				var result = cfgdict.Keys;
-				return result;
+				return cfgdict.Keys;
 			}
 			catch(Exception e)
 			{
@@ -277,8 +273,7 @@ namespace CONFIG_fighting
 
 			try
 			{
-				var result = cfgdict.Values;
-				return result;
+				return cfgdict.Values;
 			}
 			catch(Exception e)
 			{
