@@ -45,8 +45,7 @@ namespace CONFIG_fightup
 		{
 			get
 			{
-				var headers = new string[]{"key","remarks","fightingmin","fightingmax","speed"};
-				return headers;
+				return new string[]{"key","remarks","fightingmin","fightingmax","speed"};
 			}
 		}
 
@@ -113,8 +112,7 @@ namespace CONFIG_fightup
 		private static fightup CreateFrom(CsvReader csv)
 		{
 
-			var cfgdata = new fightup(csv);
-			return cfgdata;
+			return new fightup(csv);
 		}
 
 		private static void CreateByLine(CsvReader csv, Action<string[], CsvReader, int> oneLine)
@@ -330,8 +328,7 @@ namespace CONFIG_fightup
 			Load();
 			try
 			{
-				var result = cfgdict.Filter(match);
-				return result;
+				return cfgdict.Filter(match);
 			}
 			catch(Exception e)
 			{
@@ -346,8 +343,7 @@ namespace CONFIG_fightup
 
 			try
 			{
-				var result = cfgdict.Keys;
-				return result;
+				return cfgdict.Keys;
 			}
 			catch(Exception e)
 			{
@@ -362,8 +358,7 @@ namespace CONFIG_fightup
 
 			try
 			{
-				var result = cfgdict.Values;
-				return result;
+				return cfgdict.Values;
 			}
 			catch(Exception e)
 			{
