@@ -93,8 +93,7 @@ namespace CONFIG_iOSCpuCfg
 
 		private static IOSCpuCfg CreateFrom(CsvReader csv)
 		{
-			var cfg = new IOSCpuCfg(csv);
-            return cfg;
+			return new IOSCpuCfg(csv);
 		}
 
 		private static void CreateByLine(CsvReader csv, Action<string[], CsvReader, int> oneLine)
