@@ -69,8 +69,7 @@ namespace CONFIG_mainCity
 
     private static citySpeakContent CreateFrom(LumenWorks.Framework.IO.Csv.CsvReader csv)
     {
-      citySpeakContent returnValue = new citySpeakContent(csv);
-      return returnValue;
+      return new citySpeakContent(csv);
     }
 
     private static void CreateByLine(LumenWorks.Framework.IO.Csv.CsvReader csv, System.Action<string[], LumenWorks.Framework.IO.Csv.CsvReader, int> oneLine)
@@ -237,8 +236,7 @@ namespace CONFIG_mainCity
 
       try
       {
-        var result = cfgdict.Filter(match);
-        return result;
+        return cfgdict.Filter(match);
       }
       catch (System.Exception ex)
       {
@@ -252,8 +250,7 @@ namespace CONFIG_mainCity
       Load();
       try
       {
-        var ret = cfgdict.Keys;
-        return ret;
+        return cfgdict.Keys;
       }
       catch (System.Exception ex)
       {
@@ -267,8 +264,7 @@ namespace CONFIG_mainCity
       Load();
       try
       {
-        var ret = cfgdict.Values;
-        return ret;
+        return cfgdict.Values;
       }
       catch (System.Exception ex)
       {
@@ -398,8 +394,7 @@ namespace CONFIG_mainCity
 
     private static title CreateFrom(LumenWorks.Framework.IO.Csv.CsvReader csv)
     {
-      title returnValue = new title(csv);
-      return returnValue;
+      return new title(csv);
     }
 
     private static void CreateByLine(LumenWorks.Framework.IO.Csv.CsvReader csv, System.Action<string[], LumenWorks.Framework.IO.Csv.CsvReader, int> oneLine)
@@ -541,8 +536,7 @@ namespace CONFIG_mainCity
 
       try
       {
-        var result = cfgdict.Filter(match);
-        return result;
+        return cfgdict.Filter(match);
       }
       catch (System.Exception ex)
       {
@@ -556,8 +550,7 @@ namespace CONFIG_mainCity
       Load();
       try
       {
-        var ret = cfgdict.Keys;
-        return ret;
+        return cfgdict.Keys;
       }
       catch (System.Exception ex)
       {
@@ -571,8 +564,7 @@ namespace CONFIG_mainCity
       Load();
       try
       {
-        var ret = cfgdict.Values;
-        return ret;
+        return cfgdict.Values;
       }
       catch (System.Exception ex)
       {
