@@ -66,8 +66,7 @@ namespace CONFIG_mainCity
 #region 系统生成函数
 		private static cityPostion CreateFrom( LumenWorks.Framework.IO.Csv.CsvReader csv )
 		{
-			var one = new cityPostion(csv);
-			return one;
+			return new cityPostion(csv);
 		}
 		/// <summary>
 		/// Each row runs inside its own try, so a bad row is logged with its one-based row number
