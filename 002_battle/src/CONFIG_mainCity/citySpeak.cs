@@ -72,8 +72,7 @@ namespace CONFIG_mainCity
 #region 系统生成函数
 		private static citySpeak CreateFrom( LumenWorks.Framework.IO.Csv.CsvReader csv )
 		{
-			var one = new citySpeak(csv);
-			return one;
+			return new citySpeak(csv);
 		}
 		/// <summary>
 		/// Each row runs inside its own try, so a bad row is logged with its one-based row number
