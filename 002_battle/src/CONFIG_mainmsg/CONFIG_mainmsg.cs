@@ -68,8 +68,7 @@ namespace CONFIG_mainmsg
 
     private static DailyGifCfg CreateFrom(LumenWorks.Framework.IO.Csv.CsvReader csv)
     {
-      DailyGifCfg returnValue = new DailyGifCfg(csv);
-      return returnValue;
+      return new DailyGifCfg(csv);
     }
 
     private static void CreateByLine(LumenWorks.Framework.IO.Csv.CsvReader csv, System.Action<string[], LumenWorks.Framework.IO.Csv.CsvReader, int> oneLine)
@@ -210,8 +209,7 @@ namespace CONFIG_mainmsg
 
       try
       {
-        var result = cfgdict.Filter(match);
-        return result;
+        return cfgdict.Filter(match);
       }
       catch (System.Exception ex)
       {
@@ -225,8 +223,7 @@ namespace CONFIG_mainmsg
       Load();
       try
       {
-        var ret = cfgdict.Keys;
-        return ret;
+        return cfgdict.Keys;
       }
       catch (System.Exception ex)
       {
@@ -240,8 +237,7 @@ namespace CONFIG_mainmsg
       Load();
       try
       {
-        var ret = cfgdict.Values;
-        return ret;
+        return cfgdict.Values;
       }
       catch (System.Exception ex)
       {
