@@ -147,8 +147,7 @@ namespace CONFIG_mainmsg
         /// </summary>
         private static NoticeCfg CreateFrom(CsvReader csv)
         {
-            var ret = new NoticeCfg(csv);
-            return ret;
+            return new NoticeCfg(csv);
         }
         /// <summary>
         /// 按行遍历并对指定函数处理。对行数出错的给出异常。
