@@ -96,8 +96,7 @@ namespace CONFIG_mainmsg
         /// </summary>
         private static PmdCfg CreateFrom(CsvReader csv)
         {
-            var ret = new PmdCfg(csv);
-            return ret;
+            return new PmdCfg(csv);
         }
         /// <summary>
         /// 按行遍历并对指定函数处理。对行数出错的给出异常。
