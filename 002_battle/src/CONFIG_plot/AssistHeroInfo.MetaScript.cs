@@ -189,8 +189,7 @@ namespace CONFIG_plot
 		}
 		static AssistHeroInfo CreateFrom(CsvReader csv)
 		{
-			var item = new AssistHeroInfo(csv);
-			return item;
+			return new AssistHeroInfo(csv);
 		}
 		static void CreateByLine(CsvReader csv, Action<string[],CsvReader,int> oneLine)
 		{
