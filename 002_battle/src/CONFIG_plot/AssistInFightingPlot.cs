@@ -66,8 +66,7 @@ namespace CONFIG_plot {
 
         public static string[] Headers {
           get {
-            var result = new[]{"key","Remarks","levelId","triggerType","triggerHeroModelId","triggerValue","triggerRound","triggerPlotId","plotType"};
-            return result;
+            return new[]{"key","Remarks","levelId","triggerType","triggerHeroModelId","triggerValue","triggerRound","triggerPlotId","plotType"};
           }
         }
         
@@ -129,8 +128,7 @@ namespace CONFIG_plot {
         }
 
 		private static AssistInFightingPlot CreateFrom(CsvReader csv) {
-			AssistInFightingPlot result = new AssistInFightingPlot(csv);
-			return result;
+			return new AssistInFightingPlot(csv);
 		}
 		
 		private static void CreateByLine(CsvReader csv,Action<string[], CsvReader, int> oneLine) {
