@@ -264,8 +264,7 @@ namespace CONFIG_plot {
         }
         static PlotBust CreateFrom(CsvReader csv)
         {
-            var new_obj = new PlotBust(csv);
-            return new_obj;
+            return new PlotBust(csv);
         }
 
         /// <summary>
