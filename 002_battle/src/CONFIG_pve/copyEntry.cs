@@ -160,8 +160,7 @@ namespace CONFIG_pve
 
         static copyEntry CreateFrom(CsvReader csv)
         {
-            var result = new copyEntry(csv);
-            return result;
+            return new copyEntry(csv);
         }
 
         /// <summary>
