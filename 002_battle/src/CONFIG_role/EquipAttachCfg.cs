@@ -29,8 +29,7 @@ namespace CONFIG_role {
 		}
 		public static string[] Headers {
 			get {
-				string[] headers = new string[]{"key"  ,"Remarks"  ,"id" ,"preId" ,"nextId" ,"quality" ,"needExp" ,"needCoin" ,"attriPercent" ,"starLevel"};
-				return headers;
+				return new string[]{"key"  ,"Remarks"  ,"id" ,"preId" ,"nextId" ,"quality" ,"needExp" ,"needCoin" ,"attriPercent" ,"starLevel"};
 			}
 		}
 		public readonly int id ;
@@ -78,8 +77,7 @@ namespace CONFIG_role {
 			return ret;
 		}
 		private static EquipAttachCfg CreateFrom(CsvReader csv){
-			EquipAttachCfg item = new EquipAttachCfg(csv);
-			return item;
+			return new EquipAttachCfg(csv);
 		}
 		/// <summary>
 		/// The first line is used as headers. A row whose callback throws is logged with its key
