@@ -35,8 +35,7 @@ namespace CONFIG_role {
 		}
 		public static string[] Headers {
 			get {
-				string[] headers = new string[]{"ID"  ,"Remarks"  ,"title" ,"descStr"};
-				return headers;
+				return new string[]{"ID"  ,"Remarks"  ,"title" ,"descStr"};
 			}
 		}
 		public static void Load(IEnumerable<Adapter> sources)
@@ -92,8 +91,7 @@ namespace CONFIG_role {
 			return ret;
 		}
 		private static HeroStoryCfg CreateFrom(CsvReader csv){
-			HeroStoryCfg item = new HeroStoryCfg(csv);
-			return item;
+			return new HeroStoryCfg(csv);
 		}
 		/// <summary>
 		/// A failing row is logged with its key and line number, and reading goes on.
