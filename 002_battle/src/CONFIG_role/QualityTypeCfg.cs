@@ -28,8 +28,7 @@ namespace CONFIG_role {
 		}
 		public static string[] Headers {
 			get {
-				string[] headers = new string[]{"key"  ,"Remarks"  ,"id" ,"name" ,"qualityBg" ,"maxAttachLevel" ,"attachId" ,"careerName" ,"careerIcon"};
-				return headers;
+				return new string[]{"key"  ,"Remarks"  ,"id" ,"name" ,"qualityBg" ,"maxAttachLevel" ,"attachId" ,"careerName" ,"careerIcon"};
 			}
 		}
 		public readonly string id ;
@@ -74,8 +73,7 @@ namespace CONFIG_role {
 			return ret;
 		}
 		private static QualityTypeCfg CreateFrom(CsvReader csv){
-			QualityTypeCfg item = new QualityTypeCfg(csv);
-			return item;
+			return new QualityTypeCfg(csv);
 		}
 		/// <summary>
 		/// Per-row failures are logged with key and line number; later rows still load.
