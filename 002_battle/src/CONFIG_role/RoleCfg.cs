@@ -680,8 +680,7 @@ namespace CONFIG_role
 			{ get {
 				// This order is the column layout of the CSV. Index 0 must stay "key" and index 1
 				// "Remarks", because both constructors address fields by these positions.
-				string[] columns = new string[] {"key", "Remarks", "roleId", "nextRoleId", "roleType", "sex", "modelId", "camp", "name", "imageId", "atlas", "battleIcon", "heroTitle", "herName", "positionType", "careerType", "soulStoneId", "volumeRadius", "goodAt", "bustImage", "summonFlag", "summonNumber", "risingNumber", "title", "titleIcon", "transform", "heroDesc", "heroIllustrate", "order", "group", "starLevel", "energy", "life", "intelligence", "HeroRating", "attack", "physiqueDef", "spiritDef", "exemptPhysiqueDef", "exemptSpiritDef", "hit", "dodge", "critical", "toughness", "lifeReceive", "energyReceive", "attackVampire", "criticalHurt", "energyPerSecond", "energyTrans", "energyTransFactor", "attackEnergy", "beatenEnergy", "struckEnergy", "attackDistance", "attackSpeed", "moveSpeed", "viewRange", "lifeGrowUp", "attackGrowUp", "physicqueDefGrowUp", "spiritDefGrowUp", "attackType", "attrData", "precentAttrData", "growUp", "attrDesc", "attackId", "skillId01", "skillId02", "skillId03", "skillId04", "skillId05", "dieSkillId", "qualityId", "nameIcon", "upNeedCoin", "voice", "reactionTime", "attackHurt", "cutHurt", "cutCritHurt", "resist", "addCure", "cutCure", "doHurt", "hardStraight", "actionName", "soundName", "canShow", "statInfo", "sortNum", "totalTimePerNormAtk", "physiqueAttack", "spiritAttack", "pAttackGrowUp", "sAttackGrowUp", "treatStrengthen", "initEnergy", "energyAfterRelease", "ff1", "ff2"};
-				return columns;
+				return new string[] {"key", "Remarks", "roleId", "nextRoleId", "roleType", "sex", "modelId", "camp", "name", "imageId", "atlas", "battleIcon", "heroTitle", "herName", "positionType", "careerType", "soulStoneId", "volumeRadius", "goodAt", "bustImage", "summonFlag", "summonNumber", "risingNumber", "title", "titleIcon", "transform", "heroDesc", "heroIllustrate", "order", "group", "starLevel", "energy", "life", "intelligence", "HeroRating", "attack", "physiqueDef", "spiritDef", "exemptPhysiqueDef", "exemptSpiritDef", "hit", "dodge", "critical", "toughness", "lifeReceive", "energyReceive", "attackVampire", "criticalHurt", "energyPerSecond", "energyTrans", "energyTransFactor", "attackEnergy", "beatenEnergy", "struckEnergy", "attackDistance", "attackSpeed", "moveSpeed", "viewRange", "lifeGrowUp", "attackGrowUp", "physicqueDefGrowUp", "spiritDefGrowUp", "attackType", "attrData", "precentAttrData", "growUp", "attrDesc", "attackId", "skillId01", "skillId02", "skillId03", "skillId04", "skillId05", "dieSkillId", "qualityId", "nameIcon", "upNeedCoin", "voice", "reactionTime", "attackHurt", "cutHurt", "cutCritHurt", "resist", "addCure", "cutCure", "doHurt", "hardStraight", "actionName", "soundName", "canShow", "statInfo", "sortNum", "totalTimePerNormAtk", "physiqueAttack", "spiritAttack", "pAttackGrowUp", "sAttackGrowUp", "treatStrengthen", "initEnergy", "energyAfterRelease", "ff1", "ff2"};
 			}}
 
 	#region 两种类型的加载
@@ -1139,8 +1138,7 @@ else if (string.Compare(fieldName, "energyAfterRelease", true) == 0)
 		/// <returns></returns>
 		private static RoleCfg CreateFrom(LumenWorks.Framework.IO.Csv.CsvReader csv)
 		{
-			var data = new RoleCfg(csv);
-			return data;
+			return new RoleCfg(csv);
 		}
 
 		/// <summary>
