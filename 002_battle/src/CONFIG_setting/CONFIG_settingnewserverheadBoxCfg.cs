@@ -102,8 +102,7 @@ namespace CONFIG_setting
 		
 		static headBoxCfg CreateFrom(CsvReader csv)
 		{
-			headBoxCfg pre = new headBoxCfg(csv);
-			return pre;
+			return new headBoxCfg(csv);
 		}
 		static void CreateByLine(CsvReader csv, Action<string[], CsvReader, int> oneLine)
 		{
