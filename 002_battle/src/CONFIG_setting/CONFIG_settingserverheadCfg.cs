@@ -107,8 +107,7 @@ namespace CONFIG_setting
 		
 		static headCfg CreateFrom(CsvReader csv)
 		{
-			headCfg pre = new headCfg(csv);
-			return pre;
+			return new headCfg(csv);
 		}
 		static void CreateByLine(CsvReader csv, Action<string[], CsvReader, int> oneLine)
 		{
