@@ -149,8 +149,7 @@ namespace CONFIG_sign
 
         private static sign CreateFrom(CsvReader csv)
         {
-            sign retsign = new sign(csv);
-            return retsign;
+            return new sign(csv);
         }
 
         private static void CreateByLine(CsvReader csv, Action<string[], CsvReader, int> oneLine)
