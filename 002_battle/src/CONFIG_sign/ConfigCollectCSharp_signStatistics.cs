@@ -132,8 +132,7 @@ namespace CONFIG_sign
 
         private static signStatistics CreateFrom(CsvReader csv)
         {
-            signStatistics retsignStatistics = new signStatistics(csv);
-            return retsignStatistics;
+            return new signStatistics(csv);
         }
 
         private static void CreateByLine(CsvReader csv, Action<string[], CsvReader, int> oneLine)
