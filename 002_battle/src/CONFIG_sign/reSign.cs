@@ -33,8 +33,7 @@ namespace CONFIG_sign
 			get
 			{
 				// A new array is built on every call, so callers may modify the copy they get.
-				string[] intro = new string[]{ "key","remarks","reSignNum","diamondNum" };
-				return intro;
+				return new string[]{ "key","remarks","reSignNum","diamondNum" };
 			}
 		}
 
@@ -78,8 +77,7 @@ namespace CONFIG_sign
 
 		private static reSign CreateFrom(CsvReader csv)
 		{
-			reSign newObjInstance = new reSign(csv);
-            return newObjInstance;
+			return new reSign(csv);
 		}
 
 		private static void CreateByLine(CsvReader csv, Action<string[], CsvReader, int> oneLine)
