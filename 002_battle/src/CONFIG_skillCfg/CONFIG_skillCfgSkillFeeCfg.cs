@@ -97,8 +97,7 @@ namespace CONFIG_skillCfg
 		
 		static SkillFeeCfg CreateFrom(CsvReader csv)
 		{
-			SkillFeeCfg pre = new SkillFeeCfg(csv);
-			return pre;
+			return new SkillFeeCfg(csv);
 		}
 		static void CreateByLine(CsvReader csv, Action<string[], CsvReader, int> oneLine)
 		{
