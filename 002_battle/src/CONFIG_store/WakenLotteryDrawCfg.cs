@@ -89,8 +89,7 @@ adapter.tryGetFieldValue(headers[15],out this.freeTime);
     {
         get
         {
-            string[] headers = new string[] { "Key", "Remarks", "ID", "lotteryDrawType", "lvPeriod", "firstConsume", "secondConsume", "drawTime", "firstFreeRewardPlan", "firstPayRewardPlan", "payRewardPlan", "freeRewardPlan", "guaranteeRewardPlan", "guaranteeeTime", "resetTime", "freeTime" };
-            return headers;
+            return new string[] { "Key", "Remarks", "ID", "lotteryDrawType", "lvPeriod", "firstConsume", "secondConsume", "drawTime", "firstFreeRewardPlan", "firstPayRewardPlan", "payRewardPlan", "freeRewardPlan", "guaranteeRewardPlan", "guaranteeeTime", "resetTime", "freeTime" };
         }
     }
 
@@ -182,8 +181,7 @@ adapter.tryGetFieldValue(headers[15],out this.freeTime);
 	
 	static private WakenLotteryDrawCfg CreateFrom( LumenWorks.Framework.IO.Csv.CsvReader csv)
     {
-        var item = new WakenLotteryDrawCfg(csv);
-        return item;
+        return new WakenLotteryDrawCfg(csv);
     }
 
     static private void CreateByLine(LumenWorks.Framework.IO.Csv.CsvReader csv, Action<string[],LumenWorks.Framework.IO.Csv.CsvReader,int> oneLine)
