@@ -127,8 +127,7 @@ namespace CONFIG_tower
 
         private static TowerMap CreateFrom(CsvReader csv)
         {
-            var result = new TowerMap(csv);
-            return result;
+            return new TowerMap(csv);
         }
         #endregion // 静态全局操作
 
