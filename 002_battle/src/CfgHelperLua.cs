@@ -174,8 +174,7 @@ public class CfgHelperLua
             // csvPath still maps to the same file but gets its own cache entry.
             dicFileStream.Add(csvPath, File.Open(InitConfigPath(csvPath), FileMode.Open, FileAccess.Read));
         }
-        FileStream fsReadCsv = dicFileStream[csvPath];
-        return fsReadCsv;
+        return dicFileStream[csvPath];
     }
 
     public BinaryReader GetBinaryReader(string csvPath, FileStream fsReadCsv)
