@@ -68,8 +68,7 @@ namespace CONFIG_fashion
 		{
 			get
 			{
-				var __list2 = new []{"key","Remarks","Gender","fashionID","icon",}; 
-				return __list2;
+				return new []{"key","Remarks","Gender","fashionID","icon",};
 			}
 		}
 
@@ -139,8 +138,7 @@ namespace CONFIG_fashion
 
 		private static FashionIconCfg CreateFrom(CsvReader csv)
 		{
-        	var self = new FashionIconCfg(csv);
-			return self;
+        	return new FashionIconCfg(csv);
     	}
 
 		private static void CreateByLine(CsvReader csv, Action<String [], CsvReader, int> oneLine)
