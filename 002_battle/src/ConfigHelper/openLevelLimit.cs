@@ -138,8 +138,7 @@ namespace CONFIG_openLevelLimit
             get
             {
                 // serviceId and submoduleId are listed here but are not read into fields.
-                var fieldnames = new string[]{"id","remarks", "type", "minLevel", "maxLevel", "des", "vip", "checkPointID", "serviceId","submoduleId"};
-                return fieldnames;
+                return new string[]{"id","remarks", "type", "minLevel", "maxLevel", "des", "vip", "checkPointID", "serviceId","submoduleId"};
             }
         }
         /// <summary>
