@@ -94,8 +94,7 @@ namespace CONFIG_openLevelLimit
         {
             get
             {
-                var fieldnames = new string[]{"key","Remarks", "level", "icon", "des"};
-                return fieldnames;
+                return new string[]{"key","Remarks", "level", "icon", "des"};
             }
         }
         /// <summary>
