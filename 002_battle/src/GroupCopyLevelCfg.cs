@@ -158,8 +158,7 @@ public class GroupCopyLevelCfgHelper : ICfgHelper<GroupCopyLevelCfgHelper, Group
     public GroupCopyLevelCfg GetNextCfg(string id)
     {
         GroupCopyLevelCfg cfg = GetCfg(id);
-        GroupCopyLevelCfg nextCfg = GetCfg(cfg.NextLevelID);
-        return nextCfg;
+        return GetCfg(cfg.NextLevelID);
     }
 }
 
