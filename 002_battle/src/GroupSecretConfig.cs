@@ -119,22 +119,19 @@ public class GroupSecretBaseCfg
     /// <returns></returns>
     public int CalMatchPriceByCount(int count)
     {
-        int cost = GroupSecretUtil.MatchOneItem(matchPrice, count);
-        return cost;
+        return GroupSecretUtil.MatchOneItem(matchPrice, count);
        
     }
 
     public int CalBuyKeyCost(int count)
     {
-        int cost = GroupSecretUtil.MatchOneItem(buyKeyPrice, count);
-        return cost;
+        return GroupSecretUtil.MatchOneItem(buyKeyPrice, count);
 
     }
 
     public int CalBuyKeyAdd(int count)
     {
-        int add = GroupSecretUtil.MatchOneItem(buyKeyAdd, count);
-        return add;
+        return GroupSecretUtil.MatchOneItem(buyKeyAdd, count);
     }
 
     /// <summary>
