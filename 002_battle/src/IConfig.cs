@@ -32,7 +32,6 @@ public abstract class IConfig
         }
         // The entry is re-serialised and mapped to T, so every call returns a new object.
         var configData = jsonCfg[Id].ToJson();
-        T cfg = JsonMapper.ToObject<T>(configData);
-        return cfg;
+        return JsonMapper.ToObject<T>(configData);
     }
 }
