@@ -325,8 +325,7 @@ public class ItemCfgHelper
 	public MagicPropertyCfg GetMagicPropertyCfg(int property)
 	{
 		// Returns null for an unknown property.
-		MagicPropertyCfg cfg = m_MagicPropertyCfgMap[property] as MagicPropertyCfg;
-		return cfg;
+		return m_MagicPropertyCfgMap[property] as MagicPropertyCfg;
 	}
 	
     /// <summary>
@@ -574,8 +573,7 @@ public class ItemCfgHelper
 	{
 		if(m_ComposeCfgMap[id] ==null)
 			return null;
-		ComposeCfg cfg = m_ComposeCfgMap[id] as ComposeCfg;
-		return cfg;
+		return m_ComposeCfgMap[id] as ComposeCfg;
 	}
 
 	/// <summary>
