@@ -109,13 +109,11 @@ public class PrivilegeCfg
     public PrivilegeColorPattern VipViewColorPattern()
     {
         string[] array = colorPattern1.Split('_');
-        PrivilegeColorPattern pat = new PrivilegeColorPattern(array[0], array[1]);
-        return pat;
+        return new PrivilegeColorPattern(array[0], array[1]);
     }
     public PrivilegeColorPattern VipUpgradeColorPattern()
     {
         string[] array = colorPattern2.Split('_');
-        PrivilegeColorPattern pat = new PrivilegeColorPattern(array[0], array[1]);
-        return pat;
+        return new PrivilegeColorPattern(array[0], array[1]);
     }
 }
