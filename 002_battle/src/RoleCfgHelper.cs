@@ -41,8 +41,7 @@ public class RoleCfgHelper : ICfgHelper<RoleCfgHelper, RoleCfg>
         RoleCfg currCfg = RoleCfg.GetByKey(roleId);
         if (currCfg != null)
         {
-            RoleCfg cfg = RoleCfg.GetByKey(currCfg.nextRoleId);
-            return cfg;
+            return RoleCfg.GetByKey(currCfg.nextRoleId);
         }
         return null;
 
@@ -57,8 +56,7 @@ public class RoleCfgHelper : ICfgHelper<RoleCfgHelper, RoleCfg>
         // Searches every row for one whose nextRoleId points at roleId. If several rows point at
         // the same id, which one is returned depends on enumeration order.
         IEnumerable<RoleCfg> cfgs = RoleCfg.Values();
-        RoleCfg cfg = cfgs.Find(s => s.nextRoleId == roleId);
-        return cfg;
+        return cfgs.Find(s => s.nextRoleId == roleId);
     }
     /// <summary>
     /// 由模型id得到配置
@@ -131,8 +129,7 @@ public class RoleCfgHelper : ICfgHelper<RoleCfgHelper, RoleCfg>
         {
             return name;
         }
-        string newName = GetHeroQualityColor(qualityCfg.quality) + name + GetQualityName(qualityId) + "[-]";
-        return newName;
+        return GetHeroQualityColor(qualityCfg.quality) + name + GetQualityName(qualityId) + "[-]";
 
     }
 
