@@ -45,8 +45,7 @@ public class RoleQualityCfgHelper : ICfgHelper<RoleQualityCfgHelper, RoleQuality
         {
             return null;
         }
-        RoleQualityCfg cfg = GetCfg(current.nextId);
-        return cfg;
+        return GetCfg(current.nextId);
     }
 
     public RoleQualityCfg getBeforeConfig(string id)
@@ -54,8 +53,7 @@ public class RoleQualityCfgHelper : ICfgHelper<RoleQualityCfgHelper, RoleQuality
         List<RoleQualityCfg> cfgs = GetAllCfg();
         // Calling Equals throws a NullReferenceException if any row has a null nextId. When more
         // than one row matches, the first in list order is returned.
-        RoleQualityCfg cfg = cfgs.Find(s => s.nextId.Equals(id));
-        return cfg;
+        return cfgs.Find(s => s.nextId.Equals(id));
 
     }
     /// <summary>
