@@ -12,7 +12,6 @@ public class SignStatisticsCfgHelper
     public static signStatistics GetSignStatisticsCfgById(string id)
     {
         // Returns null when the key is absent.
-        signStatistics cfg = signStatistics.GetByKey(id);
-        return cfg;
+        return signStatistics.GetByKey(id);
     }
 }
