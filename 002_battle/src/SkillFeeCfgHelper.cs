@@ -10,7 +10,6 @@ public class SkillFeeCfgHelper : ICfgHelper<SkillFeeCfgHelper,SkillFeeCfg>
 	{
 		// Builds the key as isPlayer_order_level, for example 1, 3, 10 gives "1_3_10".
 		string key = isPlayer + "_" + order + "_" + level;
-		SkillFeeCfg cfg = GetCfg (key);
-		return cfg;
+		return GetCfg (key);
 	}
 }
