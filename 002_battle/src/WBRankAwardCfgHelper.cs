@@ -81,8 +81,7 @@ public class WBRankAwardCfgHelper : ICfgHelper<WBRankAwardCfgHelper,WBRankAwardC
     public List<TagItemInfo> GetCfg(int rankIndex)
     {        
         // The indexer throws KeyNotFoundException for ranks past the last offset.
-        List<TagItemInfo> itemList = itemMap[rankIndex];
-        return itemList;
+        return itemMap[rankIndex];
     }
 }		
 #endregion
