@@ -164,8 +164,7 @@ public class WorldMapCfgHelper
     {
         string giftId = mapCfg.listReward[index - 1];
         GiftCfg cfg = GiftCfgHelper.Instance.GetCfg(int.Parse(giftId));
-        List<ItemVo> itemVo = DepartStringToItemInfoList(cfg.reward);
-        return itemVo;
+        return DepartStringToItemInfoList(cfg.reward);
     }
 
     /// <summary>
