@@ -48,8 +48,7 @@ namespace battle
                 return null;
             }
             // Returns null for id 0.
-            BufferEffect cfg = ICfgHelper<BufferEffectHelper, BufferEffect>.instance.GetCfg(id.ToString());
-            return cfg;
+            return ICfgHelper<BufferEffectHelper, BufferEffect>.instance.GetCfg(id.ToString());
         }
     }
 }
