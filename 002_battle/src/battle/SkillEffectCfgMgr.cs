@@ -11,8 +11,7 @@ namespace battle
 
         public CONFIG_battle.skillEffect GetById(string skillCfgId)
         {
-            CONFIG_battle.skillEffect effect = CONFIG_battle.skillEffect.GetByKey(skillCfgId);
-            return effect;
+            return CONFIG_battle.skillEffect.GetByKey(skillCfgId);
         }
 
         public HeroSkillFeeCfg GetByOrderAndLevel (int order,int level) {
