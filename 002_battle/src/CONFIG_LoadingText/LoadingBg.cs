@@ -295,9 +295,9 @@ namespace CONFIG_LoadingText
 		#region Custom
 		static Action fillTipList = () => {
 			//当装载全部pack时被调用
-			var aaa = cfgdict.Values;
-			tipList = new LoadingBg[aaa.Count];
-			aaa.CopyTo(tipList, 0);
+			var values = cfgdict.Values;
+			tipList = new LoadingBg[values.Count];
+			values.CopyTo(tipList, 0);
 		};
 
 		static LoadingBg()
