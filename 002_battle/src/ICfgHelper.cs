@@ -96,9 +96,9 @@ public abstract class ICfgHelper<T, U> where T : new() where U : class, new()
             FileStream fileStream = CfgHelperLua.Instance.GetFileStream(m_ConfigPath);
             fileStream.Position = indexInfo.index;
             BinaryReader read = CfgHelperLua.Instance.GetBinaryReader(m_ConfigPath, fileStream);
-            byte[] array = new byte[indexInfo.length];
-            byte[] array2 = new byte[indexInfo.length];
-            read.Read(array, 0, indexInfo.length);
+            byte[] binaryContent = new byte[indexInfo.length];
+            byte[] binaryChars = new byte[indexInfo.length];
+            read.Read(binaryContent, 0, indexInfo.length);
             StringBuilder stringBuilder = new StringBuilder();
             // The mask seed is key + lineCount + index + length as text. For key "a", lineCount 3,
             // index 10 and length 4 the seed is "a3104", 5 chars. Byte i uses seed byte i % 5 and
@@ -107,26 +107,26 @@ public abstract class ICfgHelper<T, U> where T : new() where U : class, new()
             stringBuilder.Append(indexInfo.lineCount);
             stringBuilder.Append(indexInfo.index);
             stringBuilder.Append(indexInfo.length);
-            string s = stringBuilder.ToString();
-            byte[] bytes = Encoding.UTF8.GetBytes(s);
+            string skey = stringBuilder.ToString();
+            byte[] asciiKey = Encoding.UTF8.GetBytes(skey);
             // This uses the character count of the seed, so the seed must be ASCII for every
-            // bytes[] index to be valid.
-            int num = s.Length;
-            for (int i = 0; i < array.Length; i++)
+            // asciiKey[] index to be valid.
+            int keyLen = skey.Length;
+            for (int i = 0; i < binaryContent.Length; i++)
             {
-                int num2 = i % num;
-                byte b = (byte)((i + bytes[num2]) % 255);
-                array2[i] = (byte)(array[i] ^ b);
+                int keyIndex = i % keyLen;
+                byte bKey = (byte)((i + asciiKey[keyIndex]) % 255);
+                binaryChars[i] = (byte)(binaryContent[i] ^ bKey);
             }
 
-            string text = Encoding.UTF8.GetString(array2);
-            if (text.Contains("\""))
+            string strContent = Encoding.UTF8.GetString(binaryChars);
+            if (strContent.Contains("\""))
             {
                 // Commas inside quotes are protected before the row is split on commas.
-                text = DealWithComma(text);
+                strContent = DealWithComma(strContent);
             }
 
-            var item = BeanCopyUtil.FromCsvString<U>(fieldNames, text);
+            var item = BeanCopyUtil.FromCsvString<U>(fieldNames, strContent);
             dicCsvData.Add(key, item);
             return item;
         }
