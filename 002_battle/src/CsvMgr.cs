@@ -45,15 +45,15 @@ public class CsvMgr
                     {
                         if (s.Contains("cs:"))
                         {
-                            string[] strs1 = s.Split(new char[] { ',', ':', '(', ')' });
-                            for (int i = 0; i < strs1.Length; i++)
+                            string[] tokens = s.Split(new char[] { ',', ':', '(', ')' });
+                            for (int i = 0; i < tokens.Length; i++)
                             {
-                                string str2 = strs1[i];
-                                if (str2.Equals("cs"))
+                                string token = tokens[i];
+                                if (token.Equals("cs"))
                                 {
                                     // Assumes something follows "cs"; if it comes last, the index
                                     // goes out of range.
-                                    s = strs1[i + 1];
+                                    s = tokens[i + 1];
                                     break;
                                 }
                             }
@@ -76,13 +76,13 @@ public class CsvMgr
                     {
                         if (s.Contains("cs:"))
                         {
-                            string[] strs1 = s.Split(new char[] { ',', ':', '(', ')' });
-                            for (int i = 0; i < strs1.Length; i++)
+                            string[] tokens = s.Split(new char[] { ',', ':', '(', ')' });
+                            for (int i = 0; i < tokens.Length; i++)
                             {
-                                string str2 = strs1[i];
-                                if (str2.Equals("cs"))
+                                string token = tokens[i];
+                                if (token.Equals("cs"))
                                 {
-                                    s = strs1[i + 1];
+                                    s = tokens[i + 1];
                                     break;
                                 }
                             }
