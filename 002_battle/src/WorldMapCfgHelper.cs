@@ -137,14 +137,14 @@ public class WorldMapCfgHelper
     public List<ItemVo> DepartStringToItemInfoList(string str)
     {
         List<ItemVo> itemVoList = new List<ItemVo>();
-        string[] str1 = str.Split(SPLIT);
-		foreach(string str01 in str1)
+        string[] entries = str.Split(SPLIT);
+		foreach(string entry in entries)
 		{
-			string[] str02 = str01.Split(':');
+			string[] pair = entry.Split(':');
 			ItemVo item = new ItemVo();
 			item.itemInfo = new TagItemInfo();
-			item.itemInfo.itemID = int.Parse(str02[0]);
-			item.itemInfo.itemNum = int.Parse(str02[1]);
+			item.itemInfo.itemID = int.Parse(pair[0]);
+			item.itemInfo.itemNum = int.Parse(pair[1]);
             BaseItemCfg config = ItemCfgHelper.instance.GetConfig(item.itemInfo.itemID);
             if(config == null)
             {
