@@ -118,7 +118,7 @@ namespace CONFIG_GroupSecret
         public bool GetByFieldName<T>(string fieldName, out T value)
         {
             object o;
-            var boo = true;
+            var succeed = true;
             if (string.Compare(fieldName, "level", true) == 0)
             {
                 o = level;
@@ -166,7 +166,7 @@ namespace CONFIG_GroupSecret
             else
             {
                 o = default(T);
-                boo = false;
+                succeed = false;
             }
 
             try
@@ -178,10 +178,10 @@ namespace CONFIG_GroupSecret
             catch (Exception)
             {
                 value = default(T);
-                boo = false;
+                succeed = false;
             }
 
-            return boo;
+            return succeed;
         }
 
 
