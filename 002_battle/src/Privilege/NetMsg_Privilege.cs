@@ -91,9 +91,9 @@ namespace Privilege
             string logoutEvent = Main.GameMainEvent.OnLogout.ToString();
             // The handler is built only once, but Register runs on every Init, so calling Init
             // twice may register it twice.
-            if (dxs == null)
+            if (logoutHandler == null)
             {
-                dxs = (arg1, arg2) =>
+                logoutHandler = (arg1, arg2) =>
                 {
                     if (arg1.Equals(Main.GameMainEvent.OnLogout.ToString()))
                     {
@@ -102,10 +102,10 @@ namespace Privilege
                 };
             }
 
-            UIEventSystem.UIEventMgr.Register(logoutEvent, dxs);
+            UIEventSystem.UIEventMgr.Register(logoutEvent, logoutHandler);
         }
 
-        static Action<string,object> dxs;
+        static Action<string,object> logoutHandler;
 
         /// <summary>
         /// Fires null on every stream so subscribers see that the privilege was reset. data.Clear
