@@ -43,14 +43,14 @@ public class GroupSecretViewFactory
             return null;
         }
 
-        GroupSecretViewTypeCfg hfgCfg = ICfgHelper<GroupSecretViewTypeCfgHelper, GroupSecretViewTypeCfg>.instance.GetCfgMatchType((int) viewType);
+        GroupSecretViewTypeCfg viewTypeCfg = ICfgHelper<GroupSecretViewTypeCfgHelper, GroupSecretViewTypeCfg>.instance.GetCfgMatchType((int) viewType);
         // The cache key is the class name, so view types sharing a class share one instance.
-        if (viewDict.ContainsKey(hfgCfg.ClassName))
+        if (viewDict.ContainsKey(viewTypeCfg.ClassName))
         {
-            return viewDict[hfgCfg.ClassName];
+            return viewDict[viewTypeCfg.ClassName];
         }
 
-        UnityEngine.GameObject prefabObj = mainView.GetPrefab(hfgCfg.PrefabName);
+        UnityEngine.GameObject prefabObj = mainView.GetPrefab(viewTypeCfg.PrefabName);
         if (prefabObj == null)
         {
             return null;
@@ -60,8 +60,8 @@ public class GroupSecretViewFactory
         // The class named in the config needs a public constructor taking the prefab GameObject;
         // the as-cast gives null when the type is missing or does not implement
         // IGroupSecretTagView, and that null is still cached.
-        var iGroupSecretTagView = asm.CreateInstance(hfgCfg.ClassName, true, BindingFlags.Default, null, new Object[1] {prefabObj}, null, null) as IGroupSecretTagView;
-        viewDict.Add(hfgCfg.ClassName, iGroupSecretTagView);
+        var iGroupSecretTagView = asm.CreateInstance(viewTypeCfg.ClassName, true, BindingFlags.Default, null, new Object[1] {prefabObj}, null, null) as IGroupSecretTagView;
+        viewDict.Add(viewTypeCfg.ClassName, iGroupSecretTagView);
         return iGroupSecretTagView;
     }
 }
