@@ -226,7 +226,7 @@ public class GroupSecretAcceptInviteView : UIBaseView
     private void UpdateCD(GroupSecretAcceptInviteViewData viewData)
     {
         UILabel resDesc = base.gameObject.FindCom("offset/TagDefen/bg_topright/TimeEndDesc").GetComponent<UILabel>();
-        GroupSecretCD cddd = resDesc.gameObject.ReuseOrAdd<GroupSecretCD>();
+        GroupSecretCD cdCom = resDesc.gameObject.ReuseOrAdd<GroupSecretCD>();
         // Config texts 606 and 607 give the finished text and the h/m/s format.
         string end = ICfgHelper<CodeChineseHelper,CodeChineseCfg>.instance.GetCfg("606").Text;
         Action<int> cd = delegate(int arg1)
@@ -247,7 +247,7 @@ public class GroupSecretAcceptInviteView : UIBaseView
         // NeedTime is in minutes; a negative elapsed time lengthens the countdown, and the result
         // is clamped at 0, for example 30*60 − 1900 gives 0.
         int needTime = Mathf.Max(0,cfg.NeedTime * 60 - t);
-        cddd.ResetCDTime(needTime, cd, complete);
+        cdCom.ResetCDTime(needTime, cd, complete);
     }
 
     /// <summary>
