@@ -38,16 +38,16 @@ public class NoticeMainLogic
 
         // Both handlers compare the event name again, so a handler that receives another event
         // leaves the flag alone.
-        string str = Main.GameMainEvent.OnLogout.ToString();
-        UIEventMgr.Register(str, delegate(string arg1, object arg2)
+        string logoutEvent = Main.GameMainEvent.OnLogout.ToString();
+        UIEventMgr.Register(logoutEvent, delegate(string arg1, object arg2)
         {
             if (arg1.Equals(Main.GameMainEvent.OnLogout.ToString()))
             {
                 NoticeMainLogic.isFirstShow = false;
             }
         });
-        string str2 = Main.GameMainEvent.OnLogin.ToString();
-        UIEventMgr.Register(str2, delegate(string typ, object arg)
+        string loginEvent = Main.GameMainEvent.OnLogin.ToString();
+        UIEventMgr.Register(loginEvent, delegate(string typ, object arg)
         {
             if (typ.Equals(Main.GameMainEvent.OnLogin.ToString()))
             {
