@@ -78,26 +78,26 @@ public class NoticeMainLogic
         }
 
         NoticeMsg.NoticeRequest request = new NoticeMsg.NoticeRequest();
-        // list2 collects types 0 and 1, and only that list goes to ShowNotice, so other types
+        // filteredNotices collects types 0 and 1, and only that list goes to ShowNotice, so other types
         // do not reach the view.
         Action<int, int, NoticeMsg.NoticeResponse> successCB = delegate(int cmd, int sseqID, NoticeMsg.NoticeResponse arg)
         {
             if (arg != null)
             {
                 List<NoticeMsg.tagNoticeInfo> notice = arg.notice;
-                List<NoticeMsg.tagNoticeInfo> list2 = new List<NoticeMsg.tagNoticeInfo>();
+                List<NoticeMsg.tagNoticeInfo> filteredNotices = new List<NoticeMsg.tagNoticeInfo>();
                 if (notice != null && notice.Count > 0)
                 {
                     for (int i = 0; i < notice.Count; i++)
                     {
                         if ((notice[i].annonceType == 0) || (notice[i].annonceType == 1))
                         {
-                            list2.Add(notice[i]);
+                            filteredNotices.Add(notice[i]);
                         }
                     }
                 }
                 // -1 means no fixed notice, so the tab with the smallest sort value opens.
-                ShowNotice(list2, -1);
+                ShowNotice(filteredNotices, -1);
             }
         };
 
@@ -129,14 +129,14 @@ public class NoticeMainLogic
             if (arg != null)
             {
                 List<NoticeMsg.tagNoticeInfo> notice = arg.notice;
-                List<NoticeMsg.tagNoticeInfo> list2 = new List<NoticeMsg.tagNoticeInfo>();
+                List<NoticeMsg.tagNoticeInfo> filteredNotices = new List<NoticeMsg.tagNoticeInfo>();
                 if (notice != null && notice.Count > 0)
                 {
                     for (int i = 0; i < notice.Count; i++)
                     {
                         if ((notice[i].annonceType == 0) || (notice[i].annonceType == 2))
                         {
-                            list2.Add(notice[i]);
+                            filteredNotices.Add(notice[i]);
                         }
                     }
                 }
@@ -167,14 +167,14 @@ public class NoticeMainLogic
             if (arg != null)
             {
                 List<NoticeMsg.tagNoticeInfo> notice = arg.notice;
-                List<NoticeMsg.tagNoticeInfo> list2 = new List<NoticeMsg.tagNoticeInfo>();
+                List<NoticeMsg.tagNoticeInfo> filteredNotices = new List<NoticeMsg.tagNoticeInfo>();
                 if (notice != null && notice.Count > 0)
                 {
                     for (int i = 0; i < notice.Count; i++)
                     {
                         if ((notice[i].annonceType == 0) || (notice[i].annonceType == 2))
                         {
-                            list2.Add(notice[i]);
+                            filteredNotices.Add(notice[i]);
                         }
                     }
                 }
