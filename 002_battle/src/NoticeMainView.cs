@@ -179,11 +179,11 @@ public class NoticeMainView : UIBaseView
             // every child of the grid.
             for (int j = noticeList.Count; j < this.m_SelectGridObject.transform.childCount; j++)
             {
-                string str2 = string.Format(this.m_ItemName, j);
-        GameObject obj2 = this.m_SelectGridObject.FindCom(str2);
-                if (null != obj2)
+                string tabName = string.Format(this.m_ItemName, j);
+        GameObject tabObj = this.m_SelectGridObject.FindCom(tabName);
+                if (null != tabObj)
                 {
-                    obj2.SetActive(false);
+                    tabObj.SetActive(false);
                 }
             }
             // The grid is laid out again on its next update so that hidden tabs leave no gaps.
