@@ -32,17 +32,17 @@ public class FortuneCatViewData {
         get {          
             // Math.Pow with the int cast overflows past place 9; only the five places from the
             // view are used.
-            int i1 = (int)(Math.Pow(10, CurDigitPlace + 1));
-            int i2 = (int)(Math.Pow(10, CurDigitPlace));
+            int nextPlaceValue = (int)(Math.Pow(10, CurDigitPlace + 1));
+            int placeValue = (int)(Math.Pow(10, CurDigitPlace));
             int num = 0;
-            // i2 is at least 1 for places 0 and up, so this branch does not run in practice.
-            if(i2 == 0)
+            // placeValue is at least 1 for places 0 and up, so this branch does not run in practice.
+            if(placeValue == 0)
             {
-                num = aRandomNum % i1 - aRandomNum % i2;
+                num = aRandomNum % nextPlaceValue - aRandomNum % placeValue;
             }
             else
             {
-                num = (aRandomNum % i1 - aRandomNum % i2) / i2;
+                num = (aRandomNum % nextPlaceValue - aRandomNum % placeValue) / placeValue;
             }
             return num;
         }
