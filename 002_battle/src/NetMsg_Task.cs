@@ -43,19 +43,19 @@ public class NetMsg_Task
 		taskRequest.id = id;
 		Action<int, int, TaskResponse> action = null;
 		Action<int, string> onFailed = null;
-		action = delegate(int cmd, int seqID, TaskResponse arg3)
+		action = delegate(int cmd, int seqID, TaskResponse response)
 		{
 			GameDebug.LogWithFormat(GameDebug.Color.red, "GetReward request success,cmd={0},seqID={1},response={2}", new object[]
 			{
 				cmd,
 				seqID,
-				arg3
+				response
 			});
-			if (arg3 != null && !(arg3.reslutTypeSpecified && arg3.reslutType == eTaskResultType.Task_General))
+			if (response != null && !(response.reslutTypeSpecified && response.reslutType == eTaskResultType.Task_General))
 			{
 				// RewardSucceed can run from both this callback and the pushed message for the
 				// same reward.
-				TaskView.RewardSucceed(arg3.id);
+				TaskView.RewardSucceed(response.id);
 			}
 		};
 		RequestSender.SendMessage<TaskRequest, TaskResponse>(Command.NET_MSG_TASK, taskRequest, action, onFailed, false);
