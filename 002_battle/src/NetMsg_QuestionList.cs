@@ -40,11 +40,11 @@ public class NetMsg_QuestionList
         sendMsg.channel = ClientInfo.getInstance().channel;
         // The submit UI is told of success only when OnMsgResponse returns true, which needs a
         // non-null response, a type other than -1 and SUBMIT_RESULT_SUCCESS.
-        System.Action<int, int, QuestionService.MsgSubmitQuestionResponse> OnSuccess = (int cmd, int seqID, QuestionService.MsgSubmitQuestionResponse arg3) =>
+        System.Action<int, int, QuestionService.MsgSubmitQuestionResponse> OnSuccess = (int cmd, int seqID, QuestionService.MsgSubmitQuestionResponse response) =>
         {
-            string logStr = string.Format("GameLogin request success,cmd={0},seqID={1},response={2}", cmd, seqID, arg3);
+            string logStr = string.Format("GameLogin request success,cmd={0},seqID={1},response={2}", cmd, seqID, response);
             GameDebug.LogWithFormat(GameDebug.Color.red, logStr);
-            if (OnMsgResponse(arg3))//成功先切换 界面  在打开 提示框
+            if (OnMsgResponse(response))//成功先切换 界面  在打开 提示框
             {
                 FeedbackLogic.NotifySubmitSuccess();
             }
@@ -79,11 +79,11 @@ public class NetMsg_QuestionList
         sendMsg.reportRequest = msgReportRequest;
         sendMsg.channel = ClientInfo.getInstance().channel;
 
-        System.Action<int, int, QuestionService.MsgSubmitQuestionResponse> OnSuccess = (int cmd, int seqID, QuestionService.MsgSubmitQuestionResponse arg3) =>
+        System.Action<int, int, QuestionService.MsgSubmitQuestionResponse> OnSuccess = (int cmd, int seqID, QuestionService.MsgSubmitQuestionResponse response) =>
         {
-            string logStr = string.Format("GameLogin request success,cmd={0},seqID={1},response={2}", cmd, seqID, arg3);
+            string logStr = string.Format("GameLogin request success,cmd={0},seqID={1},response={2}", cmd, seqID, response);
             GameDebug.LogWithFormat(GameDebug.Color.red, logStr);
-            OnReportMsgResponse(arg3);
+            OnReportMsgResponse(response);
         };
         System.Action<int, string> OnFailed = (ErrorCode, ErrorMsg) =>
         {
