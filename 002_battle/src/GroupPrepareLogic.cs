@@ -223,9 +223,9 @@ public class GroupPrepareLogic
 		position.y = y;
 		msg.position = position;
 		Action<CommonRspMsg> okFun = delegate(CommonRspMsg resp) {};
-		Action<int, string> failFun = delegate(int arg1, string arg2) {
+		Action<int, string> failFun = delegate(int errorCode, string errorMsg) {
             // Error code 4 makes the client send a leave request itself.
-            if(arg1 == 4)
+            if(errorCode == 4)
             {
                 //已经离开场景
                 SendLeavePrepareArea();
