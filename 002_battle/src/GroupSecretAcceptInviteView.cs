@@ -229,11 +229,11 @@ public class GroupSecretAcceptInviteView : UIBaseView
         GroupSecretCD cdCom = resDesc.gameObject.ReuseOrAdd<GroupSecretCD>();
         // Config texts 606 and 607 give the finished text and the h/m/s format.
         string end = ICfgHelper<CodeChineseHelper,CodeChineseCfg>.instance.GetCfg("606").Text;
-        Action<int> cd = delegate(int arg1)
+        Action<int> cd = delegate(int leftSeconds)
                             {
                                 // A count of 3725 seconds shows as 1 h 2 min 5 s; hours above 23
                                 // drop into days, which are not shown.
-                                TimeSpan timeSpan = new TimeSpan(0, 0, arg1);
+                                TimeSpan timeSpan = new TimeSpan(0, 0, leftSeconds);
                                 string timeText = string.Format(ICfgHelper<CodeChineseHelper,CodeChineseCfg>.instance.GetCfg("607").Text, timeSpan.Hours, timeSpan.Minutes, timeSpan.Seconds);
                                 resDesc.text = timeText;
                             };
