@@ -103,11 +103,11 @@ internal class PartPersonalChatView : IMainChatView
 		}
 		// Unlike InitNameInfoView, a contact that is already selected is not marked read and its
 		// history is not fetched again.
-		string text = PrivateChatData.Instance.CurPersonalChatUserId;
-		if (string.IsNullOrEmpty(text))
+		string curUserId = PrivateChatData.Instance.CurPersonalChatUserId;
+		if (string.IsNullOrEmpty(curUserId))
 		{
-			text = personalNameList[0].UserId;
-			this.NameInfoClickAction(text, onNameSelect);
+			curUserId = personalNameList[0].UserId;
+			this.NameInfoClickAction(curUserId, onNameSelect);
 		}
 		UITableExtension.UpdateContainer<PartNameInfo, PartPersonalNameInfo>(privateChatGrid, personalNameList, personalNameList.Count, UIPoolManager.Instance.GetUIPrefab(PartPersonalNameInfo.GetPrefab(), ViewID.UIChat), delegate(PartNameInfo data, PartPersonalNameInfo cell)
 		{
