@@ -90,17 +90,17 @@ internal class PartInteractionChatView : IMainChatView
 		}
 		else
 		{
-			int num = 0;
-			// A UserId that fails to parse leaves num at 0, and the method then returns before
+			int chatTypeValue = 0;
+			// A UserId that fails to parse leaves chatTypeValue at 0, and the method then returns before
 			// switching channel or filling the grid.
-			int.TryParse(personalNameList[0].UserId, out num);
-			if (num <= 0)
+			int.TryParse(personalNameList[0].UserId, out chatTypeValue);
+			if (chatTypeValue <= 0)
 			{
 				return;
 			}
 			// The view switches to the first entry's channel before the grid is built, so that
 			// entry's cell starts selected.
-			this.chatType = ((ChatService.eChatType)num);
+			this.chatType = ((ChatService.eChatType)chatTypeValue);
 			MainChatLogic.UpdateChannelType(this.chatType);
 			string curKey = ((int)this.chatType).ToString();
 			onNameSelect.Invoke(curKey);
@@ -130,13 +130,13 @@ internal class PartInteractionChatView : IMainChatView
 	/// </summary>
 	private void NameInfoClickAction(string key, Action<string> act)
 	{
-		int num = 0;
-		int.TryParse(key, out num);
-		if (num <= 0)
+		int chatTypeValue = 0;
+		int.TryParse(key, out chatTypeValue);
+		if (chatTypeValue <= 0)
 		{
 			return;
 		}
-		this.chatType = ((ChatService.eChatType)num);
+		this.chatType = ((ChatService.eChatType)chatTypeValue);
 		MainChatLogic.UpdateChannelType(this.chatType);
 		if (act == null)
 		{
