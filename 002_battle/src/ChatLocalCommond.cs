@@ -33,8 +33,8 @@ class ChatLocalCommond
         // Word 0 is the command prefix; the keyword is word 1, e.g. "x rewardInfo 3" runs
         // RewardInfo with 3.
         string[] cArray = content.Split(' ');
-        int temp = cArray.Length;
-        if (temp <= 1)
+        int wordCount = cArray.Length;
+        if (wordCount <= 1)
         {
             return false;
         }
@@ -63,8 +63,8 @@ class ChatLocalCommond
     {
         RewardID rewardState = RewardID.Copy;
         string[] contentArray = content.Split(' ');
-        int temp = contentArray.Length;
-        if (temp > 2)
+        int wordCount = contentArray.Length;
+        if (wordCount > 2)
         {
             int getVal = 0;
             // A missing or non-numeric value gives 0 as the reward type.
@@ -135,8 +135,8 @@ class ChatLocalCommond
     {
         string name = string.Empty;
         string[] cArray = content.Split(' ');
-        int temp = cArray.Length;
-        if (temp > 2)
+        int wordCount = cArray.Length;
+        if (wordCount > 2)
         {
             name = cArray[2];
         }
