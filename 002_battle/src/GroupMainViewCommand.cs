@@ -31,11 +31,11 @@ public class GroupMainViewCommand : ControllerCommand
                 };
             }
             
-            int num;
+            int commandIndex;
             // Unknown command strings are ignored.
-            if (commandIndexMap.TryGetValue(str, out num))
+            if (commandIndexMap.TryGetValue(str, out commandIndex))
             {
-                switch (num)
+                switch (commandIndex)
                 {
                     case 0:
                         GroupMainLogic.DonateHandler(null);
