@@ -166,9 +166,9 @@ public class GCompAuditionLogic
 
         // End time and server time are in milliseconds; dividing by 1000 gives seconds. For
         // example 90 500 ms left gives 90 s, and a past end time is clamped to 0.
-        int CD = (int)(((long)rspData.selectionEndTime - TimeUtil.GetServerTime()) / 1000);
+        int CD = (int)((rspData.selectionEndTime - TimeUtil.GetServerTime()) / 1000);
         //已经到时间了
         viewData.AuditionEndCd = CD <= 0 ? 0 : CD;
-        viewData.AuditionEndDate = TimeUtil.GetDateByStamp((long)rspData.selectionEndTime);
+        viewData.AuditionEndDate = TimeUtil.GetDateByStamp(rspData.selectionEndTime);
     }
 }
