@@ -205,8 +205,7 @@ public class FortuneCatLogic {
         if(CSharpFunctionToLua.Check("FortuneCatLogic", "IsOpening"))
         {
             object ret = CSharpFunctionToLua.CallLuaFunction("FortuneCatLogic", "IsOpening", new object[0]);
-            bool ret2 = (bool)CSharpFunctionToLua.ConvertReturnValue(ret, "bool");
-            return ret2;
+            return (bool)CSharpFunctionToLua.ConvertReturnValue(ret, "bool");
         }
 
         if (viewData.SynItem == null)
