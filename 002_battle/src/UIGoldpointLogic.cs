@@ -162,8 +162,7 @@ public class UIGoldpointLogic {
             if (CSharpFunctionToLua.Check("UIGoldpointLogic", "IsShow"))
             {
                 object luaRet = CSharpFunctionToLua.CallLuaFunction("UIGoldpointLogic", "IsShow");
-                bool ret = (bool)CSharpFunctionToLua.ConvertReturnValue(luaRet, "bool");
-                return ret;
+                return (bool)CSharpFunctionToLua.ConvertReturnValue(luaRet, "bool");
             }
 			
             // Unity's bool operator on the view is false for destroyed objects as well as null.
