@@ -267,8 +267,7 @@ public class UISignTipsLogic
         if (CSharpFunctionToLua.Check("UISignTips", "GetSignId"))
         {
             object returnValue = CSharpFunctionToLua.CallLuaFunction("UISignTips", "GetSignId");
-            string returnCSharpValue = (string)CSharpFunctionToLua.ConvertReturnValue(returnValue, "string");
-            return returnCSharpValue;
+            return (string)CSharpFunctionToLua.ConvertReturnValue(returnValue, "string");
         }
         return m_SignTipsLogic.signId;
     }
