@@ -542,8 +542,7 @@ class MainChatLogic
         if (CSharpFunctionToLua.Check("MainChatLogic", "GetChatLock"))
         {
             object luaResult = CSharpFunctionToLua.CallLuaFunction("MainChatLogic", "GetChatLock");
-            bool result = (bool)CSharpFunctionToLua.ConvertReturnValue(luaResult, "bool" ) ;
-            return result;
+            return (bool)CSharpFunctionToLua.ConvertReturnValue(luaResult, "bool" ) ;
         }
         return logic.chatLock;
     }
@@ -553,8 +552,7 @@ class MainChatLogic
         if (CSharpFunctionToLua.Check("MainChatLogic", "IsInPrivateChatView"))
         {
             object luaResult = CSharpFunctionToLua.CallLuaFunction("MainChatLogic", "IsInPrivateChatView");
-            bool result = (bool)CSharpFunctionToLua.ConvertReturnValue(luaResult, "bool" ) ;
-            return result;
+            return (bool)CSharpFunctionToLua.ConvertReturnValue(luaResult, "bool" ) ;
         }
         UIMainChatView view = UIManager.Instance.GetView(ViewID.UIChat) as UIMainChatView;
         return view && view.IsInPrivateChatView();
