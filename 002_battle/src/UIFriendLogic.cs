@@ -254,8 +254,7 @@ public class UIFriendLogic
         if (CSharpFunctionToLua.Check("UIFriendLogic", "IsMyFriend"))
         {
             object ret = CSharpFunctionToLua.CallLuaFunction("UIFriendLogic", "IsMyFriend", userId);
-            bool value = (bool)CSharpFunctionToLua.ConvertReturnValue(ret, "bool");
-            return value;
+            return (bool)CSharpFunctionToLua.ConvertReturnValue(ret, "bool");
         }
         // Linear scan matching userId by string equality; returns false when the friend list is
         // empty.
