@@ -221,8 +221,7 @@ public class UIGambleDataMgr
 
                     // Config text holds a literal backslash-n, which is turned into a real line
                     // break.
-                    var ret = tmp.Replace("\\n", "\n");
-                    return ret;
+                    return tmp.Replace("\\n", "\n");
                 }
                 else
                 {
@@ -231,8 +230,7 @@ public class UIGambleDataMgr
                     var tmp = string.Format(tip, highQuality);
 
 
-                    var ret = tmp.Replace("\\n", "\n");
-                    return ret;
+                    return tmp.Replace("\\n", "\n");
                 }
             }
         }
