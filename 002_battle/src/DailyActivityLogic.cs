@@ -52,8 +52,7 @@ public class DailyActivityLogic
         for (int i = 0; i < reward.Length; i++)
         {
             string prefab = "Assets/UIPrefab/MainCity/Daily/PART_Sprite_reward.prefab";
-            GameObject uiobj = UIPoolManager.Instance.GetUIPrefab(prefab, ViewID.UIDailyView);
-            GameObject item = uiobj;
+            GameObject item = UIPoolManager.Instance.GetUIPrefab(prefab, ViewID.UIDailyView);
             UIUtility.AddChildToTarget(rewardItemRoot, item);
 
             string[] rewardValue = reward[i].Split(':');
