@@ -281,9 +281,9 @@ public class UIStore : UIBaseView
     public void RefreshCost()
     {
         costIcon.spriteName = SpriteUtil.GetSpecialItemImage(store.cfg.showType);
-        costIcon.gameObject.SetActive(store.cfg.showType != 1 
-            && store.cfg.showType != 2 
-            && store.cfg.showType != 3);
+        costIcon.gameObject.SetActive(store.cfg.showType != (int)eSpecialItemId.Coin 
+            && store.cfg.showType != (int)eSpecialItemId.Gold 
+            && store.cfg.showType != (int)eSpecialItemId.Power);
 
         cost.text = RoleMgr.GetReward((eSpecialItemId)store.cfg.showType).ToString();
     }
