@@ -152,7 +152,7 @@ public class FortuneCatLogic {
     {
         List<ActivityCfgGoods> reward = new List<ActivityCfgGoods>();
         // Item id 2 is the reward item used for the gold prize.
-        ActivityCfgGoods g = new ActivityCfgGoods(2, gainGold);
+        ActivityCfgGoods g = new ActivityCfgGoods((int)eSpecialItemId.Gold, gainGold);
         reward.Add(g);
         ActivityUtil.ShowRewardListPopUpView(reward, false);
     }
