@@ -24,7 +24,7 @@ public class ActivityRedEnvelopTypeLogic
                     List<ActivityCfgGoods> rewards = new List<ActivityCfgGoods>();
                     // The shown reward is built locally from the item's saved gold, with goods
                     // type 2, and not from the response.
-                    ActivityCfgGoods activityCfgGoods = new ActivityCfgGoods(2, item.GoldCount);
+                    ActivityCfgGoods activityCfgGoods = new ActivityCfgGoods((int)eSpecialItemId.Gold, item.GoldCount);
                     rewards.Add(activityCfgGoods);
                     OpenRedPacketLogic.Instance.Show(rewards);
                     // The lobby view is refreshed only after a successful claim. A failure only
