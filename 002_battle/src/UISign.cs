@@ -231,8 +231,8 @@ public class UISign : UIBaseView
 
     /// <summary>
     /// todayBtnObj is worked out but never used after the null check, so this method changes no
-    /// visible state. The loop stops before the last child. The inner status 4/3 test sits inside a
-    /// 5/2 branch and so can never be true.
+    /// visible state. The loop stops before the last child. The inner NOT_SIGN/RESIGNABLE test sits
+    /// inside a SIGN_YET/DOUBLE_ABLE branch and so can never be true.
     /// </summary>
     private void SetTodayBtn()
     {
@@ -242,11 +242,11 @@ public class UISign : UIBaseView
             PartSignItem signItem = m_ItemGrid.GetChild(i).GetComponent<PartSignItem>();
             tagUserData userData = signItem.GetUserData();
             int status = (int)userData.m_nValue;
-            if (status == 1)
+            if (status == EBtnStatus.CURRENT)
             {
                 todayBtnObj = m_ItemGrid.transform.GetChild(i).gameObject;
             }
-            if (status == 5 || status == 2)
+            if (status == EBtnStatus.SIGN_YET || status == EBtnStatus.DOUBLE_ABLE)
             {
                 if (i == m_ItemGrid.transform.childCount)
                 {
@@ -255,7 +255,7 @@ public class UISign : UIBaseView
                 else
                 {
                     Transform child = m_ItemGrid.transform.GetChild(i + 1);
-                    if (status == 4 || status == 3)
+                    if (status == EBtnStatus.NOT_SIGN || status == EBtnStatus.RESIGNABLE)
                     {
                         todayBtnObj = m_ItemGrid.transform.GetChild(i).gameObject;
                     }
@@ -330,20 +330,20 @@ public class UISign : UIBaseView
         button.SetEffectStatus(false);
         switch (status)
         {
-            case 5:
+            case EBtnStatus.SIGN_YET:
                 button.SetSignYet(true);
                 button.SetSignYetAlreadyStatus(true);
                 break;
-            case 4:
+            case EBtnStatus.NOT_SIGN:
                 break;
-            case 1:
+            case EBtnStatus.CURRENT:
                 button.SetCurrent(true);
                 button.SetEffectStatus(true);
                 break;
-            case 3:
+            case EBtnStatus.RESIGNABLE:
                 button.SetResign(true);
                 break;
-            case 2:
+            case EBtnStatus.DOUBLE_ABLE:
                 button.SetSignYet(true);
                 button.SetSignYetAlreadyStatus(false);
                 button.SetDouble(true);
