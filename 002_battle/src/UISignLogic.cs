@@ -282,20 +282,20 @@ public class UISignLogic
 
         switch (status)
         {
-            case 5:
-            case 4:
+            case EBtnStatus.SIGN_YET:
+            case EBtnStatus.NOT_SIGN:
                 UISignTipsLogic.ShowView(value);
                 break;
-            case 1:
+            case EBtnStatus.CURRENT:
                 // Today's sign request is sent first. ShowDouble with false then only records
                 // whether the player qualifies for the double reward.
                 NetMsg_Sign.sendSignMsg(SignService.ERequestType.MSG_SIGN, value);
                 uisignLogic.ShowDouble(value, false);
                 break;
-            case 3:
+            case EBtnStatus.RESIGNABLE:
                 ProcessResign(value);
                 break;
-            case 2:
+            case EBtnStatus.DOUBLE_ABLE:
                 uisignLogic.ShowDouble(value);
                 break;
             default:
