@@ -13,7 +13,7 @@ class ChannelChatData
     /// This is the index in msgList from which messages are new since the last GetMsgData call.
     /// </summary>
     private int updateIndex = 0;
-    private List<ChatService.ChatMessageData> msgList = new List<ChatService.ChatMessageData>(20);
+    private List<ChatService.ChatMessageData> msgList = new List<ChatService.ChatMessageData>(ChatData.CHAT_MESSAGE_MAX_SIZE);
 
 	/// <summary>
 	/// 添加聊天
@@ -31,7 +31,7 @@ class ChannelChatData
         int preEnd = msgList.Count;
         int total = count + preEnd;
 
-        int start = total - 20;
+        int start = total - ChatData.CHAT_MESSAGE_MAX_SIZE;
         start = start <= 0 ? 0 : start;
 
         int end = start;
