@@ -140,10 +140,10 @@ public class GCompAuditionLogic
                                                 , string.Empty
                                                 , string.Empty
                                                 , 0
-                                                , (int)tempData.fighting
+                                                , tempData.fighting
                                                 , 0
-                                                , (int)tempData.upNum
-                                                , (int)tempData.ranking);
+                                                , tempData.upNum
+                                                , tempData.ranking);
             rankGrouplist.Add(rankGroupInfo);
         }
         viewData.RankGroupList = rankGrouplist;
@@ -157,10 +157,10 @@ public class GCompAuditionLogic
                                                              , string.Empty
                                                              , string.Empty
                                                              , 0
-                                                             , (int)rspData.ownGroupData.fighting
+                                                             , rspData.ownGroupData.fighting
                                                              , 0
-                                                             , (int)rspData.ownGroupData.upNum
-                                                             , (int)rspData.ownGroupData.ranking);
+                                                             , rspData.ownGroupData.upNum
+                                                             , rspData.ownGroupData.ranking);
             viewData.MyGroupInfo = ownGroupInfo;
         }
 
