@@ -322,9 +322,9 @@ public class GroupSecretTagDefen : IGroupSecretTagView
                                            var desc =
                                                string.Format(
                                                    CodeChineseHelper.instance.GetCfg("607").Text,
-                                                   new TimeSpan(0, 0, (int)cd).Hours,
-                                                   new TimeSpan(0, 0, (int)cd).Minutes,
-                                                   new TimeSpan(0, 0, (int)cd).Seconds);
+                                                   new TimeSpan(0, 0, cd).Hours,
+                                                   new TimeSpan(0, 0, cd).Minutes,
+                                                   new TimeSpan(0, 0, cd).Seconds);
 
                                            resDesc.text = desc;
                                        };
