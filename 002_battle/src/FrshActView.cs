@@ -119,8 +119,7 @@ public class FrshActView : UIBaseView, ListViewInterface
         }
         //装载3D模型
         string rolePath = "Assets/Model/Charactor/Prefab/" + modelId + ".prefab";
-        GameObject roleResource = AssetManager.Instance.LoadRes(rolePath, typeof(GameObject)) as GameObject;
-        GameObject roleModel = (GameObject)roleResource;
+        GameObject roleModel = AssetManager.Instance.LoadRes(rolePath, typeof(GameObject)) as GameObject;
         roleModel.SetActive(false);
         roleModel.transform.SetParent(parent);
         roleModel.transform.localPosition = Vector3.zero;
