@@ -42,8 +42,8 @@ public class UINoticeLogic
 		}
 		// The logout handler resets the first-show flag and drops the main-view subscription made
 		// at login, so a later login starts fresh.
-		var eve = GameMainEvent.OnLogout.ToString();
-		cancel = UIEventMgr.Register(eve, (arg1, arg2) => {
+		var logoutEvent = GameMainEvent.OnLogout.ToString();
+		cancel = UIEventMgr.Register(logoutEvent, (arg1, arg2) => {
 			if(arg1.Equals(GameMainEvent.OnLogout.ToString()))
 			{
 				isFirstShow = false;
@@ -51,9 +51,9 @@ public class UINoticeLogic
 			}
 		});
 		
-		var reCon = GameMainEvent.OnLogin.ToString();         
+		var loginEvent = GameMainEvent.OnLogin.ToString();         
 		// cancel collects both registrations, so one call to it removes both handlers.
-		cancel += UIEventMgr.Register(reCon, (typ, arg) => {
+		cancel += UIEventMgr.Register(loginEvent, (typ, arg) => {
 			if(typ.Equals(GameMainEvent.OnLogin.ToString()))
 			{
 				isFirstShow = false;
