@@ -43,8 +43,8 @@ public class UINoticeLogic
 		// The logout handler resets the first-show flag and drops the main-view subscription made
 		// at login, so a later login starts fresh.
 		var logoutEvent = GameMainEvent.OnLogout.ToString();
-		cancel = UIEventMgr.Register(logoutEvent, (arg1, arg2) => {
-			if(arg1.Equals(GameMainEvent.OnLogout.ToString()))
+		cancel = UIEventMgr.Register(logoutEvent, (eventName, arg2) => {
+			if(eventName.Equals(GameMainEvent.OnLogout.ToString()))
 			{
 				isFirstShow = false;
 				cancelSubscribe = cancelSubscribe.DoOnceNull();
@@ -59,8 +59,8 @@ public class UINoticeLogic
 				isFirstShow = false;
 				// At each login this subscribes to view-show events and schedules ShowAllActi on
 				// an async UI task whenever the main view is shown.
-				var cancelShow = UIBaseView.OnShowEventStream.SubscribeAndFire((arg1, isClose) => {
-					if(arg1 == ViewID.MainView){
+				var cancelShow = UIBaseView.OnShowEventStream.SubscribeAndFire((viewId, isClose) => {
+					if(viewId == ViewID.MainView){
 						AsynUITask.Run(() => {
 							ShowAllActi();
 						});
