@@ -39,9 +39,9 @@ public class NoticeMainLogic
         // Both handlers compare the event name again, so a handler that receives another event
         // leaves the flag alone.
         string logoutEvent = Main.GameMainEvent.OnLogout.ToString();
-        UIEventMgr.Register(logoutEvent, delegate(string arg1, object arg2)
+        UIEventMgr.Register(logoutEvent, delegate(string eventName, object arg2)
         {
-            if (arg1.Equals(Main.GameMainEvent.OnLogout.ToString()))
+            if (eventName.Equals(Main.GameMainEvent.OnLogout.ToString()))
             {
                 NoticeMainLogic.isFirstShow = false;
             }
