@@ -93,9 +93,9 @@ namespace Privilege
             // twice may register it twice.
             if (logoutHandler == null)
             {
-                logoutHandler = (arg1, arg2) =>
+                logoutHandler = (eventName, arg2) =>
                 {
-                    if (arg1.Equals(Main.GameMainEvent.OnLogout.ToString()))
+                    if (eventName.Equals(Main.GameMainEvent.OnLogout.ToString()))
                     {
                         Clear();
                     }
@@ -533,9 +533,9 @@ namespace Privilege
             public static void registerEvents()
             {
                 string logoutEvent = Main.GameMainEvent.OnLogout.ToString();
-                UIEventSystem.UIEventMgr.Register(logoutEvent, (arg1, arg2) =>
+                UIEventSystem.UIEventMgr.Register(logoutEvent, (eventName, arg2) =>
                 {
-                    if (arg1.Equals(Main.GameMainEvent.OnLogout.ToString()))
+                    if (eventName.Equals(Main.GameMainEvent.OnLogout.ToString()))
                     {
                         Clear();
                     }
