@@ -389,10 +389,10 @@ public class UIGambleRewardList
             {
                 //先移除old go
                 string itemName = "CellClone" + (curIndex + 1);
-                GameObject item2 = itemGo.parent().FindCom(itemName);
-                if (item2 != null)
+                GameObject oldClone = itemGo.parent().FindCom(itemName);
+                if (oldClone != null)
                 {
-                    GameObject.DestroyImmediate(item2);
+                    GameObject.DestroyImmediate(oldClone);
                 }
 
                 GameObject go = itemTemplate.CloneGO(itemGo.parent(), true);
