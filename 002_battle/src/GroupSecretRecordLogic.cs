@@ -96,8 +96,8 @@ public class GroupSecretRecordLogic
             // success.
             if (resp.isSuccess)
             {
-                var msg2 = resp.getDefendRewardRspMsg;
-                GroupSecretDefendRewardLogic.ShowView(msg2.defendTimes, msg2.getDefendRewardKeyNum);
+                var defendRewardRsp = resp.getDefendRewardRspMsg;
+                GroupSecretDefendRewardLogic.ShowView(defendRewardRsp.defendTimes, defendRewardRsp.getDefendRewardKeyNum);
                 GroupSecretLogic.Instance.FireData();
             }
         };
