@@ -117,8 +117,7 @@ public class GroupSecretTeamLogic
         if (GroupSecretLogic.Instance.CheckIfEnoughRobKey(viewData.SecretInfo))
         {
             // 出战时 代表挑战他人
-            var cfg1 = GroupSecretResourceCfgHelper.instance;
-            var resourceCfg = cfg1.GetCfg(viewData.SecretInfo.CfgId.ToString());
+            var resourceCfg = GroupSecretResourceCfgHelper.instance.GetCfg(viewData.SecretInfo.CfgId.ToString());
             GroupSecretEmBattleHelper.ShowBattleView(resourceCfg.CopyId, viewData.Defender);
         }
         else
