@@ -160,15 +160,15 @@ public class NoticeMainView : UIBaseView
             {
                 // Tab objects are found by index name, so the item at index i is reused for the
                 // notice at index i.
-                string str = string.Format(this.m_ItemName, i);
-                GameObject target = this.m_SelectGridObject.FindCom(str);
+                string tabName = string.Format(this.m_ItemName, i);
+                GameObject target = this.m_SelectGridObject.FindCom(tabName);
                 if (null == target)
                 {
                     // A new tab item is taken from the pool only when no child with that name
                     // exists yet.
                     target = UIPoolManager.Instance.GetUIPrefab(NoticeButton_Path, ViewID.UI_MagicHandbook);
                     UIUtility.AddChildToTarget(this.m_SelectGridObject, target, false, ViewID.Invaild);
-                    target.name = str;
+                    target.name = tabName;
                 }
                 target.SetActive(true);
                 NoticeViewTab tab = target.ReuseOrAdd<NoticeViewTab>();
