@@ -30,10 +30,10 @@ public class GCompGenPanel : MonoBehaviour
 
     public void ShowOrHide(bool show)
     {
-        string temp = string.Empty;
+        string tips = string.Empty;
         // isShowBtnEffect is true when entry is not allowed. In that case the button is greyed and
         // its collider disabled, and the glow effect is hidden.
-        var isShowBtnEffect = !GCompMainLogic.Instance.IfCanGoIntoPrepareScene(out temp);
+        var isShowBtnEffect = !GCompMainLogic.Instance.IfCanGoIntoPrepareScene(out tips);
         GCompUtil.GrayAndDisableBoxCollider(btnToPreScene, isShowBtnEffect, true);
         fxBtn.SetActive(!isShowBtnEffect);
         btnToPreScene.gameObject.SetActive(show);
