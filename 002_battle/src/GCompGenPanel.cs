@@ -31,11 +31,11 @@ public class GCompGenPanel : MonoBehaviour
     public void ShowOrHide(bool show)
     {
         string tips = string.Empty;
-        // isShowBtnEffect is true when entry is not allowed. In that case the button is greyed and
+        // cannotEnter is true when entry is not allowed. In that case the button is greyed and
         // its collider disabled, and the glow effect is hidden.
-        var isShowBtnEffect = !GCompMainLogic.Instance.IfCanGoIntoPrepareScene(out tips);
-        GCompUtil.GrayAndDisableBoxCollider(btnToPreScene, isShowBtnEffect, true);
-        fxBtn.SetActive(!isShowBtnEffect);
+        var cannotEnter = !GCompMainLogic.Instance.IfCanGoIntoPrepareScene(out tips);
+        GCompUtil.GrayAndDisableBoxCollider(btnToPreScene, cannotEnter, true);
+        fxBtn.SetActive(!cannotEnter);
         btnToPreScene.gameObject.SetActive(show);
         btnReward.gameObject.SetActive(show);
         btnGuess.gameObject.SetActive(show);
