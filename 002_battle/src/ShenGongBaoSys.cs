@@ -116,12 +116,12 @@ public class ShenGongBaoItem : SynItem
     /// </summary>
     public void SortSubItem()
     {
-        Comparison<ShenGongBaoSubItem> cfg = delegate(ShenGongBaoSubItem arg1, ShenGongBaoSubItem arg2)
+        Comparison<ShenGongBaoSubItem> compareById = delegate(ShenGongBaoSubItem arg1, ShenGongBaoSubItem arg2)
         {
             string aa = arg1.Cfg.Id.ToString(),
                    bb = arg2.Cfg.Id.ToString();
             return string.Compare(aa, bb);
         };
-        subItemList.Sort(cfg);
+        subItemList.Sort(compareById);
     }
 }
