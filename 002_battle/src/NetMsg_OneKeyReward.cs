@@ -19,7 +19,7 @@ public class NetMsg_OneKeyReward
         OneKeyGetRewardRequest msg = new OneKeyGetRewardRequest();
         msg.oneKeyType = type;
         // A null response is ignored and no tip is shown.
-        System.Action<int, int, OneKeyGetRewardResponse> request = delegate(int cmd, int sseqID, OneKeyGetRewardResponse arg)
+        System.Action<int, int, OneKeyGetRewardResponse> onResponse = delegate(int cmd, int sseqID, OneKeyGetRewardResponse arg)
         {
 
             if (arg != null)
@@ -89,6 +89,6 @@ public class NetMsg_OneKeyReward
         };
         // Network failures are not handled here; the caller's action then never runs.
         System.Action<int, string> failed = null;
-        RequestSender.SendMessage<OneKeyGetRewardRequest, OneKeyGetRewardResponse>(MsgDef.Command.MethodId_OneKeyGetReward, msg, request, failed, false);
+        RequestSender.SendMessage<OneKeyGetRewardRequest, OneKeyGetRewardResponse>(MsgDef.Command.MethodId_OneKeyGetReward, msg, onResponse, failed, false);
     }
 }
