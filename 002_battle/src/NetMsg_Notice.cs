@@ -21,7 +21,7 @@ class NetMsg_Notice
 
         // A null response shows nothing; the notice text is passed straight to the login notice
         // view.
-        System.Action<int, int, NoticeResponse> request = delegate(int cmd, int sseqID, NoticeResponse arg)
+        System.Action<int, int, NoticeResponse> onResponse = delegate(int cmd, int sseqID, NoticeResponse arg)
         {
             if (arg != null)
             {
@@ -32,6 +32,6 @@ class NetMsg_Notice
         System.Action<int, string> failed = null;
         // Failures are ignored because the failure callback is null; the trailing true is a send
         // option that the other requests here pass as false.
-        RequestSender.SendMessage<NoticeRequest, NoticeResponse>(MsgDef.Command.MethodId_GetNotice, req, request, failed, true);
+        RequestSender.SendMessage<NoticeRequest, NoticeResponse>(MsgDef.Command.MethodId_GetNotice, req, onResponse, failed, true);
     }
 }
