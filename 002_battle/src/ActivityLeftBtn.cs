@@ -160,12 +160,12 @@ public class ActivityLeftBtn : MonoBehaviour
         redRequest.id = redPointId;
         redRequest.extraInfo = itemMe.CfgId;
         // The response is ignored; the dot is cleared by the next red point update.
-        System.Action<int, int, RedPointService.RedPointServiceResponse> sender = (arg1, arg2, resp) =>
+        System.Action<int, int, RedPointService.RedPointServiceResponse> onResponse = (arg1, arg2, resp) =>
         {
             return;
         };
         RequestSender.SendMessage<RedPointService.RedPointServiceRequest, RedPointService.RedPointServiceResponse>
-            (MsgDef.Command.REQUEST_RED_POINT_LIST, redRequest, sender);
+            (MsgDef.Command.REQUEST_RED_POINT_LIST, redRequest, onResponse);
     }
 
     public void AnActivitySelected(string eventType, object itemObject)
