@@ -242,7 +242,7 @@ public class GroupPrepareLogic
 		CommonGetDataReqMsg reqMsg = new CommonGetDataReqMsg();
 		reqMsg.reqType = GCRequestType.GET_MIX_RANK_LIST;
 		// The response handler does nothing here.
-		Action<int, int, CommonGetDataRspMsg> unKown = delegate(int arg1, int arg2, CommonGetDataRspMsg resp) {};
-		RequestSender.SendMessage<CommonGetDataReqMsg, CommonGetDataRspMsg>(MsgDef.Command.GetData, reqMsg, unKown, null, true);
+		Action<int, int, CommonGetDataRspMsg> onResponse = delegate(int arg1, int arg2, CommonGetDataRspMsg resp) {};
+		RequestSender.SendMessage<CommonGetDataReqMsg, CommonGetDataRspMsg>(MsgDef.Command.GetData, reqMsg, onResponse, null, true);
 	}
 }
