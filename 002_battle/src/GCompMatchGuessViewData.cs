@@ -48,10 +48,10 @@ public class GCompMatchGuessViewData{
 	public string Title{
 		get {
 			GCompMatchSyn matchDate = GCompMatchHolder.Instance.GetMatchSyn ();
-			int lowLevel = matchDate.Session;
+			int session = matchDate.Session;
 			// Example: HalfType gives 16 for the title's second value, any other type gives 8.
-			int type = (matchDate.MatchNumType == GCompMatchNumType.HalfType)?16:8; 
-			string title = string.Format (ICfgHelper<CodeChineseHelper, CodeChineseCfg>.instance.GetCfg("536").Text,lowLevel,type);
+			int topCount = (matchDate.MatchNumType == GCompMatchNumType.HalfType)?16:8; 
+			string title = string.Format (ICfgHelper<CodeChineseHelper, CodeChineseCfg>.instance.GetCfg("536").Text,session,topCount);
 			return title;
 		}
 	}
