@@ -42,7 +42,7 @@ public class ActivityMainView : UIBaseView, ListViewInterface
 
     private string itemIndentify = "ActivityLeftBtn";
 
-    private GameObject temp;
+    private GameObject leftBtnObject;
 
     private GameObject prefab;
 
@@ -263,15 +263,15 @@ public class ActivityMainView : UIBaseView, ListViewInterface
             cell.identify = itemIndentify;
             prefab = UIPoolManager.Instance.GetUIPrefab(this.leftBtnPrefab, ViewID.ActivityMain);
 
-            temp = UIUtility.AddChildToTarget(listView.gameObject, prefab, false);
+            leftBtnObject = UIUtility.AddChildToTarget(listView.gameObject, prefab, false);
 
-            ActivityLeftBtn item = temp.GetComponent<ActivityLeftBtn>();
+            ActivityLeftBtn item = leftBtnObject.GetComponent<ActivityLeftBtn>();
             if (item == null)
             {
-                item = temp.AddComponent<ActivityLeftBtn>();
+                item = leftBtnObject.AddComponent<ActivityLeftBtn>();
             }
             item.InitComponent();
-            cell.content = temp;
+            cell.content = leftBtnObject;
         }
         else
         {
