@@ -42,8 +42,8 @@ class ChatSettingLogic
         string data = PlayerPrefs.GetString(saveKey);
 
         // An empty or missing pref yields null, which is replaced by an empty list.
-        List<int> temp = JsonMapper.ToObject<List<int>>(data);
-        channelList = temp ?? new List<int>();
+        List<int> savedChannels = JsonMapper.ToObject<List<int>>(data);
+        channelList = savedChannels ?? new List<int>();
     }
 
     private void Show()
