@@ -366,20 +366,20 @@ public sealed class GroupSettingView :
                                     item.SetSelected(true);
                                     this.curSelectedID = memberID;
                                     this.lastItem = item;
-                                    GroupMemberData temp = null;
+                                    GroupMemberData clickedMember = null;
                                     // The member is looked up by UserId in the list captured when
-                                    // the table was filled. If no entry matches, temp stays null
+                                    // the table was filled. If no entry matches, clickedMember stays null
                                     // and the buttons are laid out as for no selection.
                                     foreach (var tempData in applyList)
                                     {
                                         if (string.Equals(tempData.UserId, this.curSelectedID))
                                         {
-                                            temp = tempData;
+                                            clickedMember = tempData;
                                             this.curMember = tempData;
                                             break;
                                         }
                                     }
-                                    this.UpdateFuncBtns(userPost, groupLevel, temp);
+                                    this.UpdateFuncBtns(userPost, groupLevel, clickedMember);
                                 };
                             });
         // curSelectedID may be empty or null (ClearViewStateData sets null). IsNullOrEmpty covers
