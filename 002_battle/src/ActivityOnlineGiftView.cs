@@ -128,11 +128,11 @@ public class ActivityOnlineGiftView : UIBaseView
         var comGiftCfg = ICfgHelper<ComGiftCfgHelper, ComGiftCfg>.instance.GetCfg(currentGiftId);
         for (int i = 0; i < comGiftCfg.GiftList.Count; i++)
         {
-            GiftCount temp = comGiftCfg.GiftList[i];
+            GiftCount giftCount = comGiftCfg.GiftList[i];
             PartItemIcon itemGo = PartItemIcon.GetItemIcon(currentGiftTabel.transform);
             itemGo.bPressShowTip = true;
             // GiftId must parse as an int, otherwise int.Parse throws.
-            itemGo.SetData(int.Parse(temp.GiftId), temp.Count);
+            itemGo.SetData(int.Parse(giftCount.GiftId), giftCount.Count);
         }
         currentGiftTabel.Reposition();
     }
@@ -151,10 +151,10 @@ public class ActivityOnlineGiftView : UIBaseView
             var comGiftCfg = ICfgHelper<ComGiftCfgHelper, ComGiftCfg>.instance.GetCfg(nextGiftId);
             for (int i = 0; i < comGiftCfg.GiftList.Count; i++)
             {
-                GiftCount temp = comGiftCfg.GiftList[i];
+                GiftCount giftCount = comGiftCfg.GiftList[i];
                 PartItemIcon itemGo = PartItemIcon.GetItemIcon(nextGiftTabel.transform);
                 itemGo.bPressShowTip = true;
-                itemGo.SetData(int.Parse(temp.GiftId), temp.Count);
+                itemGo.SetData(int.Parse(giftCount.GiftId), giftCount.Count);
             }
             nextGiftTabel.Reposition();
         }
