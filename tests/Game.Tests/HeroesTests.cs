@@ -753,7 +753,7 @@ namespace Game.Tests
             }
         }
 
-        // Issue 64, item 4: the Archer (hero 2002, opened from the role list's row) has learned its Shot (100201_1, of
+        // The Archer (hero 2002, opened from the role list's row) has learned its Shot (100201_1, of
         // property 1); pressed in the Skill tab, its tip's third line names the property from the magic property table.
         [Fact]
         public void TheArchersLearnedShotTipNamesItsProperty()
@@ -786,7 +786,7 @@ namespace Game.Tests
             }
         }
 
-        // Issue 64, item 6: with no skill points left (and the hero privilege SKILL_POINT_NUM on), the Skill tab's buy
+        // With no skill points left (and the hero privilege SKILL_POINT_NUM on), the Skill tab's buy
         // button asks with the skill point table's first purchase (10 points for 20 gold); yes sends the
         // SKILL_GENERAL_REQUEST buy, and the server's answer (gold and purchases synced first) gives the points.
         [Fact]
