@@ -464,7 +464,7 @@ namespace Game.Tests
             Assert.Equal(new[] { 1101, 1102 }, heroes);
         }
 
-        // Job 5, plot's scene root: nothing in the game adds PlotMain (the prologue scene's root is
+        // Plot's scene root: nothing in the game adds PlotMain (the prologue scene's root is
         // PrologueSceneMgr, which plays its story through PlotPlayMgr); it is the first root of its own scene,
         // started by class name as the engine starts a scene. It registers the framework's managers, takes the
         // UI pump and reloads the configs; a story then plays from its table in that scene to its end.
@@ -560,7 +560,7 @@ namespace Game.Tests
             return null;
         }
 
-        // Job 4, embattle: MainViewNew's BtnFormation (MainViewEmbattleLogic.ShowView) shows the main role
+        // Embattle: MainViewNew's BtnFormation (MainViewEmbattleLogic.ShowView) shows the main role
         // and the synced hero; clicking the hero's head places it in slot 1, OK sends a BattleCommonReqMsg
         // SavePositionType of the "copy" lineup, and the lineup the server syncs back under the type it was saved with
         // is the one the main city shows once the editor closes (MainCityNew.RefreshHeroes).
@@ -618,7 +618,7 @@ namespace Game.Tests
     [Collection("Game")]
     public class PlotGameTests
     {
-        // Job 5, plot: PlotPlayMgr.StartPlay reads plot/demo.json (an EmptyTime step of 0.1 s, then EndPlot),
+        // Plot: PlotPlayMgr.StartPlay reads plot/demo.json (an EmptyTime step of 0.1 s, then EndPlot),
         // runs the steps' handlers in stepId order, and the EndPlot handler ends the plot: the story is
         // recorded as finished and queued for the server's plot record.
         [Fact]
@@ -683,7 +683,7 @@ namespace Game.Tests
                 + "\"armyMagic\":{\"id\":\"m-" + id + "\",\"modelId\":602001,\"level\":1}}";
         }
 
-        // Job 2, PVP: the enemy item's challenge (ArenaMgr.ReqMsgArenaFightPrepare) shows the attack lineup;
+        // PVP: the enemy item's challenge (ArenaMgr.ReqMsgArenaFightPrepare) shows the attack lineup;
         // its start button sends Arena_Type_Start_Attack, then asks the battle server for arena copy 190001,
         // whose reply carries our army (1101) and the enemy's (1102) as the game's army JSON; the battle
         // loads scene 200101 in PVP mode, spawns both armies from those strings, and the two fight under
@@ -806,7 +806,7 @@ namespace Game.Tests
             s.StepUntil(() => UnityEngine.SceneManagement.SceneManager.GetActiveScene().name == "200101");
         }
 
-        // Job 1, PVE: stage 1-1's challenge (COPY_BATTLE) is answered with the battle's start; the battle
+        // PVE: stage 1-1's challenge (COPY_BATTLE) is answered with the battle's start; the battle
         // server request's reply carries our army (heroes 1101 and 1102) as ArmyInfo JSON; the battle scene
         // 200101 loads, the level's opening plot (its storyLevel names one at point 0) plays, the heroes
         // fight the level's wave (two wolves, battle.csv 10101_1) under their AI, and the win is sent as
