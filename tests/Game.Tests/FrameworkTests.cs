@@ -258,7 +258,7 @@ namespace Game.Tests
             return view.transform.Find(path).gameObject;
         }
 
-        // Job 1: the main view in the main city. The role model: the city's first slot holds the main role, its label
+        // The main view in the main city. The role model: the city's first slot holds the main role, its label
         // shows name (in its quality's colour) and level. The slide menu (FixLayerView's PART_SlideMenu, shown for the main view by its PrefabMap
         // row) starts folded, its pull-down opens it, its role button opens the role list and folds it. The switch
         // swaps the big and small button grids. The activity icon shows once the server has synced a new-player task
@@ -311,7 +311,7 @@ namespace Game.Tests
             }
         }
 
-        // Job 2: the server's red point push (command 165) lights the feedback view's reply button
+        // The server's red point push (command 165) lights the feedback view's reply button
         // (GM_FEEDBACK, id 37 in the red point table) and its modification clears it.
         [Fact]
         public void RedPointPushLightsTheFeedbackReplyAndItsDeletionClearsIt()
@@ -339,7 +339,7 @@ namespace Game.Tests
             }
         }
 
-        // Job 4: FirstLogin started the Lua manager; the main scene's C# call to the Lua function
+        // FirstLogin started the Lua manager; the main scene's C# call to the Lua function
         // shipped under Assets/Lua answers.
         [Fact]
         public void MainCityCallsTheLuaScriptByName()
@@ -353,7 +353,7 @@ namespace Game.Tests
             }
         }
 
-        // Job 5: the main city's music (the main view asks the sound manager for bg_Login when it shows);
+        // The main city's music (the main view asks the sound manager for bg_Login when it shows);
         // the system settings' music switch turns background music off, keeps the choice for the
         // account, and turns it on again.
         [Fact]
@@ -379,7 +379,7 @@ namespace Game.Tests
             }
         }
 
-        // Job 5: a button's sound after a scene change. The sound manager's pool of sources, made at the start on
+        // A button's sound after a scene change. The sound manager's pool of sources, made at the start on
         // the kept GameManager object, outlives the main city's scene load; a tap on a city building plays UI_click
         // on one of them as an effect sound (SoundPriority row 1).
         [Fact]
@@ -433,7 +433,7 @@ namespace Game.Tests
             }
         }
 
-        // Job 6: the settings view shows the role (name, level); its FAQ button opens the FAQ view
+        // The settings view shows the role (name, level); its FAQ button opens the FAQ view
         // with the hot questions of the FAQ table; the user agreement button shows the agreement.
         [Fact]
         public void SettingsShowTheRoleAndOpenFaqAndUserAgreement()
@@ -457,7 +457,7 @@ namespace Game.Tests
             }
         }
 
-        // Job 6: the settings' rename view: its random button fills the input with a name from the name lists (a
+        // The settings' rename view: its random button fills the input with a name from the name lists (a
         // surname and a given name of the role's sex); its OK button, the role's gold short of the rename's cost (100,
         // public data 12), offers the top-up instead of sending the rename.
         [Fact]
@@ -485,7 +485,7 @@ namespace Game.Tests
             }
         }
 
-        // Job 6: function unlock by level (UnlockCfg: arena after level 5, guild after level 20): at
+        // Function unlock by level (UnlockCfg: arena after level 5, guild after level 20): at
         // level 10 only the arena is unlocked and the guild is the next to come; level 25 unlocks it.
         [Fact]
         public void FunctionsUnlockAsTheLevelRises()
@@ -504,7 +504,7 @@ namespace Game.Tests
             }
         }
 
-        // Job 7: a GM command typed in the world chat ("* ...") and sent with the send button goes to the
+        // A GM command typed in the world chat ("* ...") and sent with the send button goes to the
         // server as MSG_GM_LOGIN, not as chat; the server's success shows a tip.
         [Fact]
         public void GmCommandTypedInTheWorldChatGoesToTheServer()
