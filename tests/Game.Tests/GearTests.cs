@@ -91,7 +91,7 @@ namespace Game.Tests
             s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UIFixEquip));
         }
 
-        // Job 4, fix equipment: the role screen's fix-equip button opens the view on the hero's fix equipment, its
+        // Fix equipment: the role screen's fix-equip button opens the view on the hero's fix equipment, its
         // level's coin cost and the cost to its quality's top level (3) from the indexed cost table, and its level's
         // attack. The upgrade button sends the hero's and the equipment's FIX_NORM_EQUIP_UPGRADE; on the success (the
         // server has synced level 2) the view shows the next level's cost and attack.
@@ -167,7 +167,7 @@ namespace Game.Tests
             return UIManager.Instance.GetView(ViewID.WakenPieceExchangeView).transform;
         }
 
-        // Job 1, awaken pieces: from the main view's store, the awaken store's exchange button opens the piece exchange
+        // Awaken pieces: from the main view's store, the awaken store's exchange button opens the piece exchange
         // on the role's pieces and the store's goods (pills at 30 pieces, 3 exchanges left of 3); a good opens its buy
         // view, whose buy button sends the PLAYER_STORE exchange of the good and the count, and the success shows the
         // exchanged tip.
@@ -200,7 +200,7 @@ namespace Game.Tests
             }
         }
     
-        // Job 4, equipment attach: the attach view (EquipAttachLogic.Show, on hero h1 wearing a green sword at attach
+        // Equipment attach: the attach view (EquipAttachLogic.Show, on hero h1 wearing a green sword at attach
         // level 1) selects the sword; one attach stone (100 exp) finishes level 1 at its coin rate (2 a point); the
         // attach button sends the EQUIP attach request of the hero, the slot and the stones, and the reply refreshes
         // the view on the level the server has synced; the one-key upgrade to the top then goes for gold.
@@ -351,7 +351,7 @@ namespace Game.Tests
             }
         }
 
-        // Job 4, fix equipment, exp: the hero's exp fix equipment (the server's SYN_FIX_EXP_EQUIP) opens on its exp panel,
+        // Fix equipment, exp: the hero's exp fix equipment (the server's SYN_FIX_EXP_EQUIP) opens on its exp panel,
         // its exp against its level's need from the exp cost table. A slot of the panel, with no fix exp stone in the bag,
         // opens the stone's item sources (the public data row of the slot's consume type 19); with stones synced, it opens
         // the consume list on them. The picked stone fills the slot, and the upgrade button sends the equipment's
