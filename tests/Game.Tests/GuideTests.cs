@@ -41,7 +41,7 @@ namespace Game.Tests
             return UIManager.Instance.GetView(ViewID.GuidanceView).GetComponentInChildren<UIStretch>().gameObject;
         }
 
-        // Job 3: step 101 starts as the settings view shows and the guide's hand points at the FAQ button. A touch on
+        // Step 101 starts as the settings view shows and the guide's hand points at the FAQ button. A touch on
         // the button lands on the guide's overlay, which finds the button under it: the guide leaves its guiding state
         // on the touch itself and passes the click on to the button, whose FAQ view ends the step (once: its click
         // does not advance the guide a second time); step 102 follows and the next request carries the progress.
