@@ -169,7 +169,7 @@ namespace Game.Tests
             s.StepUntil(() => GameData.Instance.GetItemCountByModelId(modelId) == count);
         }
 
-        // Job 1, heroes: the main view's role button (MainViewNewCommand "OnClickBtnRole") lists the main role first, then
+        // Heroes: the main view's role button (MainViewNewCommand "OnClickBtnRole") lists the main role first, then
         // the synced hero by its table name; the hero not owned (the Archer) opens the preview on its row (2002_1): its
         // four skills, each one's tip its text, and its growths. A hero whose soul stones reach the summon number is
         // summoned with a HeroCmd request of its model id. The reply opens the gained-hero screen on the hero, its name, first
@@ -234,7 +234,7 @@ namespace Game.Tests
             }
         }
 
-        // Job 1, PVE, the spearman's first skill: in stage 1-1 the spearman (hero 2001), its army listing its Spear Thrust
+        // PVE, the spearman's first skill: in stage 1-1 the spearman (hero 2001), its army listing its Spear Thrust
         // (200201_1) alone, so that every blow is the thrust's, releases the skill (effect row 200201, an auto skill) and hits a wolf.
         [Fact]
         public void TheSpearmanReleasesItsSpearThrustInACopyFightAndHitsAWolf()
@@ -262,7 +262,7 @@ namespace Game.Tests
             return UIManager.Instance.GetView(ViewID.MsgTips).transform.Find("LblContent").GetComponent<UILabel>().text;
         }
 
-        // Job 3, items and bag: the side menu's bag button (open from level 1) shows the bag on its All
+        // Items and bag: the side menu's bag button (open from level 1) shows the bag on its All
         // page, its tab lit, listing the synced items, each kind from its table's id range, each once again
         // after the Consume tab and back; selling
         // sends an ItemBagCmd sell request of the slot and count, and its reply shows the sold tip.
@@ -322,7 +322,7 @@ namespace Game.Tests
             return growth;
         }
 
-        // Job 8, fight growth: the main view's strength button (MainViewNewCommand "OnClickBtn_Strong")
+        // Fight growth: the main view's strength button (MainViewNewCommand "OnClickBtn_Strong")
         // asks the server for the growth data and opens the growth view on its reply, which shows the
         // role's fight power (its copy lineup: the role alone) against the next title's requirement. Closed by
         // its close button and opened again, one click of its advance button (its checks passed) sends one
@@ -408,7 +408,7 @@ namespace Game.Tests
             return s;
         }
 
-        // Job 6, fashion: the main view's fashion button (MainViewNewCommand "OnClickBtnFashion", open
+        // Fashion: the main view's fashion button (MainViewNewCommand "OnClickBtnFashion", open
         // from its level and for a role with a career) opens the fashion view; buying a suit to wear at
         // once sends a FASHION buy request, and the reply's worn outfit reaches the fashion usage stream
         // and its success shows the bought tip.
@@ -508,7 +508,7 @@ namespace Game.Tests
             }
         }
 
-        // Job 7, sprite attach: the strengthen way's view (SpriteAttachMainLogic.ShowView, as GotoUtil's
+        // Sprite attach: the strengthen way's view (SpriteAttachMainLogic.ShowView, as GotoUtil's
         // TO_STRENGTHEN and the role view open it) opens on the main role and its first sprite; a sprite the
         // server has not synced as unlocked shows level 1 against its cost table row and its unlock
         // conditions (the role's level and quality against the sprite's, met in green). The unlock the
@@ -538,7 +538,7 @@ namespace Game.Tests
             }
         }
 
-        // Job 4, equipment (the rule its wear rests on): wearing the equipment of a hero's slot sends the
+        // Equipment (the rule its wear rests on): wearing the equipment of a hero's slot sends the
         // EQUIP wear request of the hero and the slot; a wear the server refuses for want of gold shows the
         // error table's text for its code.
         [Fact]
@@ -599,7 +599,7 @@ namespace Game.Tests
             return reply;
         }
 
-        // Job 1, heroes, experience: the hero menu (GotoUtil TO_HERO) opens the role screen on the main role, its
+        // Heroes, experience: the hero menu (GotoUtil TO_HERO) opens the role screen on the main role, its
         // next button turns to the hero, and its exp button opens the fast upgrade on that hero; a click on the exp
         // pill sends the HeroCmd use-exp request of the hero and one pill, and the success reply shows the level and
         // exp the server has synced. The one-key upgrade asks HERO_C for the experience all the pills give.
@@ -651,7 +651,7 @@ namespace Game.Tests
                 string.Format("{{\"heroId\":\"{0}\",\"fighting\":{1},\"roleBaseTotalData\":{{\"life\":{2}}},\"totalData\":{{\"life\":{2}}}}}", hero, fighting, life)));
         }
 
-        // Job 1, heroes, advance: a hero wearing the six pieces of its quality advances from the role screen's advance
+        // Heroes, advance: a hero wearing the six pieces of its quality advances from the role screen's advance
         // button with an EQUIP advance request; on its success (the server has synced the next quality and the new
         // attributes) the pieces fly off and the advance result shows life and fight power before and after.
         [Fact]
@@ -697,7 +697,7 @@ namespace Game.Tests
             return reply;
         }
 
-        // Job 1, heroes, skills: the role screen asks for the skill points as it opens (SKILL_GENERAL_REQUEST query,
+        // Heroes, skills: the role screen asks for the skill points as it opens (SKILL_GENERAL_REQUEST query,
         // capped by the hero privileges the server pushes); on the skill tab the upgrade button of the hero's synced
         // skill spends the last point, which sends the SKILL_GENERAL_REQUEST add of the hero and the skill at once, and
         // the row floats the skill's gain over its level-1 row and shows the skill a level up (the server syncs the upgraded
@@ -843,7 +843,7 @@ namespace Game.Tests
             return UIManager.Instance.GetView(ViewID.UIItemBag).GetComponentsInChildren<UIButton>(true).First(b => b.name == name).gameObject;
         }
 
-        // Job 3, items, use: the bag opens on its one item, a gift pack, selected; its use button (the detail button a
+        // Items, use: the bag opens on its one item, a gift pack, selected; its use button (the detail button a
         // usable pack labels) sends the ItemBagCmd use request of the pack's slot and one pack, and the pack the server
         // then syncs as spent leaves the bag.
         [Fact]
@@ -875,7 +875,7 @@ namespace Game.Tests
             }
         }
 
-        // Job 3, items, compose: the bag opens on its one item, an attack gem, whose detail button composes; the compose
+        // Items, compose: the bag opens on its one item, an attack gem, whose detail button composes; the compose
         // view shows what three gems make and its coin cost, and its compose button sends the ItemBagCmd compose
         // request of one compose from that gem; the success closes the view with the composed tip.
         [Fact]
@@ -910,7 +910,7 @@ namespace Game.Tests
             }
         }
 
-        // Job 3, items, gain ways: the bag opens on its one item, ore that is not for use, whose detail button opens the
+        // Items, gain ways: the bag opens on its one item, ore that is not for use, whose detail button opens the
         // item's gain ways: its name and, with no copy, trial or shop to list, the gain text of its table row.
         [Fact]
         public void AnItemNotForUseShowsItsGainWaysFromTheBag()
@@ -932,7 +932,7 @@ namespace Game.Tests
             }
         }
 
-        // Job 3, items, treasure box: the bag opens on its chests, and the silver keys the server then syncs decide how
+        // Items, treasure box: the bag opens on its chests, and the silver keys the server then syncs decide how
         // many the treasure box view offers to open at once (one key a chest, by the item use table); that button
         // sends the ItemBagCmd use request of the chests' slot and that count.
         [Fact]
@@ -966,7 +966,7 @@ namespace Game.Tests
             }
         }
 
-        // Job 4, equipment, inlay: the role screen's gem button opens the hero's inlay view on the bag's first gem; its
+        // Equipment, inlay: the role screen's gem button opens the hero's inlay view on the bag's first gem; its
         // inlay button sends the InlayCmd inlay-one request of the hero and that gem, and the success shows the gem
         // inlaid with its bonus.
         [Fact]
@@ -1054,7 +1054,7 @@ namespace Game.Tests
             }
         }
 
-        // Job 4, equipment, compose: the hero's first slot wants a sword it does not wear, and the bag holds the five
+        // Equipment, compose: the hero's first slot wants a sword it does not wear, and the bag holds the five
         // pieces its recipe asks; the slot opens the equipment info on the compose panel, whose compose button sends
         // the EQUIP compose request of the sword.
         [Fact]
@@ -1083,7 +1083,7 @@ namespace Game.Tests
             }
         }
 
-        // Job 4, equipment, fix-equip (the rule its opening rests on): the role screen's fix-equip button asks the
+        // Equipment, fix-equip (the rule its opening rests on): the role screen's fix-equip button asks the
         // server for the fix-equip data (MSG_FIX_EQUIP_REQ fetch) before the fix-equip view opens; a fetch the server
         // refuses shows its tip and opens no view.
         [Fact]
@@ -1106,7 +1106,7 @@ namespace Game.Tests
             }
         }
 
-        // Job 2, fetters: the server syncs the role's magic/equip fetters (MagicEquipFetters), first as it
+        // Fetters: the server syncs the role's magic/equip fetters (MagicEquipFetters), first as it
         // logs in and then with a newly activated fetter id, and pushes the activation
         // (ADVENTURER_MAGICEQUIP_FETTER, HeroFetterNotify); the activation popup lists the fetter by its
         // table name and level, its bonus and the full-level text, and marks it shown.
@@ -1138,7 +1138,7 @@ namespace Game.Tests
             }
         }
 
-        // Job 2, fetters: the role screen's fetter toggle on the hero lists the hero's bond from the bond tables, not yet
+        // Fetters: the role screen's fetter toggle on the hero lists the hero's bond from the bond tables, not yet
         // active: its name, its bonus, and the two heroes it joins, the Archer (not owned) greyed; on the main role, its
         // bond with the sword, its condition and its bonus.
         [Fact]
@@ -1166,7 +1166,7 @@ namespace Game.Tests
             }
         }
 
-        // Job 1, heroes, star up: with the soul stones (20) and the coins (1000) the hero's star row asks, the role screen's
+        // Heroes, star up: with the soul stones (20) and the coins (1000) the hero's star row asks, the role screen's
         // star button asks to pay its coins, and YES sends the HeroCmd EVOLUTION_HERO of the hero; once the server has
         // synced the hero at two stars and answered, the star view compares the two star rows' growth.
         [Fact]
@@ -1199,7 +1199,7 @@ namespace Game.Tests
             }
         }
 
-        // Job 1, heroes, story: a click on the role screen's background opens the hero's story, its title and text.
+        // Heroes, story: a click on the role screen's background opens the hero's story, its title and text.
         [Fact]
         public void TheRoleScreensBackgroundOpensTheHerosStory()
         {
@@ -1214,7 +1214,7 @@ namespace Game.Tests
             }
         }
 
-        // Job 1, heroes, common soul: with too few soul stones for the star, the star button opens the stones' item
+        // Heroes, common soul: with too few soul stones for the star, the star button opens the stones' item
         // sources, whose common soul button opens the exchange at the stone's rate; the most the souls buy (25 at 10 a
         // stone: 2) is exchanged with the COMMONSOUL_REQ of the hero's stone and that count.
         [Fact]
@@ -1244,7 +1244,7 @@ namespace Game.Tests
             }
         }
 
-        // Job 8, fight growth, ways: the growth view lists the server's growth way (heroes) with its button's name from the
+        // Fight growth, ways: the growth view lists the server's growth way (heroes) with its button's name from the
         // ways table; the way's get button opens the way's channels, each by its name in the ways table.
         [Fact]
         public void AGrowthWaysButtonOpensItsChannels()
@@ -1270,7 +1270,7 @@ namespace Game.Tests
             }
         }
 
-        // Job 1, heroes: two heroes of equal power and level are sorted by their quality (the number after the quality
+        // Heroes: two heroes of equal power and level are sorted by their quality (the number after the quality
         // id's underscore), then star and model: the main view's role button lists both after the main role, each
         // named in its quality's colour.
         [Fact]
@@ -1333,7 +1333,7 @@ namespace Game.Tests
             });
         }
 
-        // Job 1, the main role's career, first choice: a role without a career (level 12) opens the career view from the
+        // The main role's career, first choice: a role without a career (level 12) opens the career view from the
         // role screen; a click on the magician shows that career's description, and the view's button sends
         // SELECT_CAREER with it. Once the server has synced the career, the main view's fashion button opens the
         // fashion view on the suits of that career, and a suit's detail lists its attributes for the career.
@@ -1373,7 +1373,7 @@ namespace Game.Tests
             }
         }
 
-        // Job 1, the main role's career, a change: a warrior wearing two pieces (one enhanced) while the change's wait
+        // The main role's career, a change: a warrior wearing two pieces (one enhanced) while the change's wait
         // still runs (30 days, more milliseconds than an int holds: the change table's cost for a day or more) opens
         // the career view marked on the warrior. After a click on the magician (the warrior's toggle goes off), the
         // view's button asks for the cost; agreed without the gold, the top-up is offered and nothing is sent. With
