@@ -24,7 +24,7 @@ namespace Game.Tests
             return ViewChild(id, path).GetComponent<UILabel>().text;
         }
 
-        // Job 5, magic weapons: the main view's magic button (MainViewNewCommand "OnClickBtnMagic") opens the
+        // Magic weapons: the main view's magic button (MainViewNewCommand "OnClickBtnMagic") opens the
         // magic view on the weapon the role carries: its type on the left with the carried weapon (marked in
         // battle) and the one in the bag, its power on the right from the fighting tables. The smelt tab
         // shows the smelting cost of its aptitude against the role's coin; smelting sends a MAGIC_WEAPON
@@ -124,7 +124,7 @@ namespace Game.Tests
             s.StepUntil(() => SpriteAttachHolder.Instance.HasSpriteAttachItemUnlock("r-player1", 1) && SpriteAttachHolder.Instance.GetSpriteAttachItem("r-player1", 1).Level == level);
         }
 
-        // Job 7, sprite attach: a sprite the server has synced as unlocked (SPIRITS_ATTACH) shows in the
+        // Sprite attach: a sprite the server has synced as unlocked (SPIRITS_ATTACH) shows in the
         // strengthen view at its level, with its level's attributes from the indexed attribute table and its
         // experience against the level's cost row. Its upgrade button opens the upgrade view over the bag's
         // experience items; one attach stone (100 exp) costs its experience at each level's coin rate, and the
@@ -190,7 +190,7 @@ namespace Game.Tests
             s.StepUntil(() => GameData.MainRole.Attack == baseAttack);
         }
 
-        // Job 8, attributes: the role's attributes as the server syncs them (RoleAttrData) are what the role
+        // Attributes: the role's attributes as the server syncs them (RoleAttrData) are what the role
         // view's attribute button (opened by the hero menu's way, GotoUtil TO_HERO) shows, the base value with
         // the bonus of the total over it; after a later sync the reopened view shows the new values. The
         // attribute push (PLAYER_SYNC, SyncAttri) for the role is taken and posts the role's update notice
@@ -301,7 +301,7 @@ namespace Game.Tests
             }
         }
     
-        // Job 5, magic weapon handbook: the magic view's picture button (BtnPicture) opens the handbook on the
+        // Magic weapon handbook: the magic view's picture button (BtnPicture) opens the handbook on the
         // sword type: its type tabs on the left with the sword one lit, and every sword weapon of the item
         // table on the right by name, marked collected when the role holds one.
         [Fact]
@@ -327,7 +327,7 @@ namespace Game.Tests
             }
         }
 
-        // Job 5, magic weapon inherit: the bag Fan at level 3, picked from the magic view's left list (its level's power);
+        // Magic weapon inherit: the bag Fan at level 3, picked from the magic view's left list (its level's power);
         // its inherit tab's add button opens the inherit select view on the role's lower-level weapons; picking the
         // carried level-2 Sword shows it as the target, raised to the level the Fan's experience buys (3, the table's last
         // row), at that level's coin cost. The inherit button sends a MAGIC_WEAPON INHERIT request of the source and
@@ -388,7 +388,7 @@ namespace Game.Tests
             }
         }
 
-        // Job 5, magic weapon forge: in the new magic view a weapon picked from the left list is forged
+        // Magic weapon forge: in the new magic view a weapon picked from the left list is forged
         // (strengthened) on its upgrade tab, which shows its model: the cost row shows its level's materials from the MagicExp table against the role's coin; with the role above
         // the weapon's level and the coin in the purse, the strengthen button sends a MAGIC_WEAPON EVOLUTION
         // request of its id, and the reply's success (after the server's sync of the spent coin and the Fan at level 3) plays the strengthen
