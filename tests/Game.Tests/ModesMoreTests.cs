@@ -60,7 +60,7 @@ namespace Game.Tests
                 + "\"armyMagic\":{\"id\":\"m-" + id + "\",\"modelId\":602001,\"level\":1}}";
         }
 
-        // Job 7, the world boss's fight end: in the ready zone the boss opens the embattle, whose
+        // The world boss's fight end: in the ready zone the boss opens the embattle, whose
         // battle button asks to begin the fight; the reply's armies (the boss, the synced monster
         // 200101 with the server's life, and the role, 1101) fight in the boss's battle (copy 200001,
         // a PVE fight, scene 200101) until the boss kills the role; the damage dealt meanwhile goes to
@@ -171,7 +171,7 @@ namespace Game.Tests
             return sent[sent.Count - 1];
         }
 
-        // Job 11, score rewards: the unending war's score reward button lists the score table's rewards (50 and
+        // Score rewards: the unending war's score reward button lists the score table's rewards (50 and
         // 200 points); the one that the role's 100 points reach is claimed by its click (bonus 1).
         [Fact]
         public void MagicFamilyScoreRewardsListTheTableAndClaimTheOneReached()
@@ -190,7 +190,7 @@ namespace Game.Tests
             }
         }
 
-        // Job 11, rules: the unending war's rule button asks for the ranking and shows the rules with the rank
+        // Rules: the unending war's rule button asks for the ranking and shows the rules with the rank
         // table's rewards: the role's own (rank 2: the band to 3, 300 coin) and each band of the top ten.
         [Fact]
         public void MagicFamilyRulesShowTheRankRewards()
@@ -209,7 +209,7 @@ namespace Game.Tests
             }
         }
 
-        // Job 11, chest: a chapter swept with boxes won (3 ordinary, 1 senior) opens the chest as
+        // Chest: a chapter swept with boxes won (3 ordinary, 1 senior) opens the chest as
         // the unending war shows, in sweep mode: the ordinary box's price (dungeonsData 101_1:
         // 20 coin) once and for all 3; opening all plays the box's opening, then asks the server
         // to open the 3 ordinary boxes of chapter 1, and the boxes' rewards show.
@@ -245,7 +245,7 @@ namespace Game.Tests
                 Assert.Equal(3, open.rwdBox.itemCount);
             }
         }
-            // Job 11, buff exchange: a chapter swept with buffs to choose (buffBonus 1, 2, 3 at 3, 1
+            // Buff exchange: a chapter swept with buffs to choose (buffBonus 1, 2, 3 at 3, 1
         // and 2 stars) opens the sweep's buff exchange as the unending war shows: the buffs by
         // cost, cheapest first, and the chapter's 5 stars; exchanging the defence buff asks the
         // server for it in chapter 1, and the chapter the server syncs (the buff taken, 3 stars
@@ -374,7 +374,7 @@ namespace Game.Tests
             return View(ViewID.UI_PlayerMessage).Find("offset");
         }
 
-        // Job 11, challenge: the easy stage's preview shows the enemy team's power, the stage's
+        // Challenge: the easy stage's preview shows the enemy team's power, the stage's
         // score and stars (dungeonsData 101_1); its fight sets up the team, and the team's battle
         // button asks the server to challenge stage 101_1. The stage's copy (240101, the unending
         // war's level type 6) won, its reward is asked for with the stars won, and the reply shows
