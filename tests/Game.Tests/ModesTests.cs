@@ -245,7 +245,7 @@ namespace Game.Tests
                 + "\"skillList\":[],\"positionOffset\":{\"x\":0,\"y\":0,\"z\":0}}";
         }
 
-        // Job 1, a stage's result: the challenge's reply carries the stage's drops and the exp and
+        // A stage's result: the challenge's reply carries the stage's drops and the exp and
         // coin it gives; the battle ends at once in a win (the battle's immediate settle); the result
         // goes to the server with the stars won, and its reply opens the win view with the stars,
         // the exp, the coin and the drops; the server's record sync then opens the next stage.
@@ -290,7 +290,7 @@ namespace Game.Tests
             }
         }
 
-        // Job 1, hero heads: the stage's battle builds a head in the bottom bar for our army's hero (1101, its
+        // Hero heads: the stage's battle builds a head in the bottom bar for our army's hero (1101, its
         // energy full, with its unique skill 100103); the full head shows the release tip of the stage and hero
         // (release skill tips 10101, 1101), and its click releases the skill, which spends the energy.
         [Fact]
@@ -323,7 +323,7 @@ namespace Game.Tests
             }
         }
 
-        // Job 1, sweep: a stage with 3 stars shows its sweep panel; one sweep (a sweep ticket held)
+        // Sweep: a stage with 3 stars shows its sweep panel; one sweep (a sweep ticket held)
         // asks the server for one clearing and the sweep view lists the reply's rewards by run, each under its
         // run's label (texts 418 and 419 around the run's number).
         [Fact]
@@ -429,7 +429,7 @@ namespace Game.Tests
             }
         }
 
-        // Job 1, chapter boxes and map gifts: chapter 1's boxes open at 2, 4 and 6 stars (stars of its
+        // Chapter boxes and map gifts: chapter 1's boxes open at 2, 4 and 6 stars (stars of its
         // boss stage 1-2 count: 3). The chapter's box on the map opens its boxes; the first is taken
         // (ReqMapGift of box 1) and its rewards show; the second, short of stars, is refused: it
         // shows its gift and asks nothing.
@@ -465,7 +465,7 @@ namespace Game.Tests
             }
         }
 
-        // Job 1, copy box: stage 1-1's box (its gift 5001) is only shown while the stage has no star:
+        // Copy box: stage 1-1's box (its gift 5001) is only shown while the stage has no star:
         // its button asks nothing; once the stage has its stars the box is taken (ReqCopyBox of the
         // stage) and its rewards show.
         [Fact]
@@ -558,7 +558,7 @@ namespace Game.Tests
             }
         }
 
-        // Job 2, trial: the trial's reply gives each trial copy's attempts; the trial view shows the
+        // Trial: the trial's reply gives each trial copy's attempts; the trial view shows the
         // trial of stars' attempts left and its table's time and prize texts; its easy card's stage
         // is entered through the trial embattle, whose battle button asks for the stage's battle.
         [Fact]
@@ -946,7 +946,7 @@ namespace Game.Tests
             }
         }
 
-        // Job 12, praise: a visitor of the homage list opens its role card, which asks for the
+        // Praise: a visitor of the homage list opens its role card, which asks for the
         // visitor's praise count (GET_PRAISE) and shows it; the like button praises the visitor
         // (PRAISE_SOMEONE) and the card counts one more; a second like the same day asks nothing.
         [Fact]
