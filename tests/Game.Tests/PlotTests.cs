@@ -49,7 +49,7 @@ namespace Game.Tests
             }
         }
 
-        // Job 5, PlotAnimationSystemInit: its scene opens the editor view and the hidden test slider with no
+        // PlotAnimationSystemInit: its scene opens the editor view and the hidden test slider with no
         // error of its own (the two lines logged are ShowUI's own trace of each panel's path); the story
         // animation_demo then plays from its table in stepId order: step 1 plays the timeline file (1 s: the
         // actor 1001 added at 0.2, the end event at the timeline's end, 1) while the story waits, the end event
