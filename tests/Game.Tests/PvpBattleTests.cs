@@ -137,7 +137,7 @@ namespace Game.Tests
             return UIManager.Instance.GetView(view).transform.Find(path).GetComponent<UILabel>().text;
         }
 
-        // Job 1, peak arena: the challenge from the main city (Challenge: the enemy chosen, the teams saved) starts the
+        // Peak arena: the challenge from the main city (Challenge: the enemy chosen, the teams saved) starts the
         // fight (FIGHT_START, then the peak copy 190003 of level type 22 from the battle server with the enemy's
         // id and round key "0") and fights the reply's two armies in PVP mode in the peak arena's battle view. The
         // first win opens the peak win view with the series still open; its next button asks to continue
@@ -266,7 +266,7 @@ namespace Game.Tests
             return UIManager.Instance.GetView(ViewID.UI_TeamBattleTeamView).transform;
         }
 
-        // Job 2, team battle: the team view's challenge (a full team of three) asks to go into battle (InBattle
+        // Team battle: the team view's challenge (a full team of three) asks to go into battle (InBattle
         // with the difficulty, the boss and its wave 1), then asks the battle server for the wave's copy
         // (monster combination 3001_1: copy 180001, level type 8); the reply's three armies, paired with the team's
         // members by their ids, fight the wave's Ogre King (battle 180001_1) until it falls. The win opens the team
