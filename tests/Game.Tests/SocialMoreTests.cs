@@ -13,7 +13,7 @@ namespace Game.Tests
     [Collection("Game")]
     public class SocialMoreTests
     {
-        // Job 5, guild copy: the guild's leader opens a chapter not yet started (the open call of the copy's chapter list, a Lua
+        // Guild copy: the guild's leader opens a chapter not yet started (the open call of the copy's chapter list, a Lua
         // screen): the confirmation names the cost against the guild's supplies, and its yes sends the admin's open request; on
         // the server's success the chapter's effect and the list's refresh run. A stage's details (the chapter map's stage click)
         // enter the embattle once the battle service lets the role in, and its battle button asks the battle service to open the
@@ -257,7 +257,7 @@ namespace Game.Tests
             }
         }
 
-        // Job 4, guild rank: the guild main screen's rank button asks for the guild list and opens the rank screen on it.
+        // Guild rank: the guild main screen's rank button asks for the guild list and opens the rank screen on it.
         [Fact]
         public void GuildMainScreensRankButtonOpensTheRankScreen()
         {
@@ -312,7 +312,7 @@ namespace Game.Tests
             }
         }
 
-        // Job 6, guild competition: the leader's team starts matching; the server's matched battle (the role's team of three
+        // Guild competition: the leader's team starts matching; the server's matched battle (the role's team of three
         // against two) fills the matching screen's rows, the role's team on the left and the enemy on the right, an enemy
         // row left waiting where the enemy has no third member; then the battle's start screen opens.
         [Fact]
@@ -349,7 +349,7 @@ namespace Game.Tests
             }
         }
 
-        // Job 7, guild secret, enemy and team: the secret entry's plunder button (the search paid in coin) asks the match service for
+        // Guild secret, enemy and team: the secret entry's plunder button (the search paid in coin) asks the match service for
         // an enemy mine; the server syncs the mine found and its defending team and answers, and the enemy screen opens with the
         // one defender in the middle slot; the defender's click opens the defending team, its player, guild and fighting.
         [Fact]
@@ -399,7 +399,7 @@ namespace Game.Tests
             }
         }
 
-        // Job 7, guild secret, invite: the invitation to the role's mine (opened from the mine's empty defender slot) names the mine
+        // Guild secret, invite: the invitation to the role's mine (opened from the mine's empty defender slot) names the mine
         // and all the other members, chosen at its opening; its confirm button sends the typed message to each of them.
         [Fact]
         public void GuildSecretInviteAsksEveryOtherMemberToTheMine()
@@ -430,7 +430,7 @@ namespace Game.Tests
             }
         }
 
-        // Job 7, guild secret, accept: the invitation's chat link (its handler, with the secret and the invitation's time) asks to join
+        // Guild secret, accept: the invitation's chat link (its handler, with the secret and the invitation's time) asks to join
         // that secret; on the server's answer the accept screen opens on the inviter's mine, its one defender in the middle and the
         // side slots free to join; the defender's click opens that defender's team.
         [Fact]
@@ -474,7 +474,7 @@ namespace Game.Tests
             }
         }
 
-        // Job 7, guild secret, create: the entry's open slot offers the kinds of mine; the elixir furnace's durations show their
+        // Guild secret, create: the entry's open slot offers the kinds of mine; the elixir furnace's durations show their
         // products (its 1, 2 and 4 hour rows: 10, 20, 40), and the first, with the team set up, is created (CREATE_GROUP_SECRET of
         // resource 4); the server syncs the new mine and the mine screen opens on it: its name, and its hour (60 minutes) left.
         [Fact]
