@@ -59,7 +59,7 @@ namespace Game.Tests
             }
         }
 
-        // Job 1, chat: a world message the server pushes is kept by the chat data; the main chat opened on
+        // Chat: a world message the server pushes is kept by the chat data; the main chat opened on
         // the world channel lists it as a row with its sender and text; the typed text sent with the send
         // button goes out as a world chat request, and the server's success clears the input.
         [Fact]
@@ -103,7 +103,7 @@ namespace Game.Tests
             }
         }
 
-        // Job 1, chat: the big chat's emoji button opens the emoji panel, a cell an emoji of the emoji table; a click on one puts
+        // Chat: the big chat's emoji button opens the emoji panel, a cell an emoji of the emoji table; a click on one puts
         // its code in the input, and the sent world message carries it as an emoji attachment in its place.
         [Fact]
         public void AnEmojiPickedInChatIsSentInItsPlace()
@@ -134,7 +134,7 @@ namespace Game.Tests
             }
         }
 
-        // Job 2, friends: the main view's friend button opens the friend screen with the open-list request; the server's page of all lists
+        // Friends: the main view's friend button opens the friend screen with the open-list request; the server's page of all lists
         // fills the friend data and shows the screen on the friend tab, 12 friends over two pages.
         [Fact]
         public void FriendScreenOpensOnTheServersListsWithTwoPagesOfFriends()
@@ -162,7 +162,7 @@ namespace Game.Tests
             }
         }
 
-        // Job 2, friends: a friend's row opens the player's card; its report button needs the login privilege that allows
+        // Friends: a friend's row opens the player's card; its report button needs the login privilege that allows
         // reports, which the server has not granted, and the login privilege table's tip says what opens it; no report is asked.
         [Fact]
         public void ReportFromAFriendsCardWithoutItsPrivilegeShowsTheLoginPrivilegeTablesTip()
@@ -191,7 +191,7 @@ namespace Game.Tests
             }
         }
 
-        // Job 2, friends: on the friend screen's recommend tab a name typed and searched goes to the server as a friend search, the
+        // Friends: on the friend screen's recommend tab a name typed and searched goes to the server as a friend search, the
         // players found list as rows with their add button, and a row's add button asks the server to add that player.
         [Fact]
         public void FriendSearchedByNameIsAskedToBeAFriend()
@@ -234,7 +234,7 @@ namespace Game.Tests
             }
         }
 
-        // Job 2, friends: the month card's gift to friends asks the friend service for the friend list and the charge service for
+        // Friends: the month card's gift to friends asks the friend service for the friend list and the charge service for
         // the friends' card boosts, then lists each friend to give the card to.
         [Fact]
         public void MonthCardGiftListsTheFriendsToGiveItTo()
@@ -260,7 +260,7 @@ namespace Game.Tests
             }
         }
 
-        // Job 3, mail: the main view's mail button asks for the list and opens the mail screen on the reply, unread mail first; clicking
+        // Mail: the main view's mail button asks for the list and opens the mail screen on the reply, unread mail first; clicking
         // a row sends the read request, opens the letter and marks it read.
         [Fact]
         public void MailScreenListsUnreadMailFirstAndARowClickReadsTheLetter()
@@ -293,7 +293,7 @@ namespace Game.Tests
             }
         }
 
-        // Job 3, mail: a letter with an attachment (250 gold, 1200 coins, two soul stones 704001) opens with its title, the attachment
+        // Mail: a letter with an attachment (250 gold, 1200 coins, two soul stones 704001) opens with its title, the attachment
         // (the item's slot with its count) and the take button; the take button asks the
         // server for that letter's attachment. The server syncs the mail list with the letter taken (the mail push), then answers: the
         // reward shows and the letter is kept as taken.
@@ -342,7 +342,7 @@ namespace Game.Tests
             }
         }
 
-        // Job 4, guild: the main view's guild button, for a role with no guild, opens the creation screen, which asks for the
+        // Guild: the main view's guild button, for a role with no guild, opens the creation screen, which asks for the
         // hot recommendations and lists them on the join tab; the guild the role has applied to shows its
         // join button disabled. (The join click is not followed: FRP.BaseView does not bind a screen's
         // reactive events on its first show.)
@@ -378,7 +378,7 @@ namespace Game.Tests
             }
         }
 
-        // Job 4, guild: a role with no guild opens the creation screen, types a name on the create tab and clicks create: the creation
+        // Guild: a role with no guild opens the creation screen, types a name on the create tab and clicks create: the creation
         // request carries the name and the default icon; the server makes the guild (its data synced) and the guild's main screen
         // opens on its information: name, level, members against the level's limit, and the role's post, a leader's (manage, no leave).
         [Fact]
@@ -436,7 +436,7 @@ namespace Game.Tests
             }
         }
 
-        // Job 4, guild: a role with no guild finds a guild by its id on the search tab and applies from the result row; the server
+        // Guild: a role with no guild finds a guild by its id on the search tab and applies from the result row; the server
         // takes the role in (its guild synced) and the guild's main screen opens in place of the creation screen, with the role's
         // post, a member's: the leave button, no manage button.
         [Fact]
@@ -499,7 +499,7 @@ namespace Game.Tests
             }
         }
 
-        // Job 4, guild: a member's donate button asks which donations are open and opens the donate screen on the answer; its gold
+        // Guild: a member's donate button asks which donations are open and opens the donate screen on the answer; its gold
         // donation row sends the donation (the role holds the gold it costs), and the server's reply counts the donation made and
         // the role's new contribution on the screen.
         [Fact]
@@ -536,7 +536,7 @@ namespace Game.Tests
             }
         }
 
-        // Job 4, guild: with the day's donations made, a gold donation is refused by the guild privilege the server pushed (one a
+        // Guild: with the day's donations made, a gold donation is refused by the guild privilege the server pushed (one a
         // day, VIP 3 gives more): the guild privilege table's tip shows in a box whose right button, labelled from the privilege
         // tips table, opens the VIP view; nothing is donated.
         [Fact]
@@ -581,7 +581,7 @@ namespace Game.Tests
             }
         }
 
-        // Job 4, guild: the guild main screen's log button asks for the guild's log and opens the log screen, one line a synced log
+        // Guild: the guild main screen's log button asks for the guild's log and opens the log screen, one line a synced log
         // entry, written from the log table's text for its type (when, who, which post; the guild's level).
         [Fact]
         public void GuildLogWritesEachEntryFromItsTypesText()
@@ -608,7 +608,7 @@ namespace Game.Tests
             }
         }
 
-        // Job 4, guild settings: the leader's manage button opens the settings screen on the guild's name; its rename button opens the
+        // Guild settings: the leader's manage button opens the settings screen on the guild's name; its rename button opens the
         // rename screen priced from the guild table (100), and the typed name goes to the server; on success the screen closes and
         // the settings show the new name.
         [Fact]
@@ -645,7 +645,7 @@ namespace Game.Tests
             }
         }
 
-        // Job 4, guild settings: the settings' icon button opens the icon picker, one cell an icon of the icon table; the picked icon
+        // Guild settings: the settings' icon button opens the icon picker, one cell an icon of the icon table; the picked icon
         // closes the picker, and saving the settings sends only what changed: the new icon.
         [Fact]
         public void GuildIconPickedInItsSettingsIsSavedAlone()
@@ -680,7 +680,7 @@ namespace Game.Tests
             }
         }
 
-        // Job 4, guild settings: in the manage tab an assistant leader's click on a plain member's row shows only what the function
+        // Guild settings: in the manage tab an assistant leader's click on a plain member's row shows only what the function
         // table lets that post do to a member (nominate an officer, kick off); transferring the lead and nominating an assistant are
         // the leader's.
         [Fact]
@@ -715,7 +715,7 @@ namespace Game.Tests
             }
         }
 
-        // Job 4, guild skills: the leader's research button opens the skills screen on the first attack skill, its next level's
+        // Guild skills: the leader's research button opens the skills screen on the first attack skill, its next level's
         // condition and supplies cost (skill level table) against the guild's supplies; the research button asks for that level, and
         // the server's sync of the skill's new level moves the screen on to the level after.
         [Fact]
@@ -752,7 +752,7 @@ namespace Game.Tests
             }
         }
 
-        // Job 4, guild rank: the rank screen asks for the guild list and lists each ranked guild from the answer, with the guild's own
+        // Guild rank: the rank screen asks for the guild list and lists each ranked guild from the answer, with the guild's own
         // place, level and members; its close button closes it.
         [Fact]
         public void GuildRankListsTheRankedGuildsAndTheGuildsPlace()
@@ -822,7 +822,7 @@ namespace Game.Tests
             }
         }
 
-        // Job 5, guild copy: the guild's copy button asks the copy service for its information and opens the
+        // Guild copy: the guild's copy button asks the copy service for its information and opens the
         // copy's main (script) screen on the reply.
         [Fact]
         public void GuildCopyAsksForItsInformationAndOpensItsMainScreen()
@@ -841,7 +841,7 @@ namespace Game.Tests
             }
         }
 
-        // Job 5, guild copy: a map's damage ranking asks the copy service for the map's hurt rank and lists it, most damage first
+        // Guild copy: a map's damage ranking asks the copy service for the map's hurt rank and lists it, most damage first
         // and the earlier kill first on equal damage: the top three with their rank sprites, the fourth with its number, each bar
         // the share of the top damage.
         [Fact]
@@ -876,7 +876,7 @@ namespace Game.Tests
             }
         }
 
-        // Job 5, guild copy: the reward distribution asks the copy admin for the chapters' drops and lists them, each chapter by its
+        // Guild copy: the reward distribution asks the copy admin for the chapters' drops and lists them, each chapter by its
         // table name with its drops and how many members applied for each; a drop's distribute button asks for the chapter's
         // damage list for that drop, to choose the member from.
         [Fact]
@@ -925,7 +925,7 @@ namespace Game.Tests
             return new GroupCopyCmd.ArmyHurtStruct { roleName = name, damage = damage, killTime = killTime, lv = 20 };
         }
 
-        // Job 6, guild competition: the competition's main screen (the guild main view's fight button outside
+        // Guild competition: the competition's main screen (the guild main view's fight button outside
         // the audition stage, the main city icon) asks for the main view data and opens on the server's success.
         [Fact]
         public void GuildCompetitionOpensTheMainScreenOnTheServersData()
@@ -944,7 +944,7 @@ namespace Game.Tests
             }
         }
 
-        // Job 6, guild competition: the guild ranks ask the competition service for the score ranking and list one row a rank up to
+        // Guild competition: the guild ranks ask the competition service for the score ranking and list one row a rank up to
         // the ranking's count: the ranked guilds with their fighting and scores, the top three by sprite, and the ranks the server
         // sent no guild for as empty rows.
         [Fact]
@@ -977,7 +977,7 @@ namespace Game.Tests
             }
         }
 
-        // Job 7, guild secret: a guild member's secret area entry asks the secret service to load and opens the
+        // Guild secret: a guild member's secret area entry asks the secret service to load and opens the
         // entry screen on its success.
         [Fact]
         public void GuildSecretEntryLoadsAndOpensForAGuildMember()
@@ -998,7 +998,7 @@ namespace Game.Tests
             }
         }
 
-        // Job 7, guild secret: the synced defence records list on the record screen, each with its attacker, guild and what was
+        // Guild secret: the synced defence records list on the record screen, each with its attacker, guild and what was
         // robbed; a record still holding a key has its reward button, which claims that record's reward, and the server's answer
         // opens the defence reward popup with the defences made and the keys won.
         [Fact]
@@ -1036,7 +1036,7 @@ namespace Game.Tests
             }
         }
 
-        // Job 8, notices: the main view's notice button asks for the notices and opens the notice screen on the one that
+        // Notices: the main view's notice button asks for the notices and opens the notice screen on the one that
         // sorts first, a text notice showing its title and content.
         [Fact]
         public void NoticesOpenOnTheNoticeThatSortsFirst()
@@ -1058,7 +1058,7 @@ namespace Game.Tests
             }
         }
 
-        // Job 8, marquee: a guild notice the server pushes (MainMsg, template 2 of the marquee table) plays in the main view's
+        // Marquee: a guild notice the server pushes (MainMsg, template 2 of the marquee table) plays in the main view's
         // marquee in its template's words, its chat row links to the guild, and a tap on the marquee opens the system chat.
         [Fact]
         public void APushedGuildNoticePlaysInTheMarqueeAndItsTapOpensTheSystemChat()
@@ -1125,7 +1125,7 @@ namespace Game.Tests
             return notice;
         }
 
-        // Job 8, questions: a question shorter than 10 characters is refused before anything is sent; a longer
+        // Questions: a question shorter than 10 characters is refused before anything is sent; a longer
         // one goes to the server as a new feedback of its type, content and phone.
         [Fact]
         public void QuestionsShorterThanTenCharactersAreNotSent()
