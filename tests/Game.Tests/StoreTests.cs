@@ -82,7 +82,7 @@ namespace Game.Tests
             return ViewChild(ViewID.UIStoreView, "offset/Store/Scroll View/Grid");
         }
 
-        // Job 1, the general store: its goods show in slot order with their table prices; a good opens its detail, whose
+        // The general store: its goods show in slot order with their table prices; a good opens its detail, whose
         // buy button sends the PLAYER_STORE buy of that good (one), and the server's reply closes the detail and shows
         // the good's remaining count as sold out. Its goods are priced in gold, so its currency corner is hidden; its
         // refresh at refreshNum 1 asks its second refresh's price (20 gold) and, agreed, sends the refresh.
@@ -136,7 +136,7 @@ namespace Game.Tests
             }
         }
 
-        // Job 2, the black market and the secret store: synced as timed stores, each gets a tab in the store opened from
+        // The black market and the secret store: synced as timed stores, each gets a tab in the store opened from
         // the main view; its tab shows its own good at its table price, and the good is bought through its detail.
         [Fact]
         public void TheBlackMarketAndTheSecretStoreSellFromTheirTabs()
@@ -164,7 +164,7 @@ namespace Game.Tests
             }
         }
 
-        // Job 3, the store's refresh: the black market's refresh button asks for its second refresh's price (20 gold of
+        // The store's refresh: the black market's refresh button asks for its second refresh's price (20 gold of
         // 10_20_50, one refresh done); agreed without the gold, the game offers a top-up and sends nothing; with the gold,
         // it sends the PLAYER_STORE refresh of the black market and shows the server's success.
         [Fact]
