@@ -228,7 +228,7 @@ namespace LuaInterface
             }
             if (t != KeraLua.LuaType.Table)
                 throw ArgError(lua, index, elementType.Name + "[]");
-            int n = (int)lua.RawLen(index);
+            int n = lua.RawLen(index);
             int abs = lua.AbsIndex(index);
             object[] result = new object[n];
             for (int i = 0; i < n; i++)
