@@ -23,7 +23,7 @@ public static class NGUITools
     /// <summary>A copy of the prefab made a child of the parent, at its origin, on its layer.</summary>
     public static GameObject AddChild(GameObject parent, GameObject prefab)
     {
-        GameObject go = Object.Instantiate(prefab) as GameObject;
+        GameObject go = Object.Instantiate(prefab);
         if (go != null && parent != null)
         {
             Transform t = go.transform;
