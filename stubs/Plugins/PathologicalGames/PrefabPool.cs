@@ -30,7 +30,7 @@ namespace PathologicalGames
 
         internal Transform NewInstance()
         {
-            GameObject go = (GameObject)Object.Instantiate(prefab.gameObject);
+            GameObject go = Object.Instantiate(prefab.gameObject);
             m_count++;
             go.name = prefab.name + m_count.ToString("000");
             return go.transform;
