@@ -41,7 +41,7 @@ namespace Game.Tests
 
             removeFirst();
             removeFirst(); // a second removal is a no-op
-            control.Execute(eBuffType.VampireHpValue, (object)1f);
+            control.Execute(eBuffType.VampireHpValue, 1f);
 
             Assert.Equal(0, first);
             Assert.Equal(1, second);
