@@ -301,7 +301,7 @@ namespace Game.Tests
                 Assert.Equal("b2", end.bossID);
                 Transform win = UIManager.Instance.GetView(ViewID.RBFightEndView).transform.Find("Win");
                 // Settled at once, the boss (monster 200101 of the level's wave) is untouched: its whole life is left.
-                long life = (long)battle.MonsterCfgMgr.Instance.GetById("200101").life;
+                long life = battle.MonsterCfgMgr.Instance.GetById("200101").life;
                 Assert.Equal(life, end.curHp);
                 Assert.Equal(life + "/" + life, win.Find("Harm/Harm").GetComponent<UILabel>().text);
                 Assert.True(win.Find("ScrollView/ItemList/Part_RewardItem_0").gameObject.activeSelf);
