@@ -308,8 +308,7 @@ class UIMainChatView : UIBaseView, IViewAnimation
     /// </summary>
     public void InitPartViewToggleShow(ChatService.eChatType chatType, Action onReady)
     {
-        UIToggle toggle = GetToggle(chatType);
-        toggle.Set(true, false);
+        GetToggle(chatType).Set(true, false);
         onReady.DoOnceNull();
     }
 
