@@ -10,8 +10,7 @@ namespace UIEventSystem
     {
         public static void Send(string typ, object arg)
         {
-            LuaManager lua = LuaManager.Instance;
-            if (lua == null)
+            if (LuaManager.Instance == null)
                 return;
             LuaUtil.CallMethod("MessageCenter", "Send", typ, arg);
         }
