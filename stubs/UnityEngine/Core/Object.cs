@@ -87,8 +87,7 @@ namespace UnityEngine
             Component c = original as Component;
             if (c != null)
             {
-                GameObject copy = c.gameObject.CloneHierarchy(null);
-                return copy.GetComponent(c.GetType());
+                return c.gameObject.CloneHierarchy(null).GetComponent(c.GetType());
             }
             Object o = original.CloneObject();
             o.name = original.name + "(Clone)";
