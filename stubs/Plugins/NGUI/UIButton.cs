@@ -78,8 +78,7 @@ public class UIButton : UIWidgetContainer
             if (col != null)
             {
                 col.enabled = value;
-                UIButton[] buttons = GetComponents<UIButton>();
-                foreach (UIButton b in buttons) b.SetState(value ? State.Normal : State.Disabled, false);
+                foreach (UIButton b in GetComponents<UIButton>()) b.SetState(value ? State.Normal : State.Disabled, false);
             }
             else
             {
