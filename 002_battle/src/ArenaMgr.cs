@@ -129,8 +129,7 @@ public class ArenaMgr
 				num++;
 			}
 		}
-		int[] array2 = array;
-		foreach (int key2 in array2)
+		foreach (int key2 in array)
 		{
 			m_battleRecordTable.Remove(key2);
 		}
