@@ -117,21 +117,21 @@ public class ArenaMgr
 	private void DeleteUselessElementInRecordTable()
 	{
 		// Keys are copied out first because a Hashtable cannot be changed while its keys are being
-		// enumerated. Only the first num slots hold real keys.
-		int[] array = new int[m_battleRecordTable.Count];
-		int num = 0;
+		// enumerated. Only the first staleCount slots hold real keys.
+		int[] staleKeys = new int[m_battleRecordTable.Count];
+		int staleCount = 0;
 		foreach (int key in m_battleRecordTable.Keys)
 		{
 			ArenaService.ArenaRecord arenaRecord = m_RecordList.Find((ArenaService.ArenaRecord s) => s.recordId == key);
 			if (arenaRecord == null)
 			{
-				array[num] = key;
-				num++;
+				staleKeys[staleCount] = key;
+				staleCount++;
 			}
 		}
-		foreach (int key2 in array)
+		foreach (int staleKey in staleKeys)
 		{
-			m_battleRecordTable.Remove(key2);
+			m_battleRecordTable.Remove(staleKey);
 		}
 	}
 
