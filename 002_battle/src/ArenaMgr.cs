@@ -259,12 +259,12 @@ public class ArenaMgr
 		string[] array = cfg.Reward.Split(',');
 		foreach (string text in array)
 		{
-			string[] array2 = text.Split('_');
-			int num = int.Parse(array2[0]);
-			int num2 = int.Parse(array2[1]);
+			string[] pair = text.Split('_');
+			int itemId = int.Parse(pair[0]);
+			int itemNum = int.Parse(pair[1]);
 			TagItemInfo tagItemInfo = new TagItemInfo();
-			tagItemInfo.itemID = num;
-			tagItemInfo.itemNum = num2;
+			tagItemInfo.itemID = itemId;
+			tagItemInfo.itemNum = itemNum;
 			list.Add(tagItemInfo);
 		}
 		ShowRewardLogic.ShowRewardView(CONFIG_RewardInfoCfg.RewardInfoCfg.RewardID.arenaHistoryRank, list);
