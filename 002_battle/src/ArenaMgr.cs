@@ -99,13 +99,13 @@ public class ArenaMgr
 		{
 			if (msgRecv.hurtValue != null)
 			{
-				List<HurtValue> list2 = new List<HurtValue>(msgRecv.hurtValue.Count);
+				List<HurtValue> hurtValues = new List<HurtValue>(msgRecv.hurtValue.Count);
 				foreach (global::ArenaService.HurtValue item in msgRecv.hurtValue)
 				{
 					HurtValue hurtValue = HurtValue.createWithServiceData(item);
-					list2.Add(hurtValue);
+					hurtValues.Add(hurtValue);
 				}
-				HurtInfoLogic.ShowPVPViewWithHurtValues(list2);
+				HurtInfoLogic.ShowPVPViewWithHurtValues(hurtValues);
 			}
 		});
 	}
