@@ -328,12 +328,12 @@ public class ArenaMgr
 	{
 		MsgArenaRequest msgArenaRequest = new MsgArenaRequest();
 		msgArenaRequest.arenaType = eArenaType.BUY_TIMES;
-		RequestSender.SendMessage<MsgArenaRequest, MsgArenaResponse>(MsgDef.Command.PVP_BATTLE_ARENA, msgArenaRequest, delegate(int cmd, int seqID, MsgArenaResponse arg3)
+		RequestSender.SendMessage<MsgArenaRequest, MsgArenaResponse>(MsgDef.Command.PVP_BATTLE_ARENA, msgArenaRequest, delegate(int cmd, int seqID, MsgArenaResponse response)
 		{
-			GameDebug.LogWithFormat(GameDebug.Color.red, "arena reset request success,cmd={0},seqID={1},response={2}", cmd, seqID, arg3);
-			if (arg3 != null)
+			GameDebug.LogWithFormat(GameDebug.Color.red, "arena reset request success,cmd={0},seqID={1},response={2}", cmd, seqID, response);
+			if (response != null)
 			{
-				UpdateArenaData(arg3);
+				UpdateArenaData(response);
 				RefreshArenaCDTime();
 				UIArena uIArena = UIManager.Instance.GetView(ViewID.CareerArena) as UIArena;
 				if ((bool)uIArena)
@@ -349,16 +349,16 @@ public class ArenaMgr
 	{
 		MsgArenaRequest msgArenaRequest = new MsgArenaRequest();
 		msgArenaRequest.arenaType = eArenaType.CHANGE_ENEMY;
-		RequestSender.SendMessage<MsgArenaRequest, MsgArenaResponse>(MsgDef.Command.PVP_BATTLE_ARENA, msgArenaRequest, delegate(int cmd, int seqID, MsgArenaResponse arg3)
+		RequestSender.SendMessage<MsgArenaRequest, MsgArenaResponse>(MsgDef.Command.PVP_BATTLE_ARENA, msgArenaRequest, delegate(int cmd, int seqID, MsgArenaResponse response)
 		{
-			GameDebug.LogWithFormat(GameDebug.Color.red, "ChangeEnemy request success,cmd={0},seqID={1},response={2}", cmd, seqID, arg3);
-			if (arg3 != null)
+			GameDebug.LogWithFormat(GameDebug.Color.red, "ChangeEnemy request success,cmd={0},seqID={1},response={2}", cmd, seqID, response);
+			if (response != null)
 			{
-				UpdateArenaData(arg3);
+				UpdateArenaData(response);
 				UIArena uIArena = UIManager.Instance.GetView(ViewID.CareerArena) as UIArena;
 				if (uIArena != null)
 				{
-					uIArena.refreshEnemy(arg3.listInfo);
+					uIArena.refreshEnemy(response.listInfo);
 				}
 			}
 		});
@@ -412,12 +412,12 @@ public class ArenaMgr
 	{
 		MsgArenaRequest msgArenaRequest = new MsgArenaRequest();
 		msgArenaRequest.arenaType = eArenaType.CLEAR_TIME;
-		RequestSender.SendMessage<MsgArenaRequest, MsgArenaResponse>(MsgDef.Command.PVP_BATTLE_ARENA, msgArenaRequest, delegate(int cmd, int seqID, MsgArenaResponse arg3)
+		RequestSender.SendMessage<MsgArenaRequest, MsgArenaResponse>(MsgDef.Command.PVP_BATTLE_ARENA, msgArenaRequest, delegate(int cmd, int seqID, MsgArenaResponse response)
 		{
-			GameDebug.LogWithFormat(GameDebug.Color.red, "Arena ReqResetCD request success,cmd={0},seqID={1},response={2}", cmd, seqID, arg3);
-			if (arg3 != null)
+			GameDebug.LogWithFormat(GameDebug.Color.red, "Arena ReqResetCD request success,cmd={0},seqID={1},response={2}", cmd, seqID, response);
+			if (response != null)
 			{
-				UpdateArenaData(arg3);
+				UpdateArenaData(response);
 				RefreshArenaCDTime();
 				UIArena uIArena = UIManager.Instance.GetView(ViewID.CareerArena) as UIArena;
 				if ((bool)uIArena)
@@ -508,13 +508,13 @@ public class ArenaMgr
 	{
 		MsgArenaRequest msgArenaRequest = new MsgArenaRequest();
 		msgArenaRequest.arenaType = eArenaType.GET_INFO;
-		RequestSender.SendMessage<MsgArenaRequest, MsgArenaResponse>(MsgDef.Command.PVP_BATTLE_ARENA, msgArenaRequest, delegate(int cmd, int seqID, MsgArenaResponse arg3)
+		RequestSender.SendMessage<MsgArenaRequest, MsgArenaResponse>(MsgDef.Command.PVP_BATTLE_ARENA, msgArenaRequest, delegate(int cmd, int seqID, MsgArenaResponse response)
 		{
-			GameDebug.LogWithFormat(GameDebug.Color.red, "Arena request enter mainview success,cmd={0},seqID={1},response={2}", cmd, seqID, arg3);
+			GameDebug.LogWithFormat(GameDebug.Color.red, "Arena request enter mainview success,cmd={0},seqID={1},response={2}", cmd, seqID, response);
 			// Responses without arenaData are ignored and the callback does not run.
-			if (arg3 != null && arg3.arenaData != null)
+			if (response != null && response.arenaData != null)
 			{
-				UpdateArenaData(arg3);
+				UpdateArenaData(response);
 				// The timer restarts on every successful enter response, so cdTime follows the
 				// server value.
 				RunTimer();
