@@ -165,7 +165,7 @@ public static class BattleTowerMainViewLogic
     /// Any failure while ending a fight still shows the lose view, so the player is never left on
     /// the battle screen.
     /// </summary>
-    static void HandleBattleLogicError( BattleTowerServer.ERequestType ty, int arg2, string arg3 )
+    static void HandleBattleLogicError( BattleTowerServer.ERequestType ty, int errorCode, string errorMsg )
     {
         var battleTowerData = BattleTowerDataMgr.Instance._battleTowerData;
 
@@ -174,13 +174,13 @@ public static class BattleTowerMainViewLogic
             GameDebug.LogWithFormat( GameDebug.LogLevel.ERROR, battleTowerData.LastErrorTip );
         }
 
-        if ( string.IsNullOrEmpty( arg3 ) )
+        if ( string.IsNullOrEmpty( errorMsg ) )
         {
             UIMsgTips.Show( BattleTowerDataMgr.NetMsg_BattleTower.errorTip );
         }
         else
         {
-            UIMsgTips.Show( arg3 );
+            UIMsgTips.Show( errorMsg );
         }
 
         CopyBattleResultLogic.ShowLoseView( 1 );
@@ -409,10 +409,10 @@ public static class BattleTowerMainViewLogic
         isSweepStart = false;
     }
 
-    public static void HandleLogicError( BattleTowerServer.ERequestType ty, int arg2, string arg3 )
+    public static void HandleLogicError( BattleTowerServer.ERequestType ty, int errorCode, string errorMsg )
     {
-        string tip = arg3;
-        if ( string.IsNullOrEmpty( arg3 ) )
+        string tip = errorMsg;
+        if ( string.IsNullOrEmpty( errorMsg ) )
         {
             tip = NetworkConnectorMgr.BadNetworkTip;
         }
@@ -772,10 +772,10 @@ public static class BattleTowerMainViewLogic
             }, ShowPossibleBug );
     }
 
-    static void ShowPossibleBug( BattleTowerServer.ERequestType ty, int arg2, string arg3 )
+    static void ShowPossibleBug( BattleTowerServer.ERequestType ty, int errorCode, string errorMsg )
     {
-        string tip = arg3;
-        if ( string.IsNullOrEmpty( arg3 ) )
+        string tip = errorMsg;
+        if ( string.IsNullOrEmpty( errorMsg ) )
         {
             tip = NetworkConnectorMgr.BadNetworkTip;
         }
@@ -865,12 +865,12 @@ BattleTowerDataMgr.NetMsg_BattleTower.SweepEnd( () =>
 
     BattleTowerDataMgr.NetMsg_BattleTower.ReqMainViewData( null, null );
     RefreshLuckData();
-}, ( arg1, arg2, arg3 ) =>
+}, ( reqType, errorCode, errorMsg ) =>
 {
     var view = GameFramework.UIManager.Instance.GetView( ViewID.BattleTowerMainView );
     if ( view != null && view.IsOnShowing )
     {
-        HandleLogicError( arg1, arg2, arg3 );
+        HandleLogicError( reqType, errorCode, errorMsg );
     }
 } );
                 } );
