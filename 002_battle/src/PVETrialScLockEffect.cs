@@ -32,10 +32,10 @@ public class PVETrialScLockEffect
     {
         if (this.effectDict.ContainsKey(copyInfoId))
         {
-            int num = this.effectDict[copyInfoId];
+            int shownDiff = this.effectDict[copyInfoId];
             // A recorded difficulty also covers all lower ones, e.g. stored 3 means difficulties 1
             // to 3 count as played.
-            return diff <= num;
+            return diff <= shownDiff;
         }
         
         return false;
@@ -96,17 +96,17 @@ public class PVETrialScLockEffect
             return;
         }
         
-        string[] array = text.Split(';');
-        for (int i = 0; i < array.Length; i++)
+        string[] entries = text.Split(';');
+        for (int i = 0; i < entries.Length; i++)
         {
-            if (string.IsNullOrEmpty(array[i]))
+            if (string.IsNullOrEmpty(entries[i]))
             {
                 continue;
             }
             
-            string[] array2 = array[i].Split('_');
+            string[] pair = entries[i].Split('_');
             // Later duplicates of an id overwrite earlier ones instead of throwing.
-            this.effectDict.AddOrSetKV(int.Parse(array2[0]), int.Parse(array2[1]));
+            this.effectDict.AddOrSetKV(int.Parse(pair[0]), int.Parse(pair[1]));
         }
     }
 }
