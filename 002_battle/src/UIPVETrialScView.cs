@@ -201,17 +201,17 @@ public class UIPVETrialScView : UIBaseView
     /// </summary>
     public void InitPosition(int selectItem)
     {
-        int tmp1 = selectItem + 5;
+        int endItem = selectItem + 5;
         int i = selectItem;
         int j = 0;
-        while (i < tmp1)
+        while (i < endItem)
         {
-            int num = i % 5 - 1;
-            if (num == -1)
+            int cardIndex = i % 5 - 1;
+            if (cardIndex == -1)
             {
-                num = 4;
+                cardIndex = 4;
             }
-            cardItemList[num].transform.localPosition = normalPositionList[j];
+            cardItemList[cardIndex].transform.localPosition = normalPositionList[j];
             i++;
             j++;
         }
