@@ -450,16 +450,16 @@ public sealed class UIBattleTowerMainView : BaseView<UIBattleTowerMainView, IUIB
     /// </summary>
     private Vector3[] setBossItemPos(BattleTower.IBattleTowerData data, int sweepFloor)
     {
-        int num = 0;
+        int bossCount = 0;
         var bossList = data.AllBossInfoMsgList;
         foreach (var boss in bossList)
         {
             if (boss.IsInFloor(sweepFloor) && boss.bossRemainTime > 0)
             {
-                num++;
+                bossCount++;
             }
         }
-        return num == 1 ? BossPo_1 : num == 2 ? BossPo_2 : BossPo_3;
+        return bossCount == 1 ? BossPo_1 : bossCount == 2 ? BossPo_2 : BossPo_3;
     }
 
 
