@@ -54,14 +54,14 @@ public class UIMagicFamChestLogic
     {
         if (view)
         {
-            bool flag = false;
+            bool hasUnopenedBox = false;
             // Closing with any box still unopened asks first; agreeing gives the boxes up through
             // ScaleCloseFinish.
             if (m_Monitor.SeniorNum > 0 || m_Monitor.OrdinaryNum > 0)
             {
-                flag = true;
+                hasUnopenedBox = true;
             }
-            if (flag)
+            if (hasUnopenedBox)
             {
                 UIMsgBox box_view = null;
                 box_view = UIMsgBox.Show(ICfgHelper<CodeChineseHelper, CodeChineseCfg>.instance.GetCfg("1006").Text, null, eMsgBoxType.MB_YESNO);
