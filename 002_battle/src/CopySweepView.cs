@@ -283,8 +283,7 @@ public class CopySweepView : UIBaseView
                 CreateRewardList(m_SweepList[i], battleRewards, m_CurrentLevelId, false);
                 PlayBgRollAction(battleRewards, i, true);
 
-                int num = numInfoSet[i];
-                UpdateDescLabel(num);
+                UpdateDescLabel(numInfoSet[i]);
             }
             if (i == m_SweepList.Count)
             {
