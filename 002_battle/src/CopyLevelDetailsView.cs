@@ -199,7 +199,7 @@ public class CopyLevelDetailsView : UIBaseView, ICopyLevelDetailsView
     private void SetSweepPanel(CopyCfg copyCfg, TagCopyLevelRecord copyLevelRecord)
     {
         m_SweepPanel.SetActive(CopyDataMgr.Instance.IsCanSweep(copyLevelRecord, copyCfg));
-        var num = NSGameData.GameData.Instance.GetItemCountByModelId(806001);
+        var num = NSGameData.GameData.Instance.GetItemCountByModelId(CommonConst.ITEM_SWEEP_TICKET);
         m_SweepPanel.transform.Find("Tickets_Number").GetComponent<UILabel>().text = num.ToString();
     }
     public void SetSweepXXCountLabel(string label)
