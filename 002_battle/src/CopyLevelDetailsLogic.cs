@@ -566,7 +566,7 @@ public class CopyLevelDetailsLogic
         }
 
         //检测持有扫荡卷
-        int count = GameData.Instance.GetItemCountByModelId(806001);
+        int count = GameData.Instance.GetItemCountByModelId(CommonConst.ITEM_SWEEP_TICKET);
         Action requestSweepAction = () =>
         {
             // 判断金币够不够
