@@ -249,7 +249,7 @@ public class UIPVETrialIntroView : UIBaseView
     public void refreshSweepPanel()
     {
         //检查扫荡卷
-        int num = NSGameData.GameData.Instance.GetItemCountByModelId(806001);
+        int num = NSGameData.GameData.Instance.GetItemCountByModelId(SweepPanel.SWEEP_TICKET_ID);
         if (num > 0)
         {
             showSweepPanel();
