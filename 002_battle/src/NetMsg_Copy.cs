@@ -18,7 +18,7 @@ public class NetMsg_Copy
     {
         // The request reuses the level challenge command with a clearing time of 1; the config for
         // this level must exist or copyBasic is null.
-        var copyBasic = CopyCfgHelper.Instance.GetCopyCfg(190003);
+        var copyBasic = CopyCfgHelper.Instance.GetCopyCfg(CopyCfgHelper.PEAK_ARENA);
         var reqMain = new MsgCopyRequest();
         reqMain.levelId = copyBasic.levelID;
         reqMain.requestType = ERequestType.eQT_Challenge_PeakArena;
