@@ -1091,9 +1091,9 @@ namespace PeakArena {
                 BattleDataMgr.Instance.SetPeakArenaBattleViewData(PeakArenaDataMgr.Data);
                 // The copy id is used both for the config lookup and for the server parameters, so
                 // the two must stay equal.
-                CopyCfg copyInfo = CopyCfgHelper.Instance.GetCopyCfg(190003);
+                CopyCfg copyInfo = CopyCfgHelper.Instance.GetCopyCfg(CopyCfgHelper.PEAK_ARENA);
                 BattleServerPara battleServerPara = new BattleServerPara();
-                battleServerPara.copyId = 190003;
+                battleServerPara.copyId = CopyCfgHelper.PEAK_ARENA;
                 // This uses the backing field directly. curEnemy must still be set here, or this
                 // line throws.
                 battleServerPara.enemyUserId = PeakArenaDataMgr.data.curEnemy.userId;
