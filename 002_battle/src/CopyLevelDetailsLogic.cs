@@ -388,7 +388,7 @@ public class CopyLevelDetailsLogic
             return;
         }
         // 当前购买次数
-        int curBuyTimes = (int)m_CurrentCopyLevelRecord.buyCount;
+        int curBuyTimes = m_CurrentCopyLevelRecord.buyCount;
 
         int maxCount = 0;
         // 检查vip购买权限
@@ -469,13 +469,13 @@ public class CopyLevelDetailsLogic
         bool isLimit = CopyDataMgr.Instance.IsTimesLimit(m_CurrentCopyCfg);
         int canBattleNum = 0;
         int canSweepCount = 0;
-        int powerConsume = (int)m_CurrentCopyCfg.succSubPower;
+        int powerConsume = m_CurrentCopyCfg.succSubPower;
         // A cost of zero or less leaves the count at 0 rather than dividing by zero, so such a
         // level always shows the "cannot sweep" label.
         if (powerConsume > 0)
         {
             // Integer division floors the result, e.g. 25 stamina at a cost of 6 gives 4 sweeps.
-            int canSweepNum = (int)GameData.MainRole.Power / powerConsume;
+            int canSweepNum = GameData.MainRole.Power / powerConsume;
 
             if (isLimit)
             {
@@ -499,8 +499,8 @@ public class CopyLevelDetailsLogic
     private bool CheckCanBattle(int num)
     {
 
-        int powerConsume = (int)m_CurrentCopyCfg.succSubPower;
-        int failPowerConsume = (int)m_CurrentCopyCfg.failSubPower;
+        int powerConsume = m_CurrentCopyCfg.succSubPower;
+        int failPowerConsume = m_CurrentCopyCfg.failSubPower;
         // 只有 通关时 的体力消耗
         failPowerConsume = 0;
         // A zero count, as when GetCanSweepCount finds nothing to sweep, is raised to 1 so the
