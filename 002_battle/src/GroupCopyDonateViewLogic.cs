@@ -40,10 +40,10 @@ public class GroupCopyDonateViewLogic
     /// <summary>
     /// Stores the current donation percentage and the callback to run after a successful donation.
     /// </summary>
-    private void InitData(int v, int id, Action reqBack)
+    private void InitData(int currentCount, int id, Action reqBack)
     {
         this.levelID = id;
-        this.curDonateValue = v;
+        this.curDonateValue = currentCount;
         this.callBack = reqBack;
     }
 
