@@ -440,9 +440,9 @@ public class GroupCopyWarPriceItemCompoment
     /// <summary>
     /// Shows or hides the row.
     /// </summary>
-    public void SetActive(bool p)
+    public void SetActive(bool active)
     {
-        this.itemGo.SetActive(p);
+        this.itemGo.SetActive(active);
     }
 
     public void SetBtnDetailDelegate(Action callBack)
