@@ -225,10 +225,10 @@ public static class BattleTowerMainViewLogic
         ChestViewCancel += view.OnUseLuck.NoCloseSubscribe( ( req ) =>
         {
             var battleTowerData = BattleTowerDataMgr.Instance._battleTowerData;
-            var nm = battleTowerData.LuckKeyNumber( req.ty );
+            var luckKeyCount = battleTowerData.LuckKeyNumber( req.ty );
             // Checked against the locally tracked count, so no request is sent when no key of that
             // type is left.
-            if ( nm <= 0 )
+            if ( luckKeyCount <= 0 )
             {
                 UIMsgTips.Show( ICfgHelper<CodeChineseHelper, CodeChineseCfg>.instance.GetCfg( "346" ).Text );
                 return;
