@@ -360,16 +360,16 @@ namespace GameFramework
 
         internal bool SendMessage(ByteBuffer buffer, NetworkAttachMessage nattatchMsg)
         {
-            bool flag;
+            bool sent;
             try
             {
-              flag = SessionSend(buffer.ToBytes(), nattatchMsg);
+              sent = SessionSend(buffer.ToBytes(), nattatchMsg);
             }
             finally
             {
                 buffer.Close();
             }
-            return flag;
+            return sent;
         }
 
         internal bool SendMessage(byte[] data, NetworkAttachMessage nattatchMsg)
