@@ -490,9 +490,9 @@ public class ResourceUpdateManager
 				if (!result)
 				{
 					File.Delete(localPath);
-					WwwDownLoadFile.Instance.DownloadFile(localPath, updateVersion.CdnBackupDownloadUrl, updateVersion.Size, new Action<long>(UIResUpdateLogic.GetInstance().AppendSize), delegate(bool b)
+					WwwDownLoadFile.Instance.DownloadFile(localPath, updateVersion.CdnBackupDownloadUrl, updateVersion.Size, new Action<long>(UIResUpdateLogic.GetInstance().AppendSize), delegate(bool backupResult)
 					{
-						if (b)
+						if (backupResult)
 						{
 							if (this.CheckFileMd5(updateVersion))
 							{
@@ -851,9 +851,9 @@ public class ResourceUpdateManager
                 {
                     UIResUpdateLogic.GetInstance().ResetSize();
                     File.Delete(localPath);
-                    WwwDownLoadFile.Instance.DownloadFile(localPath, backupUrl, totalSize, UIResUpdateLogic.GetInstance().AppendSize, ((bool b) =>
+                    WwwDownLoadFile.Instance.DownloadFile(localPath, backupUrl, totalSize, UIResUpdateLogic.GetInstance().AppendSize, ((bool backupResult) =>
                     {
-                        if (!b)
+                        if (!backupResult)
                         {
                             downloadFail(ICfgHelper<CodeChineseHelper, CodeChineseCfg>.instance.GetCfg("228").Text);
                         }
