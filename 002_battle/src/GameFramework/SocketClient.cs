@@ -120,14 +120,14 @@ namespace GameFramework
                 {
                     newEvent.handleOutTime = true;
                     SystemUtil.NonMainThreadPrintLog("Connecting Target Server is closed!");
-                    NetworkManager.AddEvent(102, null, null, onFail);
+                    NetworkManager.AddEvent(NetWorkEventType.NETISNOTCONNECT, null, null, onFail);
                     return;
                 }
             }
             catch (Exception e)
             {
                 SystemUtil.NonMainThreadPrintLog("ConnectServer error, msg : " + e.Message + ", stack : " + e.StackTrace);
-                NetworkManager.AddEvent(103, null, null, onFail);
+                NetworkManager.AddEvent(NetWorkEventType.NETSTARTCONNECT, null, null, onFail);
             }
         }
 
@@ -188,12 +188,12 @@ namespace GameFramework
                 }
                 m_OutStream = m_Client.GetStream();
                 m_Client.GetStream().BeginRead(byteBuffer, 0, MAX_READ, OnRead, null);
-                NetworkManager.AddEvent(101, null, thisEvent.SuccessEvent, thisEvent.FailEvent);
+                NetworkManager.AddEvent(NetWorkEventType.NETISCONNECT, null, thisEvent.SuccessEvent, thisEvent.FailEvent);
 			}
             else if (thisEvent.handleOutTime == false)
             {
                 SystemUtil.LogErrorMessageStack("Connecting Target Server is not launch!");
-                NetworkManager.AddEvent(103, null, thisEvent.SuccessEvent, thisEvent.FailEvent);
+                NetworkManager.AddEvent(NetWorkEventType.NETSTARTCONNECT, null, thisEvent.SuccessEvent, thisEvent.FailEvent);
             }
         }
 
@@ -239,7 +239,7 @@ namespace GameFramework
                 if (bytesRead < 1)
                 {
                     //包尺寸有问题，断线处理
-                    OnDisconnected(105, "bytesRead < 1", string.Empty);
+                    OnDisconnected(NetWorkEventType.NETDISCONNECT, "bytesRead < 1", string.Empty);
                     return;
                 }
                 OnReceive(byteBuffer, bytesRead); //分析数据包内容，抛给逻辑层
@@ -255,18 +255,18 @@ namespace GameFramework
                 if(m_Client == null)
                 {
                     SystemUtil.LogMessageStack(string.Format("<color=orange>[SocketClient] Sockect is closed by manual disconnect, thread:{2}</color>\nMessage : {0}\nStack : {1}", ex.Message, ex.StackTrace, Thread.CurrentThread.Name));
-                    NetworkManager.AddEvent(105, null, null, null);
+                    NetworkManager.AddEvent(NetWorkEventType.NETDISCONNECT, null, null, null);
                 }
                 else
                 {
-                    OnDisconnected(104, ex.Message, ex.StackTrace);
+                    OnDisconnected(NetWorkEventType.NETSOCKETEXCEPTION, ex.Message, ex.StackTrace);
                 }
             }
         }
 
         private void OnDisconnected(int protocal, string msg, string stackMsg)
         {
-            if (protocal == 104)
+            if (protocal == NetWorkEventType.NETSOCKETEXCEPTION)
             {
                 SystemUtil.LogMessageStack(string.Format("<color=red>[SocketClient] OnDisconnected, Sockect is closed by exception, thread : {2}</color>\nMessage : {0}\nStack : {1}", msg, stackMsg, Thread.CurrentThread.Name));
             }
@@ -349,7 +349,7 @@ namespace GameFramework
             byte[] message = r.ReadBytes((int)(ms.Length - ms.Position));
             ByteBuffer buffer = new ByteBuffer(message);
 
-            NetworkManager.AddEvent(106, buffer, null, null);
+            NetworkManager.AddEvent(NetWorkEventType.NETDATARECEIVED, buffer, null, null);
         }
 
         private bool SessionSend(byte[] bytes, NetworkAttachMessage nattatchMsg)
