@@ -132,8 +132,7 @@ public class UITowerGiftPanel : UIBaseView
             else
             {
                 BaseItemCfg cfg = ItemCfgHelper.instance.GetConfig(l.Key);
-                int num = l.Value;
-                setItem(newItem, cfg, num);
+                setItem(newItem, cfg, l.Value);
             }
         }
         // The coin row is put back under the grid after the new items so repositioning includes
