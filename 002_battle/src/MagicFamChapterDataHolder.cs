@@ -40,8 +40,7 @@ public class MagicFamChapterDataHolder
 
     public bool Syn(DataSyn.MsgDataSyn msgDataSyn)
     {
-        bool result = ChapterdataListHolder.Syn(msgDataSyn);
-        return result;
+        return ChapterdataListHolder.Syn(msgDataSyn);
     }
 
     /// <summary>
