@@ -40,8 +40,7 @@ public class MagicFamDataHolder
 
     public bool Syn(DataSyn.MsgDataSyn msgDataSyn)
     {
-        bool result = UserdataListHolder.Syn(msgDataSyn);
-        return result;
+        return UserdataListHolder.Syn(msgDataSyn);
     }
 
     /// <summary>
