@@ -18,8 +18,7 @@ public class WBUserDataHolder
 
     public bool Syn(DataSyn.MsgDataSyn msgDataSyn)
     {
-        var rt = dataSingleHolder.Syn(msgDataSyn);
-        return rt;
+        return dataSingleHolder.Syn(msgDataSyn);
     }
 
     public WBUserData Get()
