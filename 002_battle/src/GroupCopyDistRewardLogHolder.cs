@@ -43,8 +43,7 @@ public class GroupCopyDistRewardLogHolder
 
     public bool Syn(DataSyn.MsgDataSyn msgDataSyn)
     {
-        bool isSyn = dataHolder.Syn(msgDataSyn);
-        return isSyn;
+        return dataHolder.Syn(msgDataSyn);
     }
     public int getVersion()
     {
