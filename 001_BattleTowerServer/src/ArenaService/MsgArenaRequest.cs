@@ -55,8 +55,7 @@ namespace ArenaService
 			{
 				// Only acts when the flag would change: true on an unset field stores the empty
 				// string, false clears it to null, so it is omitted on send.
-				bool flag = value == (this._userId == null);
-				if (flag)
+				if (value == (this._userId == null))
 				{
 					this._userId = (value ? this.userId : null);
 				}
@@ -127,8 +126,7 @@ namespace ArenaService
 			set
 			{
 				// Setting true on an unset field stores 0; setting false drops the stored value.
-				bool flag = value == (this._win == null);
-				if (flag)
+				if (value == (this._win == null))
 				{
 					this._win = (value ? new int?(this.win) : null);
 				}
@@ -174,8 +172,7 @@ namespace ArenaService
 			}
 			set
 			{
-				bool flag = value == (this._recordId == null);
-				if (flag)
+				if (value == (this._recordId == null))
 				{
 					this._recordId = (value ? new int?(this.recordId) : null);
 				}
@@ -225,8 +222,7 @@ namespace ArenaService
 			}
 			set
 			{
-				bool flag = value == (this._rewardId == null);
-				if (flag)
+				if (value == (this._rewardId == null))
 				{
 					this._rewardId = (value ? new int?(this.rewardId) : null);
 				}
@@ -264,8 +260,7 @@ namespace ArenaService
 			}
 			set
 			{
-				bool flag = value == (this._historyRewardId == null);
-				if (flag)
+				if (value == (this._historyRewardId == null))
 				{
 					this._historyRewardId = (value ? new int?(this.historyRewardId) : null);
 				}
