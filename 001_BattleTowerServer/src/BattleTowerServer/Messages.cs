@@ -121,8 +121,7 @@ namespace BattleTowerServer
 		{
 			get
 			{
-				int? num = this._sweepLeftTotalTime;
-				return num != null;
+				return this._sweepLeftTotalTime != null;
 			}
 			set
 			{
@@ -181,8 +180,7 @@ namespace BattleTowerServer
 		{
 			get
 			{
-				int? num = this._sweepFloor;
-				return num != null;
+				return this._sweepFloor != null;
 			}
 			set
 			{
@@ -234,8 +232,7 @@ namespace BattleTowerServer
 		{
 			get
 			{
-				int? num = this._sweepFloorLeftTime;
-				return num != null;
+				return this._sweepFloorLeftTime != null;
 			}
 			set
 			{
@@ -347,8 +344,7 @@ namespace BattleTowerServer
 		{
 			get
 			{
-				int? num = this._UseKeyCount;
-				return num != null;
+				return this._UseKeyCount != null;
 			}
 			set
 			{
@@ -522,8 +518,7 @@ namespace BattleTowerServer
 		{
 			get
 			{
-				bool? flag = this._isBreak;
-				return flag != null;
+				return this._isBreak != null;
 			}
 			set
 			{
