@@ -138,8 +138,7 @@ namespace BattleTowerServer
 					}
 					else
 					{
-						int? num = null;
-						sweepLeftTotalTime = num;
+						sweepLeftTotalTime = null;
 					}
 					message._sweepLeftTotalTime = sweepLeftTotalTime;
 				}
@@ -194,8 +193,7 @@ namespace BattleTowerServer
 					}
 					else
 					{
-						int? num = null;
-						sweepFloor = num;
+						sweepFloor = null;
 					}
 					message._sweepFloor = sweepFloor;
 				}
@@ -246,8 +244,7 @@ namespace BattleTowerServer
 					}
 					else
 					{
-						int? num = null;
-						sweepFloorLeftTime = num;
+						sweepFloorLeftTime = null;
 					}
 					message._sweepFloorLeftTime = sweepFloorLeftTime;
 				}
@@ -358,8 +355,7 @@ namespace BattleTowerServer
 					}
 					else
 					{
-						int? num = null;
-						useKeyCount = num;
+						useKeyCount = null;
 					}
 					message._UseKeyCount = useKeyCount;
 				}
