@@ -591,7 +591,7 @@ public class TowerMgr {
     /// <summary>
     /// Cached predicate, shared across instances because it is static.
     /// </summary>
-    private static System.Predicate<bool> gib;
+    private static System.Predicate<bool> isUnclaimed;
 
 
 
@@ -604,15 +604,15 @@ public class TowerMgr {
         //委托只创建一次 避免每次调用都生成新对象
         List<bool> list = m_towerData.towerGetArardList;
 
-        if (gib == null)
+        if (isUnclaimed == null)
         {
-            gib = (bool s) =>
+            isUnclaimed = (bool s) =>
             {
                 return !s;
             };
         }
         // Returns the first tower whose award is unclaimed, or -1 when all are claimed.
-        int index = list.FindIndex(gib);
+        int index = list.FindIndex(isUnclaimed);
         return index;
     }
 
