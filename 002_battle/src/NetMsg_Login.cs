@@ -45,11 +45,11 @@ public class NetMsg_Login
         loginRequest.clientInfoJson = ClientInfo.getInstance().parseToJson();
         GameDebug.Log("client info json" + loginRequest.clientInfoJson);
 
-        Action<int, int, GameLogin.GameLoginResponse> responseProc = (cmd,seqID, arg3) =>
+        Action<int, int, GameLogin.GameLoginResponse> responseProc = (cmd,seqID, response) =>
         {
-            GameDebug.LogWithFormat(GameDebug.Color.red, "GameLogin request success,cmd={0},seqID={1},response={2}", cmd, seqID, arg3);
+            GameDebug.LogWithFormat(GameDebug.Color.red, "GameLogin request success,cmd={0},seqID={1},response={2}", cmd, seqID, response);
 
-            if(OnMsgLoginData(arg3))
+            if(OnMsgLoginData(response))
             {
                 SDKMgr.GetInstance().LoginGame = true;
                 UIEventMgr.Raise(Main.GameMainEvent.GameServerLoginSuccess.ToString());
@@ -74,13 +74,13 @@ public class NetMsg_Login
         // 上传客户端配置信息
         loginRequest.clientInfoJson = ClientInfo.getInstance().parseToJson();
 
-        Action<int, int, GameLogin.GameLoginResponse> responseProc = (cmd,seqID, arg3) =>
+        Action<int, int, GameLogin.GameLoginResponse> responseProc = (cmd,seqID, response) =>
         {
-            GameDebug.LogWithFormat(GameDebug.Color.red, "GameLogin Create Character request success,cmd={0},seqID={1},response={2}", cmd, seqID, arg3);
+            GameDebug.LogWithFormat(GameDebug.Color.red, "GameLogin Create Character request success,cmd={0},seqID={1},response={2}", cmd, seqID, response);
 
-            if (arg3 != null)
+            if (response != null)
             {
-                OnMsgLoginData(arg3);
+                OnMsgLoginData(response);
             }
             UIEventMgr.Raise(Main.GameMainEvent.CreateRoleSuccess.ToString());
         };
@@ -114,11 +114,11 @@ public class NetMsg_Login
         {
         };
         Action cancel = default(Action);
-        responseProc = (cmd, seqID, arg3) =>
+        responseProc = (cmd, seqID, response) =>
         {
-            GameDebug.LogWithFormat(GameDebug.Color.red, "GameLogin GetZoneList request success,cmd={0},seqID={1},response={2}", cmd, seqID, arg3);
+            GameDebug.LogWithFormat(GameDebug.Color.red, "GameLogin GetZoneList request success,cmd={0},seqID={1},response={2}", cmd, seqID, response);
 
-            NetMsg_Login.OnMsgPlatform(arg3);
+            NetMsg_Login.OnMsgPlatform(response);
         };
 
         cancel = UIEventMgr.Register(Main.GameMainEvent.LoginServerConnectTimeOut.ToString(), (arg1, arg2) =>
@@ -153,11 +153,11 @@ public class NetMsg_Login
         {
         };
         Action cancel = default(Action);
-        responseProc = (cmd, seqID, arg3) =>
+        responseProc = (cmd, seqID, response) =>
         {
-            GameDebug.LogWithFormat(GameDebug.Color.red, "GameLogin GetZoneList request success,cmd={0},seqID={1},response={2}", cmd, seqID, arg3);
+            GameDebug.LogWithFormat(GameDebug.Color.red, "GameLogin GetZoneList request success,cmd={0},seqID={1},response={2}", cmd, seqID, response);
 
-            NetMsg_Login.OnMsgPlatform(arg3);
+            NetMsg_Login.OnMsgPlatform(response);
         };
 
         cancel = UIEventMgr.Register(Main.GameMainEvent.LoginServerConnectTimeOut.ToString(), (arg1, arg2) =>
@@ -448,12 +448,12 @@ public class NetMsg_Login
         Action cancel = default(Action);
 
 
-        responseProc = (cmd, seqID, arg3) =>
+        responseProc = (cmd, seqID, response) =>
         {
-            GameDebug.LogWithFormat(GameDebug.Color.red, "MSG_LOGIN_PLATFORM success,cmd={0},seqID={1},response={2}", cmd, seqID, arg3);
+            GameDebug.LogWithFormat(GameDebug.Color.red, "MSG_LOGIN_PLATFORM success,cmd={0},seqID={1},response={2}", cmd, seqID, response);
             cancel = DelegateExtension.DoOnceNull(cancel);
-            NetMsg_Login.OnMsgPlatform(arg3);
-            if (arg3 == null || arg3.resultType != AccountLogin.eLoginResultType.SUCCESS)
+            NetMsg_Login.OnMsgPlatform(response);
+            if (response == null || response.resultType != AccountLogin.eLoginResultType.SUCCESS)
                 return;
             saveAcount(accountId, password);
 
@@ -643,17 +643,17 @@ public class NetMsg_Login
         {
             GameDebug.Log(ICfgHelper<CodeChineseHelper, CodeChineseCfg>.instance.GetCfg("101").Text);
         };
-        responseProc = (cmd, seqID, arg3) =>
+        responseProc = (cmd, seqID, response) =>
         {
-            if(arg3.resultType == RandomNameService.ResultType.RESULT_SUCCEED)
+            if(response.resultType == RandomNameService.ResultType.RESULT_SUCCEED)
             {
                 GameDebug.Log(ICfgHelper<CodeChineseHelper, CodeChineseCfg>.instance.GetCfg("102").Text);
                 //设置随机名称
-                SuccessCallback(arg3.name);
+                SuccessCallback(response.name);
             }
             else
             {
-                UIMsgTips.Show(arg3.tips);
+                UIMsgTips.Show(response.tips);
             }
         };
         //发送消息
