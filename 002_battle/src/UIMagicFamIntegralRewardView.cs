@@ -82,10 +82,11 @@ public class UIMagicFamIntegralRewardView : UIBaseView
     {
         totalIntegral.text = data.totalIntegral.ToString();
 
-        int a = -1;
-        int b = -1;
-        // a is the first one-based milestone that the item reports as in progress, and b is the
-        // first one it reports as out; whichever comes first decides the scroll target.
+        int firstMidItem = -1;
+        int firstOutItem = -1;
+        // firstMidItem is the first one-based milestone that the item reports as in progress, and
+        // firstOutItem is the first one it reports as out; whichever comes first decides the scroll
+        // target.
         for (int i = 0; i < data.rewardScores.Count; i++)
         {
             string name = "Part_MagicRewardItems_" + i;
@@ -106,41 +107,41 @@ public class UIMagicFamIntegralRewardView : UIBaseView
             bool IsMidle = false;
             bool isOut = true;
             item.updateState(data, out IsMidle, out isOut);
-            if (IsMidle && a == -1)
+            if (IsMidle && firstMidItem == -1)
             {
-                a = i + 1;
+                firstMidItem = i + 1;
             }
-            if (isOut && b == -1)
+            if (isOut && firstOutItem == -1)
             {
-                b = i + 1;
+                firstOutItem = i + 1;
             }
             // Milestone items are placed by hand 260 units apart, starting at x=131, rather than
             // by the UITable.
             s.transform.localPosition = new Vector3(131 + i * 260, -176, 0);
         }
-        // Three items fit in view, so the scroll moves (a-3)*260 to the left; for example a=5
-        // moves it 520. When the target is the last item it moves back 130 so the end is not
-        // scrolled past.
-        if (a > 3)
+        // Three items fit in view, so the scroll moves (firstMidItem-3)*260 to the left; for example
+        // firstMidItem=5 moves it 520. When the target is the last item it moves back 130 so the end
+        // is not scrolled past.
+        if (firstMidItem > 3)
         {
-            if (a != data.rewardScores.Count)
+            if (firstMidItem != data.rewardScores.Count)
             {
-                SpringPanel.Begin(scrollObject, new Vector3(scrollPos.x - (a - 3) * 260, scrollPos.y, scrollPos.z), 1000);
+                SpringPanel.Begin(scrollObject, new Vector3(scrollPos.x - (firstMidItem - 3) * 260, scrollPos.y, scrollPos.z), 1000);
             }
             else
             {
-                SpringPanel.Begin(scrollObject, new Vector3(scrollPos.x - (a - 3) * 260 + 130f, scrollPos.y, scrollPos.z), 1000);
+                SpringPanel.Begin(scrollObject, new Vector3(scrollPos.x - (firstMidItem - 3) * 260 + 130f, scrollPos.y, scrollPos.z), 1000);
             }
         }
-        else if (b > 3)
+        else if (firstOutItem > 3)
         {
-            if (b != data.rewardScores.Count)
+            if (firstOutItem != data.rewardScores.Count)
             {
-                SpringPanel.Begin(scrollObject, new Vector3(scrollPos.x - (b - 3) * 260, scrollPos.y, scrollPos.z), 1000);
+                SpringPanel.Begin(scrollObject, new Vector3(scrollPos.x - (firstOutItem - 3) * 260, scrollPos.y, scrollPos.z), 1000);
             }
             else
             {
-                SpringPanel.Begin(scrollObject, new Vector3(scrollPos.x - (b - 3) * 260 + 130f, scrollPos.y, scrollPos.z), 1000);
+                SpringPanel.Begin(scrollObject, new Vector3(scrollPos.x - (firstOutItem - 3) * 260 + 130f, scrollPos.y, scrollPos.z), 1000);
             }
         }
         updateGotRewards(data.rewardsDatas);
