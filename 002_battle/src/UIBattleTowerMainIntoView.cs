@@ -192,7 +192,7 @@ public sealed class UIBattleTowerMainIntoView : BaseView<UIBattleTowerMainIntoVi
 
         // During the reveal the floor and reward panels stay hidden until the delayed task in
         // playEffect shows them; otherwise they are shown at once.
-        var b = false;
+        var showPanels = false;
         if (this.isWin == 1)
         {
             playEffect();
@@ -200,10 +200,10 @@ public sealed class UIBattleTowerMainIntoView : BaseView<UIBattleTowerMainIntoVi
         }
         else
         {
-            b = true;
+            showPanels = true;
         }
-        this.floorGo.SetActive(b);
-        this.rewardGo.SetActive(b);
+        this.floorGo.SetActive(showPanels);
+        this.rewardGo.SetActive(showPanels);
     }
 
     #region override UI
