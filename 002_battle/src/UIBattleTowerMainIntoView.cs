@@ -253,14 +253,14 @@ public sealed class UIBattleTowerMainIntoView : BaseView<UIBattleTowerMainIntoVi
                 this.partItems[i].gameObject.SetActive(false);
         }
 
-        var i1 = 0;
+        var rewardIndex = 0;
         foreach (var rewardMsg in RewardInfoMsgList)
         {
             // Only LayerCount - 1 reward icons exist (two), so any third or later reward is
             // dropped rather than indexing past partItems.
-            if (i1 > LayerCount - 2)
+            if (rewardIndex > LayerCount - 2)
                 return;
-            var partItemIcon = this.partItems[i1];
+            var partItemIcon = this.partItems[rewardIndex];
             if (partItemIcon)
             {
                 partItemIcon.gameObject.SetActive(true);
@@ -269,11 +269,11 @@ public sealed class UIBattleTowerMainIntoView : BaseView<UIBattleTowerMainIntoVi
                 // One reward sits alone at (50,0,0); two rewards use Pos_2, placing the second 101
                 // units to the right of the first.
                 var Pos = RewardInfoMsgList.Count() <= 1 ? this.Pos_1 : this.Pos_2;
-                partItemIcon.transform.localPosition = Pos[i1];
+                partItemIcon.transform.localPosition = Pos[rewardIndex];
                 partItemIcon.transform.Find("Hot").gameObject.SetActive(false);
             }
 
-            i1++;
+            rewardIndex++;
         }
 
         // Reposition runs after the icons are shown or hidden so the grid lays out only the active
