@@ -357,14 +357,14 @@ public sealed class UIBattleTowerMainView : BaseView<UIBattleTowerMainView, IUIB
             return;
         var mainView = data.OpenMainViewRspMsg_;
         var poss = this.setBossItemPos(data,mainView.sweepFloor);
-        int i1 = 0;
+        int usedSlots = 0;
         var bossList = data.AllBossInfoMsgList;
         foreach (var boss in bossList)
         {
-            if (i1 >= this.partBossInfos.Length)
+            if (usedSlots >= this.partBossInfos.Length)
                 break;
-            var item = partBossInfos[i1];
-            i1++;
+            var item = partBossInfos[usedSlots];
+            usedSlots++;
             if (item == null)
                 continue;
 
@@ -377,9 +377,9 @@ public sealed class UIBattleTowerMainView : BaseView<UIBattleTowerMainView, IUIB
             if (boss != null)
             {
                 item.gameObject.FastVisible(true);
-                // i1 was already advanced, so i1 - 1 is this boss's slot; an index past the
+                // usedSlots was already advanced, so usedSlots - 1 is this boss's slot; an index past the
                 // position array falls back to the single-boss spot.
-                item.transform.localPosition = (i1 - 1) >= poss.Length ? BossPo_1[0] : poss[i1 - 1];
+                item.transform.localPosition = (usedSlots - 1) >= poss.Length ? BossPo_1[0] : poss[usedSlots - 1];
                 item.UpdateBossView(boss, ViewID);
                 // The handler is replaced on every refresh; fightBossClickAct must be set through
                 // SetFightBtnHandler before a boss button is pressed.
@@ -399,7 +399,7 @@ public sealed class UIBattleTowerMainView : BaseView<UIBattleTowerMainView, IUIB
         }
         // Slots beyond the number of listed bosses are hidden so stale bosses from an earlier
         // refresh do not linger.
-        for (int j = i1; j < this.partBossInfos.Length; j++)
+        for (int j = usedSlots; j < this.partBossInfos.Length; j++)
         {
             var item = this.partBossInfos[j];
             if (item != null)
