@@ -55,8 +55,8 @@ public class WBBuildModelHelper
         }
 
         var userData = WBUserDataHolder.Instance.Get();
-        var t = userData.FightCdTime - TimeUtil.GetServerTime();
-        if (t > 0)
+        var cdLeft = userData.FightCdTime - TimeUtil.GetServerTime();
+        if (cdLeft > 0)
         {
             UIMsgTips.Show(CodeChineseHelper.instance.GetCfg("1055").Text);
             return;
