@@ -25,10 +25,10 @@ public class WBMainIcon : MonoBehaviour
 
     void CheckTime()
     {
-        var w = WBDataHolder.Instance.Get();
+        var wbData = WBDataHolder.Instance.Get();
 
         // Without data no icon event is raised, and the next check comes 5 seconds later.
-        if(w == null)
+        if(wbData == null)
         {
             return;
         }
