@@ -22,14 +22,14 @@ namespace PeakArenaService
                 hide[1] = rule.hideEnemy2;
                 hide[2] = rule.hideEnemy3;
             }
-            var l = info.teams;
-            var total = l.Count;
+            var teams = info.teams;
+            var total = teams.Count;
             for (int i = 0; i < hide.Length; i++)
             {
                 // Guards against fewer than three teams, so a short list is filled only as far as
                 // it goes.
                 if (i < total)
-                    l[i].HideByRule = hide[i];
+                    teams[i].HideByRule = hide[i];
             }
         }
 
