@@ -244,17 +244,17 @@ public abstract class EmbattleBaseLogic
 				break;
 			}
 		}
-		// list2 holds heroes that are newly added or have moved slot. Each of them plays a voice
+		// movedHeroes holds heroes that are newly added or have moved slot. Each of them plays a voice
 		// and refreshes the stance scene with that hero highlighted.
-		List <tagRoleData> list2 = new List <tagRoleData> ();
+		List <tagRoleData> movedHeroes = new List <tagRoleData> ();
 		for (int i = 1; i < list.Count; i++) {
 			tagRoleData tagRoleData = list [i];
 			if (this.m_SelectList.Contains (tagRoleData)) {
 				if (tagRoleData.Position != i) {
-					list2.Add (list [i]);
+					movedHeroes.Add (list [i]);
 				}
 			} else {
-					list2.Add (list [i]);
+					movedHeroes.Add (list [i]);
 			}
 			// Slots match the list order. For example, the third hero found gets index 3, and the
 			// main role keeps its own slot.
@@ -263,9 +263,9 @@ public abstract class EmbattleBaseLogic
 		this.m_SelectList.Clear ();
 		this.m_SelectList = list;
 		this.UpdateRolePanel ();
-		for (int j = 0; j < list2.Count; j++) {
-			EmbattleBaseLogic.PlayHeroSound (list2 [j].TemplateId);
-			this.UpdateStanceAndFetter (this.m_SelectList, list2 [j]);
+		for (int j = 0; j < movedHeroes.Count; j++) {
+			EmbattleBaseLogic.PlayHeroSound (movedHeroes [j].TemplateId);
+			this.UpdateStanceAndFetter (this.m_SelectList, movedHeroes [j]);
 		}
 		this.SetTotalFight (this.m_SelectList);
 	}
