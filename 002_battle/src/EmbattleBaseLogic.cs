@@ -271,29 +271,29 @@ public abstract class EmbattleBaseLogic
 	}
 
 	/// <summary>
-	/// When fewer than 5 are selected, the player confirms first. num counts the eligible heroes in
-	/// the game's list. num2 = num - selected + 1; for example, 4 eligible and 3 selected gives 2
+	/// When fewer than 5 are selected, the player confirms first. eligibleCount counts the eligible heroes in
+	/// the game's list. leftOutCount = eligibleCount - selected + 1; for example, 4 eligible and 3 selected gives 2
 	/// heroes left out.
 	/// </summary>
 	protected void DefaultBeginBattleCallback (Action sureAction, Func <tagRoleData, bool> conditionAction = null)
 	{
 		if (this.m_SelectList.Count < 5) {
 			string text = string.Empty;
-			int num = 0;
+			int eligibleCount = 0;
 			using (IEnumerator <tagRoleData> enumerator = GameData.Instance.getAllHeroList ().GetEnumerator ()) {
 				while (enumerator.MoveNext ()) {
 					tagRoleData current = enumerator.Current;
 					if (conditionAction == null || conditionAction (current)) {
-						num++;
+						eligibleCount++;
 					}
 				}
 			}
-			int num2 = num - this.m_SelectList.Count + 1;
+			int leftOutCount = eligibleCount - this.m_SelectList.Count + 1;
 			// With more than 4 eligible heroes, a generic not-enough-five warning shows instead.
 			// With 4 or fewer and none left out, the battle starts right away.
-			if (num <= 4 && num2 > 0) {
-				text = string.Format (CommonConst.EMBATTLE_TIPS_XX_HERO_NOT_GO_TO_BATTLE, num2);
-			} else if (num > 4) {
+			if (eligibleCount <= 4 && leftOutCount > 0) {
+				text = string.Format (CommonConst.EMBATTLE_TIPS_XX_HERO_NOT_GO_TO_BATTLE, leftOutCount);
+			} else if (eligibleCount > 4) {
 				text = CommonConst.EMBATTLE_TIPS_NOT_ENOUGH_5_HERO;
 			}
 			if (text != string.Empty) {
