@@ -39,11 +39,9 @@ namespace battle
 
 		protected override void OnBindViewElements()
 		{
-			UnityEngine.Transform transform = base.transform.Find("BackToBattleButton");
-			UIButton component = transform.GetComponent<UIButton>();
+			UIButton component = base.transform.Find("BackToBattleButton").GetComponent<UIButton>();
 			UIUtility.SetButtonEventDelegate(component, new EventDelegate.Callback(this.onContinuePressed), true);
-			UnityEngine.Transform transform2 = base.transform.Find("SoundSwitchButton");
-			UIButton component2 = transform2.GetComponent<UIButton>();
+			UIButton component2 = base.transform.Find("SoundSwitchButton").GetComponent<UIButton>();
 			UIUtility.SetButtonEventDelegate(component2, new EventDelegate.Callback(this.OnSoundSwitchPressed), true);
 			this.m_SoundSwitchTitle = base.transform.Find("SoundSwitchButton/Title").GetComponent<UILabel>();
 			// The label shows config text "37" if either background or effect sound is off, and
@@ -51,8 +49,7 @@ namespace battle
 			this.m_SoundSwitchTitle.text = ((!SoundManager.Instance.IsEnableBgSound || !SoundManager.Instance.IsEnableEffectSound) ? ICfgHelper<CodeChineseHelper, CodeChineseCfg>.instance.GetCfg("37").Text : ICfgHelper<CodeChineseHelper, CodeChineseCfg>.instance.GetCfg("36").Text);
 			UIButton component3 = base.transform.Find("CamereSwitchButton").GetComponent<UIButton>();
 			UIUtility.SetButtonEventDelegate(component3, new EventDelegate.Callback(this.OnCameraSwitchPressed), true);
-			UnityEngine.Transform transform3 = base.transform.Find("ExitBattleButton");
-			UIButton component4 = transform3.GetComponent<UIButton>();
+			UIButton component4 = base.transform.Find("ExitBattleButton").GetComponent<UIButton>();
 			UIUtility.SetButtonEventDelegate(component4, new EventDelegate.Callback(this.onExitBattlePressed), true);
 		}
 
