@@ -39,18 +39,18 @@ namespace battle
 
 		protected override void OnBindViewElements()
 		{
-			UIButton component = base.transform.Find("BackToBattleButton").GetComponent<UIButton>();
-			UIUtility.SetButtonEventDelegate(component, new EventDelegate.Callback(this.onContinuePressed), true);
-			UIButton component2 = base.transform.Find("SoundSwitchButton").GetComponent<UIButton>();
-			UIUtility.SetButtonEventDelegate(component2, new EventDelegate.Callback(this.OnSoundSwitchPressed), true);
+			UIButton continueButton = base.transform.Find("BackToBattleButton").GetComponent<UIButton>();
+			UIUtility.SetButtonEventDelegate(continueButton, new EventDelegate.Callback(this.onContinuePressed), true);
+			UIButton soundButton = base.transform.Find("SoundSwitchButton").GetComponent<UIButton>();
+			UIUtility.SetButtonEventDelegate(soundButton, new EventDelegate.Callback(this.OnSoundSwitchPressed), true);
 			this.m_SoundSwitchTitle = base.transform.Find("SoundSwitchButton/Title").GetComponent<UILabel>();
 			// The label shows config text "37" if either background or effect sound is off, and
 			// "36" only when both are on.
 			this.m_SoundSwitchTitle.text = ((!SoundManager.Instance.IsEnableBgSound || !SoundManager.Instance.IsEnableEffectSound) ? ICfgHelper<CodeChineseHelper, CodeChineseCfg>.instance.GetCfg("37").Text : ICfgHelper<CodeChineseHelper, CodeChineseCfg>.instance.GetCfg("36").Text);
-			UIButton component3 = base.transform.Find("CamereSwitchButton").GetComponent<UIButton>();
-			UIUtility.SetButtonEventDelegate(component3, new EventDelegate.Callback(this.OnCameraSwitchPressed), true);
-			UIButton component4 = base.transform.Find("ExitBattleButton").GetComponent<UIButton>();
-			UIUtility.SetButtonEventDelegate(component4, new EventDelegate.Callback(this.onExitBattlePressed), true);
+			UIButton cameraButton = base.transform.Find("CamereSwitchButton").GetComponent<UIButton>();
+			UIUtility.SetButtonEventDelegate(cameraButton, new EventDelegate.Callback(this.OnCameraSwitchPressed), true);
+			UIButton exitButton = base.transform.Find("ExitBattleButton").GetComponent<UIButton>();
+			UIUtility.SetButtonEventDelegate(exitButton, new EventDelegate.Callback(this.onExitBattlePressed), true);
 		}
 
 		protected override void OnShowView()
@@ -115,17 +115,17 @@ namespace battle
 		/// </summary>
 		public void ApplyCameraEffectState()
 		{
-			UIButton component = base.transform.Find("CamereSwitchButton").GetComponent<UIButton>();
-			UILabel component2 = base.transform.Find("CamereSwitchButton/Title").GetComponent<UILabel>();
-			UISprite component3 = base.transform.Find("CamereSwitchButton/back").GetComponent<UISprite>();
-			UISprite component4 = base.transform.Find("CamereSwitchButton/front").GetComponent<UISprite>();
-			bool flag = CameraEffectLogic.Get();
-			component2.text = ((!flag) ? ICfgHelper<CodeChineseHelper, CodeChineseCfg>.instance.GetCfg("39").Text : ICfgHelper<CodeChineseHelper, CodeChineseCfg>.instance.GetCfg("38").Text);
-			GameUtil.GrayBtn(component, !flag);
+			UIButton cameraButton = base.transform.Find("CamereSwitchButton").GetComponent<UIButton>();
+			UILabel titleLabel = base.transform.Find("CamereSwitchButton/Title").GetComponent<UILabel>();
+			UISprite backSprite = base.transform.Find("CamereSwitchButton/back").GetComponent<UISprite>();
+			UISprite frontSprite = base.transform.Find("CamereSwitchButton/front").GetComponent<UISprite>();
+			bool effectOn = CameraEffectLogic.Get();
+			titleLabel.text = ((!effectOn) ? ICfgHelper<CodeChineseHelper, CodeChineseCfg>.instance.GetCfg("39").Text : ICfgHelper<CodeChineseHelper, CodeChineseCfg>.instance.GetCfg("38").Text);
+			GameUtil.GrayBtn(cameraButton, !effectOn);
 			// With camera effects off, the button and sprites are grayed and the title turns red.
-			component2.color = ((!flag) ? Color.red : Color.white);
-			GameUtil.GraySprite(component3, !flag);
-			GameUtil.GraySprite(component4, !flag);
+			titleLabel.color = ((!effectOn) ? Color.red : Color.white);
+			GameUtil.GraySprite(backSprite, !effectOn);
+			GameUtil.GraySprite(frontSprite, !effectOn);
 		}
 
 		/// <summary>
