@@ -217,11 +217,11 @@ public class PeakArenaBattlefieldDetailPartItem:MonoBehaviour
         {
             var topHeroName = string.Format("TopHero_{0}", i);
             var topHeroGo = GameObjectExtension.FindCom(m_TopGrid.gameObject, topHeroName);
-            GameObject topHeroGo1;
+            GameObject topHeroPrefab;
             if (null == topHeroGo)
             {
-                topHeroGo1 = AssetManager.Instance.LoadRes(m_IconPath, typeof(GameObject), false) as GameObject;
-                topHeroGo = GameUtil.AddChild(m_TopGrid.gameObject, topHeroGo1);
+                topHeroPrefab = AssetManager.Instance.LoadRes(m_IconPath, typeof(GameObject), false) as GameObject;
+                topHeroGo = GameUtil.AddChild(m_TopGrid.gameObject, topHeroPrefab);
                 topHeroGo.name = topHeroName;
             }
 
@@ -281,11 +281,11 @@ public class PeakArenaBattlefieldDetailPartItem:MonoBehaviour
         {
             var bottomHeroName = string.Format("BottomHero_{0}", i);
             var bottomHeroGo = GameObjectExtension.FindCom(m_BottomGrid.gameObject, bottomHeroName);
-            GameObject bottomHeroGo1;
+            GameObject bottomHeroPrefab;
             if (null == bottomHeroGo)
             {
-                bottomHeroGo1 = AssetManager.Instance.LoadRes(m_IconPath, typeof(GameObject), false) as GameObject;
-                bottomHeroGo = GameUtil.AddChild(m_BottomGrid.gameObject, bottomHeroGo1);
+                bottomHeroPrefab = AssetManager.Instance.LoadRes(m_IconPath, typeof(GameObject), false) as GameObject;
+                bottomHeroGo = GameUtil.AddChild(m_BottomGrid.gameObject, bottomHeroPrefab);
                 bottomHeroGo.name = bottomHeroName;
             }
             
