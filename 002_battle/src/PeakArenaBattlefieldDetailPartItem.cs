@@ -208,9 +208,9 @@ public class PeakArenaBattlefieldDetailPartItem:MonoBehaviour
         }
         var playerData = m_CurBattlefieldDetail.challenger.heroData[0];
         SetPlayerView(topPlayer, playerData);
-        var item1 = new Dictionary<bool, PeakArenaService.PeakArenaHeroData>();
-        item1.Add(true, playerData);
-        m_AllData.Add(playerData.heroId, item1);
+        var leaderItem = new Dictionary<bool, PeakArenaService.PeakArenaHeroData>();
+        leaderItem.Add(true, playerData);
+        m_AllData.Add(playerData.heroId, leaderItem);
 
         // Hero icons start at 1 because entry 0 is the leader and is shown separately.
         for (var i = 1; i < m_CurBattlefieldDetail.challenger.heroData.Count; i++)
@@ -273,9 +273,9 @@ public class PeakArenaBattlefieldDetailPartItem:MonoBehaviour
         }
         var playerData = m_CurBattlefieldDetail.defender.heroData[0];
         SetPlayerView(bottomPlayer, playerData);
-        var item1 = new Dictionary<bool, PeakArenaService.PeakArenaHeroData>();
-        item1.Add(true, playerData);
-        m_AllData.Add(playerData.heroId, item1);
+        var leaderItem = new Dictionary<bool, PeakArenaService.PeakArenaHeroData>();
+        leaderItem.Add(true, playerData);
+        m_AllData.Add(playerData.heroId, leaderItem);
 
         for (var i = 1; i < m_CurBattlefieldDetail.defender.heroData.Count; i++)
         {
