@@ -394,13 +394,13 @@ public abstract class EmbattleBaseLogic
 
 	protected int GetBaseFight (List <tagRoleData> roleDataList)
 	{
-		int num = 0;
+		int totalFight = 0;
 		for (int i = 0; i < roleDataList.Count; i++) {
 			// Team strength is the sum of each member's Fighting value, for example 1200 + 800 =
 			// 2000.
-			num += GameData.GetAttrDatabyDataHolder (roleDataList [i].UUID).Fighting;
+			totalFight += GameData.GetAttrDatabyDataHolder (roleDataList [i].UUID).Fighting;
 		}
-		return num;
+		return totalFight;
 	}
 
 	protected virtual void UpdateStanceAndFetter (List <tagRoleData> roleDataList, tagRoleData selectRoleData = null)
