@@ -174,23 +174,23 @@ namespace battle
 				return result;
 			}
 			int hpCount = this.GetHpCount();
-			float num = 1f / (float)hpCount;
+			float barSize = 1f / (float)hpCount;
 			// At or below one bar's share (including zero), the count stays at 1 and never drops
 			// to 0.
-			if (this.fightForceControl.Data.HpPercent <= num)
+			if (this.fightForceControl.Data.HpPercent <= barSize)
 			{
 				return result;
 			}
 			// Within one bar of full health counts as every bar still present.
-			if (1f - this.fightForceControl.Data.HpPercent < num)
+			if (1f - this.fightForceControl.Data.HpPercent < barSize)
 			{
 				return this.GetHpCount();
 			}
-			if (this.fightForceControl.Data.HpPercent % num == 0f)
+			if (this.fightForceControl.Data.HpPercent % barSize == 0f)
 			{
-				return (int)(this.fightForceControl.Data.HpPercent / num);
+				return (int)(this.fightForceControl.Data.HpPercent / barSize);
 			}
-			return (int)(this.fightForceControl.Data.HpPercent / num + 1f);
+			return (int)(this.fightForceControl.Data.HpPercent / barSize + 1f);
 		}
 
 		/// <summary>
