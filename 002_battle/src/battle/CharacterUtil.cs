@@ -58,10 +58,10 @@ namespace battle
 			bool result = false;
 			if (GameObjectHelper.notNull(target))
 			{
-				float num = Mathf.Abs(unit.transform.position.x - target.transform.position.x);
+				float distanceX = Mathf.Abs(unit.transform.position.x - target.transform.position.x);
 				// Only horizontal distance counts; the reach adds the unit distance from
 				// EffectHelper to the attack range.
-				result = (num < unit.fightForceControl.Data.NormalAttackRange + EffectHelper.GetUnitDistance(unit, target));
+				result = (distanceX < unit.fightForceControl.Data.NormalAttackRange + EffectHelper.GetUnitDistance(unit, target));
 			}
 			return result;
 		}
