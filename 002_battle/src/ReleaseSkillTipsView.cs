@@ -43,9 +43,9 @@ public class ReleaseSkillTipsView : UIBaseView
 		Bounds bounds = NGUIMath.CalculateRelativeWidgetBounds(viewData.TargetGO.transform);
 		// Lifts the bubble above the top of the target's bounds by half the background height plus
 		// a gap of 5. With a bounds top of 40 and a height of 60, that is 40 + 30 + 5 = 75.
-		float liftY = bounds.max.y + (float)this.bg.localSize.y / 2f + this.space;
+		float liftY = bounds.max.y + this.bg.localSize.y / 2f + this.space;
 		this.offset.transform.localPosition += new Vector3(0f, liftY, 0f);
-		this.offset.transform.localPosition = this.AdjustInScreen(this.offset.transform.localPosition, (float)this.bg.localSize.x, (float)this.bg.localSize.y);
+		this.offset.transform.localPosition = this.AdjustInScreen(this.offset.transform.localPosition, this.bg.localSize.x, this.bg.localSize.y);
 	}
 
 	private Vector3 AdjustInScreen(Vector3 center, float targetWidth, float targetHeight)
