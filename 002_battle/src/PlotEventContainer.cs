@@ -45,12 +45,12 @@ internal class PlotEventContainer
         {
             return true;
         }
-        int num = (int)cfg.actionType;
-        if (!this.commondMap.ContainsKey(num))
+        int actionType = (int)cfg.actionType;
+        if (!this.commondMap.ContainsKey(actionType))
         {
             return true;
         }
-        IPlotHandler item = this.commondMap[num];
+        IPlotHandler item = this.commondMap[actionType];
         return item.ExecutePlot(cfg);
     }
 
