@@ -227,8 +227,8 @@ public class PlotPlayMgr
     /// </summary>
     public bool IsPlotTriggers(string plotID, int index)
     {
-        int num;
-        return plotTriggers.TryGetValue(plotID, out num) && num == index;
+        int storedIndex;
+        return plotTriggers.TryGetValue(plotID, out storedIndex) && storedIndex == index;
     }
 
     public void UpdateGuideTrigger(string plotID, int stepId)
