@@ -165,8 +165,8 @@ public class TeamBattleMainView : UIBaseView
     {
       // Walks by child count and looks items up by index name, so any non-item children are
       // skipped through the null checks.
-      int num = gridObject.transform.childCount;
-        for (int i =0; i < num; i++)
+      int childCount = gridObject.transform.childCount;
+        for (int i =0; i < childCount; i++)
         {
           string itemName = "Part_OragnizeTeamItem_" + i;
 
