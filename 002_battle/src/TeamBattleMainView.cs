@@ -191,7 +191,7 @@ public class TeamBattleMainView : UIBaseView
 
     private void UpdatePageItem(TeamBattleMainViewData data)
     {
-      int num = pageGridObject.transform.childCount;
+      int childCount = pageGridObject.transform.childCount;
 
         // With a single page, or none, every tab is hidden.
         if (data.ShowInfo.Count > 1)
@@ -218,7 +218,7 @@ public class TeamBattleMainView : UIBaseView
                 }
             }
 
-            for (int i = data.ShowInfo.Count; i < num; i++)
+            for (int i = data.ShowInfo.Count; i < childCount; i++)
             {
               string itemName = "page_" + i;
                 GameObject item = pageGridObject.FindCom(itemName);
@@ -230,7 +230,7 @@ public class TeamBattleMainView : UIBaseView
         }
         else
         {
-          for (int i = 0; i < num; i++)
+          for (int i = 0; i < childCount; i++)
             {
               string itemName = "page_" + i;
                 GameObject item = pageGridObject.FindCom(itemName);
