@@ -214,9 +214,9 @@ public class TeamBattleJoinView : UIBaseView
     private void ShowTeamList(List<TeamItem> teamList)
     {
       List<TeamItem> team = teamList;
-        int num = team.Count;
+        int teamCount = team.Count;
 
-        for (int i = 0; i < num; i++)
+        for (int i = 0; i < teamCount; i++)
         {
           string itemName = string.Format(m_ItemName, i);
 
@@ -233,9 +233,9 @@ public class TeamBattleJoinView : UIBaseView
             partItemComp.ShowItem(team[i]);
         }
 
-        // Hides leftovers from num up to the child count; because names are index-based, e.g. 5
+        // Hides leftovers from teamCount up to the child count; because names are index-based, e.g. 5
         // children and 2 teams hide items _2 to _4.
-        for (int i = m_GridObject.transform.childCount, j = num; j < i; j++)
+        for (int i = m_GridObject.transform.childCount, j = teamCount; j < i; j++)
         {
           string itemName = string.Format(m_ItemName, j);
             GameObject item = m_GridObject.FindCom(itemName);
