@@ -323,7 +323,7 @@ public class TowerBattleLogic : EmbattleBaseLogic
     /// <returns></returns>
     bool IsAllDead()
     {
-        int num = 0;
+        int eligibleCount = 0;
         foreach (var item in NSGameData.GameData.Instance.getAllHeroList())
         {
             if (IsDeath(item))
@@ -335,10 +335,10 @@ public class TowerBattleLogic : EmbattleBaseLogic
             {
                 continue;
             }
-            num++;
+            eligibleCount++;
         }
 
-        return num <= 0;
+        return eligibleCount <= 0;
     }
 
     /// <summary>
