@@ -431,8 +431,8 @@ public class UIMagicFamBuffExchangeLogic
     {
         // The view closes once no sweep buff choices are left; the Lua check comes after, so this
         // early close always runs in C#.
-        int num = UnendingWarLogic.CheckNeedOpenSweepBuff();
-        if (num <= 0)
+        int sweepChapterId = UnendingWarLogic.CheckNeedOpenSweepBuff();
+        if (sweepChapterId <= 0)
         {
             UIManager.Instance.CloseView(ViewID.UI_BuffExchange);
             return;
