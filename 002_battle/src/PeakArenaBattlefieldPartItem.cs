@@ -107,13 +107,13 @@ public class PeakArenaBattlefieldPartItem : MonoBehaviour
 
         // The size of the rank change is shown, and its sign chooses the arrow. A change of 0
         // hides both the number and the arrow.
-        int num = Mathf.Abs(m_CurBattlefield.placeUp);
-        if (num != 0)
+        int placeChange = Mathf.Abs(m_CurBattlefield.placeUp);
+        if (placeChange != 0)
         {
             m_ChangeNum.gameObject.SetActive(true);
             m_UpOrDown.gameObject.SetActive(true);
 
-            m_ChangeNum.text = num.ToString();
+            m_ChangeNum.text = placeChange.ToString();
             if (m_CurBattlefield.placeUp > 0)
             {
                 m_UpOrDown.spriteName = "ect_up";
