@@ -231,9 +231,9 @@ namespace battle
             }
 
             string[] parse = plotDesc.Split(',');
-            int num = parse.Length;
-            m_PlotTrigger = new int[num];
-            for (int i = 0; i < num; ++i)
+            int roundCount = parse.Length;
+            m_PlotTrigger = new int[roundCount];
+            for (int i = 0; i < roundCount; ++i)
             {
                 int plotIndex = 0;
                 // Each entry is the plot type for the round at that index; 0 or an unparseable
