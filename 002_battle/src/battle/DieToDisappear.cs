@@ -55,9 +55,9 @@ namespace battle
             {
                 return;
             }
-            bool temp = GameObjectHelper.notNull(m_Unit);
+            bool hasUnit = GameObjectHelper.notNull(m_Unit);
 
-            if (temp)
+            if (hasUnit)
             {
                 if (!m_IsEnd)
                 {
