@@ -114,10 +114,10 @@ public class TeamBattleCreateView : UIBaseView
         {
             cellCount = worldTeamCopyCell.Count;
                        
-            int temp = 0;
+            int itemIndex = 0;
             foreach (var cell in worldTeamCopyCell)
             {
-                string partName = string.Format(m_ItemName, temp++);
+                string partName = string.Format(m_ItemName, itemIndex++);
                 var itemObject = m_TableObject.FindCom(partName);
                 if (null == itemObject)
                 {
