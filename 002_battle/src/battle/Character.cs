@@ -113,12 +113,12 @@ namespace battle
 			this.AddToRenderList("mesh_body2");
 			this.AddToRenderList("Weapon");
 			this.AddToRenderList("Weapon2");
-			Animator component = base.gameObject.GetComponent<Animator>();
-			if (component != null)
+			Animator animator = base.gameObject.GetComponent<Animator>();
+			if (animator != null)
 			{
 				// animatorControl stays null for models without an Animator, so every use of it is
 				// null-checked.
-				this.animatorControl = new AnimatorControl(component, base.transform, this);
+				this.animatorControl = new AnimatorControl(animator, base.transform, this);
 			}
 			this.m_BuffMgr = new BuffMgr(this);
 			// Registered as attackable from the start; OnDestroy removes it from the same pools.
