@@ -130,16 +130,16 @@ namespace battle
 
 		private void AddToRenderList(string meshName)
 		{
-			Transform transform = base.transform.FindChildRecursive(meshName, true);
-			if (transform != null)
+			Transform meshTransform = base.transform.FindChildRecursive(meshName, true);
+			if (meshTransform != null)
 			{
-				Renderer component = transform.GetComponent<Renderer>();
-				if (component != null)
+				Renderer meshRenderer = meshTransform.GetComponent<Renderer>();
+				if (meshRenderer != null)
 				{
-					this.listRender.Add(component);
+					this.listRender.Add(meshRenderer);
 					// listMaterialsOrigin stays index-aligned with listRender, so entries must be
 					// added and removed in pairs.
-					this.listMaterialsOrigin.Add(component.materials);
+					this.listMaterialsOrigin.Add(meshRenderer.materials);
 				}
 			}
 		}
