@@ -461,8 +461,8 @@ namespace battle
                 Character temp = m_battlePlayerList[i];
                 if (!temp.IsDie() && !temp.IsHide)
                 {
-                    Vector3 vector = temp.transform.position;
-                    if (vector.x <= minX)
+                    Vector3 position = temp.transform.position;
+                    if (position.x <= minX)
                     {
                         minX = temp.transform.position.x;
                         minXPlayer = temp;
