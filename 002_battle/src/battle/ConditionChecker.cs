@@ -23,9 +23,9 @@ namespace battle
         /// </summary>
         public void SetCheckList(List<monsterAI> checkListP)
         {
-            var array = Enum.GetValues(typeof(BattleEnums.eAICheckConditionType));
-            for (int i = 0; i < array.Length; i++) {
-                BattleEnums.eAICheckConditionType type = (BattleEnums.eAICheckConditionType)(int)array.GetValue(i);
+            var conditionTypes = Enum.GetValues(typeof(BattleEnums.eAICheckConditionType));
+            for (int i = 0; i < conditionTypes.Length; i++) {
+                BattleEnums.eAICheckConditionType type = (BattleEnums.eAICheckConditionType)(int)conditionTypes.GetValue(i);
                 List<AICfgWraper> list = getByTypeFromInputList(checkListP, type);
               checkMap.Add(type, list);
             }
