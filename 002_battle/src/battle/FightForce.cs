@@ -940,7 +940,7 @@ namespace battle
             SpPercent = (float)curEnergy / (float)energy;
             // attackSpeed / 3000 is clamped to [-0.8, 4], so the factor ranges from 0.2 to 5. For
             // example, attackSpeed 1500 gives 1.5, and 15000 is capped at 5.
-            NormalAttackSpeedFactor = (float)(1 + Mathf.Max(Mathf.Min(attackSpeed / 3000, 4), -0.8f));
+            NormalAttackSpeedFactor = 1 + Mathf.Max(Mathf.Min(attackSpeed / 3000, 4), -0.8f);
         }
 
         /// <summary>
