@@ -470,8 +470,8 @@ public class PartSkillIcon : MonoBehaviour
     public void circularIcon()
     {
         Init();
-        Transform a = transform.Find("bg/circular");
-        transform.Find("icon").parent = a;
+        Transform circular = transform.Find("bg/circular");
+        transform.Find("icon").parent = circular;
        
     }
 
