@@ -542,9 +542,9 @@ public class PlotPlayMgr
             tweenRotation = go.AddComponent<TweenRotation>();
         }
         tweenRotation.from = go.transform.eulerAngles;
-        Vector3 a = go.transform.eulerAngles;
-        a.y = roleAngle;
-        tweenRotation.to = a;
+        Vector3 toAngles = go.transform.eulerAngles;
+        toAngles.y = roleAngle;
+        tweenRotation.to = toAngles;
         tweenRotation.duration = 0.2f;
         tweenRotation.PlayForward();
     }
