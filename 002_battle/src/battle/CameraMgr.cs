@@ -464,19 +464,19 @@ namespace battle
         public Vector3 GetBattleWall(bool sameBattleDirction)
         {
             Vector3 position = Vector3.zero;
-            float tmp = 0f;
+            float wallX = 0f;
 
             if (sameBattleDirction == true)
             {
                 // This projects the center onto the battle axis and offsets it by BattleBoundary
                 // toward the requested side.
-                tmp = BattlePositionHelper.DotBattleXDirection(m_BattleCurrentCenter) + BattleBoundary;
+                wallX = BattlePositionHelper.DotBattleXDirection(m_BattleCurrentCenter) + BattleBoundary;
             }
             else
             {
-                tmp = BattlePositionHelper.DotBattleXDirection(m_BattleCurrentCenter) - BattleBoundary;
+                wallX = BattlePositionHelper.DotBattleXDirection(m_BattleCurrentCenter) - BattleBoundary;
             }
-            position = BattlePositionHelper.MutiBattleXDirection(tmp);
+            position = BattlePositionHelper.MutiBattleXDirection(wallX);
             return position;
         }
 
