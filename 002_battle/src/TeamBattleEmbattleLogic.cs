@@ -119,11 +119,11 @@ public class TeamBattleEmbattleLogic : EmbattleBaseLogic
     /// </summary>
     List<tagRoleData> GetFightHeros()
     {
-        var temp = new List<tagRoleData>();
+        var fightHeroes = new List<tagRoleData>();
 
         var team = TBTeamItemHolder.Instance.get();
 
-        temp.Add(NSGameData.GameData.MainRole);
+        fightHeroes.Add(NSGameData.GameData.MainRole);
         if (team.TeamMembers != null && team.TeamMembers.Count > 0)
         {
             for (int i = 0; i < team.TeamMembers.Count; i++)
@@ -145,7 +145,7 @@ public class TeamBattleEmbattleLogic : EmbattleBaseLogic
 
 
                                 eva[k].Position = tempPos;
-                                temp.Add(eva[k]);
+                                fightHeroes.Add(eva[k]);
                                 tempPos++;
                             }
                         }
@@ -155,7 +155,7 @@ public class TeamBattleEmbattleLogic : EmbattleBaseLogic
             }
         }
 
-        return temp;
+        return fightHeroes;
     }
 
     protected override void UpdateRolePanel()
