@@ -876,7 +876,7 @@ public sealed partial class UIEmbattle
     {
         var dataMgr = DataSample;
         // With six heroes or fewer the whole list fits on one line, so there is nothing to scroll.
-        if (dataMgr.HeroSet.p1 <= 6)
+        if (dataMgr.HeroSet.p1 <= EMBATTLE_HERO_ONE_LINE_MAX)
         {
             return 0;
         }
