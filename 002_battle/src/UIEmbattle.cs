@@ -882,7 +882,7 @@ public sealed partial class UIEmbattle
         }
         // One step is 2 slots out of the hidden overflow. For example, with 10 heroes, 2 / (10 -
         // 6) = 0.5 of the slider per press.
-        return  EMBATTLE_HERO_MOVE_OFFSET / (float)((float)dataMgr.HeroSet.p1 - EMBATTLE_HERO_ONE_LINE_MAX);
+        return  EMBATTLE_HERO_MOVE_OFFSET / ((float)dataMgr.HeroSet.p1 - EMBATTLE_HERO_ONE_LINE_MAX);
     }
     #endregion
 
