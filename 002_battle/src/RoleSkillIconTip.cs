@@ -30,9 +30,9 @@ public class RoleSkillIconTip
             return;
         if (parent == null)
             return;
-        GameObject obj = (GameObject)AssetManager.Instance.LoadRes("Assets/UIPrefab/MainCity/RoleInfo/Role/Base/UI_SkillIconTip.prefab", typeof(GameObject), false);
+        GameObject prefab = (GameObject)AssetManager.Instance.LoadRes("Assets/UIPrefab/MainCity/RoleInfo/Role/Base/UI_SkillIconTip.prefab", typeof(GameObject), false);
         tip.isSimpleDetail = isSimpleDetail;
-        tip.gameObject = GameFramework.UIUtility.AddChildToTarget(parent, obj, false, ViewID.Invaild);
+        tip.gameObject = GameFramework.UIUtility.AddChildToTarget(parent, prefab, false, ViewID.Invaild);
         tip.transform = tip.gameObject.transform;
         tip.Init(container);
         tip.SetTips(data);
