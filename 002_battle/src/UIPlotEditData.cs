@@ -275,8 +275,8 @@ public class UIPlotEditData : UIPlotEditBase
             }
             if (partDynamicText == null)
             {
-                GameObject obj = AssetManager.Instance.LoadRes("Assets/PlotEdit/DynamicTextEditor.prefab", typeof(GameObject), false) as GameObject;
-                partDynamicText = NGUITools.AddChild(table.gameObject, obj);
+                GameObject prefab = AssetManager.Instance.LoadRes("Assets/PlotEdit/DynamicTextEditor.prefab", typeof(GameObject), false) as GameObject;
+                partDynamicText = NGUITools.AddChild(table.gameObject, prefab);
             }
             partDynamicText.SetActive(true);
         }
