@@ -112,8 +112,8 @@ namespace FP.Immutable {
     public sealed class EitherRight<Left, Right> : Either<Left, Right> {
         private Right data;
 
-        internal EitherRight (Right l) {
-            this.data = l;
+        internal EitherRight (Right r) {
+            this.data = r;
         }
 
         public override string ToString () {
