@@ -184,8 +184,8 @@ public class PeakArenaBattlefieldPartItem : MonoBehaviour
     // Time string
     private string GetTimeString(long timeStamp)
     {
-        long t = TimeUtil.GetServerTime();
-        long span = (t - timeStamp) / 1000;
+        long now = TimeUtil.GetServerTime();
+        long span = (now - timeStamp) / 1000;
 
         if (span <= 60)
             return ICfgHelper<CodeChineseHelper, CodeChineseCfg>.instance.GetCfg("706").Text;
