@@ -174,15 +174,15 @@ public class TeamBattleEmbattleLogic : EmbattleBaseLogic
     /// </summary>
     private void RequestCopyBattle()
     {
-        teamBattle.TeamBattleReqMsg temp = new teamBattle.TeamBattleReqMsg();
-        temp.reqType = teamBattle.TBRequestType.SaveSelect;
+        teamBattle.TeamBattleReqMsg reqMsg = new teamBattle.TeamBattleReqMsg();
+        reqMsg.reqType = teamBattle.TBRequestType.SaveSelect;
 
         TeamBattleModulesData dungenData = TeamBattleModulesData.Instance().GetCurData();
 
-        temp.hardID = dungenData.HardID;
-        temp.teamID = dungenData.TeamID;
-        temp.loopID = dungenData.MonsterID;
-        temp.battleTime = dungenData.CurWave;
+        reqMsg.hardID = dungenData.HardID;
+        reqMsg.teamID = dungenData.TeamID;
+        reqMsg.loopID = dungenData.MonsterID;
+        reqMsg.battleTime = dungenData.CurWave;
 
         //阵型排序，后台计算时需要使用这个阵型，否则要自己计算顺序
         Dictionary<string, int> positions = new Dictionary<string, int>();
@@ -206,12 +206,12 @@ public class TeamBattleEmbattleLogic : EmbattleBaseLogic
 
         // Only the magic id and the ordered hero id list go to the server as JSON. The positions
         // dictionary is filled but not sent.
-        TBArmyHerosInfo temp2 = new TBArmyHerosInfo(m_MagicData != null ? m_MagicData.id : null, heroIds);
+        TBArmyHerosInfo armyHerosInfo = new TBArmyHerosInfo(m_MagicData != null ? m_MagicData.id : null, heroIds);
 
-        var aa = DataSynHelper.ToJson(temp2);
+        var armyHerosJson = DataSynHelper.ToJson(armyHerosInfo);
         
-        temp.armyHeros = aa;
-        NetMsg_TeamBatlle.SendSaveTeamInfo(temp,
+        reqMsg.armyHeros = armyHerosJson;
+        NetMsg_TeamBatlle.SendSaveTeamInfo(reqMsg,
             () =>
             {
                 // On a successful save the formation screen closes, a tip is shown, and the
