@@ -54,15 +54,15 @@ namespace battle
             // The role config name is tried first. When it is missing or empty, the monster config
             // is used.
             string name = string.Empty;
-            RoleCfg cfg1 = RoleCfgHelper.instance.GetCfg(target.TemplateId);
-            if (cfg1 != null)
+            RoleCfg roleCfg = RoleCfgHelper.instance.GetCfg(target.TemplateId);
+            if (roleCfg != null)
             {
-                name = cfg1.name;
+                name = roleCfg.name;
             }
             if (string.IsNullOrEmpty(name))
             {
-                Monster cfg2 = MonsterCfgMgr.Instance.GetById(target.TemplateId);
-                name = cfg2.name;
+                Monster monsterCfg = MonsterCfgMgr.Instance.GetById(target.TemplateId);
+                name = monsterCfg.name;
             }
             string id = target.name;
             // Must run after the change is applied, since the previous value is taken as current
