@@ -40,10 +40,10 @@ public class GroupCopyBattleHelper
         totalHp = 0;
         // Adds up the pre-fight health of every monster. For example, monsters at 300/500 and
         // 200/500 give beforeHp 500 and totalHp 1000.
-        foreach(var monsterData2 in monsterData)
+        foreach(var monster in monsterData)
         {
-            beforeHp += monsterData2.CurHP;
-            totalHp += monsterData2.TotalHP;
+            beforeHp += monster.CurHP;
+            totalHp += monster.TotalHP;
         }
 
         levelID = id;
