@@ -67,17 +67,17 @@ public class UIMagicFamBuffExchangeLogic
         }
         if (view != null)
         {
-            TweenScale tweenScale3 = view.GetComponent<TweenScale>();
-            if (null == tweenScale3)
+            TweenScale tweenScale = view.GetComponent<TweenScale>();
+            if (null == tweenScale)
             {
-                tweenScale3 = view.gameObject.AddComponent<TweenScale>();
+                tweenScale = view.gameObject.AddComponent<TweenScale>();
             }
             // A scale-in from 0.1 to 1 over 0.2 seconds, adding the tween component if the view
             // has none.
-            tweenScale3.from = Vector3.one * 0.1f;
-            tweenScale3.to = Vector3.one;
-            tweenScale3.duration = 0.2f;
-            tweenScale3.Play(true);
+            tweenScale.from = Vector3.one * 0.1f;
+            tweenScale.to = Vector3.one;
+            tweenScale.duration = 0.2f;
+            tweenScale.Play(true);
 
             view.SetHideEvent(Instance().Hide);
 
