@@ -248,9 +248,9 @@ public abstract class EmbattleBaseLogic
 		// and refreshes the stance scene with that hero highlighted.
 		List <tagRoleData> movedHeroes = new List <tagRoleData> ();
 		for (int i = 1; i < list.Count; i++) {
-			tagRoleData tagRoleData = list [i];
-			if (this.m_SelectList.Contains (tagRoleData)) {
-				if (tagRoleData.Position != i) {
+			tagRoleData hero = list [i];
+			if (this.m_SelectList.Contains (hero)) {
+				if (hero.Position != i) {
 					movedHeroes.Add (list [i]);
 				}
 			} else {
@@ -258,7 +258,7 @@ public abstract class EmbattleBaseLogic
 			}
 			// Slots match the list order. For example, the third hero found gets index 3, and the
 			// main role keeps its own slot.
-			tagRoleData.Position = i;
+			hero.Position = i;
 		}
 		this.m_SelectList.Clear ();
 		this.m_SelectList = list;
@@ -489,12 +489,12 @@ public abstract class EmbattleBaseLogic
 		List <tagRoleData> heroListWithStance = this.GetHeroListWithStance (allHeroList, position, limitFunc);
 		heroListWithStance.Sort (new Comparison <tagRoleData> (RoleMgr.CompareHas));
 		for (int i = 0; i < heroListWithStance.Count; i++) {
-			tagRoleData tagRoleData = heroListWithStance [i];
+			tagRoleData hero = heroListWithStance [i];
 			CurAttrData curAttrData = null;
-			if (curAttrDataList != null && curAttrDataList.ContainsKey (tagRoleData.UUID)) {
-				curAttrData = curAttrDataList [tagRoleData.UUID];
+			if (curAttrDataList != null && curAttrDataList.ContainsKey (hero.UUID)) {
+				curAttrData = curAttrDataList [hero.UUID];
 			}
-			list.Add (new EmbattleRoleInfo (tagRoleData, this.IsSelectRole (tagRoleData.TemplateId), new EmbattleRoleInfo.TouchHeroDelegate (this.TouchHeroCallback), this.GetBelongTeam (tagRoleData), this.IsShowHP (), this.IsDeath (tagRoleData), this.IsSearching (tagRoleData), curAttrData));
+			list.Add (new EmbattleRoleInfo (hero, this.IsSelectRole (hero.TemplateId), new EmbattleRoleInfo.TouchHeroDelegate (this.TouchHeroCallback), this.GetBelongTeam (hero), this.IsShowHP (), this.IsDeath (hero), this.IsSearching (hero), curAttrData));
 		}
 		// The auto-fill pool is built once per InitView from the same filter, sorted like the
 		// panel, and ignores the row tab.
