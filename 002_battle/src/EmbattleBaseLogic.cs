@@ -297,8 +297,8 @@ public abstract class EmbattleBaseLogic
 				text = CommonConst.EMBATTLE_TIPS_NOT_ENOUGH_5_HERO;
 			}
 			if (text != string.Empty) {
-				UIMsgBox uIMsgBox = UIMsgBox.Show (text, CommonConst.TIPS_PROMPT, eMsgBoxType.MB_YESNO, null, null);
-				uIMsgBox.SetRightBtnClickedDelegate (delegate(GameObject go) {
+				UIMsgBox msgBox = UIMsgBox.Show (text, CommonConst.TIPS_PROMPT, eMsgBoxType.MB_YESNO, null, null);
+				msgBox.SetRightBtnClickedDelegate (delegate(GameObject go) {
 					sureAction ();
 				});
 				return;
