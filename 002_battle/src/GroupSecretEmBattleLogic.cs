@@ -199,10 +199,10 @@ public class GroupSecretEmBattleLogic : EmbattleBaseLogic
         int count = base.m_SelectList.Count;
         while (i < count)
         {
-            tagRoleData tagRoleData = base.m_SelectList[i];
-            if (this.IsDeath(tagRoleData))
+            tagRoleData hero = base.m_SelectList[i];
+            if (this.IsDeath(hero))
             {
-                list.Add(tagRoleData);
+                list.Add(hero);
             }
             i++;
         }
