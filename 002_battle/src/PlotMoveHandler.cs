@@ -14,7 +14,7 @@ class PlotMoveHandler : PlotEventHandler
         String modelId = cfg.modelId;
         String modelMark = cfg.modelMark;
         String movedesPosId = cfg.movedesPosId;
-        eDirection eDirection = cfg.modelDictionary;
+        eDirection direction = cfg.modelDictionary;
         string roleKey = mgr.GetPlotInfoKey(modelId, modelMark);
         if (!mgr.RoleInCreateList(roleKey))
         {
@@ -30,7 +30,7 @@ class PlotMoveHandler : PlotEventHandler
         float z = Mathf.Abs(vec.x - roleGameObject.transform.position.x);
         // A facing flip happens only when the move is toward the side the configured direction
         // names.
-        if (eDirection == eDirection.Right)
+        if (direction == eDirection.Right)
         {
             if (vec.x > roleGameObject.transform.position.x)
             {
