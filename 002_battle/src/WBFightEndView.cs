@@ -43,8 +43,7 @@ public class WBFightEndView : UIBaseView, IViewAnimation
     
     public static void ShowView(Action<WBFightEndView> InitFunP)
     {
-        WBFightEndView WBFightEndView = UIManager.Instance.ShowView<WBFightEndView>(ViewID.WB_FightEndView);
-        InitFunP(WBFightEndView);
+        InitFunP(UIManager.Instance.ShowView<WBFightEndView>(ViewID.WB_FightEndView));
     }
 
     protected override void OnBindViewElements()
