@@ -47,7 +47,7 @@ namespace battle
             }
             else if (skillCfg.EffectFlyTime > 0)
             {
-                _totalTime = (float)skillCfg.EffectFlyTime;
+                _totalTime = skillCfg.EffectFlyTime;
                 _flySpeed = distance / _totalTime;
             }
             // Targets are fixed now, so hits land on them even if they move during flight.
