@@ -54,7 +54,7 @@ namespace battle
 				// Names and bind points pair by index. Missing bind points become null. The bind
 				// point string must be non-null whenever names are set.
 				string[] BindPointArray = m_skillCfg.EffectBeginBindPoint.Split(',');
-				float duration = (float)m_skillCfg.EffectBeginDuration;
+				float duration = m_skillCfg.EffectBeginDuration;
 				for (int i = 0; i < nameArray.Length; ++i)
 				{
 					string beginHandEffect = nameArray[i];
