@@ -54,7 +54,7 @@ namespace battle
             {
                 return;
             }
-            float effectEndDuration = (float)skillCfgP.EffectEndDuration;
+            float effectEndDuration = skillCfgP.EffectEndDuration;
             for (int i = 0; i < this.m_TargetList.Count; i++)
             {
                 this.playSingleEffect(attacker, this.m_TargetList[i], skillCfgP.EffectEndName, effectEndDuration);
