@@ -40,7 +40,7 @@ namespace battle
                 Debug.LogError("[Bullet] playAttackEffect no attack Modle skillEffectCfg : " + skillEffectCfg.Id);
                 return;
             }
-            float durationP = (float)skillEffectCfg.HiteffectDuration;
+            float durationP = skillEffectCfg.HiteffectDuration;
             this.m_effectObjectList.Add(new EffectObjectWraper(target, target, item, durationP, skillEffectCfg, 1f));
             EffectPrefabLoader.InitBindInfo(attacker, target, item, hitEffectPoint);
             item.SetActiveRecursively(true);
