@@ -40,7 +40,7 @@ namespace battle
             // Bind points pair with effect names by index; a missing entry gives a null bind point
             // for that effect.
             string[] bindPointArray = m_skillCfg.EffectLoopBindPoint.Split(',');
-            float duration = (float)skillCfgP.EffectLoopTime;
+            float duration = skillCfgP.EffectLoopTime;
 
             for (int i = 0; i < loopEffecArray.Length; i++)
             {
