@@ -17,7 +17,7 @@ namespace battle
 			m_attacker = attackerP;
 			m_skillCfg = skillCfgP;
 			m_target = targetP;
-			m_delayTime = (float)skillCfgP.EffectBeginDelay;
+			m_delayTime = skillCfgP.EffectBeginDelay;
 		}
 
 		public override void OnUpdate()
@@ -48,7 +48,7 @@ namespace battle
 		{
 			string[] beginEffectArray = m_skillCfg.EffectBeginName.Split(',');
 			string[] bindPointArray = m_skillCfg.EffectBeginBindPoint.Split(',');
-			float duration = (float)m_skillCfg.EffectBeginDuration;
+			float duration = m_skillCfg.EffectBeginDuration;
 
 			for (int i = 0; i < beginEffectArray.Length; i++)
 			{
