@@ -39,40 +39,40 @@ public class BattleResultLogicMgr
     private BattleResultLogicMgr()
     {
         // Pve and Story share one handler, and Honour_Peak reuses the peak arena handler.
-        m_LogicDic.Add((int)CopyType.COPY_TYPE_NORMAL, CopyBattleResult);
-        m_LogicDic.Add((int)CopyType.COPY_TYPE_STORY, CopyBattleResult);
+        m_LogicDic.Add(CopyType.COPY_TYPE_NORMAL, CopyBattleResult);
+        m_LogicDic.Add(CopyType.COPY_TYPE_STORY, CopyBattleResult);
         
-        m_LogicDic.Add((int)CopyType.COPY_TYPE_FORTUNE, FortuneBattleResult);
-        m_LogicDic.Add((int)CopyType.COPY_TYPE_TRIAL, TrialBattleResult);
-        m_LogicDic.Add((int)CopyType.COPY_TYPE_CELESTIAL, CelestialBattleResult);
-        m_LogicDic.Add((int)CopyType.COPY_TYPE_ARENA, ArenaBattleResult);
-        m_LogicDic.Add((int)CopyType.COPY_TYPE_PEAK_ARENA, PeakArenaBattleResult);
+        m_LogicDic.Add(CopyType.COPY_TYPE_FORTUNE, FortuneBattleResult);
+        m_LogicDic.Add(CopyType.COPY_TYPE_TRIAL, TrialBattleResult);
+        m_LogicDic.Add(CopyType.COPY_TYPE_CELESTIAL, CelestialBattleResult);
+        m_LogicDic.Add(CopyType.COPY_TYPE_ARENA, ArenaBattleResult);
+        m_LogicDic.Add(CopyType.COPY_TYPE_PEAK_ARENA, PeakArenaBattleResult);
         
-        m_LogicDic.Add((int)CopyType.COPY_TYPE_GLORY_WAR,HonourBattleResult);
-        m_LogicDic.Add((int)CopyType.COPY_TYPE_HONOURPEAK_ARENA,PeakArenaBattleResult);
-        m_LogicDic.Add((int)CopyType.COPY_TYPE_TOWER, TowerBattleResult);
-        m_LogicDic.Add((int)CopyType.COPY_TYPE_WARFARE, WarfareBattleResult);
-        m_LogicDic.Add((int)CopyType.COPY_TYPE_BATTLETOWER, HandleBattleTowerResult); 
+        m_LogicDic.Add(CopyType.COPY_TYPE_GLORY_WAR,HonourBattleResult);
+        m_LogicDic.Add(CopyType.COPY_TYPE_HONOURPEAK_ARENA,PeakArenaBattleResult);
+        m_LogicDic.Add(CopyType.COPY_TYPE_TOWER, TowerBattleResult);
+        m_LogicDic.Add(CopyType.COPY_TYPE_WARFARE, WarfareBattleResult);
+        m_LogicDic.Add(CopyType.COPY_TYPE_BATTLETOWER, HandleBattleTowerResult); 
 
-        m_LogicDic.Add((int)CopyType.COPY_TYPE_BattleTower_Boss, HandleBattleTowerBossResult); 
-        m_LogicDic.Add((int)CopyType.COPY_TYPE_GROUP_SECRET, HandleBattleGroupSecretResult);
-        m_LogicDic.Add((int)CopyType.COPY_TYPE_GROUP_BOSS, HandlerBattleGroupBossResult); 
-        m_LogicDic.Add((int)CopyType.COPY_RANDOM_BOSS, CopyRandomBossResult);
-        m_LogicDic.Add((int)CopyType.COPY_TYPE_GROUP_COMPETITION, HandlerBattleGroupCompetitionResult);
+        m_LogicDic.Add(CopyType.COPY_TYPE_BattleTower_Boss, HandleBattleTowerBossResult); 
+        m_LogicDic.Add(CopyType.COPY_TYPE_GROUP_SECRET, HandleBattleGroupSecretResult);
+        m_LogicDic.Add(CopyType.COPY_TYPE_GROUP_BOSS, HandlerBattleGroupBossResult); 
+        m_LogicDic.Add(CopyType.COPY_RANDOM_BOSS, CopyRandomBossResult);
+        m_LogicDic.Add(CopyType.COPY_TYPE_GROUP_COMPETITION, HandlerBattleGroupCompetitionResult);
 
-        m_LogicDic.Add((int)CopyType.COPY_TYPE_WORLDBOSS, HandlerWorldBossResult); 
-        m_LogicDic.Add((int)CopyType.COPY_TYPE_COMMON_PVE, HandlerCommonPveResult);
-        m_LogicDic.Add((int)CopyType.COPY_TYPE_COMMON_PVP, HandlerCommonPvpResult);
-        m_LogicDic.Add((int)CopyType.COPY_TYPE_COMMON_MUTIL_PVP, HandlerCommonMutilPvpResult);
+        m_LogicDic.Add(CopyType.COPY_TYPE_WORLDBOSS, HandlerWorldBossResult); 
+        m_LogicDic.Add(CopyType.COPY_TYPE_COMMON_PVE, HandlerCommonPveResult);
+        m_LogicDic.Add(CopyType.COPY_TYPE_COMMON_PVP, HandlerCommonPvpResult);
+        m_LogicDic.Add(CopyType.COPY_TYPE_COMMON_MUTIL_PVP, HandlerCommonMutilPvpResult);
 
         // Only these level types have their own music. Every other type falls back to
         // PlayDefaultSound.
-        m_SoundDic.Add((int)CopyType.COPY_TYPE_FORTUNE, PlayFortuneSound);
-        m_SoundDic.Add((int)CopyType.COPY_TYPE_CELESTIAL, PlayCelestialSound);
-        m_SoundDic.Add((int)CopyType.COPY_TYPE_GROUP_BOSS, PlayGroupBossSound);
-        m_SoundDic.Add((int)CopyType.COPY_RANDOM_BOSS, PlayFortuneSound);
+        m_SoundDic.Add(CopyType.COPY_TYPE_FORTUNE, PlayFortuneSound);
+        m_SoundDic.Add(CopyType.COPY_TYPE_CELESTIAL, PlayCelestialSound);
+        m_SoundDic.Add(CopyType.COPY_TYPE_GROUP_BOSS, PlayGroupBossSound);
+        m_SoundDic.Add(CopyType.COPY_RANDOM_BOSS, PlayFortuneSound);
         // Team is registered in the logic map, not the sound map, so it uses the default music.
-        m_LogicDic.Add((int)CopyType.COPY_TEAM_BATTLE, TeamBattleResult);
+        m_LogicDic.Add(CopyType.COPY_TEAM_BATTLE, TeamBattleResult);
 
     }
 
@@ -303,7 +303,7 @@ public class BattleResultLogicMgr
         {
             // Warfare levels report the current round count in battleClearingTime. Every other
             // level keeps the fixed value 1.
-            if (copyCfg.levelType == (int)CopyType.COPY_TYPE_WARFARE)
+            if (copyCfg.levelType == CopyType.COPY_TYPE_WARFARE)
             {
                 request.tagBattleData.battleClearingTime = clearingData.m_nCurRound;
             }
@@ -545,7 +545,7 @@ public class BattleResultLogicMgr
         // Tower levels report to both the copy result service and the tower service. The special
         // level below reports to the copy service only on a win, and opens the lose view with no
         // report.
-        if (cfg.levelType == (int)CopyType.COPY_TYPE_TOWER)
+        if (cfg.levelType == CopyType.COPY_TYPE_TOWER)
         {
             IEnumerable<HurtValue> hurtValue = data.hurtValues;
             if (isWin)
