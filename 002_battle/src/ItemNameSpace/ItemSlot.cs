@@ -161,18 +161,18 @@ namespace ItemNameSpace
         /// </summary>
         public bool isSelected()
         {
-            var gameObject = ((Component) transform).gameObject;
+            var gameObject = transform.gameObject;
             var selectGameObject = gameObject.transform.Find("bg/Select");
-            var gameObject1 = ((Component) selectGameObject).gameObject;
+            var gameObject1 = selectGameObject.gameObject;
             var slectSprite = gameObject1;
             return slectSprite.activeSelf;
         }
 
         public void setSelectState(bool state)
         {
-            var gameObject = ((Component) transform).gameObject;
+            var gameObject = transform.gameObject;
             var selectGameObject = gameObject.transform.Find("bg/Select");
-            var gameObject1 = ((Component) selectGameObject).gameObject;
+            var gameObject1 = selectGameObject.gameObject;
             var slectSprite = gameObject1;
             slectSprite.SetActive(state);
         }
@@ -192,15 +192,15 @@ namespace ItemNameSpace
 
         public void SetItemClickedDelegate(BtnEventHandler callback)
         {
-            var gameObject = ((Component) transform).gameObject;
+            var gameObject = transform.gameObject;
             SetGameObjectCallback(gameObject, callback);
         }
 
         public void SetCutClickedHandler(BtnEventHandler callback)
         {
-            var gameObject = ((Component) transform).gameObject;
+            var gameObject = transform.gameObject;
             var bgGameObject = gameObject.transform.Find("bg/Reduce");
-            var bgGameObject1 = ((Component) bgGameObject).gameObject;
+            var bgGameObject1 = bgGameObject.gameObject;
             var reduceGameObject = bgGameObject1;
             SetGameObjectCallback(reduceGameObject, callback);
         }
@@ -253,7 +253,7 @@ namespace ItemNameSpace
         {
             if (_showInfo._isShowTip)
             {
-                var gameObject = ((Component)transform).gameObject;
+                var gameObject = transform.gameObject;
                 UIItemTipsMgr.instance.AddItemTip(gameObject, new ItemTipsData(_itemInfo.itemID.ToString()) );
             }
         }
