@@ -163,8 +163,7 @@ namespace ItemNameSpace
         {
             var gameObject = transform.gameObject;
             var selectGameObject = gameObject.transform.Find("bg/Select");
-            var gameObject1 = selectGameObject.gameObject;
-            var slectSprite = gameObject1;
+            var slectSprite = selectGameObject.gameObject;
             return slectSprite.activeSelf;
         }
 
@@ -172,8 +171,7 @@ namespace ItemNameSpace
         {
             var gameObject = transform.gameObject;
             var selectGameObject = gameObject.transform.Find("bg/Select");
-            var gameObject1 = selectGameObject.gameObject;
-            var slectSprite = gameObject1;
+            var slectSprite = selectGameObject.gameObject;
             slectSprite.SetActive(state);
         }
         
@@ -200,8 +198,7 @@ namespace ItemNameSpace
         {
             var gameObject = transform.gameObject;
             var bgGameObject = gameObject.transform.Find("bg/Reduce");
-            var bgGameObject1 = bgGameObject.gameObject;
-            var reduceGameObject = bgGameObject1;
+            var reduceGameObject = bgGameObject.gameObject;
             SetGameObjectCallback(reduceGameObject, callback);
         }
 
