@@ -47,9 +47,9 @@ public class EquipMgr
 			tagItemData.count = item.Count;
 			// Extended attributes are set on top of any existing ones; attributes absent from this
 			// update are not cleared.
-			foreach (EquipAttrData item2 in item.ExtendAttr)
+			foreach (EquipAttrData extendAttr in item.ExtendAttr)
 			{
-				tagItemData.SetExtendAttr((EItemAttributeType)item2.AttrId, item2.AttValue);
+				tagItemData.SetExtendAttr((EItemAttributeType)extendAttr.AttrId, extendAttr.AttValue);
 			}
 			if (m_EquipList.ContainsKey(item.Solt))
 			{
