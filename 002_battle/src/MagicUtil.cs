@@ -34,8 +34,7 @@ public class MagicUtil
         }
         string path = "Assets/Model/Charactor/Prefab/{0}.prefab";
         path = string.Format(path, modelId);
-        GameObject obj = AssetManager.Instance.LoadRes(path, typeof(GameObject), false) as GameObject;
-        GameObject targetObj = obj;
+        GameObject targetObj = AssetManager.Instance.LoadRes(path, typeof(GameObject), false) as GameObject;
         // The model stays hidden until the deferred callback below has started its stand
         // animation, so it never shows for a frame in its bind pose.
         targetObj.SetActive(false);
