@@ -703,15 +703,15 @@ public class MagicUtil
             for (int i = 0; i < array.Length; i++)
             {
                 string text = array[i];
-                string[] array2 = text.Split(new char[]
+                string[] idAndNum = text.Split(new char[]
                 {
                     '_'
                 });
-                if (array2.Length == 2)
+                if (idAndNum.Length == 2)
                 {
                     TagItemInfo item = new TagItemInfo();
-                    item.itemID = int.Parse(array2[0]);
-                    item.itemNum = int.Parse(array2[1]);
+                    item.itemID = int.Parse(idAndNum[0]);
+                    item.itemNum = int.Parse(idAndNum[1]);
                     list.Add(item);
                 }
             }
@@ -734,15 +734,15 @@ public class MagicUtil
             for (int i = 0; i < array.Length; i++)
             {
                 string text = array[i];
-                string[] array2 = text.Split(new char[]
+                string[] idAndNum = text.Split(new char[]
                 {
                     '_'
                 });
-                if (array2.Length == 2)
+                if (idAndNum.Length == 2)
                 {
                     TagItemInfo item = new TagItemInfo();
-                    item.itemID = int.Parse(array2[0]);
-                    item.itemNum = int.Parse(array2[1]);
+                    item.itemID = int.Parse(idAndNum[0]);
+                    item.itemNum = int.Parse(idAndNum[1]);
                     list.Add(item);
                 }
             }
