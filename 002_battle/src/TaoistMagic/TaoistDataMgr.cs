@@ -355,12 +355,7 @@ namespace TaoistMagic
 									}
 									else if (value.lastLevel == value.level)
 									{
-										TaoistInfo taoistInfo2 = value;
-										int num = taoistInfo.level;
-										TaoistInfo taoistInfo3 = value;
-										int num2 = num;
-										taoistInfo3.level = num;
-										taoistInfo2.lastLevel = num2;
+										value.lastLevel = value.level = taoistInfo.level;
 									}
 									else
 									{
