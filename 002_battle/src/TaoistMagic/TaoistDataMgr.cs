@@ -666,7 +666,7 @@ namespace TaoistMagic
 				// the request.
 				TaoistDataMgr.TaoistLogic.upgradeSeq.Add(p);
 				TaoistDataMgr.TaoistLogic.consumeAcc += num;
-				TaoistDataMgr.data.hasNum = (long)(mainRole.Coin - TaoistDataMgr.TaoistLogic.consumeAcc);
+				TaoistDataMgr.data.hasNum = mainRole.Coin - TaoistDataMgr.TaoistLogic.consumeAcc;
 				UIMainTopBar.Instance.UpdateCoin(TaoistDataMgr.data.hasNum);
 				curTaoist.setlevel(p2);
 				TaoistDataMgr.FireData();
