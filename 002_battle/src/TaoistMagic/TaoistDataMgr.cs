@@ -642,8 +642,8 @@ namespace TaoistMagic
 			private static bool PressOneCoreLogic(TaoistInfo curTaoist, out FP.Tuple<int, int> tuple)
 			{
 				tuple = null;
-				int num;
-				if (!TaoistDataMgr.TaoistLogic.CheckCanStart(curTaoist, out num))
+				int consume;
+				if (!TaoistDataMgr.TaoistLogic.CheckCanStart(curTaoist, out consume))
 				{
 					return false;
 				}
@@ -652,23 +652,23 @@ namespace TaoistMagic
 				// p1 is the critical value shown as the float tip and p2 is the target level; a
 				// negative p1 or a p2 that is not above the current level rejects the step.
 				tuple = RandomSeqHelpter.GetRandomCriticalResult(TaoistDataMgr.TaoistLogic.randomSeqGenerator, curTaoist.taoistID, curTaoist.level);
-				int p = tuple.p1;
-				if (p < 0)
+				int critical = tuple.p1;
+				if (critical < 0)
 				{
 					return false;
 				}
-				int p2 = tuple.p2;
-				if (curTaoist.level >= p2)
+				int targetLevel = tuple.p2;
+				if (curTaoist.level >= targetLevel)
 				{
 					return false;
 				}
 				// Each accepted step adds one entry, and the entry count becomes upgradeCount in
 				// the request.
-				TaoistDataMgr.TaoistLogic.upgradeSeq.Add(p);
-				TaoistDataMgr.TaoistLogic.consumeAcc += num;
+				TaoistDataMgr.TaoistLogic.upgradeSeq.Add(critical);
+				TaoistDataMgr.TaoistLogic.consumeAcc += consume;
 				TaoistDataMgr.data.hasNum = mainRole.Coin - TaoistDataMgr.TaoistLogic.consumeAcc;
 				UIMainTopBar.Instance.UpdateCoin(TaoistDataMgr.data.hasNum);
-				curTaoist.setlevel(p2);
+				curTaoist.setlevel(targetLevel);
 				TaoistDataMgr.FireData();
 				return true;
 			}
