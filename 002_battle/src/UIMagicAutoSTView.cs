@@ -148,12 +148,12 @@ public class UIMagicAutoSTView : UIBaseView
 
             var currLvCfg = ItemCfgHelper.instance.getMagicExpCfg(currLv);
 
-            var data1 = ItemCfgHelper.instance.getMagicExpCfg(lv);
-            if (data1 != null)
+            var lvCfg = ItemCfgHelper.instance.getMagicExpCfg(lv);
+            if (lvCfg != null)
             {
                 // Experience needed to go from the current state to the capped level, taken as the
                 // difference of cumulative fullExp values plus the remainder of the current level.
-                maxExp = data1.fullExp + currExpDemo - currLvCfg.fullExp;
+                maxExp = lvCfg.fullExp + currExpDemo - currLvCfg.fullExp;
             }
 
             showGoodItem(list, maxExp);
