@@ -17,10 +17,10 @@ public static class FashionHelperExt
 	{
 		if (used != null && (used.SuitIdSpecified && used.SuitId > 0))
 		{
-			int num = CONFIG_fashion.FashionCommonCfg.GetMainRoleModelID(used.SuitId);
-			if (num > 0)
+			int modelId = CONFIG_fashion.FashionCommonCfg.GetMainRoleModelID(used.SuitId);
+			if (modelId > 0)
 			{
-				return num;
+				return modelId;
 			}
 			GameDebug.LogWithFormat(GameDebug.LogLevel.ERROR, "FashionCommonCfg not found for suitid:{0}", new object[]
 			{
@@ -46,11 +46,11 @@ public static class FashionHelperExt
 	{
 		if (used != null && (used.SuitIdSpecified && used.SuitId > 0))
 		{
-			FashionCommonCfg byKey = FashionCommonCfg.GetByKey(used.SuitId);
-			int num = (byKey != null) ? byKey.GetModelID(career, gender) : 0;
-			if (num > 0)
+			FashionCommonCfg commonCfg = FashionCommonCfg.GetByKey(used.SuitId);
+			int modelId = (commonCfg != null) ? commonCfg.GetModelID(career, gender) : 0;
+			if (modelId > 0)
 			{
-				return num;
+				return modelId;
 			}
 			GameDebug.LogWithFormat(GameDebug.LogLevel.ERROR, "unable to parse suitid:{0}", new object[]
 			{
@@ -96,14 +96,14 @@ public static class FashionHelperExt
 		{
 			return 0;
 		}
-		FashionCommonCfg byKey = CONFIG_fashion.FashionCommonCfg.GetByKey(WingId);
-		if (byKey != null)
+		FashionCommonCfg commonCfg = CONFIG_fashion.FashionCommonCfg.GetByKey(WingId);
+		if (commonCfg != null)
 		{
 			// Wings use one resource entry for every career and sex, hence the None lookups.
-			FashionResCfg cfg = FashionResCfg.GetCfg(byKey.id, eCareerType.None, eSex.None);
+			FashionResCfg cfg = FashionResCfg.GetCfg(commonCfg.id, eCareerType.None, eSex.None);
 			if (cfg != null)
 			{
-				actionName = byKey.actionName;
+				actionName = commonCfg.actionName;
 			}
 			return (cfg == null) ? 0 : cfg.model;
 		}
@@ -139,10 +139,10 @@ public static class FashionHelperExt
 		if (used != null && (used.PetIdSpecified && used.PetId > 0))
 		{
 			int petModelID = FashionCommonCfg.GetPetModelID(used.PetId);
-			PetModelCfg byKey = PetModelCfg.GetByKey(petModelID);
-			if (byKey != null)
+			PetModelCfg petModelCfg = PetModelCfg.GetByKey(petModelID);
+			if (petModelCfg != null)
 			{
-				return byKey;
+				return petModelCfg;
 			}
 			GameDebug.LogWithFormat(GameDebug.LogLevel.ERROR, "unable to parse petID:{0}", new object[]
 			{
