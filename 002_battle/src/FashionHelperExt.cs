@@ -209,8 +209,8 @@ public static class FashionHelperExt
 					Vector3 localPosition = transform.localPosition;
 					// component is already dereferenced above, so this null check only guards the
 					// width read.
-					int num = (!(component != null)) ? 0 : (component.width / 2);
-					localPosition.x = pinPosition.Value + (float)num + 15.0f;
+					int halfWidth = (!(component != null)) ? 0 : (component.width / 2);
+					localPosition.x = pinPosition.Value + (float)halfWidth + 15.0f;
 					transform.localPosition = localPosition;
 				}
 			}
