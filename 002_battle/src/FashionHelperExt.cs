@@ -210,7 +210,7 @@ public static class FashionHelperExt
 					// component is already dereferenced above, so this null check only guards the
 					// width read.
 					int halfWidth = (!(component != null)) ? 0 : (component.width / 2);
-					localPosition.x = pinPosition.Value + halfWidth + 15.0f;
+					localPosition.x = pinPosition.Value + halfWidth + SeperationWidth;
 					transform.localPosition = localPosition;
 				}
 			}
