@@ -29,15 +29,15 @@ internal class EquipTips : ITipsContent
         }
         // Empty entries are kept, so "a;;b" gives three lines with an empty middle one, and a
         // trailing ';' adds a blank line.
-        string[] array = attrDesc.Split(new char[]
+        string[] lines = attrDesc.Split(new char[]
         {
             ';'
         });
-        int num = array.Length;
-        List<string> list = new List<string>(num);
-        for (int i = 0; i < num; i++)
+        int lineCount = lines.Length;
+        List<string> list = new List<string>(lineCount);
+        for (int i = 0; i < lineCount; i++)
         {
-            list.Add(array[i]);
+            list.Add(lines[i]);
         }
         return list;
     }
