@@ -38,15 +38,15 @@ internal class FashionTips : ITipsContent
             return null;
         }
         // Split on ';' with empty entries kept, the same as EquipTips.
-        string[] array = attrDesc.Split(new char[]
+        string[] lines = attrDesc.Split(new char[]
         {
             ';'
         });
-        int num = array.Length;
-        List<string> list = new List<string>(num);
-        for (int i = 0; i < num; i++)
+        int lineCount = lines.Length;
+        List<string> list = new List<string>(lineCount);
+        for (int i = 0; i < lineCount; i++)
         {
-            list.Add(array[i]);
+            list.Add(lines[i]);
         }
         return list;
     }
