@@ -41,20 +41,20 @@ internal class MagicTips : ITipsContent
         string skillId_passive = this.cfg.skillId_passive;
         if (!string.IsNullOrEmpty(skillId_passive))
         {
-            string[] array = skillId_passive.Split(new char[]
+            string[] passiveIds = skillId_passive.Split(new char[]
             {
                 ','
             });
             int i = 0;
-            int num = array.Length;
-            while (i < num)
+            int passiveCount = passiveIds.Length;
+            while (i < passiveCount)
             {
-                SkillCfg cfg2 = ICfgHelper<SkillCfgHelper, SkillCfg>.instance.GetCfg(array[i] + "_" + this.level);
+                SkillCfg passiveCfg = ICfgHelper<SkillCfgHelper, SkillCfg>.instance.GetCfg(passiveIds[i] + "_" + this.level);
                 // A missing skill at this level is skipped without a message, so the list can be
                 // shorter than the id count or empty.
-                if (cfg2 != null)
+                if (passiveCfg != null)
                 {
-                    list.Add(cfg2.desc + cfg2.attrDesc);
+                    list.Add(passiveCfg.desc + passiveCfg.attrDesc);
                 }
                 i++;
             }
