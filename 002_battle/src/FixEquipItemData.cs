@@ -333,7 +333,7 @@ public class FixEquipItemData
         {
             ';'
         });
-        int num = 0;
+        int sum = 0;
         for (int i = 0; i < attrList.Length; i++)
         {
             // Stops after index 1; any third entry in the string is ignored.
@@ -355,9 +355,9 @@ public class FixEquipItemData
                 string key = keyValues[0] == string.Empty || attributeLanguageCfg.english == null ? keyValues[0] : attributeLanguageCfg.english;
                 if (propertyList.ContainsKey(key))
                 {
-                    propertyList.TryGetValue(key, out num);
-                    num += int.Parse(keyValues[1]);
-                    propertyList.Replace<string, int>(key, num);
+                    propertyList.TryGetValue(key, out sum);
+                    sum += int.Parse(keyValues[1]);
+                    propertyList.Replace<string, int>(key, sum);
                 }
                 else if (propertyList.Count < 2)
                 {
