@@ -106,8 +106,8 @@ public class ActivityRetrieveRewardItem : MonoBehaviour
     /// </summary>
     void UpdateReward(List<TagItemInfo> rewards)
     {
-        int num = rewards.Count;
-        for (int i = 0; i < num; i++)
+        int rewardCount = rewards.Count;
+        for (int i = 0; i < rewardCount; i++)
         {
             string childGameObjName = string.Format(m_ItemName, i);
             GameObject itemInstantiated = m_TableObject.FindCom(childGameObjName);
@@ -123,9 +123,9 @@ public class ActivityRetrieveRewardItem : MonoBehaviour
             PartRewardItem item = itemInstantiated.ReuseOrAdd<PartRewardItem>();
             item.SetData(rewards[i].itemID, rewards[i].itemNum, false, true);
         }
-        // j holds the child count taken before this loop, and i starts at num, so only surplus
+        // j holds the child count taken before this loop, and i starts at rewardCount, so only surplus
         // slots are visited.
-        for (int j = m_TableObject.transform.childCount, i = num; i < j; i++)
+        for (int j = m_TableObject.transform.childCount, i = rewardCount; i < j; i++)
         {
             string childGameObjName = string.Format(m_ItemName, i);
             GameObject itemInstantiated = m_TableObject.FindCom(childGameObjName);
