@@ -95,8 +95,8 @@ namespace TaoistMagic
 			{
 				Dictionary<int, TaoistInfo> dictionary = TaoistDataMgr.data.taoistInfoClientCache[i - 1];
 				TaoistInfo curTaoist = null;
-				bool flag = dictionary.TryGetValue(taoistID, out curTaoist);
-				if (flag)
+				bool found = dictionary.TryGetValue(taoistID, out curTaoist);
+				if (found)
 				{
 					TaoistDataMgr.data.curTaoist = curTaoist;
 					break;
