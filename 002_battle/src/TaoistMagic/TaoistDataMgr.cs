@@ -331,17 +331,17 @@ namespace TaoistMagic
 				}
 				foreach (TaoistInfo taoistInfo in list)
 				{
-					TaoistMagicCfg byKey = TaoistMagicCfg.GetByKey(taoistInfo.taoistID);
+					TaoistMagicCfg magicCfg = TaoistMagicCfg.GetByKey(taoistInfo.taoistID);
 					// A skill is ignored when its config is missing, its page number is not
 					// positive, or the page is beyond the cache (page 3 requires at least 3
 					// entries).
-					if (byKey != null && byKey.tagNum > 0)
+					if (magicCfg != null && magicCfg.tagNum > 0)
 					{
 						if (this.taoistInfoClientCache != null)
 						{
-							if (this.taoistInfoClientCache.Count >= byKey.tagNum)
+							if (this.taoistInfoClientCache.Count >= magicCfg.tagNum)
 							{
-								Dictionary<int, TaoistInfo> dictionary = this.taoistInfoClientCache[byKey.tagNum - 1];
+								Dictionary<int, TaoistInfo> dictionary = this.taoistInfoClientCache[magicCfg.tagNum - 1];
 								if (dictionary != null)
 								{
 									TaoistInfo value = null;
@@ -593,16 +593,16 @@ namespace TaoistMagic
 			{
 				consume = 0;
 				tagPlayerData mainRole = GameData.MainRole;
-				TaoistMagicCfg byKey = TaoistMagicCfg.GetByKey(curTaoist.taoistID);
-				if (byKey == null)
+				TaoistMagicCfg magicCfg = TaoistMagicCfg.GetByKey(curTaoist.taoistID);
+				if (magicCfg == null)
 				{
 					UIMsgTips.Show(ICfgHelper<CodeChineseHelper, CodeChineseCfg>.instance.GetCfg("958").Text);
 					return false;
 				}
 				int level = mainRole.Level;
-				if (level < byKey.openLevel)
+				if (level < magicCfg.openLevel)
 				{
-					UIMsgTips.Show(string.Format(ICfgHelper<CodeChineseHelper, CodeChineseCfg>.instance.GetCfg("959").Text, byKey.openLevel));
+					UIMsgTips.Show(string.Format(ICfgHelper<CodeChineseHelper, CodeChineseCfg>.instance.GetCfg("959").Text, magicCfg.openLevel));
 					return false;
 				}
 				// The level cap is the lower of player level and config max; for example, player
