@@ -610,10 +610,10 @@ namespace TaoistMagic
 				int b = Mathf.Min(mainRole.Level, TaoistMagicCfg.getMaxCfgLevel(curTaoist.taoistID));
 				if (curTaoist.level >= b)
 				{
-					string withDefault = ChineseString.GetWithDefault("TAOIST_LEVEL_MAX", string.Empty);
-					if (!string.IsNullOrEmpty(withDefault))
+					string maxLevelTip = ChineseString.GetWithDefault("TAOIST_LEVEL_MAX", string.Empty);
+					if (!string.IsNullOrEmpty(maxLevelTip))
 					{
-						UIMsgTips.Show(withDefault);
+						UIMsgTips.Show(maxLevelTip);
 					}
 					return false;
 				}
