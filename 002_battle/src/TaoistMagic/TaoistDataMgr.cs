@@ -607,8 +607,8 @@ namespace TaoistMagic
 				}
 				// The level cap is the lower of player level and config max; for example, player
 				// 40 with config max 60 caps at 40.
-				int b = Mathf.Min(mainRole.Level, TaoistMagicCfg.getMaxCfgLevel(curTaoist.taoistID));
-				if (curTaoist.level >= b)
+				int levelCap = Mathf.Min(mainRole.Level, TaoistMagicCfg.getMaxCfgLevel(curTaoist.taoistID));
+				if (curTaoist.level >= levelCap)
 				{
 					string maxLevelTip = ChineseString.GetWithDefault("TAOIST_LEVEL_MAX", string.Empty);
 					if (!string.IsNullOrEmpty(maxLevelTip))
