@@ -681,9 +681,9 @@ public class MagicUtil
         {
             newLv = sourceLv;
         }
-        var temp2 = ItemCfgHelper.instance.getMagicExpCfg(newLv);
-        payInfo.itemID = temp2.moneyType;
-        payInfo.itemNum += temp2.cost;
+        var newLvCfg = ItemCfgHelper.instance.getMagicExpCfg(newLv);
+        payInfo.itemID = newLvCfg.moneyType;
+        payInfo.itemNum += newLvCfg.cost;
         targetToLevel = newLv;
         return payInfo;
     }
