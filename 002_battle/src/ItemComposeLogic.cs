@@ -248,15 +248,15 @@ class ItemComposeLogic
         }
         
         
-        MsgItemBagRequest msg2 = new MsgItemBagRequest();
-        msg2.requestType = EItemBagEventType.ItemBag_Compose;
+        MsgItemBagRequest request = new MsgItemBagRequest();
+        request.requestType = EItemBagEventType.ItemBag_Compose;
         TagCompose data = new TagCompose();
         // Each press composes exactly one item.
         data.composeCount = 1;
         data.mateId = magicModelId;
-        msg2.compose.Add(data);
+        request.compose.Add(data);
 				
-		RequestSender.SendMessage<MsgItemBagRequest, MsgItemBagResponse>(MsgDef.Command.ItemBagCmd, msg2,
+		RequestSender.SendMessage<MsgItemBagRequest, MsgItemBagResponse>(MsgDef.Command.ItemBagCmd, request,
 			(cmdId, seqId, rspData) =>
 			{
 				string showMsg = ChineseCfgHelper.instance.GetString("COMPOSE_ITEM_SUCCESS");
