@@ -75,7 +75,7 @@ public class MagicFamIntegralRewardItem : MonoBehaviour {
 	public void updateState(UIMagicFamIntegralRewardViewData data,out bool canGet,out bool noGot) {
 		canGet = false;
 		noGot = true;
-		int currentData2 = data.totalIntegral;
+		int totalIntegral = data.totalIntegral;
 		List<int> gotInter = data.gotScoreReward;
 		if (gotInter != null && currentData != null) {
 			//已经获取了
@@ -86,7 +86,7 @@ public class MagicFamIntegralRewardItem : MonoBehaviour {
 				effect.SetActive(false);
 				noGot = false;
 				//没有获取并且可以获取
-			} else if (currentData2 >= currentData.Score) {
+			} else if (totalIntegral >= currentData.Score) {
 				got.SetActive(false);
 				blackMask.SetActive(false);
 				effect.SetActive(true);
