@@ -144,14 +144,14 @@ public class TBTeamItemHolder : ITimerBehaviour
             m_TimeInfo.stop = true;
             return;
         }
-        // Reads the team again only because InitEvent may run next. teamItem4 is the same object
+        // Reads the team again only because InitEvent may run next. latestTeamItem is the same object
         // as teamItem.
-        TBTeamItem teamItem4 = this.get();
+        TBTeamItem latestTeamItem = this.get();
         if (m_TimeInfo == null)
         {
             InitEvent();
         }
-        if (teamItem4.TeamMembers != null && teamItem4.TeamMembers.Count < 3)
+        if (latestTeamItem.TeamMembers != null && latestTeamItem.TeamMembers.Count < 3)
         {
             // Resetting passTime makes every count change restart the full wait before the next
             // bot request.
