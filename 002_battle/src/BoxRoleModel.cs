@@ -105,7 +105,7 @@ public class BoxRoleModel : MonoBehaviour
     {
         // Sprite index 8 is the open chest and 7 the closed one, the same indices CopyBoxItemView
         // uses for claimed and locked.
-        GameUtil.SetSpriteName(m_ChestSprite, (string)CommonConst.COPY_BOX_IMAGE_NAME_PREFIX + 8);
+        GameUtil.SetSpriteName(m_ChestSprite, CommonConst.COPY_BOX_IMAGE_NAME_PREFIX + 8);
         StopShakeBox();
         m_HeroModel.SetActive(true);
         m_OutEffect.SetActive(true);
@@ -124,7 +124,7 @@ public class BoxRoleModel : MonoBehaviour
 
     private void CloseBox()
     {
-        GameUtil.SetSpriteName(m_ChestSprite, (string)CommonConst.COPY_BOX_IMAGE_NAME_PREFIX + 7);
+        GameUtil.SetSpriteName(m_ChestSprite, CommonConst.COPY_BOX_IMAGE_NAME_PREFIX + 7);
         m_OutEffect.SetActive(false);
         m_BackEffect.SetActive(true);
         m_HeroModel.SetActive(false);
