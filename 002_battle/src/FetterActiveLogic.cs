@@ -46,15 +46,15 @@ public class FetterActiveLogic
             heroFetter = activeFetters[i];
             if (heroFetter.type == HeroFetter.HeroFetterType.MagicFetter)
             {
-                fetter = new FetterHeroAndMagic((int)heroFetter.fetterId);
+                fetter = new FetterHeroAndMagic(heroFetter.fetterId);
             }
             else if (heroFetter.type == HeroFetter.HeroFetterType.HeroFetter)
             {
-                fetter = new FetterHeroAndHero((int)heroFetter.fetterId);
+                fetter = new FetterHeroAndHero(heroFetter.fetterId);
             }
             else if (heroFetter.type == HeroFetter.HeroFetterType.FixEquipFetter)
             {
-                fetter = new FetterHeroAndFixEquip((int)heroFetter.fetterId);
+                fetter = new FetterHeroAndFixEquip(heroFetter.fetterId);
             }
             // An entry of any other type adds the previous entry's object again, or null if it is
             // the first.
