@@ -169,8 +169,8 @@ public class tagRoleData : IHeroData
         m_sAttackId = roleCfg.attackId;
         m_nEnergy = roleCfg.energy;
         m_nAttackType = roleCfg.attackType;
-        m_nDoHurt = (float)roleCfg.doHurt;
-        m_nHardStraight = (float)roleCfg.hardStraight;
+        m_nDoHurt = roleCfg.doHurt;
+        m_nHardStraight = roleCfg.hardStraight;
     }
 
     /// <summary>
