@@ -152,8 +152,8 @@ public class RoleModelView : MonoBehaviour
         CONFIG_Hero.HeroTransformCfg config = CONFIG_Hero.HeroTransformCfg.GetByKey(m_nModelId);
         if (config != null)
         {
-            base.transform.localPosition = new Vector3((float)config.posX, (float)config.posY, 0f);
-            base.transform.localEulerAngles = new Vector3(0f, (float)config.rotation, 0f);
+            base.transform.localPosition = new Vector3(config.posX, config.posY, 0f);
+            base.transform.localEulerAngles = new Vector3(0f, config.rotation, 0f);
         }
     }
 
