@@ -706,7 +706,7 @@ public class UIGainHeroScene : UIBaseView
         }
         string[] effectList = roleSkillEffect.EffectBeginName.Split(',');
         string[] bindList = roleSkillEffect.EffectBeginBindPoint.Split(',');
-        float delay = (float)roleSkillEffect.EffectBeginDuration;
+        float delay = roleSkillEffect.EffectBeginDuration;
         for (int i = 0; i < effectList.Length; ++i)
         {
             string effectName = effectList[i];
@@ -726,7 +726,7 @@ public class UIGainHeroScene : UIBaseView
         // End effects play only for forward targets; other target types play none.
         if (targetType == EffectTargetType.FORWARD)
         {
-            float distance = (float)roleSkillEffect.Distance;
+            float distance = roleSkillEffect.Distance;
             loadTargetObject(distance);
 
             if (m_TargetObject)
