@@ -305,7 +305,7 @@ namespace ItemNameSpace
 
             var ratio = Math.Min(size.x / size0.x, size.y / size0.y);
 
-            SetScale((float)ratio);
+            SetScale(ratio);
         }
 
         /// <summary>
