@@ -296,14 +296,14 @@ namespace ItemNameSpace
                 return;
             }
         
-            var size0 = (Vector3)widget.localSize;
+            var widgetSize = (Vector3)widget.localSize;
 
-            if(size0.x <= 0.01 || size0.y <= 0.01)
+            if(widgetSize.x <= 0.01 || widgetSize.y <= 0.01)
             {
                 return;
             }
 
-            var ratio = Math.Min(size.x / size0.x, size.y / size0.y);
+            var ratio = Math.Min(size.x / widgetSize.x, size.y / widgetSize.y);
 
             SetScale(ratio);
         }
