@@ -202,7 +202,7 @@ public class ActivityExchangeSubItemComponent : MonoBehaviour
         pi.NameActive = true;
         var qColor = BaseQualityInfo.Instance(cfg.quality, QualityInfoType.COMMON).GetColor(); //item quality color  
 
-        var itemType = ItemCfgHelper.GetItemTypeById((int)itemId);
+        var itemType = ItemCfgHelper.GetItemTypeById(itemId);
         // Item ids are split as model id = id / 100 and colour = id % 100. Id 123405 gives model
         // 1234 and colour 5, and the colour number is shown only when the model is a fashion
         // entry.
