@@ -314,7 +314,7 @@ public class MagicMainView : UIBaseView
 
     if (cfgMagic.magicType != 1)
     {
-      int buttonOpen = (int) ICfgHelper<PublicDataCfgHelper, PublicDataCfg>.instance.GetPublicDataValueById(26);
+      int buttonOpen = ICfgHelper<PublicDataCfgHelper, PublicDataCfg>.instance.GetPublicDataValueById(26);
       m_SmeltBtn.SetActive(buttonOpen != 1);
     }
 
