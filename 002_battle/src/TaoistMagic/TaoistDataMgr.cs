@@ -548,8 +548,8 @@ namespace TaoistMagic
 				int openLevel = TaoistMagicCfg.getOpenLevel(pageNum);
 				if (level < openLevel)
 				{
-					string withDefault = ChineseString.GetWithDefault("TAOIST_OPENLEVEL_TIP", "{0}/{1}");
-					UIMsgTips.Show(string.Format(withDefault, openLevel, pageNum));
+					string openTipFormat = ChineseString.GetWithDefault("TAOIST_OPENLEVEL_TIP", "{0}/{1}");
+					UIMsgTips.Show(string.Format(openTipFormat, openLevel, pageNum));
 					return false;
 				}
 				return true;
@@ -562,8 +562,8 @@ namespace TaoistMagic
 				{
 					return;
 				}
-				string withDefault = ChineseString.GetWithDefault("TAOIST_OPENLEVEL_TIP", "{0}/{1}");
-				UIMsgTips.Show(string.Format(withDefault, TaoistMagicCfg.getOpenLevel(pageNum), pageNum));
+				string openTipFormat = ChineseString.GetWithDefault("TAOIST_OPENLEVEL_TIP", "{0}/{1}");
+				UIMsgTips.Show(string.Format(openTipFormat, TaoistMagicCfg.getOpenLevel(pageNum), pageNum));
 			}
 
 			private static void CheckGenerator(TaoistInfo curTaoist)
