@@ -690,7 +690,7 @@ namespace TaoistMagic
 					TaoistDataMgr.TaoistLogic.cancelClick = TaoistDataMgr.TaoistLogic.cancelClick.DoOnceNull();
 					// The timer repeats every 0.5 s for 10 s, and each success adds another 10 s,
 					// so the hold continues until a step fails or the button is released.
-					TaoistDataMgr.TaoistLogic.cancelPress = TimingEventGenerator.Schedule(10f, 0.5f, delegate(TimingController ctl)
+					TaoistDataMgr.TaoistLogic.cancelPress = TimingEventGenerator.Schedule(defaultPressTime, timeDuration, delegate(TimingController ctl)
 					{
 						if (TaoistDataMgr.TaoistLogic.hasClick)
 						{
@@ -707,9 +707,9 @@ namespace TaoistMagic
 							}
 							// With under 0.5 s left, the timer would end before the next tick, so
 							// the end is pushed back.
-							if (ctl.getTotal() - ctl.getDuration() < 0.5f)
+							if (ctl.getTotal() - ctl.getDuration() < timeDuration)
 							{
-								ctl.resetTotalSecond(ctl.getTotal() + 10f);
+								ctl.resetTotalSecond(ctl.getTotal() + defaultPressTime);
 							}
 						}
 						else
