@@ -135,11 +135,11 @@ public class UIHeroCampTips : UIBaseView
             heroDes.text = string.Empty;
             return;
         }
-        int tmp = modelIdlist.Count;
-        if (tmp > 0)
+        int modelIdCount = modelIdlist.Count;
+        if (modelIdCount > 0)
         {
             hasHeroModerList = RoleMgr.UpdateBeforModeIdList().ToList();
-            for (int i = 0; i < tmp; i++)
+            for (int i = 0; i < modelIdCount; i++)
             {
                 PartRoleHeadIcon go = UIPoolManager.Instance.GetUIPrefab(PartRoleHeadIcon.GetIconPrefab(), ViewID.UIHeroCampTips).AddComponent<PartRoleHeadIcon>();
 
