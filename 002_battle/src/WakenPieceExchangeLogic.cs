@@ -94,8 +94,7 @@ public class WakenPieceExchangeLogic
         total_page = list.Count / each_page_num + (list.Count % each_page_num == 0 ? 0 : 1);
         current_page = 0;
 
-        List<CommodityData> tempList = GetCommodityList();
-        view.BindingViewData(tempList);
+        view.BindingViewData(GetCommodityList());
     }
 
     List<CommodityData> GetCommodityList()
@@ -231,8 +230,7 @@ public class WakenPieceExchangeLogic
         {
             current_page = 0;
         }
-        List<CommodityData> tempList = GetCommodityList();
-        view.BindingViewData(tempList);
+        view.BindingViewData(GetCommodityList());
     }
 
     void OnBtnLeftClick()
@@ -246,8 +244,7 @@ public class WakenPieceExchangeLogic
         {
             current_page = total_page - 1;
         }
-        List<CommodityData> tempList = GetCommodityList();
-        view.BindingViewData(tempList);
+        view.BindingViewData(GetCommodityList());
     }
 
     public void OnFragmentItemClick(PartFragmentItem item)
