@@ -41,9 +41,9 @@ public class UIMagicEnergy
 			m_Point.transform.position = magicParent.m_StartPosition;
 			// Same figures as the outer constants; with these values a spurt would last 0.8 s and
 			// cover 1920 units.
-			speed = 800 * 3;
-			dir = 90;
-			accelerate = 1000 * 3;
+			speed = Speed;
+			dir = Rotate;
+			accelerate = Accelerate;
 
 			m_Parent = magicParent;
 
