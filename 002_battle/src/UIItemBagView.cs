@@ -440,10 +440,10 @@ class UIItemBagView : UIBaseView, ListViewInterface
         }
         // Index of the row's last item, clamped to the final item. For example, with 10 items row
         // 2 gives min(11, 9) = 9, so it holds items 8 and 9.
-        int curSort = (row + 1) * 4 - 1;
+        int curSort = (row + 1) * CELL_COUNT_PER_ROW - 1;
         int max = itemDataList.Count - 1;
         curSort = curSort >= max ? max : curSort;
-        var startIndex = row * 4;
+        var startIndex = row * CELL_COUNT_PER_ROW;
         var setItemList = new List<tagItemData>();
         // Guards the empty case: with no items max is -1 and the count works out to zero or less,
         // so the row gets an empty list instead of GetRange throwing.
