@@ -418,7 +418,7 @@ public class UIMagicStrengthView : UIBaseView
 		string[] ids = magicCfg.trainItemId.Split (',');
 		tagItemData md;
 		int allValue,value;
-		for(int i = 0;i < 4; i++){
+		for(int i = 0;i < NUM; i++){
 			allValue=0;
 			// md is null when the player lacks the material, which makes the slot show its empty
 			// state.
