@@ -117,8 +117,8 @@ public class GCompMatchGuessItem : MonoBehaviour  {
     {
         // The flag is true when the match is no longer in the open list, which picks the "534"
         // text; an open match gets "535".
-        bool isCurGuess = !GCompMatchGuessLogic.Instance.IsInCurrentGuess(totalInfo.MatchId);
-        if (isCurGuess)
+        bool notInCurGuess = !GCompMatchGuessLogic.Instance.IsInCurrentGuess(totalInfo.MatchId);
+        if (notInCurGuess)
         {
             labelGuessStatus.text = ICfgHelper<CodeChineseHelper, CodeChineseCfg>.instance.GetCfg("534").Text;
         }
