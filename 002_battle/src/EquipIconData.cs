@@ -84,8 +84,8 @@ public class EquipIconData
 			// item available for one unit.
 			if(state == EquipItemState.NotEnoughCompose || state == EquipItemState.NotEnough )
 			{
-				bool isMaxLevel = ComposeMgr.instance.CheckEquipAvailable(id, 1);
-				if (isMaxLevel)
+				bool isAvailable = ComposeMgr.instance.CheckEquipAvailable(id, 1);
+				if (isAvailable)
 				{
 					state = EquipItemState.MateAvailable;					
 				}
