@@ -58,8 +58,8 @@ public class ActivityExchangeTypeItem : SynItem, IActivityItem
     public bool Open()
     {
         bool bOpenTime = Cfg.StartTime <= TimeUtil.GetServerTime() && TimeUtil.GetServerTime() < Cfg.EndTime;
-        bool bOpenVip = NSGameData.GameData.MainRole.Level >= Cfg.LevelLimit;
-        return bOpenTime && bOpenVip;
+        bool bOpenLevel = NSGameData.GameData.MainRole.Level >= Cfg.LevelLimit;
+        return bOpenTime && bOpenLevel;
     }
 
     public List<string> GroupItems
