@@ -69,8 +69,8 @@ public class FortuneCatItem : SynItem, IActivityItem
             endTime = Cfg.EndTime;
         }
         bool bOpenTime = startTime <= TimeUtil.GetServerTime() && TimeUtil.GetServerTime() < endTime;
-        bool bOpenVip = NSGameData.GameData.MainRole.Level >= Cfg.LevelLimit;
-        return bOpenTime && bOpenVip;
+        bool bOpenLevel = NSGameData.GameData.MainRole.Level >= Cfg.LevelLimit;
+        return bOpenTime && bOpenLevel;
     }
 
     public List<string> GroupItems
