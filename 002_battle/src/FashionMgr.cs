@@ -172,7 +172,7 @@ public class FashionMgr
             return FashionService.FashionUsed.IsWearFashion(fashData.fashionUsed, fashionID);
         }
 
-        private static void DetailTryClick(UIButton arg1, bool isClose)
+        private static void DetailTryClick(UIButton button, bool isClose)
         {
             if (isClose)
             {
@@ -181,7 +181,7 @@ public class FashionMgr
             bool isBrought = false;
             // The button's enabled state decides both whether the detail view closes and, in
             // BuyWearBtnClick, whether the action is allowed.
-            var fashionID = DetailViewPrepareClose(arg1.enabled, out isBrought);
+            var fashionID = DetailViewPrepareClose(button.enabled, out isBrought);
 
             if (isBrought)
             {
@@ -214,18 +214,18 @@ public class FashionMgr
             }
         }
 
-        private static void BuyWearBtnClick(UIButton arg1, bool isClose)
+        private static void BuyWearBtnClick(UIButton button, bool isClose)
         {
             if (isClose)
             {
                 return;
             }
             bool isBrought = false;
-            var fashionID = DetailViewPrepareClose(arg1.enabled, out isBrought);
+            var fashionID = DetailViewPrepareClose(button.enabled, out isBrought);
 
             if (isBrought)
             {
-                if (!arg1.enabled)
+                if (!button.enabled)
                 {
                     UIMsgTips.Show(ICfgHelper<CodeChineseHelper, CodeChineseCfg>.instance.GetCfg("776").Text);
                     return;
@@ -235,7 +235,7 @@ public class FashionMgr
             }
             else
             {
-                if (!arg1.enabled)
+                if (!button.enabled)
                 {
                     UIMsgTips.Show(ICfgHelper<CodeChineseHelper, CodeChineseCfg>.instance.GetCfg("777").Text);
                     return;
@@ -397,7 +397,7 @@ public class FashionMgr
             });
         }
 
-        private static void RenewClick(int arg1, bool isClosed)
+        private static void RenewClick(int fashionID, bool isClosed)
         {
             if (isClosed)
             {
@@ -416,7 +416,7 @@ public class FashionMgr
             // The dialog reads this state to choose between the buy plans and the renew plans in
             // GetBuyRenewSet.
             fashData.buyRenewState = BuyRenewEmun.Renew;
-            fashData.curBuyRenewFashionID = arg1;
+            fashData.curBuyRenewFashionID = fashionID;
 
             BaseView<UIFashionRenew, IUIFashionRenew, IFashionData>.Show(FashDataUpdator, InitFashRenewView);
         }
@@ -480,17 +480,17 @@ public class FashionMgr
             }
         }
 
-        private static void TryClick(FashionItem arg1, bool isClosed)
+        private static void TryClick(FashionItem item, bool isClosed)
         {
             if (isClosed)
             {
                 return;
             }
-            if (arg1 == null)
+            if (item == null)
             {
                 return;
             }
-            TryClick(arg1.Id, arg1.FashType);
+            TryClick(item.Id, item.FashType);
         }
 
         private static void TryClick(int fashionID, FashionService.FashionType ty)
