@@ -246,9 +246,9 @@ public class RoleListLogic
         InterLayer.RedPointManager.Instance.AddRedPointEvent(CONFIG_RedPoint.RedPointMap.RedPointType.HOME_WINDOW_FIX_EQUIP, logic.view, logic.SetRedPointState);
     }
 
-    void RoleOnClick(RoleHasType arg1, string roleId)
+    void RoleOnClick(RoleHasType hasType, string roleId)
     {
-        switch (arg1)
+        switch (hasType)
         {
             case RoleHasType.Has:
                 RoleLogic.Show(roleId);
