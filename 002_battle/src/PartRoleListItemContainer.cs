@@ -279,15 +279,15 @@ public class RoleListLogic
     }
 
     /// <summary>
-    /// A toggle fires on both select and deselect; only the newly selected tab (arg2 true) triggers
+    /// A toggle fires on both select and deselect; only the newly selected tab (isOn true) triggers
     /// a refresh.
     /// </summary>
-    void ToggleOnChange(RoleListView.RoleArrangeType arg1, bool arg2)
+    void ToggleOnChange(RoleListView.RoleArrangeType arrangeType, bool isOn)
     {
-        if (arg2 == false)
+        if (isOn == false)
             return;
 
-        toggleType = arg1;
+        toggleType = arrangeType;
 
         RefreshList();
 
