@@ -60,11 +60,11 @@ public class NetMsg_RoleInfo
         m_Request.sex = (int)sex;
         // The inline callback repeats what OnMsgRoleData does for CHANGE_ROLE, so succeedChange
         // and the role-list notice may fire twice for one reply.
-        System.Action<int, int, RoleResponse> OnSuccess = (int cmd, int seqID, RoleResponse arg3) =>
+        System.Action<int, int, RoleResponse> OnSuccess = (int cmd, int seqID, RoleResponse response) =>
         {
-            string logStr = string.Format("ChangeRole request success,cmd={0},seqID={1},response={2}", cmd, seqID, arg3);
+            string logStr = string.Format("ChangeRole request success,cmd={0},seqID={1},response={2}", cmd, seqID, response);
             GameDebug.LogWithFormat(GameDebug.Color.red, logStr);
-            if (arg3 != null)
+            if (response != null)
             {
                 CareerLogic.succeedChange();
                 NotificationCenter.PostObserver(eNotification.Update_RoleList);
@@ -87,11 +87,11 @@ public class NetMsg_RoleInfo
         m_Request.requestType = RoleRequestType.SELECT_CAREER;
         m_Request.careerType = careerType;
 
-        System.Action<int, int, RoleResponse> OnSuccess = (int cmd, int seqID, RoleResponse arg3) =>
+        System.Action<int, int, RoleResponse> OnSuccess = (int cmd, int seqID, RoleResponse response) =>
         {
-            string logStr = string.Format("SelectCareerRole request success,cmd={0},seqID={1},response={2}", cmd, seqID, arg3);
+            string logStr = string.Format("SelectCareerRole request success,cmd={0},seqID={1},response={2}", cmd, seqID, response);
             GameDebug.LogWithFormat(GameDebug.Color.red, logStr);
-            if (arg3 != null)
+            if (response != null)
             {
                 CareerLogic.succeedChange();
             }
