@@ -53,7 +53,7 @@ public class PveCardItem : MonoBehaviour
     
     public void UpdateItem(CopyTrialService.TrialData data, CONFIG_pve.copyLevel cfg)
     {
-        string text = string.Empty;
+        string labelText = string.Empty;
         tagPlayerData mainRole = NSGameData.GameData.MainRole;
         m_TrialData = data;
         // m_TrialData is read before the null check below, so a null data throws here.
@@ -73,7 +73,7 @@ public class PveCardItem : MonoBehaviour
             else
             {
                 isOpen = false;
-                text = "(" + cfg.openLv + ICfgHelper<CodeChineseHelper, CodeChineseCfg>.instance.GetCfg("717").Text;
+                labelText = "(" + cfg.openLv + ICfgHelper<CodeChineseHelper, CodeChineseCfg>.instance.GetCfg("717").Text;
             }
         }
         else
@@ -83,7 +83,7 @@ public class PveCardItem : MonoBehaviour
             spriteDegree.spriteName = "ZT_WeiKaiQi";
         }
 
-        label.text = text;
+        label.text = labelText;
         GameUtil.GraySprite(spriteIcon, !isOpen);
         GameUtil.GraySprite(spriteDegree, !isOpen);
         GameUtil.GraySprite(sprite, !isOpen);
@@ -98,8 +98,8 @@ public class PveCardItem : MonoBehaviour
         spriteLock.gameObject.SetActive(!isOpen);
         // The animation plays once per (infoId, difficulty position) on the first open display and
         // is recorded only when it finishes.
-        bool flag = PVETrialScLockEffect.Instance.IsLockEffectShowed(m_TrialData.infoId, CalDiffValue());
-        if (isOpen && !flag)
+        bool effectShowed = PVETrialScLockEffect.Instance.IsLockEffectShowed(m_TrialData.infoId, CalDiffValue());
+        if (isOpen && !effectShowed)
         {
             StartCoroutine(OpenLock());
         }
@@ -127,18 +127,18 @@ public class PveCardItem : MonoBehaviour
     /// </summary>
     private int CalDiffValue()
     {
-        string[] array = m_CopyInfoCfg.degreeID.Split(',');
-        int num = 1;
-        for (int i = 0; i < array.Length; i++)
+        string[] degreeIds = m_CopyInfoCfg.degreeID.Split(',');
+        int position = 1;
+        for (int i = 0; i < degreeIds.Length; i++)
         {
-            if (array[i].Equals(copyLevel.degreeID))
+            if (degreeIds[i].Equals(copyLevel.degreeID))
             {
-                num = i + 1;
+                position = i + 1;
                 break;
             }
         }
         
-        return num;
+        return position;
     }
     
     /// <summary>
@@ -179,12 +179,12 @@ public class PveCardItem : MonoBehaviour
     private void FlushAlpha()
     {
         UISprite uisprite = sprite;
-        float num = spriteAlpha;
-        spriteLock.alpha = num;
-        label.alpha = num;
-        spriteIcon.alpha = num;
-        spriteDegree.alpha = num;
-        uisprite.alpha = num;
+        float alpha = spriteAlpha;
+        spriteLock.alpha = alpha;
+        label.alpha = alpha;
+        spriteIcon.alpha = alpha;
+        spriteDegree.alpha = alpha;
+        uisprite.alpha = alpha;
     }
     
     public void SetDepth(int depth)
