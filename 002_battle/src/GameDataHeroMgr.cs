@@ -303,8 +303,7 @@ public class tagMagicData : tagItemData
             return null;
         }
 
-        var tmpData = new tagMagicData(maigcID, ExtendAttr);
-        return tmpData;
+        return new tagMagicData(maigcID, ExtendAttr);
     }
 
     public static tagMagicData CreateMagicItem(int maigcID, int attrVal, ItemBag.EItemAttributeType type= ItemBag.EItemAttributeType.MagicLevel)
@@ -324,9 +323,7 @@ public class tagMagicData : tagItemData
         data.AttValue = attrVal.ToString();
         tmpList.Add(data);
 
-        tagMagicData tmpData = new tagMagicData(maigcID, tmpList);
-
-        return tmpData;
+        return new tagMagicData(maigcID, tmpList);
     }
 }
 
