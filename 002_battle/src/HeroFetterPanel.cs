@@ -187,13 +187,13 @@ public class HeroFetterPanel : MonoBehaviour
 
     void SetFetterHeroAndMagic(PartFettersItem partFettersItem, IBaseFetter anFetter)
     {
-        FetterHeroAndMagic fammf = anFetter as FetterHeroAndMagic;
+        FetterHeroAndMagic heroAndMagicFetter = anFetter as FetterHeroAndMagic;
 
         SetMainRoleIcon(partFettersItem.fTabel.gameObject);
 
-        for (int i = 0; i < fammf.MagicIds.Length; i++)
+        for (int i = 0; i < heroAndMagicFetter.MagicIds.Length; i++)
         {
-            string magicIdStr = fammf.MagicIds[i];
+            string magicIdStr = heroAndMagicFetter.MagicIds[i];
             if(string.IsNullOrEmpty(magicIdStr))
             {
                 continue;
@@ -204,7 +204,7 @@ public class HeroFetterPanel : MonoBehaviour
             // A non-empty id that is not an integer makes int.Parse throw, which stops the whole
             // refresh.
             int id = int.Parse(magicIdStr);
-            SetMagicIcon(magicItem, id, fammf);
+            SetMagicIcon(magicItem, id, heroAndMagicFetter);
         }
         partFettersItem.fTabel.repositionNow = true;
     }
