@@ -211,8 +211,8 @@ public class HeroFetterPanel : MonoBehaviour
 
     void SetFetterHeroAndHero(PartFettersItem partFettersItem, IBaseFetter anFetter)
     {
-        FetterHeroAndHero fahahero = anFetter as FetterHeroAndHero;
-        List<int> heroId = FettersHelper.ParseStr2List(fahahero.GetFetterBaseCfg().fettersHeroId);
+        FetterHeroAndHero heroAndHeroFetter = anFetter as FetterHeroAndHero;
+        List<int> heroId = FettersHelper.ParseStr2List(heroAndHeroFetter.GetFetterBaseCfg().fettersHeroId);
         int hCnt = heroId.Count;
 
         //英雄与英雄
