@@ -567,17 +567,17 @@ public class RoleMgr
 
         // This loads the prefab directly without the object pool, and no magic model or pet is
         // attached, only the wing costume.
-        UnityEngine.GameObject p = AssetManager.Instance.LoadRes(urlBuilder.ToString(), typeof(UnityEngine.GameObject), false) as UnityEngine.GameObject;
+        UnityEngine.GameObject model = AssetManager.Instance.LoadRes(urlBuilder.ToString(), typeof(UnityEngine.GameObject), false) as UnityEngine.GameObject;
         if (parent!=null)
         {
-            p.transform.parent = parent.transform;
+            model.transform.parent = parent.transform;
         }
      
         // The collider is switched on so the model can take input.
-        if (p.GetComponent<UnityEngine.Collider>())
-            p.GetComponent<UnityEngine.Collider>().enabled = true;
-        ModelCreater.CreateWingFashion(p,usedesg);
-        return p;
+        if (model.GetComponent<UnityEngine.Collider>())
+            model.GetComponent<UnityEngine.Collider>().enabled = true;
+        ModelCreater.CreateWingFashion(model,usedesg);
+        return model;
     }
 
 
