@@ -441,10 +441,10 @@ public class RoleMgr
                 result = data.TowerCoin;
                 break;
             case eSpecialItemId.GuildCoin:
-                UserGroupData d = UserGroupDataHolder.Instance.get();
-                if (d != null)
+                UserGroupData groupData = UserGroupDataHolder.Instance.get();
+                if (groupData != null)
                 {
-                    result = d.Contribution;
+                    result = groupData.Contribution;
                 }
                 else
                 {
