@@ -222,11 +222,11 @@ public class UIInlayView : UIBaseView
         SetExtraAttrTxt(3, condition3, extraArrtObj.value, extraArrtObj.enoughtGetExtraAttr);
     }
 
-    private void SetExtraAttrTxt(int conditionIndex, string text, string text2, bool color)
+    private void SetExtraAttrTxt(int conditionIndex, string conditionText, string valueText, bool isEnough)
     {
-        transform.Find("offset/JiangLi/Label1" + conditionIndex).GetComponent<UILabel>().text = text;
-        transform.Find("offset/JiangLi/Label2" + conditionIndex).GetComponent<UILabel>().text = text2;
-        transform.Find("offset/JiangLi/Label2" + conditionIndex).GetComponent<UILabel>().color = color ? Color.green : Color.gray;
+        transform.Find("offset/JiangLi/Label1" + conditionIndex).GetComponent<UILabel>().text = conditionText;
+        transform.Find("offset/JiangLi/Label2" + conditionIndex).GetComponent<UILabel>().text = valueText;
+        transform.Find("offset/JiangLi/Label2" + conditionIndex).GetComponent<UILabel>().color = isEnough ? Color.green : Color.gray;
     }
 
     /// <summary>
