@@ -479,8 +479,8 @@ internal class MagicWeaponForgeLogic
             GameDebug.LogWithFormat(GameDebug.LogLevel.ERROR, "incorrect config, can not found CriticalEnhance of ID:{0}", matItem.modelId);
             return false;
         }
-        var num = planCfg.PlanGroupCount;
-        if (num <= 0)
+        var planGroupCount = planCfg.PlanGroupCount;
+        if (planGroupCount <= 0)
         {
             GameDebug.LogWithFormat(GameDebug.LogLevel.ERROR, "incorrect config, no Critical Enhance plan for ID:{0}", matItem.modelId);
             return false;
