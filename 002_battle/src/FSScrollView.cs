@@ -34,7 +34,7 @@ public sealed class FSScrollView
     /// Returns true when the cell is more than 350 units from the panel centre along y, measured in
     /// scroll-view space.
     /// </summary>
-    private bool func(Transform t)
+    private bool IsFarFromCenter(Transform t)
     {
         Transform transform = this.scrollView.gameObject.transform;
         UIPanel component = this.scrollView.gameObject.GetComponent<UIPanel>();
@@ -144,7 +144,7 @@ public sealed class FSScrollView
         }
         // Steps are taken one at a time: at most one cell is added or removed at each end per
         // tick.
-        if (!this.func(this.firstCell.transform))
+        if (!this.IsFarFromCenter(this.firstCell.transform))
         {
             int cellIndex = this.ui.getCellIndex(this.firstCell);
             if (cellIndex > 0)
@@ -156,7 +156,7 @@ public sealed class FSScrollView
                 this.cellList.Insert(0, itemFromPool);
             }
         }
-        else if (this.cellList.Count >= 2 && this.func(this.cellList[0].transform) && this.func(this.cellList[1].transform))
+        else if (this.cellList.Count >= 2 && this.IsFarFromCenter(this.cellList[0].transform) && this.IsFarFromCenter(this.cellList[1].transform))
         {
             this.cellList.Remove(this.firstCell);
             this.PutItemToPool(this.firstCell);
@@ -167,7 +167,7 @@ public sealed class FSScrollView
         {
             this.lastCell = this.cellList[this.cellList.Count - 1];
         }
-        if (this.lastCell != null && !this.func(this.lastCell.transform))
+        if (this.lastCell != null && !this.IsFarFromCenter(this.lastCell.transform))
         {
             if (!this.ui.isLastCell(this.lastCell))
             {
@@ -179,7 +179,7 @@ public sealed class FSScrollView
                 this.cellList.Add(itemFromPool2);
             }
         }
-        else if (this.cellList.Count >= 2 && this.func(this.cellList[this.cellList.Count - 1].transform) && this.func(this.cellList[this.cellList.Count - 2].transform))
+        else if (this.cellList.Count >= 2 && this.IsFarFromCenter(this.cellList[this.cellList.Count - 1].transform) && this.IsFarFromCenter(this.cellList[this.cellList.Count - 2].transform))
         {
             this.cellList.Remove(this.lastCell);
             this.PutItemToPool(this.lastCell);
