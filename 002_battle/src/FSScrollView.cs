@@ -47,13 +47,13 @@ public sealed class FSScrollView
             vector = transform.InverseTransformPoint(vector);
             worldCorners[i] = vector;
         }
-        Vector3 vector2 = Vector3.Lerp(worldCorners[0], worldCorners[2], 0.5f);
-        float num = vector2.y - t.localPosition.y;
+        Vector3 center = Vector3.Lerp(worldCorners[0], worldCorners[2], 0.5f);
+        float distance = center.y - t.localPosition.y;
         GameDebug.LogError(new object[]
         {
-            "fish------distance " + num
+            "fish------distance " + distance
         });
-        return num > 350f || num < -350f;
+        return distance > 350f || distance < -350f;
     }
     /// <summary>
     /// Returns null when there is no UIScrollView. Movement is set from the default direction,
