@@ -195,21 +195,21 @@ public sealed class FSScrollView
         if (this.scrollView.movement == UIScrollView.Movement.Vertical)
         {
             Vector2 v = this.ui.CellSize();
-            float num = v.y + this.gapDis;
+            float step = v.y + this.gapDis;
             if (this.arrangeDirection == FSScrollView.ArrangeDirection.Down_to_Up)
             {
-                num *= -1f;
+                step *= -1f;
             }
-            newItem.transform.localPosition = priorItem.transform.localPosition + new Vector3(0f, num, 0f);
+            newItem.transform.localPosition = priorItem.transform.localPosition + new Vector3(0f, step, 0f);
         }
         else
         {
-            float num2 = this.ui.CellSize().x + this.gapDis;
+            float step = this.ui.CellSize().x + this.gapDis;
             if (this.arrangeDirection == FSScrollView.ArrangeDirection.Right_to_Left)
             {
-                num2 *= -1f;
+                step *= -1f;
             }
-            newItem.transform.localPosition = priorItem.transform.localPosition - new Vector3(num2, 0f, 0f);
+            newItem.transform.localPosition = priorItem.transform.localPosition - new Vector3(step, 0f, 0f);
         }
     }
     /// <summary>
@@ -220,21 +220,21 @@ public sealed class FSScrollView
         if (this.scrollView.movement == UIScrollView.Movement.Vertical)
         {
             Vector2 v = this.ui.CellSize();
-            float num = v.y + this.gapDis;
+            float step = v.y + this.gapDis;
             if (this.arrangeDirection == FSScrollView.ArrangeDirection.Down_to_Up)
             {
-                num *= -1f;
+                step *= -1f;
             }
-            newItem.transform.localPosition = backItem.transform.localPosition - new Vector3(0f, num, 0f);
+            newItem.transform.localPosition = backItem.transform.localPosition - new Vector3(0f, step, 0f);
         }
         else
         {
-            float num2 = this.ui.CellSize().x + this.gapDis;
+            float step = this.ui.CellSize().x + this.gapDis;
             if (this.arrangeDirection == FSScrollView.ArrangeDirection.Right_to_Left)
             {
-                num2 *= -1f;
+                step *= -1f;
             }
-            newItem.transform.localPosition = backItem.transform.localPosition + new Vector3(num2, 0f, 0f);
+            newItem.transform.localPosition = backItem.transform.localPosition + new Vector3(step, 0f, 0f);
         }
     }
     /// <summary>
