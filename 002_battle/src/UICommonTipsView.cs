@@ -207,8 +207,8 @@ internal class UICommonTipsView : UIBaseView
         this.rootView.position = trans.position;
         Vector3 localSize = this.bgSprite.localSize;
         Vector2 vector = this.bgSprite.transform.localPosition;
-        int num = (int)localSize.x;
-        int num2 = (int)localSize.y;
+        int bgWidth = (int)localSize.x;
+        int bgHeight = (int)localSize.y;
         Bounds bounds = NGUIMath.CalculateAbsoluteWidgetBounds(trans);
         // switchPos converts the widget's world-space top-right corner into this view's local
         // space.
@@ -218,23 +218,23 @@ internal class UICommonTipsView : UIBaseView
         localPosition.x += vector.x;
         // The panel's bottom sits on the widget's top edge: half the background height, minus the
         // background's own offset.
-        localPosition.y = vector2.y + (float)(num2 / 2) - vector.y;
+        localPosition.y = vector2.y + (float)(bgHeight / 2) - vector.y;
         int displayScreenWidth = DeviceInfo.DisplayScreenWidth;
         int displayScreenHeight = DeviceInfo.DisplayScreenHeight;
         // Worked example: a screen 1280 wide, a background 400 wide and x = -500 give a left edge
         // of -700, which is below -640, so x moves by +60 to -440.
-        if (localPosition.x - (float)(num / 2) < (float)(-displayScreenWidth / 2))
+        if (localPosition.x - (float)(bgWidth / 2) < (float)(-displayScreenWidth / 2))
         {
-            localPosition.x += (float)(-displayScreenWidth / 2) - (localPosition.x - (float)(num / 2));
+            localPosition.x += (float)(-displayScreenWidth / 2) - (localPosition.x - (float)(bgWidth / 2));
         }
-        else if (localPosition.x + (float)(num / 2) > (float)(displayScreenWidth / 2))
+        else if (localPosition.x + (float)(bgWidth / 2) > (float)(displayScreenWidth / 2))
         {
-            localPosition.x += (float)(displayScreenWidth / 2) - (localPosition.x + (float)(num / 2));
+            localPosition.x += (float)(displayScreenWidth / 2) - (localPosition.x + (float)(bgWidth / 2));
         }
         // Only the top edge is clamped, so the bottom can still run off screen.
-        if (localPosition.y + (float)(num2 / 2) + vector.y > (float)(displayScreenHeight / 2))
+        if (localPosition.y + (float)(bgHeight / 2) + vector.y > (float)(displayScreenHeight / 2))
         {
-            localPosition.y += (float)(displayScreenHeight / 2) - (localPosition.y + (float)(num2 / 2) + vector.y);
+            localPosition.y += (float)(displayScreenHeight / 2) - (localPosition.y + (float)(bgHeight / 2) + vector.y);
         }
         this.rootView.localPosition = localPosition;
     }
