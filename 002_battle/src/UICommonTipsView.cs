@@ -206,19 +206,19 @@ internal class UICommonTipsView : UIBaseView
         }
         this.rootView.position = trans.position;
         Vector3 localSize = this.bgSprite.localSize;
-        Vector2 vector = this.bgSprite.transform.localPosition;
+        Vector2 bgOffset = this.bgSprite.transform.localPosition;
         int bgWidth = (int)localSize.x;
         int bgHeight = (int)localSize.y;
         Bounds bounds = NGUIMath.CalculateAbsoluteWidgetBounds(trans);
         // switchPos converts the widget's world-space top-right corner into this view's local
         // space.
         this.switchPos.position = bounds.max;
-        Vector2 vector2 = this.switchPos.localPosition;
+        Vector2 widgetTopRight = this.switchPos.localPosition;
         Vector3 localPosition = this.rootView.localPosition;
-        localPosition.x += vector.x;
+        localPosition.x += bgOffset.x;
         // The panel's bottom sits on the widget's top edge: half the background height, minus the
         // background's own offset.
-        localPosition.y = vector2.y + (float)(bgHeight / 2) - vector.y;
+        localPosition.y = widgetTopRight.y + (float)(bgHeight / 2) - bgOffset.y;
         int displayScreenWidth = DeviceInfo.DisplayScreenWidth;
         int displayScreenHeight = DeviceInfo.DisplayScreenHeight;
         // Worked example: a screen 1280 wide, a background 400 wide and x = -500 give a left edge
@@ -232,9 +232,9 @@ internal class UICommonTipsView : UIBaseView
             localPosition.x += (float)(displayScreenWidth / 2) - (localPosition.x + (float)(bgWidth / 2));
         }
         // Only the top edge is clamped, so the bottom can still run off screen.
-        if (localPosition.y + (float)(bgHeight / 2) + vector.y > (float)(displayScreenHeight / 2))
+        if (localPosition.y + (float)(bgHeight / 2) + bgOffset.y > (float)(displayScreenHeight / 2))
         {
-            localPosition.y += (float)(displayScreenHeight / 2) - (localPosition.y + (float)(bgHeight / 2) + vector.y);
+            localPosition.y += (float)(displayScreenHeight / 2) - (localPosition.y + (float)(bgHeight / 2) + bgOffset.y);
         }
         this.rootView.localPosition = localPosition;
     }
