@@ -164,13 +164,13 @@ public class PetFollowingMgr : MonoBehaviour
 
         character = ct;
 
-        List<PetPosition> list2 = PetPosition.Values();
-        for (int i = 0; i < list2.Count; i++)
+        List<PetPosition> petPositions = PetPosition.Values();
+        for (int i = 0; i < petPositions.Count; i++)
         {
             // No break, so when several entries share the ID the last one wins.
-            if (list2[i].petID == modelID)
+            if (petPositions[i].petID == modelID)
             {
-                petPosition = list2[i];
+                petPosition = petPositions[i];
             }
         }
 
