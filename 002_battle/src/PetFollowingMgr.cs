@@ -284,9 +284,9 @@ public class PetFollowingMgr : MonoBehaviour
                 {
                     taskCancelBack = AsynUITask.Run(0.3f, () =>
                     {
-                        Vector3 vector1 = transform.localEulerAngles;
-                        vector1.y = rightLook;
-                        transform.localEulerAngles = vector1;
+                        Vector3 eulerAngles = transform.localEulerAngles;
+                        eulerAngles.y = rightLook;
+                        transform.localEulerAngles = eulerAngles;
                     });
 
                     isFirst = false;
