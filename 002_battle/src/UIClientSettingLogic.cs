@@ -155,8 +155,8 @@ public class UIClientSettingLogic
         long renameCD = ICfgHelper<PublicDataCfgHelper, PublicDataCfg>.instance.GetPublicDataValueById(20) * 1000 - (TimeUtil.GetServerTime() - lastRenameTime);
         if (renameCD > 0)
         {
-            string str1 = TimeUtil.ParseTimeMillis2Str(renameCD, true);
-            UIMsgTips.Show(str1 + CodeChineseHelper.instance.GetCfg("404").Text);
+            string remainingTime = TimeUtil.ParseTimeMillis2Str(renameCD, true);
+            UIMsgTips.Show(remainingTime + CodeChineseHelper.instance.GetCfg("404").Text);
             return false;
         }
         return true;
