@@ -45,8 +45,8 @@ public class TestScene : MonoBehaviour {
         BinaryReader br = new BinaryReader(fs1);
         byte[] bte = new byte[kvInfo.Value];
         br.Read(bte, 0, kvInfo.Value);
-        string str1 = System.Text.Encoding.UTF8.GetString(bte);
-        Debug.LogError("str  " + str1);
+        string row = System.Text.Encoding.UTF8.GetString(bte);
+        Debug.LogError("str  " + row);
 
         br.Close();
         fs1.Close();
