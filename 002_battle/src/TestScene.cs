@@ -38,17 +38,17 @@ public class TestScene : MonoBehaviour {
         fs.Close();
         KeyValuePair<int, int> kvInfo = dicIndex["50002002_83"];
         string filePath = Application.dataPath + "/Config/skillCfg/SkillCfg.csv";
-        FileStream fs1 = File.Open(filePath, FileMode.Open, FileAccess.Read, FileShare.None);
+        FileStream csvStream = File.Open(filePath, FileMode.Open, FileAccess.Read, FileShare.None);
         // Offset and length count bytes, not characters, because the slice is decoded as UTF-8
         // afterwards.
-        fs1.Position = kvInfo.Key;
-        BinaryReader br = new BinaryReader(fs1);
+        csvStream.Position = kvInfo.Key;
+        BinaryReader br = new BinaryReader(csvStream);
         byte[] bte = new byte[kvInfo.Value];
         br.Read(bte, 0, kvInfo.Value);
         string row = System.Text.Encoding.UTF8.GetString(bte);
         Debug.LogError("str  " + row);
 
         br.Close();
-        fs1.Close();
+        csvStream.Close();
     }
 }
