@@ -208,10 +208,10 @@ public class UIPVPEntry : UIBaseView
             // back to text 341.
             if ((type == 21 || type == 22 || type == 23) && !isOpen)
             {
-                var cfg2 = CONFIG_openLevelLimit.openLevelLimit.GetByKey(str);
-                if (cfg2 != null)
+                var levelLimitCfg = CONFIG_openLevelLimit.openLevelLimit.GetByKey(str);
+                if (levelLimitCfg != null)
                 {
-                    desc = string.Format(CodeChineseHelper.instance.GetCfg("342").Text, cfg2.minLevel);
+                    desc = string.Format(CodeChineseHelper.instance.GetCfg("342").Text, levelLimitCfg.minLevel);
                 }
                 else
                 {
