@@ -9,15 +9,15 @@ using GameFramework;
 /// </summary>
 public static class PosExtension {
     public static bool BetweenX(this Vector3 pos, Vector3 one, Vector3 two) {
-        float x1 = pos.x;
-        float one1 = one.x;
-        float two1 = two.x;
-        if (one1 <= x1 && x1 <= two1) {
+        float x = pos.x;
+        float oneX = one.x;
+        float twoX = two.x;
+        if (oneX <= x && x <= twoX) {
             // Accepts the bounds in either order and includes the end points.
             return true;
         }
 
-        if (two1 <= x1 && x1 <= one1) {
+        if (twoX <= x && x <= oneX) {
             return true;
         }
         return false;
