@@ -385,9 +385,7 @@ public class EmojiExtension : MonoBehaviour
 
         posBuilder.Append(lastMsg);
 
-        string msg1 = posBuilder.ToString();
-
-        pos = NGUIText.CalculatePrintedSize(msg1);
+        pos = NGUIText.CalculatePrintedSize(posBuilder.ToString());
 
         float temx = 0;
         // Right alignment applies only to single-line messages. Multi-line text is shown as laid
