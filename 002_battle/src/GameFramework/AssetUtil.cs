@@ -23,8 +23,7 @@ namespace GameFramework
 
         public static GameObject LoadAsset(AssetBundle bundle, string name)
         {
-            GameObject asset = bundle.LoadAsset(name, typeof(GameObject)) as GameObject;
-            return asset;
+            return bundle.LoadAsset(name, typeof(GameObject)) as GameObject;
         }
 
         public static Component AddComponent(GameObject go, string assembly, string classname)
