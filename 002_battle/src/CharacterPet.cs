@@ -384,7 +384,7 @@ public class CharacterPet : Character
 
 	public void Init(CONFIG_fashion.PetPosition pet)
 	{
-		this.stateController = new CharacterPet.StateTrasition(this, (float)pet.maxIdleTime);
+		this.stateController = new CharacterPet.StateTrasition(this, pet.maxIdleTime);
 	}
 
 	private void playAnimation(string clipName)
