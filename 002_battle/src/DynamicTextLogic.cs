@@ -68,7 +68,7 @@ class DynamicTextLogic
         string fontStyle = cfg.fontStyle;
        // The font prefab must exist under Assets/Fonts; a missing one makes obj null and the next
        // line throws.
-       GameObject obj =  (UnityEngine.Object )AssetManager.Instance.LoadRes("Assets/Fonts/"+ fontStyle + ".prefab", typeof(GameObject)) as GameObject;
+       GameObject obj =  AssetManager.Instance.LoadRes("Assets/Fonts/"+ fontStyle + ".prefab", typeof(GameObject)) as GameObject;
         font = obj.GetComponent<UIFont>();
         fontSize = cfg.fontSize;
         fontColor = cfg.fontColor;
