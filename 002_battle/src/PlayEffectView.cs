@@ -28,7 +28,7 @@ class PlayEffectView : UIBaseView
     /// </summary>
     public bool AddEffectFromPath(string path, Vector3 pos, Vector3 rotation, Action<GameObject> action)
     {
-        GameObject root = (UnityEngine.Object)AssetManager.Instance.LoadRes(path, typeof(GameObject)) as GameObject;
+        GameObject root = AssetManager.Instance.LoadRes(path, typeof(GameObject)) as GameObject;
         if (root == null)
         {
             return false;
