@@ -50,7 +50,7 @@ public class EmojiExtension : MonoBehaviour
     /// </summary>
     private void Awake()
     {
-        cacheLabel = GetComponent<UILabel>() as UILabel;
+        cacheLabel = GetComponent<UILabel>();
         fontSize = cacheLabel.fontSize;
         labelWidth = cacheLabel.width;
         spacingX = cacheLabel.spacingX;
