@@ -13,7 +13,7 @@ class HyperLinkEvent : MonoBehaviour
 
     private void OnClick()
     {
-        UILabel lable = gameObject.GetComponent<UILabel>() as UILabel;
+        UILabel lable = gameObject.GetComponent<UILabel>();
         if (lable == null)
         {
             return;
