@@ -105,9 +105,9 @@ public static class GameObjectExtension {
     /// <returns>the inst uicamera</returns>
     public static UICamera AddUICamera(this Camera cam) {
         if (cam != null) {
-            UICamera c = (UICamera)cam.gameObject.GetComponent<UICamera>();
+            UICamera c = cam.gameObject.GetComponent<UICamera>();
             if (c == null) {
-                c = (UICamera)cam.gameObject.AddComponent<UICamera>();
+                c = cam.gameObject.AddComponent<UICamera>();
                 GameDebug.Assert(c != null, "add UICamera failed");
             }
             return c;
