@@ -51,7 +51,7 @@ public class GameObjectCache
         }
         else
         {
-            obj = itemPool.Dequeue() as GameObject;
+            obj = itemPool.Dequeue();
         }
         obj.SetActive(true);
         return obj;
