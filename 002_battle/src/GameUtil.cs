@@ -765,7 +765,7 @@ public static class GameUtil
     /// <returns></returns>
     public static GameObject AddChild2(GameObject parent, GameObject prefab)
     {
-        GameObject go = (GameObject)prefab;
+        GameObject go = prefab;
         if (go != null && parent != null)
         {
             Transform t = go.transform;
@@ -783,7 +783,7 @@ public static class GameUtil
     {
         // Moves the given object itself, without instantiating it. It resets the local transform
         // to the identity and takes the parent's layer.
-        GameObject go = (GameObject)prefab;
+        GameObject go = prefab;
         if (go && parent)
         {
             Transform t = go.transform;
