@@ -47,7 +47,7 @@ namespace GuideExp
         {
             // The predicate reruns the source through the cache on each call and ignores its
             // argument, always using this instance's environment.
-            return ctx.put(defName, PrimitiveTypeRep.boolTypeRep, (arg=>{return (SemanticValue)Run(code,ctx,env); })); 
+            return ctx.put(defName, PrimitiveTypeRep.boolTypeRep, (arg=>{return Run(code,ctx,env); })); 
        
         }
 
