@@ -66,10 +66,10 @@ public class ResServerInfo
 
 
         channel = vInfo.channel;
-        main = (int)vInfo.main;
-        sub = (int)vInfo.sub;
-        third = (int)vInfo.third;
-        patch = (int)vInfo.patch;
+        main = vInfo.main;
+        sub = vInfo.sub;
+        third = vInfo.third;
+        patch = vInfo.patch;
     }
 
     /// <summary>
