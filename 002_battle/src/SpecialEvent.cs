@@ -38,7 +38,7 @@ public class SpecialEvent : MonoBehaviour
         {
             if (arg1.Equals(Main.GameMainEvent.OnLogin.ToString()))
             {
-                string uid = (string)NSGameData.GameData.MainRole.UserId;
+                string uid = NSGameData.GameData.MainRole.UserId;
                 string key = uid + "GameFx";
                 // The per-user effects flag is rewritten on every login from the device memory
                 // check.
