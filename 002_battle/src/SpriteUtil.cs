@@ -207,7 +207,7 @@ public static class SpriteUtil
         var cfg = HeadCfgHelper.GetHeadCfgByImageId(imageId);
 		if (cfg != null)
 		{
-			return UIAtlasUtil.Create(cfg.atlas) as UIAtlas;
+			return UIAtlasUtil.Create(cfg.atlas);
 		}
 		return null;
 	}
@@ -249,7 +249,7 @@ public static class SpriteUtil
         var cfg = HeadBoxCfgHelper.GetHeadBoxByImageId(imageId);
 		if (cfg != null)
 		{
-			var atlas = UIAtlasUtil.Create(cfg.atlas) as UIAtlas;
+			var atlas = UIAtlasUtil.Create(cfg.atlas);
 			// The atlas is reassigned only when its name differs, which avoids resetting a sprite
 			// that already uses the same atlas.
 			if (!boxSprite.atlas.name.Equals(atlas.name))
@@ -272,7 +272,7 @@ public static class SpriteUtil
         var cfg = HeadBoxCfgHelper.GetHeadBoxByImageId(imageId);
 		if (cfg != null)
 		{
-			return UIAtlasUtil.Create(cfg.atlas) as UIAtlas;
+			return UIAtlasUtil.Create(cfg.atlas);
 		}
 		return null;
 	}
@@ -338,7 +338,7 @@ public static class SpriteUtil
         // The sprite name is set before the atlas loads, so when the atlas fails to load the
         // sprite keeps its new name with the old atlas.
         sprite.spriteName = data.icon;
-        UIAtlas atlas = UIAtlasUtil.Create("Assets/UIPrefab/Textures/" + data.atlas+ ".prefab") as UIAtlas;
+        UIAtlas atlas = UIAtlasUtil.Create("Assets/UIPrefab/Textures/" + data.atlas+ ".prefab");
         if (atlas == null)
         {
             report = "  load atlas error:    " + "Assets/UIPrefab/Textures/" + data.atlas + ".prefab";
