@@ -17,9 +17,9 @@ public class SynDataListHolder<T> where T : SynItem
     public SynDataListHolder()
     {
         // Each instance registers its own logout handler.
-        UIEventMgr.Register(((GameMainEvent) GameMainEvent.OnLogout).ToString(), (type, name) =>
+        UIEventMgr.Register(GameMainEvent.OnLogout.ToString(), (type, name) =>
         {
-            if (type.Equals(((GameMainEvent) GameMainEvent.OnLogout).ToString()))
+            if (type.Equals(GameMainEvent.OnLogout.ToString()))
             {
                 this.version = 0;
             }
