@@ -14,9 +14,9 @@ public class SynDataSingleHolder<T>
 
     public SynDataSingleHolder()
     {
-        UIEventMgr.Register(((GameMainEvent) GameMainEvent.OnLogout).ToString(), (type, name) =>
+        UIEventMgr.Register(GameMainEvent.OnLogout.ToString(), (type, name) =>
         {
-            if (type.Equals(((GameMainEvent) GameMainEvent.OnLogout).ToString()))
+            if (type.Equals(GameMainEvent.OnLogout.ToString()))
             {
                 this.version = -10;
             }
