@@ -11,8 +11,7 @@ namespace GuideExp
             // data instance is passed as the interpreter's data object.
             var ctx = CreatePureCtx ();
             object data4Intp = AllPlayData.instance;
-            var intp = new Interpreter (ctx, data4Intp);
-            return intp;
+            return new Interpreter (ctx, data4Intp);
         }
 
         static public Interpreter CreateGuideCmdIntp()
@@ -21,8 +20,7 @@ namespace GuideExp
             // command scripts can use every predicate as well.
             var ctx = CreateEffectCtx ();
             object data4Intp = AllPlayData.instance;
-            var intp = new Interpreter (ctx, data4Intp);
-            return intp;
+            return new Interpreter (ctx, data4Intp);
         }
 
         /// <summary>
@@ -458,8 +456,7 @@ namespace GuideExp
 					{
 						Func<SemanticValue, SemanticValue> f2 = (SemanticValue equipID) =>
 						{
-							bool t = playerData.isEquipWith((string)roleID, (string)equipID);
-							return t;
+							return playerData.isEquipWith((string)roleID, (string)equipID);
 						};
 						return VFun.Create (predFunTyp, f2);
 					};
@@ -473,8 +470,7 @@ namespace GuideExp
 					{
 						Func<SemanticValue, SemanticValue> f2 = (SemanticValue skillID) =>
 						{
-							int level = playerData.getSkillLevel((string)roleID, (string)skillID);
-							return level;
+							return playerData.getSkillLevel((string)roleID, (string)skillID);
 						};
 						return VFun.Create (str2IntFunType, f2);
 					};
@@ -487,8 +483,7 @@ namespace GuideExp
 					{
 						Func<SemanticValue, SemanticValue> f2 = (SemanticValue equipID) =>
 						{
-							bool t = playerData.canWearEquip((string)roleID, (string)equipID);
-							return t;
+							return playerData.canWearEquip((string)roleID, (string)equipID);
 						};
 						return VFun.Create (predFunTyp, f2);
 					};
@@ -503,8 +498,7 @@ namespace GuideExp
 						{
 							// The difficulty level is passed as a string rather than an int, so
 							// scripts must quote it.
-							bool t = playerData.isCurrentCheckpoint((string)copyID, (string)difficultLevel);
-							return t;
+							return playerData.isCurrentCheckpoint((string)copyID, (string)difficultLevel);
 						};
 						return VFun.Create (predFunTyp, f2);
 					};
@@ -517,8 +511,7 @@ namespace GuideExp
 					Func<SemanticValue, SemanticValue> f2 = (SemanticValue indexStr) =>
 					{
 						// The trigger index is passed as a string and is not converted here.
-						bool t = playerData.isPlotTrigger((string)plotID, (string)indexStr);
-						return t;
+						return playerData.isPlotTrigger((string)plotID, (string)indexStr);
 					};
 					return VFun.Create(predFunTyp, f2);
 				};
@@ -552,16 +545,14 @@ namespace GuideExp
 			// 副本战斗是否输了
 			ctx.put("isBattleLose", predFunTyp, (object arg)=>{
 				Func<SemanticValue, SemanticValue> f = (SemanticValue copyId)=>{
-					bool t = playerData.isBattleLose((string)copyId);
-					return t;
+					return playerData.isBattleLose((string)copyId);
 				};
 				return VFun.Create(predFunTyp, f);
 			});
 			// 副本战斗是否赢了
 			ctx.put("isBattleWin", predFunTyp, (object arg)=>{
 				Func<SemanticValue, SemanticValue> f = (SemanticValue copyId)=>{
-					bool t = playerData.isBattleWin((string)copyId);
-					return t;
+					return playerData.isBattleWin((string)copyId);
 				};
 				return VFun.Create(predFunTyp, f);
 			});
