@@ -41,8 +41,7 @@ namespace GuideExp
 
         public override Func<object, SemanticValue> Visit(global::GuideExp.Absyn.EProjList eprojlist_, IntpContext ctx)
         {
-            var inst = eprojlist_.SelectorList_.Accept(SelectorListInterpreter.instance, ctx);
-            return inst;
+            return eprojlist_.SelectorList_.Accept(SelectorListInterpreter.instance, ctx);
         }
 
         public override Func<object, SemanticValue> Visit(global::GuideExp.Absyn.ELess eless_, IntpContext ctx)
@@ -199,8 +198,7 @@ namespace GuideExp
                             // Arguments are rebuilt on every call instead of once while compiling,
                             // so each call enumerates a fresh lazy list.
                             var args = argList.Accept(ExpListInterpreter.instance, ctx);
-                            var res = func.apply(env, args);
-                            return res;
+                            return func.apply(env, args);
                         }
                     , () => { return a => { throw new Exception("Function not found:" + nm); }; }
                 );
