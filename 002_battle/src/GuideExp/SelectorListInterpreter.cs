@@ -44,8 +44,7 @@ namespace GuideExp
                                 // The object is fetched afresh from the environment on each
                                 // evaluation, so later changes to it are seen.
                                 var obj = atomDef.p2(env);
-                                var s = obj.project(env, selectorName);
-                                return s;
+                                return obj.project(env, selectorName);
                             };
                         }
                         else
