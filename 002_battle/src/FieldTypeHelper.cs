@@ -254,8 +254,7 @@ public class FieldTypeHelper
     {
         // The name lookup ignores case, so any type that implements non-generic IList counts,
         // arrays included.
-        bool isListType = (null != type.GetInterface("IList", true));
-        return isListType;
+        return (null != type.GetInterface("IList", true));
     }
 
     // Hashtable类型
@@ -269,8 +268,7 @@ public class FieldTypeHelper
     // dict 类型
     public static bool isDictionary(Type type)
     {
-        bool ret = (null != type.GetInterface("IDictionary", true));
-        return ret;
+        return (null != type.GetInterface("IDictionary", true));
     }
 
     // 取属性
