@@ -489,8 +489,7 @@ public class EmojiExtension : MonoBehaviour
     private int GetTextureSwitchSpaceNum(int textureWidth)
     {
         float spaceBlock = spaceWidth + spacingX;
-        int num = Mathf.CeilToInt(textureWidth / spaceBlock);
-        return num;
+        return Mathf.CeilToInt(textureWidth / spaceBlock);
     }
 }
 
