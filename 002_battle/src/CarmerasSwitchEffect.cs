@@ -159,8 +159,7 @@ public class ShaderCache
 			return shader;
 		}
 		
-		Shader result = Shader.Find( shaderDic[shader.name] );
-		return result;
+		return Shader.Find( shaderDic[shader.name] );
 	}
 }
 /// <summary>
