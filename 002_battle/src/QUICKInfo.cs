@@ -263,8 +263,7 @@ public class BaseCharge
         data["channelItemId"] = channelItemId;
         data["iOSPayment"] = iOSPayment;
 
-        string result = data.ToJson();
-        return result;
+        return data.ToJson();
     }
 
     /// <summary>
