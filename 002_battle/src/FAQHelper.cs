@@ -11,7 +11,6 @@ public class FAQHelper
 	public static List<faq> GetFAQList()
 	{
 		IEnumerable<faq> allFAQ = faq.Values();
-		var list = allFAQ.ToList();
-		return list;
+		return allFAQ.ToList();
 	}
 }
