@@ -37,8 +37,7 @@ namespace GameFramework
 
         public static GameObject LoadPrefab(string name)
         {
-            var prefab = Resources.Load(name, typeof(GameObject)) as GameObject;
-            return prefab;
+            return Resources.Load(name, typeof(GameObject)) as GameObject;
         }
     }
 }
