@@ -27,8 +27,7 @@ public class DonateInfo : IDonateInfo
     public static DonateInfo Create(GroupDonateCfg cfg)
     {
         if (cfg == null) return null;
-        DonateInfo info = new DonateInfo(cfg);
-        return info;
+        return new DonateInfo(cfg);
     }
 
 
