@@ -285,8 +285,7 @@ public static class GameUtil
 
     public static Texture LoadTextureFromUI(string path, ViewID viewID = ViewID.Invaild)
     {
-        Texture2D tex = UIPoolManager.Instance.GetTexture2D(GlobalDefine.GlobalMarcos.UIAtlasPath + path + ".png", viewID);
-        return tex;
+        return UIPoolManager.Instance.GetTexture2D(GlobalDefine.GlobalMarcos.UIAtlasPath + path + ".png", viewID);
     }
 
     public static bool LoadItemIcon(this UITexture tex, int id,ViewID viewID = ViewID.Invaild)
@@ -325,15 +324,13 @@ public static class GameUtil
         // The path gets the folder prefix and the ".png" extension, so "hero/a1" loads
         // "Assets/Textures/UI/SmallTex/hero/a1.png".
         string path = "Assets/Textures/UI/SmallTex/" + relativePath + ".png";
-        Texture2D tex = GameFramework.UIPoolManager.Instance.GetTexture2D(path, viewID);
-        return tex;
+        return GameFramework.UIPoolManager.Instance.GetTexture2D(path, viewID);
     }
 
     //全路径
     static Texture LoadBG(string relativePath,ViewID viewID = ViewID.Invaild)
     {
-        Texture2D tex = GameFramework.UIPoolManager.Instance.GetTexture2D(relativePath, viewID);
-        return tex;
+        return GameFramework.UIPoolManager.Instance.GetTexture2D(relativePath, viewID);
     }
 
     public static bool LoadPic(this GameObject texGo, string path, ViewID viewID = ViewID.Invaild, string defaultPath = null)
