@@ -179,8 +179,7 @@ public sealed class UnlockFuncTip : BaseView<UnlockFuncTip, IUnlockFuncTip, IUnl
 	private void resetTweener(GameObject go, bool zeroScale = false)
 	{
 		UITweener[] components = go.GetComponents<UITweener>();
-		UITweener[] array = components;
-		foreach (UITweener tween in array)
+		foreach (UITweener tween in components)
 		{
 			bool restarted = false;
 			TweenPosition tweenPosition = tween as TweenPosition;
