@@ -18,10 +18,10 @@ public class UIPage
     /// </summary>
     public UIPage(GameObject pagePerfab, int min = 1, int max = 1)
     {
-        UIEventListener uIEventListener = UIEventListener.Get(pagePerfab.transform.Find("leftButton").gameObject);
-        uIEventListener.onClick = new Action<GameObject>(this.OnLeftClick);
-        UIEventListener uIEventListener2 = UIEventListener.Get(pagePerfab.transform.Find("rightButton").gameObject);
-        uIEventListener2.onClick = new Action<GameObject>(this.OnRightClick);
+        UIEventListener leftListener = UIEventListener.Get(pagePerfab.transform.Find("leftButton").gameObject);
+        leftListener.onClick = new Action<GameObject>(this.OnLeftClick);
+        UIEventListener rightListener = UIEventListener.Get(pagePerfab.transform.Find("rightButton").gameObject);
+        rightListener.onClick = new Action<GameObject>(this.OnRightClick);
         this.pageLabel = pagePerfab.transform.Find("pageLabel").GetComponent<UILabel>();
         // Setting the range writes the label.
         this.SetPageRange(min, max);
