@@ -79,8 +79,8 @@ public class UnlockFuncLogic
             CONFIG_FuncUnlock.UnlockCfg cfg = CheckLastUnlock(out maxTarget);
             if ((cfg != null) && (maxTarget != null))
             {
-                UnlockFuncData data1 = unlockDataStream.Sample() as UnlockFuncData;
-                data1.ShowUnlockEffect = FP.Tuple.Create(maxTarget, cfg);
+                UnlockFuncData unlockData = unlockDataStream.Sample() as UnlockFuncData;
+                unlockData.ShowUnlockEffect = FP.Tuple.Create(maxTarget, cfg);
                 UnlockFuncTip.Show(UnlockDataStream);
             }
         }));
