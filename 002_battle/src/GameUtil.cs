@@ -1011,8 +1011,7 @@ public static class GameUtil
 
     public static void FunctionNotOpen()
     {
-        string str = ChineseCfgHelper.instance.GetString("FUNCTION_NOT_OPEN");
-        UIMsgTips.Show(str);
+        UIMsgTips.Show(ChineseCfgHelper.instance.GetString("FUNCTION_NOT_OPEN"));
     }
 
     public static void ShowError(string str)
