@@ -171,12 +171,12 @@ public sealed class FSScrollView
         {
             if (!this.ui.isLastCell(this.lastCell))
             {
-                GameObject itemFromPool2 = this.GetItemFromPool();
-                int cellIndex2 = this.ui.getCellIndex(this.lastCell);
-                this.ui.UpdateCellObj(itemFromPool2, cellIndex2 + 1);
-                this.AddToBack(this.lastCell, itemFromPool2);
-                this.lastCell = itemFromPool2;
-                this.cellList.Add(itemFromPool2);
+                GameObject itemFromPool = this.GetItemFromPool();
+                int cellIndex = this.ui.getCellIndex(this.lastCell);
+                this.ui.UpdateCellObj(itemFromPool, cellIndex + 1);
+                this.AddToBack(this.lastCell, itemFromPool);
+                this.lastCell = itemFromPool;
+                this.cellList.Add(itemFromPool);
             }
         }
         else if (this.cellList.Count >= 2 && this.IsFarFromCenter(this.cellList[this.cellList.Count - 1].transform) && this.IsFarFromCenter(this.cellList[this.cellList.Count - 2].transform))
