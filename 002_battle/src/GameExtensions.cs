@@ -751,9 +751,9 @@ public static class GameObjectExtension {
         }
 
         tweenRotation.from = go.transform.eulerAngles;
-        Vector3 target1 = go.transform.eulerAngles;
-        target1.y = angle;
-        tweenRotation.to = target1;
+        Vector3 targetAngles = go.transform.eulerAngles;
+        targetAngles.y = angle;
+        tweenRotation.to = targetAngles;
         tweenRotation.duration = duration;
         if (onfinished != null) {
             tweenRotation.AddOnFinished(() => {
