@@ -700,18 +700,18 @@ public class MainViewNew : UIBaseModeFramework {
     /// </summary>
     private void ShowBigGrid(bool bigGrid, bool animate = true) {
         if (animate) {
-            var tweenPosition1 = BigGrid.GetComponent<TweenPosition>();
-            var tweenPosition2 = SmallGridContainer.GetComponent<TweenPosition>();
-            var tweenPosition3 = TopGrid.GetComponent<TweenPosition>();
+            var bigGridTween = BigGrid.GetComponent<TweenPosition>();
+            var smallGridTween = SmallGridContainer.GetComponent<TweenPosition>();
+            var topGridTween = TopGrid.GetComponent<TweenPosition>();
             var tweenRotation = BtnSwitch.GetComponent<TweenRotation>();
 
-            tweenPosition1.worldSpace = false;
-            tweenPosition3.worldSpace = false;
-            tweenPosition2.worldSpace = false;
+            bigGridTween.worldSpace = false;
+            topGridTween.worldSpace = false;
+            smallGridTween.worldSpace = false;
             float duration = 0.3f;
-            tweenPosition1.duration = duration;
-            tweenPosition3.duration = duration;
-            tweenPosition2.duration = duration;
+            bigGridTween.duration = duration;
+            topGridTween.duration = duration;
+            smallGridTween.duration = duration;
             tweenRotation.duration = duration;
 
             // All three containers are turned on before the tweens start so both sides stay
@@ -723,17 +723,17 @@ public class MainViewNew : UIBaseModeFramework {
                 // The pixel offsets (-120 for BigGrid, 95 for TopGrid, -175 for the small grid)
                 // must match between this branch and the collapse branch below, or the grids drift
                 // after toggling.
-                tweenPosition1.from = new Vector3(BigGrid.localPosition.x, -120, BigGrid.localPosition.z);
-                tweenPosition1.to = new Vector3(BigGrid.localPosition.x, 0, BigGrid.localPosition.z);
-                tweenPosition1.playTween();
-                tweenPosition3.from = new Vector3(95, TopGrid.localPosition.y, TopGrid.localPosition.z);
-                tweenPosition3.to = new Vector3(0, TopGrid.localPosition.y, TopGrid.localPosition.z);
-                tweenPosition3.playTween();
-                tweenPosition2.from = new Vector3(SmallGridContainer.transform.localPosition.x, 0,
+                bigGridTween.from = new Vector3(BigGrid.localPosition.x, -120, BigGrid.localPosition.z);
+                bigGridTween.to = new Vector3(BigGrid.localPosition.x, 0, BigGrid.localPosition.z);
+                bigGridTween.playTween();
+                topGridTween.from = new Vector3(95, TopGrid.localPosition.y, TopGrid.localPosition.z);
+                topGridTween.to = new Vector3(0, TopGrid.localPosition.y, TopGrid.localPosition.z);
+                topGridTween.playTween();
+                smallGridTween.from = new Vector3(SmallGridContainer.transform.localPosition.x, 0,
                                                   SmallGridContainer.transform.localPosition.z);
-                tweenPosition2.to = new Vector3(SmallGridContainer.transform.localPosition.x, -175,
+                smallGridTween.to = new Vector3(SmallGridContainer.transform.localPosition.x, -175,
                                                 SmallGridContainer.transform.localPosition.z);
-                tweenPosition2.playTween();
+                smallGridTween.playTween();
                 var q = BtnSwitch.transform.localRotation;
                 Vector3 temp = q.eulerAngles;
                 tweenRotation.from = new Vector3(temp.x, temp.y, -90);
@@ -743,17 +743,17 @@ public class MainViewNew : UIBaseModeFramework {
                 tweenRotation.SetOnFinished(() => { SmallGridContainer.gameObject.SetActive(false); });
                 tweenRotation.playTween();
             } else {
-                tweenPosition1.from = new Vector3(BigGrid.localPosition.x, 0, BigGrid.localPosition.z);
-                tweenPosition1.to = new Vector3(BigGrid.localPosition.x, -120, BigGrid.localPosition.z);
-                tweenPosition1.playTween();
-                tweenPosition3.from = new Vector3(0, TopGrid.localPosition.y, TopGrid.localPosition.z);
-                tweenPosition3.to = new Vector3(95, TopGrid.localPosition.y, TopGrid.localPosition.z);
-                tweenPosition3.playTween();
-                tweenPosition2.from = new Vector3(SmallGridContainer.transform.localPosition.x, -175,
+                bigGridTween.from = new Vector3(BigGrid.localPosition.x, 0, BigGrid.localPosition.z);
+                bigGridTween.to = new Vector3(BigGrid.localPosition.x, -120, BigGrid.localPosition.z);
+                bigGridTween.playTween();
+                topGridTween.from = new Vector3(0, TopGrid.localPosition.y, TopGrid.localPosition.z);
+                topGridTween.to = new Vector3(95, TopGrid.localPosition.y, TopGrid.localPosition.z);
+                topGridTween.playTween();
+                smallGridTween.from = new Vector3(SmallGridContainer.transform.localPosition.x, -175,
                                                   SmallGridContainer.transform.localPosition.z);
-                tweenPosition2.to = new Vector3(SmallGridContainer.transform.localPosition.x, 0,
+                smallGridTween.to = new Vector3(SmallGridContainer.transform.localPosition.x, 0,
                                                 SmallGridContainer.transform.localPosition.z);
-                tweenPosition2.playTween();
+                smallGridTween.playTween();
                 var temp = BtnSwitch.transform.localRotation.eulerAngles;
                 tweenRotation.from = new Vector3(temp.x, temp.y, 0);
                 tweenRotation.to = new Vector3(temp.x, temp.y, -90);
@@ -764,16 +764,16 @@ public class MainViewNew : UIBaseModeFramework {
                 tweenRotation.playTween();
             }
         } else {
-            var tweenPosition1 = BigGrid.GetComponent<TweenPosition>();
-            var tweenPosition2 = SmallGridContainer.GetComponent<TweenPosition>();
-            var tweenPosition3 = TopGrid.GetComponent<TweenPosition>();
+            var bigGridTween = BigGrid.GetComponent<TweenPosition>();
+            var smallGridTween = SmallGridContainer.GetComponent<TweenPosition>();
+            var topGridTween = TopGrid.GetComponent<TweenPosition>();
             var tweenRotation = BtnSwitch.GetComponent<TweenRotation>();
 
             // Without animation the tweens are turned off first, so a tween still running cannot
             // move the grids after their visibility is set.
-            tweenPosition1.enabled = false;
-            tweenPosition2.enabled = false;
-            tweenPosition3.enabled = false;
+            bigGridTween.enabled = false;
+            smallGridTween.enabled = false;
+            topGridTween.enabled = false;
             tweenRotation.enabled = false;
             if (bigGrid) {
                 BigGrid.gameObject.SetActive(true);
