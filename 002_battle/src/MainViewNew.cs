@@ -795,8 +795,7 @@ public class MainViewNew : UIBaseModeFramework {
         var headBox = HeadBoxCfgHelper.GetHeadBoxByImageId(mainRoleData.HeadFrame);
         var head = HeadCfgHelper.GetHeadCfgByImageId(mainRoleData.HeadImage);
         if (head != null) {
-            var tt = AssetManager.Instance.LoadRes(head.spriteName + ".png", typeof(Texture2D)) as Texture2D;
-            HeadPic.mainTexture = tt;
+            HeadPic.mainTexture = AssetManager.Instance.LoadRes(head.spriteName + ".png", typeof(Texture2D)) as Texture2D;
         }
         LabelName.text = mainRoleData.Name;
         LabelLevel.text = mainRoleData.Level.ToString();
