@@ -608,18 +608,18 @@ public class MainViewNew : UIBaseModeFramework {
     /// </summary>
     private void UIFocusTransformIn3DWorld(Camera cameraUI, Camera camera3D, Transform ui, Transform focus, float offset) {
         //计算焦点在摄像机哪一个平面
-        var a = camera3D.transform.position.z - focus.position.z;
+        var focusDepth = camera3D.transform.position.z - focus.position.z;
         //焦点的屏幕坐标
-        var b = camera3D.WorldToScreenPoint(focus.position);
+        var focusScreenPos = camera3D.WorldToScreenPoint(focus.position);
         //屏幕坐标转换成UI世界坐标
-        var c = cameraUI.GetComponent<Camera>().ScreenToWorldPoint(b);
+        var uiWorldPos = cameraUI.GetComponent<Camera>().ScreenToWorldPoint(focusScreenPos);
         //UI赋值UI世界坐标
-        ui.position = c;
+        ui.position = uiWorldPos;
         //UI偏移
         var localPosition = ui.localPosition;
         // The offset is scaled by the focus point's z distance from the 3D camera, so models
         // farther back get a larger shift on screen. Offset 0 uses the projected point unchanged.
-        localPosition.y += a * offset;
+        localPosition.y += focusDepth * offset;
         // z is zeroed so the widget stays on the UI plane after the screen to world conversion,
         // which may give it depth.
         localPosition.z = 0;
