@@ -1039,13 +1039,13 @@ public class MainViewNew : UIBaseModeFramework {
             dicBtnSwitchHotpoint[type] = show;
         }
         // The switch button's dot is on if any tracked type is on.
-        var b = false;
+        var anyOn = false;
         foreach (var kvp in dicBtnSwitchHotpoint)
             if (kvp.Value == true) {
-                b = true;
+                anyOn = true;
                 break;
             }
-        BtnSwitchHotPoint.gameObject.SetActive(b);
+        BtnSwitchHotPoint.gameObject.SetActive(anyOn);
     }
 
     #endregion
@@ -1066,13 +1066,13 @@ public class MainViewNew : UIBaseModeFramework {
     private void checkMissionHotPoint(RedPointMap.RedPointType type, bool show) {
         if (!missionHotPoint.ContainsKey(type)) return;
         missionHotPoint[type] = show;
-        var b = false;
+        var anyOn = false;
         foreach (var kvp in missionHotPoint)
             if (kvp.Value == true) {
-                b = true;
+                anyOn = true;
                 break;
             }
-        ShowHotPoint(BtnTask.transform, b);
+        ShowHotPoint(BtnTask.transform, anyOn);
     }
 
     #endregion
