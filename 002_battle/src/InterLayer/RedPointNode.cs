@@ -86,14 +86,14 @@ namespace InterLayer
             }
             else if (this.datas.Count > 0)
             {
-                bool flag = false;
+                bool anyShown = false;
 
                 //检查所有数据
                 foreach (string _id in this.datas.Keys)
                 {
-                    flag = this.datas[_id].showOrder > 0 ? true : flag;
+                    anyShown = this.datas[_id].showOrder > 0 ? true : anyShown;
                 }
-                return flag;
+                return anyShown;
             }
             else
             {
