@@ -28,21 +28,21 @@ public class UserTmpGameDataHolder
 	{
 		// Starts at zero when nothing is held yet, so the first sync reports the whole value as an
 		// increase.
-		int num = 0;
+		int oldFightingAll = 0;
 		if (this.get() != null)
 		{
-			num = this.get().FightingAll;
+			oldFightingAll = this.get().FightingAll;
 		}
 		// The old value must be read before this sync, or the difference would always be zero.
 		bool result = this.dataSingleHolder.Syn(msgDataSyn);
-		if (this.get().FightingAll == num)
+		if (this.get().FightingAll == oldFightingAll)
 		{
 			GameDebug.Log(new object[]
 			{
 				"UserTmpGameDataHolder Syn Data Error,,the fightvalue is same....."
 			});
 		}
-		else if (this.get().FightingAll < num)
+		else if (this.get().FightingAll < oldFightingAll)
 		{
 			GameDebug.Log(new object[]
 			{
@@ -58,14 +58,14 @@ public class UserTmpGameDataHolder
 					"UserTmpGameDataHolder Syn Data true ,end fightvalue is :",
 					this.get().FightingAll,
 					"  ,,addfightvalue is :",
-					this.get().FightingAll - num
+					this.get().FightingAll - oldFightingAll
 				})
 			});
 			// Event payload order: index 0 is the new total, index 1 is the increase, e.g. 1200 to
 			// 1500 gives [1500, 300].
 			List<int> list = new List<int>();
 			list.Add(this.get().FightingAll);
-			list.Add(this.get().FightingAll - num);
+			list.Add(this.get().FightingAll - oldFightingAll);
 			UIEventSystem.UIEventMgr.Raise(RoleData.RoleUpdateEvent.FightUpdate.ToString(), list);
 		}
 		return result;
