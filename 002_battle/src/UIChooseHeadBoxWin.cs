@@ -97,10 +97,10 @@ public class UIChooseHeadBoxWin : UIBaseView
     private void SetHeadBox(List<string> unlockList, List<string> lockList)
     {
         CONFIG_setting.headBoxCfg headBoxCfg = null;
-        for (int num = unlockList.Count - 1; num >= 0; num--)
+        for (int i = unlockList.Count - 1; i >= 0; i--)
         {
             UISprite headbox = null;
-            headBoxCfg = HeadBoxCfgHelper.GetHeadBoxByImageId(unlockList[num]);
+            headBoxCfg = HeadBoxCfgHelper.GetHeadBoxByImageId(unlockList[i]);
             if (hasList.Count < unlockList.Count)
             {
                 headbox = UIPoolManager.Instance.GetUIPrefab(m_BtnHeadBox, ViewID.UIChooseHeadBoxWin).GetComponent<UISprite>();
@@ -111,7 +111,7 @@ public class UIChooseHeadBoxWin : UIBaseView
             }
             else
             {
-                headbox = hasList[num];
+                headbox = hasList[i];
             }
             headbox.gameObject.FastVisible(true);
             headbox.transform.Find("Name").GetComponent<UILabel>().text = headBoxCfg.tips;
@@ -120,10 +120,10 @@ public class UIChooseHeadBoxWin : UIBaseView
             // look up the config.
             headbox.GetComponent<UISprite>().spriteName = headBoxCfg.spriteName;
         }
-        for (int num = lockList.Count - 1; num >= 0; num--)
+        for (int i = lockList.Count - 1; i >= 0; i--)
         {
             UISprite headbox = null;
-            headBoxCfg = HeadBoxCfgHelper.GetHeadBoxByImageId(lockList[num]);
+            headBoxCfg = HeadBoxCfgHelper.GetHeadBoxByImageId(lockList[i]);
             if (unHasList.Count < lockList.Count)
             {
                 headbox = UIPoolManager.Instance.GetUIPrefab(m_BtnHeadBox, ViewID.UIChooseHeadBoxWin).GetComponent<UISprite>();
@@ -139,7 +139,7 @@ public class UIChooseHeadBoxWin : UIBaseView
             }
             else
             {
-                headbox = unHasList[num];
+                headbox = unHasList[i];
             }
             headbox.gameObject.FastVisible(true);
             headbox.spriteName = headBoxCfg.spriteName;
@@ -158,13 +158,13 @@ public class UIChooseHeadBoxWin : UIBaseView
 
     private void reset()
     {
-        for (int num = 0; num < unHasList.Count; num++)
+        for (int i = 0; i < unHasList.Count; i++)
         {
-            unHasList[num].gameObject.FastVisible(false);
+            unHasList[i].gameObject.FastVisible(false);
         }
-        for (int num = 0; num < hasList.Count; num++)
+        for (int i = 0; i < hasList.Count; i++)
         {
-            hasList[num].gameObject.FastVisible(false);
+            hasList[i].gameObject.FastVisible(false);
         }
     }
 
