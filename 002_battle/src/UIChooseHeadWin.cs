@@ -82,11 +82,11 @@ public class UIChooseHeadWin : UIBaseView
         Texture2D texture;
         // Each head is looked up by image id, and its texture is loaded by sprite name plus
         // ".png".
-        for (int num = 0; num < headList.Count; num++)
+        for (int i = 0; i < headList.Count; i++)
         {
             tempHead = UIPoolManager.Instance.GetUIPrefab(m_BtnHead, ViewID.UIChooseHeadWin);
             UIUtility.AddChildToTarget(m_UIGrid.gameObject, tempHead);
-            CONFIG_setting.headCfg headCfg = HeadCfgHelper.GetHeadCfgByImageId(headList[num]);
+            CONFIG_setting.headCfg headCfg = HeadCfgHelper.GetHeadCfgByImageId(headList[i]);
             texture = AssetManager.Instance.LoadRes(headCfg.spriteName + ".png", typeof(Texture2D)) as Texture2D;
             tempHead.transform.Find("Head_Cut/HeadPic").GetComponent<UITexture>().mainTexture = texture;
             // headCfg is declared inside the loop, so each button captures its own config.
