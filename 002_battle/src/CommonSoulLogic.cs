@@ -64,16 +64,16 @@ public partial class  CommonSoulLogic
         }
         // Integer division drops any remainder. For example, 250 owned at rate 100 gives 2 trades,
         // and the 50 left over cannot buy a third.
-        int num = ownNum / rate;
-        if (num > viewData.MaxLimit)
+        int tradeCount = ownNum / rate;
+        if (tradeCount > viewData.MaxLimit)
         {
             return viewData.MaxLimit; 
         }
-        else if(num < viewData.MinLimit)
+        else if(tradeCount < viewData.MinLimit)
         {
             return viewData.MinLimit;
         }
-        return num;
+        return tradeCount;
     }
 
     private void ClickAdd()
