@@ -45,7 +45,7 @@ public class DonateInfo : IDonateInfo
         EnumerationHelper.DefaultIntEnum<DonateIncomeType> ex = EnumerationHelper.DefaultIntEnum<DonateIncomeType>.instance;
         DonateIncomeType[] valueArr = ex.getEnums();
         FP.Tuple<DonateIncomeType, int>[] arr = new FP.Tuple<DonateIncomeType, int>[valueArr.Length];
-        int num = 0;
+        int count = 0;
         foreach (DonateIncomeType type in valueArr)
         {
             GroupDonateTypeCfg col = GroupDonateTypeCfgHelper.instance.GetByType(type);
@@ -59,7 +59,7 @@ public class DonateInfo : IDonateInfo
             // ok is not checked, so a missing column still adds an entry whose value is the out
             // value from the failed lookup.
             bool ok = GroupDonateCfgHelper.instance.GetByFieldName<int>(_cfg, col.FieldName, out val);
-            arr[num++] = FP.Tuple.Create(col.IncomeType, val);
+            arr[count++] = FP.Tuple.Create(col.IncomeType, val);
         }
         return arr;
     }
