@@ -121,10 +121,10 @@ public class LogMgr
             //初始化请求对象
             Stream writer = request.GetRequestStream();
             //请求编码数据
-            byte[] dataBytes2 = new UTF8Encoding(false).GetBytes(content);
+            byte[] dataBytes = new UTF8Encoding(false).GetBytes(content);
             //压缩数据
             GZipOutputStream stream = new GZipOutputStream(writer);
-            stream.Write(dataBytes2, 0, dataBytes2.Length);
+            stream.Write(dataBytes, 0, dataBytes.Length);
             stream.Flush();
             // Closing the gzip stream writes the gzip trailer; without it the server receives a
             // truncated archive.
