@@ -1140,42 +1140,42 @@ public static class GameUtil
     {
         if (leftObj != null && rightObj != null)
         {
-            BoxCollider collier2 = rightObj.GetComponent<BoxCollider>();
-            BoxCollider collier1 = leftObj.GetComponent<BoxCollider>();
+            BoxCollider rightCollider = rightObj.GetComponent<BoxCollider>();
+            BoxCollider leftCollider = leftObj.GetComponent<BoxCollider>();
             if (isTween)
             {
-                TweenPosition tween2 = rightObj.GetComponent<TweenPosition>();
-                TweenPosition tween1 = leftObj.GetComponent<TweenPosition>();
-                if (tween2 == null)
+                TweenPosition rightTween = rightObj.GetComponent<TweenPosition>();
+                TweenPosition leftTween = leftObj.GetComponent<TweenPosition>();
+                if (rightTween == null)
                 {
-                    tween2 = rightObj.AddComponent<TweenPosition>();
+                    rightTween = rightObj.AddComponent<TweenPosition>();
                 }
-                if (tween1 == null)
+                if (leftTween == null)
                 {
-                    tween1 = leftObj.AddComponent<TweenPosition>();
+                    leftTween = leftObj.AddComponent<TweenPosition>();
                 }
 
 
                 // Nothing moves unless both objects have a BoxCollider. The right panel goes to
                 // minus half its collider width and the left to plus half; a width of 400 gives x
                 // = -200 and x = 200.
-                if (collier2 != null && collier1 != null)
+                if (rightCollider != null && leftCollider != null)
                 {
-                    tween2.to.x = -collier2.size.x / 2;
-                    tween2.duration = duration;
+                    rightTween.to.x = -rightCollider.size.x / 2;
+                    rightTween.duration = duration;
 
-                    tween1.to.x = collier1.size.x / 2;
-                    tween1.duration = duration;
+                    leftTween.to.x = leftCollider.size.x / 2;
+                    leftTween.duration = duration;
 
-                    tween2.PlayForward();
-                    tween1.PlayForward();
+                    rightTween.PlayForward();
+                    leftTween.PlayForward();
                 }
             }
             else
             {
                 // Without tweening the positions are set at once, and both colliders must exist.
-                collier2.transform.localPosition = new Vector3(-collier2.size.x / 2, 0, 0);
-                collier1.transform.localPosition = new Vector3(collier1.size.x / 2, 0, 0);
+                rightCollider.transform.localPosition = new Vector3(-rightCollider.size.x / 2, 0, 0);
+                leftCollider.transform.localPosition = new Vector3(leftCollider.size.x / 2, 0, 0);
             }
         }
     }
