@@ -18,7 +18,7 @@ public class FirstBattleLogic
 			CSharpFunctionToLua.CallLuaFunction("FirstBattleLogic", "InitData");
 			return;
 		}
-		int copyId = 110000;
+		int copyId = CopyCfgHelper.MOVIE;
 		StoryBattleCfg cfg = ICfgHelper<StoryBattleCfgHelper,StoryBattleCfg>.instance.GetStoryBattleCfg(copyId+"");
 		CopyCfg copyCfg = CopyCfgHelper.Instance.GetCopyCfg(copyId);
 		CONFIG_role.RoleCfg playerCfg;
