@@ -215,7 +215,7 @@ namespace battle
 
         public bool IsPrologueBattle()
         {
-            return CopyID == 110000;
+            return CopyID == CopyCfgHelper.MOVIE;
         }
 
         public void RecordBattleTotalTime()
