@@ -244,7 +244,7 @@ namespace Arena
 
         private void RequestCopyBattle(GameObject btn)
         {
-            var m_CopyCfg = CopyCfgHelper.Instance.GetCopyCfg(190001);
+            var m_CopyCfg = CopyCfgHelper.Instance.GetCopyCfg(CopyCfgHelper.ARENA);
             var userID = ArenaMgr.instance.GetArenaEnemyUUID();
             // Unlike the defence request, this list also includes the main role.
             var heroIds = new List<BattleCommon.BattleHeroPosition>();
