@@ -62,7 +62,7 @@ namespace battle
         public void Init()
         {
             // Copy 190001 supplies the level ID and battle data for every test run.
-            var copyInfo = CopyCfgHelper.Instance.GetCopyCfg(190001);
+            var copyInfo = CopyCfgHelper.Instance.GetCopyCfg(CopyCfgHelper.ARENA);
 
             // Both teams are filled before SetBattleData and EnterBattle run.
             InitTestPlayerUnits();
