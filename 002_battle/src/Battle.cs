@@ -64,7 +64,7 @@ public class Battle
             status = false;
         }
         try { value = (T)v; }
-        catch (System.Exception) { var tmp = default(T); value = tmp; status = false; }
+        catch (System.Exception) { value = default(T); status = false; }
         return status;
     }
 
