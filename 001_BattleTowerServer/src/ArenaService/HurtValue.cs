@@ -171,8 +171,7 @@ namespace ArenaService
 			{
 				// Flips only on change: true on an unset value stores the empty string, false
 				// clears it to null.
-				bool flag = value == (this._quality == null);
-				if (flag)
+				if (value == (this._quality == null))
 				{
 					this._quality = (value ? this.quality : null);
 				}
