@@ -89,8 +89,7 @@ namespace PeakArenaService
         // Only acts when the requested state differs from the current one. Setting it to true
         // stores the current getter value, which is 0 when nothing was set, and setting it to
         // false clears the field so it is not serialized.
-        bool flag = value == (this._level == null);
-        if (flag)
+        if (value == (this._level == null))
         {
           this._level = (value ? new int?(this.level) : null);
         }
@@ -139,8 +138,7 @@ namespace PeakArenaService
       }
       set
       {
-        bool flag = value == (this._starLevel == null);
-        if (flag)
+        if (value == (this._starLevel == null))
         {
           this._starLevel = (value ? new int?(this.starLevel) : null);
         }
@@ -185,8 +183,7 @@ namespace PeakArenaService
       }
       set
       {
-        bool flag = value == (this._fighting == null);
-        if (flag)
+        if (value == (this._fighting == null))
         {
           this._fighting = (value ? new int?(this.fighting) : null);
         }
@@ -228,8 +225,7 @@ namespace PeakArenaService
       }
       set
       {
-        bool flag = value == (this._qualityId == null);
-        if (flag)
+        if (value == (this._qualityId == null))
         {
           this._qualityId = (value ? this.qualityId : null);
         }
@@ -274,8 +270,7 @@ namespace PeakArenaService
       }
       set
       {
-        bool flag = value == (this._exp == null);
-        if (flag)
+        if (value == (this._exp == null))
         {
           this._exp = (value ? new long?(this.exp) : null);
         }
@@ -332,8 +327,7 @@ namespace PeakArenaService
       }
       set
       {
-        bool flag = value == (this._teamId == null);
-        if (flag)
+        if (value == (this._teamId == null))
         {
           this._teamId = (value ? new int?(this.teamId) : null);
         }
@@ -373,8 +367,7 @@ namespace PeakArenaService
       }
       set
       {
-        bool flag = value == (this._headImage == null);
-        if (flag)
+        if (value == (this._headImage == null))
         {
           this._headImage = (value ? this.headImage : null);
         }
@@ -665,8 +658,7 @@ namespace PeakArenaService
       }
       set
       {
-        bool flag = value == (this._magicId == null);
-        if (flag)
+        if (value == (this._magicId == null))
         {
           this._magicId = (value ? this.magicId : null);
         }
@@ -711,8 +703,7 @@ namespace PeakArenaService
       }
       set
       {
-        bool flag = value == (this._magicLevel == null);
-        if (flag)
+        if (value == (this._magicLevel == null))
         {
           this._magicLevel = (value ? new int?(this.magicLevel) : null);
         }
@@ -777,8 +768,7 @@ namespace PeakArenaService
       }
       set
       {
-        bool flag = value == (this._armyInfo == null);
-        if (flag)
+        if (value == (this._armyInfo == null))
         {
           this._armyInfo = (value ? this.armyInfo : null);
         }
@@ -823,8 +813,7 @@ namespace PeakArenaService
       }
       set
       {
-        bool flag = value == (this._enemyMagicModelId == null);
-        if (flag)
+        if (value == (this._enemyMagicModelId == null))
         {
           this._enemyMagicModelId = (value ? new int?(this.enemyMagicModelId) : null);
         }
