@@ -911,8 +911,7 @@ namespace PeakArenaService
       List<string> removalList = new List<string>();
       foreach (HeroData heroData in this.heros)
       {
-        bool flag = !this._heroIds.Contains(heroData.heroId);
-        if (flag)
+        if (!this._heroIds.Contains(heroData.heroId))
         {
           removalList.Add(heroData.heroId);
         }
@@ -954,22 +953,19 @@ namespace PeakArenaService
       }
       else
       {
-        bool flag2 = left == null;
-        if (flag2)
+        if (left == null)
         {
           result = false;
         }
         else
         {
-          bool flag3 = right == null;
-          if (flag3)
+          if (right == null)
           {
             result = false;
           }
           else
           {
-            bool flag4 = left.teamId != right.teamId;
-            if (flag4)
+            if (left.teamId != right.teamId)
             {
               result = false;
             }
@@ -977,15 +973,13 @@ namespace PeakArenaService
             {
               // This compares the magicId getters, which turn null into an empty string, so a
               // missing magic id and an empty one count as equal here.
-              bool flag5 = left.magicId != right.magicId;
-              if (flag5)
+              if (left.magicId != right.magicId)
               {
                 result = false;
               }
               else
               {
-                bool flag6 = left.magicLevel != right.magicLevel;
-                if (flag6)
+                if (left.magicLevel != right.magicLevel)
                 {
                   result = false;
                 }
@@ -995,8 +989,7 @@ namespace PeakArenaService
                   // same ids as the right but one extra entry is rejected. Duplicates are not
                   // counted, though: left {a, a} and right {a, b} have equal counts and every left
                   // id exists on the right, so they pass this part.
-                  bool flag7 = left.heroIds.Count != right.heroIds.Count;
-                  if (flag7)
+                  if (left.heroIds.Count != right.heroIds.Count)
                   {
                     result = false;
                   }
@@ -1006,14 +999,12 @@ namespace PeakArenaService
                     // line-up alone does not make two teams differ.
                     foreach (string heroID in left._heroIds)
                     {
-                      bool flag8 = !right._heroIds.Exists((string hid) => hid.Equals(heroID));
-                      if (flag8)
+                      if (!right._heroIds.Exists((string hid) => hid.Equals(heroID)))
                       {
                         return false;
                       }
                     }
-                    bool flag9 = left._heroPositions.Count != right._heroPositions.Count;
-                    if (flag9)
+                    if (left._heroPositions.Count != right._heroPositions.Count)
                     {
                       result = false;
                     }
@@ -1024,8 +1015,7 @@ namespace PeakArenaService
                       // the ids are unchanged.
                       foreach (BattleHeroPosition hpos in left._heroPositions)
                       {
-                        bool flag10 = !right._heroPositions.Exists((BattleHeroPosition heroPos) => heroPos.heroId == hpos.heroId && heroPos.pos == hpos.pos);
-                        if (flag10)
+                        if (!right._heroPositions.Exists((BattleHeroPosition heroPos) => heroPos.heroId == hpos.heroId && heroPos.pos == hpos.pos))
                         {
                           return false;
                         }
