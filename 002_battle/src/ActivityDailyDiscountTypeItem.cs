@@ -62,11 +62,17 @@ public class ActivityDailyDiscountTypeItem : SynItem, IActivityItem {
 
 	/// <summary>
 	/// Open while start &lt;= server time &lt; end, with the end excluded, and the main role at or
-	/// above the level limit.
+	/// above the level limit. A server-side time override for this cfg id and version wins over the
+	/// table's start and end, as in the view's countdown.
 	/// </summary>
 	public bool Open() {
+		long start, end;
+		if (!ActivityModifyDataHolder.Instance.GetActivityTime(cfgId, Cfg.Version, out start, out end)) {
+			start = Cfg.StartTime;
+			end = Cfg.EndTime;
+		}
 		var timeLegal =
-			Cfg.StartTime <= TimeUtil.GetServerTime() && TimeUtil.GetServerTime() < Cfg.EndTime;
+			start <= TimeUtil.GetServerTime() && TimeUtil.GetServerTime() < end;
 		var levelLegal = GameData.MainRole.Level >= Cfg.LevelLimit;
 		return timeLegal && levelLegal;
 	}

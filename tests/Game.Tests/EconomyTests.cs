@@ -815,6 +815,23 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void ActivitiesOpenOnlyWithinTheDatesTheServerMovedThemTo()
+        {
+            using (GameSession s = GameSession.InMainCity())
+            {
+                // The tables' rows run through November 2023, the server clock's month; the server moves them to January 2024.
+                const string moved = "{{\"id\":{0},\"version\":1,\"startTime\":\"202401010000\",\"endTime\":\"202402010000\","
+                    + "\"startViceTime\":\"202401010000\",\"endViceTime\":\"202402010000\"}}";
+                s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.K_MODIFY_DATA_TYPE, DataSyn.eSynOpType.SOT_AddList,
+                    string.Format(moved, 701)));
+                s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.K_ACTIVITY_DAILY_DISCOUNT, DataSyn.eSynOpType.SOT_AddSingle,
+                    "{\"id\":\"h1\",\"cfgId\":\"701\",\"closed\":false,\"subItemList\":[]}"));
+                s.StepUntil(() => ActivityDailyDiscountTypeItemHolder.Instance.GetItemList().Count == 1);
+                Assert.False(ActivityDailyDiscountTypeItemHolder.Instance.GetItemList()[0].Open());
+            }
+        }
+
+        [Fact]
         public void GrowthFundIsBoughtOnlyFromItsVipLevel()
         {
             using (GameSession s = GameSession.InMainCity())
