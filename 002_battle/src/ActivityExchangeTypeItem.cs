@@ -53,11 +53,19 @@ public class ActivityExchangeTypeItem : SynItem, IActivityItem
 
     /// <summary>
     /// Open only inside the window [StartTime, EndTime) by server time and at or above the level
-    /// limit. Unlike FortuneCatItem, no server time override is checked here.
+    /// limit. A server-side time override for this activity and version replaces the configured
+    /// exchange window, as in the view's countdown.
     /// </summary>
     public bool Open()
     {
-        bool bOpenTime = Cfg.StartTime <= TimeUtil.GetServerTime() && TimeUtil.GetServerTime() < Cfg.EndTime;
+        long startTime = 0;
+        long endTime = 0;
+        if (!ActivityModifyDataHolder.Instance.GetActivityViceTime(cfgId, Cfg.Version, out startTime, out endTime))
+        {
+            startTime = Cfg.StartTime;
+            endTime = Cfg.EndTime;
+        }
+        bool bOpenTime = startTime <= TimeUtil.GetServerTime() && TimeUtil.GetServerTime() < endTime;
         bool bOpenLevel = NSGameData.GameData.MainRole.Level >= Cfg.LevelLimit;
         return bOpenTime && bOpenLevel;
     }

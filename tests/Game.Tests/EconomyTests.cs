@@ -823,11 +823,15 @@ namespace Game.Tests
                 const string moved = "{{\"id\":{0},\"version\":1,\"startTime\":\"202401010000\",\"endTime\":\"202402010000\","
                     + "\"startViceTime\":\"202401010000\",\"endViceTime\":\"202402010000\"}}";
                 s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.K_MODIFY_DATA_TYPE, DataSyn.eSynOpType.SOT_AddList,
-                    string.Format(moved, 701)));
+                    string.Format(moved, 701), string.Format(moved, 1201)));
                 s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.K_ACTIVITY_DAILY_DISCOUNT, DataSyn.eSynOpType.SOT_AddSingle,
                     "{\"id\":\"h1\",\"cfgId\":\"701\",\"closed\":false,\"subItemList\":[]}"));
-                s.StepUntil(() => ActivityDailyDiscountTypeItemHolder.Instance.GetItemList().Count == 1);
+                s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.K_ACTIVITY_EXCHANGE_TYPE, DataSyn.eSynOpType.SOT_AddSingle,
+                    "{\"id\":\"x1\",\"cfgId\":\"1201\",\"closed\":false,\"subItemList\":[]}"));
+                s.StepUntil(() => ActivityDailyDiscountTypeItemHolder.Instance.GetItemList().Count == 1
+                    && ActivityExchangeTypeItemHolder.Instance.GetItemList().Count == 1);
                 Assert.False(ActivityDailyDiscountTypeItemHolder.Instance.GetItemList()[0].Open());
+                Assert.False(ActivityExchangeTypeItemHolder.Instance.GetItemList()[0].Open());
             }
         }
 
