@@ -66,10 +66,16 @@ public class ActivityRankTypeItem : SynItem, IActivityItem
 
     public bool Open()
     {
-        // Uses only the config times, with no server override check, even though the view shows
-        // overridden times in the countdown.
-        bool timeIsOpen = Cfg.StartTime <= TimeUtil.GetServerTime() &&
-            TimeUtil.GetServerTime() < Cfg.EndTime;
+        var actualStartTime = 0L;
+        var actualEndTime = 0L;
+        // A server time override wins over the config times, as in the view's countdown.
+        if (!ActivityModifyDataHolder.Instance.GetActivityTime(cfgId, Cfg.Version, out actualStartTime, out actualEndTime))
+        {
+            actualStartTime = Cfg.StartTime;
+            actualEndTime = Cfg.EndTime;
+        }
+        bool timeIsOpen = actualStartTime <= TimeUtil.GetServerTime() &&
+            TimeUtil.GetServerTime() < actualEndTime;
 
         bool isLevelPass = NSGameData.GameData.MainRole.Level >= Cfg.LevelLimit;
 
