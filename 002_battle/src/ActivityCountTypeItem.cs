@@ -126,7 +126,15 @@ public class ActivityCountTypeItem : SynItem, IActivityItem
     /// <returns>true,能打开；false,不能打开</returns>
     public bool Open()
     {
-        bool timeCondition = Cfg.StartTime <= TimeUtil.GetServerTime() && TimeUtil.GetServerTime() < Cfg.EndTime;
+        long startTimeStamp = 0;
+        long endTimeStamp = 0;
+        // A server-side time override for this cfgId and version wins, as in the view's countdown.
+        if (!ActivityModifyDataHolder.Instance.GetActivityTime(cfgId, Cfg.Version, out startTimeStamp, out endTimeStamp))
+        {
+            startTimeStamp = Cfg.StartTime;
+            endTimeStamp = Cfg.EndTime;
+        }
+        bool timeCondition = startTimeStamp <= TimeUtil.GetServerTime() && TimeUtil.GetServerTime() < endTimeStamp;
         bool levelCondition = NSGameData.GameData.MainRole.Level >= Cfg.LevelLimit;
         return timeCondition && levelCondition;
     }
