@@ -49,12 +49,17 @@ public class ActivityDailyTypeItem : SynItem, IActivityItem {
 
 	/// <summary>
 	/// Open while start &lt;= server time &lt; end, with the end excluded, and the level is high
-	/// enough.
+	/// enough. A server time override takes priority over the table times, as in the view's countdown.
 	/// </summary>
 	public bool Open() {
 		var cfg = Cfg;
+		long start, end;
+		if (!ActivityModifyDataHolder.Instance.GetActivityTime(cfgid, Cfg.Version, out start, out end)) {
+			start = Cfg.StartTime;
+			end = Cfg.EndTime;
+		}
 		var timeLegal =
-			Cfg.StartTime <= TimeUtil.GetServerTime() && TimeUtil.GetServerTime() < Cfg.EndTime;
+			start <= TimeUtil.GetServerTime() && TimeUtil.GetServerTime() < end;
 		var levelLegal = NSGameData.GameData.MainRole.Level >= Cfg.LevelLimit;
 		return timeLegal && levelLegal;
 	}

@@ -823,14 +823,16 @@ namespace Game.Tests
                 const string moved = "{{\"id\":{0},\"version\":1,\"startTime\":\"202401010000\",\"endTime\":\"202402010000\","
                     + "\"startViceTime\":\"202401010000\",\"endViceTime\":\"202402010000\"}}";
                 s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.K_MODIFY_DATA_TYPE, DataSyn.eSynOpType.SOT_AddList,
-                    string.Format(moved, 701), string.Format(moved, 1201), string.Format(moved, 501), string.Format(moved, 101)));
+                    string.Format(moved, 701), string.Format(moved, 1201), string.Format(moved, 501), string.Format(moved, 101),
+                    string.Format(moved, 201)));
                 System.Action<DataSyn.eSynType, string> push = (type, json) =>
                     s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(type, DataSyn.eSynOpType.SOT_AddSingle, json));
                 push(DataSyn.eSynType.K_ACTIVITY_DAILY_DISCOUNT, "{\"id\":\"h1\",\"cfgId\":\"701\",\"closed\":false,\"subItemList\":[]}");
                 push(DataSyn.eSynType.K_ACTIVITY_EXCHANGE_TYPE, "{\"id\":\"x1\",\"cfgId\":\"1201\",\"closed\":false,\"subItemList\":[]}");
                 push(DataSyn.eSynType.K_ACTIVITY_RANK_TYPE, "{\"id\":\"k1\",\"cfgId\":\"501\",\"closed\":false,\"version\":1}");
                 push(DataSyn.eSynType.K_ACTIVITY_COUNT_TYPE, "{\"id\":\"a1\",\"cfgId\":\"101\",\"count\":3,\"subItemList\":[]}");
-                s.StepUntil(() => ActivityOpenItems.GetOpenItems().Count == 4);
+                push(DataSyn.eSynType.K_ACTIVITY_DAILY_TYPE, "{\"id\":\"d1\",\"cfgid\":\"201\",\"subItemList\":[]}");
+                s.StepUntil(() => ActivityOpenItems.GetOpenItems().Count == 5);
                 // The activities' list holds them all, but none is open.
                 Assert.Empty(ActivityOpenItems.GetOpenItems().FindAll(a => a.Open()).ConvertAll(a => a.CfgId));
             }
