@@ -69,11 +69,20 @@ public class ActivityVitalityTypeItem : SynItem, IActivityItem
     }
 
     /// <summary>
-    /// Open only inside [StartTime, EndTime) of server time and at or above the level limit.
+    /// Open only inside [StartTime, EndTime) of server time and at or above the level limit. An
+    /// activity-time override for this version takes precedence over the configured start and end
+    /// times, as in the view's countdown.
     /// </summary>
     public bool Open()
     {
-        var inTime = Cfg.StartTime <= TimeUtil.GetServerTime() && TimeUtil.GetServerTime() < Cfg.EndTime;
+        long startTime = 0;
+        long endTime = 0;
+        if (!ActivityModifyDataHolder.Instance.GetActivityTime(cfgId, Cfg.Version, out startTime, out endTime))
+        {
+            startTime = Cfg.StartTime;
+            endTime = Cfg.EndTime;
+        }
+        var inTime = startTime <= TimeUtil.GetServerTime() && TimeUtil.GetServerTime() < endTime;
         var levelOk = GameData.MainRole.Level >= Cfg.LevelLimit;
         return inTime && levelOk;
     }

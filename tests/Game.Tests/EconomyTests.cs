@@ -819,7 +819,8 @@ namespace Game.Tests
         {
             using (GameSession s = GameSession.InMainCity())
             {
-                // The tables' rows run through November 2023, the server clock's month; the server moves them to January 2024.
+                // The tables' rows run through November 2023, the server clock's month; the server moves them to January 2024
+                // (the daily discount and the stamina activity share id 701).
                 const string moved = "{{\"id\":{0},\"version\":1,\"startTime\":\"202401010000\",\"endTime\":\"202402010000\","
                     + "\"startViceTime\":\"202401010000\",\"endViceTime\":\"202402010000\"}}";
                 s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.K_MODIFY_DATA_TYPE, DataSyn.eSynOpType.SOT_AddList,
@@ -832,7 +833,8 @@ namespace Game.Tests
                 push(DataSyn.eSynType.K_ACTIVITY_RANK_TYPE, "{\"id\":\"k1\",\"cfgId\":\"501\",\"closed\":false,\"version\":1}");
                 push(DataSyn.eSynType.K_ACTIVITY_COUNT_TYPE, "{\"id\":\"a1\",\"cfgId\":\"101\",\"count\":3,\"subItemList\":[]}");
                 push(DataSyn.eSynType.K_ACTIVITY_DAILY_TYPE, "{\"id\":\"d1\",\"cfgid\":\"201\",\"subItemList\":[]}");
-                s.StepUntil(() => ActivityOpenItems.GetOpenItems().Count == 5);
+                push(DataSyn.eSynType.K_ACTIVITY_VITALITY_TYPE, "{\"id\":\"v1\",\"cfgId\":\"701\",\"activeCount\":12,\"subItemList\":[]}");
+                s.StepUntil(() => ActivityOpenItems.GetOpenItems().Count == 6);
                 // The activities' list holds them all, but none is open.
                 Assert.Empty(ActivityOpenItems.GetOpenItems().FindAll(a => a.Open()).ConvertAll(a => a.CfgId));
             }
