@@ -121,9 +121,16 @@ public class ActivityDailyChargeTypeItem : SynItem, IActivityItem
     /// </summary>
     public bool Open()
     {
-        // Both bounds come from the config strings, not from the times that UpdateTitle may take
-        // from ActivityModifyDataHolder.
-        bool isTimeOk = (Cfg.StartTimeStr <= TimeUtil.GetServerTime() && !(TimeUtil.GetServerTime() > Cfg.EndTimeStr));
+        long startTime = 0;
+        long endTime = 0;
+        // A time held by ActivityModifyDataHolder for this id and version takes priority, as in the
+        // view's UpdateTitle; otherwise the start and end from the config are used.
+        if (!ActivityModifyDataHolder.Instance.GetActivityTime(cfgId, Cfg.Version, out startTime, out endTime))
+        {
+            startTime = Cfg.StartTimeStr;
+            endTime = Cfg.EndTimeStr;
+        }
+        bool isTimeOk = (startTime <= TimeUtil.GetServerTime() && !(TimeUtil.GetServerTime() > endTime));
         bool isLevelOk = (GameData.MainRole.Level >= Cfg.LevelLimit);
 
         return isTimeOk && isLevelOk && !closed;

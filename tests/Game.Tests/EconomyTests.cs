@@ -825,7 +825,7 @@ namespace Game.Tests
                     + "\"startViceTime\":\"202401010000\",\"endViceTime\":\"202402010000\"}}";
                 s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.K_MODIFY_DATA_TYPE, DataSyn.eSynOpType.SOT_AddList,
                     string.Format(moved, 701), string.Format(moved, 1201), string.Format(moved, 501), string.Format(moved, 101),
-                    string.Format(moved, 201)));
+                    string.Format(moved, 201), string.Format(moved, 301)));
                 System.Action<DataSyn.eSynType, string> push = (type, json) =>
                     s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(type, DataSyn.eSynOpType.SOT_AddSingle, json));
                 push(DataSyn.eSynType.K_ACTIVITY_DAILY_DISCOUNT, "{\"id\":\"h1\",\"cfgId\":\"701\",\"closed\":false,\"subItemList\":[]}");
@@ -834,7 +834,8 @@ namespace Game.Tests
                 push(DataSyn.eSynType.K_ACTIVITY_COUNT_TYPE, "{\"id\":\"a1\",\"cfgId\":\"101\",\"count\":3,\"subItemList\":[]}");
                 push(DataSyn.eSynType.K_ACTIVITY_DAILY_TYPE, "{\"id\":\"d1\",\"cfgid\":\"201\",\"subItemList\":[]}");
                 push(DataSyn.eSynType.K_ACTIVITY_VITALITY_TYPE, "{\"id\":\"v1\",\"cfgId\":\"701\",\"activeCount\":12,\"subItemList\":[]}");
-                s.StepUntil(() => ActivityOpenItems.GetOpenItems().Count == 6);
+                push(DataSyn.eSynType.K_ACTIVITY_DAILY_RECHARGE, "{\"id\":\"c1\",\"cfgId\":\"301\",\"finishCount\":0,\"closed\":false,\"subItemList\":[]}");
+                s.StepUntil(() => ActivityOpenItems.GetOpenItems().Count == 7);
                 // The activities' list holds them all, but none is open.
                 Assert.Empty(ActivityOpenItems.GetOpenItems().FindAll(a => a.Open()).ConvertAll(a => a.CfgId));
             }
