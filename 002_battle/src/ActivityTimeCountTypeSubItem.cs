@@ -55,7 +55,11 @@ public class ActivityTimeCountTypeSubItem
             {
                 break;
             }
-            countDown += allCfg[i].Count;
+            // Only the tiers of this tier's own activity count; the table holds other activities' too.
+            if (allCfg[i].ParentCfg == Cfg.ParentCfg)
+            {
+                countDown += allCfg[i].Count;
+            }
         }
         return countDown;
     }

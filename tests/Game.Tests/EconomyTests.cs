@@ -1052,6 +1052,34 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void OnlineGiftAccumulatesOnlyItsOwnActivitysEarlierTiers()
+        {
+            using (GameSession s = GameSession.InMainCity())
+            {
+                // The tier table as the server pushes it: another activity's tier first, then this one's minute and two minutes.
+                NetMsg_Config.ServerConfigDic["ActivityTimeCountTypeSubCfg.csv"] =
+                    "key,Remarks,parentCfg,id,title,count,giftId,isPush,pushPath,pushTimeDec,pushGiftId\r\n"
+                    + "3011,other,301,3011,Other,100,5001,0,,,\r\n"
+                    + "4011,one,401,4011,One minute online,60,5001,0,,,\r\n"
+                    + "4012,two,401,4012,Two minutes online,120,5001,0,,,\r\n";
+                try
+                {
+                    ActivityTimeCountTypeSubCfgHelper.instance.ReLoad();
+                    // The first minute taken, 20 seconds of the next two counted: 60 + 20 seconds online in all.
+                    s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.K_ACTIVITY_TIMECOUNT_TYPE, DataSyn.eSynOpType.SOT_AddSingle,
+                        "{\"id\":\"t1\",\"cfgId\":\"401\",\"count\":20,\"subItemList\":[{\"cfgId\":\"4011\",\"taken\":true},{\"cfgId\":\"4012\",\"taken\":false}]}"));
+                    s.StepUntil(() => ActivityOnlineGiftTimer.Instance.CountDownLeft == 100);
+                    Assert.Equal(80, ActivityOnlineGiftTimer.Instance.CountDownAccumulative);
+                }
+                finally
+                {
+                    NetMsg_Config.ServerConfigDic.Remove("ActivityTimeCountTypeSubCfg.csv");
+                    ActivityTimeCountTypeSubCfgHelper.instance.ReLoad();
+                }
+            }
+        }
+
+        [Fact]
         public void ExchangeUsedUpIsRefusedLocallyAndAnOpenOneIsSent()
         {
             using (GameSession s = GameSession.InMainCity())
