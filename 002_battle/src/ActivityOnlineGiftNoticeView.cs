@@ -28,10 +28,14 @@ public class ActivityOnlineGiftNoticeView : UIBaseView
 
     public static void ShowViewPopUp(UIActiveEvent activeEvent)
     {
-        // The view is queued in the popup list, so activeEvent runs right after queuing without
-        // waiting for the view to be shown.
+        // The popup list runs activeEvent itself when it shows the view; only a notice already
+        // showing, which the list does not show again, is set up here.
+        bool showing = uiManager.IsOnShowing(ViewID.UI_OnlineGiftNotice);
         ActivityOnlineGiftNoticeView view = uiManager.CreateViewToPopupList<ActivityOnlineGiftNoticeView>(ViewID.UI_OnlineGiftNotice, null, activeEvent);
-        activeEvent.Invoke(view);
+        if (showing)
+        {
+            activeEvent.Invoke(view);
+        }
     }
 
     public static void ShowViewDirect(UIActiveEvent activeEvent)

@@ -1052,6 +1052,26 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void OnlineGiftNoticeQueuedAsAPopupIsSetUpOnceWhenItShows()
+        {
+            using (GameSession s = GameSession.InMainCity())
+            {
+                List<View> setUp = new List<View>();
+                // A request that holds the pop-ups is out (as the battle result's): the notice waits in the queue.
+                UIManager.Instance.ExecutePopupEvent(UISeqPopupExecuteEvent.Wait);
+                ActivityOnlineGiftNoticeView.ShowViewPopUp(view => setUp.Add(view));
+                Assert.False(UIManager.Instance.IsOnShowing(ViewID.UI_OnlineGiftNotice));
+                Assert.Empty(setUp);
+
+                // Its reply lets the queue go on: the notice shows and is set up once.
+                UIManager.Instance.ExecutePopupEvent(UISeqPopupExecuteEvent.ToShow);
+                Assert.True(UIManager.Instance.IsOnShowing(ViewID.UI_OnlineGiftNotice));
+                Assert.Equal(new[] { UIManager.Instance.GetView(ViewID.UI_OnlineGiftNotice) }, setUp);
+                UIManager.Instance.CloseView(ViewID.UI_OnlineGiftNotice);
+            }
+        }
+
+        [Fact]
         public void OnlineGiftAccumulatesOnlyItsOwnActivitysEarlierTiers()
         {
             using (GameSession s = GameSession.InMainCity())
