@@ -81,7 +81,7 @@ public class ActivityLeftBtn : MonoBehaviour
         // though UpdateInfo runs again for reused cells.
         RegisterRedPoint();
         // redPointNode is set only by the red point callback. Until that callback fires,
-        // FlushRedPointStatus dereferences null.
+        // FlushRedPointStatus leaves the red dot as it is.
         FlushRedPointStatus();
         FlushBGStatus();
         ActivityShowedWhenDefaultShow();
@@ -193,7 +193,7 @@ public class ActivityLeftBtn : MonoBehaviour
 	/// </summary>
 	private void FlushRedPointStatus()
 	{
-        if (itemMe == null)
+        if (itemMe == null || redPointNode == null)
         {
             return;
         }
