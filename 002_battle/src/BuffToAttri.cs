@@ -17,11 +17,7 @@ public class BuffToAttri
 	protected const string attrib_criHurt 	= "criHurt";
 	protected const string attrib_tough 	= "tough";
 	protected const string attrib_hpReive 	= "hpReive";
-	/// <summary>
-	/// Unlike the other keys, this string repeats the constant's prefix, so config must use that
-	/// full text to match.
-	/// </summary>
-	protected const string attrib_energyRece = "attrib_energyRece";
+	protected const string attrib_energyRece = "energyRece";
 	protected const string attrib_energyTran = "energyTran";
 	protected const string attrib_attEnerngy = "attEnerngy";
 	protected const string attrib_struckEnengy = "struckEnengy";

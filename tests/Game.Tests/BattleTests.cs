@@ -358,6 +358,22 @@ namespace Game.Tests
             Assert.Equal(2f, largest, 3);
             Assert.Equal(Vector3.one, model.localScale);
         }
+
+        // A buff's ability text names each attribute by its short key; the energy receive key is "energyRece".
+        class AbilityText : BuffToAttri
+        {
+            public Dictionary<eAttrIdDef, float> Of(string name, float value)
+            {
+                return changeAbility(new Dictionary<string, float> { { name, value } });
+            }
+        }
+
+        [Fact]
+        public void ABuffsEnergyReceiveKeyGivesItsBonus()
+        {
+            Dictionary<eAttrIdDef, float> bonus = new AbilityText().Of("energyRece", 50f);
+            Assert.Equal(50f, Assert.Single(bonus, b => b.Key == eAttrIdDef.ENERGY_RECEIVE).Value);
+        }
     
         // ---- the battle test scenes, started as the engine starts a scene root ----
         static bool AllEngaged()
