@@ -204,6 +204,21 @@ namespace Game.Tests
             Assert.False(BattleCalculator.IsCritical);
         }
 
+        // A hit stat above the target's dodge only closes the dodge band; a crit chance of 100% still crits.
+        [Fact]
+        public void AHitStatAboveTheTargetsDodgeLeavesTheCritChanceWhole()
+        {
+            FightForce attacker = Attacker();
+            attacker.critical = 4000; // 4000 * 0.00025 = 100%
+            attacker.hit = 10000;
+            FightForce target = new FightForce { level = 10, physiqueDef = 800 };
+            for (int i = 0; i < 20; i++)
+            {
+                BattleCalculator.CalculateRoundTableProbability(SkillEffectEnum.eBulletType.ATTACK, attacker, target);
+                Assert.True(BattleCalculator.IsCritical);
+            }
+        }
+
         [Fact]
         public void DefenceAboveAttackLeavesTheFloorShareOfAttack()
         {

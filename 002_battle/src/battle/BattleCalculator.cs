@@ -57,9 +57,9 @@ namespace battle
             }
 
             // Crit band starts where the dodge band ends, so one roll decides both and a dodge
-            // rules out a crit. If avoidRate is negative, the crit band shrinks by the same
-            // amount.
-            float critRate = avoidRate + CriticalRate * attackerForce.critical - ToughnessRate * targetForce.toughness;
+            // rules out a crit. A negative avoidRate is an empty dodge band, so the crit band
+            // starts at 0.
+            float critRate = Mathf.Max(avoidRate, 0f) + CriticalRate * attackerForce.critical - ToughnessRate * targetForce.toughness;
             if (rate < critRate)
             {
                 RTP_State = RTP_Critical;
