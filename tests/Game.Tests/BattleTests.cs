@@ -374,6 +374,19 @@ namespace Game.Tests
             Assert.Equal(Vector3.one, model.localScale);
         }
 
+        // An interrupt buff (not one of the skill-blocking types) made by the buff factory puts its target into the
+        // hard-stagger state it asks for, as a heavy hit's forced interrupt does, not into Idle.
+        [Fact]
+        public void AnInterruptBuffPutsItsTargetIntoHardStraight()
+        {
+            FrameLoop.Reset();
+            Character unit = Unit(1000, 1000);
+            BaseBuff buff = BuffFactory.instance.BufferFactory(eBuffType.INTERRUPT);
+            buff.Init(unit, unit, new BufferCfg(), new BufferEffect(), 1, eBuffType.INTERRUPT);
+            Assert.True(CharacterStatusPool.Instance.GetStatus(unit, CharacterStatus.HardStraight));
+            Assert.False(CharacterStatusPool.Instance.IsIdle(unit));
+        }
+
         // A buff's ability text names each attribute by its short key; the energy receive key is "energyRece".
         class AbilityText : BuffToAttri
         {

@@ -134,8 +134,8 @@ namespace battle
             }
             else
             {
-                // Buffs absent from the table always force Idle, whatever status was passed in.
-                ChangeToStatus(unit, CharacterStatus.Idle, statusValue);
+                // Buffs absent from the table interrupt whatever skill runs, into the status passed in.
+                ChangeToStatus(unit, status, statusValue);
             }
         }
 
