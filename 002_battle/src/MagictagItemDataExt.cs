@@ -18,7 +18,11 @@ public static class MagictagItemDataExt
         int apt = selectMagicCfg.firstAptitude;
         if (selectMagicCfg.magicType == 2)
         {
-            int.TryParse(curSelectMagic.getExtendAttr(EItemAttributeType.Magic_Aptitude), out apt);
+            int parsed;
+            if (int.TryParse(curSelectMagic.getExtendAttr(EItemAttributeType.Magic_Aptitude), out parsed))
+            {
+                apt = parsed;
+            }
         }
         else if (selectMagicCfg.magicType == 1)
         {
