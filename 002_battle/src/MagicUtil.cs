@@ -81,10 +81,9 @@ public class MagicUtil
                 {
                     GameDebug.Log(ICfgHelper<CodeChineseHelper, CodeChineseCfg>.instance.GetCfg("814").Text + modelId + " ,没有animator组件。。。");
                 }
+                // Skipped with the animator step when the model was destroyed meanwhile.
+                targetObj.SetActive(true);
             }
-            // Runs even when the model was destroyed meanwhile; the null check above covers only
-            // the animator step.
-            targetObj.SetActive(true);
         }, 9);
         return targetObj;
     }
