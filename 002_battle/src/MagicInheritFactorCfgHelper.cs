@@ -38,8 +38,9 @@ public class MagicInheritFactorCfgHelper : ICfgHelper<MagicInheritFactorCfgHelpe
     }
 
     /// <summary>
-    /// Sums per-level costs for levels targetLevel+1 through sourceLevel, then scales the sum by
-    /// the first row's factor in units of 1/10000.
+    /// Sums per-level costs (the level table's cost, paid in its moneyType) for levels
+    /// targetLevel+1 through sourceLevel, then scales the sum by the first row's factor in units
+    /// of 1/10000.
     /// </summary>
     public TagItemInfo GetMagicInheritCost(int sourceLevel, int targetLevel)
     {
@@ -50,7 +51,9 @@ public class MagicInheritFactorCfgHelper : ICfgHelper<MagicInheritFactorCfgHelpe
         int unitCost = 0;
         for (int i = targetLevel + 1; i <= sourceLevel; i++)
         {
-            TagItemInfo levelCostInfo = null;
+            MagicExpCfg levelCfg = ItemCfgHelper.instance.getMagicExpCfg(i);
+            TagItemInfo levelCostInfo = new TagItemInfo(levelCfg.moneyType, levelCfg.cost);
+            inheritFactorCfg = levelCostInfo;
             unitCost += levelCostInfo.itemNum;
         }
 

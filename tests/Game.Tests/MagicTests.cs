@@ -408,6 +408,30 @@ namespace Game.Tests
             }
         }
 
+        // The inherit factor table's cost: from a level-3 source into a level-1 target, the level table's costs of the
+        // levels gained (2 and 3: 200 + 300 coin), scaled by the factor row (15000, i.e. 1.5).
+        [Fact]
+        public void InheritFactorCostScalesTheGainedLevelsCosts()
+        {
+            using (GameSession s = GameSession.InMainCity())
+            {
+                Assets.Script.NetMsg.NetMsg_Config.ServerConfigDic["MagicInheritFactor.csv"] =
+                    "key,Remarks,factor,moneyType,Cost\r\n1,one and a half,15000,1,0\r\n";
+                try
+                {
+                    MagicInheritFactorCfgHelper.instance.ReLoad();
+                    TagItemInfo cost = MagicInheritFactorCfgHelper.instance.GetMagicInheritCost(3, 1);
+                    Assert.Equal(1, cost.itemID);
+                    Assert.Equal(750, cost.itemNum);
+                }
+                finally
+                {
+                    Assets.Script.NetMsg.NetMsg_Config.ServerConfigDic.Remove("MagicInheritFactor.csv");
+                    MagicInheritFactorCfgHelper.instance.ReLoad();
+                }
+            }
+        }
+
         // Magic weapon forge: in the new magic view a weapon picked from the left list is forged
         // (strengthened) on its upgrade tab, which shows its model: the cost row shows its level's materials from the MagicExp table against the role's coin; with the role above
         // the weapon's level and the coin in the purse, the strengthen button sends a MAGIC_WEAPON EVOLUTION
