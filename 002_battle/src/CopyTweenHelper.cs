@@ -161,9 +161,9 @@ public class CopyTweenHelper
             }
             return;
         }
-        // Unlike entry, the exit callback is timed by the shortest delay + duration, not the
-        // longest.
-        float time = float.MaxValue;
+        // As on entry, the exit callback is timed by the longest delay + duration, so it runs
+        // after every tween has finished.
+        float time = 0;
 
         for (int i = 0; i < tweens.Count; ++i)
         {
@@ -171,7 +171,7 @@ public class CopyTweenHelper
             if (!tween) continue;
 
             float eTime = tween.delay + tween.duration;
-            if (eTime < time)
+            if (eTime > time)
             {
                 time = eTime;
             }
@@ -181,9 +181,7 @@ public class CopyTweenHelper
 
         if (onComplete != null)
         {
-            // If no component was a UITweener, time stays at MaxValue. It is reset to 0 so the
-            // callback runs at once.
-            time = time != float.MaxValue ? time : 0;
+            // If no component was a UITweener, time stays 0, so the callback runs at once.
             MultiTasks.AsynUITask.Run(time, onComplete);
         }
     }

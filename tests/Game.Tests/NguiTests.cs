@@ -101,5 +101,52 @@ namespace Game.Tests
             Assert.Equal("4", rows.GetChild(4).name);
             Assert.Equal("剧情第5句", rows.GetChild(4).Find("Title").GetComponent<UILabel>().text);
         }
+
+        /// <summary>The root the UI pump runs its timed tasks on.</summary>
+        class Pump : MonoBehaviour { }
+
+        // A copy screen's tweens (as EmbattleView's back plays them): in, then out on quit; the quit's callback (the
+        // screen's close) runs only once every tween is back, the one with the longest delay and duration too.
+        [Fact]
+        public void QuitAnimationCallsBackOnceTheLongestTweenIsBack()
+        {
+            FrameLoop.Reset();
+            System.Reflection.FieldInfo pumpOwner = typeof(MultiTasks.UIThreadEventMgr).GetField("initDelegate", System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic);
+            object owner = pumpOwner.GetValue(null);
+            Pump pump = new GameObject("Pump").AddComponent<Pump>();
+            pumpOwner.SetValue(null, (System.Func<MonoBehaviour>)(() => pump));
+            try
+            {
+                GameObject screen = new GameObject("Screen");
+                TweenPosition quick = new GameObject("Quick").AddComponent<TweenPosition>();
+                TweenPosition slow = new GameObject("Slow").AddComponent<TweenPosition>();
+                quick.transform.parent = screen.transform;
+                slow.transform.parent = screen.transform;
+                quick.duration = 0.2f;
+                slow.delay = 0.3f;
+                slow.duration = 1f;
+                slow.to = quick.to = new Vector3(100, 0, 0);
+                quick.enabled = slow.enabled = false;
+
+                CopyTweenHelper.EnterAnimation(screen, CopyTweenType.TweenPosition);
+                for (int i = 0; i < 60; i++) FrameLoop.Step();
+                Assert.Equal(new Vector3(100, 0, 0), slow.transform.localPosition);
+
+                bool closed = false, slowBack = false;
+                CopyTweenHelper.QuitAnimation(screen, CopyTweenType.TweenPosition, () =>
+                {
+                    closed = true;
+                    slowBack = !slow.enabled && slow.transform.localPosition == Vector3.zero;
+                });
+                for (int i = 0; i < 60 && !closed; i++) FrameLoop.Step();
+                Assert.True(closed);
+                Assert.True(slowBack);
+            }
+            finally
+            {
+                pumpOwner.SetValue(null, owner);
+                FrameLoop.Reset();
+            }
+        }
     }
 }
