@@ -1,8 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Starts a named animation on another event's object and drives it from timeline progress until it
-/// completes; a cycling animation never finishes.
+/// Starts a named animation on another event's object; in play mode the animator plays it on its own,
+/// otherwise it is driven from timeline progress until it completes; a cycling animation never finishes.
 /// </summary>
 public class PlotEventMotionChange : PlotEventBase
 {
@@ -55,9 +55,12 @@ public class PlotEventMotionChange : PlotEventBase
                     plotEventState = PlotEventState.Finished;
                 }
             }
-            // Overrides the Finished set in play mode, so the motion is always stepped by the
-            // timer below.
-            plotEventState = PlotEventState.Running;
+            // In play mode the animator plays the motion itself and the event is Finished;
+            // otherwise the motion is stepped by the timer below.
+            if (plotEventState != PlotEventState.Finished)
+            {
+                plotEventState = PlotEventState.Running;
+            }
         }
         if (plotEventState == PlotEventState.Running)
         {

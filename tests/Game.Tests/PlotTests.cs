@@ -124,5 +124,29 @@ namespace Game.Tests
                 Assert.Equal(PlotEventAnchorState.beforeRun, end.anchorState);
             });
         }
+
+        // A played timeline (as the story's Animation step loads it into SceneCtrl's loader) with an actor added at 0.2
+        // and a motion change on it at 0.4: the change starts the actor's motion, which its animator plays by itself,
+        // and is done, its anchor finished.
+        [Fact]
+        public void AMotionChangeInAPlayedTimelineStartsTheMotionAndIsDone()
+        {
+            InEditorScene(root =>
+            {
+                FrameLoop.Step();
+                PlotAnimationLoader loader = GameObject.Find("SceneCtrl").AddComponent<PlotAnimationLoader>();
+                loader.Load("{ \"totalTime\": \"1\", \"anchors\": ["
+                    + "{ \"progress\": \"0.2\", \"colorID\": \"1\", \"plotEvents\": [ { \"name\": \"hero\", \"id\": \"1\", \"plotEventType\": \"addActor\","
+                    + " \"data\": { \"occupation\": \"0\", \"actorID\": \"1001\", \"pathActor\": \"\", \"pathController\": \"Assets/PlotEdit/hero.controller\","
+                    + " \"posX\": \"0\", \"posY\": \"0\", \"posZ\": \"0\", \"rotationX\": \"0\", \"rotationY\": \"0\", \"rotationZ\": \"0\" } } ] },"
+                    + "{ \"progress\": \"0.4\", \"colorID\": \"2\", \"plotEvents\": [ { \"name\": \"run\", \"id\": \"2\", \"plotEventType\": \"changeMotion\","
+                    + " \"data\": { \"bindid\": \"1\", \"bindmotion\": \"run\", \"cycle\": \"0\" } } ] } ] }");
+                for (int i = 0; i < 20; i++) FrameLoop.Step();
+                Animator animator = GameObject.Find("1001").GetComponentInChildren<Animator>();
+                Assert.NotNull(animator.GetComponent<AnimationControl>());
+                Assert.True(animator.GetCurrentAnimatorStateInfo(0).IsName("run"));
+                Assert.Equal(PlotEventAnchorState.Finished, PlotAnimationManager.Instance.timeLine.listPlotEventAnchor[1].anchorState);
+            });
+        }
     }
 }
