@@ -90,12 +90,12 @@ public class NetMsg_Hero
         task.SenderSeqPopupEvent = GameFramework.UISeqPopupExecuteEvent.Wait;
     }
 
-    /// <summary>
-    /// No null check: a response that fails to deserialize would throw here, unlike OnMsgStrenData.
-    /// </summary>
     static void OnMsgHeroData(int nMsgId, byte[] MsgData)
     {
         var response = ProtobufHelper.DeSerialize<HeroService.MsgHeroResponse>(MsgData);
+
+        if (response == null)
+            return;
 
         // Only GainEnd records the model id through RoleMgr.AddBeforeId.
         if (HeroService.eHeroResultType.GainEnd == response.eHeroResultType)
@@ -176,14 +176,15 @@ public class NetMsg_Hero
         Action<int, int, HeroService.MsgHeroResponse> callBack = (cmd, seqID, arg3) =>
             {
                 GameDebug.LogWithFormat(GameDebug.Color.red, "UseExp request success,cmd={0},seqID={1},response={2}",cmd,seqID,arg3);
-                // A null response skips this branch and reaches arg3.moderId below.
-                if(arg3 != null && arg3.eHeroResultType != HeroService.eHeroResultType.SUCCESS)
+                if(arg3 == null)
+                    return;
+                if(arg3.eHeroResultType != HeroService.eHeroResultType.SUCCESS)
                 {
                     ResultExecute(arg3.eHeroResultType);
                     return;
                 }
                 
-                // Reached on SUCCESS, and also when arg3 is null.
+                // Reached on SUCCESS only.
                 HeroExpConsumeLogic.ResponseSuccessUseExp(arg3.moderId);
                 FastUpgradeLogic.ResponseSuccessUseExp();
             };

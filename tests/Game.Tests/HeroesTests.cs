@@ -508,6 +508,34 @@ namespace Game.Tests
             }
         }
 
+        // A hero reply that does not decode as MsgHeroResponse (its result field sent as text) reaches the
+        // handlers as null (ProtobufHelper logs the decode error): the use-exp answer and the hero-data push
+        // then do nothing more, and the decode's error is the only one logged.
+        [ProtoBuf.ProtoContract]
+        class HeroReplyOfAnUnknownResult : ProtoBuf.Extensible
+        {
+            [ProtoBuf.ProtoMember(2)]
+            public string eHeroResultType = "99";
+        }
+
+        [Fact]
+        public void AHeroReplyThatDoesNotDecodeIsLeftAlone()
+        {
+            using (GameSession s = GameSession.InMainCity())
+            {
+                SyncHeroes(s);
+                int errors = UnityEngine.Debug.ErrorCount;
+                s.Reply(MsgDef.Command.HeroCmd, new HeroReplyOfAnUnknownResult());
+                NetMsg_Hero.UseExp("h1", new HeroService.TagUseItem { soltId = 3, number = 1 });
+                s.StepUntil(() => UnityEngine.Debug.ErrorCount > errors);
+                Assert.Equal(errors + 1, UnityEngine.Debug.ErrorCount);
+
+                s.Socket.Push(MsgDef.Command.HeroData, new HeroReplyOfAnUnknownResult());
+                s.StepUntil(() => UnityEngine.Debug.ErrorCount > errors + 1);
+                Assert.Equal(errors + 2, UnityEngine.Debug.ErrorCount);
+            }
+        }
+
         // Sprite attach: the strengthen way's view (SpriteAttachMainLogic.ShowView, as GotoUtil's
         // TO_STRENGTHEN and the role view open it) opens on the main role and its first sprite; a sprite the
         // server has not synced as unlocked shows level 1 against its cost table row and its unlock
