@@ -180,10 +180,10 @@ public class PVEEntryLogic
 			UIMsgTips.Show(string.Format(ICfgHelper<CodeChineseHelper, CodeChineseCfg>.instance.GetCfg("719").Text, lvLimit));
 			return;
 		}
-		PVEEntryLogic.GoIntoPve(type);
-		// gainData is stored after GoIntoPve has sent its request, so for type 4 it reaches only a
-		// later request; sendMsgByCopyType clears it after use.
+		// gainData is stored before GoIntoPve sends its request, so for type 4 that request carries
+		// it; sendMsgByCopyType clears it after use.
 		gainData = gainDataTrial;
+		PVEEntryLogic.GoIntoPve(type);
 	}
 	
 	/// <summary>

@@ -600,6 +600,33 @@ namespace Game.Tests
             }
         }
 
+        // Celestial trial from a gain way (PartGainItemTrial: GoIntoPveWithLvCheck of copy type 4 and
+        // the item's trial): the trial request carries the gain target, so the view opens on the
+        // target's card (infoId 4, the second) rather than the first.
+        [Fact]
+        public void CelestialTrialFromAGainWayOpensOnTheTargetsCard()
+        {
+            using (GameSession s = InMainCityAsRole(30, 30))
+            {
+                CopyTrialService.MsgTrialResponse trials = new CopyTrialService.MsgTrialResponse
+                {
+                    trialType = CopyTrialService.eTrialType.TRIAL_TYPE_CELESTIAL,
+                    trialResultType = CopyTrialService.eTrialResultType.SUCCESS
+                };
+                trials.trialData.Add(new CopyTrialService.TrialData { infoId = 3, copyCount = 2 });
+                trials.trialData.Add(new CopyTrialService.TrialData { infoId = 4, copyCount = 2 });
+                s.Reply(MsgDef.Command.TRIAL, trials);
+                PVEEntryLogic.GoIntoPveWithLvCheck(4, new EquipItemGainDataTrial(4, 1, 4));
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UIPVETrial) && s.Count(MsgDef.Command.TRIAL) == 1);
+                s.Steps(5);
+
+                Assert.Equal(CopyTrialService.eTrialType.TRIAL_TYPE_CELESTIAL, Sent<CopyTrialService.MsgTrialRequest>(s, MsgDef.Command.TRIAL).trialType);
+                Transform offset = UIManager.Instance.GetView(ViewID.UIPVETrial).transform.Find("offset");
+                Assert.True(offset.Find("PengLaiDao/XuanZhong").gameObject.activeSelf);
+                Assert.False(offset.Find("KunLunXu/XuanZhong").gameObject.activeSelf);
+            }
+        }
+
         // The tower's tile asks for the tower's panel; the reply's tower data is kept and the tower
         // view opens on it.
         [Fact]
