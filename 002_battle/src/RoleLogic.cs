@@ -908,7 +908,7 @@ class RoleLogic
             return;
         }
         // 升级消耗
-        var cost = ICfgHelper<SkillFeeCfgHelper, SkillFeeCfg>.instance.GetSkillFeeCfg(0, skillData.Order, skillData.Level);
+        var cost = ICfgHelper<SkillFeeCfgHelper, SkillFeeCfg>.instance.GetSkillFeeCfg((role is tagPlayerData) ? 1 : 0, skillData.Order, skillData.Level);
         if (cost == null)
             return;
         // Buffered upgrades are flushed before the recharge prompt is shown, since coin left after

@@ -781,6 +781,40 @@ namespace Game.Tests
             }
         }
 
+        // The main role's skill upgrade (the role screen opens on the main role) reserves the fee of the
+        // main player's fee row (1_0_1: 300), not the heroes' row (0_0_1: 100).
+        [Fact]
+        public void TheMainRolesSkillUpgradeReservesThePlayersFee()
+        {
+            using (GameSession s = GameSession.InMainCity())
+            {
+                s.Reply(MsgDef.Command.SKILL_GENERAL_REQUEST, SkillPoints(SkillService.SkillEventType.QUERY, 2));
+                Privilege.AllPrivilege privileges = new Privilege.AllPrivilege();
+                privileges.hero = new Privilege.PrivilegeProperty();
+                privileges.hero.kv.Add(new Privilege.PrivilegeValue { name = "SKILL_POINT_MAX", value = "10" });
+                s.Socket.Push(MsgDef.Command.SYS_PRIVILEGE, privileges);
+                s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.RoleMajorData, DataSyn.eSynOpType.SynOp_Update,
+                    "{\"id\":\"r-player1\",\"coin\":5000,\"gold\":100}"));
+                s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.ItemSkillData, DataSyn.eSynOpType.SynList,
+                    "{\"id\":\"s0\",\"ownerId\":\"r-player1\",\"skillId\":\"200201_1\",\"level\":1,\"order\":0}"));
+                SyncHeroes(s);
+                SyncTeamTotals(s);
+                GotoUtil.GoToView(GoToType.TO_HERO);
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.Role));
+                UnityEngine.Transform role = UIManager.Instance.GetView(ViewID.Role).transform;
+                UILabel points = role.Find("offset/tabSkill/SkillPointInfo/SkillPoint").GetComponent<UILabel>();
+                PartSkillCell cell = role.Find("offset/tabSkill/ScrollView/SkillList").GetChild(0).GetComponent<PartSkillCell>();
+                s.StepUntil(() => points.text == "2" && cell.skill != null && cell.skill.OwnerId == "r-player1");
+
+                Assert.True(UICamera.Click(role.Find("offset/skillBtn").gameObject));
+                s.StepUntil(() => role.Find("offset/tabSkill").gameObject.activeInHierarchy);
+                Assert.True(UICamera.Click(cell.transform.Find("upgradeHeroBtn").gameObject));
+                s.StepUntil(() => points.text == "1");
+                Assert.Equal(300, UpgradeSkillBufferData.instance.GetSkillCost());
+                Assert.Equal(4700, UpgradeSkillBufferData.instance.GetRestCoin());
+            }
+        }
+
         // The Archer (hero 2002, opened from the role list's row) has learned its Shot (100201_1, of
         // property 1); pressed in the Skill tab, its tip's third line names the property from the magic property table.
         [Fact]
