@@ -316,9 +316,8 @@ public sealed partial class BattleTowerDataMgr
         }
 
         /// <summary>
-        /// Shared send path. handleResp always runs, on success and on failure, and may receive
-        /// null. successCallback runs only when CheckResponse passes. onFailed defaults to
-        /// HandleError.
+        /// Shared send path. handleResp and then successCallback run only when CheckResponse
+        /// passes; handleResp may receive null. onFailed defaults to HandleError.
         /// </summary>
         static void SendBattleTowerReq<RespType>( BattleTowerServer.BattleTowerCommonReqMsg req, System.Action<RespType> handleResp, 
             System.Action successCallback, 
@@ -351,14 +350,8 @@ public sealed partial class BattleTowerDataMgr
                     }
                 else
                 {
-                    // Failed replies are still deserialized and handed to the handler, so the
-                    // local state reflects whatever body the server sent with the failure.
-                    if ( handleResp != null )
-                    {
-                        RespType realResp = ( resp == null || resp.rspBody == null ) ? null : ProtobufHelperExt.DeSerialize<RespType>( resp.rspBody );
-                        handleResp( realResp );
-                    }
-
+                    // A refused, mismatched or empty reply is not handed to the handler: the
+                    // handlers apply a reply as done (arm a started challenge, advance a floor).
                     if ( resp!=null && resp.tipsSpecified && !string.IsNullOrEmpty( resp.tips ) )
                     {
                         GameDebug.LogWarning( resp.tips );

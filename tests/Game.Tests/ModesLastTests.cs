@@ -41,9 +41,11 @@ namespace Game.Tests
         }
 
         // The battle tower's server answers each request in one envelope: the request's type and
-        // its typed reply as the body (bodies by request type; the main view's by default).
+        // its typed reply as the body (bodies by request type; the main view's by default); the
+        // request types in refused are answered as refused (RSP_FAIL), their body still sent.
         internal static List<BattleTowerServer.BattleTowerCommonReqMsg> BattleTower(GameSession s,
-            Dictionary<BattleTowerServer.ERequestType, ProtoBuf.IExtensible> bodies)
+            Dictionary<BattleTowerServer.ERequestType, ProtoBuf.IExtensible> bodies,
+            ICollection<BattleTowerServer.ERequestType> refused = null)
         {
             List<BattleTowerServer.BattleTowerCommonReqMsg> sent = new List<BattleTowerServer.BattleTowerCommonReqMsg>();
             s.Socket.SetReply(MsgDef.Command.BattleTower, r =>
@@ -52,6 +54,8 @@ namespace Game.Tests
                     new System.IO.MemoryStream(r.body.serialized_content));
                 lock (sent) sent.Add(req);
                 BattleTowerServer.BattleTowerCommonRspMsg rsp = new BattleTowerServer.BattleTowerCommonRspMsg { reqType = req.reqType, rspState = BattleTowerServer.EResponseState.RSP_SUCESS };
+                if (refused != null && refused.Contains(req.reqType))
+                    rsp.rspState = BattleTowerServer.EResponseState.RSP_FAIL;
                 ProtoBuf.IExtensible body;
                 if (bodies.TryGetValue(req.reqType, out body))
                     rsp.rspBody = ProtobufHelperExt.Serialize(body);
@@ -246,6 +250,51 @@ namespace Game.Tests
                 s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.BattleTowerTipView));
                 Assert.Equal("Climb the tower floor by floor",
                     UIManager.Instance.GetView(ViewID.BattleTowerTipView).transform.Find("offset/ScrollView/showLabel").GetComponent<UILabel>().text);
+            }
+        }
+
+        // The server refuses the floor's start: no floor fight was started, so a floor's end asked
+        // for after it is not sent.
+        [Fact]
+        public void BattleTowerRefusedStartSendsNoFloorEnd()
+        {
+            using (GameSession s = InMainCityAsRole(30, 30))
+            {
+                var bodies = new Dictionary<BattleTowerServer.ERequestType, ProtoBuf.IExtensible>
+                {
+                    { BattleTowerServer.ERequestType.CHALLENGE_START, new BattleTowerServer.ChallengeStartRspMsg { copyId = 70101 } },
+                };
+                var sent = BattleTower(s, bodies, new[] { BattleTowerServer.ERequestType.CHALLENGE_START });
+                bool started = false, refused = false;
+                BattleTowerDataMgr.NetMsg_BattleTower.ChallengeStart(1, 70101, () => started = true, (t, code, msg) => refused = true);
+                s.StepUntil(() => refused);
+
+                BattleTowerDataMgr.NetMsg_BattleTower.ChallengeEnd(new List<BattleTowerServer.RankingHeroInfoMsg>(), true, 1, null, null);
+                s.Steps(10);
+                Assert.False(started);
+                Assert.False(Sent(sent, BattleTowerServer.ERequestType.CHALLENGE_END));
+            }
+        }
+
+        // The server refuses a won floor's end: the best floor reached stays the server's (5).
+        [Fact]
+        public void BattleTowerRefusedFloorEndKeepsTheBestFloor()
+        {
+            using (GameSession s = InMainCityAsRole(30, 30))
+            {
+                var bodies = new Dictionary<BattleTowerServer.ERequestType, ProtoBuf.IExtensible>
+                {
+                    { BattleTowerServer.ERequestType.CHALLENGE_END, new BattleTowerServer.ChallengeEndRspMsg() },
+                };
+                BattleTower(s, bodies, new[] { BattleTowerServer.ERequestType.CHALLENGE_END });
+                OpenBattleTower(s, new BattleTowerServer.OpenMainViewRspMsg { highestFloor = 5 }, bodies);
+                bool started = false, refused = false;
+                BattleTowerDataMgr.NetMsg_BattleTower.ChallengeStart(6, null, () => started = true, null);
+                s.StepUntil(() => started);
+
+                BattleTowerDataMgr.NetMsg_BattleTower.ChallengeEnd(new List<BattleTowerServer.RankingHeroInfoMsg>(), true, 6, null, (t, code, msg) => refused = true);
+                s.StepUntil(() => refused);
+                Assert.Equal(5, BattleTowerDataMgr.Instance.battleTowerData._ServerData._OpenMainViewRspMsg.highestFloor);
             }
         }
             private static string ArmyHero(string id, int modeId)
