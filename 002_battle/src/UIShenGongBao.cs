@@ -54,8 +54,12 @@ public class UIShenGongBao : UILogicNode
         ChangeTabType(m_currentTabType);
         m_currentListItemId = ShenGongBaoDataManager.Instance.GetListItemId();
 
-        // Ticks once per second. Each tick redraws the countdown and lowers it by one.
-        BattleTimer.AddTimer(1.0f, 0, this.UpdateCD_Label);
+        // Ticks once per second. Each tick redraws the countdown and lowers it by one. No timer
+        // when ChangeTabType has closed the panel (server tab closed): nothing would remove it.
+        if (m_currentTabType != 1 || ShenGongBaoDataManager.Instance.GetServerTabIsOpen())
+        {
+            BattleTimer.AddTimer(1.0f, 0, this.UpdateCD_Label);
+        }
     }
 
     protected override void OnHide()
