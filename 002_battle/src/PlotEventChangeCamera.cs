@@ -2,7 +2,8 @@ using UnityEngine;
 
 /// <summary>
 /// Switches the active camera, either back to the main camera or to another event's object, and
-/// drives that camera's "Play" animation from timeline progress.
+/// starts that camera's "Play" animation: in play mode the animator plays it on its own, otherwise
+/// it is driven from timeline progress.
 /// </summary>
 public class PlotEventChangeCamera : PlotEventBase
 {
@@ -66,9 +67,12 @@ public class PlotEventChangeCamera : PlotEventBase
                         plotEventState = PlotEventState.Finished;
                     }
                 }
-                // This assignment overrides the Finished set just above, so even in play mode the
-                // event stays Running and is driven through the timer below.
-                plotEventState = PlotEventState.Running;
+                // In play mode the animator plays the camera itself and the event is Finished;
+                // otherwise it is driven through the timer below.
+                if (plotEventState != PlotEventState.Finished)
+                {
+                    plotEventState = PlotEventState.Running;
+                }
             }
         }
         if (plotEventState == PlotEventState.Running)

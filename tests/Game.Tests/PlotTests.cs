@@ -138,14 +138,21 @@ namespace Game.Tests
                 loader.Load("{ \"totalTime\": \"1\", \"anchors\": ["
                     + "{ \"progress\": \"0.2\", \"colorID\": \"1\", \"plotEvents\": [ { \"name\": \"hero\", \"id\": \"1\", \"plotEventType\": \"addActor\","
                     + " \"data\": { \"occupation\": \"0\", \"actorID\": \"1001\", \"pathActor\": \"\", \"pathController\": \"Assets/PlotEdit/hero.controller\","
+                    + " \"posX\": \"0\", \"posY\": \"0\", \"posZ\": \"0\", \"rotationX\": \"0\", \"rotationY\": \"0\", \"rotationZ\": \"0\" } },"
+                    + " { \"name\": \"camera\", \"id\": \"4\", \"plotEventType\": \"addActor\","
+                    + " \"data\": { \"occupation\": \"0\", \"actorID\": \"1001\", \"pathActor\": \"\", \"pathController\": \"Assets/PlotEdit/hero.controller\","
                     + " \"posX\": \"0\", \"posY\": \"0\", \"posZ\": \"0\", \"rotationX\": \"0\", \"rotationY\": \"0\", \"rotationZ\": \"0\" } } ] },"
                     + "{ \"progress\": \"0.4\", \"colorID\": \"2\", \"plotEvents\": [ { \"name\": \"run\", \"id\": \"2\", \"plotEventType\": \"changeMotion\","
-                    + " \"data\": { \"bindid\": \"1\", \"bindmotion\": \"run\", \"cycle\": \"0\" } } ] } ] }");
+                    + " \"data\": { \"bindid\": \"1\", \"bindmotion\": \"run\", \"cycle\": \"0\" } } ] },"
+                    + "{ \"progress\": \"0.6\", \"colorID\": \"3\", \"plotEvents\": [ { \"name\": \"look\", \"id\": \"3\", \"plotEventType\": \"changeCamera\","
+                    + " \"data\": { \"isorigin\": \"0\", \"bindid\": \"4\" } } ] } ] }");
                 for (int i = 0; i < 20; i++) FrameLoop.Step();
-                Animator animator = GameObject.Find("1001").GetComponentInChildren<Animator>();
+                Animator animator = PlotAnimationManager.Instance.GetPlotEventByID(1).GetEventTransform().GetComponentInChildren<Animator>();
                 Assert.NotNull(animator.GetComponent<AnimationControl>());
                 Assert.True(animator.GetCurrentAnimatorStateInfo(0).IsName("run"));
                 Assert.Equal(PlotEventAnchorState.Finished, PlotAnimationManager.Instance.timeLine.listPlotEventAnchor[1].anchorState);
+                // A camera change at 0.6 to a second actor added at 0.2 likewise leaves its Play to the animator and is done.
+                Assert.Equal(PlotEventAnchorState.Finished, PlotAnimationManager.Instance.timeLine.listPlotEventAnchor[2].anchorState);
             });
         }
     }
