@@ -139,12 +139,19 @@ public class ActivityRedEnvelopeTypeItem : SynItem,IActivityItem
 
     /// <summary>
     /// The activity is listed from its start time up to the reward deadline, not up to EndTime, and
-    /// only at or above the level limit.
+    /// only at or above the level limit. The override times are used when present, as in
+    /// CanGainReward.
     /// </summary>
     public bool Open()
     {
+        long startTime = 0, endTime = 0;
+        if (ActivityModifyDataHolder.Instance.GetActivityTime(CfgId, Cfg.Version, out startTime, out endTime) == false)
+        {
+            startTime = Cfg.StartTime;
+            endTime = Cfg.GetRewardTime;
+        }
         //时间限制
-        bool isOpened = Cfg.StartTime <= TimeUtil.GetServerTime() && TimeUtil.GetServerTime() < Cfg.GetRewardTime;
+        bool isOpened = startTime <= TimeUtil.GetServerTime() && TimeUtil.GetServerTime() < endTime;
         bool isFit = GameData.MainRole.Level >= Cfg.LevelLimit;
         return isOpened&&isFit;
     }
