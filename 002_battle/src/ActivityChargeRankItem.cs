@@ -22,11 +22,19 @@ public class ActivityChargeRankItem : SynItem, IActivityItem
     }
 
     /// <summary>
-    /// Uses only the configured window, with the end instant excluded, plus the level limit.
+    /// Uses the configured window, or the server's override of it as the view's countdown does, with
+    /// the end instant excluded, plus the level limit.
     /// </summary>
     public bool Open()
     {
-        bool blnTime = Cfg.StartTime <= TimeUtil.GetServerTime() && TimeUtil.GetServerTime() < Cfg.EndTime;
+        long startTime = 0;
+        long endTime = 0;
+        if (!ActivityModifyDataHolder.Instance.GetActivityTime(cfgId, Cfg.Version, out startTime, out endTime))
+        {
+            startTime = Cfg.StartTime;
+            endTime = Cfg.EndTime;
+        }
+        bool blnTime = startTime <= TimeUtil.GetServerTime() && TimeUtil.GetServerTime() < endTime;
         bool blnLevel = NSGameData.GameData.MainRole.Level >= Cfg.LevelLimit;
         return blnTime && blnLevel;
     }

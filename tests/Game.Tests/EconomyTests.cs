@@ -825,7 +825,7 @@ namespace Game.Tests
                     + "\"startViceTime\":\"202401010000\",\"endViceTime\":\"202402010000\"}}";
                 s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.K_MODIFY_DATA_TYPE, DataSyn.eSynOpType.SOT_AddList,
                     string.Format(moved, 701), string.Format(moved, 1201), string.Format(moved, 501), string.Format(moved, 101),
-                    string.Format(moved, 201), string.Format(moved, 301)));
+                    string.Format(moved, 201), string.Format(moved, 301), string.Format(moved, 1001), string.Format(moved, 1101)));
                 System.Action<DataSyn.eSynType, string> push = (type, json) =>
                     s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(type, DataSyn.eSynOpType.SOT_AddSingle, json));
                 push(DataSyn.eSynType.K_ACTIVITY_DAILY_DISCOUNT, "{\"id\":\"h1\",\"cfgId\":\"701\",\"closed\":false,\"subItemList\":[]}");
@@ -835,7 +835,9 @@ namespace Game.Tests
                 push(DataSyn.eSynType.K_ACTIVITY_DAILY_TYPE, "{\"id\":\"d1\",\"cfgid\":\"201\",\"subItemList\":[]}");
                 push(DataSyn.eSynType.K_ACTIVITY_VITALITY_TYPE, "{\"id\":\"v1\",\"cfgId\":\"701\",\"activeCount\":12,\"subItemList\":[]}");
                 push(DataSyn.eSynType.K_ACTIVITY_DAILY_RECHARGE, "{\"id\":\"c1\",\"cfgId\":\"301\",\"finishCount\":0,\"closed\":false,\"subItemList\":[]}");
-                s.StepUntil(() => ActivityOpenItems.GetOpenItems().Count == 7);
+                push(DataSyn.eSynType.K_ACTIVITY_RED_ENVELOPE, "{\"id\":\"re1\",\"cfgId\":\"1001\",\"closed\":false,\"istaken\":false,\"day\":3,\"goldCount\":0,\"subItemList\":[]}");
+                push(DataSyn.eSynType.activityChargeRank, "{\"id\":1,\"cfgId\":\"1101\",\"version\":1,\"finishCount\":0,\"hasViewed\":true}");
+                s.StepUntil(() => ActivityOpenItems.GetOpenItems().Count == 9);
                 // The activities' list holds them all, but none is open.
                 Assert.Empty(ActivityOpenItems.GetOpenItems().FindAll(a => a.Open()).ConvertAll(a => a.CfgId));
             }
