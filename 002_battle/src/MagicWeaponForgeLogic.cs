@@ -652,7 +652,11 @@ internal class MagicWeaponForgeLogic
         if (tagData != null)
         {
             int hasLevel = 1;
-            int.TryParse(tagData.getExtendAttr(ItemBag.EItemAttributeType.MagicLevel), out hasLevel);
+            int parsed;
+            if (int.TryParse(tagData.getExtendAttr(ItemBag.EItemAttributeType.MagicLevel), out parsed))
+            {
+                hasLevel = parsed;
+            }
             instance.advanceView.UpdateView(magicModelId, instance.advancedOldModelId, hasLevel);
         }
         // The current model is remembered as the "old" model for the next advance view.
