@@ -24,8 +24,14 @@ public class UISecretTip : UIBaseView
 		ViewData viewData = new ViewData();
 		viewData.data = new object[]{type};
 
+		// The popup list runs activeEvent itself when it shows the tip; only a tip already showing,
+		// which the list does not show again, is set up here.
+		bool showing = UIManager.Instance.IsOnShowing(ViewID.UIStoreTipsView);
 		UISecretTip view = UIManager.Instance.CreateViewToPopupList<UISecretTip>(ViewID.UIStoreTipsView, viewData, activeEvent);
-		initView(view);
+		if (showing)
+		{
+			initView(view);
+		}
 
 		return view;
 	}

@@ -195,6 +195,23 @@ namespace Game.Tests
             }
         }
 
+        // Pop-ups opened in the pop-up queue while a request holds it (as the battle result's) wait there; each is set
+        // up once, as the queue shows it: the store tip.
+        [Fact]
+        public void PopupsQueuedWhileTheQueueIsHeldAreSetUpOnceAsTheyShow()
+        {
+            using (GameSession s = GameSession.InMainCity())
+            {
+                List<View> setUp = new List<View>();
+                UIManager.Instance.ExecutePopupEvent(UISeqPopupExecuteEvent.Wait);
+                UISecretTip.Show(eStoreType.Secret, view => setUp.Add(view));
+                Assert.Empty(setUp);
+                UIManager.Instance.ExecutePopupEvent(UISeqPopupExecuteEvent.ToShow);
+                Assert.Equal(new[] { UIManager.Instance.GetView(ViewID.UIStoreTipsView) }, setUp);
+                UIManager.Instance.CloseView(ViewID.UIStoreTipsView);
+            }
+        }
+
         // A tower floor's head asks the server for its opponent and opens the fight panel on it; the panel's fight
         // button opens the embattle of the floor's copy (tower table), whose fight button asks for the floor's battle.
         // The floor's copy (150001, level type 5, scene type 4: the mode plays the server's armies) is fought to its
