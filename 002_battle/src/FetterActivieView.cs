@@ -17,9 +17,10 @@ public class FetterActivieView : UIBaseView
 	public FetterActivieView() { }
 	
 	/// <summary>
-	/// Opens the view either directly or queued in the popup list. InitView runs twice: once on the
-	/// returned instance immediately, and again from the show callback when the view becomes
-	/// active, so it must tolerate repeat calls.
+	/// Opens the view either directly or queued in the popup list. InitView runs on the instance
+	/// ShowView returns; in the popup list the show callback runs it when the list shows the view,
+	/// and here only for a view already showing, which the list does not show again. The callback
+	/// runs again when the view is recovered, so InitView must tolerate repeat calls.
 	/// </summary>
 	public static void Show(Action<FetterActivieView> InitView, ViewData viewData, bool toPopupList = false)
 	{
@@ -33,6 +34,7 @@ public class FetterActivieView : UIBaseView
 			}
 		};
 		FetterActivieView view = null;
+		bool showing = UIManager.Instance.IsOnShowing(ViewID.UI_FetterActive);
 		if (toPopupList)
 		{
 			view = UIManager.Instance.CreateViewToPopupList<FetterActivieView>(ViewID.UI_FetterActive, viewData, onShowCallback);
@@ -42,7 +44,10 @@ public class FetterActivieView : UIBaseView
 			view = UIManager.Instance.ShowView<FetterActivieView>(ViewID.UI_FetterActive,viewData, onShowCallback);
 		}
 		
-		InitView(view);
+		if (!toPopupList || showing)
+		{
+			InitView(view);
+		}
 	}
 	
 	/// <summary>

@@ -196,7 +196,7 @@ namespace Game.Tests
         }
 
         // Pop-ups opened in the pop-up queue while a request holds it (as the battle result's) wait there; each is set
-        // up once, as the queue shows it: the store tip.
+        // up once, as the queue shows it: the store tip and the fetter activation.
         [Fact]
         public void PopupsQueuedWhileTheQueueIsHeldAreSetUpOnceAsTheyShow()
         {
@@ -209,6 +209,14 @@ namespace Game.Tests
                 UIManager.Instance.ExecutePopupEvent(UISeqPopupExecuteEvent.ToShow);
                 Assert.Equal(new[] { UIManager.Instance.GetView(ViewID.UIStoreTipsView) }, setUp);
                 UIManager.Instance.CloseView(ViewID.UIStoreTipsView);
+
+                setUp.Clear();
+                UIManager.Instance.ExecutePopupEvent(UISeqPopupExecuteEvent.Wait);
+                FetterActivieView.Show(view => setUp.Add(view), new ViewData { data = new List<IBaseFetter>() }, true);
+                Assert.Empty(setUp);
+                UIManager.Instance.ExecutePopupEvent(UISeqPopupExecuteEvent.ToShow);
+                Assert.Equal(new[] { UIManager.Instance.GetView(ViewID.UI_FetterActive) }, setUp);
+                UIManager.Instance.CloseView(ViewID.UI_FetterActive);
             }
         }
 
