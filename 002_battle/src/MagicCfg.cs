@@ -82,10 +82,13 @@ public static class MagicItemExt
 		// The config lookup result is not used; the level comes only from the item's extend
 		// attribute.
 		MagicCfg magic = ItemCfgHelper.instance.GetConfig (curSelectMagic.modelId) as MagicCfg;
+		// A missing or unparsable attribute keeps the initial level 1.
 		int level = 1;
-		// If the attribute is missing or unparsable, TryParse sets level to 0, so the initial 1 is
-		// never returned.
-		int.TryParse(curSelectMagic.getExtendAttr(ItemBag.EItemAttributeType.Magic_Level), out level);
+		int parsed;
+		if (int.TryParse(curSelectMagic.getExtendAttr(ItemBag.EItemAttributeType.Magic_Level), out parsed))
+		{
+			level = parsed;
+		}
 		return level;
 	}
 

@@ -74,8 +74,8 @@ namespace Game.Tests
             }
         }
 
-        // A whole weapon synced without its aptitude attribute is at its config's first aptitude (the Sword's 10): the
-        // magic view shows its power and its smelting cost at that aptitude.
+        // A whole weapon synced without its aptitude and level attributes is at its config's first aptitude (the
+        // Sword's 10) and at level 1: the magic view shows that level, its power and its smelting cost.
         [Fact]
         public void WeaponWithoutAnAptitudeIsAtItsFirstAptitude()
         {
@@ -84,11 +84,13 @@ namespace Game.Tests
                 s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.RoleMajorData, DataSyn.eSynOpType.SynOp_Update,
                     "{\"id\":\"r-player1\",\"coin\":5000,\"gold\":0}"));
                 s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.MagicData, DataSyn.eSynOpType.E_SYN_UPDATE,
-                    "{\"id\":\"m-player1\",\"modelId\":602001,\"allExtendAttr\":{\"2\":\"1\"}}"));
+                    "{\"id\":\"m-player1\",\"modelId\":602001,\"allExtendAttr\":{}}"));
                 s.StepUntil(() => GameData.MainRole.Coin == 5000
-                    && GameData.MainRole.GetMagic().getExtendAttr(ItemBag.EItemAttributeType.Magic_Aptitude) == null);
+                    && GameData.MainRole.GetMagic().getExtendAttr(ItemBag.EItemAttributeType.Magic_Aptitude) == null
+                    && GameData.MainRole.GetMagic().getExtendAttr(ItemBag.EItemAttributeType.Magic_Level) == null);
 
                 OpenSmeltTab(s);
+                Assert.Equal("Lv.1", Label(ViewID.UI_MagicNew, "offset/RightViewRoot/Upgrade/RightPanel/MagicInfo/Level"));
                 Assert.Equal("Power: 700", Label(ViewID.UI_MagicNew, "offset/RightViewRoot/Upgrade/RightPanel/MagicInfo/Fighting"));
                 Assert.Equal("5000/1000", Label(ViewID.UI_MagicNew, "offset/RightViewRoot/Melting/BottemPanel/Table/item_0/Num"));
             }
