@@ -48,10 +48,13 @@ class MagicDataMgr
 
 
         //法宝等级
+        // A missing or unparsable level keeps the initial level 1.
         int magicLevel = 1;
-        // A level that fails to parse becomes 0, not 1, because TryParse overwrites the initial
-        // value on failure.
-        int.TryParse( itemData.getExtendAttr( tagItemData.EItemAttributeType_MagicWeaponLevel ), out magicLevel );
+        int parsed;
+        if (int.TryParse( itemData.getExtendAttr( tagItemData.EItemAttributeType_MagicWeaponLevel ), out parsed ))
+        {
+            magicLevel = parsed;
+        }
         MagicExpCfg MagicExpCfg = ItemCfgHelper.instance.getMagicExpCfg( magicLevel );
 
 
