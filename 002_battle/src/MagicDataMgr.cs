@@ -48,13 +48,8 @@ class MagicDataMgr
 
 
         //法宝等级
-        // A missing or unparsable level keeps the initial level 1.
-        int magicLevel = 1;
-        int parsed;
-        if (int.TryParse( itemData.getExtendAttr( tagItemData.EItemAttributeType_MagicWeaponLevel ), out parsed ))
-        {
-            magicLevel = parsed;
-        }
+        // A missing or unparsable level is level 1.
+        int magicLevel = itemData.GetLevel();
         MagicExpCfg MagicExpCfg = ItemCfgHelper.instance.getMagicExpCfg( magicLevel );
 
 

@@ -651,12 +651,7 @@ internal class MagicWeaponForgeLogic
         }
         if (tagData != null)
         {
-            int hasLevel = 1;
-            int parsed;
-            if (int.TryParse(tagData.getExtendAttr(ItemBag.EItemAttributeType.MagicLevel), out parsed))
-            {
-                hasLevel = parsed;
-            }
+            int hasLevel = tagData.GetLevel();
             instance.advanceView.UpdateView(magicModelId, instance.advancedOldModelId, hasLevel);
         }
         // The current model is remembered as the "old" model for the next advance view.
