@@ -31,9 +31,8 @@ public class OpenRedPacketView : UIBaseView
     }
     public void UpdateView(OpenRedPacketViewData viewData)
     {
-        // Only the first reward's count goes on the packet label. A non-null but empty list throws
-        // here.
-        if (viewData.Rewards != null && viewData.Rewards[0] != null)
+        // Only the first reward's count goes on the packet label; an empty list leaves it as it is.
+        if (viewData.Rewards != null && viewData.Rewards.Count > 0 && viewData.Rewards[0] != null)
             goldNum.text = viewData.Rewards[0].GoodsCount.ToString();
         StartCoroutine("ShowReward", viewData);
     }

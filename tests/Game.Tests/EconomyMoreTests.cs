@@ -182,5 +182,18 @@ namespace Game.Tests
                 EconomyGameTests.CloseActivities(s, view);
             }
         }
+
+        [Fact]
+        public void RedPacketOpenedWithAnEmptyRewardListStillClosesAfterItsEffect()
+        {
+            using (GameSession s = GameSession.InMainCity())
+            {
+                // As a claim's reply opens it, with no rewards in the list: the packet shows, and after its two
+                // seconds' effect closes before the reward list.
+                OpenRedPacketLogic.Instance.Show(new List<ActivityCfgGoods>());
+                Assert.True(UIManager.Instance.IsOnShowing(ViewID.UI_OpenRedPacket));
+                s.StepUntil(() => !UIManager.Instance.IsOnShowing(ViewID.UI_OpenRedPacket), 10, realTime: false);
+            }
+        }
     }
 }
