@@ -42,7 +42,7 @@ public class ActivityLimitHeroRewardView : UIBaseView
     }
 
     /// <summary>
-    /// Finish shows a tip, CanTake sends the claim, and NotFinish closes the popup. Any other
+    /// Finish shows a tip, CanTake sends the claim, and ConditionNotMatch closes the popup. Any other
     /// status leaves callBack null.
     /// </summary>
     private void SetBtnGainStatus(ActivityLimitHeroViewData viewData ,ActivityLimitHeroBoxCfg boxCfg)
