@@ -1078,5 +1078,41 @@ namespace Game.Tests
                 BattleRun.Leave(s);
             }
         }
+
+        // Stage 1-1's wolf (monster 200101) as a wave spawns it, from a monster row naming AI group 7, whose one rule
+        // (monsterAI.csv 701: life below 40%, fire the ultimate) is the wolf's: at a tenth of its life the rule fires
+        // the ultimate, whose 2 s then hold its common cooldown.
+        [Fact]
+        public void AWaveMonsterTakesTheRulesOfItsRowsAiGroup()
+        {
+            using (GameSession s = GameSession.InMainCity())
+            {
+                Monster wolf = ICfgHelper<MonsterHelper, Monster>.instance.GetCfg("200101");
+                var names = new List<string> { "key", "Remarks" };
+                var values = new List<string> { wolf.Id, wolf.name };
+                foreach (System.Reflection.FieldInfo f in typeof(Monster).GetFields())
+                {
+                    names.Add(f.Name);
+                    values.Add(f.Name == "AIGroupId" ? "7" : System.Convert.ToString(f.GetValue(wolf)).Replace(",", "/comma"));
+                }
+                Monster row = BeanCopyUtil.FromCsvString<Monster>(names, string.Join(",", values));
+                Character monster = MonsterCreator.Instance.CreateMonster(new BattleMonsterData(row.Id, 0, 0, row));
+                try
+                {
+                    monster.skillControl.GetSkillBox().AddUnique(new SkillCfgWraper(new CONFIG_battle.skillEffect(null, null, 0f, 0f, 0, 2f)));
+                    monster.fightForceControl.Data.curLife = monster.fightForceControl.Data.life / 10;
+                    var rules = (EventTriggerAgent)typeof(AutoAttackAgent).GetField("m_eventTriggerAgent", System.Reflection.BindingFlags.NonPublic
+                        | System.Reflection.BindingFlags.Instance).GetValue(AutoAttackAgentPool.Instance.m_agentPool[monster]);
+                    rules.UpdateCD(1.5f);
+                    Assert.Equal(Behave.Runtime.BehaveResult.Success, rules.Tick());
+                    Assert.Equal(2f, rules.eventTime);
+                }
+                finally
+                {
+                    AutoAttackAgentPool.Instance.Remove(monster);
+                    UnityEngine.Object.DestroyImmediate(monster.gameObject);
+                }
+            }
+        }
     }
 }

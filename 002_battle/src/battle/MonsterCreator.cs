@@ -28,8 +28,8 @@ namespace battle
                 return null;
             }
             var ai = monster.gameObject.AddComponent<MonsterAI>();
-            ai.Init(monster);
             ai.aIGroupId = battleMonster.monster.AIGroupId;
+            ai.Init(monster);
 
             positionAndScale(monster, battleMonster.monster, battleMonster.xPosition, battleMonster.zPosition);
 
@@ -85,8 +85,8 @@ namespace battle
             }
 
             var ai = monster.gameObject.AddComponent<MonsterAI>();
-            ai.Init(monster);
             ai.aIGroupId = monsterCfg.AIGroupId;
+            ai.Init(monster);
 
             positionAndScale(monster, monsterCfg, roleData.PositionOffset.x, roleData.PositionOffset.z);
 
