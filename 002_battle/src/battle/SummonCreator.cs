@@ -207,8 +207,8 @@ namespace battle
             SummonAI ai = unit.gameObject.AddComponent<SummonAI>();
             // A short attack delay before Init.
             ai.setAttackDelay(0.01f);
-            ai.Init(unit, hideBool);
             ai.aIGroupId = summonCfg.AIGroupId;
+            ai.Init(unit, hideBool);
         }
 
         void AddRunAI(Character unit, Character parent, float minSpeed, float maxSpeed)
