@@ -122,8 +122,8 @@ public class FastUpgradeRoleItem : MonoBehaviour
         var thisLvExp = addExp + role.CurExp + lastLvExp;
         if (thisLvExp < mainRoleCfg.heroFullExp)
         {
-            // Searches downward from the player's level for the level whose range (previous
-            // heroFullExp, own heroFullExp] holds the total. Example: thresholds 100 and 250 with
+            // Searches downward from the player's level for the level whose range [previous
+            // heroFullExp, own heroFullExp) holds the total. Example: thresholds 100 and 250 with
             // total 180 give level 2 and 80 within it.
             for (var lv = mainRoleLevel; lv >= heroLevel; lv--)
             {
@@ -134,7 +134,7 @@ public class FastUpgradeRoleItem : MonoBehaviour
                 {
                     lastLvExp = lastLvCfg.heroFullExp;
                 }
-                if (lastLvExp >= thisLvExp || thisLvExp > cfg.heroFullExp)
+                if (lastLvExp > thisLvExp || thisLvExp >= cfg.heroFullExp)
                 {
                     continue;
                 }

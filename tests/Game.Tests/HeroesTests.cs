@@ -673,6 +673,33 @@ namespace Game.Tests
             }
         }
 
+        // Heroes, experience preview: a hero with no exp yet in its level 5 (the player is level 10) is far from the
+        // cap; a click on the exp pill previews it on the hero's row and sends the pill without the cap tip.
+        [Fact]
+        public void APillOnAHeroWithNoExpInItsLevelShowsNoCapTip()
+        {
+            using (GameSession s = GameSession.InMainCity())
+            {
+                SyncItem(s, "i1", 801001, 5);
+                UnityEngine.Transform role = RoleScreenOnTheHero(s);
+                UICamera.Click(role.Find("offset/name/exp/Button").gameObject);
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.FastUpgrade));
+                FastUpgradeView view = (FastUpgradeView)UIManager.Instance.GetView(ViewID.FastUpgrade);
+                s.Socket.SetReply(MsgDef.Command.HeroCmd, request =>
+                {
+                    HeroService.MsgHeroResponse used = HeroReply(HeroService.eHeroType.USE_EXP, HeroService.eHeroResultType.SUCCESS);
+                    used.moderId = "h1";
+                    return used;
+                });
+
+                UICamera.Click(view.transform.Find("offset/Baoshi").GetChild(0).Find("bg").gameObject);
+                s.StepUntil(() => s.Count(MsgDef.Command.HeroCmd) == 1);
+                s.Steps(5);
+                Assert.Equal("5", view.selectedRoleItem.transform.Find("bg/Lv_bg/99").GetComponent<UILabel>().text);
+                Assert.False(UIManager.Instance.IsOnShowing(ViewID.MsgTips));
+            }
+        }
+
         static void SyncHeroAttributes(GameSession s, string hero, int fighting, int life)
         {
             s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.RoleAttrData, DataSyn.eSynOpType.UpdateSingle,
