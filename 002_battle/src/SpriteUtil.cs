@@ -61,10 +61,7 @@ public static class SpriteUtil
     /// </summary>
     public static string GetHeroQuality(eHeroQuality quality)
     {
-        tagPlayerData data = GameData.MainRole;
-        RoleQualityCfg cfg = RoleQualityCfgHelper.instance.GetCfg(data.QualityId);
-
-        int type = cfg != null ? cfg.quality : 0;
+        int type = (int)quality;
 
         return BaseQualityInfo.Instance(type, QualityInfoType.COMMON).GetColortBG();       
     }
