@@ -482,8 +482,12 @@ public class tagPlayerData : tagRoleData, IHeroData
     /// </summary>
     public int MaxPower
     {
-        // Returns the same value as Power.
-        get { return m_nPower; }
+        // The upgrade table's cap for the current level, as the top bar shows it; 0 when the level has no row.
+        get
+        {
+            RoleUpgradeCfg cfg = RoleUpgradeCfgHelper.instance.GetConfig(Level);
+            return cfg != null ? cfg.maxPower : 0;
+        }
     }
 
     /// <summary>
