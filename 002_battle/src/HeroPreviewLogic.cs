@@ -22,10 +22,9 @@ public class HeroPreviewLogic
     /// <param name="roleIds">需要查看的roleId数组</param>
     public static void Show(string roleId, List<RoleCfg> roleIds)
     {
-        // The Lua path receives only the list, not roleId.
         if (CSharpFunctionToLua.Check("HeroPreviewLogic", "Show"))
         {
-            CSharpFunctionToLua.CallLuaFunction("HeroPreviewLogic", "Show", new object[] { roleIds });
+            CSharpFunctionToLua.CallLuaFunction("HeroPreviewLogic", "Show", new object[] { roleId, roleIds });
             return;
         }
         logic.cfg = ICfgHelper<RoleCfgHelper, RoleCfg>.instance.GetCfg(roleId);
