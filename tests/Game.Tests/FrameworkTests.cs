@@ -526,5 +526,27 @@ namespace Game.Tests
                 Assert.Equal(0, s.Count(MsgDef.Command.ChatMessage));
             }
         }
+
+        // A destroy observable (the gamble view's front cards) that nobody holds any more is collected; its destroy
+        // stream closes on the game's thread, at a frame, not on the collector's thread.
+        [Fact]
+        public void ACollectedDestroyObservableClosesItsStreamOnTheGameThread()
+        {
+            using (GameSession s = GameSession.AtLoginScreen())
+            {
+                int closedOn = 0;
+                SubscribeToADroppedDestroyObservable(() => closedOn = System.Threading.Thread.CurrentThread.ManagedThreadId);
+                GC.Collect();
+                GC.WaitForPendingFinalizers();
+                s.StepUntil(() => closedOn != 0);
+                Assert.Equal(System.Threading.Thread.CurrentThread.ManagedThreadId, closedOn);
+            }
+        }
+
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        static void SubscribeToADroppedDestroyObservable(Action onClose)
+        {
+            FRP.DestroyObservable.Create().destObs.Subscribe((d, isClose) => { if (isClose) onClose(); });
+        }
     }
 }

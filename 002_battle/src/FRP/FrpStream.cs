@@ -260,7 +260,8 @@ namespace FRP
         }
 
         ~DestroyObservable () {
-            ((IEventStreamSink<FP.Dummy>)dest).Dispose();
+            // The finalizer runs on the collector's thread: the close goes to the UI thread.
+            MultiTasks.UIThreadEventMgr.CheckRunInUIThread(((IEventStreamSink<FP.Dummy>)dest).Dispose);
         }
     }
 }
