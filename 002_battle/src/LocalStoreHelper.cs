@@ -122,17 +122,20 @@ public static class LocalStoreHelper
                     case TypeCode.Int16:
                     case TypeCode.UInt16:
                     case TypeCode.Int32:
-                    case TypeCode.UInt32:
-                    case TypeCode.Int64:
-                    case TypeCode.UInt64:
                     // Never reached, since decimal is not primitive; decimal reads fall through to
                     // the EncodeObject check.
                     case TypeCode.Decimal:
 						{
-							// 64-bit and unsigned values only round-trip within int range, because
-							// Save narrows them with Convert.ToInt32.
 							int ivalue = PlayerPrefs.GetInt(tkey);
 							value = (T)Convert.ChangeType(ivalue, type);
+							return true;
+						}
+                    case TypeCode.UInt32:
+                    case TypeCode.Int64:
+                    case TypeCode.UInt64:
+						{
+							// Save keeps these as text, since an int cannot hold them.
+							value = (T)Convert.ChangeType(PlayerPrefs.GetString(tkey), type);
 							return true;
 						}
                     case TypeCode.String:
@@ -189,21 +192,20 @@ public static class LocalStoreHelper
                 case TypeCode.Int16:
                 case TypeCode.UInt16:
                 case TypeCode.Int32:
-                case TypeCode.UInt32:
-                case TypeCode.Int64:
-                case TypeCode.UInt64:
                 case TypeCode.Decimal:
                     {
-                        // Convert.ToInt32 throws OverflowException for values outside int range,
-                        // for example 3000000000u.
+                        // Convert.ToInt32 throws OverflowException for decimals outside int range.
                         var d = Convert.ToInt32((object)value);
 						PlayerPrefs.SetInt(tkey, d);
 						break;
 					}
 
+                case TypeCode.UInt32:
+                case TypeCode.Int64:
+                case TypeCode.UInt64:
                 default:
-                    // Bools, strings and enums are stored as text; a null reference value throws
-                    // here.
+                    // Bools, strings and the integers an int cannot hold (unsigned 32-bit and 64-bit)
+                    // are stored as text; a null reference value throws here.
                     var str = value.ToString();
 					PlayerPrefs.SetString(tkey, str);
                     break;

@@ -548,5 +548,20 @@ namespace Game.Tests
         {
             FRP.DestroyObservable.Create().destObs.Subscribe((d, isClose) => { if (isClose) onClose(); });
         }
+
+        // The role's local store keeps a value an int cannot hold (a time in milliseconds, an unsigned count above
+        // int range) and gives it back.
+        [Fact]
+        public void LocalStoreKeepsAndGivesBackValuesAnIntCannotHold()
+        {
+            using (GameSession s = GameSession.AtLoginScreen())
+            {
+                LocalStoreHelper.Save(LocalStoreKeys.DecomposeMagic, 1700000000000L);
+                Assert.Equal(1700000000000L, LocalStoreHelper.Get<long>(LocalStoreKeys.DecomposeMagic));
+                LocalStoreHelper.Save(LocalStoreKeys.DecomposeMagic, 3000000000u);
+                Assert.Equal(3000000000u, LocalStoreHelper.Get<uint>(LocalStoreKeys.DecomposeMagic));
+                LocalStoreHelper.DeleteKey(LocalStoreKeys.DecomposeMagic);
+            }
+        }
     }
 }
