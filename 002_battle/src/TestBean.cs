@@ -16,8 +16,8 @@ public class TestBean
 
     public int Id
     {
-        get { return (int)beanEncoder.Get(this, "Id"); }
-        set { beanEncoder.Set(this, "Id", value); }
+        get { return (int)beanEncoder.Get(this, "id"); }
+        set { beanEncoder.Set(this, "id", value); }
     }
 
     public float Speed

@@ -57,6 +57,18 @@ namespace Game.Tests
             Array.Resize(ref body, 6);
             Assert.Null(DataCoder.DecodeRecieveData(body));
         }
+
+        // A bean whose fields the bean encoder guards in memory (TestBean: id and speed) sets and gives back its id.
+        [Fact]
+        public void GuardedBeanSetsAndGivesBackItsId()
+        {
+            TestBean bean = new TestBean();
+            bean.InitPrtc();
+            bean.Id = 7;
+            bean.Speed = 1.5f;
+            Assert.Equal(7, bean.Id);
+            Assert.Equal(1.5f, bean.Speed);
+        }
     }
 
     /// <summary>
