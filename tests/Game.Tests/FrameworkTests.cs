@@ -69,6 +69,27 @@ namespace Game.Tests
             Assert.Equal(7, bean.Id);
             Assert.Equal(1.5f, bean.Speed);
         }
+
+        public class Tuning
+        {
+            public int[] steps;
+            public float[] Rates { get; set; }
+        }
+
+        // The AI's config reader fills an array member from its nested dictionary of indexed entries (a0, a1, ...),
+        // a field and a property alike.
+        [Fact]
+        public void ConfigReaderFillsArrayMembersFromIndexedEntries()
+        {
+            var root = new System.Collections.Generic.Dictionary<string, object>
+            {
+                { "steps", new System.Collections.Generic.Dictionary<string, object> { { "a0", "3" }, { "a1", "5" } } },
+                { "Rates", new System.Collections.Generic.Dictionary<string, object> { { "a0", "0.5" } } },
+            };
+            Tuning tuning = (Tuning)Welrovo.AI.XMLSerializer.From(root, new Tuning());
+            Assert.Equal(new[] { 3, 5 }, tuning.steps);
+            Assert.Equal(new[] { 0.5f }, tuning.Rates);
+        }
     }
 
     /// <summary>

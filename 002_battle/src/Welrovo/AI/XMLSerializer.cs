@@ -43,10 +43,11 @@ namespace Welrovo.AI
                         object value = Configer.GetValueOfType(entry.Value as string, fieldInfo.FieldType);
                         fieldInfo.SetValue(ret, value);
                     }
-                    else if (entry.Value is Dictionary<string, object>)
+                    else if (entry.Value is Dictionary<string, object> && !fieldInfo.FieldType.IsArray)
                     {
                         // Makes a new instance of the field type with its parameterless
-                        // constructor and fills it from the nested dictionary.
+                        // constructor and fills it from the nested dictionary. An array has no such
+                        // constructor: its dictionary goes to the Type overload below.
                         object sub = Activator.CreateInstance(fieldInfo.FieldType);
                         From(entry.Value as Dictionary<string, object>, sub);
                         fieldInfo.SetValue(ret, sub);
@@ -74,7 +75,7 @@ namespace Welrovo.AI
                         object value = Configer.GetValueOfType(entry.Value as string, propInfo.PropertyType);
                         propInfo.SetValue(ret, value, null);
                     }
-                    else if (entry.Value is Dictionary<string, object>)
+                    else if (entry.Value is Dictionary<string, object> && !propInfo.PropertyType.IsArray)
                     {
                         // Same as the field case, using the property type.
                         object sub = Activator.CreateInstance(propInfo.PropertyType);
