@@ -424,5 +424,32 @@ namespace Game.Tests
                 Assert.False(UIManager.Instance.IsOnShowing(ViewID.EmbattleView));
             }
         }
+
+        // The honour valley's three teams (HonourEmBattleLogic.Show, as its Lua control opens them):
+        // on the last team the confirm button sends the teams (HonourInfo, Team); the server refuses
+        // them with its message, which shows, and the embattle stays open and in use: its back button
+        // closes it.
+        [Fact]
+        public void HonourTeamsRefusedByTheServerLeaveTheEmbattleOpenAndClosable()
+        {
+            using (GameSession s = InMainCityWith(100, 100))
+            {
+                s.Reply(MsgDef.Command.HonourInfo, new HonourMsg.HonourInfoResp { requestType = HonourMsg.eHonourRequestType.Team, failMsg = "The valley is closed" });
+                Assets.Script.UICtrl.MainCity.CommonPve.HonourEmBattleLogic.Show(new List<PeakArenaService.TeamInfo> { new PeakArenaService.TeamInfo { teamId = 0 } });
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.Peak_EmbattleView));
+                Transform embattle = View(ViewID.Peak_EmbattleView);
+                for (int i = 0; i < 2; i++)
+                    Assert.True(UICamera.Click(embattle.Find("Adapter3/SingleTeamOperate/NextTeamBtn").gameObject));
+                Assert.True(UICamera.Click(embattle.Find("Adapter3/SingleTeamOperate/Qieding").gameObject));
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UIMsgBox));
+                Assert.Equal("The valley is closed", Label(View(ViewID.UIMsgBox), "offset/content"));
+                Assert.Equal(HonourMsg.eHonourRequestType.Team, s.Request<HonourMsg.HonourInfoReq>(MsgDef.Command.HonourInfo).requestType);
+                Assert.Equal(3, s.Request<HonourMsg.HonourInfoReq>(MsgDef.Command.HonourInfo).teams.Count);
+                Assert.True(UIManager.Instance.IsOnShowing(ViewID.Peak_EmbattleView));
+
+                Assert.True(UICamera.Click(embattle.Find("FanHui").gameObject));
+                s.StepUntil(() => !UIManager.Instance.IsOnShowing(ViewID.Peak_EmbattleView));
+            }
+        }
     }
 }

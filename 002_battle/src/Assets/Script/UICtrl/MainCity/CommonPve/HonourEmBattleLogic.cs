@@ -266,10 +266,8 @@ namespace Assets.Script.UICtrl.MainCity.CommonPve
 
                 RequestSender.SendMessage<HonourInfoReq, HonourInfoResp>(MsgDef.Command.HonourInfo, req, (int cmdId, int seqId, HonourInfoResp msgRecv) =>
                 {
-                    // The reply closes the subscriptions and the view state whether the server
-                    // fails or not.
-                    cancel = cancel.DoOnceNull();
-                    clearWhenClose();
+                    // A failure leaves the view open with its buttons, so the teams can be changed
+                    // or the view closed; only a success closes the subscriptions and the view.
                     if (string.IsNullOrEmpty(msgRecv.failMsg) == false)
                     {
                         UIMsgBox.Show(msgRecv.failMsg, (UIMsgBox.FuncDelegate)null);
@@ -277,6 +275,8 @@ namespace Assets.Script.UICtrl.MainCity.CommonPve
                     }
                     else
                     {
+                        cancel = cancel.DoOnceNull();
+                        clearWhenClose();
                         BaseView<UIEmbattle, IUIEmbattle, IEmbattleData>.Close();
                     }
                     LuaManager.Instance.CallFunction("HonourValleyControl.MsgResponse", (int)msgRecv.requestType, msgRecv);
