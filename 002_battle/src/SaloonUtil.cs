@@ -369,10 +369,11 @@ public class SaloonPopSayItem : MonoBehaviour
     {
         if (showing)
         {
-			// If the followed model is destroyed, the bubble stops updating but stays visible
-			// where it last was.
+			// If the followed model is destroyed, the bubble is hidden at once, as at the end of
+			// its time, so the pool can reuse it.
 			if(m_objFocus == null)
 			{
+				this.gameObject.SetActive(false);
 				showing =false;
 				return;
 			}

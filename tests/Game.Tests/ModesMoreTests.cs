@@ -451,5 +451,72 @@ namespace Game.Tests
                 s.StepUntil(() => !UIManager.Instance.IsOnShowing(ViewID.Peak_EmbattleView));
             }
         }
+    
+
+        // The world boss's ready zone (its saloon): another player there (synced with its place) says
+        // something in the world channel and a bubble shows over its model; the player leaves (its
+        // place removed, its model destroyed) while the bubble shows, and the bubble is hidden at once,
+        // so the next player's words take it up again.
+        [Fact]
+        public void WorldBossReadyZoneHidesTheBubbleOfAPlayerWhoLeavesAndReusesIt()
+        {
+            using (GameSession s = InMainCityWith(100, 100))
+            {
+                s.Reply(MsgDef.Command.WORLD_BOSS, new WorldBoss.CommonRspMsg { isSuccess = true });
+                s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.WorldBossData, DataSyn.eSynOpType.SynOp_Update,
+                    "{\"id\":\"wb1\",\"wbcfgId\":\"1\",\"monsterCfgId\":\"200101\",\"curLife\":250000,\"maxLife\":500000,\"state\":2,\"version\":3}"));
+                s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.WorldBossUserData, DataSyn.eSynOpType.SynOp_Update,
+                    "{\"userId\":\"r-player1\",\"bossVersion\":3}"));
+                s.StepUntil(() => WBDataHolder.Instance.Get() != null && WBDataHolder.Instance.Get().State == WBState.FightStart
+                    && WBUserDataHolder.Instance.Get() != null);
+                AppFacade.Instance.SendMessageCommand("MainViewNewCommand", "OnClickBtnWorldBoss");
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.WB_MainView));
+                s.Reply(MsgDef.Command.SALOON_SERVICE, new saloonService.CommonRspMsg { success = true });
+                Assert.True(UICamera.Click(View(ViewID.WB_MainView).Find("offset/Fight").gameObject));
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.WB_BattleView));
+
+                s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.SaloonPlayerHolder, DataSyn.eSynOpType.SOT_AddList,
+                    "{\"id\":\"u-mei\",\"userName\":\"Mei\",\"modelId\":1101,\"career\":1,\"sex\":1,\"playerFashion\":{},\"magic\":{\"modelId\":602001}}",
+                    "{\"id\":\"u-lin\",\"userName\":\"Lin\",\"modelId\":1101,\"career\":1,\"sex\":1,\"playerFashion\":{},\"magic\":{\"modelId\":602001}}"));
+                foreach (string place in new[] { "{\"id\":\"u-mei\",\"px\":40,\"pz\":0}", "{\"id\":\"u-lin\",\"px\":42,\"pz\":2}" })
+                    s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.SaloonPosition, DataSyn.eSynOpType.SOT_AddSingle, place));
+                s.StepUntil(() => SaloonPositionHolder.Instance.GetAll().Count == 2);
+                Transform models = GameObject.Find("Units").transform.Find("Models");
+                int shown = models.childCount;
+
+                s.Socket.Push(MsgDef.Command.ChatMessage, WorldChat("u-mei", "Mei", "ready when you are"));
+                s.StepUntil(() => UnityEngine.Object.FindObjectOfType<SaloonPopSayItem>() != null);
+                SaloonPopSayItem bubble = UnityEngine.Object.FindObjectOfType<SaloonPopSayItem>();
+                Assert.Equal("u-mei", bubble.IDFocus);
+
+                DataSyn.MsgDataSynList leave = GameSession.Syn(DataSyn.eSynType.SaloonPosition, DataSyn.eSynOpType.SOT_RemoveSingle, "{}");
+                leave.msgDataSyn[0].SynData[0].id = "u-mei";
+                s.Socket.Push(MsgDef.Command.SyncData, leave);
+                s.StepUntil(() => models.childCount == shown - 1);
+                s.Steps(2);
+                Assert.False(bubble.gameObject.activeSelf);
+
+                s.Socket.Push(MsgDef.Command.ChatMessage, WorldChat("u-lin", "Lin", "me too"));
+                s.StepUntil(() => bubble.gameObject.activeSelf);
+                Assert.Equal("u-lin", bubble.IDFocus);
+            }
+        }
+
+        // A world channel message of the player that the server pushes.
+        private static ChatService.MsgChatResponse WorldChat(string userId, string userName, string text)
+        {
+            ChatService.MsgChatResponse push = new ChatService.MsgChatResponse();
+            push.chatType = ChatService.eChatType.World;
+            push.chatResultType = ChatService.eChatResultType.SUCCESS;
+            ChatService.ChatMessageData message = new ChatService.ChatMessageData();
+            message.message = text;
+            message.time = 1700000000000L;
+            message.sendMessageUserInfo = new ChatService.MessageUserInfo();
+            message.sendMessageUserInfo.userId = userId;
+            message.sendMessageUserInfo.userName = userName;
+            message.sendMessageUserInfo.level = 12;
+            push.listMessage.Add(message);
+            return push;
+        }
     }
 }
