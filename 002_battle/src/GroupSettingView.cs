@@ -213,8 +213,8 @@ public sealed class GroupSettingView :
 
     protected override void UpdateDataAndUI(GroupSettingViewData data)
     {
-        // The tab is switched before the panel is filled, so on the Manage tab FirstOneSelected
-        // acts on whatever member cells the table already holds from an earlier fill.
+        // The tab is switched before the panel is filled; on the Manage tab the default selection
+        // runs in UpdateManagePanel, once the member table is filled.
         this.UpdateToggle(data.SettingViewTab);
         this.UpdatePanel(data);
     }
@@ -242,7 +242,6 @@ public sealed class GroupSettingView :
         {
             this.manageToggle.value = true;
             this.manageGO.SetVisible(true);
-            this.FirstOneSelected();
         }
         else if (tab == SettingTab.Apply)
         {
@@ -259,7 +258,7 @@ public sealed class GroupSettingView :
     //玩家只要切换到管理页，第一个职位默认选中。
     private void FirstOneSelected()
     { 
-        var childrenList = memberGrid.gameObject.GetAllChild();
+        var childrenList = memberTable.gameObject.GetAllChild();
         foreach (var child in childrenList)
         {
             var item = child.GetComponent<PartMemberMsg>();
@@ -383,10 +382,12 @@ public sealed class GroupSettingView :
                                 };
                             });
         // curSelectedID may be empty or null (ClearViewStateData sets null). IsNullOrEmpty covers
-        // both cases.
+        // both cases. With no member selected yet, the first cell of the table just filled is
+        // selected by default; a member already selected stays selected.
         if (string.IsNullOrEmpty(this.curSelectedID))
         {
             this.UpdateFuncBtns(userPost, groupLevel);
+            this.FirstOneSelected();
         }
         // If the selected ID is no longer in the member list, curMemberMsg stays null and the
         // buttons fall back to the no-selection layout.
@@ -521,8 +522,7 @@ public sealed class GroupSettingView :
     }
 
     /// <summary>
-    /// Forgets the selected member. The next Manage refresh then starts with no selection until a
-    /// cell is clicked.
+    /// Forgets the selected member. The next Manage refresh then selects the first member again.
     /// </summary>
     private void ClearViewStateData()
     {

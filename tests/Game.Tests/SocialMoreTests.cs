@@ -312,6 +312,40 @@ namespace Game.Tests
             }
         }
 
+        // Guild settings: the leader's switch to the manage tab selects the first member of the list by default (a plain
+        // member, listed first by the server), so the kick-off button shows for that member and, pressed and confirmed,
+        // asks the server to kick that member.
+        [Fact]
+        public void GuildManageTabSelectsTheFirstMemberForItsButtons()
+        {
+            using (GameSession s = InMainCityAtLevel(20))
+            {
+                Transform main = SocialTests.OpenGuildAs(s, 1, request => new groupproto.GroupPersonalCommonRspMsg { isSuccess = true, getGroupInfoRsp = new groupproto.GetGroupInfoRspMsg() });
+                s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.SYN_GROUP_MEMBER_LIST, DataSyn.eSynOpType.SOT_AddList,
+                    "{\"id\":\"m3\",\"userId\":\"u-mei\",\"post\":4,\"name\":\"Mei\"}",
+                    "{\"id\":\"m2\",\"userId\":\"" + NSGameData.GameData.MainRole.UserId + "\",\"post\":1,\"name\":\"Hero1\"}"));
+                s.StepUntil(() => GroupMemberDataHolder.Instance.getList().Count == 2 && GroupMemberDataHolder.Instance.getList()[0].UserId == "u-mei");
+                s.Reply(MsgDef.Command.GroupMemberCmd, new groupproto.GroupMemberMgrCommonRspMsg { isSuccess = true });
+                Assert.True(UICamera.Click(main.Find("offset/LeftPanel/BtnManage").gameObject));
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.GuildSettingView));
+                Transform setting = UIManager.Instance.GetView(ViewID.GuildSettingView).transform;
+                s.Steps(2);
+                Assert.True(UICamera.Click(setting.Find("offset/AnNiu/guanli").gameObject));
+                s.Steps(2);
+
+                Transform funcs = setting.Find("offset/manageGO/funcTable");
+                Assert.True(funcs.Find("kickoffBtn").gameObject.activeSelf);
+                Assert.False(funcs.Find("Quxiao").gameObject.activeSelf);
+                Assert.True(UICamera.Click(funcs.Find("kickoffBtn").gameObject));
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.UIMsgBox));
+                Assert.True(UICamera.Click(UIManager.Instance.GetView(ViewID.UIMsgBox).transform.Find("offset/RightButton").gameObject));
+                s.StepUntil(() => s.Count(MsgDef.Command.GroupMemberCmd) == 1);
+                groupproto.GroupMemberMgrCommonReqMsg kick = s.Request<groupproto.GroupMemberMgrCommonReqMsg>(MsgDef.Command.GroupMemberCmd);
+                Assert.Equal(groupproto.RequestType.REQ_KICKMEMBER, kick.reqType);
+                Assert.Equal("u-mei", kick.kickMemberReq.memberId);
+            }
+        }
+
         // Guild competition: the leader's team starts matching; the server's matched battle (the role's team of three
         // against two) fills the matching screen's rows, the role's team on the left and the enemy on the right, an enemy
         // row left waiting where the enemy has no third member; then the battle's start screen opens.
