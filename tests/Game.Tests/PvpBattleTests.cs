@@ -232,6 +232,64 @@ namespace Game.Tests
             Assert.Equal(BattleState.UNKNOW, state(new bool[0]));
         }
 
+        // The PVP test scene (TestBattlePVPData) starts as BattleTests starts the battle test scenes, and ends so.
+        static void Scene(string step)
+        {
+            typeof(BattleTests).GetMethod(step, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).Invoke(null, null);
+        }
+
+        // The skill boxes of the PVP test scene's fighters. Our hero's (1101) normal attack (100101, a 1 s cooldown)
+        // waits its cooldown over the hero's attack speed factor; an ability buff of 1500 attack speed sets it over the
+        // faster factor while it lasts, and once the buff ends it is back over the hero's own factor, from the same 1 s.
+        // The enemy hero's box, given an enter, a die and a ready auto skill (copies of 100102), then cleared as the magic
+        // preview clears its monsters' skills, finds none of them by type or id.
+        [Fact]
+        public void ThePvpTestScenesSkillBoxesFollowTheAttackSpeedAndClearEverySkill()
+        {
+            Scene("StartScene");
+            try
+            {
+                Player.ScenePlayer.BuildScene("TestBattlePVPData");
+                for (int i = 0; i < 600 && PlayerMgr.Instance.GetMonsterList().Count < 1; i++) FrameLoop.Step();
+                Character hero = PlayerMgr.Instance.GetPlayerList().Single();
+                SkillCfgWraper normal = hero.skillControl.GetSkillBox().GetNormal();
+                System.Func<float> cooldown = () =>
+                {
+                    float waited = 0f;
+                    for (normal.ResetCD(); !normal.IsSkillActive(); waited += 0.01f) normal.OnUpdate(0.01f);
+                    return waited * hero.fightForceControl.Data.NormalAttackSpeedFactor;
+                };
+                Assert.Equal(1f, cooldown(), 1);
+
+                BufferCfg cfg = new BufferCfg();
+                typeof(BufferCfg).GetField("BuffValue").SetValue(cfg, "Attack Speed_1500|");
+                BaseBuff buff = BuffFactory.instance.BufferFactory(eBuffType.INCREASE_ABILITY);
+                buff.Init(hero, hero, cfg, new BufferEffect(), 1, eBuffType.INCREASE_ABILITY);
+                Assert.Equal(1f, cooldown(), 1);
+                buff.DisableBuffer();
+                for (int i = 0; i < 30 && !buff.IsInvalid(); i++) { FrameLoop.Step(); buff.OnUpdate(); }
+                Assert.True(buff.IsInvalid());
+                Assert.Equal(1f, cooldown(), 1);
+                Assert.Equal(1f, normal.GetOriginalCDTime());
+
+                Character enemy = PlayerMgr.Instance.GetMonsterList().Single();
+                SkillBox box = enemy.skillControl.GetSkillBox();
+                foreach (SkillType type in new[] { SkillType.EnterSkill, SkillType.DieSkill, SkillType.AutoSkill })
+                    enemy.skillControl.AddSkill(type, new SkillCfgWraper(SkillEffectCfgMgr.Instance.GetById("100102"), SkillCfgHelper.instance.GetCfg("100102_1")));
+                box.ActiveAutoSkill();
+                box.UpdateCD(0.1f);
+                Assert.True(box.IsAutoSkillActive());
+                enemy.skillControl.CleanAllSkill();
+                foreach (SkillType type in new[] { SkillType.EnterSkill, SkillType.DieSkill, SkillType.AutoSkill })
+                    Assert.Null(enemy.skillControl.GetSkillWithType(type));
+                Assert.Null(box.GetSkillById("100102"));
+            }
+            finally
+            {
+                Scene("EndScene");
+            }
+        }
+
         // A team member's army as the battle server sends it: the army with its player's name and head.
         static string Member(string army, string name)
         {

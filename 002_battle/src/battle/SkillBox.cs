@@ -49,6 +49,9 @@ namespace battle
             m_AutoSkillList.Clear();
             m_StartSkillWraper = null;
             m_MagicSkillWraper = null;
+            m_EnterSkillWraper = null;
+            m_DieSkillWraper = null;
+            m_CurrentAutoSkillWraper = null;
             m_BeginBattleSkillWraper = null;
             m_PassiveSkillList.Clear();
         }
@@ -587,9 +590,9 @@ namespace battle
         public void SetSkillSpeed(float speed)
         {
             Speed = speed;
-            // Divides and stores the original CD as well, so calling this twice with 2 turns a 4 s
-            // CD into 1 s, and RecoverOriginalCDTime restores the divided value.
-            m_CdActionTime = m_OrgCDTime /= Speed;
+            // Divides the original CD, which is kept, so calling this twice with 2 leaves a 4 s CD
+            // at 2 s, and RecoverOriginalCDTime restores 4 s.
+            m_CdActionTime = m_OrgCDTime / Speed;
         }
 
         public float GetOriginalCDTime()
