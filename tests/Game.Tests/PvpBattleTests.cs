@@ -238,6 +238,35 @@ namespace Game.Tests
             typeof(BattleTests).GetMethod(step, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).Invoke(null, null);
         }
 
+        // The PVP test scene with its inputs set apart, side by side: an enemy leader (model 1101, with its magic item
+        // 602001, as a leader carries one) and an enemy hero (1102) join the fight with the enemy leader's life,
+        // attack, energy and career and the enemy heroes' own, not the player's (whose leader inputs are set, but no
+        // player leader is made).
+        [Fact]
+        public void ThePvpTestSceneGivesTheEnemyLeaderAndHeroesTheirOwnSettings()
+        {
+            Scene("StartScene");
+            try
+            {
+                TestBattlePVPData data = Player.ScenePlayer.BuildScene("TestBattlePVPData").GetComponent<TestBattlePVPData>();
+                data.PlayerHP = 900; data.PlayerAttack = 150; data.PlayerSP = 100; data.PlayerCareer = eCareerType.Warrior;
+                data.EnemyID = 1101; data.EnemyMagicID = 602001; data.EnemyHP = 3000; data.EnemyAttack = 250; data.EnemySP = 300; data.EnemyCareer = eCareerType.Priest;
+                data.EnemyHeroHP = 700; data.EnemyHeroAttack = 120; data.EnemyHeroSP = 200; data.EnemyHeroCareerList[0] = eCareerType.Magican;
+                for (int i = 0; i < 600 && PlayerMgr.Instance.GetMonsterList().Count < 2; i++) FrameLoop.Step();
+
+                FightForce leader = PlayerMgr.Instance.GetMonsterList().Single(u => u.ModelId == 1101).fightForceControl.Data;
+                FightForce hero = PlayerMgr.Instance.GetMonsterList().Single(u => u.ModelId == 1102).fightForceControl.Data;
+                Assert.Equal(new long[] { 3000, 250, (int)eCareerType.Priest }, new long[] { leader.life, leader.physiqueAttack, leader.careerType });
+                Assert.InRange(leader.curEnergy, 300, 999);
+                Assert.Equal(new long[] { 700, 120, (int)eCareerType.Magican }, new long[] { hero.life, hero.spiritAttack, hero.careerType });
+                Assert.InRange(hero.curEnergy, 200, 299);
+            }
+            finally
+            {
+                Scene("EndScene");
+            }
+        }
+
         // The skill boxes of the PVP test scene's fighters. Our hero's (1101) normal attack (100101, a 1 s cooldown)
         // waits its cooldown over the hero's attack speed factor; an ability buff of 1500 attack speed sets it over the
         // faster factor while it lasts, and once the buff ends it is back over the hero's own factor, from the same 1 s.

@@ -140,7 +140,7 @@ namespace battle
                 magicItem = tagMagicData.CreateMagicItem(EnemyMagicID, (int)e_item_subType.EST_MagicShield, ItemBag.EItemAttributeType.Excellent);
 
             CONFIG_role.RoleCfg roleCfg = (CONFIG_role.RoleCfg)ICfgHelper<RoleCfgHelper, CONFIG_role.RoleCfg>.instance.GetByModelIdAndStar(EnemyID, 1);
-            BattleRoleData roleData = new BattleRoleData(roleCfg, true, 0, CreatePlayerFightForce(roleCfg), magicItem);
+            BattleRoleData roleData = new BattleRoleData(roleCfg, true, 0, CreateEnemyPlayerFightForce(roleCfg), magicItem);
             BattleRoleControl.Instance.AddRoleDataToEnemyTeam(0, roleData);
         }
 
@@ -159,7 +159,7 @@ namespace battle
                     continue;
 
                 CONFIG_role.RoleCfg roleCfg = (CONFIG_role.RoleCfg)ICfgHelper<RoleCfgHelper, CONFIG_role.RoleCfg>.instance.GetByModelId(EnemyHeroIDList[i].ToString());
-                BattleRoleData roleData = new BattleRoleData(roleCfg, false, i + 1, CreateHeroFightForce(roleCfg, EnemyHeroCareerList[i]), magicItem);
+                BattleRoleData roleData = new BattleRoleData(roleCfg, false, i + 1, CreateEnemyFightForce(roleCfg, EnemyHeroCareerList[i]), magicItem);
                 BattleRoleControl.Instance.AddRoleDataToEnemyTeam(0, roleData);
             }
         }
@@ -229,12 +229,12 @@ namespace battle
             fightForce.starLevel = 4;
             fightForce.struckEnergy = 20;
 
-            fightForce.life = EnemyHeroHP;
-            fightForce.curLife = EnemyHeroHP;
-            fightForce.physiqueAttack = roleCfg.attackType != (int)CONFIG_skills.AttackTypes.physique ? 0 : EnemyHeroAttack;
-            fightForce.spiritAttack = roleCfg.attackType != (int)CONFIG_skills.AttackTypes.spirit ? 0 : EnemyHeroAttack;
+            fightForce.life = EnemyHP;
+            fightForce.curLife = EnemyHP;
+            fightForce.physiqueAttack = roleCfg.attackType != (int)CONFIG_skills.AttackTypes.physique ? 0 : EnemyAttack;
+            fightForce.spiritAttack = roleCfg.attackType != (int)CONFIG_skills.AttackTypes.spirit ? 0 : EnemyAttack;
             fightForce.energy = 1000;
-            fightForce.curEnergy = EnemyHeroSP;
+            fightForce.curEnergy = EnemySP;
 
             fightForce.careerType = (int)EnemyCareer;
 
@@ -246,15 +246,15 @@ namespace battle
         {
             var fightForce = FightForceFactory.CreateRoleFightForce(roleCfg);
 
-            fightForce.physiqueAttack = roleCfg.attackType != (int)CONFIG_skills.AttackTypes.physique ? 0 : EnemyAttack;
-            fightForce.spiritAttack = roleCfg.attackType != (int)CONFIG_skills.AttackTypes.spirit ? 0 : EnemyAttack;
+            fightForce.physiqueAttack = roleCfg.attackType != (int)CONFIG_skills.AttackTypes.physique ? 0 : EnemyHeroAttack;
+            fightForce.spiritAttack = roleCfg.attackType != (int)CONFIG_skills.AttackTypes.spirit ? 0 : EnemyHeroAttack;
             fightForce.attackEnergy = 50;
 
             fightForce.critical = 900;
             fightForce.energyReceive = 240;
             fightForce.energyTrans = 50;
-            fightForce.life = fightForce.curLife = EnemyHP;
-            fightForce.curEnergy = EnemySP;
+            fightForce.life = fightForce.curLife = EnemyHeroHP;
+            fightForce.curEnergy = EnemyHeroSP;
             fightForce.energy = 1000;
             fightForce.starLevel = 4;
             fightForce.struckEnergy = 100;
