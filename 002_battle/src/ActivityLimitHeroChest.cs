@@ -26,7 +26,7 @@ public class ActivityLimitHeroChest : MonoBehaviour
     public void UpdateView(ActivityLimitHeroBoxCfg cfg,ActivityLimitHeroTypeItem synItem)
     {
         var status = synItem.GetChestStatus(cfg);
-        // Only Finish shows the open sprite; CanTake and NotFinish both show the closed one, and
+        // Only Finish shows the open sprite; CanTake and ConditionNotMatch both show the closed one, and
         // the glow effect tells CanTake apart.
         spriteChest.spriteName = status == ActivityStatus.Finish? boxOpen:boxClose;
         labelNum.text = cfg.Integral.ToString();
