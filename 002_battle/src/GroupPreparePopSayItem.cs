@@ -64,9 +64,11 @@ public class GroupPreparePopSayItem : MonoBehaviour {
 	void Update()
 	{
 		if (showing) {
-            // If the followed object is gone, the bubble stops updating but stays active.
+            // If the followed object is gone, the bubble is hidden at once, as at the end of its
+            // time, so the pool can reuse it.
             if(m_objFocus == null)
             {
+                gameObject.SetActive(false);
                 showing = false;
                 return;
             }

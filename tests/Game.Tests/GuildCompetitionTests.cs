@@ -251,6 +251,61 @@ namespace Game.Tests
             }
         }
 
+        // Competition prepare area: two guild mates are there with the role; one says something in the guild channel and a
+        // bubble shows over its model; it leaves (the area's sync removes it, its model is destroyed) while the bubble shows,
+        // and the bubble is hidden at once, so the other's words take it up again.
+        [Fact]
+        public void PrepareAreaHidesTheBubbleOfAMateWhoLeavesAndReusesIt()
+        {
+            using (GameSession s = InGuild(20))
+            {
+                s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.SYN_GROUP_COMPETITION_BASE_INFO, DataSyn.eSynOpType.UPDATE_SINGLE,
+                    "{\"id\":\"b\",\"isStart\":true,\"currentStageType\":1,\"eventStatus\":2,\"endTime\":1800000000000}"));
+                s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.SYN_GROUP_COMPETITION_MATCH_INFO, DataSyn.eSynOpType.UPDATE_SINGLE,
+                    "{\"id\":\"m\",\"matchId\":5,\"matches\":[{\"matchId\":5,\"curStatus\":2,"
+                    + "\"groupA\":{\"groupId\":\"g1\",\"groupName\":\"Dragons\"},\"groupB\":{\"groupId\":\"g2\",\"groupName\":\"Wolves\"}}]}"));
+                s.StepUntil(() => GCompMatchHolder.Instance.GetMyMatch() != null);
+                s.Reply(MsgDef.Command.GCOMPETITION_COMMON_GET_DATA_REQ, new groupCompetition.CommonGetDataRspMsg { rstType = groupCompetition.GCResultType.SUCCESS });
+                groupCompetition.CommonRspMsg enter = new groupCompetition.CommonRspMsg { rstType = groupCompetition.GCResultType.SUCCESS };
+                enter.players.Add(new groupCompetition.PlayerBaseInfo { userId = NSGameData.GameData.MainRole.UserId, userName = "Hero1", level = "20", modelId = 1001, career = 1, sex = 1 });
+                foreach (string mate in new[] { "u-mei", "u-lin" })
+                    enter.players.Add(new groupCompetition.PlayerBaseInfo { userId = mate, userName = mate, level = "20", modelId = 1101, career = 1, sex = 1,
+                        fashionUsage = new FashionService.FashionUsed(), magic = new groupCompetition.PlayerMagicInfo { modelId = 602001 } });
+                s.Reply(MsgDef.Command.BACK_TO_ROOT_COMMAND_GC_PREPARE, enter);
+                GCompMainLogic.Instance.ShowView();
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.GCompMain));
+                Assert.True(UICamera.Click(UIManager.Instance.GetView(ViewID.GCompMain).transform.Find("offset/General/BtnToPreScene").gameObject));
+                s.StepUntil(() => UIManager.Instance.IsOnShowing(ViewID.GCompPrepareView));
+                SceneGroupPrepare scene = GameObject.Find("SceneCtrl").GetComponent<SceneGroupPrepare>();
+                Assert.Equal(3, scene.dicModels.Count);
+                GameObject meiModel = scene.dicModels["u-mei"];
+
+                s.Socket.Push(MsgDef.Command.ChatMessage, GuildChat("u-mei", "ready when you are"));
+                s.StepUntil(() => UnityEngine.Object.FindObjectOfType<GroupPreparePopSayItem>() != null);
+                GroupPreparePopSayItem bubble = UnityEngine.Object.FindObjectOfType<GroupPreparePopSayItem>();
+                Assert.Equal("u-mei", bubble.IDFocus);
+
+                s.Socket.Push(MsgDef.Command.SyncData, GameSession.Syn(DataSyn.eSynType.SYN_GROUP_COMPETITION_PREPARE_HALL_VISIT_RES, DataSyn.eSynOpType.SOT_UpdateSingle,
+                    "{\"id\":\"p\",\"removeMembers\":[\"u-mei\"]}"));
+                s.StepUntil(() => meiModel == null);
+                s.Steps(2);
+                Assert.False(bubble.gameObject.activeSelf);
+
+                s.Socket.Push(MsgDef.Command.ChatMessage, GuildChat("u-lin", "me too"));
+                s.StepUntil(() => bubble.gameObject.activeSelf);
+                Assert.Equal("u-lin", bubble.IDFocus);
+            }
+        }
+
+        // A guild channel message of the player that the server pushes.
+        static ChatService.MsgChatResponse GuildChat(string userId, string text)
+        {
+            ChatService.MsgChatResponse push = new ChatService.MsgChatResponse { chatType = ChatService.eChatType.Faction, chatResultType = ChatService.eChatResultType.SUCCESS };
+            push.listMessage.Add(new ChatService.ChatMessageData { message = text, time = 1700000000000L,
+                sendMessageUserInfo = new ChatService.MessageUserInfo { userId = userId, userName = userId, level = 20 } });
+            return push;
+        }
+
         // The guild privileges, as the server pushes them.
         internal static void SyncGroupPrivilege(GameSession s, int challenges)
         {
