@@ -131,10 +131,8 @@ public class UIMainTopBar
 
         UpdatePower(mainRole.Power);
 
-        var roleUpgradeCfg = RoleUpgradeCfgHelper.instance.GetConfig(mainRole.Level);
-
         // A missing upgrade config gives a maximum of 0, so any stamina of 0 or more shows green.
-        int maxPower = roleUpgradeCfg != null ? roleUpgradeCfg.maxPower : 0;
+        int maxPower = mainRole.MaxPower;
 
         m_maxPowerMount.text = "/" + maxPower;
 
@@ -173,9 +171,7 @@ public class UIMainTopBar
 
         UpdatePower(mainRole.Power);
 
-        var roleUpgradeCfg = RoleUpgradeCfgHelper.instance.GetConfig(mainRole.Level);
-
-        int maxPower = roleUpgradeCfg != null ? roleUpgradeCfg.maxPower : 0;
+        int maxPower = mainRole.MaxPower;
 
         m_maxPowerMount.text = "/" + maxPower;
 

@@ -482,7 +482,7 @@ public class tagPlayerData : tagRoleData, IHeroData
     /// </summary>
     public int MaxPower
     {
-        // The upgrade table's cap for the current level, as the top bar shows it; 0 when the level has no row.
+        // The upgrade table's cap for the current level, which the top bar shows; 0 when the level has no row.
         get
         {
             RoleUpgradeCfg cfg = RoleUpgradeCfgHelper.instance.GetConfig(Level);
