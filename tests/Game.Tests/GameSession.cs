@@ -190,6 +190,15 @@ namespace Game.Tests
                 "{{\"userId\":\"{0}\",\"userName\":\"{1}\",\"level\":{2},\"zoneId\":{3}}}", userId, userName, level, zoneId));
         }
 
+        /// <summary>A chat message of one player in the given channel, as the server pushes it.</summary>
+        public static ChatService.MsgChatResponse Chat(ChatService.eChatType channel, string userId, string userName, string text)
+        {
+            ChatService.MsgChatResponse push = new ChatService.MsgChatResponse { chatType = channel, chatResultType = ChatService.eChatResultType.SUCCESS };
+            push.listMessage.Add(new ChatService.ChatMessageData { message = text, time = 1700000000000L,
+                sendMessageUserInfo = new ChatService.MessageUserInfo { userId = userId, userName = userName, level = 12 } });
+            return push;
+        }
+
         /// <summary>One data sync of one object, as NetMsg_Data_Syn reads it.</summary>
         public static DataSyn.MsgDataSynList Syn(DataSyn.eSynType type, DataSyn.eSynOpType op, params string[] json)
         {

@@ -280,7 +280,7 @@ namespace Game.Tests
                 Assert.Equal(3, scene.dicModels.Count);
                 GameObject meiModel = scene.dicModels["u-mei"];
 
-                s.Socket.Push(MsgDef.Command.ChatMessage, GuildChat("u-mei", "ready when you are"));
+                s.Socket.Push(MsgDef.Command.ChatMessage, GameSession.Chat(ChatService.eChatType.Faction, "u-mei", "u-mei", "ready when you are"));
                 s.StepUntil(() => UnityEngine.Object.FindObjectOfType<GroupPreparePopSayItem>() != null);
                 GroupPreparePopSayItem bubble = UnityEngine.Object.FindObjectOfType<GroupPreparePopSayItem>();
                 Assert.Equal("u-mei", bubble.IDFocus);
@@ -291,19 +291,10 @@ namespace Game.Tests
                 s.Steps(2);
                 Assert.False(bubble.gameObject.activeSelf);
 
-                s.Socket.Push(MsgDef.Command.ChatMessage, GuildChat("u-lin", "me too"));
+                s.Socket.Push(MsgDef.Command.ChatMessage, GameSession.Chat(ChatService.eChatType.Faction, "u-lin", "u-lin", "me too"));
                 s.StepUntil(() => bubble.gameObject.activeSelf);
                 Assert.Equal("u-lin", bubble.IDFocus);
             }
-        }
-
-        // A guild channel message of the player that the server pushes.
-        static ChatService.MsgChatResponse GuildChat(string userId, string text)
-        {
-            ChatService.MsgChatResponse push = new ChatService.MsgChatResponse { chatType = ChatService.eChatType.Faction, chatResultType = ChatService.eChatResultType.SUCCESS };
-            push.listMessage.Add(new ChatService.ChatMessageData { message = text, time = 1700000000000L,
-                sendMessageUserInfo = new ChatService.MessageUserInfo { userId = userId, userName = userId, level = 20 } });
-            return push;
         }
 
         // The guild privileges, as the server pushes them.

@@ -484,7 +484,7 @@ namespace Game.Tests
                 Transform models = GameObject.Find("Units").transform.Find("Models");
                 int shown = models.childCount;
 
-                s.Socket.Push(MsgDef.Command.ChatMessage, WorldChat("u-mei", "Mei", "ready when you are"));
+                s.Socket.Push(MsgDef.Command.ChatMessage, GameSession.Chat(ChatService.eChatType.World, "u-mei", "Mei", "ready when you are"));
                 s.StepUntil(() => UnityEngine.Object.FindObjectOfType<SaloonPopSayItem>() != null);
                 SaloonPopSayItem bubble = UnityEngine.Object.FindObjectOfType<SaloonPopSayItem>();
                 Assert.Equal("u-mei", bubble.IDFocus);
@@ -496,27 +496,11 @@ namespace Game.Tests
                 s.Steps(2);
                 Assert.False(bubble.gameObject.activeSelf);
 
-                s.Socket.Push(MsgDef.Command.ChatMessage, WorldChat("u-lin", "Lin", "me too"));
+                s.Socket.Push(MsgDef.Command.ChatMessage, GameSession.Chat(ChatService.eChatType.World, "u-lin", "Lin", "me too"));
                 s.StepUntil(() => bubble.gameObject.activeSelf);
                 Assert.Equal("u-lin", bubble.IDFocus);
             }
         }
 
-        // A world channel message of the player that the server pushes.
-        private static ChatService.MsgChatResponse WorldChat(string userId, string userName, string text)
-        {
-            ChatService.MsgChatResponse push = new ChatService.MsgChatResponse();
-            push.chatType = ChatService.eChatType.World;
-            push.chatResultType = ChatService.eChatResultType.SUCCESS;
-            ChatService.ChatMessageData message = new ChatService.ChatMessageData();
-            message.message = text;
-            message.time = 1700000000000L;
-            message.sendMessageUserInfo = new ChatService.MessageUserInfo();
-            message.sendMessageUserInfo.userId = userId;
-            message.sendMessageUserInfo.userName = userName;
-            message.sendMessageUserInfo.level = 12;
-            push.listMessage.Add(message);
-            return push;
-        }
     }
 }
