@@ -22,8 +22,7 @@ public class GCompCountDownView : GameFramework.UIBaseView
         fxTenSecond.SetActive(true);
         if (viewData.EffectType == GCompCountDownViewEffect.CDAndGroupFight)
         {
-            // Only CDAndGroupFight and CourseCD add a fight banner; other types show just the
-            // countdown.
+            // CDAndGroupFight adds the group fight banner and CDAndPersonalFight the personal one.
             Invoke("ShowGroupFight", 10);
         }
         if (viewData.EffectType == GCompCountDownViewEffect.CDAndPersonalFight)
