@@ -435,7 +435,7 @@ namespace Game.Tests
         /// A test scene starts by itself, as the engine starts it: a fresh frame loop and UI pump, and no role logged
         /// in (the game's own data reset, as at a new login, drops what an earlier test's login left).
         /// </summary>
-        static void StartScene()
+        internal static void StartScene()
         {
             FrameLoop.Reset();
             // The UI-thread pump starts once a process, on the first root that asks (Main or a test scene): the
@@ -453,7 +453,7 @@ namespace Game.Tests
         /// The test scene's battle ends as the game ends one (the BattleEnd event: the mode's clean-up), and its
         /// managers (asset, view) and UI pump end with it, as a quit ends them.
         /// </summary>
-        static void EndScene()
+        internal static void EndScene()
         {
             UIEventSystem.UIEventMgr.Raise(BattleEnums.eBattleStatus.BattleEnd.ToString(), null);
             EndManagers();

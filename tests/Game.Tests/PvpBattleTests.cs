@@ -233,11 +233,6 @@ namespace Game.Tests
         }
 
         // The PVP test scene (TestBattlePVPData) starts as BattleTests starts the battle test scenes, and ends so.
-        static void Scene(string step)
-        {
-            typeof(BattleTests).GetMethod(step, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).Invoke(null, null);
-        }
-
         // The PVP test scene with its inputs set apart, side by side: an enemy leader (model 1101, with its magic item
         // 602001, as a leader carries one) and an enemy hero (1102) join the fight with the enemy leader's life,
         // attack, energy and career and the enemy heroes' own, not the player's (whose leader inputs are set, but no
@@ -245,7 +240,7 @@ namespace Game.Tests
         [Fact]
         public void ThePvpTestSceneGivesTheEnemyLeaderAndHeroesTheirOwnSettings()
         {
-            Scene("StartScene");
+            BattleTests.StartScene();
             try
             {
                 TestBattlePVPData data = Player.ScenePlayer.BuildScene("TestBattlePVPData").GetComponent<TestBattlePVPData>();
@@ -263,7 +258,7 @@ namespace Game.Tests
             }
             finally
             {
-                Scene("EndScene");
+                BattleTests.EndScene();
             }
         }
 
@@ -275,7 +270,7 @@ namespace Game.Tests
         [Fact]
         public void ThePvpTestScenesSkillBoxesFollowTheAttackSpeedAndClearEverySkill()
         {
-            Scene("StartScene");
+            BattleTests.StartScene();
             try
             {
                 Player.ScenePlayer.BuildScene("TestBattlePVPData");
@@ -315,7 +310,7 @@ namespace Game.Tests
             }
             finally
             {
-                Scene("EndScene");
+                BattleTests.EndScene();
             }
         }
 
